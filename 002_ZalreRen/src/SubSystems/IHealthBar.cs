@@ -1,0 +1,15 @@
+using Melvitor.Events;
+
+namespace ZalreRen.SubSystems
+{
+    /// <summary>
+    /// 血条接口
+    /// </summary>
+    public interface IHealthBar
+    {
+        /// <summary>
+        /// HP
+        /// </summary>
+        int HP { get; set; }
+    }
+}

@@ -1,0 +1,96 @@
+using UnityEngine;
+using UnityEngine.UI;
+using ZalreRen;
+using ZalreRen.ClientHelper;
+using ZalreRen.LocalModels;
+using ZalreRen.Models.InventoryModels;
+
+/// <summary>
+/// 通用道具样式
+/// </summary>
+public class FightEndItemView : Melvitor.UnityRex.ViewBehaviour<PlayerInventoryItem>
+{
+    public Image iconImg;
+    public Image qualityImg;
+    public Text txNum;
+
+    /// <summary>
+    /// Caches the shown item id so icon and quality sprites load only when the item changes.
+    /// </summary>
+    string LastItemId = "";
+
+    bool isQualityShow = true;
+
+
+    void Start()
+    {
+        Listeners += GetComponent<Button>().AsRexListener().Subscribe(o =>
+    {
+        OnClickBtn();
+    });
+    }
+
+    public string GetResPath()
+    {
+        // Returns null only when both the item id is empty and the data is null.
+        if (string.IsNullOrEmpty(DisplayedData.Item) && DisplayedData == null)
+        {
+            return null;
+        }
+        // Falls back to "UI/item/" plus the id when no resource path is set, then strips that
+        // prefix in either case, e.g. "UI/item/sword" becomes "sword".
+        string path = string.IsNullOrEmpty(DisplayedData.GetItemObject().ResourcePath) ? "UI/item/" + DisplayedData.GetItemObject().Id : DisplayedData.GetItemObject().ResourcePath;
+
+        path = path.Replace("UI/item/", "");
+        path = path.Replace("ui/item/", "");
+        return path;
+    }
+
+    public override void UpdateDisplay()
+    {
+        base.UpdateDisplay();
+        if (LastItemId != DisplayedData.Item)
+        {
+            string resPath = GetResPath();
+            TextureLoadHelper.SetSprite(iconImg, resPath);
+
+            LastItemId = DisplayedData.Item;
+
+            // Quality 1 is used when the item object cannot be resolved.
+            int qualityLv = 1;
+            if (DisplayedData.GetItemObject() != null)
+            {
+                qualityLv = DisplayedData.GetItemObject().QualityLv;
+            }
+
+            if (qualityImg != null)
+            {
+                TextureLoadHelper.SetSprite(qualityImg, ResHelper.GetItemQualityMarkResPath(qualityLv), isWreapMode: true);
+                qualityImg.gameObject.SetActive(isQualityShow);
+            }
+        }
+
+        // A count of 1 or less shows no number.
+        if (DisplayedData.Count > 1)
+        {
+            txNum.text = DisplayedData.Count + "";
+        }
+        else
+        {
+            txNum.text = "";
+        }
+    }
+
+
+    #region 功能方法
+
+    void OnClickBtn()
+    {
+        // Opens the tip only for items that resolve to an item object.
+        if (DisplayedData?.GetItemObject() != null)
+        {
+            TipMgr.ShowItem(DisplayedData);
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,72 @@
+using Melvitor.UnityRex;
+using UnityEngine;
+
+namespace ZalreRen
+{
+    /// <summary>
+    /// Wrapper that shows and hides the recipe scroll list.
+    /// </summary>
+    public class RecipeListPanel : ViewBehaviour
+    {      
+        public RecipeScrollManager recipeScroll;
+
+        private bool isInit = false;
+
+        private void Init()
+        {
+            if (isInit) return;
+
+            isInit = true;
+        }
+
+        // Start is called before the first frame update
+        protected void Start()
+        {
+            Init();
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+
+        public void AddListeners()
+        {
+            recipeScroll.AddListeners();
+        }
+
+        public void RemoveListeners()
+        {
+            recipeScroll.RemoveListeners();
+        }
+
+        /// <summary>
+        /// The item fetch runs without a callback, so the list is shown only after talent data
+        /// arrives and does not wait for items.
+        /// </summary>
+        public void Show()
+        {
+            Get<DataManager>().CheckAndGetAllItems(null);
+            Get<DataManager>().CheckAndGetTalentAllData(() => {
+                recipeScroll.Show();
+            });
+            
+        }
+
+        public void Hide()
+        {
+            recipeScroll.Hide();
+        }
+
+        public void ShowTween()
+        {          
+            gameObject.SetActive(true);
+        }
+
+        public void closeTween()
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using UnityEngine.UI;
+using UnityEngine;
+using ZalreRen;
+using ZalreRen.Models.CoreModels;
+using ZalreRen.Models.InventoryModels;
+using MelvitorExtensions;
+
+namespace ZalreRenPanel
+{
+    public class SelectBuyOutCountPanel : SelectCountPanel
+    {
+        public static string Name = "Panel_SelectBuyOutCount";
+        public RewardListView RewardListGp;
+        private SelectBuyOutCountParam curParam;
+        public override void Open(OpenParam openParam = null)
+        {
+            if (openParam == null || !(openParam.selectCountParam is SelectBuyOutCountParam))
+            {
+                Close();
+                return;
+            }
+            // Must be set before base.Open, since that triggers UpdateDisplay, which reads
+            // curParam.
+            curParam = openParam.selectCountParam as SelectBuyOutCountParam;
+            base.Open(openParam);
+        }
+        public override void UpdateDisplay()
+        {
+            base.UpdateDisplay();
+            RewardInfo Reward = new RewardInfo();
+            var len = curParam.costItemVO.Count;
+            // Shows the total needed for the chosen amount: the per-unit count times curCount.
+            for (int i = 0; i < len; i++)
+            {
+                Reward.AddInventoryItem(new RewardInfoItem()
+                {
+                    InventoryItem = new PlayerInventoryItem()
+                    {
+                        Item = curParam.costItemVO[i].Item,
+                        Count = curParam.costItemVO[i].Count * curCount
+                    }
+                });
+            }
+            RewardListGp.SetData(Reward);
+
+            // A maxLimit of 0 means there aren't enough items for a single exchange. The warning
+            // comes after the list is drawn.
+            if (curParam.maxLimit == 0)
+            {
+                TipMgr.ShowMsg("道具不足");
+                return;
+            }
+
+
+        }
+    }
+}

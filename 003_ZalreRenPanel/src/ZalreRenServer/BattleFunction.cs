@@ -1,0 +1,16 @@
+using ZalreRen.Models;
+using ZalreRen.Models.BattleModels;
+using ZalreRen.Models.CoreModels;
+using Melvitor;
+using Melvitor.Rex;
+using Melvitor.Rex.VirtualDom;
+using Share.Models;
+
+namespace ZalreRenServer
+{
+    //目标选择
+    [ObjectTsType("ZalreRenServer.BattleFunction")]
+    public static class BattleFunction
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System.Runtime.CompilerServices;
+
+using Melvitor;
+using Melvitor.Collections;
+using Melvitor.Helpers;
+using System.Diagnostics.CodeAnalysis;
+using Melvitor.Synchonizing;
+using Melvitor.Rex.Networking;
+
+namespace ZalreRen.Models.CoreModels
+{
+    /// <summary>
+    /// Empty abstract base shared by all reward strategies.
+    /// </summary>
+    public  abstract class RewardStrategy
+    {  
+    }
+}

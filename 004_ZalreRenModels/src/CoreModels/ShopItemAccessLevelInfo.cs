@@ -1,0 +1,25 @@
+using Melvitor;
+using Melvitor.Converters;
+using Melvitor.Editor;
+using Melvitor.Editor.Types;
+using Melvitor.Helpers;
+using Melvitor.NodeQuery;
+using Melvitor.Rex;
+using Melvitor.Synchonizing;
+using Melvitor.Views;
+using System;
+
+namespace ZalreRen.Models.CoreModels
+{
+    /// <summary>
+    /// One purchase condition pairing an access level type with the level it requires.
+    /// </summary>
+    [FormatterOverride(typeof(CoreModelFormatter))]
+	[DataConfigurable()]
+	public class ShopItemAccessLevelInfo
+	{
+		public ShopItemAccessLevelType Type;
+
+		public int Level;
+	}
+}

@@ -1,0 +1,13 @@
+using Melvitor.Rex;
+using Melvitor.Json;
+
+namespace ZalreRen.Models.MapModels
+{
+    /// <summary>
+    /// 地图地块扩展信息
+    /// </summary>
+    public abstract class MapBlockExInfo
+    {
+
+    };
+}

@@ -1,0 +1,11 @@
+namespace ZalreRen.Models.ViewModels
+{
+	public partial class DialogQuitSect : DialogBase
+	{
+		/// <summary>
+		/// Node with display info and one following node.
+		/// </summary>
+		public DialogInfo Info;
+		public DialogBase Next;
+	}
+}
