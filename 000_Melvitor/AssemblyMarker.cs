@@ -1,0 +1,1 @@
+namespace Melvitor { internal static class AssemblyMarker { } }

@@ -1,0 +1,1 @@
+namespace Start { internal static class Program { static void Main() { } } }

@@ -1,0 +1,1 @@
+namespace DG.Tweening { internal static class AssemblyMarker { } }

@@ -1,0 +1,1 @@
+namespace GameServer { internal static class Program { static void Main() { } } }

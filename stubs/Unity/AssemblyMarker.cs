@@ -1,0 +1,1 @@
+namespace UnityEngine { internal static class AssemblyMarker { } }

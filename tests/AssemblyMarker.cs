@@ -1,0 +1,1 @@
+namespace Tests { internal static class AssemblyMarker { } }
