@@ -1,1 +1,0 @@
-namespace UnityEngine { internal static class AssemblyMarker { } }

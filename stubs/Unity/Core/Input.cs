@@ -1,0 +1,73 @@
+// Stand-in for Unity's UnityEngine.Input: no mouse or touch; keys are pressed from the console screen (ConsoleScreen "key").
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+
+    public static class Input
+    {
+        static readonly Dictionary<KeyCode, int> downFrame = new Dictionary<KeyCode, int>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        static readonly Dictionary<KeyCode, int> upFrame = new Dictionary<KeyCode, int>();
+
+        /// <summary>Presses a key: GetKeyDown is true during the next frame, GetKey while held; release with ReleaseKey (or pass hold=false to release a frame later).</summary>
+        public static void PressKey(KeyCode key, bool hold = false)
+        {
+            downFrame[key] = Time.frameCount + 1;
+            held.Add(key);
+            if (!hold) upFrame[key] = Time.frameCount + 2;
+        }
+        public static void ReleaseKey(KeyCode key) { held.Remove(key); upFrame[key] = Time.frameCount + 1; }
+
+        public static bool GetKeyDown(KeyCode key) => downFrame.TryGetValue(key, out var f) && f == Time.frameCount;
+        public static bool GetKeyUp(KeyCode key) => upFrame.TryGetValue(key, out var f) && f == Time.frameCount;
+        public static bool GetKey(KeyCode key)
+        {
+            if (upFrame.TryGetValue(key, out var f) && f <= Time.frameCount) held.Remove(key);
+            return held.Contains(key) && downFrame.TryGetValue(key, out var d) && d <= Time.frameCount;
+        }
+        public static bool GetKeyDown(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyDown(k);
+        public static bool GetKey(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKey(k);
+        public static bool GetKeyUp(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyUp(k);
+        public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButtonDown(int button) => false;
+        public static bool GetMouseButtonUp(int button) => false;
+        public static bool GetButton(string name) => false;
+        public static bool GetButtonDown(string name) => false;
+        public static bool GetButtonUp(string name) => false;
+        public static float GetAxis(string name) => 0f;
+        public static float GetAxisRaw(string name) => 0f;
+        public static Vector3 mousePosition => Vector3.zero;
+        public static Vector2 mouseScrollDelta => Vector2.zero;
+        public static int touchCount => 0;
+        public static Touch[] touches => Array.Empty<Touch>();
+        public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
+        public static bool touchSupported => false;
+        public static bool multiTouchEnabled { get; set; }
+        public static bool anyKey => held.Count > 0;
+        public static bool anyKeyDown { get { foreach (var f in downFrame.Values) if (f == Time.frameCount) return true; return false; } }
+        public static string inputString => "";
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127, Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
+        KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
+        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325,
+    }
+}

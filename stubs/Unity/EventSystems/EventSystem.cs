@@ -1,0 +1,262 @@
+// Stand-in for Unity's UnityEngine.EventSystems: UIBehaviour, EventSystem, event data, handler interfaces,
+// EventTrigger and ExecuteEvents (used by the console screen to click objects as a pointer would).
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void Start() { }
+        protected virtual void OnDisable() { }
+        protected virtual void OnDestroy() { }
+        protected virtual void OnRectTransformDimensionsChange() { }
+        protected virtual void OnTransformParentChanged() { }
+        protected virtual void OnDidApplyAnimationProperties() { }
+        protected virtual void OnCanvasGroupChanged() { }
+        protected virtual void OnCanvasHierarchyChanged() { }
+        protected virtual void OnBeforeTransformParentChanged() { }
+        protected virtual void OnValidate() { }
+        protected virtual void Reset() { }
+        public virtual bool IsActive() => isActiveAndEnabled;
+        public bool IsDestroyed() => !this;
+    }
+
+    public interface IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
+    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
+    public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
+    public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
+    public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
+    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
+    public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
+    public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
+
+    public enum MoveDirection { Left, Up, Right, Down, None }
+
+    public abstract class AbstractEventData
+    {
+        protected bool m_Used;
+        public virtual bool used => m_Used;
+        public virtual void Use() => m_Used = true;
+        public virtual void Reset() => m_Used = false;
+    }
+
+    public class BaseEventData : AbstractEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { currentInputModule = null; this.eventSystem = eventSystem; }
+        readonly EventSystem eventSystem;
+        public BaseInputModule currentInputModule { get; }
+        public GameObject selectedObject { get => eventSystem?.currentSelectedGameObject; set => eventSystem?.SetSelectedGameObject(value); }
+    }
+
+    public class AxisEventData : BaseEventData
+    {
+        public AxisEventData(EventSystem es) : base(es) { }
+        public Vector2 moveVector { get; set; }
+        public MoveDirection moveDir { get; set; }
+    }
+
+    public struct RaycastResult
+    {
+        public GameObject gameObject { get; set; }
+        public float distance, index;
+        public int depth, sortingLayer, sortingOrder;
+        public Vector3 worldPosition, worldNormal;
+        public Vector2 screenPosition;
+        public bool isValid => gameObject != null;
+        public void Clear() => this = default;
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public GameObject pointerEnter { get; set; }
+        public GameObject lastPress { get; private set; }
+        public GameObject rawPointerPress { get; set; }
+        GameObject press;
+        public GameObject pointerPress { get => press; set { if (press != value) { lastPress = press; press = value; } } }
+        public GameObject pointerDrag { get; set; }
+        public GameObject pointerClick { get; set; }
+        public RaycastResult pointerCurrentRaycast { get; set; }
+        public RaycastResult pointerPressRaycast { get; set; }
+        public List<GameObject> hovered = new List<GameObject>();
+        public bool eligibleForClick { get; set; }
+        public int pointerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
+        public Vector2 pressPosition { get; set; }
+        public float clickTime { get; set; }
+        public int clickCount { get; set; }
+        public Vector2 scrollDelta { get; set; }
+        public bool useDragThreshold { get; set; } = true;
+        public bool dragging { get; set; }
+        public InputButton button { get; set; }
+        public Camera enterEventCamera => null;
+        public Camera pressEventCamera => null;
+        public bool IsPointerMoving() => delta.sqrMagnitude > 0;
+        public bool IsScrolling() => scrollDelta.sqrMagnitude > 0;
+    }
+
+    public abstract class BaseInputModule : UIBehaviour { }
+    public class StandaloneInputModule : BaseInputModule { }
+    public abstract class BaseRaycaster : UIBehaviour { }
+    public class PhysicsRaycaster : BaseRaycaster { }
+    public class Physics2DRaycaster : PhysicsRaycaster { }
+
+    public class EventSystem : UIBehaviour
+    {
+        static EventSystem current_;
+        GameObject selected;
+        /// <summary>The active EventSystem; one is created on demand (the console screen needs it to send pointer events).</summary>
+        public static EventSystem current
+        {
+            get
+            {
+                if (!current_) { var go = new GameObject("EventSystem"); DontDestroyOnLoad(go); current_ = go.AddComponent<EventSystem>(); }
+                return current_;
+            }
+            set => current_ = value;
+        }
+        protected override void OnEnable() { if (!current_) current_ = this; }
+        public GameObject currentSelectedGameObject => selected;
+        public GameObject firstSelectedGameObject { get; set; }
+        public bool sendNavigationEvents { get; set; } = true;
+        public int pixelDragThreshold { get; set; } = 10;
+        public bool alreadySelecting => false;
+        public BaseInputModule currentInputModule => null;
+        public bool isFocused => true;
+        public void SetSelectedGameObject(GameObject go) => SetSelectedGameObject(go, new BaseEventData(this));
+        public void SetSelectedGameObject(GameObject go, BaseEventData data)
+        {
+            if (selected == go) return;
+            ExecuteEvents.Execute(selected, data, ExecuteEvents.deselectHandler);
+            selected = go;
+            ExecuteEvents.Execute(selected, data, ExecuteEvents.selectHandler);
+        }
+        /// <summary>There is no pointer in the stand-in player.</summary>
+        public bool IsPointerOverGameObject() => false;
+        public bool IsPointerOverGameObject(int pointerId) => false;
+        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) => raycastResults.Clear();
+        public void UpdateModules() { }
+    }
+
+    public enum EventTriggerType
+    {
+        PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6, Scroll = 7,
+        UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14, Submit = 15, Cancel = 16
+    }
+
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler,
+        IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IScrollHandler,
+        IUpdateSelectedHandler, ISelectHandler, IDeselectHandler, IMoveHandler, ISubmitHandler, ICancelHandler
+    {
+        [Serializable] public class TriggerEvent : UnityEvent<BaseEventData> { }
+        [Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+        [SerializeField] List<Entry> m_Delegates;
+        public List<Entry> triggers { get => m_Delegates ??= new List<Entry>(); set => m_Delegates = value; }
+        [Obsolete] public List<Entry> delegates { get => triggers; set => triggers = value; }
+
+        void Execute(EventTriggerType id, BaseEventData data)
+        {
+            foreach (var e in triggers.ToArray()) if (e.eventID == id) e.callback?.Invoke(data);
+        }
+        public virtual void OnPointerEnter(PointerEventData d) => Execute(EventTriggerType.PointerEnter, d);
+        public virtual void OnPointerExit(PointerEventData d) => Execute(EventTriggerType.PointerExit, d);
+        public virtual void OnDrag(PointerEventData d) => Execute(EventTriggerType.Drag, d);
+        public virtual void OnDrop(PointerEventData d) => Execute(EventTriggerType.Drop, d);
+        public virtual void OnPointerDown(PointerEventData d) => Execute(EventTriggerType.PointerDown, d);
+        public virtual void OnPointerUp(PointerEventData d) => Execute(EventTriggerType.PointerUp, d);
+        public virtual void OnPointerClick(PointerEventData d) => Execute(EventTriggerType.PointerClick, d);
+        public virtual void OnSelect(BaseEventData d) => Execute(EventTriggerType.Select, d);
+        public virtual void OnDeselect(BaseEventData d) => Execute(EventTriggerType.Deselect, d);
+        public virtual void OnScroll(PointerEventData d) => Execute(EventTriggerType.Scroll, d);
+        public virtual void OnMove(AxisEventData d) => Execute(EventTriggerType.Move, d);
+        public virtual void OnUpdateSelected(BaseEventData d) => Execute(EventTriggerType.UpdateSelected, d);
+        public virtual void OnInitializePotentialDrag(PointerEventData d) => Execute(EventTriggerType.InitializePotentialDrag, d);
+        public virtual void OnBeginDrag(PointerEventData d) => Execute(EventTriggerType.BeginDrag, d);
+        public virtual void OnEndDrag(PointerEventData d) => Execute(EventTriggerType.EndDrag, d);
+        public virtual void OnSubmit(BaseEventData d) => Execute(EventTriggerType.Submit, d);
+        public virtual void OnCancel(BaseEventData d) => Execute(EventTriggerType.Cancel, d);
+    }
+
+    public static class ExecuteEvents
+    {
+        public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
+        static T D<T>(BaseEventData d) where T : BaseEventData => d as T;
+        public static EventFunction<IPointerEnterHandler> pointerEnterHandler => (h, d) => h.OnPointerEnter(D<PointerEventData>(d));
+        public static EventFunction<IPointerExitHandler> pointerExitHandler => (h, d) => h.OnPointerExit(D<PointerEventData>(d));
+        public static EventFunction<IPointerDownHandler> pointerDownHandler => (h, d) => h.OnPointerDown(D<PointerEventData>(d));
+        public static EventFunction<IPointerUpHandler> pointerUpHandler => (h, d) => h.OnPointerUp(D<PointerEventData>(d));
+        public static EventFunction<IPointerClickHandler> pointerClickHandler => (h, d) => h.OnPointerClick(D<PointerEventData>(d));
+        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag => (h, d) => h.OnInitializePotentialDrag(D<PointerEventData>(d));
+        public static EventFunction<IBeginDragHandler> beginDragHandler => (h, d) => h.OnBeginDrag(D<PointerEventData>(d));
+        public static EventFunction<IDragHandler> dragHandler => (h, d) => h.OnDrag(D<PointerEventData>(d));
+        public static EventFunction<IEndDragHandler> endDragHandler => (h, d) => h.OnEndDrag(D<PointerEventData>(d));
+        public static EventFunction<IDropHandler> dropHandler => (h, d) => h.OnDrop(D<PointerEventData>(d));
+        public static EventFunction<IScrollHandler> scrollHandler => (h, d) => h.OnScroll(D<PointerEventData>(d));
+        public static EventFunction<ISelectHandler> selectHandler => (h, d) => h.OnSelect(d);
+        public static EventFunction<IDeselectHandler> deselectHandler => (h, d) => h.OnDeselect(d);
+        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler => (h, d) => h.OnUpdateSelected(d);
+        public static EventFunction<ISubmitHandler> submitHandler => (h, d) => h.OnSubmit(d);
+        public static EventFunction<ICancelHandler> cancelHandler => (h, d) => h.OnCancel(d);
+        public static EventFunction<IMoveHandler> moveHandler => (h, d) => h.OnMove(D<AxisEventData>(d));
+
+        static bool Valid<T>(Component c) => c is T && (!(c is Behaviour b) || b.isActiveAndEnabled);
+
+        /// <summary>Calls the handler on every active, enabled component of target implementing T. Returns whether any did.</summary>
+        public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+        {
+            if (target == null) return false;
+            bool any = false;
+            foreach (var c in target.GetComponents<Component>())
+            {
+                if (!Valid<T>(c)) continue;
+                any = true;
+                try { functor((T)(object)c, eventData); } catch (Exception e) { Debug.LogException(e); }
+            }
+            return any;
+        }
+
+        /// <summary>Walks up from root to the first object with a handler for T, executes it there and returns that object.</summary>
+        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
+        {
+            for (var t = root ? root.transform : null; t != null; t = t.parent)
+                if (Execute(t.gameObject, eventData, callbackFunction)) return t.gameObject;
+            return null;
+        }
+
+        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
+        {
+            if (go == null) return false;
+            foreach (var c in go.GetComponents<Component>()) if (Valid<T>(c)) return true;
+            return false;
+        }
+
+        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
+        {
+            for (var t = root ? root.transform : null; t != null; t = t.parent)
+                if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
+            return null;
+        }
+    }
+}
