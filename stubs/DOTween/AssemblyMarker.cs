@@ -1,1 +1,0 @@
-namespace DG.Tweening { internal static class AssemblyMarker { } }
