@@ -75,7 +75,7 @@ namespace UnityEngine
                 for (var k = t; k != null && k != typeof(MonoBehaviour) && k != typeof(ScriptableObject) && k != typeof(Object) && k != typeof(object); k = k.BaseType)
                 {
                     foreach (var m in k.GetMethods(Flags))
-                        if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1) { mi = m; break; }
+                        if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1 && (mi == null || m.GetParameters().Length == 0)) mi = m;
                     if (mi != null) break;
                 }
                 cache[(t, name)] = mi;
