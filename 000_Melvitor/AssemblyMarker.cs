@@ -1,1 +1,0 @@
-namespace Melvitor { internal static class AssemblyMarker { } }
