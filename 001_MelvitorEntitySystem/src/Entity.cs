@@ -39,7 +39,8 @@ namespace Melvitor.EntitySystem
         /// Each thread has its own pool of scratch dictionaries, so these need no locking.
         /// </summary>
         [ThreadStatic]
-        private static Stack<Dictionary<int, object>> _valuePool = new Stack<Dictionary<int, object>>();
+        private static Stack<Dictionary<int, object>> _threadValuePool;
+        private static Stack<Dictionary<int, object>> _valuePool => _threadValuePool ??= new Stack<Dictionary<int, object>>();
 
         /// <summary>
         /// 实体管理器

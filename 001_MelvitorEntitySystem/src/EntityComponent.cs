@@ -192,7 +192,8 @@ namespace Melvitor.EntitySystem
         /// thread.
         /// </summary>
         [ThreadStatic]
-        private static readonly Stack<TValue> _pool = new Stack<TValue>();
+        private static Stack<TValue> _threadPool;
+        private static Stack<TValue> _pool => _threadPool ??= new Stack<TValue>();
 
         /// <summary>
         /// 值类型

@@ -5,7 +5,6 @@ using Melvitor.Collections;
 using Melvitor.EntitySystem.Filters;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.Synchonizing;
 
 namespace Melvitor.EntitySystem

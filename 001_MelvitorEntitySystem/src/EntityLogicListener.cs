@@ -1,7 +1,6 @@
 using System;
 using Melvitor.EntitySystem.Filters;
 using Melvitor.Rex;
-using Melvitor.Rex.RexProperties.EventProperties;
 
 namespace Melvitor.EntitySystem
 {

@@ -1,7 +1,6 @@
 using Melvitor.Collections;
 using Melvitor.Helpers;
 using Melvitor.NodeQuery;
-using Melvitor.Synchonizing.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -13,11 +13,11 @@ namespace Melvitor.EntitySystem.Dispatching
     class DeliveryPacketCollection
     {
         /// <summary>
-        /// The pool is per thread, but the field initializer runs only once, so on any other thread
-        /// PacketPool starts as null.
+        /// The pool is per thread, made on its first use there.
         /// </summary>
         [System.ThreadStatic]
-        private static readonly Stack<EntityRecordCollection> PacketPool = new Stack<EntityRecordCollection>();
+        private static Stack<EntityRecordCollection> _threadPacketPool;
+        private static Stack<EntityRecordCollection> PacketPool => _threadPacketPool ??= new Stack<EntityRecordCollection>();
 
         private readonly Dictionary<DeliveryPacketKey, EntityRecordCollection> _packets
             = new Dictionary<DeliveryPacketKey, EntityRecordCollection>();
@@ -106,7 +106,8 @@ namespace Melvitor.EntitySystem.Dispatching
     public sealed class EntityRecordCollection
     {
         [System.ThreadStatic]
-        private static readonly Stack<EntityRecord> _recordPool = new Stack<EntityRecord>();
+        private static Stack<EntityRecord> _threadRecordPool;
+        private static Stack<EntityRecord> _recordPool => _threadRecordPool ??= new Stack<EntityRecord>();
 
         private readonly Dictionary<long, EntityRecord> _records = new Dictionary<long, EntityRecord>();
 

@@ -12,11 +12,11 @@ namespace Melvitor.EntitySystem.Dispatching;
 class SenderIdPacketCollection
 {
     /// <summary>
-    /// The pool is per thread. Because the initializer runs only on the first thread that touches
-    /// the class, other threads may see a null pool.
+    /// The pool is per thread, made on its first use there.
     /// </summary>
     [ThreadStatic]
-    static readonly Stack<EntityRecordCollection> PacketPool = [];
+    static Stack<EntityRecordCollection> _threadPacketPool;
+    static Stack<EntityRecordCollection> PacketPool => _threadPacketPool ??= [];
 
     readonly Dictionary<long, EntityRecordCollection> _packets = [];
 

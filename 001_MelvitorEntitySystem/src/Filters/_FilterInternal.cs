@@ -341,7 +341,7 @@ namespace Melvitor.EntitySystem.Filters
 
     internal class AnyOfFilter : BaseCompondFilter
     {
-        public AnyOfFilter(IEnumerable<IFilter> filters)
+        public AnyOfFilter(params IFilter[] filters)
             : base(filters)
         {
         }
@@ -356,7 +356,7 @@ namespace Melvitor.EntitySystem.Filters
 
     internal class AllOfFilter : BaseCompondFilter
     {
-        public AllOfFilter(IEnumerable<IFilter> filters)
+        public AllOfFilter(params IFilter[] filters)
             : base(filters)
         {
         }
@@ -422,7 +422,7 @@ namespace Melvitor.EntitySystem.Filters
         /// </summary>
         public EntityComponent[] Components => _components.ToArray();
 
-        public ComponentAnyOfFilter(IEnumerable<EntityComponent> components)
+        public ComponentAnyOfFilter(params EntityComponent[] components)
         {
             _components = components.ToArray();
         }
@@ -442,7 +442,7 @@ namespace Melvitor.EntitySystem.Filters
 
         public EntityComponent[] Components => _components.ToArray();
 
-        public ComponentAllOfFilter(IEnumerable<EntityComponent> components)
+        public ComponentAllOfFilter(params EntityComponent[] components)
         {
             _components = components.ToArray();
         }

@@ -1,5 +1,4 @@
 using Melvitor.EntitySystem.Dispatching;
-using Melvitor.EntitySystem.Logics;
 
 namespace Melvitor.EntitySystem.Networking
 {

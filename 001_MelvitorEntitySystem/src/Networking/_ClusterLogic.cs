@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Melvitor.Collections;
 using Melvitor.EntitySystem.Filters;
-using Melvitor.Threads;
 
 namespace Melvitor.EntitySystem.Networking
 {
@@ -205,11 +204,11 @@ namespace Melvitor.EntitySystem.Networking
         readonly Dictionary<long, ValueHolding> _holdings = new Dictionary<long, ValueHolding>();
 
         /// <summary>
-        /// Each thread gets its own pool. The initializer runs only on the first thread that
-        /// touches the class, so on any other thread _pool is null.
+        /// Each thread gets its own pool, made on its first use there.
         /// </summary>
         [ThreadStatic]
-        static readonly Pool<ValueHolding> _pool = new Pool<ValueHolding>();
+        static Pool<ValueHolding> _threadPool;
+        static Pool<ValueHolding> _pool => _threadPool ??= new Pool<ValueHolding>();
 
         class ValueHolding
         {
