@@ -128,7 +128,9 @@ namespace Melvitor.EntitySystem.Client
 
             foreach (var item in _originValues)
             {
-                SetValue(item.Key, item.Value, context);
+                // A predicted add has no value to go back to, so it is undone by removing it.
+                if (item.Value != null) SetValue(item.Key, item.Value, context);
+                else RemoveValue(item.Key, context);
             }
 
             _originValues.Clear();
