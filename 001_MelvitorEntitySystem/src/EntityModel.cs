@@ -666,7 +666,7 @@ namespace Melvitor.EntitySystem
                 foreach (var component in GlobalComponents)
                 {
                     var typeName = component.GetType().GetTypeCSCodeName(true);
-                    writer.WriteInfo(typeName, $"[{component.Index}]{typeName}",
+                    compsWriter.WriteInfo(typeName, $"[{component.Index}]{typeName}",
                         component.ValueType.Name, component.SyncMode.ToString(), TextStatus.Default, null, compWriter =>
                         {
                             component.WriteInfo(compWriter);
@@ -679,7 +679,7 @@ namespace Melvitor.EntitySystem
                 foreach (var component in LocalComponents)
                 {
                     var typeName = component.GetType().GetTypeCSCodeName(true);
-                    writer.WriteInfo(typeName, $"[{component.Index}]{typeName}",
+                    compsWriter.WriteInfo(typeName, $"[{component.Index}]{typeName}",
                         component.ValueType.Name, component.SyncMode.ToString(), TextStatus.Default, null, compWriter =>
                         {
                             component.WriteInfo(compWriter);
