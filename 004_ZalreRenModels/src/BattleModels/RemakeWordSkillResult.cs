@@ -1,7 +1,7 @@
 using System;
 using Melvitor;
 using ZalreRen.Models.CoreModels;
-using Enums.NET;
+using EnumsNET;
 using ZalreRen.LanguageService;
 using ZalreRen.Models.CrossModels;
 using ZalreRen.Models.InventoryModels;

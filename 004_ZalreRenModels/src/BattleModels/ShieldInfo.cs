@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
 using ZalreRen.Models.CoreModels;
-using Enums.NET;
+using EnumsNET;
 using ZalreRen.LanguageService;
 using ZalreRen.Models.CrossModels;
 using ZalreRen.Models.InventoryModels;

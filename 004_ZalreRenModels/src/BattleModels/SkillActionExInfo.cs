@@ -1,6 +1,6 @@
 using Melvitor;
 using ZalreRen.Models.CoreModels;
-using Enums.NET;
+using EnumsNET;
 using ZalreRen.LanguageService;
 using ZalreRen.Expression;
 using ZalreRen.Expression.Expressions;

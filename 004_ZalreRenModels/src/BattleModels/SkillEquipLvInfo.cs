@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Enums;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Editor;
 using Melvitor.Editor.Types;

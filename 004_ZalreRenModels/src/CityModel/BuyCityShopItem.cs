@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Helpers;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Helpers;

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Data;
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Helpers;

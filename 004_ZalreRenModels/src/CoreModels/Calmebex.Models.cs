@@ -1,4 +1,4 @@
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using ZalreRen.Models.ViewModels;
 

@@ -1,5 +1,5 @@
 using System;
-using Enums;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Attributes;
 using Melvitor.Collections;

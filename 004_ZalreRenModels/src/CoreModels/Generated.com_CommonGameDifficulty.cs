@@ -1,4 +1,4 @@
-using Enums;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Attributes;
 using Melvitor.Collections;

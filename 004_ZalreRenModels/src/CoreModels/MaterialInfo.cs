@@ -2,7 +2,7 @@ using System;
 using Melvitor;
 using Melvitor.Rex;
 using ZalreRen.Models.ViewModels;
-using Enums.NET;
+using EnumsNET;
 namespace ZalreRen.Models.CoreModels
 {
 	/// <summary>

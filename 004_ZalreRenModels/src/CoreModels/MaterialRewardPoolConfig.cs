@@ -1,6 +1,6 @@
 using Melvitor;
 using Melvitor.Rex;
-using Enums.NET;
+using EnumsNET;
 
 namespace ZalreRen.Models.CoreModels
 {

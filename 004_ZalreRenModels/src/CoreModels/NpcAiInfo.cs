@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.AttributeModel;

@@ -1,6 +1,4 @@
 using Melvitor;
-using Melvitor.DataStorage;
-using Melvitor.DataStorage.DataOperation;
 using Melvitor.Serialization;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using Melvitor;
-using Melvitor.DataStorage;
-using Melvitor.DataStorage.DataOperation;
 using Melvitor.Serialization;
 using System.Linq;
 using ZalreRen.Utilities;

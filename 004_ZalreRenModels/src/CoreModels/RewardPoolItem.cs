@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using System.Linq;
 using System.Runtime.CompilerServices;
 

@@ -1,4 +1,5 @@
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using Melvitor;
 using Melvitor.Helpers;
 using Melvitor.NodeQuery;
@@ -31,11 +32,11 @@ namespace ZalreRen.Models.CoreModels
 		/// <summary>
 		/// 获得 花娘
 		/// </summary>
-		public ZalreRen.CharacterInfo GetCharacterObject()
+		public ZalreRen.Models.CoreModels.CharacterInfo GetCharacterObject()
 		{
 			// Character is used as the lookup key; a key that resolves to nothing or to another
 			// type gives null because of the as cast.
-			return DataStorage.GetObject(Character, typeof(ZalreRen.CharacterInfo)) as ZalreRen.CharacterInfo;
+			return DataStorage.GetObject(Character, typeof(ZalreRen.Models.CoreModels.CharacterInfo)) as ZalreRen.Models.CoreModels.CharacterInfo;
 		}
 
 

@@ -1,4 +1,5 @@
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using Melvitor;
 using Melvitor.Helpers;
 using Melvitor.NodeQuery;
@@ -29,7 +30,7 @@ namespace ZalreRen.Models.CoreModels
 		/// <summary>
 		/// 获得的花娘信息
 		/// </summary>
-		public ZalreRen.Models.InventoryModels.PlayerCharacterItemEx exItem;
+		public ZalreRen.Models.CoreModels.PlayerCharacterItemEx exItem;
 
 
 		// Reader
@@ -45,7 +46,7 @@ namespace ZalreRen.Models.CoreModels
 			obj.IsCan = ObjectType.ReadBoolean(reader.Node("IsCan"));
 			// The as cast leaves exItem null when the node holds no object or an object of another
 			// type.
-			obj.exItem = ObjectType.ReadObject(reader.Node("exItem")) as ZalreRen.Models.InventoryModels.PlayerCharacterItemEx;
+			obj.exItem = ObjectType.ReadObject(reader.Node("exItem")) as ZalreRen.Models.CoreModels.PlayerCharacterItemEx;
 
 			return obj;
 		}
@@ -90,7 +91,7 @@ namespace ZalreRen.Models.CoreModels
 			value.IsCan = ori.IsCan;
 			// exItem is deep-cloned into a fresh object rather than into the target's existing
 			// item, so a target never shares it with the source.
-			value.exItem = (ZalreRen.Models.InventoryModels.PlayerCharacterItemEx)ObjectType.Clone(ori.exItem, (ZalreRen.Models.InventoryModels.PlayerCharacterItemEx)null, autoNew);
+			value.exItem = (ZalreRen.Models.CoreModels.PlayerCharacterItemEx)ObjectType.Clone(ori.exItem, (ZalreRen.Models.CoreModels.PlayerCharacterItemEx)null, autoNew);
 
 			return value;
 		}
@@ -137,7 +138,7 @@ namespace ZalreRen.Models.CoreModels
 			value.IsEnought = (bool)ex.Exchange("IsEnought", value.IsEnought);
 			value.IsCan = (bool)ex.Exchange("IsCan", value.IsCan);
 			// The cast accepts null, so an exchange can clear exItem.
-			value.exItem = (ZalreRen.Models.InventoryModels.PlayerCharacterItemEx)ex.Exchange("exItem", value.exItem);
+			value.exItem = (ZalreRen.Models.CoreModels.PlayerCharacterItemEx)ex.Exchange("exItem", value.exItem);
 
 		}
 	}

@@ -1,4 +1,5 @@
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using Melvitor;
 using Melvitor.Helpers;
 using Melvitor.NodeQuery;
@@ -31,10 +32,10 @@ namespace ZalreRen.Models.CoreModels
 		/// <summary>
 		/// 获得 花娘模板
 		/// </summary>
-		public ZalreRen.CharacterInfo GetCharacterObject()
+		public ZalreRen.Models.CoreModels.CharacterInfo GetCharacterObject()
 		{
 			// Returns null when Character names no CharacterInfo entry.
-			return DataStorage.GetObject(Character, typeof(ZalreRen.CharacterInfo)) as ZalreRen.CharacterInfo;
+			return DataStorage.GetObject(Character, typeof(ZalreRen.Models.CoreModels.CharacterInfo)) as ZalreRen.Models.CoreModels.CharacterInfo;
 		}
 		/// <summary>
 		/// 获得 物品类型

@@ -1,4 +1,5 @@
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using Melvitor;
 using Melvitor.Helpers;
 using Melvitor.NodeQuery;
@@ -21,7 +22,7 @@ namespace ZalreRen.Models.CoreModels
 		/// <summary>
 		/// 如果需要喝多个东西，会出现多个返回值
 		/// </summary>
-		public ZalreRen.Models.InventoryModels.PlayerCharacterItemEx exItem;
+		public ZalreRen.Models.CoreModels.PlayerCharacterItemEx exItem;
 
 
 		// Reader
@@ -34,7 +35,7 @@ namespace ZalreRen.Models.CoreModels
 			RoleFlowerSetDrinkResult obj = new RoleFlowerSetDrinkResult();
 
 			// Only one exItem field is carried even though its comment speaks of several results.
-			obj.exItem = ObjectType.ReadObject(reader.Node("exItem")) as ZalreRen.Models.InventoryModels.PlayerCharacterItemEx;
+			obj.exItem = ObjectType.ReadObject(reader.Node("exItem")) as ZalreRen.Models.CoreModels.PlayerCharacterItemEx;
 
 			return obj;
 		}
@@ -76,7 +77,7 @@ namespace ZalreRen.Models.CoreModels
 
 			// The clone of exItem is a new object, independent of any exItem already held by the
 			// target.
-			value.exItem = (ZalreRen.Models.InventoryModels.PlayerCharacterItemEx)ObjectType.Clone(ori.exItem, (ZalreRen.Models.InventoryModels.PlayerCharacterItemEx)null, autoNew);
+			value.exItem = (ZalreRen.Models.CoreModels.PlayerCharacterItemEx)ObjectType.Clone(ori.exItem, (ZalreRen.Models.CoreModels.PlayerCharacterItemEx)null, autoNew);
 
 			return value;
 		}
@@ -115,7 +116,7 @@ namespace ZalreRen.Models.CoreModels
 			if(value == null)
 				return;
 
-			value.exItem = (ZalreRen.Models.InventoryModels.PlayerCharacterItemEx)ex.Exchange("exItem", value.exItem);
+			value.exItem = (ZalreRen.Models.CoreModels.PlayerCharacterItemEx)ex.Exchange("exItem", value.exItem);
 
 		}
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using Melvitor;
 using Melvitor.Helpers;
 using Melvitor.NodeQuery;
@@ -37,10 +38,10 @@ namespace ZalreRen.Models.CoreModels
 		/// <summary>
 		/// 获得 要升级的角色Id
 		/// </summary>
-		public ZalreRen.CharacterInfo GetCharacterObject()
+		public ZalreRen.Models.CoreModels.CharacterInfo GetCharacterObject()
 		{
 			// Character holds the id used to look up CharacterInfo; an unknown id gives null.
-			return DataStorage.GetObject(Character, typeof(ZalreRen.CharacterInfo)) as ZalreRen.CharacterInfo;
+			return DataStorage.GetObject(Character, typeof(ZalreRen.Models.CoreModels.CharacterInfo)) as ZalreRen.Models.CoreModels.CharacterInfo;
 		}
 
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using Melvitor;
 using ZalreRen.Models.ViewModels;
 using ZalreRen.Models.CoreModels;

@@ -702,7 +702,7 @@ namespace ZalreRen.Models.MapModels
 
         [DataMember]
         [DesignMember("Ai玩法列表", Description = "候选Ai玩法名单，可以添加多个")]
-        [Config(typeof(string)), DesignIndex(6), DesignEditor("ObjectReference", typeof(StoryAiInfo)), Required, DesignOrder(6)]
+        [Config(typeof(string)), DesignIndex(6), DesignEditor("ObjectReference", typeof(NpcAiInfo)), Required, DesignOrder(6)]
         [DesignWidth(250), DesignTableHeight(500), DesignHeight(150), CollectionCountMember("EntryNum")]
         [DesignMemberConfig(ConfigConst.OBJECT_LIST_EX)]
         public List<string> AiList = new List<string>();

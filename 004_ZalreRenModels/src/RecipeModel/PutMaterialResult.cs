@@ -9,13 +9,13 @@ namespace ZalreRen.Models.RecipeModel
         public List<string> AddMaterialLoopSort = new List<string>();
         public int NumRid;
         public int Count;
-        public Models.CoreModels.RefineItemInfo Reward;
+        public Models.RecipeModel.RefineItemInfo Reward;
 
-        public Models.CoreModels.MaterialLoop GetLoopObject()
+        public Models.RecipeModel.MaterialLoop GetLoopObject()
         {
             // Resolves Loop through DataStorage on every call; yields null when the key is missing
             // or the stored object is not a MaterialLoop.
-            return DataStorage.GetObject(Loop, typeof(Models.CoreModels.MaterialLoop)) as Models.CoreModels.MaterialLoop;
+            return DataStorage.GetObject(Loop, typeof(Models.RecipeModel.MaterialLoop)) as Models.RecipeModel.MaterialLoop;
         }
 
     }

@@ -27,7 +27,7 @@ namespace ZalreRen.Models.RecipeModel
 			obj.Count = Melvitor.ObjectType.ReadInt32(reader.Node("Count"));
 			// Reward goes through the shared RefineItemInfo type info rather than being read
 			// inline.
-			obj.Reward = (ZalreRen.Models.CoreModels.RefineItemInfo)RecipeModelFormatter.RefineItemInfoTypeInfo.Read(reader.Node("Reward"));
+			obj.Reward = (ZalreRen.Models.RecipeModel.RefineItemInfo)RecipeModelFormatter.RefineItemInfoTypeInfo.Read(reader.Node("Reward"));
 
 			return obj;
 		}
@@ -88,7 +88,7 @@ namespace ZalreRen.Models.RecipeModel
 			tarObj.Count = srcObj.Count;
 			// Reward is cloned into a fresh object (target null), so the clone never shares the
 			// source's reward instance.
-			tarObj.Reward = (ZalreRen.Models.CoreModels.RefineItemInfo)RecipeModelFormatter.RefineItemInfoTypeInfo.Clone(srcObj.Reward, null, autoNew);
+			tarObj.Reward = (ZalreRen.Models.RecipeModel.RefineItemInfo)RecipeModelFormatter.RefineItemInfoTypeInfo.Clone(srcObj.Reward, null, autoNew);
 
 			return tarObj;
 		}
@@ -135,7 +135,7 @@ namespace ZalreRen.Models.RecipeModel
 			myObj.AddMaterialLoopSort = (List<string>)ex.Exchange("AddMaterialLoopSort", myObj.AddMaterialLoopSort);
 			myObj.NumRid = (int)ex.Exchange("NumRid", myObj.NumRid);
 			myObj.Count = (int)ex.Exchange("Count", myObj.Count);
-			myObj.Reward = (ZalreRen.Models.CoreModels.RefineItemInfo)ex.Exchange("Reward", myObj.Reward);
+			myObj.Reward = (ZalreRen.Models.RecipeModel.RefineItemInfo)ex.Exchange("Reward", myObj.Reward);
 
 		}
 		#endregion

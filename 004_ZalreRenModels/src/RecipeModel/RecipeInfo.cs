@@ -207,7 +207,7 @@ namespace ZalreRen.Models.RecipeModel
         /// </summary>
         private void SetLoopData(string Loop)
         { 
-            var LoopObj = DataStorage.GetObject(Loop, typeof(Models.CoreModels.MaterialLoop)) as Models.CoreModels.MaterialLoop;
+            var LoopObj = DataStorage.GetObject(Loop, typeof(Models.RecipeModel.MaterialLoop)) as Models.RecipeModel.MaterialLoop;
             // A missing loop ends this branch quietly, so loops that follow it are skipped.
             if (LoopObj == null)
                 return;
@@ -245,8 +245,8 @@ namespace ZalreRen.Models.RecipeModel
             // HashSet order is not defined, so the returned levels carry no reliable order.
             foreach (var item in _StarLoop)
             {
-                var data = DataStorage.GetObject(item, typeof(Models.CoreModels.MaterialLoop)) as 
-                    Models.CoreModels.MaterialLoop;
+                var data = DataStorage.GetObject(item, typeof(Models.RecipeModel.MaterialLoop)) as 
+                    Models.RecipeModel.MaterialLoop;
 
                 ret.Add(data.StarLv);
             }
@@ -265,9 +265,9 @@ namespace ZalreRen.Models.RecipeModel
             return _StarLoop.ToList<string>();
         }
 
-        public Models.CoreModels.MaterialLoop GetLoopObject()
+        public Models.RecipeModel.MaterialLoop GetLoopObject()
         {
-            return DataStorage.GetObject(Loop, typeof(Models.CoreModels.MaterialLoop)) as Models.CoreModels.MaterialLoop;
+            return DataStorage.GetObject(Loop, typeof(Models.RecipeModel.MaterialLoop)) as Models.RecipeModel.MaterialLoop;
         }
 
         public InventoryItemInfo GetShowItermIdObject()

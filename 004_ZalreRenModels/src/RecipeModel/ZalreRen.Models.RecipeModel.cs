@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 
 using Melvitor;
 using Melvitor.Channels;

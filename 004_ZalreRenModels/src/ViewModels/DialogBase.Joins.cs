@@ -21,7 +21,7 @@ namespace ZalreRen.Models.ViewModels
         /// this string pointing at nothing.
         /// </summary>
         [SettingColumn("门派", "Sect"), SettingColumn("门派", "Sect.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Sect_Performer"), SettingForeignKey(ForeignType.Normal, nameof(SectInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Sect_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Sect;
         public DialogBase Next;
 

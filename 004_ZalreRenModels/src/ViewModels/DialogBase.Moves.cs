@@ -78,7 +78,7 @@ namespace ZalreRen.Models.ViewModels
     public class DialogMeditation : DialogBase
     {
         [SettingColumn("场所", "Meditation"), SettingColumn("场所", "Meditation.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Meditation_Performer"), SettingForeignKey(ForeignType.Normal, nameof(MeditationPlaceInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Meditation_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Meditation;
 
         /// <summary>

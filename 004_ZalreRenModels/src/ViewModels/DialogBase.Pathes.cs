@@ -13,7 +13,7 @@ namespace ZalreRen.Models.ViewModels
     public class DialogNpcResetPos : DialogBase
     {
         [SettingColumn("人物", "Npc"), SettingColumn("人物", "Npc.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Npc;
         /// <summary>
         /// Next may be null, which ends the chain after the reset.
@@ -80,7 +80,7 @@ namespace ZalreRen.Models.ViewModels
     public class DialogNpcPathMove : DialogBase
     {
         [SettingColumn("人物", "Npc"), SettingColumn("人物", "Npc.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Npc;
         /// <summary>
         /// StartKey and EndKey are plain strings without foreign-key attributes, so nothing checks

@@ -13,7 +13,7 @@ namespace ZalreRen.Models.ViewModels
     {
         public DialogInfo Info;
         [SettingColumn("人物", "Npc"), SettingColumn("人物", "Npc.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Npc;
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace ZalreRen.Models.ViewModels
     {
         public DialogInfo Info;
         [SettingColumn("人物", "Npc"), SettingColumn("人物", "Npc.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Npc;
         public StoryDialogInfo Story;
 

@@ -86,7 +86,7 @@ namespace ZalreRen.Models.ViewModels
         [SettingNotNull]
         public int Lv;
         [SettingNotNull, SettingColumn("人物", "Character"), SettingColumn("人物", "Character.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Character_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Character_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Character;
 
         public DialogBase Option1;
