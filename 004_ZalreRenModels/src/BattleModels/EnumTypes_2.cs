@@ -781,6 +781,12 @@ namespace ZalreRen.Models.BattleModels
         /// </summary>
         EquipPassive,
 
+        /// <summary>
+        /// Passive skills that add attributes: the Passive category under the name the character
+        /// code checks it by.
+        /// </summary>
+        PassiveAddPro = Passive,
+
     }
 
     /// <summary>

@@ -33,11 +33,11 @@ namespace ZalreRen.Models.CityModel
 		/// 获取_城镇对象
 		/// </summary>
 		/// <returns></returns>
-		public CityModel.CityInfo GetCityObject()
+		public CityInfo GetCityObject()
 		{
 			// Looks the key up in DataStorage; the "as" cast yields null when the stored object is
 			// not a CityInfo, so callers must check for null.
-			return Melvitor.DataStorage.GetObject(this.City, typeof(CityModel.CityInfo)) as CityModel.CityInfo;
+			return Melvitor.DataStorage.GetObject(this.City, typeof(CityInfo)) as CityInfo;
 		}
 
 		[Melvitor.Synchonizing.SynchType(typeof(string), Melvitor.Helpers.CollectionType.None, null, SystemName=@"Shop", DisplayName=@"商铺")]

@@ -33,10 +33,10 @@ namespace ZalreRen.Models.CityModel
 		/// 获取_城镇对象
 		/// </summary>
 		/// <returns></returns>
-		public CityModel.CityInfo GetCityObject()
+		public CityInfo GetCityObject()
 		{
 			// Yields null when the key does not resolve to a CityInfo.
-			return Melvitor.DataStorage.GetObject(this.City, typeof(CityModel.CityInfo)) as CityModel.CityInfo;
+			return Melvitor.DataStorage.GetObject(this.City, typeof(CityInfo)) as CityInfo;
 		}
 
 		[Melvitor.Synchonizing.SynchType(typeof(string), Melvitor.Helpers.CollectionType.None, null, SystemName=@"Shop", DisplayName=@"商铺")]

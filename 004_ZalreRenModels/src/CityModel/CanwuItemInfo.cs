@@ -47,9 +47,9 @@ namespace ZalreRen.Models.CityModel
 		/// 获取_城镇对象
 		/// </summary>
 		/// <returns></returns>
-		public CityModel.CityInfo GetCityObject()
+		public CityInfo GetCityObject()
 		{
-			return Melvitor.DataStorage.GetObject(this.City, typeof(CityModel.CityInfo)) as CityModel.CityInfo;
+			return Melvitor.DataStorage.GetObject(this.City, typeof(CityInfo)) as CityInfo;
 		}
 
 		/// <summary>

@@ -31,10 +31,10 @@ namespace ZalreRen.Models.CityModel
 		/// 获取_城镇对象
 		/// </summary>
 		/// <returns></returns>
-		public CityModel.CityInfo GetCityObject()
+		public CityInfo GetCityObject()
 		{
 			// Yields null when City does not resolve to a CityInfo.
-			return Melvitor.DataStorage.GetObject(this.City, typeof(CityModel.CityInfo)) as CityModel.CityInfo;
+			return Melvitor.DataStorage.GetObject(this.City, typeof(CityInfo)) as CityInfo;
 		}
 
 		[Melvitor.Synchonizing.SynchType(typeof(bool), Melvitor.Helpers.CollectionType.None, null, SystemName=@"IsWin", DisplayName=@"是否取得了胜利")]

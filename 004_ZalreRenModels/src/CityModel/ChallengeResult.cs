@@ -35,7 +35,7 @@ namespace ZalreRen.Models.CityModel
 			ChallengeResult value = new ChallengeResult();
 
 			// The item is read through the city model's own formatter.
-			value.Item = (CityModel.PlayerCityItem)CityModelFormatter.PlayerCityItemTypeInfo.Read(reader.Node("Item"));
+			value.Item = (PlayerCityItem)CityModelFormatter.PlayerCityItemTypeInfo.Read(reader.Node("Item"));
 
 			return value;
 		}
@@ -52,7 +52,7 @@ namespace ZalreRen.Models.CityModel
 			if (challengeResult == null)
 				return;
 
-			CityModel.CityModelFormatter.PlayerCityItemTypeInfo.Write(writer.Node("Item"), challengeResult.Item);
+			CityModelFormatter.PlayerCityItemTypeInfo.Write(writer.Node("Item"), challengeResult.Item);
 		}
 
 		/// <summary>
@@ -80,7 +80,7 @@ namespace ZalreRen.Models.CityModel
 			ChallengeResult value = target != null ? (ChallengeResult)target : new ChallengeResult();
 
 			// The item is cloned into a new instance rather than shared.
-			value.Item = (CityModel.PlayerCityItem)CityModel.CityModelFormatter.PlayerCityItemTypeInfo.Clone(sValue.Item, null, autoNew);
+			value.Item = (PlayerCityItem)CityModelFormatter.PlayerCityItemTypeInfo.Clone(sValue.Item, null, autoNew);
 
 			return value;
 		}
@@ -103,7 +103,7 @@ namespace ZalreRen.Models.CityModel
 				return false;
 
 			// Equality is delegated to the item formatter.
-			if (!CityModel.CityModelFormatter.PlayerCityItemTypeInfo.ObjectEquals(value1.Item, value2.Item)) return false;
+			if (!CityModelFormatter.PlayerCityItemTypeInfo.ObjectEquals(value1.Item, value2.Item)) return false;
 			return true;
 		}
 

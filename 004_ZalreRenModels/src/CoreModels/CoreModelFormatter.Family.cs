@@ -748,6 +748,8 @@ namespace ZalreRen.Models.CoreModels
             StaminaCostTypeTypeInfo = typeFamily.RegisterEnumType(typeof(StaminaCostType), "e1abfca0-2d74-55a6-9c38-89fe5a9d9e51", null, PacketFormats.Default);
             TrafficTypeTypeInfo = typeFamily.RegisterEnumType(typeof(TrafficType), "864f26b6-1949-5cf0-a4f1-d117515b7f5d", null, PacketFormats.Default);
             ObjectType.RegisterFamily(typeFamily);
+
+            ObjectType.RegisterClassType(typeof(CoreModel));
         }
 
         #region ShopItem

@@ -116,7 +116,7 @@ namespace ZalreRen.Models.CoreModels
 			}
 			
 			if(add_reward)
-				cache.AddFuncOpenRewardHandler(reward_date);
+				cache.AddFuncOpenRewardHandler.Invoke(reward_date);
 				
  
 			

@@ -96,9 +96,9 @@ namespace ZalreRen.Models.CoreModels
 			{
 				allXCount += X_Count[i].Value;
 			}
-			// Walks every enum value from EleGold to HighForbiddenTouch inclusive. Each type gets
+			// Walks the five element values from EleGold to EleSoil inclusive. Each type gets
 			// one entry, even with a value of 0.
-			for (AttrTypes i = AttrTypes.EleGold; i <= AttrTypes.HighForbiddenTouch; i++)
+			for (AttrTypes i = AttrTypes.EleGold; i <= AttrTypes.EleSoil; i++)
 			{
 				var O = GetAttrCount(O_Count, i);
 				var OO = GetAttrCount(OO_Count, i);

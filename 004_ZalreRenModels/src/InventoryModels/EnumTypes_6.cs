@@ -20,6 +20,17 @@ namespace ZalreRen.Models.InventoryModels
         /// Node has no explicit value and follows All, so it is 6.
         /// </summary>
         Node, // 无属性
+
+        /// <summary>
+        /// The earth element under the name some callers use for it; the same value as Soil.
+        /// </summary>
+        Earth = Soil,
+
+        /// <summary>
+        /// Light and Dark follow Node (7 and 8). No element value is kept for them.
+        /// </summary>
+        Light = 7,
+        Dark = 8,
     }
 
     /// <summary>

@@ -164,7 +164,7 @@ namespace ZalreRen.Models.InventoryModels
 
 		private bool IsValidType(ItemType Type)
 		{
-			return Type != ItemType.none && Type != ItemType.end;
+			return Type != ItemType.None && Type != ItemType.end;
 		}
 
 		/// <summary>

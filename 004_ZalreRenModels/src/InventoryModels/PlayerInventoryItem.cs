@@ -738,12 +738,12 @@ namespace ZalreRen.Models.InventoryModels
 		}
 
 		/// <summary>
-		/// Scans the enum numerically from lzlx_100 up to lzlx_58, so it relies on the declared
+		/// Scans the enum numerically from lzlx_100 up to lzlx_110 (the equipment types GetEquipPos maps), so it relies on the declared
 		/// enum values and their order.
 		/// </summary>
 		public bool IsEquip()
 		{
-			for (ItemType itemType = ItemType.lzlx_100; itemType <= ItemType.lzlx_58; itemType++)
+			for (ItemType itemType = ItemType.lzlx_100; itemType <= ItemType.lzlx_110; itemType++)
 			{
 				if (this.Type.IndexOf(itemType) >= 0)
 				{

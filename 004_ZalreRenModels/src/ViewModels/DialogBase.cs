@@ -10,5 +10,14 @@ namespace ZalreRen.Models.ViewModels
         protected DialogBase()
         {
         }
+
+        /// <summary>
+        /// Compares this step with another through the type info registered for its class (each
+        /// step type's ObjectEquals method), so the steps chained after it are compared too.
+        /// </summary>
+        public bool ObjectEquals(DialogBase other)
+        {
+            return ObjectType.ObjectEquals(this, other);
+        }
     }
 }

@@ -8,7 +8,6 @@ using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.CoreModels.Actions;
 using ZalreRen.Models.CoreModels.RewardModel;
 using ZalreRen.Models.CoreModels.UISupport;
-using ZalreRen.Models.Enums;
 using ZalreRen.Models.Fight.Models;
 using ZalreRen.Models.Fight.SkillModel;
 using ZalreRen.Models.Libraries.ActorLibraryModel;

@@ -94,6 +94,8 @@ namespace LanneVik.LoginModel
 
 namespace LanneVik.LoginModel
 {
+    using System.Linq;
+
     /// <summary>
     /// 使用评估机制的信息
     /// </summary>

@@ -1,0 +1,10 @@
+namespace ZalreRen.Models.RefineEffectModel
+{
+    /// <summary>
+    /// The model module the ZalreRen.Models.RefineEffectModel.RefineEffectModel type family is generated from. Its formatter records it
+    /// with ObjectType.RegisterClassType; the family's types are the classes of this namespace.
+    /// </summary>
+    public static class RefineEffectModel
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZalreRen.GM
+{
+    /// <summary>
+    /// The model module the ZalreRen.GM.GM type family is generated from. Its formatter records it
+    /// with ObjectType.RegisterClassType; the family's types are the classes of this namespace.
+    /// </summary>
+    public static class GM
+    {
+    }
+}
