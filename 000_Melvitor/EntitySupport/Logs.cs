@@ -17,20 +17,8 @@ namespace Melvitor
     /// The framework's log: debug and info lines go to standard output, warnings and errors to
     /// standard error, each with its level.
     /// </summary>
-    public static class Logs
+    public static partial class Logs
     {
-        static readonly object _lock = new object();
-
-        public static void LogDebug(string message) => Write(LogMessageType.Debug, message);
-
-        public static void LogInfo(string message) => Write(LogMessageType.Info, message);
-
-        public static void LogWarning(string message) => Write(LogMessageType.Warning, message);
-
-        public static void LogError(string message) => Write(LogMessageType.Error, message);
-
-        public static void LogError(Exception error) => Write(LogMessageType.Error, error?.ToString());
-
         /// <summary>
         /// A line about one entity of one entity manager, e.g.
         /// "[Logic] manager 1 entity [10001]Player: moved".
@@ -38,19 +26,7 @@ namespace Melvitor
         public static void AddEntityLog(long managerId, long entityId, string entityName, EntityActionTypes actionType, LogMessageType messageType, string message)
         {
             var name = string.IsNullOrEmpty(entityName) ? "" : entityName;
-            Write(messageType, $"[{actionType}] manager {managerId} entity [{entityId}]{name}: {message}");
-        }
-
-        static void Write(LogMessageType type, string message)
-        {
-            var line = $"[{type}] {message}";
-            lock (_lock)
-            {
-                if (type >= LogMessageType.Warning)
-                    Console.Error.WriteLine(line);
-                else
-                    Console.Out.WriteLine(line);
-            }
+            AddLog(messageType, $"[{actionType}] manager {managerId} entity [{entityId}]{name}: {message}");
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Melvitor
     /// The framework's log: debug, error and typed messages, written to the console (errors to
     /// standard error) with the message type in front.
     /// </summary>
-    public static class Logs
+    public static partial class Logs
     {
         static readonly object _lock = new object();
 

@@ -103,6 +103,70 @@ namespace Melvitor.Rex.Mapping
             return ProvideHandler<T>(handler.Handle);
         }
 
+        readonly List<(Type type, Func<string, object> producer, Func<string, bool> accepts)> _producers = new List<(Type, Func<string, object>, Func<string, bool>)>();
+        readonly Dictionary<Type, Func<object, string, object>> _assemblers = new Dictionary<Type, Func<object, string, object>>();
+
+        /// <summary>
+        /// Adds a producer of T objects by name (for the names it accepts, all when null).
+        /// </summary>
+        public IRexHandle ProvideProducer<T>(Func<string, T> producer, Func<string, bool> accepts = null)
+        {
+            var entry = (typeof(T), (Func<string, object>)(name => producer(name)), accepts);
+            lock (_lock)
+                _producers.Add(entry);
+            return new ActionHandle(() =>
+            {
+                lock (_lock)
+                    _producers.Remove(entry);
+            });
+        }
+
+        /// <summary>
+        /// An object of T made by the newest producer that accepts the name and makes one; the
+        /// default when none does.
+        /// </summary>
+        public T Produce<T>(string name)
+        {
+            (Type type, Func<string, object> producer, Func<string, bool> accepts)[] producers;
+            lock (_lock)
+                producers = _producers.ToArray();
+            foreach (var p in producers.Reverse())
+            {
+                if (!typeof(T).IsAssignableFrom(p.type) || (p.accepts != null && !p.accepts(name)))
+                    continue;
+                var value = p.producer(name);
+                if (value is T t && !value.Equals(null))
+                    return t;
+            }
+            return default;
+        }
+
+        /// <summary>
+        /// Sets the assembler that builds T objects for a target.
+        /// </summary>
+        public IRexHandle ProvideAssembler<T>(Func<object, string, T> assembler)
+        {
+            Func<object, string, object> entry = (target, name) => assembler(target, name);
+            lock (_lock)
+                _assemblers[typeof(T)] = entry;
+            return new ActionHandle(() =>
+            {
+                lock (_lock)
+                {
+                    if (_assemblers.TryGetValue(typeof(T), out var current) && current == entry)
+                        _assemblers.Remove(typeof(T));
+                }
+            });
+        }
+
+        public T Assemble<T>(object target, string name)
+        {
+            Func<object, string, object> assembler;
+            lock (_lock)
+                _assemblers.TryGetValue(typeof(T), out assembler);
+            return assembler != null ? (T)assembler(target, name) : default;
+        }
+
         /// <summary>
         /// Sends the value to every handler of T, the newest first. Returns false when no handler
         /// took it.
