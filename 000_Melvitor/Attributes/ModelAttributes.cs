@@ -209,4 +209,12 @@ namespace Melvitor
     public class SalesProtocolAttribute : Attribute
     {
     }
+
+    /// <summary>The type's name on the script (TypeScript) side of the tools.</summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum, Inherited = false)]
+    public class ObjectTsTypeAttribute : Attribute
+    {
+        public ObjectTsTypeAttribute(string name) { Name = name; }
+        public string Name { get; }
+    }
 }

@@ -1,7 +1,5 @@
 using System; 
 using Melvitor; 
-using XES.ShareModel; 
-using ZalreRen.DataEntityFramework; 
 using ZalreRen.Models.InventoryModels; 
 using ZalreRen.Models.CoreModels; 
 namespace ZalreRen.Models.BattleModels 

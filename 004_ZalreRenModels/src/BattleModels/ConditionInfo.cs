@@ -1,8 +1,5 @@
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.Editor;
-using Melvitor.IO;
-using Melvitor.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;

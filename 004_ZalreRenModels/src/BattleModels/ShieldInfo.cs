@@ -4,11 +4,7 @@ using System.Linq;
 using Melvitor;
 using ZalreRen.Models.CoreModels;
 using EnumsNET;
-using ZalreRen.LanguageService;
-using ZalreRen.Models.CrossModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Expression;
-using ZalreRen.Expression.Expressions;
 
 namespace ZalreRen.Models.BattleModels
 {

@@ -1,11 +1,7 @@
 using System;
 using Melvitor;
-using ZalreRen.LanguageService;
-using ZalreRen.Models.CrossModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Expression;
-using ZalreRen.Expression.Expressions;
 
 namespace ZalreRen.Models.BattleModels
 {

@@ -2,10 +2,7 @@ using System;
 using Melvitor;
 using ZalreRen.Models.CoreModels;
 using EnumsNET;
-using ZalreRen.LanguageService;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Expression;
-using ZalreRen.Expression.Expressions;
 
 namespace ZalreRen.Models.BattleModels
 {

@@ -1,9 +1,6 @@
 using Melvitor;
 using ZalreRen.Models.CoreModels;
 using EnumsNET;
-using ZalreRen.LanguageService;
-using ZalreRen.Expression;
-using ZalreRen.Expression.Expressions;
 
 namespace ZalreRen.Models.BattleModels
 {

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using Melvitor;
-using Melvitor.NodeQuery;
 using Melvitor.Rex;
 using ZalreRen.Models.AttributeModel;
-using ZalreRen.Models.Skill;
 
 namespace ZalreRen.Models.BattleModels
 {

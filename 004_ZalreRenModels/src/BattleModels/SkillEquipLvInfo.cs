@@ -3,13 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using EnumsNET;
 using Melvitor;
-using Melvitor.Editor;
-using Melvitor.Editor.Types;
-using Melvitor.Json;
-using Melvitor.NodeQuery;
-using Melvitor.NodeQuery.Forms;
-using Melvitor.Rendering;
-using Melvitor.Rendering.Geometries;
 using ZalreRen.Models.InventoryModels;
 namespace ZalreRen.Models.BattleModels
 {

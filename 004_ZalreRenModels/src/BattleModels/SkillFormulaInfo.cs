@@ -1,13 +1,6 @@
 using System;
 using EnumsNET;
 using Melvitor;
-using Melvitor.Editor;
-using Melvitor.Editor.Types;
-using Melvitor.Json;
-using Melvitor.NodeQuery;
-using Melvitor.NodeQuery.Forms;
-using Melvitor.Rendering;
-using Melvitor.Rendering.Geometries;
 using ZalreRen.Models.AttributeModel;
 namespace ZalreRen.Models.BattleModels
 {

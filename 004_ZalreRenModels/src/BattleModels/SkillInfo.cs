@@ -3,12 +3,10 @@ namespace ZalreRen.Models.BattleModels
     using System;
     using System.Collections.Generic;
     using Melvitor;
-    using Melvitor.Expression;
     using Melvitor.Helpers;
     using Melvitor.Rex;
     using Melvitor.Synchonizing;
     using ZalreRen.Models.AttributeModel;
-    using ZalreRen.Models.GridModel;
 
     /// <summary>
     /// 技能信息

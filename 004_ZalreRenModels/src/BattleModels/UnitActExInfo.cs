@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,15 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Sheets;
 using Melvitor.Synchonizing;
 using Melvitor.Helpers;
-using Melvitor.Editor;
-using Melvitor.Editor.Sheets;
-using Melvitor.Drawing;
-using Melvitor.Editor.Design;
-using Melvitor.Editor.DataUI;
-using Melvitor.NodeQuery;
 
 namespace ZalreRen.Models.BattleModels
 {

@@ -1,14 +1,7 @@
 using System;
 using Melvitor;
-using Melvitor.Sheets;
 using Melvitor.Synchonizing;
 using Melvitor.Helpers;
-using Melvitor.Editor;
-using Melvitor.Editor.Sheets;
-using Melvitor.Drawing;
-using Melvitor.Editor.Design;
-using Melvitor.Editor.DataUI;
-using Melvitor.NodeQuery;
 
 namespace ZalreRen.Models.BattleModels
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Melvitor;
 using Melvitor.Synchonizing;
 using Melvitor.Rex;
-using Melvitor.Reflecting;
 using Melvitor.Helpers;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.AttributeModel;

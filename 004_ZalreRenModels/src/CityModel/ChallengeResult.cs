@@ -5,12 +5,7 @@ using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Helpers;
 using Melvitor.Rex;
-using Melvitor.IO;
 using Melvitor.Synchonizing;
-using Melvitor.Reflecting;
-using Melvitor.Synchonizing.Core;
-using Melvitor.Json;
-using Melvitor.NodeQuery;
 
 namespace ZalreRen.Models.CityModel
 {

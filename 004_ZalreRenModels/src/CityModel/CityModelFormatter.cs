@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Synchonizing.Core;
 using Melvitor.Collections;
 
 namespace ZalreRen.Models.CityModel

@@ -1,12 +1,7 @@
 using Melvitor;
-using Melvitor.Editor;
-using Melvitor.Json;
 using Melvitor.Rex;
-using Melvitor.Drawing;
 using Melvitor.Synchonizing;
 using Melvitor.Helpers;
-using Melvitor.Views;
-using Melvitor.Views.Im;
 
 namespace ZalreRen.Models.CityModel
 {

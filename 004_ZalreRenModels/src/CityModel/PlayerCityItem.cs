@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic; 
 using System.Linq; 
 using Melvitor; 
-using XES.ShareModel; 
-using ZalreRen.DataEntityFramework; 
 using ZalreRen.Models.QuestModels; 
 namespace ZalreRen.Models.CityModel 
 { 

@@ -1,6 +1,4 @@
 using Melvitor; 
-using XES.ShareModel; 
-using ZalreRen.DataEntityFramework; 
 namespace ZalreRen.Models.CityModel 
 { 
 	/// <summary>

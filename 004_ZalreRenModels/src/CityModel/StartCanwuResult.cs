@@ -1,6 +1,4 @@
 using Melvitor; 
-using XES.ShareModel; 
-using ZalreRen.DataEntityFramework; 
 using ZalreRen.Models.InventoryModels; 
 using ZalreRen.Models.CoreModels; 
 namespace ZalreRen.Models.CityModel 

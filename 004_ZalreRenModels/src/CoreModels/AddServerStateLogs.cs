@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Views;
 using Melvitor.Rex;
 using ZalreRen.Models;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Views;
 using Melvitor.Rex;
 using ZalreRen.Models;
 

@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Views;
 using Melvitor.Rex;
 using ZalreRen.Models;
 

@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Serializing.Extension;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Serializing.Extension;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using ZalreRen.Models;

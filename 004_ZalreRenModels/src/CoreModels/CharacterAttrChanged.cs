@@ -1,10 +1,7 @@
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.Editor;
-using Melvitor.Editor.Types;
 using System;
 using Melvitor.Rex;
-using Melvitor.Rex.Types;
 using System.Collections.Generic;
 using System.Linq;
 

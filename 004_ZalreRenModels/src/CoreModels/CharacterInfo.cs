@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Editor;
 using Melvitor.Synchonizing;
 
 namespace ZalreRen.Models.CoreModels

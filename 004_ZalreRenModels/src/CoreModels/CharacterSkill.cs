@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
-using Melvitor.Editor;
 using Melvitor.Synchonizing;
 using ZalreRen.Models.InventoryModels;
 

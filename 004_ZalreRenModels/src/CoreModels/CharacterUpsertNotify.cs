@@ -1,4 +1,3 @@
-using App;
 using Melvitor;
 
 namespace ZalreRen.Models.CoreModels

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using App;
 using Melvitor;
 
 namespace ZalreRen.Models.CoreModels

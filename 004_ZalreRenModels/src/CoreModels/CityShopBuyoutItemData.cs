@@ -1,6 +1,5 @@
 using Melvitor;
 using System.Collections.Generic;
-using ZalreRen.Models.MarketModels;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.IO;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.IO;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.IO;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,22 +1,14 @@
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.Editor.Rex;
-using Melvitor.Serialization;
 using Melvitor.Synchonizing;
 using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
 using ZalreRen;
-using ZalreRen.DataTables.CommonDataTables;
-using ZalreRen.DataTables.MapDataTables;
-using ZalreRen.DataTables.TokenDataTables;
-using ZalreRen.Excel;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.MapModels;
 using ZalreRen.Models.QuestModels;
-using ZalreRen.Models.ShopModels;
-using ZalreRen.Models.TokenModels;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.EquipModels;
 

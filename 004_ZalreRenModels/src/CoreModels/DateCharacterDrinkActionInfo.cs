@@ -1,6 +1,4 @@
 using Melvitor;
-using Melvitor.Editor;
-using Melvitor.Drawing;
 using Melvitor.Rex;
 using System;
 

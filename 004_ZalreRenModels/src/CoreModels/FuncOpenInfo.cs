@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Editor;
-using Melvitor.NodeQuery;
 using Melvitor.Rex;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.QuestModels;

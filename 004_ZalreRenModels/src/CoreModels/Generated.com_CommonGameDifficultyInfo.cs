@@ -1,11 +1,7 @@
 using EnumsNET;
 using Melvitor;
-using Melvitor.Attributes;
 using Melvitor.Collections;
-using Melvitor.Editor;
 using Melvitor.Helpers;
-using Melvitor.NodeQuery;
-using Melvitor.NodeSystem;
 using Melvitor.Rex;
 using Melvitor.Synchonizing;
 using System.Collections.Immutable;

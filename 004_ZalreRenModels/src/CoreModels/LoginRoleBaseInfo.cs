@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
-using Melvitor.Editor;
 using Melvitor.Synchonizing;
 using Enums = System.Enum;
 

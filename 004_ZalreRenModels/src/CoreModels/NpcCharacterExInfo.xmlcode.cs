@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Editor;
 using Melvitor.Rex;
 using ZalreRen.Helpers;
 using ZalreRen.Models;
@@ -10,7 +9,6 @@ using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.ViewModels;
-using ZalreRen.Models.WorldModel;
 
 
 namespace ZalreRen.Models.CoreModels

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Editor;
 using Melvitor.Rex;
 using ZalreRen.Models;
 using ZalreRen.Models.CoreModels;

@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Editor;
 using Melvitor.Rex;
 using ZalreRen.Models;
 using ZalreRen.Models.QuestModels;

@@ -1,7 +1,6 @@
 using Melvitor;
 using Melvitor.Rex;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.ExcelModels;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.CoreModels

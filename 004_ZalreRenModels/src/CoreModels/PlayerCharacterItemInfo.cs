@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Localization;
 using System;
 using System.Collections.Generic;
 using ZalreRen.Models.AttributeModel;

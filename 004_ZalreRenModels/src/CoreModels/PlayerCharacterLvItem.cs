@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Localization;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;

@@ -1,13 +1,8 @@
 using Melvitor;
-using Melvitor.Serialization;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalreRen.Models.CityModel;
-using ZalreRen.Utilities;
-using ZalreRen.Models.Resources;
-using ZalreRen.Models.Skill;
-using Melvitor.Serialization.Open;
 
 namespace ZalreRen.Models.CoreModels
 {

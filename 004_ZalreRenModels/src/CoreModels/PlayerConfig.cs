@@ -1,7 +1,5 @@
 using Melvitor;
-using Melvitor.Serialization;
 using System.Linq;
-using ZalreRen.Utilities;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,10 +1,5 @@
 using Melvitor;
-using Melvitor.DataModel;
 using Melvitor.Helpers;
-using Melvitor.IO.Compresses;
-using Melvitor.NodeQuery;
-using Melvitor.Rules;
-using Melvitor.Serialization;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,11 +1,6 @@
 using System;
 using Melvitor;
-using Melvitor.DataModel;
 using Melvitor.Helpers;
-using Melvitor.IO.Compresses;
-using Melvitor.NodeQuery;
-using Melvitor.Rules;
-using Melvitor.Serialization;
 using System.Collections.Generic;
 using System.Linq;
 using ZalreRen.Models.MapModels;

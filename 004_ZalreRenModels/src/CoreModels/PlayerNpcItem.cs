@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
-using ZalreRen.Server;
-using ZalreRen.Models.HalfModel;
-using ZalreRen.Models.PersonalModels;
 using ZalreRen.Models.CityModel;
-using York;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.SectModels;
 

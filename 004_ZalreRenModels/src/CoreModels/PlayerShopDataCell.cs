@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using York;
 using Melvitor;
 
 namespace ZalreRen.Models.CoreModels

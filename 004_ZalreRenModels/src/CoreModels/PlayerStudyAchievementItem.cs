@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZalreRen.Server;
-using ZalreRen.Models.HalfModel;
 using ZalreRen.Models.InventoryModels;
 using Melvitor;
 

@@ -1,9 +1,5 @@
 using System;
 using Melvitor;
-using ZalreRen.Server;
-using ZalreRen.Models.HalfModel;
-using ZalreRen.Models.PersonalModels;
-using York;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,8 +1,4 @@
 using Melvitor;
-using ZalreRen.Server;
-using ZalreRen.Models.HalfModel;
-using ZalreRen.Models.PersonalModels;
-using York;
 
 namespace ZalreRen.Models.CoreModels
 {

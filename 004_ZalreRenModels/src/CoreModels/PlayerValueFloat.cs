@@ -1,7 +1,3 @@
-using ZalreRen.Server;
-using ZalreRen.Models.HalfModel;
-using ZalreRen.Models.PersonalModels;
-using York;
 using Melvitor;
 
 namespace ZalreRen.Models.CoreModels

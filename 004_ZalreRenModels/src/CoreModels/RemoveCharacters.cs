@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
 using Melvitor.Helpers;
-using Melvitor.IO;
 using Melvitor.Rex;
 
 namespace ZalreRen.Models.CoreModels

@@ -10,7 +10,6 @@ using Melvitor.Collections;
 using Melvitor.Helpers;
 using System.Diagnostics.CodeAnalysis;
 using Melvitor.Synchonizing;
-using Melvitor.Rex.Networking;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -7,7 +7,6 @@ using Melvitor.Collections;
 using Melvitor.Helpers;
 using System.Diagnostics.CodeAnalysis;
 using Melvitor.Synchonizing;
-using Melvitor.Rex.Networking;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.CoreModels

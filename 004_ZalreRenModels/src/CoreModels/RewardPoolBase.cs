@@ -9,7 +9,6 @@ using Melvitor.Collections;
 using Melvitor.Helpers;
 using System.Diagnostics.CodeAnalysis;
 using Melvitor.Synchonizing;
-using Melvitor.Rex.Networking;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 

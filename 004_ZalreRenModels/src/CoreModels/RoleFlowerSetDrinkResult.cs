@@ -2,14 +2,9 @@ using System.Data;
 using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using Melvitor;
 using Melvitor.Helpers;
-using Melvitor.NodeQuery;
 using Melvitor.Rex;
 using Melvitor.Synchonizing;
-using ZalreRen.Models.ComboModels;
-using ZalreRen.Models.LocalDataModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.TaskModels;
-using ZalreRen.Models.UnionModels;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,6 +1,5 @@
 using System;
 using Melvitor;
-using Melvitor.Commands;
 using System.Collections.Generic;
 
 namespace ZalreRen.Models.CoreModels

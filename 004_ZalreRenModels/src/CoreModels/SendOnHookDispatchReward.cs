@@ -1,6 +1,5 @@
 using System;
 using Melvitor;
-using Melvitor.Commands;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Commands;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,12 +1,7 @@
 using Melvitor;
-using Melvitor.Converters;
-using Melvitor.Editor;
-using Melvitor.Editor.Types;
 using Melvitor.Helpers;
-using Melvitor.NodeQuery;
 using Melvitor.Rex;
 using Melvitor.Synchonizing;
-using Melvitor.Views;
 
 namespace ZalreRen.Models.CoreModels
 {

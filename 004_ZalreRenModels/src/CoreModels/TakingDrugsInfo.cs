@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
 using ZalreRen.Models.AttributeModel;
-using ZalreRen.Models.BuffModel;
 using ZalreRen.Models.MapModels;
-using ZalreRen.Models.MenuModels;
 using ZalreRen.Models.RefineEffectModel;
 
 namespace ZalreRen.Models.CoreModels

@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.Remoting;
 using ZalreRen.Models.InventoryModels;
 using System;
 using System.Collections.Generic;

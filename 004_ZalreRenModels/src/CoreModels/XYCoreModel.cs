@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melvitor.Rex;
 using Melvitor;
-using Melvitor.Reports;
-using Melvitor.Editor;
 using ZalreRen;
-using static Melvitor.Debugs.DebugConsole;
 
 namespace ZalreRen.Models.CoreModels
 // !Melvitor.Editor.ModelNamespace

@@ -1,6 +1,5 @@
 using System;
 using Melvitor;
-using ZalreRen.Models.AbilityModels;
 
 namespace ZalreRen.Models.InventoryModels
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melvitor;
-using ZalreRen.Models.AbilityModels;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.InventoryModels

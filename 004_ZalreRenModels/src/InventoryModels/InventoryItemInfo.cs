@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Melvitor;
 using ZalreRen.Models.ViewModels;
 using ZalreRen.Models.CoreModels;
-using Melvitor.Editor;
 using Melvitor.Rex;
 using ZalreRen.Models.RefineEffectModel;
 namespace ZalreRen.Models.InventoryModels

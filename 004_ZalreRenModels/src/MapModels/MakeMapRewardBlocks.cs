@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor.Rex;
-using Melvitor.Json;
 
 namespace ZalreRen.Models.MapModels
 {

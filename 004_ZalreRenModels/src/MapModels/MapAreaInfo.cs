@@ -1,6 +1,5 @@
 using System;
 using Melvitor.Rex;
-using Melvitor.Json;
 
 
 namespace ZalreRen.Models.MapModels

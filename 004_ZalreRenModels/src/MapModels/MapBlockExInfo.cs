@@ -1,5 +1,4 @@
 using Melvitor.Rex;
-using Melvitor.Json;
 
 namespace ZalreRen.Models.MapModels
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Melvitor.Rex;
-using Melvitor.Json;
 
 
 namespace ZalreRen.Models.MapModels

@@ -3,8 +3,6 @@ namespace ZalreRen.Models.MapModels
     using ZalreRen.Models.ZoneModel;
     using ZalreRen.Models.ViewModels;
     using Melvitor;
-    using Melvitor.Reflecting;
-    using Melvitor.DataModeling;
 
 	public partial class MapBlockNotify
 	{

@@ -4,8 +4,6 @@ namespace ZalreRen.Models.MapModels
     using ZalreRen.Models.ViewModels;
     using System;
     using Melvitor;
-    using Melvitor.Reflecting;
-    using Melvitor.DataModeling;
     using System.Collections.Generic;
 
 	public partial class MapBlocksNotify

@@ -1,8 +1,5 @@
 using Melvitor;
-using Melvitor.Drawing;
 using Melvitor.Synchonizing;
-using Melvitor.Synchonizing.Core;
-using Melvitor.Views;
 using ZalreRen.Models.ViewModels;
 
 namespace ZalreRen.Models.MapModels

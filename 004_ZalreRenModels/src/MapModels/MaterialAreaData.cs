@@ -1,21 +1,8 @@
 using System.Runtime.Serialization;
 using Melvitor;
-using Melvitor.Commands;
-using Melvitor.Controls;
-using Melvitor.Drawing;
-using Melvitor.Editor;
-using Melvitor.Editor.Controls;
-using Melvitor.Editor.Design;
-using Melvitor.Editor.Design.Toolboxs;
-using Melvitor.Editor.Services;
-using Melvitor.Editor.Types;
-using Melvitor.Editor.Types.Basic;
-using Melvitor.Json;
 using Melvitor.Rex;
 using Melvitor.Synchonizing;
-using Melvitor.Synchonizing.Core;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.EvaluatorModels;
 using ZalreRen.Models.MapModels;
 
 namespace ZalreRen.Models.MapModels

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
-using Melvitor.Editor;
 using Melvitor.Rex;
-using Melvitor.Annotations;
-using Melvitor.Views;
-using Melvitor.Views.Im;
 using Melvitor.Helpers;
 using ZalreRen.Models.CoreModels;
 

@@ -1,9 +1,5 @@
 using Melvitor;
-using Melvitor.Editor;
 using Melvitor.Rex;
-using Melvitor.Annotations;
-using Melvitor.Views;
-using Melvitor.Views.Im;
 using Melvitor.Helpers;
 
 namespace ZalreRen.Models.MapModels

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.CraftModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.MapModels;
 using ZalreRen.Models.QuestModels;

@@ -1,15 +1,7 @@
 using System;
 using Melvitor;
-using Melvitor.Serializing;
 using Melvitor.Helpers;
-using Melvitor.Drawing;
 using Melvitor.Collections;
-using Melvitor.Debugging;
-using Melvitor.Editor;
-using Melvitor.Editor.Services;
-using Melvitor.NodeQuery;
-using Melvitor.DataQuery;
-using ZalreRen.Models.ActionModels;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.MapModels;

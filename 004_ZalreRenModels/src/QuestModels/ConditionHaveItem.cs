@@ -1,14 +1,6 @@
 using Melvitor;
-using Melvitor.Serializing;
 using Melvitor.Helpers;
-using Melvitor.Drawing;
 using Melvitor.Collections;
-using Melvitor.Debugging;
-using Melvitor.Editor;
-using Melvitor.Editor.Services;
-using Melvitor.NodeQuery;
-using Melvitor.DataQuery;
-using ZalreRen.Models.ActionModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.Editor.DataBuilding.RexSerializeHandlers;
 using Melvitor.Helpers;
 using Melvitor.Rex;
 

@@ -1,10 +1,8 @@
 using System;
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.Editor.DataBuilding.RexSerializeHandlers;
 using Melvitor.Helpers;
 using Melvitor.Rex;
-using Melvitor.Drawing;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.SectModels;
 using ZalreRen.Models.QuestModels;

@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.Editor.DataBuilding.RexSerializeHandlers;
 using Melvitor.Helpers;
 using Melvitor.Rex;
 

@@ -1,7 +1,6 @@
 using System;
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.Editor.DataBuilding.RexSerializeHandlers;
 using Melvitor.Helpers;
 using Melvitor.Rex;
 

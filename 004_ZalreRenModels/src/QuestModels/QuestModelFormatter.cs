@@ -1,14 +1,7 @@
 using Melvitor;
-using Melvitor.Drawing;
 using Melvitor.Collections;
-using Melvitor.Commands;
-using Melvitor.Rules;
 using Melvitor.Rex;
-using Melvitor.Sync;
-using Melvitor.Sync.DataTables;
 using Melvitor.Synchonizing;
-using Melvitor.Synchonizing.Core;
-using Melvitor.NodeQuery;
 
 namespace ZalreRen.Models.QuestModels
 {

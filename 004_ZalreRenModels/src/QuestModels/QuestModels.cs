@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Editor;
 using Melvitor.Rex;
 using System.ComponentModel;
-using Melvitor.Views.Im;
-using Melvitor.Editor.Services;
-using Melvitor.NodeQuery;
-using Melvitor.NodeQuery.Reflection;
 using ZalreRen;
 using ZalreRen;
 using ZalreRen.Models;

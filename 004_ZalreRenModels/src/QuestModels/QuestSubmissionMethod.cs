@@ -1,8 +1,6 @@
 using Melvitor;
-using Melvitor.Drawing;
 using Melvitor.Helpers;
 using Melvitor.Synchonizing;
-using Melvitor.Views.PropertyGridding;
 
 namespace ZalreRen.Models.QuestModels
 {

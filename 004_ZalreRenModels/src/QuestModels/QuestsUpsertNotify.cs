@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Drawing;
 using Melvitor.Helpers;
 using Melvitor.Synchonizing;
-using Melvitor.Views.PropertyGridding;
 
 namespace ZalreRen.Models.QuestModels
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.ItemModels;
 using ZalreRen.Models.QuestModels;
 
 

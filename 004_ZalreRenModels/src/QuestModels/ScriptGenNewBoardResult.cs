@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.NodeQuery;
 using Melvitor.Rex;
 using System.Collections.Generic;
 using System.Linq;

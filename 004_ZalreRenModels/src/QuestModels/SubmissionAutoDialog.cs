@@ -1,6 +1,5 @@
 using Melvitor;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.ItemModels;
 using ZalreRen.Models.MapModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.ViewModels;

@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.IO;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.RecipeModel

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.IO;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.RecipeModel

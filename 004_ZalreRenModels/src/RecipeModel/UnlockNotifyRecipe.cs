@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.IO;
-using ZalreRen.Mission.MissionHandler;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.RecipeModel

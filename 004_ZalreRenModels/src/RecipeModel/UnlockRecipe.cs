@@ -1,6 +1,4 @@
 using Melvitor;
-using Melvitor.IO;
-using ZalreRen.Mission.MissionHandler;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.RecipeModel

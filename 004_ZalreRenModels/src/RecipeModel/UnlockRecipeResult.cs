@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.IO;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.RecipeModel

@@ -8,11 +8,6 @@ using System.Data;
 using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 
 using Melvitor;
-using Melvitor.Channels;
-using Melvitor.Models;
-using Melvitor.Rpc;
-using Melvitor.Drawing;
-using Did = Melvitor.DefaultInstanceAttribute;
 
 #pragma warning disable 1591, 0246, 0618
 

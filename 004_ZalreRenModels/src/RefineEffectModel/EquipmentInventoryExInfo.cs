@@ -1,24 +1,6 @@
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Attributes; 
-using Melvitor.NodeQuery; 
-using Melvitor.Expressions;
-using Melvitor.Controls; 
-using Melvitor.Drawing; 
 using Melvitor.Synchonizing; 
-using Melvitor.Editing; 
-using Melvitor.Editing.Behaviors; 
-using Melvitor.Editing.ObjectData; 
-using Melvitor.Editing.Animating; 
-using Melvitor.Editing.Operating; 
-using Melvitor.Editing.Nodings; 
-using Melvitor.Editing.Printing; 
-using Melvitor.Editing.Styling; 
-using Melvitor.Editing.Sending; 
-using Melvitor.Editing.Sending.Commands; 
-using Melvitor.Editing.Creating; 
-using Melvitor.Editing.Exchanging; 
-using Melvitor.Editing.Serializing; 
 using ZalreRen.Models.AttributeModel; 
 
 namespace ZalreRen.Models.RefineEffectModel

@@ -1,7 +1,5 @@
 using System;
 using Melvitor;
-using Melvitor.Drawing;
-using Melvitor.Json;
 using ZalreRen.Models.BattleModels;
 
 namespace ZalreRen.Models.RefineEffectModel

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
-using Melvitor.Drawing;
-using Melvitor.Json;
 using ZalreRen.Models.BattleModels;
 
 namespace ZalreRen.Models.RefineEffectModel

@@ -1,7 +1,5 @@
 using System;
 using Melvitor;
-using Melvitor.Drawing;
-using Melvitor.Json;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
 

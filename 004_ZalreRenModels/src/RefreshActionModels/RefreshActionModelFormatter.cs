@@ -1,7 +1,5 @@
 using Melvitor;
-using Melvitor.NodeQuery;
 using Melvitor.Collections;
-using Melvitor.Drawing;
 
 namespace ZalreRen.Models.RefreshActionModels
 {

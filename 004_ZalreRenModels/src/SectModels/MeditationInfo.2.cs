@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.RegionModels;
 
 namespace ZalreRen.Models.SectModels
 {

@@ -9,14 +9,7 @@ namespace ZalreRen.Models.SectModels
 	using global::Melvitor;
 	using global::Melvitor.Rex;
 	using global::Melvitor.Collections;
-	using global::Melvitor.Serializing;
-	using global::Melvitor.IO;
-	using global::Melvitor.Diagnostics;
 	using global::Melvitor.Synchonizing;
-	using global::Melvitor.Editor;
-	using global::Melvitor.Editor.Json;
-	using global::Melvitor.Editor.Serializing;
-	using global::Melvitor.Editor.Documenting;
 
 
 

@@ -1,17 +1,7 @@
 using Melvitor;
 using Melvitor.Helpers;
-using Melvitor.NodeQuery;
 using Melvitor.Rex;
 using ZalreRen.Models.BattleModels;
-using ZalreRen.Models.Battles;
-using ZalreRen.Models.Common;
-using ZalreRen.Models.Common.Weapons;
-using ZalreRen.Models.CreatureModels;
-using ZalreRen.Models.CultivationModels;
-using ZalreRen.Models.EmmoModels;
-using ZalreRen.Models.FateLines;
-using ZalreRen.Models.Persons;
-using ZalreRen.Models.WorldModels;
 
 namespace ZalreRen.Models.SectModels 
 {

@@ -4,10 +4,7 @@ using Melvitor;
 using Melvitor.Rex;
 using Melvitor.Synchonizing;
 using Melvitor.Collections;
-using Melvitor.Editor;
 using Melvitor.Helpers;
-using Melvitor.NodeQuery;
-using Melvitor.Views;
 using ZalreRen.Models.CityModel;
 
 namespace ZalreRen.Models.ViewModels

@@ -3,12 +3,8 @@ using System.Runtime.CompilerServices;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Rex;
-using Melvitor.Editor.Design;
-using Melvitor.Editor.Values;
 using Melvitor.Synchonizing;
 using Melvitor.Helpers;
-using Melvitor.Expressions;
-using ZalreRen.Models.Localization;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.ViewModels

@@ -6,12 +6,8 @@ using System.Linq;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Rex;
-using Melvitor.Editor.Values;
-using Melvitor.Expressions;
 using Melvitor.Helpers;
 using Melvitor.Synchonizing;
-using Melvitor.Editor;
-using Melvitor.NodeQuery;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRen.Models.ViewModels

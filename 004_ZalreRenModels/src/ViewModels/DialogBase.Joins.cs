@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Helpers;
-using Melvitor.Synchonizing.Core;
 using System;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.SectModels;

@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Helpers;
-using Melvitor.Synchonizing.Core;
 using ZalreRen.Models.CoreModels;
 
 namespace ZalreRen.Models.ViewModels

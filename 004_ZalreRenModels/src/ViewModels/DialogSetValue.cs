@@ -5,10 +5,7 @@ using Melvitor;
 using Melvitor.Rex;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
-using ZalreRen.Models.ConditionModels;
-using ZalreRen.Models.ItemModels;
 using ZalreRen.Models.CityModel;
-using ZalreRen.Models.EventModels;
 namespace ZalreRen.Models.ViewModels
 {
 	/// <summary>

@@ -2,10 +2,7 @@ using Melvitor;
 using Melvitor.Rex;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
-using ZalreRen.Models.ConditionModels;
-using ZalreRen.Models.ItemModels;
 using ZalreRen.Models.CityModel;
-using ZalreRen.Models.EventModels;
 using ZalreRen.Models.SectModels;
 namespace ZalreRen.Models.ViewModels
 {

@@ -1,10 +1,7 @@
 using System;
-using Melvitor.Synchonizing.Excel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.MapModels;
-using Melvitor.Synchonizing.Core;
 using Melvitor;
-using Melvitor.Editor.Design;
 using Melvitor.Helpers;
 
 namespace ZalreRen.Models.ViewModels

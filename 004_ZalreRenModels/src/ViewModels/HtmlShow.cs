@@ -1,23 +1,9 @@
 using Melvitor;
-using Melvitor.Commands;
-using Melvitor.Engine;
-using Melvitor.Expressions;
-using Melvitor.NodeQuery;
-using Melvitor.Reactive;
 using Melvitor.Rex;
 using System;
-using ZalreRen.Models.ArticleModel;
-using ZalreRen.Models.BalanceModel;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.DramaModel;
-using ZalreRen.Models.PropModels;
 using ZalreRen.Models.QuestModels;
-using ZalreRen.Models.SceneModel;
-using ZalreRen.Models.SkillModels;
-using ZalreRen.Models.TeamModels;
-using ZalreRen.Models.TrialModels;
 using ZalreRen.Models.ViewModels;
-using ZalreRen.Skill.Buffs;
 
 namespace ZalreRen.Models.ViewModels
 {

@@ -1,11 +1,6 @@
 using System.Linq;
 using Melvitor;
-using Melvitor.Reflecting;
-using Melvitor.Json;
 using Melvitor.Rex;
-using Melvitor.IO;
-using Melvitor.Debugging;
-using CharactEventModels;
 
 namespace ZalreRen.Models.ViewModels
 {

@@ -1,28 +1,7 @@
 using Melvitor;
 using System.Linq;
 using ZalreRen.Models.CityModel;
-using ZalreRen.Models.CityModel.ActionModel;
-using ZalreRen.Models.Controller;
-using ZalreRen.Models.Controller.Context;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.CoreModels.Actions;
-using ZalreRen.Models.CoreModels.RewardModel;
-using ZalreRen.Models.CoreModels.UISupport;
-using ZalreRen.Models.Fight.Models;
-using ZalreRen.Models.Fight.SkillModel;
-using ZalreRen.Models.Libraries.ActorLibraryModel;
-using ZalreRen.Models.Libraries.ASkillLibraryModel;
-using ZalreRen.Models.Libraries.BuffLibraryModel;
-using ZalreRen.Models.Libraries.CurrencyLibraryModel;
-using ZalreRen.Models.Libraries.ItemLibraryModel;
-using ZalreRen.Models.Libraries.PartnerLibraryModel;
-using ZalreRen.Models.Libraries.ProcedureLibraryModel;
-using ZalreRen.Models.Libraries.ShaderTypeLibraryModel;
-using ZalreRen.Models.Libraries.VGameBuildingLibraryModel;
-using ZalreRen.Models.Libraries.VisualEffectLibraryModel;
-using ZalreRen.Models.Resource;
-using ZalreRen.Models.Setupz.GameModel;
-using ZalreRen.Models.State;
 
 namespace ZalreRen.Models.ViewModels
 {

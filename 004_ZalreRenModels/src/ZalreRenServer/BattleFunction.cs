@@ -5,8 +5,9 @@ using ZalreRen.Models.BattleModels;
 namespace ZalreRenServer
 {
 	/// <summary>
-	/// BattleFunction
+	/// BattleFunction (目标选择). The 003 copy of this class carries the same ObjectTsType tag.
 	/// </summary>
+	[ObjectTsType("ZalreRenServer.BattleFunction")]
 	public static class BattleFunction
 	{
 	}

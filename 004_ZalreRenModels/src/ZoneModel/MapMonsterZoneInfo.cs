@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
-using Melvitor.Drawing;
-using Melvitor.Editing;
-using Melvitor.Editing.Operating;
 using Melvitor.Synchonizing;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.MasterData;
 
 namespace ZalreRen.Models.ZoneModel
 {

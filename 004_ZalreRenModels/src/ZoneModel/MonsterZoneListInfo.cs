@@ -1,10 +1,6 @@
 using Melvitor;
-using Melvitor.Drawing;
-using Melvitor.Editing;
-using Melvitor.Editing.Operating;
 using Melvitor.Synchonizing;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.MasterData;
 
 namespace ZalreRen.Models.ZoneModel
 {

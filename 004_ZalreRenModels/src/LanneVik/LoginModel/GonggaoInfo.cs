@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Rpc;
 
 namespace LanneVik.LoginModel
 {

@@ -1,16 +1,4 @@
 using Melvitor;
-using Melvitor.Converting;
-using Melvitor.Converting.Serializing.Binary;
-using Melvitor.Converting.Serializing.Json;
-using Melvitor.Editor;
-using Melvitor.Editor.CodeAnalyze;
-using Melvitor.Editor.Commanding;
-using Melvitor.Editor.Design;
-using Melvitor.Editor.Documents;
-using Melvitor.Editor.Transferring;
-using Melvitor.Editor.Values;
-using Melvitor.Editor.VesselModule.Actions;
-using Melvitor.Editor.VesselModule.Generating;
 using Melvitor.Synchonizing;
 using System;
 using System.Collections.Generic;

@@ -5,12 +5,6 @@ using Melvitor;
 using Melvitor.Helpers;
 using System.Linq;
 using Melvitor.Collections;
-using Melvitor.Drawing;
-using Melvitor.Net;
-using Melvitor.NodeQuery;
-using Melvitor.IO;
-using Melvitor.Windows;
-using Melvitor.Security;
 
 namespace LanneVik.LoginModel
 {

@@ -1,11 +1,6 @@
 using Melvitor;
-using Melvitor.Drawing;
 using Melvitor.Helpers;
-using Melvitor.Json;
-using Melvitor.NewSync;
 using Melvitor.Rex;
-using Melvitor.Rpc;
-using Melvitor.Serializer;
 
 namespace LanneVik.LoginModel
 {

@@ -3,8 +3,6 @@ namespace LanneVik.LoginModel
     using System;
     using System.Linq;
     using Melvitor;
-    using Melvitor.Sync;
-    using Melvitor.Values;
     using Melvitor.Helpers;
     
     /// <summary>

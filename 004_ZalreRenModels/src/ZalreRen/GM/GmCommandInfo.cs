@@ -1,13 +1,7 @@
 using System;
 using Melvitor;
-using Melvitor.Editing;
 using Melvitor.Helpers;
-using Melvitor.Json;
-using Melvitor.Localized;
-using Melvitor.Net;
-using Melvitor.Reflecting;
 using Melvitor.Rex;
-using Melvitor.Utils;
 using System.Linq;
 using ZalreRen.Models.InventoryModels;
 

@@ -5,12 +5,9 @@ using System.Collections.Generic;
 using System.Data;
 using ZalreRen.Helpers;
 using ZalreRen.Models.AttributeModel;
-using ZalreRen.Models.CharacterModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.PetModels;
 using ZalreRen.Models.ViewModels;
-using ZalreRen.Models.WorldMapNodeModels;
 
 namespace ZalreRen.Helpers
 {
