@@ -1,7 +1,6 @@
 using Melvitor.Collections;
 using Melvitor.Helpers;
 using Melvitor.NodeQuery;
-using Melvitor.Synchonizing.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -667,7 +666,7 @@ namespace Melvitor.EntitySystem
                 foreach (var component in GlobalComponents)
                 {
                     var typeName = component.GetType().GetTypeCSCodeName(true);
-                    writer.WriteInfo(typeName, $"[{component.Index}]{typeName}",
+                    compsWriter.WriteInfo(typeName, $"[{component.Index}]{typeName}",
                         component.ValueType.Name, component.SyncMode.ToString(), TextStatus.Default, null, compWriter =>
                         {
                             component.WriteInfo(compWriter);
@@ -680,7 +679,7 @@ namespace Melvitor.EntitySystem
                 foreach (var component in LocalComponents)
                 {
                     var typeName = component.GetType().GetTypeCSCodeName(true);
-                    writer.WriteInfo(typeName, $"[{component.Index}]{typeName}",
+                    compsWriter.WriteInfo(typeName, $"[{component.Index}]{typeName}",
                         component.ValueType.Name, component.SyncMode.ToString(), TextStatus.Default, null, compWriter =>
                         {
                             component.WriteInfo(compWriter);
