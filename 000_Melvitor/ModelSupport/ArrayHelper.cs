@@ -67,12 +67,4 @@ namespace Melvitor.Collections
             }
         }
     }
-
-    /// <summary>
-    /// One shared empty array per element type.
-    /// </summary>
-    public static class EmptyArray<T>
-    {
-        public static readonly T[] Empty = new T[0];
-    }
 }

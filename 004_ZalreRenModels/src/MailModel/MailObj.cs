@@ -96,7 +96,7 @@ namespace ZalreRen.Models.MailModel
         {
             // This logs every argument at Info level. The rewards list prints as its type name,
             // not as its items.
-            Logs.AddLog(LogMessageType.Info, string.Format("邮件初始化属性------------{0} {1} {2} {3} {4} {5} {6} {7} {8} {9}", mailName,
+            Logs.LogInfo(string.Format("邮件初始化属性------------{0} {1} {2} {3} {4} {5} {6} {7} {8} {9}", mailName,
                 mailDesc, mailIcon, mailSendid, mailSendname, mailRewards, mailRewardState, mailTime, mailStartTime,
                 mailUuid));
 
