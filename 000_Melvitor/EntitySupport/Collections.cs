@@ -4,6 +4,14 @@ using System.Collections.Generic;
 namespace Melvitor.Collections
 {
     /// <summary>
+    /// The shared empty array of T.
+    /// </summary>
+    public static class EmptyArray<T>
+    {
+        public static readonly T[] Empty = new T[0];
+    }
+
+    /// <summary>
     /// A ring of a fixed number of slots read from a cursor: index 0 is the slot at the cursor and
     /// indexes wrap around, so index Length is index 0 again.
     /// </summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Melvitor
@@ -27,6 +28,15 @@ namespace Melvitor
         /// The primitive value of the node: string, long, double, bool or null.
         /// </summary>
         object Value { get; }
+
+        string ReadString() => ObjectType.ReadString(this);
+        int ReadInt32() => ObjectType.ReadInt32(this);
+        long ReadInt64() => ObjectType.ReadInt64(this);
+        float ReadSingle() => ObjectType.ReadSingle(this);
+        bool ReadBoolean() => ObjectType.ReadBoolean(this);
+        DateTime ReadDateTime() => ObjectType.ReadDateTime(this);
+        object ReadEnum(Type enumType) => ObjectType.ReadEnum(this, enumType);
+        object ReadObject(Type type = null) => ObjectType.ReadObject(this, type);
     }
 
     /// <summary>
@@ -48,6 +58,15 @@ namespace Melvitor
         /// Sets the primitive value of this node.
         /// </summary>
         void SetValue(object value);
+
+        void WriteString(string value) => ObjectType.WriteString(this, value);
+        void WriteInt32(int value) => ObjectType.WriteInt32(this, value);
+        void WriteInt64(long value) => ObjectType.WriteInt64(this, value);
+        void WriteSingle(float value) => ObjectType.WriteSingle(this, value);
+        void WriteBoolean(bool value) => ObjectType.WriteBoolean(this, value);
+        void WriteDateTime(DateTime value) => ObjectType.WriteDateTime(this, value);
+        void WriteEnum(object value) => ObjectType.WriteEnum(this, value);
+        void WriteObject(object value, bool writeTypeOnly = false) => ObjectType.WriteObject(this, value, writeTypeOnly);
     }
 
     /// <summary>

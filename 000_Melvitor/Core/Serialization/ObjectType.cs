@@ -394,3 +394,4 @@ namespace Melvitor
         #endregion
     }
 }
+

@@ -24,7 +24,7 @@ namespace Melvitor
 
         public abstract object Read(IDataReader reader);
         public abstract void Write(IDataWriter writer, object value);
-        public abstract object Clone(object source, object target, bool autoNew);
+        public abstract object Clone(object source, object target = null, bool autoNew = false);
         public abstract bool ObjectEquals(object obj1, object obj2);
     }
 
@@ -97,7 +97,7 @@ namespace Melvitor
             info._write?.Invoke(writer, value);
         }
 
-        public override object Clone(object source, object target, bool autoNew)
+        public override object Clone(object source, object target = null, bool autoNew = false)
         {
             var info = source != null ? ObjectType.GetClassTypeInfo(source.GetType()) ?? this : this;
             if (info._clone != null)
@@ -143,7 +143,7 @@ namespace Melvitor
 
         public override void Write(IDataWriter writer, object value) => ObjectType.WriteEnum(writer, value);
 
-        public override object Clone(object source, object target, bool autoNew) => source;
+        public override object Clone(object source, object target = null, bool autoNew = false) => source;
 
         public override bool ObjectEquals(object obj1, object obj2) => Equals(obj1, obj2);
     }
@@ -167,7 +167,7 @@ namespace Melvitor
 
         public ClassTypeInfo RegisterClassType(Type type, string id, string parentId, PacketFormats format,
             ObjectType.ReadDelegate read, ObjectType.WriteDelegate write, ObjectType.CloneDelegate clone,
-            ObjectType.EqualsDelegate equals, ObjectType.ExchangeDelegate exchange, object reserved1, object reserved2)
+            ObjectType.EqualsDelegate equals, ObjectType.ExchangeDelegate exchange, object reserved1 = null, object reserved2 = null)
         {
             var info = new ClassTypeInfo(this, type, id, format, read, write, clone, equals, exchange);
             _types.Add(info);

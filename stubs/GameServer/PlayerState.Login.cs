@@ -1,0 +1,55 @@
+// Stand-in for the game server: what GameLogin sends about a player.
+using System.Linq;
+using ZalreRen.Models.CoreModels;
+
+namespace GameServer
+{
+    public partial class PlayerState
+    {
+        /// <summary>
+        /// The currencies the player holds, as inventory items (sent at login apart from the bag).
+        /// </summary>
+        public readonly System.Collections.Generic.List<ZalreRen.Models.InventoryModels.PlayerInventoryItem> MoneyItems = new System.Collections.Generic.List<ZalreRen.Models.InventoryModels.PlayerInventoryItem>();
+
+        public LoginBaseAttr LoginBaseAttr()
+        {
+            var d = Data;
+            return new LoginBaseAttr
+            {
+                playerId = Id,
+                playerName = d.PlayerName,
+                mainRoleInfo = d.Charater?.Info,
+                stamina = d.Stamina?.Value ?? 0,
+                maxStamina = d.Stamina?.MaxValue ?? 0,
+                todayStamina = d.TodayStamina,
+                MaxInventorySlot = d.MaxInventorySlot,
+                InventoryExtensionMax = d.InventoryExtensionMax,
+                TimberPileCount = d.TimberPileCount,
+                onBattleRoles = d.OnBattleRoles.ToList(),
+                moneyItem = MoneyItems.ToList(),
+                toolItems = d.ToolItems,
+                isCharacterActive = d.IsCharacterActive,
+                PlayerCharacters = d.PlayerCharacters.ToList(),
+                RoutineBag = d.RoutineBag.ToList(),
+                CollectLv = d.CollectLv,
+                LastMainNode = d.LastMainNode,
+                CurrMainNode = d.CurrMainNode,
+                AdventureEvents = d.AdventureEvents.ToList(),
+                AdventureEventStaminaLog = d.AdventureEventStaminaLog,
+                CurrAdventureEvent = d.CurrAdventureEvent.ToList(),
+                quests = d.Quests.ToList(),
+            };
+        }
+
+        public LoginBaseMap LoginBaseMap()
+        {
+            return new LoginBaseMap
+            {
+                playerId = Id,
+                currentMap = Data.CurrentMap,
+                currentMapData = Cache.CurrentMapData,
+                deadBackPos = Data.DeadBackPos,
+            };
+        }
+    }
+}
