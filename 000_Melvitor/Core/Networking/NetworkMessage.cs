@@ -237,6 +237,11 @@ namespace Melvitor.Networking
             catch (ObjectDisposedException)
             {
             }
+            catch (Exception e)
+            {
+                // A packet that does not decode ends the connection.
+                Console.Error.WriteLine("NetworkConnection: bad packet, closing: " + e.Message);
+            }
             Shutdown(false);
         }
 
