@@ -1,9 +1,6 @@
 using Melvitor;
 using ZalreRen.Models.CoreModels;
-using Enums.NET;
-using ZalreRen.LanguageService;
-using ZalreRen.Expression;
-using ZalreRen.Expression.Expressions;
+using EnumsNET;
 
 namespace ZalreRen.Models.BattleModels
 {

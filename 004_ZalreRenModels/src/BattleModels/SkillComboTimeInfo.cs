@@ -1,12 +1,8 @@
 using System;
 using Melvitor;
 using ZalreRen.Models.CoreModels;
-using Enums.NET;
-using ZalreRen.LanguageService;
-using ZalreRen.Models.CrossModels;
+using EnumsNET;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Expression;
-using ZalreRen.Expression.Expressions;
 
 namespace ZalreRen.Models.BattleModels
 {

@@ -2,17 +2,12 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Helpers;
 using Melvitor.Rex;
-using Melvitor.IO;
 using Melvitor.Synchonizing;
-using Melvitor.Reflecting;
-using Melvitor.Synchonizing.Core;
-using Melvitor.Json;
-using Melvitor.NodeQuery;
 
 namespace ZalreRen.Models.CityModel
 {
@@ -33,10 +28,10 @@ namespace ZalreRen.Models.CityModel
 		/// 获取_城镇对象
 		/// </summary>
 		/// <returns></returns>
-		public CityModel.CityInfo GetCityObject()
+		public CityInfo GetCityObject()
 		{
 			// Yields null when the key does not resolve to a CityInfo.
-			return Melvitor.DataStorage.GetObject(this.City, typeof(CityModel.CityInfo)) as CityModel.CityInfo;
+			return Melvitor.DataStorage.GetObject(this.City, typeof(CityInfo)) as CityInfo;
 		}
 
 		[Melvitor.Synchonizing.SynchType(typeof(string), Melvitor.Helpers.CollectionType.None, null, SystemName=@"Shop", DisplayName=@"商铺")]

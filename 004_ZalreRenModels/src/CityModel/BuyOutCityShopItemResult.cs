@@ -1,16 +1,11 @@
 using System.ComponentModel;
 using System.Data;
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Helpers;
 using Melvitor.Rex;
-using Melvitor.IO;
 using Melvitor.Synchonizing;
-using Melvitor.Reflecting;
-using Melvitor.Synchonizing.Core;
-using Melvitor.Json;
-using Melvitor.NodeQuery;
 
 namespace ZalreRen.Models.CityModel
 {

@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Helpers;
 using Melvitor.Rex;
-using Melvitor.IO;
 using Melvitor.Synchonizing;
-using Melvitor.Reflecting;
-using Melvitor.Synchonizing.Core;
-using Melvitor.Json;
-using Melvitor.NodeQuery;
 
 namespace ZalreRen.Models.CityModel
 {

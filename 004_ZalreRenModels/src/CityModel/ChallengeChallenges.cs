@@ -1,16 +1,11 @@
 using System.ComponentModel;
 using System.Data;
-using Enums.NET;
+using EnumsNET;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Helpers;
 using Melvitor.Rex;
-using Melvitor.IO;
 using Melvitor.Synchonizing;
-using Melvitor.Reflecting;
-using Melvitor.Synchonizing.Core;
-using Melvitor.Json;
-using Melvitor.NodeQuery;
 
 namespace ZalreRen.Models.CityModel
 {
@@ -31,10 +26,10 @@ namespace ZalreRen.Models.CityModel
 		/// 获取_城镇对象
 		/// </summary>
 		/// <returns></returns>
-		public CityModel.CityInfo GetCityObject()
+		public CityInfo GetCityObject()
 		{
 			// Yields null when City does not resolve to a CityInfo.
-			return Melvitor.DataStorage.GetObject(this.City, typeof(CityModel.CityInfo)) as CityModel.CityInfo;
+			return Melvitor.DataStorage.GetObject(this.City, typeof(CityInfo)) as CityInfo;
 		}
 
 		[Melvitor.Synchonizing.SynchType(typeof(bool), Melvitor.Helpers.CollectionType.None, null, SystemName=@"IsWin", DisplayName=@"是否取得了胜利")]

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Editor;
-using Melvitor.NodeQuery;
 using Melvitor.Rex;
 using ZalreRen.Models.InventoryModels;
 
@@ -116,7 +114,7 @@ namespace ZalreRen.Models.CoreModels
 			}
 			
 			if(add_reward)
-				cache.AddFuncOpenRewardHandler(reward_date);
+				cache.AddFuncOpenRewardHandler.Invoke(reward_date);
 				
  
 			

@@ -1,9 +1,5 @@
 using Melvitor;
-using Melvitor.DataStorage;
-using Melvitor.DataStorage.DataOperation;
-using Melvitor.Serialization;
 using System.Linq;
-using ZalreRen.Utilities;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,4 +1,5 @@
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using System.Runtime.CompilerServices;
 
 using Melvitor;
@@ -6,7 +7,6 @@ using Melvitor.Collections;
 using Melvitor.Helpers;
 using System.Diagnostics.CodeAnalysis;
 using Melvitor.Synchonizing;
-using Melvitor.Rex.Networking;
 
 namespace ZalreRen.Models.CoreModels
 {

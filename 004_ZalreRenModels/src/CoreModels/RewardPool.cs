@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using System.Linq;
 using System.Runtime.CompilerServices;
 
@@ -9,7 +10,6 @@ using Melvitor.Collections;
 using Melvitor.Helpers;
 using System.Diagnostics.CodeAnalysis;
 using Melvitor.Synchonizing;
-using Melvitor.Rex.Networking;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using System.Linq;
 using System.Runtime.CompilerServices;
 
@@ -8,7 +9,6 @@ using Melvitor.Collections;
 using Melvitor.Helpers;
 using System.Diagnostics.CodeAnalysis;
 using Melvitor.Synchonizing;
-using Melvitor.Rex.Networking;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,14 +1,10 @@
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 using Melvitor;
 using Melvitor.Helpers;
-using Melvitor.NodeQuery;
 using Melvitor.Rex;
 using Melvitor.Synchonizing;
-using ZalreRen.Models.ComboModels;
-using ZalreRen.Models.LocalDataModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.TaskModels;
-using ZalreRen.Models.UnionModels;
 
 namespace ZalreRen.Models.CoreModels
 {
@@ -21,7 +17,7 @@ namespace ZalreRen.Models.CoreModels
 		/// <summary>
 		/// 如果需要喝多个东西，会出现多个返回值
 		/// </summary>
-		public ZalreRen.Models.InventoryModels.PlayerCharacterItemEx exItem;
+		public ZalreRen.Models.CoreModels.PlayerCharacterItemEx exItem;
 
 
 		// Reader
@@ -34,7 +30,7 @@ namespace ZalreRen.Models.CoreModels
 			RoleFlowerSetDrinkResult obj = new RoleFlowerSetDrinkResult();
 
 			// Only one exItem field is carried even though its comment speaks of several results.
-			obj.exItem = ObjectType.ReadObject(reader.Node("exItem")) as ZalreRen.Models.InventoryModels.PlayerCharacterItemEx;
+			obj.exItem = ObjectType.ReadObject(reader.Node("exItem")) as ZalreRen.Models.CoreModels.PlayerCharacterItemEx;
 
 			return obj;
 		}
@@ -76,7 +72,7 @@ namespace ZalreRen.Models.CoreModels
 
 			// The clone of exItem is a new object, independent of any exItem already held by the
 			// target.
-			value.exItem = (ZalreRen.Models.InventoryModels.PlayerCharacterItemEx)ObjectType.Clone(ori.exItem, (ZalreRen.Models.InventoryModels.PlayerCharacterItemEx)null, autoNew);
+			value.exItem = (ZalreRen.Models.CoreModels.PlayerCharacterItemEx)ObjectType.Clone(ori.exItem, (ZalreRen.Models.CoreModels.PlayerCharacterItemEx)null, autoNew);
 
 			return value;
 		}
@@ -115,7 +111,7 @@ namespace ZalreRen.Models.CoreModels
 			if(value == null)
 				return;
 
-			value.exItem = (ZalreRen.Models.InventoryModels.PlayerCharacterItemEx)ex.Exchange("exItem", value.exItem);
+			value.exItem = (ZalreRen.Models.CoreModels.PlayerCharacterItemEx)ex.Exchange("exItem", value.exItem);
 
 		}
 	}

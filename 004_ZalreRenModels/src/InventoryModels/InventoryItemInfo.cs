@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using Melvitor;
 using ZalreRen.Models.ViewModels;
 using ZalreRen.Models.CoreModels;
-using Melvitor.Editor;
 using Melvitor.Rex;
 using ZalreRen.Models.RefineEffectModel;
 namespace ZalreRen.Models.InventoryModels
@@ -163,7 +163,7 @@ namespace ZalreRen.Models.InventoryModels
 
 		private bool IsValidType(ItemType Type)
 		{
-			return Type != ItemType.none && Type != ItemType.end;
+			return Type != ItemType.None && Type != ItemType.end;
 		}
 
 		/// <summary>

@@ -3,18 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using Melvitor;
-using Melvitor.Commands;
-using Melvitor.Controls;
-using Melvitor.Drawing;
-using Melvitor.Editor;
-using Melvitor.Editor.Controls;
-using Melvitor.Editor.Design;
-using Melvitor.Editor.Types;
-using Melvitor.Editor.Types.Basic;
-using Melvitor.Json;
 using Melvitor.Rex;
 using Melvitor.Synchonizing;
-using Melvitor.Synchonizing.Core;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.MapModels;
 using ZalreRen.Models.ViewModels;
@@ -702,7 +692,7 @@ namespace ZalreRen.Models.MapModels
 
         [DataMember]
         [DesignMember("Ai玩法列表", Description = "候选Ai玩法名单，可以添加多个")]
-        [Config(typeof(string)), DesignIndex(6), DesignEditor("ObjectReference", typeof(StoryAiInfo)), Required, DesignOrder(6)]
+        [Config(typeof(string)), DesignIndex(6), DesignEditor("ObjectReference", typeof(NpcAiInfo)), Required, DesignOrder(6)]
         [DesignWidth(250), DesignTableHeight(500), DesignHeight(150), CollectionCountMember("EntryNum")]
         [DesignMemberConfig(ConfigConst.OBJECT_LIST_EX)]
         public List<string> AiList = new List<string>();

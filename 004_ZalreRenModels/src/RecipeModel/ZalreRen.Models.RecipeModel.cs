@@ -5,13 +5,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using IDataReader = Melvitor.IDataReader; // System.Data has an IDataReader too
 
 using Melvitor;
-using Melvitor.Channels;
-using Melvitor.Models;
-using Melvitor.Rpc;
-using Melvitor.Drawing;
-using Did = Melvitor.DefaultInstanceAttribute;
 
 #pragma warning disable 1591, 0246, 0618
 

@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Helpers;
-using Melvitor.Synchonizing.Core;
 using System;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.SectModels;
@@ -21,7 +20,7 @@ namespace ZalreRen.Models.ViewModels
         /// this string pointing at nothing.
         /// </summary>
         [SettingColumn("门派", "Sect"), SettingColumn("门派", "Sect.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Sect_Performer"), SettingForeignKey(ForeignType.Normal, nameof(SectInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Sect_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Sect;
         public DialogBase Next;
 

@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Helpers;
-using Melvitor.Synchonizing.Core;
 using System;
 using ZalreRen.Models.CoreModels;
 
@@ -13,7 +12,7 @@ namespace ZalreRen.Models.ViewModels
     public class DialogNpcResetPos : DialogBase
     {
         [SettingColumn("人物", "Npc"), SettingColumn("人物", "Npc.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Npc;
         /// <summary>
         /// Next may be null, which ends the chain after the reset.
@@ -80,7 +79,7 @@ namespace ZalreRen.Models.ViewModels
     public class DialogNpcPathMove : DialogBase
     {
         [SettingColumn("人物", "Npc"), SettingColumn("人物", "Npc.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Npc;
         /// <summary>
         /// StartKey and EndKey are plain strings without foreign-key attributes, so nothing checks

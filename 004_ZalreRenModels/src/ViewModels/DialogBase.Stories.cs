@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Helpers;
-using Melvitor.Synchonizing.Core;
 using ZalreRen.Models.CoreModels;
 
 namespace ZalreRen.Models.ViewModels
@@ -13,7 +12,7 @@ namespace ZalreRen.Models.ViewModels
     {
         public DialogInfo Info;
         [SettingColumn("人物", "Npc"), SettingColumn("人物", "Npc.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Npc;
 
         /// <summary>
@@ -81,7 +80,7 @@ namespace ZalreRen.Models.ViewModels
     {
         public DialogInfo Info;
         [SettingColumn("人物", "Npc"), SettingColumn("人物", "Npc.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Npc_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Npc;
         public StoryDialogInfo Story;
 

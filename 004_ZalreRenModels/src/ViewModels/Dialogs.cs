@@ -1,10 +1,7 @@
 using System;
-using Melvitor.Synchonizing.Excel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.MapModels;
-using Melvitor.Synchonizing.Core;
 using Melvitor;
-using Melvitor.Editor.Design;
 using Melvitor.Helpers;
 
 namespace ZalreRen.Models.ViewModels
@@ -86,7 +83,7 @@ namespace ZalreRen.Models.ViewModels
         [SettingNotNull]
         public int Lv;
         [SettingNotNull, SettingColumn("人物", "Character"), SettingColumn("人物", "Character.Name")]
-        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Character_Performer"), SettingForeignKey(ForeignType.Normal, nameof(CharacterInfo.Key))]
+        [SettingAssociation(SettingAssociationStyle.PopupAssociate, "Character_Performer"), SettingForeignKey(ForeignType.Normal, "Key")]
         public string Character;
 
         public DialogBase Option1;

@@ -3,8 +3,6 @@ namespace LanneVik.LoginModel
     using System;
     using System.Linq;
     using Melvitor;
-    using Melvitor.Sync;
-    using Melvitor.Values;
     using Melvitor.Helpers;
     
     /// <summary>
@@ -94,6 +92,8 @@ namespace LanneVik.LoginModel
 
 namespace LanneVik.LoginModel
 {
+    using System.Linq;
+
     /// <summary>
     /// 使用评估机制的信息
     /// </summary>
