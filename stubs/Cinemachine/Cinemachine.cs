@@ -1,0 +1,47 @@
+// Stand-in for the Cinemachine plug-in (namespace Cinemachine): virtual camera settings and impulse sources; nothing moves a camera.
+using UnityEngine;
+
+namespace Cinemachine
+{
+    [System.Serializable]
+    public struct LensSettings
+    {
+        public float FieldOfView, OrthographicSize, NearClipPlane, FarClipPlane, Dutch;
+        public bool Orthographic;
+        public static LensSettings Default => new LensSettings { FieldOfView = 40, OrthographicSize = 10, NearClipPlane = 0.1f, FarClipPlane = 5000 };
+    }
+
+    public abstract class CinemachineVirtualCameraBase : MonoBehaviour
+    {
+        public int m_Priority = 10;
+        public int Priority { get => m_Priority; set => m_Priority = value; }
+        public abstract Transform Follow { get; set; }
+        public abstract Transform LookAt { get; set; }
+    }
+
+    public class CinemachineVirtualCamera : CinemachineVirtualCameraBase
+    {
+        public LensSettings m_Lens = LensSettings.Default;
+        public Transform m_Follow, m_LookAt;
+        public override Transform Follow { get => m_Follow; set => m_Follow = value; }
+        public override Transform LookAt { get => m_LookAt; set => m_LookAt = value; }
+        public T GetCinemachineComponent<T>() where T : Component => GetComponentInChildren<T>();
+    }
+
+    public class CinemachineBrain : MonoBehaviour
+    {
+        public CinemachineVirtualCameraBase ActiveVirtualCamera => FindObjectOfType<CinemachineVirtualCamera>();
+    }
+
+    public class CinemachineImpulseSource : MonoBehaviour
+    {
+        /// <summary>Counts the impulses asked for (no camera shakes).</summary>
+        public int ImpulseCount { get; private set; }
+        public void GenerateImpulse() => ImpulseCount++;
+        public void GenerateImpulse(float force) => ImpulseCount++;
+        public void GenerateImpulse(Vector3 velocity) => ImpulseCount++;
+        public void GenerateImpulseAt(Vector3 position, Vector3 velocity) => ImpulseCount++;
+    }
+
+    public class CinemachineCollisionImpulseSource : CinemachineImpulseSource { }
+}
