@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Melvitor.UnityRex;
 using ZalreRen.ClientHelper;
-using Melvitor.Rex.VirtualDom;
 using ZalreRen.Models.CoreModels;
 
 /// <summary>

@@ -1,11 +1,8 @@
 using Melvitor;
 using UnityEngine;
-using ZalreRen.Data;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.ZoneModel;
-using ZalreRen.Utility;
 using ZalreRen.ClientHelper;
-using Melvitor.Rex.VirtualDom;
 using IxmeNo;
 /// <summary>
 /// 奇遇事件

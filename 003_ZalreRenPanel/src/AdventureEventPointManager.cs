@@ -4,7 +4,6 @@ using UnityEngine;
 using ZalreRen.ClientHelper;
 using Melvitor.Synchonizing;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using ZalreRen.Models.QuestModels;
 

@@ -3,10 +3,6 @@ using UnityEngine;
 using ZalreRen.ClientHelper;
 using IxmeNo;
 using ZalreRen.Models.ZoneModel;
-using ZalreRen.Utility.GenID;
-using ZalreRen.Data;
-using ZalreRen.Utility;
-using ZalreRen.Models.CharacterModels;
 using Melvitor;
 using ZalreRen.Models;
 /// <summary>

@@ -11,7 +11,6 @@ using ZalreRen;
 using ZalreRen.Models.AnimaWineModels;
 using ZalreRen.Models.CoreModels;
 using Melvitor.UnityRex;
-using Melvitor.Rex.VirtualDom;
 using static UnityEngine.EventSystems.EventTrigger;
 using UnityEngine.XR;
 

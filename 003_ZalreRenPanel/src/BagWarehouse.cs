@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.UI;
 
 /// <summary>
 /// Client copy of the storage chest keyed by NumRid. It pushes changes to the UI through Rexes

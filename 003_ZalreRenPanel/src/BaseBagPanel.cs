@@ -1,7 +1,6 @@
 using DG.Tweening;
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using System;
 using System.Collections.Generic;

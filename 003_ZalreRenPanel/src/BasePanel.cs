@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.EventSystems;

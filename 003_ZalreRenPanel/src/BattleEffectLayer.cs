@@ -2,7 +2,6 @@ using Spine.Unity;
 using UnityEngine;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.BattleModels;
-using ZalreRen.Spine;
 using ZalreRenFight.Unit;
 
 public class BattleEffectLayer

@@ -5,7 +5,6 @@ using UnityEngine;
 using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.BattleModels;
-using ZalreRen.Spine;
 using ZalreRenFight.Unit;
 
 /// <summary>

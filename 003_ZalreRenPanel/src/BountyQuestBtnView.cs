@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.CityModel;
-using ZalreRen.Models.CommonModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
 

@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Melvitor.UnityRex;
-using Melvitor.Rex.VirtualDom;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.AnimaWineModels;
 using static UnityEngine.ParticleSystem;

@@ -1,8 +1,6 @@
 using Melvitor;
-using Melvitor.Rex.VirtualDom;
 using UnityEngine;
 using ZalreRen.Models.ViewModels;
-using ZalreRen.WorldEvents;
 using Cinemachine;
 using DG.Tweening;
 using Debug = UnityEngine.Debug;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System;
 using System.Collections;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Melvitor;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +10,6 @@ using ZalreRen.Models.CityModel;
 using ZalreRen.Models;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.UI.Items;
 
 /// <summary>
 /// Names a reward card: the character and the reward item it stands for.

@@ -8,7 +8,6 @@ using ZalreRen.Models;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.UI.Items;
 
 /// <summary>
 /// Result slot that shows the item's icon and quality mark and hides itself when there is no item.

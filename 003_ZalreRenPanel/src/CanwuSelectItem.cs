@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,7 +8,6 @@ using ZalreRen.Models;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.UI.Items;
 
 /// <summary>
 /// Selection slot. When empty it keeps its object active and shows the question mark instead of the

@@ -6,7 +6,6 @@ using System.Linq;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.UnityRex;
-using Melvitor.Rex.VirtualDom;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;

@@ -1,13 +1,11 @@
 using Melvitor;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityRex;
 using ZalreRen;
 using ZalreRen.Models.QuestModels;
 

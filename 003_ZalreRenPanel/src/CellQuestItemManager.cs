@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.EKM;
 using Melvitor.UnityRex;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,11 +1,8 @@
-using Melvitor.EKM.Item;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityRex;
 using ZalreRen;
 
 /// <summary>

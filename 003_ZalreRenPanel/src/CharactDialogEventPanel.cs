@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Melvitor.UnityRex;
-using Melvitor.UnityRex.EventModel;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;

@@ -3,17 +3,13 @@ using DG.Tweening;
 using EnumsNET;
 using Spine.Unity;
 using Melvitor;
-using Melvitor.Rex.VirtualDom;
-using Melvitor.ServiceCore;
 using Melvitor.UnityRex;
-using Melvitor.Views;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.ServiceCore;
 
 public class CharacterToggle : Toggle
 { 

@@ -1,7 +1,6 @@
 using Melvitor;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
-using Melvitor.Views;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.ViewModels;

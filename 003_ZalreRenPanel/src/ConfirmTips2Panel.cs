@@ -1,7 +1,6 @@
 using System;
 using DG.Tweening;
 using Melvitor.UnityRex;
-using Melvitor.UnityRex.EventModel;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;

@@ -1,4 +1,3 @@
-using Melvitor.ViewModels;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;

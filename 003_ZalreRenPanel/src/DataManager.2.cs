@@ -4,7 +4,6 @@ using DG.Tweening;
 using Melvitor;
 using Melvitor.Networking;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using ZalreRen;

@@ -5,7 +5,6 @@ using ZalreRen.Models.ViewModels;
 using System.Collections.Generic;
 using Melvitor.Networking;
 using Melvitor;
-using Melvitor.Rex.VirtualDom;
 using ZalreRen.Models.CoreModels;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
@@ -13,7 +12,6 @@ using ZalreRen.Models.RefineEffectModel;
 using System.Linq;
 using System;
 using UnityEngine;
-using ZalreRen.Core;
 using IxmeNo;
 
 

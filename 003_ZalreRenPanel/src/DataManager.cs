@@ -1,6 +1,5 @@
 using Melvitor.Collections;
 using Melvitor.UnityRex;
-using Melvitor.UnityRex.UIRex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,12 +11,8 @@ using ZalreRen.Helpers;
 using ZalreRen.Models.AnimaWineModels;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.DialogModels;
-using ZalreRen.Models.EventModels;
-using ZalreRen.Models.HelpManualModels;
 using ZalreRen.Models.MapModels;
 using ZalreRen.Models.ViewModels;
-using ZalreRen.Models.ZalreRenBattleModel;
 using ZalreRen.Models.RecipeModel;
 
 public partial class DataManager : RexSubSystem

@@ -4,9 +4,7 @@ using UnityEngine;
 
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.MapModels;
-using Melvitor.Controller;
 using Melvitor.UnityRex;
-using Melvitor.AssetBundles;
 
 using IxmeNo;
 

@@ -8,8 +8,6 @@ using ZalreRen;
 using ZalreRen.Models.MapModels;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.ObjModels;
-using ZalreRen.Models.AttrModels;
 
 /// <summary>
 /// Map block that holds drops. ExInfo is null unless _ExInfo is a MapBlockRewardItemExInfo.

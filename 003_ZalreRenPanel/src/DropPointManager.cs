@@ -2,13 +2,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Tilemaps;
 
-using Melvitor.Controller;
 using Melvitor.Helpers;
 
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.MapModels;
-using ZalreRen.UI;
-using Melvitor.AssetBundles;
 
 using IxmeNo;
 

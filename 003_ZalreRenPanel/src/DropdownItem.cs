@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.Rendering;
-using Melvitor.Data;
 
 public class DropdownItem : Toggle
 {

@@ -15,7 +15,6 @@ using System.ComponentModel;
 using ZalreRen.ClientHelper;
 using ZalreRen.Helpers;
 using ZalreRen.Models;
-using ZalreRen.UIBase;
 using Text = UnityEngine.UI.Text;
 using ZalreRen.Models.AttributeModel;
 using ZalreRenPanel;

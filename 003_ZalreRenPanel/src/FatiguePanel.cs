@@ -3,9 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Melvitor.UnityRex;
-using Melvitor.UnityRex.EventModel;
 using ZalreRen;
-using Melvitor.Rex.VirtualDom;
 using Button = UnityEngine.UI.Button;
 
 /// <summary>

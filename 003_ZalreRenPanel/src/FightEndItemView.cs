@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
-using ZalreRen.LocalModels;
 using ZalreRen.Models.InventoryModels;
 
 /// <summary>

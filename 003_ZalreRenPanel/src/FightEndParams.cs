@@ -6,11 +6,8 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
-using ZalreRen.GameEntry;
-using ZalreRen.LocalModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.TriggerFilters;
 
 /// <summary>
 /// Data passed to the fight end screen; OnCloseCall runs when it closes.

@@ -5,8 +5,6 @@ using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
-using ZalreRen.ClientHelper.Cache;
-using ZalreRen.ClientHelper.Resource;
 using ZalreRen.Models;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;

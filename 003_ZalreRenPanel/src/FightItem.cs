@@ -4,18 +4,12 @@ using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
-using ZalreRen.ClientHelper.Cache;
-using ZalreRen.ClientHelper.Resource;
-using ZalreRen.Defines;
 using ZalreRen.Models;
 using ZalreRen.Models.RefineEffectModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.ConfigModel;
 using Newtonsoft.Json.Linq;
-using ZalreRen.Models.UnitModels;
 using ZalreRen.Models.BattleModels;
-using ZalreRen.Models.Conditions;
 using ILRuntime.Runtime.Intepreter;
 using ZalreRen;
 

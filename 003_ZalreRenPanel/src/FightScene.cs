@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening.Core;
 using Melvitor;
-using Melvitor.Extensions.Unity;
 using Melvitor.Rex;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
@@ -18,14 +17,11 @@ using ZalreRen.Features;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.GameStage.Monster;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.ViewModels;
 using ZalreRen.Models.ZoneModel;
-using ZalreRen.ProtoMessage;
 using ZalreRen.System;
 using ZalreRenFight.Unit;
-using ZalreRen.ViewModels;
 using Melvitor.UnityRex;
 
 

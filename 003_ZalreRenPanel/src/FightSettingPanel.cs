@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Melvitor.Rex.Common;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
-using ZalreRen.ConfigTables;
-using ZalreRen.CT;
 using ZalreRen.Models;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;

@@ -5,8 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
-using ZalreRen.ConfigTables;
-using ZalreRen.CT;
 using ZalreRen.Models.BattleModels;
 
 /// <summary>

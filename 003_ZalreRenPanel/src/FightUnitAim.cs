@@ -6,7 +6,6 @@ using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.BattleModels;
 using Melvitor.UnityRex;
-using Melvitor.UnityRex.Common;
 
 
 /// <summary>

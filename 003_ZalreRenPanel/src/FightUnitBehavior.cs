@@ -5,9 +5,7 @@ using ZalreRen;
 using ZalreRen.Models.CoreModels;
 using DG.Tweening;
 using Spine.Unity;
-using EnumEx;
 using Melvitor;
-using ZalreRen.Models.MonsterModels;
 using ZalreRen.Models.MapModels;
 using ZalreRen.Models.BattleModels;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Melvitor.UnityRex;
-using ZalreRen.Test;
 using System.Collections.Generic;
 using ZalreRen;
 using Melvitor.Rex;

@@ -3,10 +3,8 @@ using ILRuntime.Runtime;
 using UnityEngine;
 using ZalreRen;
 using ZalreRen.Models.CoreModels;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine.Tilemaps;
-using ObreVo.Core;
 using DG.Tweening;
 
 /// <summary>

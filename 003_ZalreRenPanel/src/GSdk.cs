@@ -1,6 +1,4 @@
 using UnityEngine;
-using ClientProtocol.Models;
-using SimpleSocket;
 
 using UnityEngine.SceneManagement;
 using ZalreRen.Models.ViewModels;

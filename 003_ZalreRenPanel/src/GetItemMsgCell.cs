@@ -1,10 +1,8 @@
 using Melvitor.UnityRex;
 using UnityEngine;
 using DG.Tweening;
-using Melvitor.UnityRex.EventModel;
 using UnityEngine.UI;
 using ZalreRen;
-using Melvitor.Rex.VirtualDom;
 using ZalreRen.ClientHelper;
 using ZalreRen.Helpers;
 using ZalreRen.Models.CoreModels;

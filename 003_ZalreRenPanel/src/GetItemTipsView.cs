@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Melvitor.Rex.VirtualDom;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

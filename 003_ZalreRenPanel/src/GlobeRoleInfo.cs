@@ -9,7 +9,6 @@ using DG.Tweening;
 using Spine.Unity;
 using Melvitor;
 using Melvitor.Rex;
-using UI;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
@@ -18,12 +17,7 @@ using ZalreRen.Helpers;
 using ZalreRen.Models;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.EquipmentModel;
-using ZalreRen.Models.IModel;
-using ZalreRen.PlayerStateController;
-using ZalreRen.UIBase;
 using ZalreRenPanel;
-using static ZalreRen.ClientHelper.LoadUIPrefab.LoadUIViewRef.View;
 
 public class InfoAttrParam
 {

@@ -1,4 +1,3 @@
-using ZalreRen.Models.ClientModels.TaskModel;
 using System.Collections;
 using System.Collections.Generic;
 using System;

@@ -1,5 +1,3 @@
-using Proto;
-using ScratchCardAsset;
 using Melvitor.UnityRex;
 using System;
 using System.Collections.Generic;

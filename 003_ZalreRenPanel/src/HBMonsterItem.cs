@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Rex.Mapping;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using ZalreRen.ClientHelper;
 using ZalreRen.Helpers;

@@ -5,11 +5,9 @@ using UnityEngine.UI;
 using ZalreRen.Helpers;
 using Melvitor;
 using Melvitor.Rex.Mapping;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.MonsterModels;
 
 /// <summary>
 /// One handbook entry, with icon, title, quality frame, lock cover, new marker and selection

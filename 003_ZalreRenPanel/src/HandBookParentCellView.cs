@@ -5,7 +5,6 @@ using ZalreRen.Models.InventoryModels;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.Helpers;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Melvitor.Extensions.Systems.UI;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;

@@ -6,7 +6,6 @@ using DG.Tweening;
 using Melvitor;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
-using Melvitor.Rex.VirtualDom;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
 using UnityEngine.AddressableAssets.ResourceLocators;

@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,8 +12,6 @@ using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.EquipModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RefineEffectModel;
-using ZalreRen.UI;
-using ZalreRen.UI.TipsPanel;
 
 /// <summary>
 /// Item detail panel with use and discard actions. When looking only, both buttons are hidden.

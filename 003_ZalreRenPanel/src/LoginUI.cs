@@ -1,5 +1,4 @@
 using DG.Tweening;
-using SDK.Lib;
 using Melvitor.Rex;
 using System;
 using System.Collections;

@@ -1,4 +1,3 @@
-using Melvitor.Extensions.Unity;
 using Melvitor.Rex.Mapping;
 using Melvitor.UnityRex;
 using UnityEngine;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using Melvitor.UnityRex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor;
 using Melvitor.Networking;
 using System.Collections;

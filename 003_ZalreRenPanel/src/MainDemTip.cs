@@ -1,5 +1,3 @@
-using Melvitor.AssetBundles;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Melvitor.Extensions.Systems.UI;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;

@@ -6,7 +6,6 @@ using DG.Tweening;
 using QGGameSdkPlugin;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -23,7 +22,6 @@ using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.ViewModels;
 using ZalreRen.SDK.SdkParams;
 using ZalreRen.System;
-using ZalreRen.UI.Models;
 /// <summary>
 /// 主界面
 /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Numerics;
 using RTLTMPro;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,7 +9,6 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RefineEffectModel;
-using ZalreRen.Models.SocialModels;
 
 public class MainPlayerTeamCell : ViewBehaviour<PlayerCharacterItem>
 {

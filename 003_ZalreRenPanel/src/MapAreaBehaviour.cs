@@ -1,8 +1,5 @@
-using ObreVo.Core;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
-using ZalreRen.Game.Rex;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.MapModels;
 using Melvitor.Rex;

@@ -3,7 +3,6 @@ using Melvitor;
 using UnityEngine;
 using ZalreRen;
 using ZalreRen.Models.MapModels;
-using ZalreRen.Models.AttrModels;
 using IxmeNo;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using ZalreRen.Models.SceneModels;
 using System.Linq;
 using ZalreRen.Models.MapModels;
 

@@ -2,11 +2,6 @@ using UnityEngine;
 using ZalreRen.ClientHelper;
 using IxmeNo;
 using ZalreRen.Models.ZoneModel;
-using ZalreRen.Utility.GenID;
-using ZalreRen.Data;
-using ZalreRen.Utility;
-using ZalreRen.Models.CharacterModels;
-using ZalreRen.WorldEvents;
 
 public class MapMonsterDeadCdState : CharacterAiBaseState
 {

@@ -1,6 +1,5 @@
 using Spine.Unity;
 using Melvitor;
-using Melvitor.Extensions.Unity;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
 using System;
@@ -11,7 +10,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
-using ZalreRen.Network;
 using ZalreRen.Refine;
 using ZalreRen.Models.RecipeModel;
 using ZalreRen.Models.InventoryModels;

@@ -2,7 +2,6 @@ using System;
 using Melvitor.Rex.Mapping;
 using UnityEngine;
 using ZalreRen.ClientHelper;
-using ZalreRen.Models.ClientModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.ViewModels;
 using IxmeNo;

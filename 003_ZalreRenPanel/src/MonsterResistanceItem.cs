@@ -4,7 +4,6 @@ using ZalreRen.Helpers;
 using ZalreRen.Models.AttributeModel;
 using UnityEngine;
 using UnityEngine.UI;
-using ZalreRen.Models.MonsterModels;
 
 public class MonsterResistanceItem : ViewBehaviour<MonsterResistanceAttrNode>
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;

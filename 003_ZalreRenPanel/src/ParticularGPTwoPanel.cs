@@ -5,7 +5,6 @@ using Melvitor.Rex;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
-using Script.Proto.UI;
 using Melvitor;
 using ZalreRen;
 using ZalreRen.Models;

@@ -4,7 +4,6 @@ using Melvitor;
 using Melvitor.Networking;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
-using Melvitor.Rex.VirtualDom;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

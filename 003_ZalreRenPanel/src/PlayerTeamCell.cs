@@ -2,17 +2,14 @@ using System;
 using System.Numerics;
 using RTLTMPro;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
-using ZalreRen.Models.CharacterModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RefineEffectModel;
-using ZalreRen.Models.SocialModels;
 
 public class PlayerTeamCell : ViewBehaviour<PlayerCharacterItem>
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Melvitor;
 using Melvitor.Helpers;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;

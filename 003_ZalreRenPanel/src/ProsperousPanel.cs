@@ -1,6 +1,4 @@
 using Melvitor;
-using Melvitor.EKM.AssetLoading;
-using Melvitor.EPPlus.Excel;
 using Melvitor.UnityRex;
 using System;
 using System.Collections.Generic;
@@ -8,10 +6,8 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using ZalreRen;
 using ZalreRen.ClientHelper;
-using ZalreRen.Configs.Sheets;
 using ZalreRen.Helpers;
 using ZalreRen.Models;
 using ZalreRen.Models.CityModel;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ItemCenterInfoInterface;
 using Melvitor.UnityRex;
 using Melvitor;
 using UnityEngine;

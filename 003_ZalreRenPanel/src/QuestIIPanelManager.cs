@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using UnityEngine;
 using ZalreRen;
 using ZalreRen.Models.QuestModels;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Melvitor.Rex.Mapping;
 using ZalreRen;
-using ZalreRen.Models.DataModels;
 using ZalreRen.Models.QuestModels;
 
 /// <summary>

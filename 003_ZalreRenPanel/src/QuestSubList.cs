@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.Models.QuestModels;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 /// <summary>
 /// Buttons for the quests in one category; quests whose reward is already claimed are left out.
 /// </summary>

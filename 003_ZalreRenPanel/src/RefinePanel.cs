@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Melvitor.Collections;
-using Melvitor.Events;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
 using UnityEngine;
@@ -11,7 +10,6 @@ using ZalreRen.Models.InventoryModels;
 using Melvitor.Rex.Mapping;
 using ZalreRen;
 using ZalreRen.Models;
-using ZalreRen.Models.ConstModel;
 using ZalreRen.Models.ViewModels;
 
 

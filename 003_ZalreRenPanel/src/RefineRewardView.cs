@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ZalreRen;
 using Melvitor;
-using Melvitor.Extensions.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;

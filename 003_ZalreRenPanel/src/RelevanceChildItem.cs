@@ -1,6 +1,5 @@
 using Melvitor.Rex.Mapping;
 
-using Melvitor.Rex.VirtualDom;
 
 using Melvitor.UnityRex;
 
@@ -19,7 +18,6 @@ using ZalreRen.Models.InventoryModels;
 using ZalreRen;
 
 using ZalreRen.Features;
-using ZalreRen.Models.MonsterModels;
 
 
 /// <summary>

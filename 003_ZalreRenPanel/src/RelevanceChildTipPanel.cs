@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,7 +7,6 @@ using ZalreRen.Features;
 using ZalreRen.Helpers;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.MonsterModels;
 
 /// <summary>
 /// Second-level relevance panel: lists the linked entries for the type tab chosen in

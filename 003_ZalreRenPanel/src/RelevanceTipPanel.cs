@@ -1,5 +1,4 @@
 using Melvitor.UnityRex;
-using Melvitor.Rex.VirtualDom;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;
@@ -7,7 +6,6 @@ using ZalreRen.Features;
 using ZalreRen.Helpers;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.MonsterModels;
 
 
 /// <summary>

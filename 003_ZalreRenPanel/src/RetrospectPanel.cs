@@ -6,11 +6,8 @@ using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
-using ZalreRen.Core.Maps;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.Partner;
 using ZalreRen.Models.QuestModels;
-using ZalreRen.UI;
 
 
 /// <summary>

@@ -1,11 +1,9 @@
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Settings;
 
 // 可回顾标签条目
 public class RetrospectTagItem : ViewBehaviour<RetrospectInfo>

@@ -1,4 +1,3 @@
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;

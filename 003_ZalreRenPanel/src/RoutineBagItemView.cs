@@ -5,7 +5,6 @@ using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.Enums;
 using ZalreRen.Models.InventoryModels;
 
 /// <summary>

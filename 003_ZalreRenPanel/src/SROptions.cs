@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using ILRuntime.CLR.Method;
 using SRDebugger;
-using STUDY.Event;
 using Melvitor;
 using Melvitor.Rex.Mapping;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using Melvitor.UnityRex;
 using System.Collections.Generic;
-using Melvitor.Extensions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

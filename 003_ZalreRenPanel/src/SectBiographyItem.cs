@@ -1,4 +1,3 @@
-using DNExtensions;
 using Melvitor.UnityRex;
 using System;
 using UnityEngine;

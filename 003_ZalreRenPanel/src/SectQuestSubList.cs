@@ -1,7 +1,6 @@
 using DG.Tweening;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System.Collections.Generic;
 using LanneVik.LoginModel;

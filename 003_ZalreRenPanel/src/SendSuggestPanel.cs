@@ -1,6 +1,5 @@
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System;
 using System.Collections;
@@ -14,7 +13,6 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using Debug = UnityEngine.Debug;
-using ZalreRen.LocalModels;
 using Cinemachine;
 using ZalreRen.Models;
 

@@ -4,8 +4,6 @@ using Melvitor.UnityRex;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Utils;
-using ZalreRen.Static;
 
 /// <summary>
 /// Status line for one city shop: level, daily gain and current currency against its cap.

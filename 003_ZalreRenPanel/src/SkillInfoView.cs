@@ -13,7 +13,6 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Helpers;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.CoreModels.Cores;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RefineEffectModel;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Spine.Unity;
 using System.Collections.Generic;
-using ZalreRen.UI;
 using Melvitor.UnityRex;
-using ZalreRen.Main;
 using ZalreRen;
 using EnumsNET;
 using ZalreRen.Models.CoreModels;

@@ -1,6 +1,4 @@
-using Melvitor.Rex.VirtualDom;
 using Melvitor.Rex;
-using Melvitor.UnityExtensions;
 using Melvitor.UnityRex;
 using Melvitor;
 using System;

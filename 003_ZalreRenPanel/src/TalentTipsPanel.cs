@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Melvitor.UnityRex;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.TalentModels;
-using Melvitor.Rex.VirtualDom;
 using Melvitor;
 using Melvitor.Networking;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Melvitor.Rex.VirtualDom;
 using UnityEngine;
 using Melvitor.UnityRex;
 using UnityEngine.UI;

@@ -11,7 +11,6 @@ using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.ViewModels;
 using ZalreRen.System;
-using ZalreRen.UI;
 using ZalreRen.ClientHelper;
 using UnityEngine.SceneManagement;
 

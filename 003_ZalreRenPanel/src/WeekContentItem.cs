@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.CommonModels;
 using ZalreRen.ClientHelper;
 using Melvitor.UnityRex;
  

@@ -4,7 +4,6 @@ using UnityEngine.Tilemaps;
 using ZalreRen.Models.MapModels;
 using LanneVel;
 
-using Melvitor.Controller;
 using Melvitor.Synchonizing;
 
 public class XYtileCenter : MonoBehaviour

@@ -7,8 +7,6 @@ using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.CoreModels.Datas;
-using ZalreRen.Models.CoreModels.NetModel;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RecipeModel;
 using ZalreRen.Models.ViewModels;

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Sirenix.OdinInspector;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Sirenix.OdinInspector;
-using Melvitor.Rex.VirtualDom;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Tilemaps;

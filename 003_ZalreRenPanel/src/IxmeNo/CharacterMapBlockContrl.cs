@@ -1,5 +1,4 @@
 using Sirenix.OdinInspector;
-using Melvitor.Rex.VirtualDom;
 using ZalreRen.Models.MapModels;
 
 namespace IxmeNo

@@ -1,10 +1,7 @@
 using UnityEngine;
 using ZalreRen.ClientHelper;
-using ZalreRen.Models.ConfigModels;
 using ZalreRen.Models.MapModels;
-using ZalreRen.Models.StoryModels;
 using ZalreRen.Models.ViewModels;
-using ZalreRenJson.Views.NpcView;
 
 namespace IxmeNo
 {

@@ -8,13 +8,10 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using DG.Tweening;
-using Local.GenerateCode.GameLogic;
 using ZalreRen.ClientHelper;
 using System;
-using static Local.GenerateCode.GameLogic.ZalreRenPanel;
 using System.Linq;
 using SRDebugger.UI.Controls;
 namespace IxmeNo

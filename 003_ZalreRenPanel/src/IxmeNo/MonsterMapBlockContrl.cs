@@ -6,10 +6,8 @@ using ZalreRen.Models.ViewModels;
 using System.Collections.Generic;
 using ZalreRen.Models.MapModels;
 using Melvitor.Rex;
-using ZalreRen.Models.Misi;
 using ZalreRen.Models.ZoneModel;
 using UnityEngine.UI;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 
 namespace IxmeNo

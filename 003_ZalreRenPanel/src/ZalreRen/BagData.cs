@@ -3,7 +3,6 @@ using System.Linq;
 using Melvitor;
 using UnityEngine;
 using ZalreRen.ClientHelper;
-using ZalreRen.Managers;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RefineEffectModel;

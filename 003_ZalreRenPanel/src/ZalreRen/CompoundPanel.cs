@@ -1,10 +1,6 @@
 using DG.Tweening;
-using Hotfix_Scripts.Model;
 using Melvitor;
-using Melvitor.Data;
-using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
-using Melvitor.View;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +10,6 @@ using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RecipeModel;
 using ZalreRenPanel.Tips;
-using static ZalreRen.Rexes;
 
 namespace ZalreRen
 {

@@ -1,7 +1,5 @@
 using DG.Tweening;
-using Hotfix_Scripts;
 using Melvitor;
-using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.InventoryModels;
-using static ZalreRen.Rexes;
 namespace ZalreRen
 {
     /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ObjectModel.Tables;
-using Share.NetModel;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using UnityEngine.Events;
@@ -12,7 +10,6 @@ using Melvitor;
 using ZalreRen.Models;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.HeroModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.ZoneModel;
 using ZalreRen.Models.MonsterModel;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Melvitor.Extensions.Unity;
 using Melvitor.Rex;
-using Melvitor.Rex.Defines;
 using Melvitor.Rex.Mapping;
 using Melvitor.UnityRex;
 using UnityEngine;
@@ -12,7 +10,6 @@ using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Features;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.Enums;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RecipeModel;
 using ZalreRen.Models.ViewModels;

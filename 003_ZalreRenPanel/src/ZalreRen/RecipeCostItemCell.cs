@@ -4,7 +4,6 @@ using Melvitor.Rex;
 using UnityEngine.UI;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.Enums;
 
 namespace ZalreRen {
     /// <summary>

@@ -2,7 +2,6 @@ using Melvitor.Rex;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
-using ZalreRen.Models.QuestModel;
 
 namespace ZalreRen {
 	/// <summary>

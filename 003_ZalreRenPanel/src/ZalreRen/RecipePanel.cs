@@ -1,17 +1,12 @@
 using System.Collections.Generic;
-using Enhance.Collection;
-using Melvitor.Extensions.Unity;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Features;
-using ZalreRen.Menu.Model;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.Enums;
 using ZalreRen.Models.ViewModels;
 
 namespace ZalreRen

@@ -2,7 +2,6 @@ using Melvitor;
 using UnityEngine;
 using ZalreRen.Models;
 using ZalreRen.Models.AnimaWineModels;
-using ZalreRenFight.Share;
 
 namespace ZalreRenPanel
 {

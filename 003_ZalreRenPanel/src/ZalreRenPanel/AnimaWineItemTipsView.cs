@@ -1,12 +1,9 @@
 using Melvitor;
 using UnityEngine;
 using UnityEngine.UI;
-using ZalreRen.Control;
 using ZalreRen.Models;
 using ZalreRen.Helpers;
-using ZalreRen.Interface;
 using ZalreRen.Models.AnimaWineModels;
-using ZalreRen.Models.BagModels;
 
 namespace ZalreRenPanel
 {

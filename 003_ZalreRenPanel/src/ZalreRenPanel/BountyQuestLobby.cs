@@ -2,19 +2,14 @@ using System.Collections.Generic;
 using Melvitor;
 using Melvitor.Helpers;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
-using ZalreRen.Cache;
-using ZalreRen.Control;
 using ZalreRen.Helpers;
-using ZalreRen.Interface;
 using ZalreRen.Models;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.ViewModels;
-using ZalreRenFight.Share;
 
 namespace ZalreRenPanel
 {

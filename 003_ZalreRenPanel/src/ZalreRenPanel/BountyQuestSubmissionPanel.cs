@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using UnityEngine;
-using ZalreRen.Cache;
 using ZalreRen.Models;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.QuestModels;
-using ZalreRenFight.Share;
 
 namespace ZalreRenPanel
 {

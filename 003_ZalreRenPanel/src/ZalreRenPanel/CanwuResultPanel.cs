@@ -5,7 +5,6 @@ using ZalreRen.Models;
 using Melvitor;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.InventoryModels;
-using Melvitor.UnityHelper;
 
 namespace ZalreRenPanel
 {

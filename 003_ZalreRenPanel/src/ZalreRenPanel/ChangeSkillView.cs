@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ValvaDex;
 using ZalreRen.Models;
 using ZalreRen.Models.BattleModels;
 using ZalreRen;

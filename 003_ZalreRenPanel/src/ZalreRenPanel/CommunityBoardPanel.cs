@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using DG.Tweening;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +10,6 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.ExploreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.QuestModels;
 

@@ -5,17 +5,12 @@ using UnityEngine.UI;
 using SRF;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using ZalreRen;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.CharacterModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.ChristmasTreeModels;
 using ZalreRen.ClientHelper;
 using Spine.Unity;
-using Rex;
-using MortalRuleEndless.UI;
 namespace ZalreRenPanel
 {
     /// <summary>

@@ -7,7 +7,6 @@ using DG.Tweening;
 
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Servers;
 
 namespace ZalreRenPanel
 {

@@ -2,16 +2,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using EnumsNET;
 using Melvitor;
-using Rex;
 using SRF;
 using SRF.Service;
 using SRF.UI;
 using SRF.UI.Layout;
 using SRF.Components;
-using ZalreRen.Models.ChristmasTreeModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.ClientHelper;
-using Map.MapData;
 namespace ZalreRenPanel
 {
     /// <summary>

@@ -3,14 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
-using Rex;
 using SRF;
 using SRF.Service;
 using SRF.UI;
 using SRF.UI.Layout;
 using SRF.Components;
-using ZalreRen.Models.ChristmasTreeModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.CityModel;
 namespace ZalreRenPanel

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using EnumsNET;
-using ShareData;
 using Melvitor;
 using Melvitor.Rex;
 using Melvitor.UnityRex;

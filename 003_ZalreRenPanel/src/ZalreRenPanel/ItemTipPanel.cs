@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Cinemachine;
 using DG.Tweening;
 using Melvitor.UnityRex;
-using Melvitor.UnityRex.VirtualDom;
 using ZalreRen.Models;
 using ZalreRen.Models.ViewModels;
 using ZalreRenPanel.Tips;

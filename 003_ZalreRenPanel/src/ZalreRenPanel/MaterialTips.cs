@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
-using ZalreRen.GameData;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 

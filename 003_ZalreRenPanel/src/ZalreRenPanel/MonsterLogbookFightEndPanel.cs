@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Rex;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.ClientHelper;
 using SRF;

@@ -11,16 +11,11 @@ using ZalreRen.Helpers;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.MapModels;
 using ZalreRen.Models.CoreModels;
-using Melvitor.Aspects;
 using Melvitor;
-using Melvitor.Rex.VirtualDom;
 using ZalreRen.Models.ViewModels;
-using ZalreRen.UI.Core;
-using Melvitor.UIProtocol.MINIGAME;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.MonsterModel;
 using Melvitor.Rex;
-using Melvitor.DataTables;
 
 namespace ZalreRenPanel
 {

@@ -1,5 +1,4 @@
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using ZalreRen.Models;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.ViewModels;
-using ZalreRenMsg;
 
 namespace ZalreRenPanel
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;

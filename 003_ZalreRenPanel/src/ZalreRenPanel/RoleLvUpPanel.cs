@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.Models;
-using ValvaDex;
 using ZalreRen;
 using ZalreRen.System;
 using ZalreRen.ClientHelper;

@@ -1,17 +1,13 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.Models;
-using ValvaDex;
 using ZalreRen;
 using ZalreRen.System;
 using ZalreRen.ClientHelper;
-using ZalreRen.Stage;
 using Enums.NET;
 using ZalreRen.Models.CoreModels;
 using System.Collections.Generic;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Model.InventoryModels;
-using ZalreRen.Characters;
 using DG.Tweening;
 using ZalreRenPanel.RoleInfoPage;
 

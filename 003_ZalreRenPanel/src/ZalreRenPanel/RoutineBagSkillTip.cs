@@ -9,9 +9,7 @@ using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.BattleModels;
-using ZalreRen.Models.Config;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.HelpModels;
 using ZalreRen.Models.InventoryModels;
 
 namespace ZalreRenPanel

@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,5 @@
-using MelvitorExtensions;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine.UI;
 using ZalreRen;

@@ -3,8 +3,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using ZalreRen;
-using MelvitorExtensions;
-using Melvitor.Rex.VirtualDom;
 
 namespace ZalreRenPanel
 {

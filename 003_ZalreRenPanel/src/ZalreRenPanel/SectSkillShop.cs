@@ -4,8 +4,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ZalreRen;
 using ZalreRen.ClientHelper;
-using MelvitorExtensions;
-using Melvitor.Rex.VirtualDom;
 
 namespace ZalreRenPanel
 {

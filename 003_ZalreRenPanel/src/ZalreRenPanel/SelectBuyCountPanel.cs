@@ -5,7 +5,6 @@ using ZalreRen;
 using System.Collections.Generic;
 using ZalreRenPanel.Tips;
 using ZalreRen.Models.InventoryModels;
-using MelvitorExtensions;
 using Melvitor.UnityRex;
 
 namespace ZalreRenPanel

@@ -3,7 +3,6 @@ using UnityEngine;
 using ZalreRen;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using MelvitorExtensions;
 
 namespace ZalreRenPanel
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using ZalreRen;
 using ZalreRenPanel;
 using ZalreRen.ClientHelper;
-using MelvitorExtensions;
 using Melvitor.UnityRex;
 
 namespace ZalreRenPanel

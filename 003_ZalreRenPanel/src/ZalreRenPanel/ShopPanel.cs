@@ -12,10 +12,6 @@ using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Protocols;
-using ZalreRen.Protocols.DataProtocols;
-using ZalreRen.Protocols.DataProtocols.InventoryProtocols;
-using ZalreRen.Protocols.DataProtocols.QuestProtocols;
-using ZalreRenMelvitor;
 using static UnityEngine.GridLayoutGroup;
 
 namespace ZalreRenPanel

@@ -10,7 +10,6 @@ using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRenPanel.RoleInfoPage;
 using ZalreRen.Models.RefineEffectModel;
-using ZalreRen.Models.Config;
 using System.Linq;
 using DG.Tweening;
 

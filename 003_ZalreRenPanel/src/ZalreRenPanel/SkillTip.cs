@@ -6,7 +6,6 @@ namespace ZalreRenPanel
     using Melvitor;
     using Melvitor.Networking;
     using Melvitor.Rex;
-    using Melvitor.Rex.VirtualDom;
     using Melvitor.UnityRex;
     using UnityEngine;
     using UnityEngine.UI;

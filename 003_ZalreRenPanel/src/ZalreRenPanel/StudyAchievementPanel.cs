@@ -1,7 +1,6 @@
 using System;
 using Cysharp.Threading.Tasks;
 using DG.Tweening;
-using Melvitor.Editor;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,16 +8,12 @@ using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.ViewModels;
-using ZalreRenMelvitor;
 using Enums.Level1;
 using UnityEngine.Rendering;
 using static UnityEngine.GraphicsBuffer;
-using ZalreRen.Models.DialogueModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
-using ZalreRen.Protocols.DataProtocols;
 using ZalreRen.Protocols;
-using ZalreRen.Protocols.DataProtocols.CoreProtocols;
 using ZalreRen.Models.CityModel;
 
 namespace ZalreRenPanel

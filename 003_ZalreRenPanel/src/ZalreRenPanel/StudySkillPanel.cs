@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;

@@ -8,7 +8,6 @@ using System.Linq;
 using DG.Tweening;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models;

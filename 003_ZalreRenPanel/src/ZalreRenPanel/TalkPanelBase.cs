@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Melvitor;
-using Melvitor.UnityHelper;
 using Melvitor.UnityRex;
 using System;
 using System.Collections.Generic;
@@ -17,24 +16,17 @@ using ZalreRen.Models.ViewModels;
 using EnumsNET;
 using ZalreRen.Models.CityModel;
 using System.Data;
-using ZalreRen.Models.CharacterModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.MapModels;
 using UnityEngine.UI.Extensions;
 using ZalreRen.ClientHelper;
 using System.Threading.Tasks;
 using ZalreRen.Models.AttributeModel;
-using ZalreRen.Models.PlayerModels;
-using ZalreRen.Models.StoryModels;
-using ZalreRen.Models.LanguageModel.LanguageConfig;
-using XiaoYe;
 using SRDebugger;
 using Melvitor.Rex;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.SectModels;
-using ZalreRen.Models.CityModel.CityConfig;
 using Melvitor.Networking;
-using ZalreRen.Models.UIModels.MainViewConfig;
 using IxmeNo;
 
 namespace ZalreRenPanel

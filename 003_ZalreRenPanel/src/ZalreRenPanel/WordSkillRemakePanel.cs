@@ -1,7 +1,5 @@
 using Melvitor;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
-using MelvitorExtensions;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -3,8 +3,6 @@ using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
 using Melvitor;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
-using Share.Models;
 
 namespace ZalreRenServer
 {

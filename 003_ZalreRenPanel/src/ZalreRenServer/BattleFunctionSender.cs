@@ -1,7 +1,6 @@
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Networking;
-using Melvitor.Serialization;
 using UnityEngine;
 using ILRuntime.CLR.TypeSystem;
 using ILRuntime.Runtime.Intepreter;

@@ -1,4 +1,3 @@
-using DataCache;
 using Melvitor.Rex.Mapping;
 using Melvitor;
 using System.Collections.Generic;

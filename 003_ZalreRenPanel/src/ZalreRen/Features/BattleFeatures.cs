@@ -8,15 +8,11 @@ using Melvitor.Rex.Mapping;
 using System.Linq;
 using UnityEngine;
 using ZalreRen.ClientHelper;
-using ZalreRen.Client;
 using ZalreRen.Models;
 using ZalreRen.Models.AttributeModel;
-using ZalreRen.Models.BossModels;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.MonsterModel;
-using ZalreRen.Models.NetRoleModel;
-using ZalreRen.Models.SoulRealmModel;
 using ZalreRen.Models.ZoneModel;
 namespace ZalreRen.Features
 {

@@ -3,14 +3,10 @@ using UnityEngine;
 using ZalreRen.Models;
 using ZalreRen.Helpers;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.EquipmentModels;
-using ZalreRen.View.Panels;
-using ZalreRen.UI;
 using ZalreRen.Models.CoreModels;
 using SRDebugger;
 using SRDebugger.UI.Controls.Data;
 using SRDebugger.UI.Controls;
-using ZalreRen.Models.DanfangModels;
 
 namespace ZalreRen.Features
 {

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using ZalreRen.Models;
 using Melvitor.Rex.Mapping;
-using ZalreRen.View.Panels;
 using ZalreRen.Models.RecipeModel;
 
 using Enums.NET;

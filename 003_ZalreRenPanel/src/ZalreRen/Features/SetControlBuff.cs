@@ -2,14 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
 using Melvitor.Collections;
-using Melvitor.Windows;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.BattleModels;
-using ZalreRen.Models.EnumModel;
-using ZalreRen.Models.Facade;
-using ZalreRen.Models.Service;
 
 namespace ZalreRen.Features
 {

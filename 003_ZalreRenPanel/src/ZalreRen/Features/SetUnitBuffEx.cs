@@ -1,6 +1,4 @@
 using System;
-using MelvitorZalreRen;
-using ZalreRen.Library;
 using System.Collections.Generic;
 using System.Linq;
 using ZalreRen.ClientHelper;

@@ -6,7 +6,6 @@ using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models;
-using ZalreRen.Core;
 
 
 namespace ZalreRen.Features

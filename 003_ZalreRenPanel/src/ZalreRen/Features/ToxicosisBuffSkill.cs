@@ -1,6 +1,4 @@
-using MelvitorZalreRen;
 using System.Collections.Generic;
-using ZalreRen.Library;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.BattleModels;
 

@@ -1,8 +1,6 @@
-using MelvitorZalreRen;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ZalreRen.Library;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.BattleModels;
 

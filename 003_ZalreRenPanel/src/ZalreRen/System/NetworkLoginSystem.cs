@@ -1,11 +1,6 @@
-using Melvitor.Rex.App.Game;
 using Melvitor;
 using Melvitor.Networking;
-using Melvitor.Networking.Client;
 using System.Net;
-using Melvitor.UserGroups;
-using SimpleSocket;
-using ClientProtocol.Models;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
 using System;
@@ -13,7 +8,6 @@ using System;
 using LanneVik.LoginModel;
 using ZalreRen.System;
 using Melvitor.UnityRex;
-using Melvitor.Web.Photoshopper;
 using UnityEngine;
 using ZalreRen.ClientHelper;
 

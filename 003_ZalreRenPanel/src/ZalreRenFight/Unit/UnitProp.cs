@@ -1,5 +1,4 @@
 using System.Linq;
-using Melvitor.Views;
 using DG.Tweening;
 using Melvitor;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Melvitor;
-using Melvitor.Views;
 using Melvitor.UnityRex;
 
 using UnityEngine;

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Helpers;
-using ZalreRen.Logic;
 using ZalreRen.Models;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.CoreModels;

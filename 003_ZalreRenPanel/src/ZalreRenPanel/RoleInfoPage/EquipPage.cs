@@ -7,13 +7,10 @@ using ZalreRen;
 using ZalreRenPanel.Tips;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.ShopModels;
 using ZalreRen.Models.EquipModels;
 using ZalreRen.Models.AttributeModel;
-using ZalreRen.Models.BaseModels;
 using ZalreRen.Models.RefineEffectModel;
 using ZalreRen.ClientHelper;
-using ZalreRen.BridgeHelper;
 using ZalreRen.Helpers;
 
 namespace ZalreRenPanel.RoleInfoPage

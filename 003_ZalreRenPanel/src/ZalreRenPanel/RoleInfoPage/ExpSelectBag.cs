@@ -1,11 +1,9 @@
-using Character.GrowUp;
 using DG.Tweening;
 using Sirenix.OdinInspector;
 using Spine.Unity;
 using Melvitor;
 using Melvitor.Collections;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +11,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.FilterModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RefineEffectModel;
 

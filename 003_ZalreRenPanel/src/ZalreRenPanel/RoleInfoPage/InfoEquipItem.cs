@@ -1,7 +1,6 @@
 using System;
 using Melvitor.UnityRex;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using UnityEngine.UI;
 using UnityEngine;
 using ZalreRen.Models;
@@ -10,7 +9,6 @@ using ZalreRen.Models.EquipModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen;
 using ZalreRen.ClientHelper;
-using ZalreRen.BridgeHelper;
 
 namespace ZalreRenPanel.RoleInfoPage
 {

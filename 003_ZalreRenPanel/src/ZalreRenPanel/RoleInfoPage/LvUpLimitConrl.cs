@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using Melvitor;
-using Melvitor.Rex.VirtualDom;
-using Melvitor.Views;
-using Melvitor.Views.Im;
-using ZalreRen.Models.AttrModels;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.InventoryModels;
 

@@ -1,12 +1,7 @@
 using EnhancedUI.EnhancedScroller;
 using EnhancedUI.EnhancedScroller.Internal;
-using Share.Editor.HarryPotter;
-using Melvitor.Editor;
-using Melvitor.Editor.Types.Macro;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
-using Melvitor.UI;
-using Melvitor.UI.Controls;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,8 +11,6 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RefineEffectModel;
-using ZalreRen.Models.RoleModel;
-using ZalreRen.UI;
 using SkillEquipItemToggleVO = ZalreRen.SkillEquipItemToggleVO;
 namespace ZalreRenPanel.RoleInfoPage
 {

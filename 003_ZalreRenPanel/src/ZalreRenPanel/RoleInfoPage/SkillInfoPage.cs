@@ -1,8 +1,5 @@
-using Share.Editor.HarryPotter;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
-using Melvitor.UI;
-using Melvitor.UI.Controls;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,8 +8,6 @@ using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.RoleModel;
-using ZalreRen.UI;
 namespace ZalreRenPanel.RoleInfoPage
 {
     /// <summary>

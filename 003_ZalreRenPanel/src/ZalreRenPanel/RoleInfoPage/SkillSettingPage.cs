@@ -1,7 +1,5 @@
 using DG.Tweening;
 using EnhancedUI.EnhancedScroller;
-using QuavivoControl;
-using QuavivoEventLib.Utility;
 using Share;
 using SRF;
 using SRF.UI;
@@ -19,7 +17,6 @@ using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.EquipModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.RedPoint;
 using ZalreRen.Models.RefineEffectModel;
 
 namespace ZalreRenPanel.RoleInfoPage

@@ -12,7 +12,6 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Helpers;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.CoreModels;
-using ZalreRen.Models.RedPoint;
 using ZalreRen.Models.RefineEffectModel;
 
 namespace ZalreRenPanel.RoleInfoPage

@@ -4,7 +4,6 @@ using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Helpers;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.RedPoint;
 
 namespace ZalreRenPanel.RoleInfoPage
 {

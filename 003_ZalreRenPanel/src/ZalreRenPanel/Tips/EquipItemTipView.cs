@@ -1,15 +1,12 @@
 using Lean.Pool;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
 using Melvitor.UnityRex;
-using Melvitor.UnityRex.VirtualDom;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
-using ZalreRen.GameData;
 using ZalreRen.Helpers;
 using ZalreRen.Models;
 using ZalreRen.Models.AttributeModel;
