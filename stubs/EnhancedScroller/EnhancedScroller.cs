@@ -35,6 +35,8 @@ namespace EnhancedUI.EnhancedScroller
         /// <summary>Marks this view as the selected one (EnhancedScroller.SetCellViewSelectByIndex).</summary>
         public virtual void SetSelect() { selected = true; }
         public virtual void ResetSelect() { selected = false; }
+        /// <summary>Called by the game's delegates when the scroller recycles this view (cellViewWillRecycle).</summary>
+        public virtual void RemoveObj() { }
     }
 
     public class EnhancedScroller : MonoBehaviour
