@@ -1508,6 +1508,10 @@ namespace ZalreRen.Models.BattleModels
 
         static void ReadList<T>(Melvitor.IDataReader reader, string name, List<T> list, Func<Melvitor.IDataReader, T> read)
         {
+            // The stored items replace what the list holds, as in CloneList: the constructor
+            // pre-fills the per-type counters with six slots, which must not be kept in front of
+            // the stored ones.
+            list.Clear();
             foreach (Melvitor.IDataReader node in reader.Nodes(name))
             {
                 list.Add(read(node));
