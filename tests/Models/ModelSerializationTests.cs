@@ -1,9 +1,12 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Melvitor;
 using Xunit;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CityModel;
+using ZalreRen.Models.CoreModels;
 
 namespace Tests.Models
 {
@@ -123,6 +126,26 @@ namespace Tests.Models
             Assert.Null(DataStorage.GetObject("Test_City_Nowhere", typeof(CityInfo)));
             Assert.Null(DataStorage.GetObject<CityInfo>("Test_City_Nowhere"));
             Assert.Null(DataStorage.GetObject("Test_City_Qingshi", typeof(CityLvInfo)));
+        }
+
+        [Fact]
+        public void DataStorageServesTheGameDataFile()
+        {
+            // The game's own data file (Data/data.json at the root), as the client and the server
+            // stand-in load it.
+            var dir = new DirectoryInfo(System.AppContext.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Data", "data.json")))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            DataStorage.Load(File.ReadAllText(Path.Combine(dir.FullName, "Data", "data.json")));
+
+            var config = DataStorage.GetObject<GameConfigInfo>("GameConfig");
+            Assert.NotNull(config);
+            Assert.Contains(config, DataStorage.GetObjects<GameConfigInfo>());
+            Assert.Equal("GameConfig", DataStorage.GetDataId(config));
+            Assert.NotEmpty(config.InventoryGrids);
+            Assert.All(config.InventoryGrids, g => Assert.True(g.Width > 0 && g.Height > 0));
+            Assert.Null(DataStorage.GetObject<GameConfigInfo>("NoSuchGameConfig"));
         }
     }
 
