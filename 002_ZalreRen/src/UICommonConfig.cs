@@ -100,12 +100,6 @@ namespace ZalreRen
         }
     }
     /// <summary>
-    /// Registered with the formatter but declares no members.
-    /// </summary>
-    public enum RoleShapeParentType
-    {}
-
-    /// <summary>
     /// Icon lists for the four appearance categories. GetList maps index 0..3 to Hair, Face, Body
     /// and Pretend.
     /// </summary>

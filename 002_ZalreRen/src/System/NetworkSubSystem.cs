@@ -308,7 +308,7 @@ namespace ZalreRen.System
                     })
                     .OnError(loginErr =>
                     {
-                        Handle(loginErr);
+                        Mapper.Handle(loginErr);
                         if (!IsReconnecting)
                             PickupConnectFuture()?.SetError(loginErr);
                     });
@@ -332,7 +332,7 @@ namespace ZalreRen.System
                     })
                     .OnError(loginErr =>
                     {
-                        Handle(loginErr);
+                        Mapper.Handle(loginErr);
                         if (!IsReconnecting)
                             PickupConnectFuture()?.SetError(loginErr);
                     });
