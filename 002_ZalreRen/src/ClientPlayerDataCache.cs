@@ -1,8 +1,6 @@
 using Melvitor;
 using Melvitor.Helpers;
 using Melvitor.Rex;
-using ZalreRen.Models.AppModel;
-using ZalreRen.Models.CombatModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.ViewModels;

@@ -1,5 +1,4 @@
 using Melvitor;
-using Melvitor.Rex.Managements;
 
 namespace ZalreRen
 {

@@ -1,13 +1,6 @@
 using Melvitor;
 using System.Collections.Generic;
 using Melvitor.Rex;
-using Melvitor.Rex.VirtualDom;
-using Share.Models.GameModels;
-using Share.Models.DataModels;
-using Share.Helpers;
-using Share.Models.DataModels.HotFixModels;
-using Share.Models.DataModels.DataLoaders;
-using Share.Commands.ZalreRenCommands.GameCommands;
 using UnityEngine;
 using ZalreRen;
 using ZalreRen.Models.CoreModels;
@@ -16,7 +9,6 @@ using ZalreRen.Models.MapModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.RecipeModel;
 using ZalreRen.Models.ViewModels;
-using MelvitorExtensions.SceneFlows;
 
 /// <summary>
 /// Static hub of global events and observable values, all registered on RexTree.Global when this

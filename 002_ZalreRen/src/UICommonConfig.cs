@@ -2,7 +2,6 @@ using Melvitor;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZalreRen.Models.AppModel;
 using ZalreRen.Models.CoreModels;
 
 namespace ZalreRen

@@ -1,6 +1,5 @@
 using Melvitor;
 using ZalreRen;
-using ZalreRen.Models.AppModel;
 using ZalreRen.Models.CoreModels;
 
 namespace ZalreRen

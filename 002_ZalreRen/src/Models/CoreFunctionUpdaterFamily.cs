@@ -1,6 +1,4 @@
 using Melvitor.Networking;
-using Melvitor.Rex.Creating;
-using Melvitor.Rpc.Protocol;
 using ZalreRen.Models;
 
 namespace ZalreRen.Models

@@ -1,7 +1,5 @@
 using System;
 using Melvitor.Networking;
-using Melvitor.Rex.Creating;
-using Melvitor.Rpc.Protocol;
 using ZalreRen.Protocols;
 
 namespace ZalreRen.Protocols

@@ -1,4 +1,3 @@
-using Melvitor.Events;
 
 namespace ZalreRen.SubSystems
 {

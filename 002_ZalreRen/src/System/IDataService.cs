@@ -1,6 +1,5 @@
 using Melvitor;
 using ZalreRen.Models.ViewModels;
-using ZalreRen.View;
 using UnityEngine;
 
 namespace ZalreRen.System

@@ -3,9 +3,6 @@ using Melvitor;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
 using Melvitor.UnityRex;
-using Melvitor.Views;
-using Melvitor.Commands;
-using Melvitor.Games;
 using ZalreRen.Protocols;
 
 namespace ZalreRen.System

@@ -1,20 +1,10 @@
 using System;
 using Melvitor;
-using Melvitor.Drawing;
 using Melvitor.Helpers;
-using Melvitor.Editor;
-using Melvitor.Editor.Types;
-using Melvitor.Editor.Sheets;
-using Melvitor.Editor.Values;
-using Melvitor.Editor.Documents;
-using Melvitor.Editor.Design;
-using Melvitor.Rex.Code;
 using Melvitor.Rex.Mapping;
 using Melvitor.Networking;
 using ZalreRen.Models.AnimaWineModels;
-using ZalreRen.Models.BuffModels;
 using ZalreRen.Models.InventoryModels;
-using ZalreRen.Models.SystemModels;
 #pragma warning disable CS0169, CS0414, CS1591
 namespace ZalreRen.Models.BattleModels
 {

@@ -1,5 +1,4 @@
 using Melvitor.Networking;
-using Melvitor.Rpc;
 using System;
 
 namespace ZalreRen.Models.CoreModels

@@ -1,7 +1,6 @@
 using Melvitor.Networking;
 using Melvitor.Rex.Mapping;
 using ZalreRen;
-using ZalreRen.Common;
 
 namespace ZalreRen.Models.CoreModels
 {

@@ -1,7 +1,5 @@
 using Melvitor;
-using Melvitor.Engine;
 using Melvitor.Networking;
-using Melvitor.Synchonizing.Parts2;
 using System;
 using System.Numerics;
 using ZalreRen.Models.EquipModels;

@@ -1,8 +1,6 @@
 using Melvitor;
-using Melvitor.Engine;
 using Melvitor.Networking;
 using Melvitor.Synchonizing;
-using Melvitor.Synchonizing.Core;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
 using ZalreRen.Models.GameSystemModel;

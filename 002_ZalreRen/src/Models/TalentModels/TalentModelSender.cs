@@ -1,8 +1,6 @@
 using System;
 using Melvitor;
 using Melvitor.Networking;
-using Melvitor.Rex.Creating;
-using Melvitor.Rpc.Protocol;
 using ZalreRen.Models;
 using ZalreRen.Protocols;
 
