@@ -21,13 +21,13 @@ namespace Melvitor
     {
         static readonly object _lock = new object();
 
-        public static void LogDebug(string message) => Write(LogMessageType.Debug, message);
+        public static void LogDebug(object message) => Write(LogMessageType.Debug, message?.ToString());
 
-        public static void LogInfo(string message) => Write(LogMessageType.Info, message);
+        public static void LogInfo(object message) => Write(LogMessageType.Info, message?.ToString());
 
-        public static void LogWarning(string message) => Write(LogMessageType.Warning, message);
+        public static void LogWarning(object message) => Write(LogMessageType.Warning, message?.ToString());
 
-        public static void LogError(string message) => Write(LogMessageType.Error, message);
+        public static void LogError(object message) => Write(LogMessageType.Error, message?.ToString());
 
         public static void LogError(Exception error) => Write(LogMessageType.Error, error?.ToString());
 

@@ -70,8 +70,7 @@ namespace GameServer
             Features.Login.RegisterLoginServer(host.LoginServer);
             host.GameServer = new Server("GameServer", world);
             Features.Login.RegisterGameServer(host.GameServer);
-            foreach (var register in FeatureRegistry.GameServerFeatures)
-                register(host.GameServer);
+            FeatureRegistry.RegisterAll(host.GameServer);
 
             host.LoginServer.Start(address, loginPort);
             host.GameServer.Start(address, gamePort);
@@ -91,11 +90,21 @@ namespace GameServer
     }
 
     /// <summary>
-    /// The game server's feature handlers; each feature file adds its Register method here.
+    /// The game server's features: every static class in namespace GameServer.Features with a
+    /// method `public static void Register(Server server)` adds its handlers.
     /// </summary>
-    public static partial class FeatureRegistry
+    public static class FeatureRegistry
     {
-        public static readonly System.Collections.Generic.List<Action<Server>> GameServerFeatures = new System.Collections.Generic.List<Action<Server>>();
+        public static void RegisterAll(Server server)
+        {
+            foreach (var type in typeof(FeatureRegistry).Assembly.GetTypes())
+            {
+                if (type.Namespace != "GameServer.Features" || !type.IsAbstract || !type.IsSealed)
+                    continue;
+                var register = type.GetMethod("Register", new[] { typeof(Server) });
+                register?.Invoke(null, new object[] { server });
+            }
+        }
     }
 
     /// <summary>
