@@ -1,3 +1,4 @@
+using Melvitor.UnityRex;
 using Melvitor;
 using UnityEngine;
 using ZalreRen.Models.QuestModels;

@@ -1,3 +1,4 @@
+using Melvitor.UnityRex;
 using System.Collections;
 using UnityEngine;
 using ZalreRen.ClientHelper;

@@ -1,7 +1,6 @@
 using System;
 using Melvitor.UnityRex;
 using Melvitor;
-using Rexes;
 using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.InventoryModels;

@@ -1,3 +1,4 @@
+using Melvitor.Extensions.Unity;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;

@@ -1,3 +1,4 @@
+using Melvitor.Extensions.Unity;
 using DG.Tweening;
 using Melvitor;
 using Melvitor.Collections;
@@ -5,7 +6,7 @@ using Melvitor.UnityRex;
 using System;
 using System.Collections.Generic;
 using ZalreRen;
-using ZalreRen.BagData;
+using static ZalreRen.BagData;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.CoreModels;

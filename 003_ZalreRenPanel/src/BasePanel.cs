@@ -34,7 +34,7 @@ public class BasePanel : ViewBehaviour<OpenParam>
         }
     }
 
-    private Dictionary<string, OnTriggerEvent> items = new Dictionary<string, OnTriggerEvent>();
+    private Dictionary<string, EventTriggerListener> items = new Dictionary<string, EventTriggerListener>();
 
     public UiConfigInfo uiConfig
     {
@@ -172,7 +172,7 @@ public class BasePanel : ViewBehaviour<OpenParam>
      Listeners?.Dispose();
     }
 
-    public OnTriggerEvent GetTrigger(string name)
+    public EventTriggerListener GetTrigger(string name)
     {
         // Returns null for empty names and for names not found under the panel.
         if (!string.IsNullOrEmpty(name) && items.ContainsKey(name))
@@ -206,7 +206,7 @@ public class BasePanel : ViewBehaviour<OpenParam>
     //检测下面有没有事件
     public void Find(Transform t)
     {
-        OnTriggerEvent click = t.GetComponent<OnTriggerEvent>();
+        EventTriggerListener click = t.GetComponent<EventTriggerListener>();
 
         if (click != null)
         {

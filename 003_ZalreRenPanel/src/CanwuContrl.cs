@@ -13,7 +13,7 @@ using ZalreRen.Models.InventoryModels;
 
         public bool IsCan;
 
-        public Melvitor.Rex.VirtualDom.RexAction<Future<EmptyResult>> DataUpdate => Rexes.CanwuContrlDataUpdate;
+        public Melvitor.Rex.RexAction<Future<EmptyResult>> DataUpdate => Rexes.CanwuContrlDataUpdate;
 
         public void OnSelect(PlayerInventoryItem item)
         {

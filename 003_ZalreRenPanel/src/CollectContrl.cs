@@ -297,13 +297,13 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
         bubbleModel.Hide();
         slider.gameObject.SetActive(false);
 
-        if (BlockInfo.MaterialInfo.ActionRewards.HasReward(CollectActionType.Pickaxe))
+        if (BlockInfo.MaterialInfo.ActionRewards.HasReward(CollectActionType.Pick))
         {
-            dataManager.HelpManualData.CheckFristClickCollect(RewardClientHelper.GetAllReward(BlockInfo.MaterialInfo.ActionRewards.GetValue(CollectActionType.Pickaxe)), CollectActionType.Pickaxe);
+            dataManager.HelpManualData.CheckFristClickCollect(RewardClientHelper.GetAllReward(BlockInfo.MaterialInfo.ActionRewards.GetValue(CollectActionType.Pick)), CollectActionType.Pick);
         }
-        else if (BlockInfo.MaterialInfo.ActionRewards.HasReward(CollectActionType.None))
+        else if (BlockInfo.MaterialInfo.ActionRewards.HasReward(CollectActionType.Hand))
         {
-            dataManager.HelpManualData.CheckFristClickCollect(RewardClientHelper.GetAllReward(BlockInfo.MaterialInfo.ActionRewards.GetValue(CollectActionType.None)), CollectActionType.None);
+            dataManager.HelpManualData.CheckFristClickCollect(RewardClientHelper.GetAllReward(BlockInfo.MaterialInfo.ActionRewards.GetValue(CollectActionType.Hand)), CollectActionType.Hand);
         }
     }
 
@@ -317,11 +317,11 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
     }
 
     //点击使用工具采集
-    public void OnCollect(CollectActionType act = CollectActionType.None)
+    public void OnCollect(CollectActionType act = CollectActionType.Hand)
     {
         // The None action needs no tool; every other action is refused without the matching
         // equipped tool, and the armed collect is cleared.
-        if (act!= CollectActionType.None &&!HasTool(act))
+        if (act!= CollectActionType.Hand &&!HasTool(act))
         {
             TipMgr.ShowMsg("未装备对应采集工具");
             needEndCheck = false;
@@ -338,10 +338,10 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
         // false and is refused.
         switch (act)
         {
-            case CollectActionType.None:
+            case CollectActionType.Hand:
                 isEnough=Get<DataManager>().StaminaEnough(StaminaCostType.CollectEnergy, 1);
                 break;
-            case CollectActionType.Pickaxe:
+            case CollectActionType.Pick:
                 isEnough= Get<DataManager>().StaminaEnough(StaminaCostType.PickAxEnergy, 1);
                 break;
             case CollectActionType.Knife:

@@ -1,4 +1,4 @@
-using GSdk;
+using static GSdk;
 using DG.Tweening;
 using Newtonsoft.Json;
 using ZalreRen;

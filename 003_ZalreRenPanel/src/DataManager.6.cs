@@ -1,4 +1,3 @@
-using GSdk;
 using Newtonsoft.Json;
 using Melvitor;
 using Melvitor.UnityRex;

@@ -1,5 +1,5 @@
+using Melvitor.UnityRex;
 using DG.Tweening;
-using GSdk;
 using Newtonsoft.Json;
 using Share;
 using Melvitor;

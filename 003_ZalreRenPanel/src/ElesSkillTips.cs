@@ -1,3 +1,4 @@
+using Melvitor.UnityRex;
 using System.Linq;
 using DG.Tweening;
 using DG.Tweening.Plugins.Core.PathCore;
@@ -17,6 +18,7 @@ using ZalreRen.Helpers;
 using ZalreRen.Models;
 using Text = UnityEngine.UI.Text;
 using ZalreRen.Models.AttributeModel;
+using ZalreRen.Models.CoreModels;
 using ZalreRenPanel;
 using Component = UnityEngine.Component;
 

@@ -1,3 +1,4 @@
+using Melvitor.Extensions.Unity;
 using System;
 using DG.Tweening;
 using System.Collections;

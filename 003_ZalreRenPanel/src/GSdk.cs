@@ -2,7 +2,7 @@ using UnityEngine;
 
 using UnityEngine.SceneManagement;
 using ZalreRen.Models.ViewModels;
-using ZalreRen.SDK.SdkParams;
+using static ZalreRen.SDK.SdkParams;
 using ZalreRen.SDK;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+using Melvitor.UnityRex;
 using EnumsNET;
 using System;
 using System.Collections.Generic;
@@ -18,6 +19,7 @@ using ZalreRen.Models;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRenPanel;
+using RoleInfoPage = ZalreRenPanel.RoleInfoPage;
 
 public class InfoAttrParam
 {

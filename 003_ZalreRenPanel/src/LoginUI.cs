@@ -7,8 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
-using ZalreRen.SDK.SdkParams;
-using ZalreRen.SDK.SdkParams.Web;
+using static ZalreRen.SDK.SdkParams;
 using ZalreRen.System;
 
 public class LoginUI : BasePanel ,IRexHandler<ZalreRen.System.LoginResquest>

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.CoreModels;
@@ -446,7 +447,7 @@ namespace DalbeTix
         }
     }
 
-    public class RefineResultItemView : DalbeTix.Tips.ItemTipView
+    public class RefineResultItemView : ZalreRenPanel.Tips.ItemTipView
     {
 
         public Button useBtn

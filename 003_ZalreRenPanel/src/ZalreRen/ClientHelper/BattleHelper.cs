@@ -42,7 +42,7 @@ namespace ZalreRen.ClientHelper
         /// <summary>
         /// One shared generator serves every roll in this class.
         /// </summary>
-        static System.Random _rand = new System.Random();
+        static global::System.Random _rand = new global::System.Random();
 
         #region 算伤害逻辑
 

@@ -204,7 +204,7 @@ namespace ZalreRen.ClientHelper
                         {
                             tacticsLv = int.Parse(keys[2]);
                         }
-                        catch (System.Exception e)
+                        catch (global::System.Exception e)
                         {
                             LogHelperClient.LogError(e);
                         }

@@ -129,7 +129,7 @@ namespace ZalreRen.SDK
 
                 Umeng.Analytics.Event("player", dict);
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 Debug.LogError(e);
                 Debug.LogError($"ExtraGameDataJson:{ExtraGameDataJson}");
