@@ -704,7 +704,7 @@ public class BagBag
         }
         if (haveThisItem)//分配numRid
         {
-            item.Rid = playerData.NewCreatItemRid(ref item.NumRid, "item");
+            item.Rid = playerData.NewCreatItemRid(out item.NumRid, "item");
         }
         OnItemAdd(item);
         return residueList;
@@ -782,7 +782,7 @@ public class BagBag
                 Item = item.Item
             };
             newInventoryItem.Count = 0;
-            newInventoryItem.Rid = playerData.NewCreatItemRid(ref newInventoryItem.NumRid, "item");//分配服务器guid
+            newInventoryItem.Rid = playerData.NewCreatItemRid(out newInventoryItem.NumRid, "item");//分配服务器guid
             //添加这个物品到背包
             if (itemObject.LimtTimeS != 0)
             {

@@ -1,6 +1,7 @@
 using System;
 using Melvitor.UnityRex;
 using Melvitor;
+using static Rexes;
 using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.InventoryModels;

@@ -168,7 +168,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
             {
                 City = cityTimeOuts
             }, Melvitor.Networking.NetworkDeliveryMethods.ReliableOrderedWithRepeats,
-            ServerChannel.First)
+            (int)Share.Networking.NetworkChannels.RequestResponse)
             .OnResult((CityQuestTimeOutResult result) => {
                 List<PlayerBountyQuest> quests = result.Quests;
                 for (int i = 0; i < quests.Count; i++)
@@ -394,7 +394,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
 
         if (isUpRole && isFull)
         {
-            Get<CoreModelSender>().SendGenCharactersInfo(new GenCharactersInfo() { Characters = keys }, Melvitor.Networking.NetworkDeliveryMethods.ReliableOrderedWithRepeats, ServerChannel.First);
+            Get<CoreModelSender>().SendGenCharactersInfo(new GenCharactersInfo() { Characters = keys }, Melvitor.Networking.NetworkDeliveryMethods.ReliableOrderedWithRepeats, (int)Share.Networking.NetworkChannels.RequestResponse);
         }
         return roles;
     }
@@ -658,7 +658,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
             Quest = quest.Quest,
             IsTrace = true
         }, Melvitor.Networking.NetworkDeliveryMethods.ReliableOrderedWithRepeats,
-            ServerChannel.First);
+            (int)Share.Networking.NetworkChannels.RequestResponse);
 
         // The local flag is set at once without waiting for the server reply, so the trace list
         // updates right away.
@@ -677,7 +677,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
             Quest = quest.Quest,
             IsTrace = false
         }, Melvitor.Networking.NetworkDeliveryMethods.ReliableOrderedWithRepeats,
-            ServerChannel.First);
+            (int)Share.Networking.NetworkChannels.RequestResponse);
 
         Task.UpdateQuestTrace();
     }
@@ -696,7 +696,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         {
             var future = Get<QuestModelSender>().SendCheckQuestCan(new CheckQuestCan() { Quest = list },
                 Melvitor.Networking.NetworkDeliveryMethods.ReliableOrderedWithRepeats,
-                ServerChannel.First);
+                (int)Share.Networking.NetworkChannels.RequestResponse);
             future.OnResult(o =>
             {
                 Task.SetCanQuests(o.Quest);
@@ -823,7 +823,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
             Get<QuestModelSender>().SendFinishQuestMove(new FinishQuestMove()
             { Pos = posKey },
             Melvitor.Networking.NetworkDeliveryMethods.ReliableOrderedWithRepeats,
-            ServerChannel.First);
+            (int)Share.Networking.NetworkChannels.RequestResponse);
         }
     }
 
@@ -850,7 +850,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
 
         var future = Get<QuestModelSender>().SendGetQuestReward(new GetQuestReward() { Quest = questKey },
             Melvitor.Networking.NetworkDeliveryMethods.ReliableOrderedWithRepeats,
-            ServerChannel.First);
+            (int)Share.Networking.NetworkChannels.RequestResponse);
 
         future.OnResult(o => {
             succeedCallback?.Invoke();

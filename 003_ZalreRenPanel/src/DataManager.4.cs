@@ -1,4 +1,5 @@
 using ZalreRen.Models;
+using BattleModels = ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.ViewModels;
@@ -693,7 +694,7 @@ public partial class DataManager : RexSubSystem
             }
             else if (mainNode.Tigger is ZalreRen.Models.ViewModels.MoveToTigger)
             {
-                Listeners += Rexes.PlayerMoveTo.AsRexListener(null).Subscribe(o => MainNodeMoveTigger(o.Arg1));
+                Listeners += Rexes.PlayerMoveTo.AsRexListener().Subscribe(o => MainNodeMoveTigger(o.Arg1));
             }
             else if (mainNode.Tigger is NpcTakingTigger tigger)
             {
@@ -746,7 +747,7 @@ public partial class DataManager : RexSubSystem
             // Assumes the current node's trigger is a MoveToTigger. Any other trigger type makes
             // tigger null and throws on the next line.
             ZalreRen.Models.ViewModels.MoveToTigger tigger = mainNode.Tigger as ZalreRen.Models.ViewModels.MoveToTigger;
-            ZalreRen.Models.ViewModels.TargetPos move = tigger.TargetPos;
+            ZalreRen.Models.MapModels.MapKeyLocation move = tigger.TargetPos;
             var mapPosManager = _mapData.currMapManager.mapKeyPosManager;
             MapKeyPosContrl target = mapPosManager.GetTargetPos(move.Key);
             if (target != null && currMap.Equals(tigger.TargetMap) && pos.Equals(target.mapPos))
