@@ -131,6 +131,8 @@ namespace ZalreRen.System
             Client.RegisterUpdaterFamily(new SectModelUpdaterFamily());
             Client.RegisterUpdaterFamily(new CityModelUpdaterFamily());
             Client.RegisterUpdaterFamily(new MailModelUpdaterFamily());
+            Client.RegisterUpdaterFamily(new ZalreRen.Models.GameSystemModel.GameSystemModelUpdaterFamily());
+            Client.RegisterUpdaterFamily(new ZalreRen.Models.RefineEffectModel.RefineValueModelUpdaterFamily());
 
             // Handlers are attached before any Connect call, so the first connect already raises
             // them.
@@ -341,6 +343,7 @@ namespace ZalreRen.System
             Client.IsReconnecting = false;
             isNeedReConnect = true;
             UnityRexDevice.Instance.AddLogByThread(Melvitor.LogMessageType.Debug, "Client Client_NetworkError.");
+            PickupConnectFuture()?.SetError(new ErrorResult() { StatusCode = StatusCodes.NetworkError.ToString(), Message = "Connect failed" });
         }
 
         private void Client_NetworkClosed(object sender, EventArgs e)
