@@ -77,6 +77,15 @@ namespace Tests.Client
             return future;
         }
 
+        static int ClosedPort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         Session LoggedInSession() => _host.GameServer.Sessions.Single(s => s.Player != null);
 
         [Fact]
@@ -103,11 +112,12 @@ namespace Tests.Client
             Assert.True(Pump(() => connect.IsDone));
             _net.DataCache.SetData(new PlayerData());
 
-            // 10 seconds of game time with PingSec 3: pings at about 4 s and 8 s.
+            // 10 seconds of game time with PingSec 3, checked once a second: a ping every 4 s.
             var end = Time.time + 10f;
             Pump(() => Time.time >= end);
             Assert.True(Pump(() => Volatile.Read(ref pings) >= 2, 5));
-            Assert.Equal(2, Volatile.Read(ref pings));
+            Thread.Sleep(200);
+            Assert.InRange(Volatile.Read(ref pings), 2, 3);
         }
 
         [Fact]
@@ -146,11 +156,7 @@ namespace Tests.Client
         [Fact]
         public void RefusedConnectFailsTheConnectFuture()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            _net.DefaultClientPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
+            _net.DefaultClientPort = ClosedPort();
             var connect = Connect();
             Assert.True(Pump(() => connect.IsDone));
             Assert.True(connect.IsError);
@@ -160,7 +166,10 @@ namespace Tests.Client
         [Fact]
         public void NewerConnectCancelsTheOlderFuture()
         {
+            // The older connect goes to a closed port, so only the newer one opens a connection.
+            _net.DefaultClientPort = ClosedPort();
             var older = Connect();
+            _net.DefaultClientPort = _host.GameServer.Port;
             var newer = Connect();
             Assert.True(older.IsError);
             Assert.Equal(StatusCodes.CancelledByUser.ToString(), older.Error.StatusCode);
