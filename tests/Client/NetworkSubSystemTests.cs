@@ -104,6 +104,19 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void SenderFutureFailsWithTheServersError()
+        {
+            _host.GameServer.On<TestCmd>((s, r) => throw new GameError("Refused", r.Arg));
+            var connect = Connect();
+            Assert.True(Pump(() => connect.IsDone));
+
+            var cmd = _net.MainSender.SendTestCmd(new TestCmd { Arg = "no" });
+            Assert.True(Pump(() => cmd.IsDone));
+            Assert.Equal("Refused", cmd.Error?.StatusCode);
+            Assert.Equal("no", cmd.Error.Message);
+        }
+
+        [Fact]
         public void PingGoesOutEveryPingSecOnceDataIsLoaded()
         {
             var pings = 0;
