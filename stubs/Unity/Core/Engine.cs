@@ -76,6 +76,7 @@ namespace UnityEngine
             var wallStart = DateTime.UtcNow;
             try
             {
+                if (!runtimeInitDone) RunRuntimeInitializeMethods();
                 Time.frameCount++;
                 Time.unscaledDeltaTime = FrameDelta;
                 Time.deltaTime = FrameDelta * Time.timeScale;
@@ -120,6 +121,37 @@ namespace UnityEngine
                 var left = TimeSpan.FromSeconds(FrameDelta) - (DateTime.UtcNow - wallStart);
                 if (left > TimeSpan.Zero) Thread.Sleep(left);
             }
+        }
+
+        static bool runtimeInitDone;
+        /// <summary>
+        /// Calls the static [RuntimeInitializeOnLoadMethod] methods of the loaded game assemblies once, in Unity's order of load
+        /// types (SubsystemRegistration ... BeforeSceneLoad, AfterSceneLoad). Done by the first Step; a start program may call it
+        /// earlier (after its assemblies are loaded).
+        /// </summary>
+        public static void RunRuntimeInitializeMethods()
+        {
+            if (runtimeInitDone) return;
+            runtimeInitDone = true;
+            var order = new[] { RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded, RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad, RuntimeInitializeLoadType.AfterSceneLoad };
+            var found = new List<(RuntimeInitializeLoadType, MethodInfo)>();
+            foreach (var t in TypeIndex.AllTypes())
+            {
+                MethodInfo[] ms;
+                try { ms = t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly); } catch { continue; }
+                foreach (var m in ms)
+                {
+                    var a = m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
+                    if (a != null && m.GetParameters().Length == 0 && !m.ContainsGenericParameters) found.Add((a.loadType, m));
+                }
+            }
+            foreach (var lt in order)
+                foreach (var (_, m) in found.Where(f => f.Item1 == lt).OrderBy(f => f.Item2.DeclaringType.FullName).ThenBy(f => f.Item2.Name))
+                {
+                    try { m.Invoke(null, null); }
+                    catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
         }
 
         /// <summary>Advances the given number of frames (stops early if Application.Quit was called).</summary>
