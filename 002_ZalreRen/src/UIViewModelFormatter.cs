@@ -1,6 +1,5 @@
 using Melvitor;
 using ZalreRen;
-using ZalreRen.Models.AppModel;
 using ZalreRen.Models.CoreModels;
 
 namespace ZalreRen
@@ -36,10 +35,10 @@ namespace ZalreRen
             var family = new TypeFamily("d77350de-3b16-4b0c-b310-d6814e3c5cb7", "ZalreRen.UIViewModel");
             // The static TypeInfo fields stay null until this runs. The model classes' Read, Write
             // and Clone methods depend on them, so Initialize must come first.
-            UICommonConfigTypeInfo = family.RegisterClassType(typeof(UICommonConfig), "4c570199-b2ae-40e3-9938-3a9c87b3be23", null, default(PacketFormats), UICommonConfig.ReadUICommonConfig, UICommonConfig.WriteUICommonConfig, UICommonConfig.CloneUICommonConfig, UICommonConfig.ObjectEqualsUICommonConfig, UICommonConfig.ExchangeUICommonConfig);
-            RoleShapeParentTypeTypeInfo = family.RegisterEnumType(typeof(RoleShapeParentType), "cb88801f-406a-4fe5-8173-6783125454dd");
-            RoleShapeParentInfoTypeInfo = family.RegisterClassType(typeof(RoleShapeParentInfo), "e6ad1b5d-cfce-46d0-97c6-11e0bfdc76bb", null, default(PacketFormats), RoleShapeParentInfo.ReadRoleShapeParentInfo, RoleShapeParentInfo.WriteRoleShapeParentInfo, RoleShapeParentInfo.CloneRoleShapeParentInfo, RoleShapeParentInfo.ObjectEqualsRoleShapeParentInfo, RoleShapeParentInfo.ExchangeRoleShapeParentInfo);
-            RoleShapeButtonIconInfoTypeInfo = family.RegisterClassType(typeof(RoleShapeButtonIconInfo), "bdcbfd9a-243e-40c7-92be-25f3695b5214", null, default(PacketFormats), RoleShapeButtonIconInfo.ReadRoleShapeButtonIconInfo, RoleShapeButtonIconInfo.WriteRoleShapeButtonIconInfo, RoleShapeButtonIconInfo.CloneRoleShapeButtonIconInfo, RoleShapeButtonIconInfo.ObjectEqualsRoleShapeButtonIconInfo, RoleShapeButtonIconInfo.ExchangeRoleShapeButtonIconInfo);
+            UICommonConfigTypeInfo = family.RegisterClassType(typeof(UICommonConfig), "4c570199-b2ae-40e3-9938-3a9c87b3be23", null, default(PacketFormats), UICommonConfig.ReadUICommonConfig, UICommonConfig.WriteUICommonConfig, UICommonConfig.CloneUICommonConfig, UICommonConfig.ObjectEqualsUICommonConfig, UICommonConfig.ExchangeUICommonConfig, null, null);
+            RoleShapeParentTypeTypeInfo = family.RegisterEnumType(typeof(RoleShapeParentType), "cb88801f-406a-4fe5-8173-6783125454dd", null, default(PacketFormats));
+            RoleShapeParentInfoTypeInfo = family.RegisterClassType(typeof(RoleShapeParentInfo), "e6ad1b5d-cfce-46d0-97c6-11e0bfdc76bb", null, default(PacketFormats), RoleShapeParentInfo.ReadRoleShapeParentInfo, RoleShapeParentInfo.WriteRoleShapeParentInfo, RoleShapeParentInfo.CloneRoleShapeParentInfo, RoleShapeParentInfo.ObjectEqualsRoleShapeParentInfo, RoleShapeParentInfo.ExchangeRoleShapeParentInfo, null, null);
+            RoleShapeButtonIconInfoTypeInfo = family.RegisterClassType(typeof(RoleShapeButtonIconInfo), "bdcbfd9a-243e-40c7-92be-25f3695b5214", null, default(PacketFormats), RoleShapeButtonIconInfo.ReadRoleShapeButtonIconInfo, RoleShapeButtonIconInfo.WriteRoleShapeButtonIconInfo, RoleShapeButtonIconInfo.CloneRoleShapeButtonIconInfo, RoleShapeButtonIconInfo.ObjectEqualsRoleShapeButtonIconInfo, RoleShapeButtonIconInfo.ExchangeRoleShapeButtonIconInfo, null, null);
 
             ObjectType.RegisterFamily(family);
             ObjectType.RegisterClassType(typeof(UIViewModel));
