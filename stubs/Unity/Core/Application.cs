@@ -43,17 +43,18 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int backgroundLoadingPriority { get; set; }
 
-        static string Under(string name)
+        static string Under(string name, bool create)
         {
             var p = Path.Combine(Directory.GetCurrentDirectory(), name);
-            Directory.CreateDirectory(p);
+            if (create) Directory.CreateDirectory(p);
             return p.Replace('\\', '/');
         }
-        /// <summary>Folders under the current directory: PersistentData, StreamingAssets, GameData, TemporaryCache.</summary>
-        public static string persistentDataPath => Under("PersistentData");
-        public static string streamingAssetsPath => Under("StreamingAssets");
-        public static string dataPath => Under("GameData");
-        public static string temporaryCachePath => Under("TemporaryCache");
+        /// <summary>Folders under the current directory: PersistentData and TemporaryCache (created when asked for),
+        /// StreamingAssets and GameData (read-only in Unity: not created).</summary>
+        public static string persistentDataPath => Under("PersistentData", true);
+        public static string streamingAssetsPath => Under("StreamingAssets", false);
+        public static string dataPath => Under("GameData", false);
+        public static string temporaryCachePath => Under("TemporaryCache", true);
         public static string consoleLogPath => "";
 
         public static void Quit() => Quit(0);

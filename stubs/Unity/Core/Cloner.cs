@@ -105,7 +105,7 @@ namespace UnityEngine
                 for (var t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                     foreach (var f in t.GetFields(Fields))
                     {
-                        if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
+                        if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.IsLiteral) continue;
                         bool stub = t.Assembly == StubAssembly;
                         if (!stub && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false) && !f.IsDefined(typeof(SerializeReference), false)) continue;
                         if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
@@ -125,7 +125,7 @@ namespace UnityEngine
             if (t.IsInterface || t.IsAbstract || typeof(Delegate).IsAssignableFrom(t)) return false;
             if (t.Assembly == StubAssembly) return true;
             if ((t.Namespace ?? "").StartsWith("System")) return false;
-            return t.IsSerializable;
+            return t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)

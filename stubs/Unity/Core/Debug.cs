@@ -4,6 +4,7 @@ using System;
 namespace UnityEngine
 {
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogOption { None = 0, NoStacktrace = 1 }
 
     public interface ILogger
     {
@@ -42,6 +43,7 @@ namespace UnityEngine
         public static void Log(object message, Object context) => Log(message);
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogFormat(Object context, string format, params object[] args) => Log(string.Format(format, args));
+        public static void LogFormat(LogType logType, LogOption logOptions, Object context, string format, params object[] args) => unityLogger.Log(logType, string.Format(format, args));
         public static void LogWarning(object message) => unityLogger.Log(LogType.Warning, message);
         public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
