@@ -127,11 +127,13 @@ namespace UnityEngine.EventSystems
         {
             get
             {
-                if (!current_) { var go = new GameObject("EventSystem"); DontDestroyOnLoad(go); current_ = go.AddComponent<EventSystem>(); }
+                if (!current_ && !Prefabs.CreatingAssets) { var go = new GameObject("EventSystem"); DontDestroyOnLoad(go); current_ = go.AddComponent<EventSystem>(); }
                 return current_;
             }
             set => current_ = value;
         }
+        /// <summary>The current EventSystem if one exists (never creates one).</summary>
+        internal static EventSystem Existing => current_ ? current_ : null;
         protected override void OnEnable() { if (!current_) current_ = this; }
         public GameObject currentSelectedGameObject => selected;
         public GameObject firstSelectedGameObject { get; set; }

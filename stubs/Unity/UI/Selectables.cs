@@ -64,7 +64,7 @@ namespace UnityEngine.UI
         public bool interactable
         {
             get => m_Interactable;
-            set { if (m_Interactable == value) return; m_Interactable = value; if (!value && EventSystem.current.currentSelectedGameObject == gameObject) EventSystem.current.SetSelectedGameObject(null); }
+            set { if (m_Interactable == value) return; m_Interactable = value; var es = EventSystem.Existing; if (!value && es != null && es.currentSelectedGameObject == gameObject) es.SetSelectedGameObject(null); }
         }
         public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
         public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
@@ -91,7 +91,7 @@ namespace UnityEngine.UI
                 }
             return true;
         }
-        public virtual void Select() { if (IsActive() && IsInteractable()) EventSystem.current.SetSelectedGameObject(gameObject); }
+        public virtual void Select() { if (IsActive() && IsInteractable()) EventSystem.current?.SetSelectedGameObject(gameObject); }
         public virtual void OnPointerDown(PointerEventData eventData) { }
         public virtual void OnPointerUp(PointerEventData eventData) { }
         public virtual void OnPointerEnter(PointerEventData eventData) { }
