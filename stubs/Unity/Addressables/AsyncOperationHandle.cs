@@ -30,6 +30,8 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         public readonly TaskCompletionSource<object> tcs = new TaskCompletionSource<object>(TaskCreationOptions.RunContinuationsAsynchronously);
         public Func<object> typedHandle;    // builds the typed handle for callbacks
         public bool valid = true;
+        public Action runner;               // completes the operation (posted to the next frame; WaitForCompletion runs it at once)
+        public void RunNow() { var r = runner; runner = null; r?.Invoke(); }
 
         public void Finish(object value, Exception error)
         {
@@ -70,12 +72,13 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         {
             var s = new OperationState { debugName = name };
             var h = new AsyncOperationHandle<TObject>(s);
-            Engine.Post(() =>
+            s.runner = () =>
             {
                 TObject v = default; Exception err = null;
                 try { v = produce(); } catch (Exception e) { err = e; }
                 s.Finish(v, err);
-            });
+            };
+            Engine.Post(s.RunNow);
             return h;
         }
 
@@ -108,8 +111,8 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         }
         public bool IsValid() => op != null && op.valid;
         public DownloadStatus GetDownloadStatus() => new DownloadStatus { IsDone = IsDone };
-        /// <summary>Runs player-loop frames until the operation is done (Unity blocks the same way).</summary>
-        public TObject WaitForCompletion() { var s = op; if (s != null && !s.done) Engine.RunUntil(() => s.done, 600f); return Result; }
+        /// <summary>Completes the operation at once (Unity blocks the same way).</summary>
+        public TObject WaitForCompletion() { op?.RunNow(); return Result; }
         public static implicit operator AsyncOperationHandle(AsyncOperationHandle<TObject> h) => new AsyncOperationHandle(h.op);
 
         object IEnumerator.Current => null;
@@ -139,7 +142,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         public Task<object> Task => op?.tcs.Task ?? System.Threading.Tasks.Task.FromResult<object>(null);
         public bool IsValid() => op != null && op.valid;
         public AsyncOperationHandle<T> Convert<T>() => new AsyncOperationHandle<T>(op);
-        public object WaitForCompletion() { var s = op; if (s != null && !s.done) Engine.RunUntil(() => s.done, 600f); return Result; }
+        public object WaitForCompletion() { op?.RunNow(); return Result; }
         object IEnumerator.Current => null;
         bool IEnumerator.MoveNext() => !IsDone;
         void IEnumerator.Reset() { }

@@ -74,7 +74,7 @@ namespace UnityEngine
         public static Camera current => main;
         public static Camera[] allCameras => cameras.FindAll(c => c).ToArray();
         public static int allCamerasCount => allCameras.Length;
-        bool isActiveAndEnabledOrAsset() => enabled && gameObject.activeInHierarchy;
+        bool isActiveAndEnabledOrAsset() => enabled && gameObject.LiveInHierarchy;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
