@@ -127,8 +127,9 @@ namespace UnityEngine
         }
 
         /// <summary>Fills null serialized fields of c as a deserialized prefab would have them: Component/GameObject fields with new
-        /// child objects named after the field, strings "", arrays/lists empty (ArrayLength children for Component/GameObject
-        /// elements), [Serializable] classes and UnityEvents new.</summary>
+        /// child objects named after the field; Sprite/Texture/Material/AudioClip/Font/AnimationClip fields with blank placeholders;
+        /// strings ""; arrays/lists empty, except ArrayLength children (or placeholders) for Component/GameObject (or asset)
+        /// elements; [Serializable] classes and UnityEvents new.</summary>
         public static void Fill(Component c, int depth = 0)
         {
             if (c == null) return;
@@ -148,6 +149,19 @@ namespace UnityEngine
                     if (IsRefType(ft))
                     {
                         if (!Object.IsAlive(v as Object) && depth < FillDepth) f.SetValue(target, MakeRef(ft, f.Name, owner, depth));
+                    }
+                    else if (IsPlaceholderAsset(ft))
+                    {
+                        if (!Object.IsAlive(v as Object)) f.SetValue(target, Assets.Load(f.Name, ft));
+                    }
+                    else if (ft.IsArray && IsPlaceholderAsset(ft.GetElementType()))
+                    {
+                        if (!(v is Array a0) || a0.Length == 0)
+                        {
+                            var arr = Array.CreateInstance(ft.GetElementType(), ArrayLength);
+                            for (int i = 0; i < ArrayLength; i++) arr.SetValue(Assets.Load($"{f.Name}_{i}", ft.GetElementType()), i);
+                            f.SetValue(target, arr);
+                        }
                     }
                     else if (ft.IsArray)
                     {
@@ -182,6 +196,8 @@ namespace UnityEngine
         }
 
         static bool IsRefType(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
+        /// <summary>Asset types a prefab field gets a blank placeholder for (sprites, textures, materials, audio, fonts, animation clips).</summary>
+        static bool IsPlaceholderAsset(Type t) => t == typeof(Sprite) || t == typeof(Texture2D) || t == typeof(Texture) || t == typeof(Material) || t == typeof(AudioClip) || t == typeof(Font) || t == typeof(AnimationClip);
 
         static object MakeRef(Type t, string name, Transform owner, int depth)
         {
@@ -203,8 +219,14 @@ namespace UnityEngine
             if (concrete.TryGetValue(t, out var c)) return c;
             if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) c = typeof(UI.Image);
             else if (t == typeof(UI.Selectable)) c = typeof(UI.Button);
-            else c = TypeIndex.AllTypes().Where(x => t.IsAssignableFrom(x) && !x.IsAbstract && !x.IsGenericTypeDefinition && typeof(Component).IsAssignableFrom(x))
-                        .OrderBy(x => x.Assembly == t.Assembly ? 0 : 1).FirstOrDefault();
+            else if (t == typeof(Collider2D)) c = typeof(BoxCollider2D);
+            else if (t == typeof(Renderer)) c = typeof(SpriteRenderer);
+            else
+            {
+                // another abstract type: its one concrete subclass, if there is exactly one (else the field stays empty)
+                var subs = TypeIndex.AllTypes().Where(x => t.IsAssignableFrom(x) && !x.IsAbstract && !x.IsGenericTypeDefinition && typeof(Component).IsAssignableFrom(x)).Take(2).ToList();
+                c = subs.Count == 1 ? subs[0] : null;
+            }
             return concrete[t] = c;
         }
     }
