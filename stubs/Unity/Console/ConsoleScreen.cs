@@ -145,7 +145,7 @@ namespace UnityEngine
             return v;
         }
 
-        static void Walk(GameObject g, GameObject panel, PanelView v)
+        static void Walk(GameObject g, GameObject panel, PanelView v, bool inControl = false)
         {
             if (!IsVisible(g)) return;
             if (g != panel && IsPanel(g)) return;              // nested panels are listed on their own
@@ -186,9 +186,10 @@ namespace UnityEngine
             {
                 var s = text.text.Replace("\n", "⏎");
                 v.Texts.Add(text.text);
-                if (sel == null || !(sel is Button || sel is Toggle)) v.Lines.Add($"\"{s}\"  {path}");
+                if (!inControl && (sel == null || !(sel is Button || sel is Toggle))) v.Lines.Add($"\"{s}\"  {path}");
             }
-            foreach (var ch in g.transform.children.ToArray()) Walk(ch.gameObject, panel, v);
+            bool control = inControl || (sel is Button || sel is Toggle) && sel.isActiveAndEnabled;
+            foreach (var ch in g.transform.children.ToArray()) Walk(ch.gameObject, panel, v, control);
         }
 
         static string Flag(Selectable s) => s.IsInteractable() ? "" : " disabled";
@@ -260,7 +261,8 @@ namespace UnityEngine
             if (f == null) { error = $"no input field at '{PathOf(go)}'"; return false; }
             if (!IsVisible(f.gameObject)) { error = $"'{PathOf(f.gameObject)}' is not shown"; return false; }
             if (!f.IsInteractable() || f.readOnly) { error = $"'{PathOf(f.gameObject)}' is not editable"; return false; }
-            f.TypeAndSubmit(text ?? "");
+            try { f.TypeAndSubmit(text ?? ""); }
+            catch (Exception e) { Debug.LogException(e); error = "a listener failed: " + e.Message; return false; }
             return true;
         }
 
@@ -319,6 +321,12 @@ namespace UnityEngine
 
         /// <summary>Runs one command line; output goes to Out. Returns false for quit/exit.</summary>
         public static bool Execute(string line)
+        {
+            try { return ExecuteCore(line); }
+            catch (Exception e) { Debug.LogException(e); return true; }
+        }
+
+        static bool ExecuteCore(string line)
         {
             line = (line ?? "").Trim();
             if (line.Length == 0 || line.StartsWith("#")) return true;

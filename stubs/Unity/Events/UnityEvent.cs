@@ -25,13 +25,10 @@ namespace UnityEngine.Events
         public int ListenerCount => listeners.Count;
         protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
         protected void Remove(Delegate d) { int i = listeners.LastIndexOf(d); if (i >= 0) listeners.RemoveAt(i); }
+        /// <summary>Calls the listeners in order; as in Unity an exception stops the call and goes to the caller.</summary>
         protected void InvokeAll(Action<Delegate> call)
         {
-            foreach (var d in listeners.ToArray())
-            {
-                try { call(d); }
-                catch (Exception e) { Debug.LogException(e); }
-            }
+            foreach (var d in listeners.ToArray()) call(d);
         }
     }
 
