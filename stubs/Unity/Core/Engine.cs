@@ -181,6 +181,16 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>As RunUntil; with realTime true frames are paced to wall time (RealTimePacing) meanwhile, so maxSeconds is also
+        /// wall time — for waiting on a live server.</summary>
+        public static bool RunUntil(Func<bool> condition, float maxSeconds, bool realTime)
+        {
+            bool old = RealTimePacing;
+            RealTimePacing = realTime || old;
+            try { return RunUntil(condition, maxSeconds); }
+            finally { RealTimePacing = old; }
+        }
+
         /// <summary>Destroys every scene object (including DontDestroyOnLoad ones), drops timers and queues, resets Time. For tests.</summary>
         public static void Reset()
         {
