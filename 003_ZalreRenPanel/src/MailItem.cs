@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.MailModel;
+using Melvitor.Extensions.Unity;
 
 public class MailItem : ViewBehaviour
 {

@@ -20,7 +20,7 @@ using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.MapModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.ViewModels;
-using ZalreRen.SDK.SdkParams;
+using static ZalreRen.SDK.SdkParams;
 using ZalreRen.System;
 /// <summary>
 /// 主界面

@@ -202,7 +202,7 @@ public class MapConfigObj
     /// 设置地图战斗钥匙的显示位置
     /// </summary>
     /// <param name="posInfo"></param>
-    public void AddMapKeyPoint(MapKeyPosInfo posInfo)
+    public void AddMapKeyPoint(IxmeNo.MapKeyPosInfo posInfo)
     {
         if (info.MapKeyLocations == null)
             info.MapKeyLocations = new List<MapKeyLocation>();

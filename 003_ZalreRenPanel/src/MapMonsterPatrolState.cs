@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Share.IxmeNo;
-using Rexes;
 using UnityEngine;
 using UnityEngine.Tilemaps;
 using ZalreRen.Helpers;

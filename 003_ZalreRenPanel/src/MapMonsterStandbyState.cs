@@ -1,6 +1,5 @@
 using System;
 using Share.IxmeNo;
-using Rexes;
 using UnityEngine;
 using UnityEngine.Tilemaps;
 using ZalreRen.Helpers;

@@ -1,4 +1,3 @@
-using Rexes;
 using Share.IxmeNo;
 using UnityEngine;
 using UnityEngine.Playables;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Rexes;
 using Share.IxmeNo;
 using UnityEngine;
 using UnityEngine.Playables;

@@ -13,6 +13,7 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Refine;
 using ZalreRen.Models.RecipeModel;
 using ZalreRen.Models.InventoryModels;
+using Melvitor.Extensions.Unity;
 
 /// <summary>
 /// One material slot on the refine screen: shows its items or the needed item, the unlock element,

@@ -6,6 +6,7 @@ using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.MapModels;
 using IxmeNo;
 using UnityEngine;
+using Share.IxmeNo;
 
 /// <summary>
 /// NPC点 管理类

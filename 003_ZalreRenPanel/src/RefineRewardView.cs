@@ -13,6 +13,7 @@ using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RecipeModel;
 using ZalreRen.Models.RefineEffectModel;
 using Melvitor.UnityRex;
+using Melvitor.Extensions.Unity;
 
 public class RefineRewardView : ViewBehaviour<RecipeModel.RefineItemInfo>
 {

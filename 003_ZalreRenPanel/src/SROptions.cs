@@ -14,6 +14,7 @@ using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.ViewModels;
 using IxmeNo;
 using Debug = UnityEngine.Debug;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
 
 /// <summary>
 /// Options class for SRDebugger. Can be any class, just has to be passed in to AddOptionContainer.

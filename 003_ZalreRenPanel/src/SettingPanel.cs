@@ -8,7 +8,7 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.SDK;
-using ZalreRen.SDK.SdkParams;
+using static ZalreRen.SDK.SdkParams;
 using ZalreRen.System;
 
 /// <summary>

@@ -9,6 +9,7 @@ using Melvitor.Rex;
 using ZalreRen.Models.ZoneModel;
 using UnityEngine.UI;
 using Melvitor.UnityRex;
+using Share.IxmeNo;
 
 namespace IxmeNo
 {

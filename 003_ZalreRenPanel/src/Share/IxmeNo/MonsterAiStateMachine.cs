@@ -1,4 +1,3 @@
-using Rexes;
 using UnityEngine;
 
 namespace Share.IxmeNo
@@ -8,13 +7,13 @@ namespace Share.IxmeNo
     /// </summary>
     public class MonsterAiStateMachine : AiStateMachine
     {
-        private IxmeNo.MonsterMapBlockContrl monster;
+        private global::IxmeNo.MonsterMapBlockContrl monster;
 
         protected override void Awake()
         {
             base.Awake();
 
-            monster = GetComponent<IxmeNo.MonsterMapBlockContrl>();
+            monster = GetComponent<global::IxmeNo.MonsterMapBlockContrl>();
 
             // Monster states tick every third frame, which is why timers add three fixed steps per
             // tick.

@@ -1,4 +1,3 @@
-using Rexes;
 using UnityEngine;
 
 namespace Share.IxmeNo
@@ -8,13 +7,13 @@ namespace Share.IxmeNo
     /// </summary>
     public class NpcAiStateMachine : AiStateMachine
     {
-        private IxmeNo.NpcMapBlockContrl contrl;
+        private global::IxmeNo.NpcMapBlockContrl contrl;
 
         protected override void Awake()
         {
             base.Awake();
 
-            contrl = GetComponent<IxmeNo.NpcMapBlockContrl>();
+            contrl = GetComponent<global::IxmeNo.NpcMapBlockContrl>();
 
             // NPCs tick every fifth frame.
             frameSpace = 5;
