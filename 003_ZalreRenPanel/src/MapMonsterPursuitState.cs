@@ -1,5 +1,6 @@
 using System;
 using Share.IxmeNo;
+using static Rexes;
 using UnityEngine;
 using UnityEngine.Tilemaps;
 using ZalreRen.Helpers;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Melvitor.Extensions;
 
 public class ScrollExCenterOnChil<T, U> : ViewBehaviour<List<U>>, IEndDragHandler, IDragHandler, IBeginDragHandler
     where T : ViewBehaviour<U> where U : class

@@ -13,6 +13,7 @@ using ZalreRen.Models.ViewModels;
 using ZalreRen.System;
 using ZalreRen.ClientHelper;
 using UnityEngine.SceneManagement;
+using ZalreRen.Models.EquipModels;
 
 public class TipMgr
 {
@@ -20,7 +21,7 @@ public class TipMgr
     {
         var type = item.GetEquipPos();
         //如果背包是装备
-        if (type >= EquipPos.Cuirass && type < EquipPos.Max)
+        if (type >= EquipLocation.Cuirass && type < EquipLocation.Max)
         {
             UIManager.Instance.Show(ZalreRenPanel.EquipItemTipPanel.Name, new OpenParam() { itemData = item,isLook=isLook ,isTaskBag= isTaskBag });
         }

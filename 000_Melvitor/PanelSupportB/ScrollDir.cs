@@ -1,0 +1,11 @@
+namespace Melvitor.Extensions
+{
+    /// <summary>
+    /// The axis a scroll view scrolls along.
+    /// </summary>
+    public enum ScrollDir
+    {
+        Horizontal,
+        Vertical,
+    }
+}
