@@ -2,20 +2,13 @@ using Melvitor;
 using Melvitor.Synchonizing;
 using Melvitor.UnityRex;
 using UnityEngine;
-using Melvitor.Networking.Client;
 using System.Net;
 using Melvitor.Crypto;
 using ZalreRen.Protocols;
 using System;
 using Melvitor.Networking;
-using Melvitor.Engines;
-using Melvitor.Async;
 using System.Runtime.CompilerServices;
 using Melvitor.Collections;
-using Melvitor.Rex.Creating;
-using Melvitor.Rpc;
-using Melvitor.Commands;
-using Melvitor.Invoking;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.GM;
 using ZalreRen.Models.AnimaWineModels;
@@ -308,7 +301,7 @@ namespace ZalreRen.System
                     })
                     .OnError(loginErr =>
                     {
-                        Handle(loginErr);
+                        Mapper.Handle(loginErr);
                         if (!IsReconnecting)
                             PickupConnectFuture()?.SetError(loginErr);
                     });
@@ -332,7 +325,7 @@ namespace ZalreRen.System
                     })
                     .OnError(loginErr =>
                     {
-                        Handle(loginErr);
+                        Mapper.Handle(loginErr);
                         if (!IsReconnecting)
                             PickupConnectFuture()?.SetError(loginErr);
                     });
