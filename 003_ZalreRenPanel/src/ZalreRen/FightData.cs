@@ -5,7 +5,6 @@ using UnityEngine;
 using Random = UnityEngine.Random;
 using UnityEngine.Events;
 using Melvitor.Rex.Mapping;
-using Melvitor.DataStorage;
 using Melvitor;
 using ZalreRen.Models;
 using ZalreRen.Models.BattleModels;

@@ -53,7 +53,7 @@ namespace ZalreRen {
             NewBagData data = Data.NewBag;
             // Items with a valid type are counted by type across the bag; the rest are counted by
             // their ExId.
-            if (DisplayedData.Type != ItemType._INVALID)
+            if (DisplayedData.Type != ItemType.None)
             {
                 holdCount = data.GetBagItemCountByItemType(DisplayedData.Type);
             }

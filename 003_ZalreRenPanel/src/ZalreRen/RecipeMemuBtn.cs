@@ -45,7 +45,7 @@ namespace ZalreRen {
         /// The callback receives the button's payload, which RecipePanel matches against the
         /// GameObject name to find the tab.
         /// </summary>
-        public IRexHandle AsRexListener(System.Action<object> callback)
+        public IRexHandle AsRexListener(global::System.Action<object> callback)
         {
             return btn.AsRexListener().Subscribe(callback);
         }

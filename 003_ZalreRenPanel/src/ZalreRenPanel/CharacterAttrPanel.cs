@@ -4,7 +4,7 @@ using UnityEngine;
 using ZalreRen.Helpers;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.CoreModels;
-using static ZalreRenPanel.RoleInfoPage;
+using ZalreRenPanel.RoleInfoPage;
 
 namespace ZalreRenPanel
 {

@@ -16,7 +16,7 @@ using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.System;
-using static ZalreRenPanel.RoleInfoPage;
+using ZalreRenPanel.RoleInfoPage;
 
 namespace ZalreRenPanel
 {

@@ -3,12 +3,12 @@ namespace ZalreRen.Refine
     using Models.CoreModels;
     using Models.InventoryModels;
     using Models.RecipeModel;
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
     using Melvitor;
-    using System;
+    using global::System;
     using Melvitor.Collections;
     using Melvitor.Rex.Mapping;
-    using System.Linq;
+    using global::System.Linq;
     using ZalreRen.Models;
     using ZalreRen.Models.RefineEffectModel;
 
