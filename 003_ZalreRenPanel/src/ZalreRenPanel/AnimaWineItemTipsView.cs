@@ -7,7 +7,7 @@ using ZalreRen.Models.AnimaWineModels;
 
 namespace ZalreRenPanel
 {
-	public class AnimaWineItemTipsView : RefineResultItemView
+	public class AnimaWineItemTipsView : DalbeTix.RefineResultItemView
 	{
 		protected override void UpdateBtnState()
 		{

@@ -4,7 +4,7 @@ using ZalreRen.Models;
 using ZalreRen;
 using ZalreRen.System;
 using ZalreRen.ClientHelper;
-using Enums.NET;
+using EnumsNET;
 using System.Linq;
 using ZalreRen.Models.CoreModels;
 using System.Collections.Generic;

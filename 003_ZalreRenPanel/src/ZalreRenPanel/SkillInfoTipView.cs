@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.BattleModels;
+using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRenPanel.RoleInfoPage;
 using ZalreRen.Models.RefineEffectModel;

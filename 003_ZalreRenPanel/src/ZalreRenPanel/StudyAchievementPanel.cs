@@ -8,7 +8,6 @@ using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.ViewModels;
-using Enums.Level1;
 using UnityEngine.Rendering;
 using static UnityEngine.GraphicsBuffer;
 using ZalreRen.Models.CoreModels;

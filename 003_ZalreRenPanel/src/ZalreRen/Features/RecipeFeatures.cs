@@ -6,7 +6,7 @@ using ZalreRen.Models;
 using Melvitor.Rex.Mapping;
 using ZalreRen.Models.RecipeModel;
 
-using Enums.NET;
+using EnumsNET;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Helpers;
 using ZalreRen.Models.CoreModels;

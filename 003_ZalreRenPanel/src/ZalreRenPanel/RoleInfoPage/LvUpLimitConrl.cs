@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Melvitor;
+using Melvitor.Rex;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.InventoryModels;
 

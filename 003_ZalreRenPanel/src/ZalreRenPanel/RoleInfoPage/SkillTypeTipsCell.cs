@@ -4,6 +4,7 @@ using ZalreRen;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.ClientHelper;
 using Melvitor;
+using Melvitor.UnityRex;
 
 namespace ZalreRenPanel.RoleInfoPage
 {

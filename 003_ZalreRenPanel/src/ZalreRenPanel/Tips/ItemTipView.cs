@@ -12,7 +12,6 @@ using Melvitor.Networking;
 using Melvitor.UnityRex;
 using Melvitor.Rex;
 using ZalreRen.Helpers;
-using Rexes;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.ViewModels;
 
