@@ -2,7 +2,6 @@ using Melvitor;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZalreRen.Models.AppModel;
 using ZalreRen.Models.CoreModels;
 
 namespace ZalreRen
@@ -99,12 +98,6 @@ namespace ZalreRen
             config.RoleShapButtonIcons = (RoleShapeParentInfo)ex.Exchange("RoleShapButtonIcons", config.RoleShapButtonIcons);
         }
     }
-    /// <summary>
-    /// Registered with the formatter but declares no members.
-    /// </summary>
-    public enum RoleShapeParentType
-    {}
-
     /// <summary>
     /// Icon lists for the four appearance categories. GetList maps index 0..3 to Hair, Face, Body
     /// and Pretend.
