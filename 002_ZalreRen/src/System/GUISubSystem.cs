@@ -25,7 +25,7 @@ namespace ZalreRen.System
 
             // Every ErrorResult routed to this handler is passed to Logs.LogError, and nothing
             // else is done with it.
-            ProvideHandler<ErrorResult>(err => Logs.LogError(err.ToString()));
+            ProvideHandler<ErrorResult>(err => Logs.LogError(err));
         }
 
         #endregion
