@@ -12,6 +12,7 @@ using Xunit;
 using ZalreRen;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.GameSystemModel;
+using ZalreRen.Models.RefineEffectModel;
 using ZalreRen.Protocols;
 using ZalreRen.System;
 
@@ -140,14 +141,17 @@ namespace Tests.Client
             Assert.True(Pump(() => connect.IsDone));
             CurrencyNotify currency = null;
             UnlockGameSystemNotify unlock = null;
+            UnlockNotifyRefineValue refine = null;
             _net.DataCache.CurrencyNotifyUpdated.AddActionListener(n => currency = n);
             _net.DataCache.UnlockGameSystemNotifyUpdated.AddActionListener(n => unlock = n);
+            _net.DataCache.UnlockNotifyRefineValueUpdated.AddActionListener(n => refine = n);
 
             var session = LoggedInSession();
             session.Push(new CurrencyNotify { Type = CurrencyTypes.Node, Value = 42 });
             session.Push(new UnlockGameSystemNotify { GameSystem = GameSystemType.None });
+            session.Push(new UnlockNotifyRefineValue());
 
-            Assert.True(Pump(() => currency != null && unlock != null));
+            Assert.True(Pump(() => currency != null && unlock != null && refine != null));
             Assert.Equal(42, currency.Value);
         }
 
