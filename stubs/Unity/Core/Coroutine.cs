@@ -68,6 +68,7 @@ namespace UnityEngine
         internal Func<bool> condition;
         internal bool done;
         bool running;
+        List<Coroutine> waiters;   // coroutines that yielded this one; resumed as soon as it ends (as in Unity)
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -83,6 +84,13 @@ namespace UnityEngine
             if (done) return;
             done = true;
             owner?.coroutines.Remove(this);
+        }
+
+        void Finish()
+        {
+            Stop();
+            var w = waiters; waiters = null;
+            if (w != null) foreach (var c in w) if (!c.done && !c.running && (c.owner == null || c.owner.gameObjectRef.LiveInHierarchy)) c.Resume();
         }
 
         internal bool IsDue(int frame, bool endOfFrame)
@@ -116,7 +124,7 @@ namespace UnityEngine
                     if (!moved)
                     {
                         stack.Pop();
-                        if (stack.Count == 0) { Stop(); return; }
+                        if (stack.Count == 0) { Finish(); return; }
                         continue;
                     }
                     if (top is CustomYieldInstruction cyi0) { Suspend(Wait.NextFrame); return; } // still waiting
@@ -126,7 +134,10 @@ namespace UnityEngine
                         case null: Suspend(Wait.NextFrame); return;
                         case WaitForSeconds w: resumeAt = Time.timeAsDouble + w.seconds; Suspend(Wait.Until); return;
                         case WaitForEndOfFrame _: Suspend(Wait.EndOfFrame); return;
-                        case Coroutine c: condition = () => c.done; Suspend(Wait.Condition); return;
+                        case Coroutine c:
+                            if (c.done) { Suspend(Wait.NextFrame); return; }
+                            (c.waiters ??= new List<Coroutine>()).Add(this);
+                            condition = () => c.done; Suspend(Wait.Condition); return;
                         case AsyncOperation op: condition = () => op.isDone; Suspend(Wait.Condition); return;
                         case CustomYieldInstruction cyi:
                             if (cyi.keepWaiting) { stack.Push(cyi); Suspend(Wait.NextFrame); return; }
