@@ -26,6 +26,7 @@ namespace DG.Tweening
 
         static readonly List<Tween> running = new List<Tween>();
         static GameObject host;
+        static DOTween() { Engine.Resetting += () => { foreach (var t in running.ToArray()) t.killed = true; running.Clear(); }; }
 
         static void EnsureHost()
         {

@@ -192,8 +192,12 @@ namespace UnityEngine
         }
 
         /// <summary>Destroys every scene object (including DontDestroyOnLoad ones), drops timers and queues, resets Time. For tests.</summary>
+        /// <summary>Raised by Reset before it clears the loop (plug-in stand-ins drop their running state).</summary>
+        public static event Action Resetting;
+
         public static void Reset()
         {
+            Resetting?.Invoke();
             foreach (var go in GameObject.SceneObjects().Where(g => g.transform.parent == null).ToArray()) Object.DestroyImmediate(go);
             behaviours.Clear(); behaviourSet.Clear(); coroutines.Clear(); timers.Clear(); destroyQueue.Clear();
             while (posted.TryDequeue(out _)) { }
