@@ -12,7 +12,7 @@ namespace LanneVel
             // Rebuilds the map from scratch for the current MapID; GetWalkPath needs this to have
             // run first.
             IxmeNoData.map = new Dictionary<Vector2, Point>();
-            foreach (var tileDataList in IxmeNoData.SourceData.Data[IxmeNoData.MapID].tileMapDataList)
+            foreach (var tileDataList in IxmeNoData.MapData.Data[IxmeNoData.MapID].tileMapDataList)
             {
                 for (int j = 0; j < tileDataList.tileInfoList.Count; j++)
                 {
