@@ -1,6 +1,6 @@
 using System;
 using Share.IxmeNo;
-using Rexes;
+using static Rexes;
 using UnityEngine;
 using UnityEngine.Tilemaps;
 using ZalreRen.Helpers;
