@@ -151,16 +151,16 @@ public class ActivityValendarPanel : BasePanel
             }
         }
         descTime.text = timeStr.Replace("\\n", "\n");
-        descTitle.text = StringHelper.GetQuavivoTextLine(info.GetinfoObject().ActivityName);
-        taskCondition.text = StringHelper.GetQuavivoTextLine(task);
-        desc.text = StringHelper.GetQuavivoTextLine(info.GetinfoObject().ActivityDesc);
+        descTitle.text = StringHelper.GetRyanTextLine(info.GetinfoObject().ActivityName);
+        taskCondition.text = StringHelper.GetRyanTextLine(task);
+        desc.text = StringHelper.GetRyanTextLine(info.GetinfoObject().ActivityDesc);
     }
 
     private void ShowRewardDescModel(ActivityValendarCellData info, Vector2 tranPos)
     {
         if (info.info == null) { return; }
         RewardDescModel.SetActive(true);
-        rewardDesc.text = StringHelper.GetQuavivoTextLine(info.GetinfoObject().RewardTxt);
+        rewardDesc.text = StringHelper.GetRyanTextLine(info.GetinfoObject().RewardTxt);
     }
 
     /// <summary>

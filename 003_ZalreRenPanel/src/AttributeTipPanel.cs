@@ -59,7 +59,7 @@ public class AttributeTipPanel : ViewBehaviour<PlayerInventoryItem>
         // list.
         if(value == null){
             item = new List<AttrItem>();
-            var types = new List<AttrTypes>(){AttrTypes.Exercise,AttrTypes.PhysicalStrength,AttrTypes.Writing,AttrTypes.CraftsmanShip};
+            var types = new List<AttrTypes>(){AttrTypes.Hp,AttrTypes.Mp,AttrTypes.Atk,AttrTypes.Def};
             for(var i = 0;i<types.Count;i++){
                 item.Add(new AttrItem(){
                     Type = types[i],

@@ -550,10 +550,10 @@ public class BagPanel : BasePanel
     protected override void GuideActCallback(GuideFunc guideFunc)
     {
         base.GuideActCallback(guideFunc);
-        if (guideFunc == GuideFunc.OpenBagBody)
+        if (guideFunc == GuideFunc.ClickGuideItem)
         {
             GuideConfigInfo guide = Data.Guide.GetCurGuide();
-            if (guide == null || guide.Type != GuideType.Drag || guide.GetBagItemObject() == null)
+            if (guide == null || guide.Type != GuideType.BagItem || guide.GetBagItemObject() == null)
                 return;
             BagItenView targetItem = null;
             foreach (KeyValuePair<int, GameObject> m_item in m_itemsDic)
@@ -576,7 +576,7 @@ public class BagPanel : BasePanel
             
         }
 
-        if (guideFunc == GuideFunc.BagTaskType)
+        if (guideFunc == GuideFunc.ShowBag)
         {
             // Setting isOn fires the toggle listener, which switches to the quest-item tab.
             toggleList[1].isOn = true;
@@ -667,7 +667,7 @@ public class BagPanel : BasePanel
             TipMgr.ShowMsg("请解锁前面的背包扩展格子");
             return;
         }
-        int cost = ArrayHelper.GetListItemMinMax<int>(UnlockInventorySlotCosts, index);
+        int cost = ArrayHelper.GetIListItemMinMax<int>(UnlockInventorySlotCosts, index);
         UIManager.Instance.Show("Panel_ConfirmTips", new OpenParam()
         {
             msgStr = string.Format("是否花费{0}银子开启扩展背包格子", cost),
@@ -689,7 +689,7 @@ public class BagPanel : BasePanel
         // index.ToString().
         int index = int.Parse(indexStr);
         var bag = Get<DataManager>();
-        int cost = ArrayHelper.GetListItemMinMax<int>(UnlockInventorySlotCosts, index);
+        int cost = ArrayHelper.GetIListItemMinMax<int>(UnlockInventorySlotCosts, index);
         if (bag.NewBag.GetMoney() >= cost)
         {
             var future = Get<InventoryModelSender>().SendUnlockInventorySlot(new UnlockInventorySlot() { Index = index });
@@ -959,7 +959,7 @@ public class BagPanel : BasePanel
     public void CheckGuideItem()
     {
         GuideConfigInfo guide = Data.Guide.GetCurGuide();
-        if (guide == null || guide.Type != GuideType.Drag || guide.GetBagItemObject() == null)
+        if (guide == null || guide.Type != GuideType.BagItem || guide.GetBagItemObject() == null)
         {
             return;
         }

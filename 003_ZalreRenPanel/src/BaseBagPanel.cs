@@ -523,7 +523,7 @@ public class BaseBagPanel<T> : BasePanel where T : BagItenView
             TipMgr.ShowMsg("请解锁前面的背包扩展格子");
             return;
         }
-        int reNum = ArrayHelper.GetListItemMinMax(UnlockInventorySlotCosts, index);
+        int reNum = ArrayHelper.GetIListItemMinMax(UnlockInventorySlotCosts, index);
         // The index travels through the confirm dialog as a string and is parsed again in
         // UnLockExBag.
         UIManager.Instance.Show("Panel_ConfirmTips", new OpenParam { msgStr = $"是否花费{reNum}银子开启扩展背包格子", Title = "提示", actionCall = UnLockExBag, ActionParam = index.ToString() });
@@ -537,7 +537,7 @@ public class BaseBagPanel<T> : BasePanel where T : BagItenView
         }
         int index = int.Parse(indexStr);
         DataManager data = Get<DataManager>();
-        int reNum = ArrayHelper.GetListItemMinMax(UnlockInventorySlotCosts, index);
+        int reNum = ArrayHelper.GetIListItemMinMax(UnlockInventorySlotCosts, index);
         // The local money count is checked before sending. The server result then supplies the new
         // extension count, which is written both to the shared bag data and to this panel.
         if (money >= reNum)

@@ -208,11 +208,11 @@ public class BattleSkillEffectHelp
         Transform layer = null;
         switch (stepItem.refObj)
         {
-            case RefObjType.RefBigLayer:
+            case RefObjType.AppointPos:
                 pos.x = stepItem.X / 100.0f;
                 pos.y = stepItem.Y / 100.0f;
                 break;
-            case RefObjType.RefLeftFront:
+            case RefObjType.AtkUnitPos:
                 var Leftpos = Unit.transform.position;
                 pos.x = Leftpos.x + (stepItem.X / 100.0f);
                 pos.y = Leftpos.y + (stepItem.Y / 100.0f);
@@ -222,7 +222,7 @@ public class BattleSkillEffectHelp
                     pos.y = Leftpos.y - (stepItem.Y / 100.0f);
                 }
                 break;
-            case RefObjType.RefRightFront:
+            case RefObjType.beAtkUnitPos:
                 var Rightpos = target.transform.position;
                 pos.x = Rightpos.x + (stepItem.X / 100.0f);
                 pos.y = Rightpos.y + (stepItem.Y / 100.0f);
@@ -233,11 +233,11 @@ public class BattleSkillEffectHelp
                 }
                 break;
             // Small-layer and unknown types ignore X/Y and use the origin.
-            case RefObjType.RefSmallLayer:
+            case RefObjType.CentrePos:
                 pos.x = 0;
                 pos.y = 0;
                 break;
-            case RefObjType.RefLeftFixtureTop:
+            case RefObjType.AtkUnit:
                 var fixturepos = Unit.transform.position;
                 pos.x = fixturepos.x + (stepItem.X / 100.0f);
                 pos.y = fixturepos.y + (stepItem.Y / 100.0f);
@@ -249,7 +249,7 @@ public class BattleSkillEffectHelp
                 layer = Unit.TopLayer;
                 break;
 
-            case RefObjType.RefLeftFixtureBelow:
+            case RefObjType.AtkUnitBelow:
                 var spritepos = Unit.transform.position;
                 pos.x = spritepos.x + (stepItem.X / 100.0f);
                 pos.y = spritepos.y + (stepItem.Y / 100.0f);
@@ -260,7 +260,7 @@ public class BattleSkillEffectHelp
                 }
                 layer = Unit.BelowLayer;
                 break;
-            case RefObjType.RefRightFixtureTop:
+            case RefObjType.BeAtkUnit:
                 var Rfixturepos = target.transform.position;
                 layer = target.TopLayer;
                 pos.x = Rfixturepos.x + (stepItem.X / 100.0f);
@@ -271,7 +271,7 @@ public class BattleSkillEffectHelp
                     pos.y = Rfixturepos.y - (stepItem.Y / 100.0f);
                 }
                 break;
-            case RefObjType.RefRightFixtureBelow:
+            case RefObjType.BeAtkUnitBelow:
                 var Rspritepos = target.transform.position;
                 layer = Unit.BelowLayer;
                 pos.x = Rspritepos.x + (stepItem.X / 100.0f);

@@ -55,7 +55,7 @@ public class CalabashPanel : BasePanel
         {
             // Buttons for functions that are not yet open do nothing. The lock overlay set in
             // ResetFun shows why.
-            if (!this.Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.AnimaWine))
+            if (!this.Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.Func_LingJiu))
                 return;
 
             UIManager.Instance.Show("Panel_AnimaWine");
@@ -71,7 +71,7 @@ public class CalabashPanel : BasePanel
         
         Listeners +=forgeBtn.AsRexListener().Subscribe(_ =>
         {
-            if (!Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.ForgingPanel))
+            if (!Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.ForgeFunc))
                 return;
 
             UIManager.Instance.Show("Panel_Recipe");
@@ -104,8 +104,8 @@ public class CalabashPanel : BasePanel
         }
         // The talent button is always hidden here, whatever state the function is in.
         talentBtn.gameObject.SetActive(false);
-        SetLockAnimeWine(Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.AnimaWine));
-        forgeBtnSuo.SetActive(!Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.ForgingPanel));
+        SetLockAnimeWine(Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.Func_LingJiu));
+        forgeBtnSuo.SetActive(!Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.ForgeFunc));
 
     }
 

@@ -42,7 +42,7 @@ public class CameraTargetContrl : RexBehaviour
                     param.Callback();
                 });
                 break;
-            case ChangeCameraAnimType.Push:
+            case ChangeCameraAnimType.BeforeScale:
                 // 放大过去
                 DOTween.To(value => {
                     CameraMachine.m_Lens.OrthographicSize = value;
@@ -61,7 +61,7 @@ public class CameraTargetContrl : RexBehaviour
                 break;
             // Reparents at once, then after 1 s Yoyo with 2 loops zooms out by one unit and back
             // over 0.6 s.
-            case ChangeCameraAnimType.Follow:
+            case ChangeCameraAnimType.AfterScale:
                 
                 this.transform.SetParent(param.Target, false);
                 

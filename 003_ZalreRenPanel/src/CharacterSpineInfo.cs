@@ -51,7 +51,7 @@ public class CharacterSpineInfo : MonoBehaviour
                 {
                     // A part is applied only when its value is non-empty and a template with that
                     // key exists in the pool.
-                    if (type != RoleShapeLocationType.None && _info.GetByType(type).Length > 0 &&
+                    if (type != RoleShapeLocationType.Default && _info.GetByType(type).Length > 0 &&
                         TemplateSpinePool.ContainsKey(_info.GetByType(type)))
                     {
                         // Slot name is the part type's name; the new attachment is keyed by the
@@ -87,7 +87,7 @@ public class CharacterSpineInfo : MonoBehaviour
                 // attachments with "_BM_".
                 foreach (var type in EnumsNET.Enums.GetValues<RoleShapeLocationType>())
                 {
-                    if (type != RoleShapeLocationType.None && _info.GetByType(type).Length > 0 &&
+                    if (type != RoleShapeLocationType.Default && _info.GetByType(type).Length > 0 &&
                         TemplateSpinePool.ContainsKey(_info.GetByType(type) + "_BM"))
                     {
                         SpineSkinDate spineSkinInfo = new SpineSkinDate

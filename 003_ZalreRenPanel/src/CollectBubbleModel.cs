@@ -48,7 +48,7 @@ public class CollectBubbleModel : ViewBehaviour<MaterialInfo>
             int exp = Get<DataManager>().dataCache.Data.CollectLv.GetValue(item);
             // Normal actions cap experience at the tool's maximum; ToolUse_9 caps it at the Exp of
             // the level one above the floored refine ToolLv.
-            if (item != CollectActionType.ToolUse_9)
+            if (item != CollectActionType.Hand)
             {
                 int maxExp = mgr.dataCache.Data.ToolItems.GetCollectToolExpMax(item);
                 if (exp > maxExp)
@@ -70,7 +70,7 @@ public class CollectBubbleModel : ViewBehaviour<MaterialInfo>
             else
             {
                 int nowLv = (int)Unity.Mathematics.math.floor(mgr.dataCache.Data.RefineValue
-                    .GetValue(ZalreRen.Models.RefineEffectModel.RefineTypes.ToolLv)) + 1;
+                    .GetValue(ZalreRen.Models.RefineEffectModel.RefineTypes.HandCollect)) + 1;
                 var f = (from o in DataStorage.GetObjects<CollectActInfo>()
                          where o.Level == nowLv && o.CollectAction == item
                          select o).FirstOrDefault();

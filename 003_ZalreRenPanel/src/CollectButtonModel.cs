@@ -30,7 +30,7 @@ public class CollectButtonModel : ViewBehaviour<MaterialInfo>
         List<CollectActionType> types = new List<CollectActionType>();
         foreach (CollectActionType type in EnumsNET.Enums.GetValues<CollectActionType>())
         {
-            if(type == CollectActionType.None)
+            if(type == CollectActionType.Hand)
             {
                 types.Add(type);
             }
@@ -83,7 +83,7 @@ public class CollectButtonModel : ViewBehaviour<MaterialInfo>
                 // The player's gathering exp for this type is capped by the tool's limit. For a
                 // tool, that is the owned tool's max exp.
                 int CurTypeLv = globeData.dataCache.Data.CollectLv.GetValue(t);
-                if (t != CollectActionType.None)
+                if (t != CollectActionType.Hand)
                 {
                     int ActionLv = globeData.dataCache.Data.ToolItems.GetCollectToolExpMax(t);
                     if (CurTypeLv > ActionLv)
@@ -94,7 +94,7 @@ public class CollectButtonModel : ViewBehaviour<MaterialInfo>
                     // Bare hand has no tool, so its cap comes from the FishingRod refine value,
                     // floored and plus one. For example, a refine value of 2.7 gives level 3, and
                     // the cap becomes that level's Exp. If no row matches, the cap is 0.
-                    int toolLv = (int)Math.Floor(globeData.dataCache.Data.RefineValue.GetValue(ZalreRen.Models.RefineEffectModel.RefineTypes.FishingRod)) + 1;
+                    int toolLv = (int)Math.Floor(globeData.dataCache.Data.RefineValue.GetValue(ZalreRen.Models.RefineEffectModel.RefineTypes.HandCollect)) + 1;
 
                     CollectActInfo info = DataStorage.GetObjects<CollectActInfo>()
                     .Where(o => o.Level == toolLv && o.CollectAction == t)
@@ -283,19 +283,19 @@ public class CollectButtonModel : ViewBehaviour<MaterialInfo>
                 string Msg = "";
                 switch (view.DisplayedData.collectType)
                 {
-                    case CollectActionType.None:
+                    case CollectActionType.Hand:
                         Msg = string.Format(msgInfo.Desc, "空手");
                         break;
-                    case CollectActionType.Ax:
+                    case CollectActionType.Axe:
                         Msg = string.Format(msgInfo.Desc, "斧头");
                         break;
                     case CollectActionType.Hoe:
                         Msg = string.Format(msgInfo.Desc, "锄头");
                         break;
-                    case CollectActionType.Pickax:
+                    case CollectActionType.Pick:
                         Msg = string.Format(msgInfo.Desc, "镐子");
                         break;
-                    case CollectActionType.FishingRod:
+                    case CollectActionType.Fishing:
                         Msg = string.Format(msgInfo.Desc, "鱼竿");
                         break;
                     default:

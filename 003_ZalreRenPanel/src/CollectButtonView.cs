@@ -53,19 +53,19 @@ public class CollectButtonView : ViewBehaviour<CollectButtonViewParam>
         base.UpdateDisplay();
         switch (DisplayedData.collectType)
         {
-            case CollectActionType.None:
+            case CollectActionType.Hand:
                 Icon.sprite = Info.Hand;
                 break;
-            case CollectActionType.Ax:
+            case CollectActionType.Axe:
                 Icon.sprite = Info.Axe;
                 break;
             case CollectActionType.Hoe:
                 Icon.sprite = Info.Hoe;
                 break;
-            case CollectActionType.Pickax:
+            case CollectActionType.Pick:
                 Icon.sprite = Info.Pick;
                 break;
-            case CollectActionType.FishingRod:
+            case CollectActionType.Fishing:
                 Icon.sprite = Info.Fishing;
                 break;
             default:
@@ -81,11 +81,11 @@ public class CollectButtonView : ViewBehaviour<CollectButtonViewParam>
         int ActionLv =0;
         // maxLevel decides how many stars are visible. lv decides how many are lit. Both come from
         // CollectActInfo rows for this action type.
-        if (DisplayedData.collectType == CollectActionType.None)
+        if (DisplayedData.collectType == CollectActionType.Hand)
         {
             // Bare hand takes its top level from the FishingRod refine value, the same rule the
             // panel uses.
-            maxLevel = (int)Math.Floor(globeData.dataCache.Data.RefineValue.GetValue(ZalreRen.Models.RefineEffectModel.RefineTypes.FishingRod)) + 1;
+            maxLevel = (int)Math.Floor(globeData.dataCache.Data.RefineValue.GetValue(ZalreRen.Models.RefineEffectModel.RefineTypes.HandCollect)) + 1;
 
             CollectActInfo info = DataStorage.GetObjects<CollectActInfo>()
             .Where(o => o.Level == maxLevel && o.CollectAction == DisplayedData.collectType)

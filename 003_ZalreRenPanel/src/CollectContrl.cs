@@ -339,19 +339,19 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
         switch (act)
         {
             case CollectActionType.Hand:
-                isEnough=Get<DataManager>().StaminaEnough(StaminaCostType.CollectEnergy, 1);
+                isEnough=Get<DataManager>().StaminaEnough(StaminaCostType.HandCollect, 1);
                 break;
             case CollectActionType.Pick:
-                isEnough= Get<DataManager>().StaminaEnough(StaminaCostType.PickAxEnergy, 1);
+                isEnough= Get<DataManager>().StaminaEnough(StaminaCostType.PickCollect, 1);
                 break;
-            case CollectActionType.Knife:
-                isEnough = Get<DataManager>().StaminaEnough(StaminaCostType.FireCuteEnergy, 1);
+            case CollectActionType.Hoe:
+                isEnough = Get<DataManager>().StaminaEnough(StaminaCostType.HoeCollect, 1);
                 break;
-            case CollectActionType.Wood:
-                isEnough = Get<DataManager>().StaminaEnough(StaminaCostType.AxeEnergy, 1);
+            case CollectActionType.Axe:
+                isEnough = Get<DataManager>().StaminaEnough(StaminaCostType.AxeCollect, 1);
                 break;
-            case CollectActionType.Fish:
-                isEnough= Get<DataManager>().StaminaEnough(StaminaCostType.FishEnergy, 1);
+            case CollectActionType.Fishing:
+                isEnough= Get<DataManager>().StaminaEnough(StaminaCostType.FishingCollect, 1);
                 break;
         }
 
@@ -365,7 +365,7 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
 
         // Fishing goes to its own panel instead of the progress bar, so the armed flag is cleared
         // here.
-        if (act == CollectActionType.Fish)
+        if (act == CollectActionType.Fishing)
         {
             needEndCheck = false;
             UIManager.Instance.Show("Panel_Fishing", new OpenParam() { LocationIndex=BlockInfo.LocationIndex, LocationType=BlockInfo.LocationType,CollectAction= act});
@@ -432,7 +432,7 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
         List<MapBlockInfo> blocks = new List<MapBlockInfo>();
         // Candidate tiles lie within 1.5 of this node, are not obstacles for drops, and are not
         // the tile just above the player's feet.
-        var positions = GetNeighbors(1.5f).Where(o => !mapSubSystem.isObstacle(o,MapLocationType.DropResource) 
+        var positions = GetNeighbors(1.5f).Where(o => !mapSubSystem.isObstacle(o,MapLocationType.Drop) 
         && !o.Equals(mapSubSystem.GetMapPos(mapSubSystem.Player.transform.position + new Vector3(0, 0.5f, 0)))).ToList();
         var dorpTp = mapSubSystem.dropPointManager.MapBlocks;
         Dictionary<Vector3Int,MapBlockInfo> targetPosBlock= new Dictionary<Vector3Int, MapBlockInfo>();
@@ -470,7 +470,7 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
                 MapBlockInfo info = new MapBlockInfo()
                 {
                     LocationIndex = index,
-                    LocationType = MapLocationType.DropResource,
+                    LocationType = MapLocationType.Drop,
                     ExInfo = new MapBlockRewardItemExInfo()
                     {
                         TargetPos = BlockInfo.mapBlockInfo,

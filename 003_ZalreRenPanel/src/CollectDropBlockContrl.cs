@@ -177,7 +177,7 @@ public class CollectDropBlockContrl : BaseMapBlockContrl<CollectDropBlockInfo>
             // The experience items are captured before the request, so the notice totals their
             // counts, e.g. 20 + 15 gives 35.
             var Exps = items.FindAll(o => o != null && (o.Item.Equals("ItemConfig.exp_zj")||o.Item.Equals("ItemConfig.exp")));
-            Get<MapModelSender>().SendPickMapReward(new PickMapReward() { LocationIndex= BlockInfo.LocationIndex, LocationType= MapLocationType.DropResource })
+            Get<MapModelSender>().SendPickMapReward(new PickMapReward() { LocationIndex= BlockInfo.LocationIndex, LocationType= MapLocationType.Drop })
                 .OnResult(o => 
                 {
                     if (Exps.Count > 0)

@@ -58,7 +58,7 @@ public class CollectPointManager : MapBlockManageBase<CollectContrl, CollectInfo
         {
             MapBlocks[i].SetMapBlockInit(new MapBlockInfo()
             {
-                LocationType = MapLocationType.Map,
+                LocationType = MapLocationType.Material,
                 LocationIndex = i,
             });
         }

@@ -155,8 +155,8 @@ public partial class DataManager : RexSubSystem
                 {
                     // Defeat and timeout share one path: move home at once, then show the log tip
                     // and the popup tip. A config entry that is not found only skips its own tip.
-                    case GameOverType.Defeat:
-                    case GameOverType.Timeout:
+                    case GameOverType.Fight:
+                    case GameOverType.Normal:
                     {
                         if (hotel.BackPos != null)
                         {
@@ -183,7 +183,7 @@ public partial class DataManager : RexSubSystem
                     }
                     // Running out of stamina shows a panel first; the move home happens only when
                     // the panel's action fires.
-                    case GameOverType.NoStamina:
+                    case GameOverType.Stamin:
                     {
                         if (hotel.BackPos != null)
                         {
@@ -198,7 +198,7 @@ public partial class DataManager : RexSubSystem
                                     // Once the help manual is open the move runs directly;
                                     // otherwise the first-time no-stamina help runs and the move
                                     // follows in its callback.
-                                    if (functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManual) != 0)
+                                    if (functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_9) != 0)
                                     {
                                         List<DialogPoolCell> pool = hotel.BackStaminDialogPool;
                                         if (pool != null)
@@ -367,17 +367,17 @@ public partial class DataManager : RexSubSystem
                 string message = "";
                 switch (result.Value.Type)
                 {
-                    case RefineTypes.CollectAbility:
+                    case RefineTypes.Collect:
                         // Values show two decimals, so 1.5 is written as 1.50.
                         message = "采集能力提升了" + result.Value.Value.ToString("F2");
                         break;
-                    case RefineTypes.CollectDropNum:
+                    case RefineTypes.CollectCount:
                         message = "采集掉宝数提升" + result.Value.Value.ToString("F2");
                         break;
-                    case RefineTypes.EmptyHandCollectLvLimit:
+                    case RefineTypes.HandCollect:
                         message = "空手采集等级上限提升" + result.Value.Value.ToString("F2");
                         break;
-                    case RefineTypes.EmptyHandCollectDropNum:
+                    case RefineTypes.HandCollectCount:
                         message = "空手采集掉宝数提升" + result.Value.Value.ToString("F2");
                         break;
                 }
@@ -931,7 +931,7 @@ public partial class DataManager : RexSubSystem
                             // effect is ended.
                             if (!hasLowerStage)
                             {
-                                UIManager.Instance.EffEnd(ViewEffType.Demonization, true);
+                                UIManager.Instance.EffEnd(ViewEffType.MapDem, true);
                             }
                         }
                     }

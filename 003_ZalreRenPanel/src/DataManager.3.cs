@@ -228,7 +228,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         {
             return 0;
         }
-        StaminaCostConfigInfo config = GameConfigInfo.Default.StaminaCostInfo.Find(o => o.Type == StaminaCostType.Action);
+        StaminaCostConfigInfo config = GameConfigInfo.Default.StaminaCostInfo.Find(o => o.Type == StaminaCostType.Move);
         if(config != null)
         {
             int val = config.Value;
@@ -722,7 +722,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
                 case SubmissionAuto:
                     {
                         SendGetQuestReward(Quest.Quest);
-                        SendMsgHelper.SendServerStateLog(ServerStateLogType.FinishQuest, Quest.Quest);
+                        SendMsgHelper.SendServerStateLog(ServerStateLogType.QuestPass, Quest.Quest);
                     }
                     break;
                 case SubmissionAutoDialog submissionAutoDialog:

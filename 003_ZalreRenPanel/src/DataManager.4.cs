@@ -823,7 +823,7 @@ public partial class DataManager : RexSubSystem
         {
             // General, Equip and Faction entries are matched by ExId, and all other types by
             // Inventory, because _newTJ holds whichever key AddNewTJ was given.
-            if(handBookType== HandBookType.General|| handBookType == HandBookType.Equip|| handBookType == HandBookType.Faction)
+            if(handBookType== HandBookType.Monster|| handBookType == HandBookType.Equip|| handBookType == HandBookType.Monster)
             {
                 if (_newTJ.Contains(item.ExId))
                 {
@@ -868,7 +868,7 @@ public partial class DataManager : RexSubSystem
         // FirstOrDefault returns null if no move cost is configured, and value.Value must not be
         // zero or the division throws. For example, 4 cached steps plus 2 stored steps, with a
         // cost value of 5 and a Value of 2, gives (6*5)/2 = 15 stamina.
-        var value = GameConfigInfo.Default.StaminaCostInfo.Where(o => o.Type == StaminaCostType.StaminaCostByMoveOnMap).FirstOrDefault();
+        var value = GameConfigInfo.Default.StaminaCostInfo.Where(o => o.Type == StaminaCostType.Move).FirstOrDefault();
         int hasStamina = dataCache.Data.Stamina.Value;
         int needStamina = (StepsCache + dataCache.Data.StaminaSteps) * value.GetCostValue(dataCache) / value.Value;
         bool isMove = false;
@@ -926,9 +926,9 @@ public partial class DataManager : RexSubSystem
             if (isArea)
             {
                 var curArea = Map.currMapManager.IsSpecAreaPos(pos);
-                if (curArea.Count > 0 && curArea.Contains(ZalreRen.Models.MapModels.MapAreaType.NoBuild))
+                if (curArea.Count > 0 && curArea.Contains(ZalreRen.Models.MapModels.MapAreaType.KeyArea))
                 {
-                    var posList = Map.currMapManager.GetContainsSpecArea(pos, ZalreRen.Models.MapModels.MapAreaType.NoBuild);
+                    var posList = Map.currMapManager.GetContainsSpecArea(pos, ZalreRen.Models.MapModels.MapAreaType.KeyArea);
                     for (int i = 0; i < posList.Count; i++)
                     {
                         Vector3Int areaPos = posList[i];

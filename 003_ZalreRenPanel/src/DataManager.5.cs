@@ -177,7 +177,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
             if (cost > 0)
             {
                 SendTodayStamina = dataCache.Data.TodayStamina;
-                SendMsgHelper.SendServerStateLog(ServerStateLogType.体力变化, cost, 0, 0, 0, 0, 0, "");
+                SendMsgHelper.SendServerStateLog(ServerStateLogType.StaminaCost10M, cost, 0, 0, 0, 0, 0, "");
             }
             // 10*60=10分钟发送一次
             LimitStaminaCostCd = 10 * 60;
@@ -693,7 +693,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
             {
                 dataCache.Data.Traffics = new PlayerTraffic();
             }
-            if (dataCache.Data.Traffics.Type != TrafficType.机械马)
+            if (dataCache.Data.Traffics.Type != TrafficType.Gharry)
             {
                 Get<CoreModelSender>().SendGetTrafficPos(new GetTrafficPos()).OnResult(o =>
                 {
@@ -705,7 +705,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
                 // The type is set to 机械马 before the reply arrives, so repeated calls skip a second
                 // request while one is pending. The server reply then overwrites it with the real
                 // type. Until then, the ReplaceTraffic call below uses this provisional type.
-                dataCache.Data.Traffics.Type = TrafficType.机械马;
+                dataCache.Data.Traffics.Type = TrafficType.Gharry;
             }
         }
 

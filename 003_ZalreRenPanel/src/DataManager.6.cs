@@ -70,7 +70,7 @@ public partial class DataManager : RexSubSystem
                             // The callback repeats the same lookups at fire time rather than
                             // reusing values, so names reflect config and role state when the
                             // timer runs.
-                            TimerHelper.Ins.Schedule(o =>
+                            TimerHelper.CallLater(o =>
                             {
                                 var npcInfo = role.GetInfoObject().ExInfo as NpcCharacterExInfo;
                                 var itemType = npc.CanwuResult.SelectItems[0].Type.Count > 0 ? npc.CanwuResult.SelectItems[0].Type[0] : ItemType.TaiYi;
@@ -80,7 +80,7 @@ public partial class DataManager : RexSubSystem
                                 var msg = string.Format(msgObj.Desc, itemType.GetDataByEnumValue<InventoryItemTypeInfo>().Name, npcName, cityName);
                                 TipMgr.ShowLogMsg(msg);
                                 TipMgr.ShowMsg(msg);
-                            }, null, 1, 0, (float)(npc.CanwuResult.EndTime - now).TotalSeconds);
+                            }, (float)(npc.CanwuResult.EndTime - now).TotalMilliseconds, 1, null);
                         }
                     }
                 }
@@ -110,13 +110,13 @@ public partial class DataManager : RexSubSystem
                 {
                     // The lambda captures the loop variable item; foreach gives each iteration its
                     // own copy, so each timer announces its own achievement.
-                    TimerHelper.Ins.Schedule(o =>
+                    TimerHelper.CallLater(o =>
                     {
                         var placeName = DataStorage.GetObjects<StudyAchievementPlaceInfo>().Where(place => place.GroupId == item.GroupId).FirstOrDefault().PlaceName;
                         var msg = string.Format(msgObj.Desc, placeName);
                         TipMgr.ShowLogMsg(msg);
                         TipMgr.ShowMsg(msg);
-                    }, null, 1, 0, (float)((item.StartTime.AddSeconds(item.WaitTime) - now).TotalSeconds));
+                    }, (float)((item.StartTime.AddSeconds(item.WaitTime) - now).TotalMilliseconds), 1, null);
                 }
             }
         }
@@ -271,23 +271,23 @@ public partial class DataManager : RexSubSystem
     public static AttributeMode.AttrTypes ItemElementTypeChangeAttrEle(InventoryModels.ItemElementTypes type)
     {
         // 默认除法
-        AttributeMode.AttrTypes result = AttributeMode.AttrTypes.DivOrStartEle;
+        AttributeMode.AttrTypes result = AttributeMode.AttrTypes.EleGold;
         switch (type)
         {
-            case InventoryModels.ItemElementTypes.DivOrStartEle:
-                result = AttributeMode.AttrTypes.DivOrStartEle;
+            case InventoryModels.ItemElementTypes.Gold:
+                result = AttributeMode.AttrTypes.EleGold;
                 break;
-            case InventoryModels.ItemElementTypes.SubOrStartEle:
-                result = AttributeMode.AttrTypes.SubOrStartEle;
+            case InventoryModels.ItemElementTypes.Wood:
+                result = AttributeMode.AttrTypes.EleWood;
                 break;
-            case InventoryModels.ItemElementTypes.InjectionOrSetupEle:
-                result = AttributeMode.AttrTypes.InjectionOrSetupEle;
+            case InventoryModels.ItemElementTypes.Water:
+                result = AttributeMode.AttrTypes.EleWater;
                 break;
-            case InventoryModels.ItemElementTypes.SealOrAdditionalEle:
-                result = AttributeMode.AttrTypes.SealOrAdditionalEle;
+            case InventoryModels.ItemElementTypes.Fire:
+                result = AttributeMode.AttrTypes.EleFire;
                 break;
-            case InventoryModels.ItemElementTypes.TransitOrPracticEle:
-                result = AttributeMode.AttrTypes.TransitOrPracticEle;
+            case InventoryModels.ItemElementTypes.Soil:
+                result = AttributeMode.AttrTypes.EleSoil;
                 break;
             default:
                 result = default(AttributeMode.AttrTypes);

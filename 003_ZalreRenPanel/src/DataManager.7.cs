@@ -131,8 +131,8 @@ public partial class DataManager : RexSubSystem
                 // beyond the shared updates.
                 switch (o.Type)
                 {
-                    case GameOverType.EXHAUSTED:
-                    case GameOverType.DEAD:
+                    case GameOverType.Normal:
+                    case GameOverType.Fight:
                         {
                             if (hotelData.BackPos != null)
                             {
@@ -176,7 +176,7 @@ public partial class DataManager : RexSubSystem
                             }
                         }
                         break;
-                    case GameOverType.REST:
+                    case GameOverType.Stamin:
                         {
                             if (hotelData.BackPos != null)
                             {
@@ -186,7 +186,7 @@ public partial class DataManager : RexSubSystem
                                     // first-time tutorial and moves the player home at once.
                                     // Otherwise the first no-stamina help runs first and the move
                                     // is set in its callback.
-                                    if (0 != functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.体力可不足))
+                                    if (0 != functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_9))
                                     {
                                         var list = hotelData.BackStaminDialogPool;
                                         if (list != null)
@@ -247,7 +247,7 @@ public partial class DataManager : RexSubSystem
                             }
                         }
                         break;
-                    case GameOverType.HUNGER:
+                    case GameOverType.Story:
                         break;
                 }
             }
@@ -380,45 +380,45 @@ public partial class DataManager : RexSubSystem
             string tip = "";
             switch (result.Value.Type)
             {
-                case RefineTypes.ADD_COLLECT_LEVEL:
+                case RefineTypes.Collect:
                     {
                         tip = "采集能力提升了" + result.Value.Value.ToString("F2");
                     }
                     break;
-                case RefineTypes.ADD_COLLECT_DROP:
+                case RefineTypes.CollectCount:
                     {
                         tip = "采集掉宝数提升"+ result.Value.Value.ToString("F2");
                     }
                     break;
-                case RefineTypes.ADD_FREE_COLLECT_LEVEL:
+                case RefineTypes.HandCollect:
                     {
                         tip = "空手采集等级上限提升" + result.Value.Value.ToString("F2");
                     }
                     break;
-                case RefineTypes.ADD_FREE_COLLECT_RESOURCE:
+                case RefineTypes.HandCollectCount:
                     {
                         tip = "空手采集掉宝数提升" + result.Value.Value.ToString("F2");
                     }
                     break;
-                case RefineTypes.ADD_NORMAL_ATK:
+                case RefineTypes.Essence:
                     {
                     }
                     break;
-                case RefineTypes.ADD_SKILL_ATK:
+                case RefineTypes.Compound:
                     {
                     }
                     break;
-                case RefineTypes.ADD_HP_MP:
-                    {
-
-                    }
-                    break;
-                case RefineTypes.ADD_FORGER_EFFECT:
+                case RefineTypes.RingInto:
                     {
 
                     }
                     break;
-                case RefineTypes.ADD_WORKER_REFORGER:
+                case RefineTypes.Copy:
+                    {
+
+                    }
+                    break;
+                case RefineTypes.Essential:
                     {
 
                     }
@@ -984,7 +984,7 @@ public partial class DataManager : RexSubSystem
                         // ended.
                         if (!checkNext)
                         {
-                            UIManager.Instance.EffEnd(ViewEffType.Max);
+                            UIManager.Instance.EffEnd(ViewEffType.MapDem);
                         }
                     }
                 }

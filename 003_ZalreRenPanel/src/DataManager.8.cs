@@ -107,8 +107,8 @@ public partial class DataManager : RexSubSystem
             //直接回家
             switch (o.Type)
             {
-                case GameOverType.Target:
-                case GameOverType.Dead:
+                case GameOverType.Normal:
+                case GameOverType.Fight:
                     {
                         if (triggerObj != null)
                         {
@@ -156,7 +156,7 @@ public partial class DataManager : RexSubSystem
                         }
                         break;
                     }
-                case GameOverType.Stamina:
+                case GameOverType.Stamin:
                     {
                         if (triggerObj != null)
                         {
@@ -177,7 +177,7 @@ public partial class DataManager : RexSubSystem
                                         // Once the GameOverTipOpen point reads non-zero the party
                                         // is sent back at once; before that the first-time help
                                         // runs and the move is set from its callback.
-                                        if (functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GameOverTipOpen) != 0)
+                                        if (functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_9) != 0)
                                         {
                                             // Stamina game-over draws from BackStaminDialogPool,
                                             // not BackDialogPool, so the two causes can use
@@ -340,27 +340,27 @@ public partial class DataManager : RexSubSystem
         string tips = "";
         switch (result.Value.Type)
         {
-            case RefineTypes.特殊采集能力:
+            case RefineTypes.Collect:
                 tips = "采集能力提升了" + result.Value.Value.ToString("F2");
                 break;
-            case RefineTypes.采集概率:
+            case RefineTypes.CollectCount:
                 tips = $"采集掉宝数提升" + result.Value.Value.ToString("F2");
                 break;
-            case RefineTypes.等级采集上限:
+            case RefineTypes.HandCollect:
                 tips = $"空手采集等级上限提升" + result.Value.Value.ToString("F2");
                 break;
-            case RefineTypes.等级采集概率:
+            case RefineTypes.HandCollectCount:
                 tips = $"空手采集掉宝数提升" + result.Value.Value.ToString("F2");
                 break;
-            case RefineTypes.挂机时间:
+            case RefineTypes.Essence:
                 break;
-            case RefineTypes.回血率:
+            case RefineTypes.Compound:
                 break;
-            case RefineTypes.回蓝率:
+            case RefineTypes.RingInto:
                 break;
-            case RefineTypes.秘籍概率:
+            case RefineTypes.Copy:
                 break;
-            case RefineTypes.强化成功概率:
+            case RefineTypes.Essential:
                 break;
         }
         if (!string.IsNullOrEmpty(tips))

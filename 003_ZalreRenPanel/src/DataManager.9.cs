@@ -71,7 +71,7 @@ public partial class DataManager : RexSubSystem
                     // its start and the game panel effect is ended.
                     if (!isHave)
                     {
-                        UIManager.Instance.EffEnd(ViewEffType.Panel_Game,true);
+                        UIManager.Instance.EffEnd(ViewEffType.MapDem,true);
                     }
                 }
             }

@@ -545,7 +545,7 @@ public partial class DataManager : RexSubSystem
             ChoiceType choiceType = feedItems[questionId].ChoiceType;
             List<int> snl = new List<int>();
             feedBackDic.TryGetValue(questionId, out snl);
-            if (choiceType == ChoiceType.Single)
+            if (choiceType == ChoiceType.Only)
             {
                 // A single-choice answer sends the chosen option itself, and needs at least one
                 // stored answer.

@@ -72,7 +72,7 @@ public class DemonizationPosManager : RexBehaviour
                 // object at the parent's origin.
                 switch (beforeMapBlockInfo.LocationType)
                 {
-                    case MapLocationType.Map:
+                    case MapLocationType.Material:
                         var MapBlockWalk = Get<DataManager>().Map.currMapManager.GetMapBlock<CollectContrl, CollectInfo>(beforeMapBlockInfo.LocationType, beforeMapBlockInfo.LocationIndex);
                         if(MapBlockWalk == null)
                         {
@@ -108,7 +108,7 @@ public class DemonizationPosManager : RexBehaviour
                 GameObject obj = Instantiate(CollectObj, this.transform, false);
                 switch (beforeMapBlockInfo.LocationType)
                 {
-                    case MapLocationType.Map:
+                    case MapLocationType.Material:
                         var MapBlockWalk = Get<DataManager>().Map.currMapManager.GetMapBlock<CollectContrl, CollectInfo>(beforeMapBlockInfo.LocationType, beforeMapBlockInfo.LocationIndex);
                         if (MapBlockWalk == null)
                         {

@@ -103,7 +103,7 @@ public class ExBagBtn : ViewBehaviour
             int extendNum = m_item.GetPropertiesExInfo<GridInventoryExInfo>().SlotCount;
             // Shows the net gain, e.g. a 12-slot bag replacing an 8-slot bag reads as 4 more
             // slots.
-            string msg = StringHelper.GetQuavivoTextLine($"是否使用{m_item.GetItemObject().Name}扩容\n可使背包扩容{(extendNum - num)}格！");
+            string msg = StringHelper.GetRyanTextLine($"是否使用{m_item.GetItemObject().Name}扩容\n可使背包扩容{(extendNum - num)}格！");
             string msg2 = "";
 
             // The warning is added only when an existing bag will be replaced.

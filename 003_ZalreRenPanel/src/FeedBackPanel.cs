@@ -67,7 +67,7 @@ public class FeedBackPanel : BasePanel
         ShowPage(toggleIndex);
         // The red dot needs the advice point state other than 2 and the feedback function state
         // equal to 1.
-        redPo.SetActive(Data.redPointMgr.GetOpenPointStateInt(RedPointType.FeedBackAdvice) != 2 && Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.FeedBack)==1);
+        redPo.SetActive(Data.redPointMgr.GetOpenPointStateInt(RedPointType.AnswerReward) != 2 && Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.Func_FeedBack)==1);
     }
 
     public override void UpdateDisplay()

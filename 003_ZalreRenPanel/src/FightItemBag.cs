@@ -177,7 +177,7 @@ public class FightItemBag : ViewBehaviour<List<PlayerInventoryItem>>
 		}
 
 		isSelectFightItem = false;
-		List<PlayerInventoryItem> BagList = Data.NewBag.GetBagItemByTag(ItemTag.Consumables);
+		List<PlayerInventoryItem> BagList = Data.NewBag.GetBagItemByTag(ItemTag.Usebel);
 		for (int i = 0; i < BagList.Count; ++i)
 		{
 			// Items already in the drug row are left out of the grid, matched by the Item id, so

@@ -389,7 +389,7 @@ public class FightScene : BasePanel
         {
             float dt = Time.deltaTime;
 
-            if (Status == BattleStatus.fightBegin)
+            if (Status == BattleStatus.StepUp)
             {
                 // InBattleTime grows only while Status is fightBegin. The 30-second limit below
                 // therefore counts time spent in that state, not total fight time.
@@ -398,7 +398,7 @@ public class FightScene : BasePanel
 
             // After the player quits through the close dialog, or before the opening passives
             // finish, no unit updates or state changes run.
-            if (ClickClose || Status == BattleStatus.fightBegin) return;
+            if (ClickClose || Status == BattleStatus.StepUp) return;
             // Queued damage and buff results are applied before the state switch, so a unit killed
             // this frame is already dead when the end check runs.
             UpdateUnitInfo(dt);
@@ -410,13 +410,13 @@ public class FightScene : BasePanel
             if (InBattleTime > 30f ||
                 (maxActionTime <= 0f
                  && GetIsBattleEnd()
-                 && Status != BattleStatus.Win)
+                 && Status != BattleStatus.BattleEnd)
             )
             {
                 // A win needs every enemy dead and at least one ally alive. Ending on the time
                 // limit with enemies still alive counts as a loss.
                 isWin = GetAllEnemyDead() && !GetMyTeamDead();
-                Status = BattleStatus.Win;
+                Status = BattleStatus.BattleEnd;
                 OnBattleEnd();
             }
 
@@ -424,16 +424,16 @@ public class FightScene : BasePanel
 
             switch (Status)
             {
-                case BattleStatus.Default:
+                case BattleStatus.None:
                     return;
-                case BattleStatus.fightBegin:
+                case BattleStatus.StepUp:
                     return;
-                case BattleStatus.SpeedBar:
+                case BattleStatus.RunFor:
                     OnBattleSpeed(dt);
                     break;
                 // While waiting for the player's choice, keyboard shortcuts are polled, and the
                 // one-shot setup for the new turn runs only once.
-                case BattleStatus.CarryOutSelectSkill:
+                case BattleStatus.SelectSkillAndTarget:
                     GetInputKeyDown();
                     #region 出招等待
                     // isWaitSelectSkill is raised when an ally reaches the end of the speed bar.
@@ -449,7 +449,7 @@ public class FightScene : BasePanel
                     }
                     #endregion
                     break;
-                case BattleStatus.GotoCombo:
+                case BattleStatus.Combo:
                     bool isGuide = false;
                     // Tutorial dungeon: once the player has acted six times and the combo guide is
                     // still open, the normal combo flow is held and the guide takes over. Time is
@@ -476,7 +476,7 @@ public class FightScene : BasePanel
                     }
 
                     break;
-                case BattleStatus.CarryOutUnit:
+                case BattleStatus.CarryOut:
                     // A unit that can change form, in a fight that allows it, changes form instead
                     // of acting. ChangeUnit sends the flow back to CarryOutUnit after its passives
                     // have played.
@@ -503,14 +503,14 @@ public class FightScene : BasePanel
 
                     break;
                 // ActionOver hands control back to CarryOutUnit with no follow-up state queued.
-                case BattleStatus.ActionOver:
-                    Status = BattleStatus.CarryOutUnit;
-                    NextStatus = BattleStatus.Default;
+                case BattleStatus.ActEnd:
+                    Status = BattleStatus.CarryOut;
+                    NextStatus = BattleStatus.None;
                     break;
                 // Each entry of actList plays in turn. When the wait for the current entry runs
                 // out, OnPlaySkillEffect takes the next one, or moves to NextStatus once the list
                 // is empty.
-                case BattleStatus.PlayActionEffect:
+                case BattleStatus.PlaySkill:
                     maxActionTime -= dt;
                     if (maxActionTime <= 0f)
                     {
@@ -519,11 +519,11 @@ public class FightScene : BasePanel
                     else if (maxActionTime <= 0f)
                     {
                         Status = NextStatus;
-                        NextStatus = BattleStatus.Default;
+                        NextStatus = BattleStatus.None;
                     }
 
                     break;
-                case BattleStatus.Win:
+                case BattleStatus.BattleEnd:
                     #region 退出战斗
                     // The countdown only affects the shown text. The real exit is the delayed call
                     // set up by the end handler.
@@ -615,7 +615,7 @@ public class FightScene : BasePanel
             string skillId = SelectUnit.RoleSkills[0].EquipItem.GetSkills()[0].Id;
 #pragma warning restore CS0618
             touchTime = CurTime;
-            int buffApCost = SelectUnit.GetBuffApCost(21, BuffFlagType.add);
+            int buffApCost = SelectUnit.GetBuffApCost(21, BuffFlagType.ApCost);
             // Cost is the skill's action points at its current combo step, adjusted by
             // BattleFeatures for the unit, plus any buff surcharge for this slot. CostActPoint
             // takes a negative amount to spend.
@@ -639,7 +639,7 @@ public class FightScene : BasePanel
             string skillId = SelectUnit.RoleSkills[1].EquipItem.GetSkills()[0].Id;
 #pragma warning restore CS0618
             touchTime = CurTime;
-            int buffApCost = SelectUnit.GetBuffApCost(22, BuffFlagType.add);
+            int buffApCost = SelectUnit.GetBuffApCost(22, BuffFlagType.ApCost);
             int cost = BattleFeatures.Instance.GetFuBoxCostApCount(skillId, SelectUnit, BattleFeatures.Instance.GetSkillActPoint(skillId, GetSkillComboIndex(skillId))) + buffApCost;
             Data.Fight.CostActPoint(-cost);
             #endregion
@@ -670,7 +670,7 @@ public class FightScene : BasePanel
             ItemBag.Ap = Data.Fight.GetActPointAndOverdraftLimit();
             ItemBag.SetDrugTx(BattleFeatures.Instance.GetDrugBox(SelectUnit.PassivitySkills));
             ItemBag.ExtraAp = BattleFeatures.Instance.GetDrugBoxCostApCount(SelectUnit.PassivitySkills)
-                + SelectUnit.GetBuffApCost(1, BuffFlagType.replace);
+                + SelectUnit.GetBuffApCost(1, BuffFlagType.DrugCost);
             Data.CheckAndGetAllItems(() =>
             {
                 ItemBag.SetData(SelectUnit.FightBag);
@@ -741,9 +741,9 @@ public class FightScene : BasePanel
         {
             if ("ZoneConfig.fubenyindao03" == Data.Fight.CurFbId)
             {
-                Rexes.GuideFuncActComplete.Invoke(GuideFunc.GuideFunc_Battle_Breakout_3);
+                Rexes.GuideFuncActComplete.Invoke(GuideFunc.battle_Breakout2);
 
-                Data.Guide.SetGuideGroupIDDone(FunctionOpenType.LockBattle, 2);
+                Data.Guide.SetGuideGroupIDDone(FunctionOpenType.GuideGroupID_23, 2);
                 Data.Fight.SetTacticsLvAndFullAp(1);
                 UpdateActPoint();
                 UpdateTacticsBar();
@@ -819,7 +819,7 @@ public class FightScene : BasePanel
         }
         bool isContinue = false;
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Atk1)
+        if (guideFunc == GuideFunc.battle_attck1)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao01" || Data.Fight.CurFbId == "ZoneConfig.xs_out_002")
             {
@@ -830,7 +830,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Atk_Slect_1)
+        if (guideFunc == GuideFunc.battle_select)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao01" || Data.Fight.CurFbId == "ZoneConfig.xs_out_002")
             {
@@ -841,7 +841,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Atk_Slect_2)
+        if (guideFunc == GuideFunc.battle_select2)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao01" || Data.Fight.CurFbId == "ZoneConfig.xs_out_002")
             {
@@ -852,7 +852,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Atk_Slect_3)
+        if (guideFunc == GuideFunc.battle_select3)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao01" || Data.Fight.CurFbId == "ZoneConfig.xs_out_002")
             {
@@ -862,7 +862,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_SkillAtk_1)
+        if (guideFunc == GuideFunc.battle_attck2)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao02")
             {
@@ -872,7 +872,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_SkillAtk_4)
+        if (guideFunc == GuideFunc.battle_attckEnd2)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao02")
             {
@@ -882,7 +882,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_SkillAtk_2)
+        if (guideFunc == GuideFunc.battle_attckEnd)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao02")
             {
@@ -892,7 +892,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_SkillAtk_3)
+        if (guideFunc == GuideFunc.battle_attck3)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao02")
             {
@@ -902,7 +902,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Combo_1)
+        if (guideFunc == GuideFunc.battle_ComboStart)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao02")
             {
@@ -912,7 +912,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Combo_2)
+        if (guideFunc == GuideFunc.battle_ComboIng)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao02")
             {
@@ -924,7 +924,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Combo_3)
+        if (guideFunc == GuideFunc.battle_ComboEnd)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao02")
             {
@@ -936,7 +936,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Breakout_3)
+        if (guideFunc == GuideFunc.battle_Breakout2)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao03")
             {
@@ -945,7 +945,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Breakout_4)
+        if (guideFunc == GuideFunc.battle_Breakout3)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao03")
             {
@@ -956,7 +956,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Breakout_5)
+        if (guideFunc == GuideFunc.battle_Breakout4)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao03")
             {
@@ -969,7 +969,7 @@ public class FightScene : BasePanel
             }
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Breakout_6)
+        if (guideFunc == GuideFunc.battle_BreakoutEnd)
         {
             if (Data.Fight.CurFbId == "ZoneConfig.fubenyindao03")
             {
@@ -981,14 +981,14 @@ public class FightScene : BasePanel
         }
 
         // The end-of-breakout steps work in any dungeon, unlike the steps above.
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Breakout_end_1)
+        if (guideFunc == GuideFunc.battle_TacticsLvUp)
         {
             SkillBtns[0].btn.onClick.Invoke();
             isContinue = true;
             Rexes.GuideFuncActComplete.Invoke(guideFunc);
         }
 
-        if (guideFunc == GuideFunc.GuideFunc_Battle_Breakout_end_2)
+        if (guideFunc == GuideFunc.battle_attck_yao)
         {
             DrugBtn.onClick.Invoke();
             isContinue = true;
@@ -1052,7 +1052,7 @@ public class FightScene : BasePanel
         
         ClickClose = false;
         closeBtn.enabled = true;
-        Status = BattleStatus.fightBegin;
+        Status = BattleStatus.StepUp;
         InBattleTime = 0;
         HideTipsText();
         ResetUnit();
@@ -1171,8 +1171,8 @@ public class FightScene : BasePanel
         #region 被动技能
         // Opening passives play through PlayActionEffect, then the speed bar starts. Each call
         // site passes its own id range to OnCarryOutPassiveSkill.
-        Status = BattleStatus.PlayActionEffect;
-        NextStatus = BattleStatus.SpeedBar;
+        Status = BattleStatus.PlaySkill;
+        NextStatus = BattleStatus.RunFor;
         actList = BattleFeatures.Instance.OnCarryOutPassiveSkill(
            GetAliveUnits().ToList(), Data.Fight.TacticsLv, null, AllUnitList, 1000, 2000);
         OnPlaySkillEffect(actList);
@@ -1234,7 +1234,7 @@ public class FightScene : BasePanel
         CurUnitAllSkill.Add(SelectUnit.Atk);
         #endregion
 
-        Status = BattleStatus.PlayActionEffect;
+        Status = BattleStatus.PlaySkill;
 
         UpdateTacticsBar();
         UpdateActPoint();
@@ -1257,7 +1257,7 @@ public class FightScene : BasePanel
             if (ComboSkills.Count >0&& isTaolu)
         {
 
-            NextStatus = BattleStatus.GotoCombo;
+            NextStatus = BattleStatus.Combo;
         }
         else
         {
@@ -1265,7 +1265,7 @@ public class FightScene : BasePanel
                 AllUnitList, Data.Fight.TacticsLv));
             ComboSkills.Clear();
 
-            NextStatus = BattleStatus.SpeedBar;
+            NextStatus = BattleStatus.RunFor;
 
             Data.Fight.BattleActCount += 1;
 
@@ -1464,8 +1464,8 @@ public class FightScene : BasePanel
                     MyselfActCount++;
                     #region 等待玩家输入选择
                     _selectHead = head;
-                    Status = BattleStatus.PlayActionEffect;
-                    NextStatus = BattleStatus.CarryOutSelectSkill;
+                    Status = BattleStatus.PlaySkill;
+                    NextStatus = BattleStatus.SelectSkillAndTarget;
                     isWaitSelectSkill = true;
                     CurSelectSkillId = "";
 
@@ -1481,8 +1481,8 @@ public class FightScene : BasePanel
                     #region 等待敌人行动
                     isWaitSelectSkill = true;
                     _selectHead = head;
-                    Status = BattleStatus.PlayActionEffect;
-                    NextStatus = BattleStatus.CarryOutUnit;
+                    Status = BattleStatus.PlaySkill;
+                    NextStatus = BattleStatus.CarryOut;
                     UnitProps unitData = GetUnitPropData(head.DisplayedData.BattlePos, head.DisplayedData.IsEnemy);
                     actList = BattleFeatures.Instance.OnCarryOutPassiveSkill(
                         GetAliveUnits().ToList(), Data.Fight.TacticsLv, unitData, AllUnitList, 2000, 5000);
@@ -1504,9 +1504,9 @@ public class FightScene : BasePanel
     /// </summary>
     bool isSelectUnit(UnitProps a)
     {
-        if (Status == BattleStatus.PlayActionEffect||
-            Status == BattleStatus.CarryOutSelectSkill
-            || Status == BattleStatus.CarryOutUnit)
+        if (Status == BattleStatus.PlaySkill||
+            Status == BattleStatus.SelectSkillAndTarget
+            || Status == BattleStatus.CarryOut)
         {
             if (a == null || _selectHead == null)
             {
@@ -1570,7 +1570,7 @@ public class FightScene : BasePanel
     /// </summary>
     void OnOnCarryOutActBefore()
     {
-        Status = BattleStatus.CarryOutActBefore;
+        Status = BattleStatus.ActBefore;
 
     }
 
@@ -1606,15 +1606,15 @@ public class FightScene : BasePanel
         {
             _selectHead.SetStart();
             SkillGroup.gameObject.SetActive(false);
-            Status = BattleStatus.PlayActionEffect;
-            NextStatus = BattleStatus.SpeedBar;
+            Status = BattleStatus.PlaySkill;
+            NextStatus = BattleStatus.RunFor;
             actList = BattleFeatures.Instance.OnCarryOutPassiveSkill(
                 GetAliveUnits().ToList(), Data.Fight.TacticsLv, null, AllUnitList, 12000, 12999);
             OnPlaySkillEffect(actList);
         }
         else
         {
-            Status = BattleStatus.CarryOutSelectSkill;
+            Status = BattleStatus.SelectSkillAndTarget;
             ShowTipsText("选择使用的技能");
             OnShowSkillGroup(_selectHead.DisplayedData.BattlePos,_selectHead.DisplayedData.IsEnemy);
             OnShowDefaultSelected();
@@ -1718,7 +1718,7 @@ public class FightScene : BasePanel
 
         var skillId = GetEnemySkill(SelectUnit);
 
-        Status = BattleStatus.PlayActionEffect;
+        Status = BattleStatus.PlaySkill;
         SelectUnit.AddActCount(1);
         #region 技能加入计数
         // Only non-basic attacks count toward the unit's skill use count.
@@ -1875,7 +1875,7 @@ public class FightScene : BasePanel
             {
                 curSkill = d;
             }
-            int buffApCost = SelectUnit.GetBuffApCost(curSkill.Type, BuffFlagType.add);
+            int buffApCost = SelectUnit.GetBuffApCost(curSkill.Type, BuffFlagType.ApCost);
             // A role skill's Pos is 1-based and picks the button, so Pos 1 is SkillBtns[0].
             SkillBtns[item.Pos - 1].SetApCost(buffApCost);
             SkillBtns[item.Pos - 1].SetData(curSkill);
@@ -1919,7 +1919,7 @@ public class FightScene : BasePanel
                 int count = GetSkillComboTouchCount(CurComboSkills[i]);
                 SkillInfo info = CurComboSkillInfos[i];
                 var speedList = info.GetComboCdTimeList();
-                minTime = Mathf.Max(minTime,speedList.GetListItemMinMax(count));
+                minTime = Mathf.Max(minTime,speedList.GetIListItemMinMax(count));
                 if (frameData.ComboSkill.Contains(CurComboSkills[i]))
                 {
                     frameData.SkillInfos.Add(info);
@@ -1982,7 +1982,7 @@ public class FightScene : BasePanel
         SelectAllImg.gameObject.SetActive(false);
         OnSelectUnitActEnd(SelectUnit);
         #region 发起普通攻击
-        Status = BattleStatus.SpeedBar;
+        Status = BattleStatus.RunFor;
         maxActionTime = 0.3f;
         foreach (var combo in comboFrames)
         {
@@ -2148,7 +2148,7 @@ public class FightScene : BasePanel
             SelectAllImg.gameObject.SetActive(false);
             OnSelectUnitActEnd(SelectUnit);
             #region 发起普通攻击
-            Status = BattleStatus.SpeedBar;
+            Status = BattleStatus.RunFor;
             maxActionTime = 0.3f;
             SkillGroup.gameObject.SetActive(false);
             DrugBtn.gameObject.SetActive(false);
@@ -2279,7 +2279,7 @@ public class FightScene : BasePanel
                         CurUnitAllSkill.Add(SelectUnit.Atk);
                         #endregion
 
-                        Status = BattleStatus.PlayActionEffect;
+                        Status = BattleStatus.PlaySkill;
 
 
                         UpdateTacticsBar();
@@ -2305,7 +2305,7 @@ public class FightScene : BasePanel
                         }
                         if (ComboSkills.Count > 0 && isTaolu)
                         {
-                            NextStatus = BattleStatus. GotoCombo;
+                            NextStatus = BattleStatus. Combo;
                         }
                         else
                         {
@@ -2314,7 +2314,7 @@ public class FightScene : BasePanel
                                 AllUnitList, Data.Fight.TacticsLv));
                             ComboSkills.Clear();
 
-                            NextStatus = BattleStatus.SpeedBar;
+                            NextStatus = BattleStatus.RunFor;
 
                             Data.Fight.BattleActCount += 1;
                         }
@@ -2375,8 +2375,8 @@ public class FightScene : BasePanel
         {
             // 如果自动进入连击
             isTouchSkill = false;
-            Status = BattleStatus.CarryOutSelectSkill;
-            NextStatus = BattleStatus.PlayActionEffect;
+            Status = BattleStatus.SelectSkillAndTarget;
+            NextStatus = BattleStatus.PlaySkill;
             OnUpdateViewSkillBtn(true);
             SkillGroup.gameObject.SetActive(true);
             DrugBtn.gameObject.SetActive(false);
@@ -2385,8 +2385,8 @@ public class FightScene : BasePanel
         else
         {
             ComboSkills.Clear();
-            Status = BattleStatus.SpeedBar;
-            NextStatus = BattleStatus. Default;
+            Status = BattleStatus.RunFor;
+            NextStatus = BattleStatus. None;
         }
     }
 
@@ -2550,7 +2550,7 @@ public class FightScene : BasePanel
         else
         {
             Status = NextStatus;
-            NextStatus = BattleStatus.Default;
+            NextStatus = BattleStatus.None;
             maxActionTime = 0;
         }
     }
@@ -2586,7 +2586,7 @@ public class FightScene : BasePanel
                 }
 
                 #region 添加技能
-                if (unitData.dataInfo.Type == SkillDamageType.Skill)
+                if (unitData.dataInfo.Type == SkillDamageType.AddAttr)
                 {
                     var attr = unitData.dataInfo.PassiveSkillAttr;
                     lastUnitData.DisplayedData.AddExtraSkills(attr.Skill,attr.AttrList);
@@ -2594,7 +2594,7 @@ public class FightScene : BasePanel
                 #endregion
 
                 #region 删除技能
-                if (unitData.dataInfo.Type == SkillDamageType.DelSkill)
+                if (unitData.dataInfo.Type == SkillDamageType.RemoveAttr)
                 {
                     var attr = unitData.dataInfo.PassiveSkillAttr;
                     lastUnitData.DisplayedData.RemoveExtraSkills(attr.Skill, attr.AttrList);
@@ -2631,7 +2631,7 @@ public class FightScene : BasePanel
                     BuffInfo d = DataStorage.GetObject<BuffInfo>(SkillBuffId);
                     if (d != null)
                     {
-                        tx = unitData.dataInfo.Type == SkillDamageType.BuffChange ? d.FloatName : d.TriggerFloatTx;
+                        tx = unitData.dataInfo.Type == SkillDamageType.Buff ? d.FloatName : d.TriggerFloatTx;
                     }
                     else
                     {
@@ -2643,7 +2643,7 @@ public class FightScene : BasePanel
                     }
                     if (!string.IsNullOrEmpty(tx))
                     {
-                        FtxManage.AddFloatingTx(tx, lastUnitData.transform.position, unitData.dataInfo.Type == SkillDamageType.BuffChange);
+                        FtxManage.AddFloatingTx(tx, lastUnitData.transform.position, unitData.dataInfo.Type == SkillDamageType.Buff);
                     }
                 }
 #pragma warning restore CS0618
@@ -2718,7 +2718,7 @@ public class FightScene : BasePanel
                 // Action point and tactics point gains from an ally's results go to the shared
                 // team pool. An enemy's action point gain goes to its own points, capped at its
                 // maximum.
-                if (unitData.dataInfo.Type == SkillDamageType.ActPointValue&&!lastUnitData.DisplayedData.IsEnemy)
+                if (unitData.dataInfo.Type == SkillDamageType.AddActPoint&&!lastUnitData.DisplayedData.IsEnemy)
                 {
                     Data.Fight.AddActPoint(unitData.dataInfo.TypeParam);
                     string format = FloatTxByType(unitData.dataInfo.Type);
@@ -2726,7 +2726,7 @@ public class FightScene : BasePanel
                         unitData.dataInfo.TypeParam), new Vector3(7,-4.2f)+transform.position);
                     UpdateActPoint();
                 }
-                else if (unitData.dataInfo.Type == SkillDamageType.GzdjValue&&!lastUnitData.DisplayedData.IsEnemy)
+                else if (unitData.dataInfo.Type == SkillDamageType.AddTacticsExp&&!lastUnitData.DisplayedData.IsEnemy)
                 {
                     Data.Fight.AddTacticsPoint(unitData.dataInfo.TypeParam);
                     string format = FloatTxByType(unitData.dataInfo.Type);
@@ -2735,7 +2735,7 @@ public class FightScene : BasePanel
                     UpdateTacticsBar();
                     UpdateActPoint();
                 }
-                else if (unitData.dataInfo.Type == SkillDamageType.ActPointValue)
+                else if (unitData.dataInfo.Type == SkillDamageType.AddActPoint)
                 {
                     lastUnitData.DisplayedData.ActPoint =
                         Mathf.Min(lastUnitData.DisplayedData.MaxActPoint,
@@ -2745,7 +2745,7 @@ public class FightScene : BasePanel
                 #region buff剩余次数
                 // Buff results change the target's buffs in the way given by BuffType. TypeParam 0
                 // is treated as a count of 1.
-                if (unitData.dataInfo.Type == SkillDamageType.BuffChange)
+                if (unitData.dataInfo.Type == SkillDamageType.Buff)
                 {
                     UnitProps atkUnit = null;
                     if (unitData.dataInfo.AtkUnitPos > 0)
@@ -2761,19 +2761,19 @@ public class FightScene : BasePanel
                     }
                     switch (unitData.dataInfo.BuffType)
                     {
-                        case BuffActPointType.add:
+                        case BuffActPointType.Create:
                             BattleFeatures.Instance.CreateBuff(buffId, unitBuffData, atkUnit, actTypeParam);
                             unitBuffData.AddShieldOrCount(unitData.dataInfo.Shield);
                             break;
-                        case BuffActPointType.replace:
+                        case BuffActPointType.Add:
                             BattleFeatures.Instance.AddBuff(buffId, unitBuffData,atkUnit, AllUnitList, actTypeParam);
                             unitBuffData.AddShieldOrCount(unitData.dataInfo.Shield);
                             break;
-                        case BuffActPointType.reduce:
+                        case BuffActPointType.Reduce:
                             BattleFeatures.Instance.ReduceBuff(buffId, unitBuffData, actTypeParam);
                             unitBuffData.ReduceShieldCount(buffId);
                             break;
-                        case BuffActPointType.remove:
+                        case BuffActPointType.Replace:
                             string removeBuffId = unitData.dataInfo.ReplaceBuffId;
                             if (!string.IsNullOrEmpty(removeBuffId))
                             {
@@ -2782,7 +2782,7 @@ public class FightScene : BasePanel
                             BattleFeatures.Instance.CreateBuff(buffId, unitBuffData, atkUnit, actTypeParam);
                             unitBuffData.ReplaceShieldCount(unitData.dataInfo.Shield, removeBuffId);
                             break;
-                        case BuffActPointType.replaceThisSkill:
+                        case BuffActPointType.Update:
                             UnitBuffInfo unitBuffInfo = unitBuffData.GetBuffInfo(buffId);
                             if (unitData.dataInfo.TypeParam >= 0)
                             {
@@ -2808,11 +2808,11 @@ public class FightScene : BasePanel
                                 unitBuffInfo.ActCount = -1;
                             }
                             break;
-                        case BuffActPointType.removeThisBuff:
+                        case BuffActPointType.Remove:
                             BattleFeatures.Instance.RemoveBuff(buffId, unitBuffData);
                             unitBuffData.RemoveSkillShieldBySkillId(buffId);
                             break;
-                        case BuffActPointType.Atked:
+                        case BuffActPointType.Trigger:
                             if (!string.IsNullOrEmpty(buffId))
                             {
                                 for (int bi = 0; bi < unitBuffData.Buff.Count; bi++)
@@ -2877,7 +2877,7 @@ public class FightScene : BasePanel
 
                 // A field change first strips the old field from everyone, then applies the new
                 // one with a floating name tip.
-                if (unitData.dataInfo.Type == SkillDamageType.ChangeDomanial)
+                if (unitData.dataInfo.Type == SkillDamageType.Domanial)
                 {
                     RemoveDomanialByAllUnit();
                     DomanialInfo stage = DataStorage.GetObject<DomanialInfo>(unitData.dataInfo.SkillBuffId);
@@ -2993,8 +2993,8 @@ public class FightScene : BasePanel
             GetAliveUnits().ToList(), AllUnitList, AtkUnit.TacticsLv);
                 
         Data.Fight.AddUnitUseSkillCount(AtkUnit.UnitUid, SkillId);
-        NextStatus = BattleStatus.SpeedBar;
-        Status = BattleStatus.PlayActionEffect;
+        NextStatus = BattleStatus.RunFor;
+        Status = BattleStatus.PlaySkill;
         UnitPropBase unit = GetUnitProp(AtkUnit.BattlePos, AtkUnit.IsEnemy);
         FightHeadSpeed head= GetFightHead(AtkUnit.BattlePos, AtkUnit.IsEnemy);
         if (IsEnemyBanning)
@@ -3018,11 +3018,11 @@ public class FightScene : BasePanel
         }
         else
         {
-            NextStatus = BattleStatus.Default;
+            NextStatus = BattleStatus.None;
 
             maxActionTime = 0;
 
-            Status = BattleStatus.SpeedBar;
+            Status = BattleStatus.RunFor;
         }
     }
     #endregion
@@ -3043,7 +3043,7 @@ public class FightScene : BasePanel
             maxActionTime -= dt;
             if (maxActionTime <= 0)
             {
-                if (actList.Count > 0 &&Status== BattleStatus.PlayActionEffect)
+                if (actList.Count > 0 &&Status== BattleStatus.PlaySkill)
                 {
                     OnPlaySkillEffect(actList);
                 }
@@ -3053,7 +3053,7 @@ public class FightScene : BasePanel
                     {
                         isWin = GetAllEnemyDead() && !GetMyTeamDead();
 
-                        Status = BattleStatus.Win;
+                        Status = BattleStatus.BattleEnd;
                         float t = ExitCd;
                         closeBtn.enabled = false;
                         DOVirtual.DelayedCall(t, () =>
@@ -3066,12 +3066,12 @@ public class FightScene : BasePanel
                         Status = NextStatus;
                     }
                 }
-                NextStatus = BattleStatus.Default;
+                NextStatus = BattleStatus.None;
             }
         }
         else
         {
-            if (Status == BattleStatus.CarryOutSelectSkill)
+            if (Status == BattleStatus.SelectSkillAndTarget)
             {
                 if (isWaitSelectSkill)
                 {
@@ -3211,7 +3211,7 @@ public class FightScene : BasePanel
         {
             Data.CheckAndGetAllItems(() =>
             {
-                if (Data.NewBag.GetBagItemByTag(ItemTag.eatItme).Count > 0)
+                if (Data.NewBag.GetBagItemByTag(ItemTag.Usebel).Count > 0)
                 {
                     Data.Guide.CheckFristEatInFight();
                 }
@@ -3266,7 +3266,7 @@ public class FightScene : BasePanel
     /// </summary>
     void CloseConfirm(string s)
     {
-        Status = BattleStatus.Win;
+        Status = BattleStatus.BattleEnd;
         ClickClose = true;
         base.Close();
     }
@@ -3287,7 +3287,7 @@ public class FightScene : BasePanel
                 imageTitlePath = $"ZdSb02",
                 actionCall = o =>
                 {
-                    if (Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GhostProgram)>3)
+                    if (Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_8)>3)
                     {
                         SetReast();
                         return;
@@ -3325,7 +3325,7 @@ public class FightScene : BasePanel
         ResetUnit();
         fightMonsterInfo.gameObject.SetActive(false);
         ItemBag.gameObject.SetActive(false);
-        Status = BattleStatus.Win;
+        Status = BattleStatus.BattleEnd;
         for (int i = 0; i < SkillEffectList.Count; i++)
         {
             ObjectPool.Instance.RecycleObj(SkillEffectList[i].gameObject);
@@ -3476,64 +3476,64 @@ public class FightScene : BasePanel
         string floatTyx = "";
         switch (type)
         {
-            case SkillDamageType.FixedInjury:
+            case SkillDamageType.AtkDamage:
                 floatTyx = "{0}";
                 break;
-            case SkillDamageType.Poisoned:
+            case SkillDamageType.AbnormalDamage:
                 floatTyx = "<color=#DD0EFFff>{0}</color>";
                 break;
-            case SkillDamageType.TrueForce:
+            case SkillDamageType.TrueDamage:
                 floatTyx = "<color=#FFCB0Dff>{0}</color>";
                 break;
-            case SkillDamageType.Burn:
+            case SkillDamageType.FentanDamage:
                 floatTyx = "<color=#FF760Dff>{0}</color>";
                 break;
-            case SkillDamageType.Bleed:
+            case SkillDamageType.ArmourDamage:
                 floatTyx = "<color=#FF0DCEff>{0}</color>";
                 break;
-            case SkillDamageType.Cure:
+            case SkillDamageType.RecoverLife:
                 floatTyx = "<color=#87ff6bff>+{0}</color>";
                 break;
-            case SkillDamageType.TrueForceCure:
+            case SkillDamageType.RecoverHp:
                 floatTyx = "<color=#FFC40Dff>+{0}</color>";
                 break;
-            case SkillDamageType.PercentCure:
+            case SkillDamageType.AddTempAttr:
                 floatTyx = "{0}";
                 break;
-            case SkillDamageType.FixedRecover:
+            case SkillDamageType.ChangeTempAtkAttr:
                 floatTyx = "{0}";
                 break;
-            case SkillDamageType.Skill:
+            case SkillDamageType.AddAttr:
                 floatTyx = "{0}";
                 break;
             case SkillDamageType.Shield:
                 floatTyx = "{0}";
                 break;
-            case SkillDamageType.ActPointValue:
+            case SkillDamageType.AddActPoint:
                 floatTyx = "<color=#fffbcfff>+{0}</color>";
                 break;
-            case SkillDamageType.GzdjValue:
+            case SkillDamageType.AddTacticsExp:
                 floatTyx = "<color=#fffbcfff>+{0}</color>";
                 break;
-            case SkillDamageType.BuffChange:
+            case SkillDamageType.Buff:
                 floatTyx = "{0}";
                 break;
-            case SkillDamageType.Decide:
+            case SkillDamageType.GoldHarm:
                 floatTyx = "<color=#ffba01ff>{0}</color>";
                 break;
-            case SkillDamageType.DecideHurt:
+            case SkillDamageType.WoodHarm:
                 floatTyx = "<color=#249b30ff>{0}</color>";
                 break;
-            case SkillDamageType.KnifeStorm:
+            case SkillDamageType.WaterHarm:
                 floatTyx = "<color=#41e6fcff>{0}</color>";
                 break;
-            case SkillDamageType.MiaoSha:
+            case SkillDamageType.FireHarm:
                 floatTyx = "<color=#FF0000ff>{0}</color>";
                 break;
-            case SkillDamageType.InterruptGzdj:
+            case SkillDamageType.SoilHarm:
                 floatTyx = "<color=#b98534ff>{0}</color>";
                 break;
-            case SkillDamageType.zero:
+            case SkillDamageType.None:
                 floatTyx = "{0}";
                 break;
             case SkillDamageType.PullSpeed:
@@ -3555,7 +3555,7 @@ public class FightScene : BasePanel
     void OnUseItemSkill(SkillInfo info,string ItemId,int NumRid,bool isFightItem)
     {
         int cost = BattleFeatures.Instance.GetDrugBoxCostApCount(SelectUnit.PassivitySkills); // 巨省需要消耗的行动点数量
-        int buffCost = SelectUnit.GetBuffApCost(1,BuffFlagType.replace);
+        int buffCost = SelectUnit.GetBuffApCost(1,BuffFlagType.DrugCost);
         int drugCost = info.ActPoint + info.ExtraActPoint + cost; // 巨省的行动点技能消耗+药剂消耗
         int apCost = Mathf.Max(info.ActPoint + info.ExtraActPoint + cost+buffCost, 0); // 巨省的行动点技能消耗+药剂消耗+buff的变化
         #region 技能计算
@@ -3601,7 +3601,7 @@ public class FightScene : BasePanel
         Data.Fight.AddTacticsPoint(apCost);
         actList.AddRange(BattleFeatures.Instance.GetActionOverList(SelectUnit, TargetUnit, GetAliveUnits().ToList(),
                 AllUnitList, Data.Fight.TacticsLv));
-        Status = BattleStatus.PlayActionEffect;
+        Status = BattleStatus.PlaySkill;
         OnPlaySkillEffect(actList);
         UpdateTacticsBar();
         UpdateActPoint();
@@ -3609,7 +3609,7 @@ public class FightScene : BasePanel
         SelectImg.gameObject.SetActive(TargetUnit != null && TargetUnit.IsEnemy && TargetUnit.IsDeath == false);
         SelectAllImg.gameObject.SetActive(false);
 
-        NextStatus = BattleStatus.SpeedBar;
+        NextStatus = BattleStatus.RunFor;
         #region 消耗物品
         if (isCost && isFightItem)
         {
@@ -3649,8 +3649,8 @@ public class FightScene : BasePanel
             unit.SetData(unitData);
         }
         FtxManage.AddFloatingTx("<color=#ffFFFFFF>形态转换</color>", transform.position);
-        Status = BattleStatus.PlayActionEffect;
-        NextStatus = BattleStatus.CarryOutUnit;
+        Status = BattleStatus.PlaySkill;
+        NextStatus = BattleStatus.CarryOut;
         List<UnitProps> unitProps = new List<UnitProps>();
         unitProps.Add(unitData);
         actList = BattleFeatures.Instance.OnCarryOutPassiveSkill(
@@ -3922,7 +3922,7 @@ public class FightScene : BasePanel
                     int buffApCost = 0;
                     if (info != null)
                     {
-                        buffApCost = SelectUnit.GetBuffApCost((int)info.Type, BuffFlagType.add);
+                        buffApCost = SelectUnit.GetBuffApCost((int)info.Type, BuffFlagType.ApCost);
                     }
                     int cost = BattleFeatures.Instance.GetSkillActPoint(skillId, GetSkillComboIndex(skillId))
                         + buffApCost;
@@ -4036,15 +4036,15 @@ public class FightScene : BasePanel
         {
             switch (zone.ZoneType)
             {
-                case ZoneTypeEnum.NormalZone:
+                case ZoneTypeEnum.Challenge:
                     DefaultEnd();
                     break;
 
-                case ZoneTypeEnum.ActivityZone:
+                case ZoneTypeEnum.TimberPile:
                     DefaultEnd();
                     break;
 
-                case ZoneTypeEnum.MonsterLogbookZone:
+                case ZoneTypeEnum.MonsterLogBook:
                     MonsterLogbookEnd();
                     break;
 
@@ -4121,7 +4121,7 @@ public class FightScene : BasePanel
         ResetUnit();
         fightMonsterInfo.gameObject.SetActive(false);
         ItemBag.gameObject.SetActive(false);
-        Status = BattleStatus.Win;
+        Status = BattleStatus.BattleEnd;
         for (int i = 0; i < SkillEffectList.Count; i++)
         {
             ObjectPool.Instance.RecycleObj(SkillEffectList[i].gameObject);
@@ -4159,7 +4159,7 @@ public class FightScene : BasePanel
             ResetUnit();
             fightMonsterInfo.gameObject.SetActive(false);
             ItemBag.gameObject.SetActive(false);
-            Status = BattleStatus.Win;
+            Status = BattleStatus.BattleEnd;
             for (int i = 0; i < SkillEffectList.Count; i++)
             {
                 ObjectPool.Instance.RecycleObj(SkillEffectList[i].gameObject);

@@ -80,15 +80,15 @@ public class FlowerMeetingItem: ViewBehaviour<PlayerCharacterItem>
                 case DateCharacterInfoType.Subordinate:
                     SubTxt.text = exInfo.UnLockInfo.Contains(key)?info.Info.Subordinate:Get<DataManager>().GetDynamicAttr(DisplayedData)?.Subordinate;
                     break;
-                case DateCharacterInfoType.Figure:
+                case DateCharacterInfoType.Appearance:
                     var str = exInfo.UnLockInfo.Contains(key)?info.Info.Appearance:Get<DataManager>().GetDynamicAttr(DisplayedData)?.GetRoleShapeObject()?.GetIconName();
                     TextureLoadHelper.SetSprite(RoleIcon, str);
                     break;
-                case DateCharacterInfoType.EntryCondition:
+                case DateCharacterInfoType.Story:
                     break;
-                case DateCharacterInfoType.Preference:
+                case DateCharacterInfoType.Like:
                     break;
-                case DateCharacterInfoType.Tags:
+                case DateCharacterInfoType.Gift:
                     break;
             }
         }

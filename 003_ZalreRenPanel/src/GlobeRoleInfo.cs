@@ -496,16 +496,16 @@ public class InfoToolObj : ViewBehaviour<CollectToolParam>
 
         switch (DisplayedData.collectType)
         {
-            case CollectActionType.None:
+            case CollectActionType.Hand:
                 Icon.sprite = Hand;
                 break;
-            case CollectActionType.Lumbering:
+            case CollectActionType.Axe:
                 Icon.sprite = Axe;
                 break;
-            case CollectActionType.CollectHerb:
+            case CollectActionType.Hoe:
                 Icon.sprite = Hoe;
                 break;
-            case CollectActionType.Mining:
+            case CollectActionType.Pick:
                 Icon.sprite = Pick;
                 break;
             case CollectActionType.Fishing:
@@ -527,9 +527,9 @@ public class InfoToolObj : ViewBehaviour<CollectToolParam>
         // The bare-hand row takes its max level from the refine value, floored and shifted by one;
         // for example, 2.7 gives max level 3, and the cap is that level's Exp, or 0 if the table
         // has no such row.
-        if(DisplayedData.collectType == CollectActionType.None)
+        if(DisplayedData.collectType == CollectActionType.Hand)
         {
-            maxLevel = (int)Math.Floor((double)globeData.dataCache.Data.RefineValue.GetValue(RefineTypes.WorkColLvMax)) + 1;
+            maxLevel = (int)Math.Floor((double)globeData.dataCache.Data.RefineValue.GetValue(RefineTypes.HandCollect)) + 1;
             var info = Melvitor.DataStorage.GetObjects<CollectActInfo>().Where(o => o.Level == maxLevel && o.CollectAction == DisplayedData.collectType).FirstOrDefault();
             exp = info?.Exp ?? 0;
         }

@@ -63,7 +63,7 @@ public class HandBookItem : ViewBehaviour<HandBookCellData>
         // entries are tested again below by ExId, and those results override these.
         bool isOpen = cellData.IsHandBookOpen(DisplayedData.Type, handBook, DisplayedData.GetCellObject().Inventory);
         bool isTemOpen = cellData.IsTemHandBookOpen(DisplayedData.Type, handBook, DisplayedData.GetCellObject().Inventory);
-        if (DisplayedData.Type == HandBookType.Monster || DisplayedData.Type == HandBookType.EquipmentCollect || DisplayedData.Type == HandBookType.MaterialsCollect)
+        if (DisplayedData.Type == HandBookType.Monster || DisplayedData.Type == HandBookType.Equip || DisplayedData.Type == HandBookType.Gather)
         {
             isOpen = cellData.IsHandBookOpen(DisplayedData.Type, handBook, DisplayedData.GetCellObject().ExId);
             isTemOpen = cellData.IsTemHandBookOpen(DisplayedData.Type, handBook, DisplayedData.GetCellObject().ExId);
@@ -109,7 +109,7 @@ public class HandBookItem : ViewBehaviour<HandBookCellData>
             isNew = DataManager.IsNewTJ(DisplayedData.GetCellObject().ExId);
             quality.SetSprite("gg_quality_0");
         }
-        else if (DisplayedData.Type == HandBookType.EquipmentCollect || DisplayedData.Type == HandBookType.MaterialsCollect)
+        else if (DisplayedData.Type == HandBookType.Equip || DisplayedData.Type == HandBookType.Gather)
         {
             // A missing item record logs its data id and returns early, skipping the quality frame
             // and new marker.

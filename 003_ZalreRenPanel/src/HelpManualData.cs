@@ -170,7 +170,7 @@ public class HelpManualData
         bool isfind = false;
         switch (type)
         {
-            case CollectActionType.活力采集:
+            case CollectActionType.Hand:
                 HelpManualConfigInfo helpManualConfigInfo1 = DataStorage.GetObject<HelpManualConfigInfo>("HelpManualConfig.LingqiCaiJi_Help");
                 HelpManualConfigInfo helpManualConfigInfo2 = DataStorage.GetObject<HelpManualConfigInfo>("HelpManualConfig.CaiJi_Help");
 
@@ -182,10 +182,10 @@ public class HelpManualData
                     if (item.InventoryItem.Item == helpManualConfigInfo1.ID)
                     {
                         isfind = true;
-                        if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_83) == (int)FunctionState.closed
+                        if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_3) == (int)FunctionState.closed
                             && isfind)
                         {
-                            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_83, (int)FunctionState.ing);
+                            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_3, (int)FunctionState.ing);
                         }
 
                         return;
@@ -194,10 +194,10 @@ public class HelpManualData
                     if (item.InventoryItem.GetItemObject().ExId == helpManualConfigInfo2.ID)
                     {
                         isfind = true;
-                        if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_81) == (int)FunctionState.closed
+                        if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_1) == (int)FunctionState.closed
                             && isfind)
                         {
-                            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_81, (int)FunctionState.ing);
+                            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_1, (int)FunctionState.ing);
                         }
 
                         return;
@@ -205,7 +205,7 @@ public class HelpManualData
                 }
 
                 break;
-            case CollectActionType.资源采集:
+            case CollectActionType.Pick:
                 {
                     HelpManualConfigInfo helpManualConfigInfo = DataStorage.GetObject<HelpManualConfigInfo>("HelpManualConfig.ToolFuZi_Help");
                     for (int i = 0; i < rewardInfo.Reward.Count; i++)
@@ -218,17 +218,17 @@ public class HelpManualData
                         }
                     }
 
-                    if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_82) == (int)FunctionState.closed
+                    if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_2) == (int)FunctionState.closed
                             && isfind)
                     {
-                        manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_82, (int)FunctionState.ing);
+                        manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_2, (int)FunctionState.ing);
 
                     }
                 }
                 break;
-            case CollectActionType.任务探索:
-            case CollectActionType.材料包采集:
-            case CollectActionType.大世界采集:
+            case CollectActionType.Axe:
+            case CollectActionType.Hoe:
+            case CollectActionType.Fishing:
                 break;
         }
     }
@@ -243,10 +243,10 @@ public class HelpManualData
                 {
                     HelpManualConfigInfo helpManualConfigInfo = DataStorage.GetObject<HelpManualConfigInfo>("HelpManualConfig.MakeFuzi_Help");
 
-                    if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_84) == (int)FunctionState.closed
+                    if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_4) == (int)FunctionState.closed
                         && exId == helpManualConfigInfo.ID)
                     {
-                        manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_84, (int)FunctionState.ing);
+                        manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_4, (int)FunctionState.ing);
                     }
                 }
                 break;
@@ -254,10 +254,10 @@ public class HelpManualData
                 {
                     HelpManualConfigInfo helpManualConfigInfo = DataStorage.GetObject<HelpManualConfigInfo>("HelpManualConfig.MakeYaoChu_Help");
 
-                    if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_85) == (int)FunctionState.closed
+                    if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_5) == (int)FunctionState.closed
                         && exId == helpManualConfigInfo.ID)
                     {
-                        manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_85, (int)FunctionState.ing);
+                        manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_5, (int)FunctionState.ing);
                     }
                 }
                 break;
@@ -275,10 +275,10 @@ public class HelpManualData
 
         // Unlocks once the current map differs from the configured ID, that is, on the first visit
         // to any other map.
-        if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_87) == (int)FunctionState.closed
+        if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_7) == (int)FunctionState.closed
                         && manager.currMap != helpManualConfigInfo.ID)
         {
-            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_87, (int)FunctionState.ing);
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_7, (int)FunctionState.ing);
         }
     }
 
@@ -296,10 +296,10 @@ public class HelpManualData
 
         HelpManualConfigInfo helpManualConfigInfo = DataStorage.GetObject<HelpManualConfigInfo>("HelpManualConfig.DieTimes_Help");
 
-        if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_88) < 3)
+        if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_8) < 3)
         {
             groupID = helpManualConfigInfo.GroupIDs;
-            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_88, manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_88) + 1);
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_8, manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_8) + 1);
         }
         else
         {
@@ -321,10 +321,10 @@ public class HelpManualData
 
         HelpManualConfigInfo helpManualConfigInfo = DataStorage.GetObject<HelpManualConfigInfo>("HelpManualConfig.NoPower_Help");
 
-        if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_89) == (int)FunctionState.closed)
+        if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_9) == (int)FunctionState.closed)
         {
             groupID = helpManualConfigInfo.GroupIDs;
-            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_89, (int)FunctionState.ing);
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_9, (int)FunctionState.ing);
         }
     }
 
@@ -332,10 +332,10 @@ public class HelpManualData
     {
         HelpManualConfigInfo helpManualConfigInfo = DataStorage.GetObject<HelpManualConfigInfo>("HelpManualConfig.EnterCopy_Help");
 
-        if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_90) == (int)FunctionState.closed
+        if (helpManualConfigInfo != null && manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_10) == (int)FunctionState.closed
             && helpManualConfigInfo.ID == fbId)
         {
-            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_90, (int)FunctionState.ing);
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_10, (int)FunctionState.ing);
         }
     }
 
@@ -346,9 +346,9 @@ public class HelpManualData
 
         if (helpManualConfigInfo != null)
         {
-            if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_92) == (int)FunctionState.closed)
+            if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.HelpManualGroupID_12) == (int)FunctionState.closed)
             {
-                manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_92, (int)FunctionState.ing);
+                manager.ChangeOpenPointToServer((int)FunctionOpenType.HelpManualGroupID_12, (int)FunctionState.ing);
             }
         }
     }

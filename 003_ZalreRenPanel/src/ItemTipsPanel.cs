@@ -103,26 +103,26 @@ public class ItemTipsPanel : BasePanel
                     {
                         var itemtype = _item.GetItemToolType();
                         EquipModelSender sender = this.Get<EquipModelSender>();
-                        EquipLocation pos = EquipLocation._1;
+                        EquipLocation pos = EquipLocation.Pos_1;
                         bool isgo = true;
                         // Maps each tool item type to its equip slot. Any other type shows an
                         // error and sends nothing.
                         switch (itemtype)
                         {
-                            case ItemType._38:
-                                pos = EquipLocation._1;
+                            case ItemType.lzlx_38:
+                                pos = EquipLocation.Pos_1;
                                 break;
-                            case ItemType._39:
-                                pos = EquipLocation._2;
+                            case ItemType.lzlx_39:
+                                pos = EquipLocation.Pos_2;
                                 break;
-                            case ItemType._40:
-                                pos = EquipLocation._3;
+                            case ItemType.lzlx_40:
+                                pos = EquipLocation.Pos_3;
                                 break;
-                            case ItemType._41:
-                                pos = EquipLocation._4;
+                            case ItemType.lzlx_41:
+                                pos = EquipLocation.Pos_4;
                                 break;
-                            case ItemType._47:
-                                pos = EquipLocation._5;
+                            case ItemType.lzlx_47:
+                                pos = EquipLocation.Pos_5;
                                 break;
                             default:
                                 isgo=false;
@@ -138,7 +138,7 @@ public class ItemTipsPanel : BasePanel
                         {
                             
                             Pos =pos,
-                            Type =EquipType._1,
+                            Type =EquipType.Tool,
                             NumRid = _item.NumRid,
                         }).OnResult((WornToolEquipmentResult result) =>
                         {

@@ -555,7 +555,7 @@ namespace DalbeTix
         {
             base.GuideActCallback(guideFunc);
 
-            if (guideFunc == GuideFunc.CompleteMaterial){
+            if (guideFunc == GuideFunc.ClickHecheng){
                 CompoundBtn.onClick.Invoke();
 
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);

@@ -546,7 +546,7 @@ namespace ZalreRen.ClientHelper
             float MaxDamge = Unit.Attr.HpMax * (coeficient / TenThousand) + baseValue;
             // The opposing unit is passed as the attacking side and Unit as the receiver. Its
             // attributes scale the burn.
-            float baseDamage = GetAbnormalDamageValue(AttrRate, enemy, Unit, attrType1, AttrTypes.BurnSubRate) + baseValue;
+            float baseDamage = GetAbnormalDamageValue(AttrRate, enemy, Unit, attrType1, AttrTypes.BurnDamageRate) + baseValue;
             if (baseDamage > MaxDamge)
             {
                 Burnhurt = MaxDamge;
@@ -574,7 +574,7 @@ namespace ZalreRen.ClientHelper
             {
                 baseValue = int.Parse(effectInfo.EffArgs[2]);
             }
-            float baseDamage = GetAbnormalDamageValue(AttrRate, Unit, target, attrType1, AttrTypes.BleedSubRate) + baseValue;
+            float baseDamage = GetAbnormalDamageValue(AttrRate, Unit, target, attrType1, AttrTypes.BleedDamageRate) + baseValue;
             return baseDamage;
         }
         public static float GetBleedhurtVal(SkillEffectInfo effectInfo, AllAttrValue Atk, AllAttrValue target)
@@ -590,7 +590,7 @@ namespace ZalreRen.ClientHelper
             {
                 baseValue = int.Parse(effectInfo.EffArgs[2]);
             }
-            float baseDamage = GetAbnormalDamageValue(AttrRate, Atk, target, attrType1, AttrTypes.BleedSubRate) + baseValue;
+            float baseDamage = GetAbnormalDamageValue(AttrRate, Atk, target, attrType1, AttrTypes.BleedDamageRate) + baseValue;
             return baseDamage;
         }
         /// <summary>
@@ -613,7 +613,7 @@ namespace ZalreRen.ClientHelper
             {
                 baseValue = int.Parse(effectInfo.EffArgs[2]);
             }
-            float baseDamage = GetAbnormalDamageValue(AttrRate, Atk, target, attrType1, AttrTypes.ToxicosisSubRate) + baseValue;
+            float baseDamage = GetAbnormalDamageValue(AttrRate, Atk, target, attrType1, AttrTypes.ToxicDamageRate) + baseValue;
             return baseDamage;
         }
 
@@ -818,11 +818,11 @@ namespace ZalreRen.ClientHelper
             {
                 //眩晕
                 case 1://{1眩晕}
-                    attrType = AttrTypes.DizzyRate;
+                    attrType = AttrTypes.DizzinessRate;
                     break;
                 //定身
                 case 2://{2定身}
-                    attrType = AttrTypes.FixedRate;
+                    attrType = AttrTypes.ParalysisRate;
                     break;
                 //冻结
                 case 3://{3冻结} 
@@ -830,15 +830,15 @@ namespace ZalreRen.ClientHelper
                     break;
                 //封印
                 case 4://{4封印} 
-                    attrType = AttrTypes.SealedRate;
+                    attrType = AttrTypes.SleepRate;
                     break;
                 //冰冻
                 case 5://{5冰冻}
-                    attrType = AttrTypes.IceRate;
+                    attrType = AttrTypes.FossilizationRate;
                     break;
                 //击飞
                 case 6://{6击飞}
-                    attrType = AttrTypes.FlyRate;
+                    attrType = AttrTypes.CharmRate;
                     break;
             }
             return attrType;
@@ -853,11 +853,11 @@ namespace ZalreRen.ClientHelper
             switch (type)
             {
                 //眩晕
-                case AttrTypes.DizzyRate://{1眩晕}
+                case AttrTypes.DizzinessRate://{1眩晕}
                     attrType = 1;
                     break;
                 //定身
-                case AttrTypes.FixedRate://{2定身}
+                case AttrTypes.ParalysisRate://{2定身}
                     attrType = 2;
                     break;
                 //冻结
@@ -865,15 +865,15 @@ namespace ZalreRen.ClientHelper
                     attrType = 3;
                     break;
                 //封印
-                case AttrTypes.SealedRate://{4封印} 
+                case AttrTypes.SleepRate://{4封印} 
                     attrType = 4;
                     break;
                 //冰冻
-                case AttrTypes.IceRate://{5冰冻}
+                case AttrTypes.FossilizationRate://{5冰冻}
                     attrType = 5;
                     break;
                 //击飞
-                case AttrTypes.FlyRate://{6击飞}
+                case AttrTypes.CharmRate://{6击飞}
                     attrType = 6;
                     break;
             }
@@ -887,7 +887,7 @@ namespace ZalreRen.ClientHelper
         public static TacticsInfo GetTacticsSetting(int Lv)
         {
             // Lookup of the tactics entry for a level, using the TacticsLv list from config.
-            return ArrayHelper.GetListItemMinMax<TacticsInfo>(_tactics, Lv);
+            return ArrayHelper.GetIListItemMinMax<TacticsInfo>(_tactics, Lv);
         }
 
 

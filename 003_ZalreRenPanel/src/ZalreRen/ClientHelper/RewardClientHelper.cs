@@ -51,7 +51,7 @@ namespace ZalreRen.ClientHelper
         /// </summary>
         private static RewardInfo HandleCollectStrategy(RewardStrategyCollectAction collect ,RewardOption option = null)
         {
-            var toolLv=   option?.CollectToolLv ?? CollectToolLv.Fist;
+            var toolLv=   option?.CollectToolLv ?? CollectToolLv.Lv1;
             var baseInfo = collect.GetBaseRewardPoolObject(toolLv);
 
             if (baseInfo == null)

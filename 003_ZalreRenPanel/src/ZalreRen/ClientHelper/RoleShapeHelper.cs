@@ -13,7 +13,7 @@ namespace ZalreRen.ClientHelper
         /// </summary>
         public static string GetIconName(this RoleShapeInfo shapeInfo, RoleShapeLocationType type)
         {
-            if (type == RoleShapeLocationType.Body)
+            if (type == RoleShapeLocationType.HZ01)
             {
                 return shapeInfo.GetByType(type);
             }
@@ -23,7 +23,7 @@ namespace ZalreRen.ClientHelper
         }
         public static string GetIconName(this RoleShapeAvatarInfo shapeInfo, RoleShapeAvatarLocationType type)
         {
-            if (type == RoleShapeAvatarLocationType.body)
+            if (type == RoleShapeAvatarLocationType.HZ01_x)
             {
                 return shapeInfo.GetByType(type);
             }

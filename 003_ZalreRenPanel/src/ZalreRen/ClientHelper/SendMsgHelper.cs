@@ -97,7 +97,7 @@ namespace ZalreRen.ClientHelper
                 });
                 // Server log fields are action count, win flag, loss flag and invalid flag, with
                 // the dungeon id as text; this is sent only when the battle sender exists.
-                SendServerStateLog(ServerStateLogType.战斗结果,actCount,isWin?1:0,isWin?0:1,isInvalidBattle?1:0,0,0, resultInfo.FbId);
+                SendServerStateLog(ServerStateLogType.ChallengeFb,actCount,isWin?1:0,isWin?0:1,isInvalidBattle?1:0,0,0, resultInfo.FbId);
             }
             // Runs even when no battle sender is registered, and uses resultInfo without a null
             // check.
@@ -120,7 +120,7 @@ namespace ZalreRen.ClientHelper
             }
             // This is logged even when the talent sender is missing, so the log can record an
             // unlock that was never sent.
-            SendServerStateLog(ServerStateLogType.天赋技能解锁, 0, 0, 0, 0, 0, 0, talent);
+            SendServerStateLog(ServerStateLogType.TalentUnlock, 0, 0, 0, 0, 0, 0, talent);
         }
     }
 }

@@ -196,7 +196,7 @@ namespace ZalreRen.ClientHelper
 
             var gconfig = GameConfigInfo.Default;
             int index = qLv - 1;
-            return gconfig.QualityNameInfo.GetListItemMinMax(index);
+            return gconfig.QualityNameInfo.GetIListItemMinMax(index);
         }
         /// <summary>
         /// realmLv is 1-based. 0 gives "".
@@ -208,7 +208,7 @@ namespace ZalreRen.ClientHelper
 
             var gconfig = GameConfigInfo.Default;
             int index = realmLv - 1;
-            return gconfig.LvNameInfo.Main.GetListItemMinMax(index);
+            return gconfig.LvNameInfo.Main.GetIListItemMinMax(index);
         }
 
         /// <summary>
