@@ -1,3 +1,4 @@
+using Melvitor.Rex;
 using System;
 using System.Collections.Generic;
 using DG.Tweening;

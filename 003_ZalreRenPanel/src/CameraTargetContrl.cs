@@ -1,3 +1,4 @@
+using Melvitor.Rex;
 using Melvitor.UnityRex;
 using Melvitor;
 using UnityEngine;

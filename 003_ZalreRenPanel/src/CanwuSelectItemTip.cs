@@ -18,7 +18,7 @@ public class CanwuSelectItemTip: ViewBehaviour<PlayerInventoryItem>
         var slotType = DisplayedData.GetEquipPos();
         // Positions from player up to but not including petEquipSize count as equipment. In that
         // branch the equipment view is only shown and is not given the data.
-        if (DisplayedData.GetEquipPos() >= EquipPosType.player && DisplayedData.GetEquipPos() < EquipPosType.petEquipSize)
+        if (DisplayedData.GetEquipPos() >= EquipLocation.Pos_0 && DisplayedData.GetEquipPos() < EquipLocation.None)
         {
             ItemTipView.gameObject.SetActive(false);
             EquipTipView.gameObject.SetActive(true);

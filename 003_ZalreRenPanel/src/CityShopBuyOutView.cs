@@ -92,7 +92,7 @@ public class CityShopBuyOutView : ViewBehaviour<CityShopBuyoutItemData>
                             Rexes.UpdateCityShop.Invoke(CityKey);
                         }
                     });
-                }, title: "提交数量", titleBtnText: "确定", leftDesc: "提交数量")
+                }, TitleTxt: "提交数量", SureBtnTxt: "确定", CountTitleTxt: "提交数量")
             });
     }
 }

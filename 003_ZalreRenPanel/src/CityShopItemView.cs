@@ -114,7 +114,7 @@ public class CityShopItemView : Melvitor.UnityRex.ViewBehaviour<CityShopItemData
                             Rexes.UpdateCityShop.Invoke(CityKey);
                         }
                     });
-                }, null, 1, 0, title:"购买数量",titleBtnText:"确定", leftDesc: "购买数量:", leftEditShow: true)
+                }, null, 1, 0, TitleTxt:"购买数量",SureBtnTxt:"确定", CountTitleTxt: "购买数量:", IsSell: true)
             });
     }
 }

@@ -413,7 +413,7 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
                     dataManager.dataCache.Data.CollectLv.SetValue(item, a.CollectValue.GetValue(item));
                 }
 
-            }).OnError(a => Handle(a));
+            }).OnError(a => Mapper.Handle(a));
         });
     }
 

@@ -409,7 +409,7 @@ public partial class DataManager : RexSubSystem
                 }
 
                 Rexes.TalentRequest.Value = 1;
-                Handle(new RecipeScrollUpdate());
+                Mapper.Handle(new RecipeScrollUpdate());
             });
 
             Listeners += ((PlayerDataCache)dataCache).TalentUnlockNotifyCollectLvUpdated.AsRexListener().Subscribe(result =>

@@ -450,7 +450,7 @@ public partial class DataManager : RexSubSystem
                 }
             }
             Rexes.TalentRequest.Value = 1;
-            Handle<ZalreRen.RecipeScrollUpdate>(new ZalreRen.RecipeScrollUpdate());
+            Mapper.Handle<ZalreRen.RecipeScrollUpdate>(new ZalreRen.RecipeScrollUpdate());
         });
 
         Listeners += dataCache.TalentUnlockNotifyCollectLvUpdated.AsRexListener().Subscribe(result =>
@@ -905,7 +905,7 @@ public partial class DataManager : RexSubSystem
         Listeners += dataCache.SectHasQuestsRefreshNotifyUpdated.AsRexListener().Subscribe(o =>
         {
             dataCache.Data.SectHasQuests = o.SectHasQuests;
-            this.Rexes.SectHasQuestsRefresh.Invoke(Rexes.emptyResult);
+            Rexes.SectHasQuestsRefresh.Invoke(Rexes.emptyResult);
         });
 
         Listeners += dataCache.CityUpsertNotifyUpdated.AsRexListener().Subscribe(city =>
@@ -1191,7 +1191,7 @@ public partial class DataManager : RexSubSystem
                 {
                     BagWh.m_maxInventorySlot = r.MaxInventorySlot;
                     BagWh.WarehouseActivated = r.WarehouseActivated;
-                    BagWh.AddItems(r.items);
+                    BagWh.AddItems(r.items, false);
                     BagWh.isGetAllItems = true;
                     BagWh.OnUiBagWhSizeRequest();
                     BagWh.OnUiBagWhItemRequest(_);

@@ -126,7 +126,7 @@ public partial class DataManager : RexSubSystem
                                     {
                                         weight.Add(backList[i].Weight);
                                     }
-                                    int index = MathfHelper.WeightRandom(weight)[0];
+                                    int index = MathfHelper.WeightRandom(weight, 1)[0];
                                     // Only stores the pending move here; the move itself is
                                     // carried out elsewhere from PlayerMoveEvent.
                                     PlayerMoveEvent = new MoveToEvent
@@ -190,7 +190,7 @@ public partial class DataManager : RexSubSystem
                                                 {
                                                     weight.Add(backList[i].Weight);
                                                 }
-                                                int index = MathfHelper.WeightRandom(weight)[0];
+                                                int index = MathfHelper.WeightRandom(weight, 1)[0];
                                                 PlayerMoveEvent = new MoveToEvent
                                                 {
                                                     TargetMap = triggerObj.BackPos.Map,
@@ -214,7 +214,7 @@ public partial class DataManager : RexSubSystem
                                                     {
                                                         weight.Add(backList[i].Weight);
                                                     }
-                                                    int index = MathfHelper.WeightRandom(weight)[0];
+                                                    int index = MathfHelper.WeightRandom(weight, 1)[0];
                                                     PlayerMoveEvent = new MoveToEvent
                                                     {
                                                         TargetMap = triggerObj.BackPos.Map,
@@ -389,7 +389,7 @@ public partial class DataManager : RexSubSystem
             }
         }
         Rexes.TalentRequest.Value = 1;
-        Handle(new RecipeScrollUpdate());
+        Mapper.Handle(new RecipeScrollUpdate());
     }
 
     void onUnlockGameSystemNotify(UnlockGameSystemNotify result)
@@ -487,10 +487,10 @@ public partial class DataManager : RexSubSystem
                 // TaxiingInfo.Append to find its areas.
                 switch (buff.U)
                 {
-                    case (int)AttrTypes.TaxiOpen:
+                    case 2:
                         CheckTraffic();
                         break;
-                    case (int)AttrTypes.ShapeShift:
+                    case 3:
                         var tInfo = DataStorage.GetObjects<TaxiingInfo>().Where(o => o.Append.Equals(buff.V)).FirstOrDefault();
                         if (tInfo != null)
                         {

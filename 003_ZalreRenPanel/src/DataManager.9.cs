@@ -220,7 +220,7 @@ public partial class DataManager : RexSubSystem
     
     void OnGetCharactersInfoResult(GenCharactersInfoResult o)
     {
-        Get<CoreModelSender>().SendGenHandBooks(new GenHandBooks()).OnResult(OnGenHandBooks); ;
+        Get<CoreModelSender>().SendGenHandBooks(new GenHandBooks()).OnResult(onNotifyHandBook); ;
     }
 
     void OnCharacterAttrChangedNotify(CharacterAttrChangedNotify a)

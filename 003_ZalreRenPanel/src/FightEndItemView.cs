@@ -1,3 +1,4 @@
+using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen;
@@ -64,7 +65,7 @@ public class FightEndItemView : Melvitor.UnityRex.ViewBehaviour<PlayerInventoryI
 
             if (qualityImg != null)
             {
-                TextureLoadHelper.SetSprite(qualityImg, ResHelper.GetItemQualityMarkResPath(qualityLv), isWreapMode: true);
+                TextureLoadHelper.SetSprite(qualityImg, ResHelper.GetItemQualityMarkResPath(qualityLv), isSetNativeSize: true);
                 qualityImg.gameObject.SetActive(isQualityShow);
             }
         }

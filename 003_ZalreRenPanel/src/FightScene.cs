@@ -1,3 +1,4 @@
+using Melvitor.Collections;
 using Melvitor.Extensions.Unity;
 using System;
 using DG.Tweening;
@@ -4040,7 +4041,7 @@ public class FightScene : BasePanel
                     DefaultEnd();
                     break;
 
-                case ZoneTypeEnum.TimberPile:
+                case ZoneTypeEnum.None:
                     DefaultEnd();
                     break;
 

@@ -24,7 +24,7 @@ public class FunctionOpenCell : ViewBehaviour<FuncOpenInfo>
         // 0.
         ResetView();
         gameObject.SetActive(true);
-        TextureLoadHelper.SetSprite(icon.GetComponent<Image>(), DisplayedData.FunctionIcon, isChatPhoto: false);
+        TextureLoadHelper.SetSprite(icon.GetComponent<Image>(), DisplayedData.FunctionIcon, isSetNativeSize: false);
         introduction.text = DisplayedData.Introduction;
     }
 

@@ -45,11 +45,11 @@ public class GivePanel : BasePanel
             int.TryParse(input.text, out _count);
             if (_count <= 0)
             {
-                Handle(new ErrorResult() {Message = "请输入数量"});
+                Mapper.Handle(new ErrorResult() {Message = "请输入数量"});
                 return;
             }
 
-            Handle(new GiveRequest() {item = _item, num = _count});
+            Mapper.Handle(new GiveRequest() {item = _item, num = _count});
         });
     }
 

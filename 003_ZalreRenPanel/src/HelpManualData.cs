@@ -96,7 +96,7 @@ public class HelpManualData
             {
                 groupId = manager.SpecialHelpQuestList.Dequeue();
 
-                Rexes.FuncOpendAct(true);
+                Rexes.FuncOpendAct.Invoke(true);
 
                 UIManager.Instance.Show("Panel_MainHelp", new OpenParam { GroupID = groupId });
             }
@@ -125,7 +125,7 @@ public class HelpManualData
 
         if (manager.HelpQuestList.Count > 0)
         {
-            Rexes.IsShowSpecialHelpManual(false);
+            Rexes.IsShowSpecialHelpManual.Invoke(false);
         }
     }
 

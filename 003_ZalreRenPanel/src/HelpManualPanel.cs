@@ -1,3 +1,5 @@
+using Melvitor;
+using Melvitor.Rex;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor.UnityRex;

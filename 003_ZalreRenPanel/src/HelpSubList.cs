@@ -1,3 +1,4 @@
+using Melvitor;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor.UnityRex;

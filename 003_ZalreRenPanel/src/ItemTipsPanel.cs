@@ -144,7 +144,7 @@ public class ItemTipsPanel : BasePanel
                         {
                             ((PlayerDataCache)Data.dataCache).Data.ToolItems=result.ToolItems;
                             
-                            this.Handle(new CollectorToolUpdate());
+                            this.Mapper.Handle(new CollectorToolUpdate());
                             Rexes.MoneyUpdate.Value = 1;
                             UIManager.Instance.Hide(NAME);
                         }).OnError(error =>

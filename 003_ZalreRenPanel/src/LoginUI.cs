@@ -1,3 +1,4 @@
+using Melvitor.UnityRex;
 using DG.Tweening;
 using Melvitor.Rex;
 using System;
@@ -186,7 +187,7 @@ public class LoginUI : BasePanel ,IRexHandler<ZalreRen.System.LoginResquest>
         {
             if (Get<NetworkSubSystem>().isConnectLoginServer)
             {
-                Get<NetworkSubSystem>().Client.Close("返回登录", false);
+                Get<NetworkSubSystem>().Client.Close("返回登录");
                 Get<NetworkSubSystem>().isNeedReConnect = false;
                 GSdk.Statistic.OnLoginOut();
             }
@@ -197,7 +198,7 @@ public class LoginUI : BasePanel ,IRexHandler<ZalreRen.System.LoginResquest>
         {
             if (Get<NetworkSubSystem>().isConnectLoginServer)
             {
-                Get<NetworkSubSystem>().Client.Close("返回登录", false);
+                Get<NetworkSubSystem>().Client.Close("返回登录");
                 Get<NetworkSubSystem>().isNeedReConnect = false;
                 GSdk.Statistic.OnLoginOut();
             }
@@ -245,7 +246,7 @@ public class LoginUI : BasePanel ,IRexHandler<ZalreRen.System.LoginResquest>
 
         Listeners += selectBtn.AsRexListener().Subscribe(_ =>
         {
-            UIManager.Instance.Show(ZalreRenPanel.SelectServerPanel.Name);
+            UIManager.Instance.Show(SelectServerPanel.Name);
         });
         Listeners += Rexes.SelectServerUpdate.AsRexListener().Subscribe(o =>
         {
@@ -456,7 +457,7 @@ public class LoginUI : BasePanel ,IRexHandler<ZalreRen.System.LoginResquest>
         GameObject loadingScene = Produce<GameObject>("UI/loading/LoadingPanel");
         LoadScenePanel la = loadingScene.GetComponent<LoadScenePanel>();
         loadingScene.transform.SetParent(gameObject.transform.parent);
-        la.LoadScene((int)ZalreRenSceneType.FightScene, false);
+        la.LoadScene("FightScene", false);
     }
 
     void OnLoadConfigData()

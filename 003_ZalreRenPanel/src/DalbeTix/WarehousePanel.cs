@@ -1,3 +1,4 @@
+using Melvitor.UnityRex;
 using DG.Tweening;
 using Melvitor;
 using System;
@@ -103,16 +104,16 @@ namespace DalbeTix
         {
             base.AddListeners();
 
-            Listeners += Rexes.UiBagWhSizeResult.AsRexListener<RectInt>()
+            Listeners += Rexes.UiBagWhSizeResult.AsRexListener()
                 .Subscribe(x => UpdataBagSize(x));
 
-            Listeners += Rexes.UiBagWhAddItemResult.AsRexListener<List<PlayerInventoryItem>>()
+            Listeners += Rexes.UiBagWhAddItemResult.AsRexListener()
                 .Subscribe(x => OnUiBagAddItemResult(x));
 
-            Listeners += Rexes.UiBagWhUpdateItemResult.AsRexListener<List<PlayerInventoryItem>>()
+            Listeners += Rexes.UiBagWhUpdateItemResult.AsRexListener()
             .Subscribe(x => OnUiBagUpdateItemResult(x));
 
-            Listeners += Rexes.UiBagWhRemoveItemResult.AsRexListener<List<int>>()
+            Listeners += Rexes.UiBagWhRemoveItemResult.AsRexListener()
               .Subscribe(x => OnUiBagRemoveItemResult(x));
 
             Listeners += oneBtn.AsRexListener().Subscribe(_ => {

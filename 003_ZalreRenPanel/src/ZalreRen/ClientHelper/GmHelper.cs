@@ -654,7 +654,7 @@ namespace ZalreRen.ClientHelper
 
         private static void OpenWarehouse()
         {
-            UIManager.Instance.Show(ZalreRenPanel.WarehousePanel.Name);
+            UIManager.Instance.Show(DalbeTix.WarehousePanel.Name);
         }
 
         static void OpenTakingDrugs()
