@@ -1,0 +1,108 @@
+// Stand-in for the game server: creating the main role and the character records the client asks
+// for after GameLogin (job 3 and the login flow).
+using System.Collections.Generic;
+using System.Linq;
+using ZalreRen.Models.CoreModels;
+
+namespace GameServer.Features
+{
+    /// <summary>
+    /// CreateRoleRand, CreateCharacter, GenCharactersInfo, GetCharactersAllData,
+    /// GetCharactersAllAttr.
+    /// </summary>
+    public static class Roles
+    {
+        public static void Register(Server server)
+        {
+            // Rolls the destiny skills offered for the new main role (weighted from
+            // RoleCreateDestinySkillInfo) and remembers them for CreateCharacter.
+            server.On<CreateRoleRand>((s, r) =>
+            {
+                var p = s.Player;
+                if (p.Data.IsCharacterActive)
+                    throw p.Refuse(GameStatusCode.ExinfError, "The character is already created", false);
+                var role = p.FindRole(r.Info) ?? throw p.Refuse(GameStatusCode.NotFindCharater, "No character " + r.Info, false);
+                p.OfferedDestinySkills = role.RandomSkill().Distinct().ToList();
+                return new CreateRoleRandResult { randSkillStrs = p.OfferedDestinySkills.ToList() };
+            });
+
+            // Names the player and fixes the main role's look and destiny skill; the role joins
+            // the party. Refused: an active character, an empty name, a destiny skill that was not
+            // offered (or none chosen).
+            server.On<CreateCharacter>((s, r) =>
+            {
+                var p = s.Player;
+                if (p.Data.IsCharacterActive)
+                    throw p.Refuse(GameStatusCode.ExinfError, "The character is already created", false);
+                var role = p.FindRole(r.Info) ?? throw p.Refuse(GameStatusCode.NotFindCharater, "No character " + r.Info, false);
+                var name = r.PlayerName?.Trim();
+                if (string.IsNullOrEmpty(name))
+                    throw p.Refuse(GameStatusCode.ExinfError, "No name given", false);
+                var destiny = r.DestinySkill ?? new List<string>();
+                if (destiny.Count == 0)
+                    throw p.Refuse(GameStatusCode.ExinfError, "No destiny skill chosen", false);
+                if (destiny.Any(d => !p.OfferedDestinySkills.Contains(d)))
+                    throw p.Refuse(GameStatusCode.ExinfError, "Destiny skill not offered: " + string.Join(",", destiny), false);
+
+                p.Data.PlayerName = name;
+                p.Data.IsCharacterActive = true;
+                role.DestinySkill = destiny.ToList();
+                if (r.RoleShape != null)
+                    role.RoleShape = r.RoleShape;
+                role.RoleShapeAvatar = r.RoleShapeAvatar ?? role.RoleShapeAvatar;
+                role.RoleShapeBmAvatar = r.RoleShapeBmAvatar ?? role.RoleShapeBmAvatar;
+                role.NeedReCalcAllAttr();
+                role.CurHp = role.AllAttr.Hp;
+                if (!p.Data.PlayerCharacters.Contains(role.Info))
+                    p.Data.PlayerCharacters.Insert(0, role.Info);
+                if (!p.Data.OnBattleRoles.Contains(role.Info))
+                    p.Data.OnBattleRoles.Insert(0, role.Info);
+                p.OfferedDestinySkills.Clear();
+                return new CreateCharacterResult { IsCharacterActive = true, PlayerName = name };
+            });
+
+            // Base records (HP, level, look) of the asked roles, pushed as CharactersUpsertInfoNotify;
+            // an empty list means the whole party.
+            server.On<GenCharactersInfo>((s, r) =>
+            {
+                var p = s.Player;
+                var roles = Asked(p, r.Characters);
+                s.Push(new CharactersUpsertInfoNotify { roleBaseInfos = roles.Select(o => o.GetPlayerAttrInfo()).ToList() });
+                return new GenCharactersInfoResult();
+            });
+
+            // Everything the role panels show: attributes, equipment, skills, destiny ...
+            server.On<GetCharactersAllData>((s, r) =>
+            {
+                var p = s.Player;
+                var roles = Asked(p, r.Characters);
+                return new GetCharactersAllDataResult
+                {
+                    roleAllAttrs = roles.Select(o => o.GetPlayerAttrAll()).ToList(),
+                    roleOtherInfos = roles.Select(o => o.GetPlayerOtherInfo()).ToList(),
+                    DeadBackPos = p.Data.DeadBackPos,
+                };
+            });
+
+            // Full attributes of roles whose partial change the client could not apply, pushed as
+            // CharacterAttrAllNotify.
+            server.On<GetCharactersAllAttr>((s, r) =>
+            {
+                var p = s.Player;
+                var roles = Asked(p, r.Characters);
+                s.Push(new CharacterAttrAllNotify { roleAllAttrs = roles.Select(o => o.GetPlayerAttrAll()).ToList() });
+                return new GetCharactersAllAttrResult();
+            });
+        }
+
+        /// <summary>
+        /// The asked roles the player has (unknown ids are skipped); none asked means the party.
+        /// </summary>
+        static List<PlayerCharacterItem> Asked(PlayerState p, List<string> ids)
+        {
+            if (ids == null || ids.Count == 0)
+                return p.PartyRoles();
+            return ids.Distinct().Select(p.FindRole).Where(o => o != null).ToList();
+        }
+    }
+}
