@@ -217,8 +217,9 @@ namespace GameServer
                     return false;
                 var left = add.Count;
                 var max = MaxStackOf(info);
-                // Stacks only join items without their own properties or expiry.
-                if (max > 1 && (add.Properties == null || add.Properties.Count == 0))
+                // Stackable items (MaxStack above 1) join stacks without an expiry; single items
+                // keep their own properties.
+                if (max > 1)
                 {
                     foreach (var stack in Data.InventoryItems.Where(i => i.Item == add.Item && i.Count < max && i.Validtime.Ticks == 0).ToList())
                     {
@@ -237,7 +238,7 @@ namespace GameServer
                 {
                     var n = Math.Min(left, max);
                     var stack = new PlayerInventoryItem { Item = add.Item, Count = n };
-                    if (add.Properties != null && add.Properties.Count > 0)
+                    if (max == 1 && add.Properties != null && add.Properties.Count > 0)
                         stack.Properties = add.Properties.Select(p => (ZalreRen.Models.RefineEffectModel.EffectInfo)ObjectType.Clone(p, null, true)).ToList();
                     if (info.LimtTimeS > 0)
                         stack.Validtime = World.Now.AddSeconds(info.LimtTimeS);

@@ -62,10 +62,12 @@ namespace GameServer.Features
             });
 
             // Base records (HP, level, look) of the asked roles, pushed as CharactersUpsertInfoNotify;
-            // an empty list means the whole party.
+            // an empty list means the whole party. As the first request after GameLogin it also
+            // brings the player's city records (CitysUpsertNotify), which the login record lacks.
             server.On<GenCharactersInfo>((s, r) =>
             {
                 var p = s.Player;
+                Cities.PushAll(p);
                 var roles = Asked(p, r.Characters);
                 s.Push(new CharactersUpsertInfoNotify { roleBaseInfos = roles.Select(o => o.GetPlayerAttrInfo()).ToList() });
                 return new GenCharactersInfoResult();

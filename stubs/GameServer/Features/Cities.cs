@@ -1,0 +1,246 @@
+// Stand-in for the game server: the player's cities (black-market shops, prosperity, courier
+// station) for jobs 30 and 31.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Melvitor;
+using ZalreRen.Models.CityModel;
+using ZalreRen.Models.CoreModels;
+using ZalreRen.Models.InventoryModels;
+
+namespace GameServer.Features
+{
+    /// <summary>
+    /// BuyCityShopItem, BuyOutCityShopItem, CityDonate; the city records (CityInfo) the player
+    /// has, made on first use and pushed with the login flow (CitysUpsertNotify).
+    /// </summary>
+    public static class Cities
+    {
+        public static void Register(Server server)
+        {
+            // Buying from a city shop: count of the item at ItemIndex for its (volatile) Cost.
+            server.On<BuyCityShopItem>((s, r) =>
+            {
+                var p = s.Player;
+                var shop = Shop(p, r.City, r.Shop);
+                if (r.ItemIndex < 0 || r.ItemIndex >= shop.ShopItemList.Count)
+                    throw p.Refuse(GameStatusCode.DataNotFound, "No item " + r.ItemIndex);
+                var entry = shop.ShopItemList[r.ItemIndex];
+                if (r.Item != null && r.Item != entry.Info.Item.Item)
+                    throw p.Refuse(GameStatusCode.DataNotFound, $"Item {r.ItemIndex} is {entry.Info.Item.Item}, not {r.Item}");
+                if (r.Count <= 0)
+                    throw p.Refuse(GameStatusCode.ItemError, "Nothing chosen");
+                if (entry.Count > 0 && entry.BuyNum + r.Count > entry.Count)
+                    throw p.Refuse(GameStatusCode.ItemNotEnought, $"Only {entry.Count - entry.BuyNum} left");
+                p.ChangeBag(c =>
+                {
+                    p.Pay(entry.Cost, c, r.Count);
+                    p.AddItem(entry.Info.Item.Item, entry.Info.Item.Count * r.Count, c);
+                });
+                entry.BuyNum += r.Count;
+                return new BuyCityShopItemResult { ShopData = shop };
+            });
+
+            // The shop buying from the player: count of its wanted item, paid at its Cost.
+            server.On<BuyOutCityShopItem>((s, r) =>
+            {
+                var p = s.Player;
+                var shop = Shop(p, r.City, r.Shop);
+                if (r.ItemIndex < 0 || r.ItemIndex >= shop.BuyoutShopItemList.Count)
+                    throw p.Refuse(GameStatusCode.DataNotFound, "No wanted item " + r.ItemIndex);
+                var entry = shop.BuyoutShopItemList[r.ItemIndex];
+                if (r.Item != null && r.Item != entry.Info.Item.Item)
+                    throw p.Refuse(GameStatusCode.DataNotFound, $"Wanted item {r.ItemIndex} is {entry.Info.Item.Item}, not {r.Item}");
+                if (r.Count <= 0)
+                    throw p.Refuse(GameStatusCode.ItemError, "Nothing chosen");
+                if (entry.Count > 0 && entry.BuyNum + r.Count > entry.Count)
+                    throw p.Refuse(GameStatusCode.ItemNotEnought, $"The shop wants only {entry.Count - entry.BuyNum} more");
+                p.ChangeBag(c =>
+                {
+                    p.TakeItems(entry.Info.Item.Item, Math.Max(1, entry.Info.Item.Count) * r.Count, c);
+                    p.AddItems(entry.Cost.Select(o => new PlayerInventoryItem { Item = o.Item, Count = o.Count * r.Count }), c);
+                });
+                entry.BuyNum += r.Count;
+                return new BuyOutCityShopItemResult { ShopData = shop };
+            });
+
+            // A donation with gold (GoledValue coins) and/or items (worth ItemValue) raises the
+            // city's prosperity (Exp; levels from CityLvInfo). A donation of neither upgrades the
+            // courier station (cost and experience from CourierStation).
+            server.On<CityDonate>((s, r) =>
+            {
+                var p = s.Player;
+                var city = City(p, r.City) ?? throw p.Refuse(GameStatusCode.DataNotFound, "No city " + r.City);
+                var items = (r.Items ?? new List<ItemOperatorAgr>()).Where(i => i != null && i.Count > 0).ToList();
+                var upgraded = false;
+                if (r.GoledValue <= 0 && items.Count == 0)
+                {
+                    var station = city.GetCourierStationInfoInfo() ?? throw p.Refuse(GameStatusCode.DataNotFound, "No courier station in " + r.City);
+                    if (station.LimitLevel > city.Lv)
+                        throw p.Refuse(GameStatusCode.NotEnoughRoleLv, "The city's prosperity is too low");
+                    if (station.Exp == 0)
+                        throw p.Refuse(GameStatusCode.MaxLv, "The courier station is at its top level");
+                    p.ChangeBag(c => p.Pay(station.Gold, c));
+                    city.CourierStationExp += station.AddExp;
+                    if (city.CourierStationExp >= station.Exp)
+                    {
+                        city.CourierStationExp -= station.Exp;
+                        city.CourierStationLv++;
+                        upgraded = true;
+                    }
+                }
+                else
+                {
+                    var value = Math.Max(0, r.GoledValue);
+                    p.ChangeBag(c =>
+                    {
+                        p.PayMoney(value, c);
+                        foreach (var i in items)
+                        {
+                            var stack = i.NumRid != 0 ? p.FindBagItem(i.NumRid) : null;
+                            if (stack != null)
+                                p.TakeFromStack(stack, i.Count, c);
+                            else
+                                p.TakeItems(i.Item, i.Count, c);
+                        }
+                    });
+                    var worth = value + Math.Max(0, r.ItemValue);
+                    city.Exp += worth;
+                    city.TodayProsperous += worth;
+                    upgraded = LevelUp(city);
+                }
+                p.Push(new CityUpsertNotify { City = city });
+                return new CityDonateResult { Item = city, IsUpgrade = upgraded };
+            });
+        }
+
+        /// <summary>
+        /// Raises the city's level while its prosperity reaches the next CityLvInfo's Exp; a new
+        /// level brings its shops' groups and its sell limit.
+        /// </summary>
+        static bool LevelUp(PlayerCityItem city)
+        {
+            var up = false;
+            while (true)
+            {
+                var next = DataStorage.GetObjects<CityLvInfo>().FirstOrDefault(o => o.City == city.Info && o.Level == city.Lv + 1);
+                var max = city.GetInfoObject()?.MaxLv ?? 0;
+                if (next == null || (max > 0 && next.Level > max) || city.Exp < next.Exp)
+                    return up;
+                city.Exp -= next.Exp;
+                city.Lv = next.Level;
+                city.ShopSoldLimit = Math.Max(city.ShopSoldLimit, next.ShopSoldMax?.Count ?? 0);
+                up = true;
+            }
+        }
+
+        /// <summary>
+        /// Every city of the game data, as the player knows it, pushed as one CitysUpsertNotify.
+        /// </summary>
+        public static void PushAll(PlayerState p)
+        {
+            foreach (var key in AllCityKeys())
+                City(p, key);
+            p.Push(new CitysUpsertNotify { Citys = p.Data.Citys.ToList() });
+        }
+
+        static IEnumerable<string> AllCityKeys() =>
+            DataStorage.GetObjects<CityInfo>().Select(DataStorage.GetDataId).Where(k => k != null);
+
+        /// <summary>
+        /// The player's record of a city, made on first use at level 1 with its shops stocked.
+        /// </summary>
+        public static PlayerCityItem City(PlayerState p, string cityKey)
+        {
+            if (string.IsNullOrEmpty(cityKey))
+                return null;
+            var city = p.Data.Citys.FirstOrDefault(o => o.Info == cityKey);
+            if (city != null)
+                return city;
+            var info = DataStorage.GetObject<CityInfo>(cityKey);
+            if (info == null)
+                return null;
+            city = new PlayerCityItem
+            {
+                Info = cityKey,
+                Lv = 1,
+                CourierStationLv = 1,
+                LimitTime = new DonateLimit(),
+                CityMarket = new CityMarketItem { ShopList = new List<PlayerCityShopDataCell>() },
+            };
+            city.ShopSoldLimit = city.GetLvInfo()?.ShopSoldMax?.Count ?? 0;
+            foreach (var cell in info.ShopPool)
+            {
+                var shop = Stock(p, city, cell.Shop);
+                if (shop != null)
+                    city.CityMarket.ShopList.Add(shop);
+            }
+            p.Data.Citys.Add(city);
+            return city;
+        }
+
+        /// <summary>
+        /// The city of an NPC shop (ShopInfo.City), or null for a shop of no city.
+        /// </summary>
+        public static PlayerCityItem ShopCity(PlayerState p, string shopKey)
+        {
+            var info = shopKey == null ? null : DataStorage.GetObject<ShopInfo>(shopKey);
+            return string.IsNullOrEmpty(info?.City) ? null : City(p, info.City);
+        }
+
+        static PlayerCityShopDataCell Shop(PlayerState p, string cityKey, string shopKey)
+        {
+            var city = City(p, cityKey) ?? throw p.Refuse(GameStatusCode.DataNotFound, "No city " + cityKey);
+            return city.CityMarket.ShopList.FirstOrDefault(o => o.Info == shopKey) ?? throw p.Refuse(GameStatusCode.DataNotFound, $"No shop {shopKey} in {cityKey}");
+        }
+
+        /// <summary>
+        /// Stocks a city shop: for each item group open at the city's level one ShopItem (and one
+        /// BuyOutShopItem) drawn by weight, with a stock from the group's CountRange and a price
+        /// moved by its CostVolatility (percent).
+        /// </summary>
+        static PlayerCityShopDataCell Stock(PlayerState p, PlayerCityItem city, string shopKey)
+        {
+            var info = DataStorage.GetObject<CityShopInfo>(shopKey);
+            if (info == null)
+                return null;
+            var shop = new PlayerCityShopDataCell { Info = shopKey, ShopItemList = new List<CityShopItemData>(), BuyoutShopItemList = new List<CityShopBuyoutItemData>() };
+            var groups = info.GroupPool.Where(g => g.CityLv <= city.Lv).SelectMany(g => g.Group).Distinct();
+            foreach (var groupId in groups)
+            {
+                var group = DataStorage.GetObjects<CityShopItemGroupInfo>().FirstOrDefault(g => g.GroupId == groupId);
+                var sell = At(group?.Item, city.Lv);
+                var item = p.PickByWeight(p.Cache.GetShopItemsByGroup(groupId), o => o.Weight);
+                if (item != null)
+                {
+                    var rate = Roll(p, sell?.CostVolatility, 100);
+                    shop.ShopItemList.Add(new CityShopItemData
+                    {
+                        Info = item,
+                        Count = Roll(p, sell?.CountRange, item.Limit),
+                        Cost = item.BaseCost.Select(c => new PlayerInventoryItem { Item = c.Item, Count = Math.Max(1, c.Count * rate / 100) }).ToList(),
+                    });
+                }
+                var want = At(group?.BuyoutItems, city.Lv);
+                var buyout = p.PickByWeight(DataStorage.GetObjects<BuyOutShopItem>().Where(o => o.GroupId == groupId).ToList(), o => o.Weight);
+                if (buyout != null)
+                {
+                    var rate = Roll(p, want?.CostVolatility, 100);
+                    shop.BuyoutShopItemList.Add(new CityShopBuyoutItemData
+                    {
+                        Info = buyout,
+                        Count = Roll(p, want?.CountRange, buyout.Limit),
+                        Cost = buyout.BaseCost.Select(c => new PlayerInventoryItem { Item = c.Item, Count = Math.Max(1, c.Count * rate / 100) }).ToList(),
+                    });
+                }
+            }
+            return shop;
+        }
+
+        static CityShopItemGroupLvCell At(List<CityShopItemGroupLvCell> cells, int lv) =>
+            cells?.Where(c => c.Lv <= lv).OrderByDescending(c => c.Lv).FirstOrDefault();
+
+        static int Roll(PlayerState p, NumRangeInfo range, int fallback) =>
+            range == null || range.Max <= 0 ? fallback : p.Random.Next(range.Min, Math.Max(range.Min, range.Max) + 1);
+    }
+}

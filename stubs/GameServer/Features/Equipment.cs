@@ -1,0 +1,131 @@
+// Stand-in for the game server: role equipment and the collecting / assassination tools
+// (jobs 23 and 41).
+using System.Collections.Generic;
+using System.Linq;
+using ZalreRen.Models.CoreModels;
+using ZalreRen.Models.EquipModels;
+using ZalreRen.Models.InventoryModels;
+using ZalreRen.Models.RefineEffectModel;
+
+namespace GameServer.Features
+{
+    /// <summary>
+    /// WearEquipment, UnloadEquipment, WornToolEquipment, UnloadToolEquipment.
+    /// </summary>
+    public static class Equipment
+    {
+        /// <summary>
+        /// Tool item types in the order of the tool slots (Pos_0 .. Pos_4).
+        /// </summary>
+        static readonly ItemType[] ToolTypes = { ItemType.lzlx_38, ItemType.lzlx_39, ItemType.lzlx_40, ItemType.lzlx_41, ItemType.lzlx_48 };
+
+        public static void Register(Server server)
+        {
+            // One piece of equipment from the bag onto a role; what the role wore in that place
+            // goes back to the bag. The role's new attributes follow as CharacterAttrAllNotify.
+            server.On<WearEquipment>((s, r) =>
+            {
+                var p = s.Player;
+                var role = p.RequireRole(r.Character);
+                var item = p.RequireBagItem(r.NumRid);
+                var pos = item.GetEquipPos();
+                if (pos == EquipLocation.None)
+                    throw p.Refuse(GameStatusCode.ItemError, item.Item + " is not equipment");
+                var old = role.Equips.FirstOrDefault(e => e != null && e.GetEquipPos() == pos);
+                p.ChangeBag(c =>
+                {
+                    p.TakeFromStack(item, 1, c);
+                    if (old != null)
+                        p.AddItems(new[] { Single(old) }, c);
+                });
+                if (old != null)
+                    role.Equips.Remove(old);
+                role.Equips.Add(Single(item));
+                PushAttrs(p, role);
+                p.Push(new EquipmentItemNotify { Items = role.Equips.ToList() });
+                return new WearEquipmentResult();
+            });
+
+            // The role's equipment in that place back to the bag (refused when nothing is worn
+            // there or the bag is full).
+            server.On<UnloadEquipment>((s, r) =>
+            {
+                var p = s.Player;
+                var role = p.RequireRole(r.Character);
+                var worn = role.Equips.FirstOrDefault(e => e != null && e.GetEquipPos() == r.Pos)
+                    ?? throw p.Refuse(GameStatusCode.InventoryItemInvalid, "Nothing worn at " + r.Pos);
+                p.ChangeBag(c => p.AddItems(new[] { Single(worn) }, c));
+                role.Equips.Remove(worn);
+                PushAttrs(p, role);
+                p.Push(new EquipmentItemNotify { Items = role.Equips.ToList() });
+                return new UnloadEquipmentResult();
+            });
+
+            // A tool from the bag into its tool slot; the tool that was there goes back to the bag.
+            server.On<WornToolEquipment>((s, r) =>
+            {
+                var p = s.Player;
+                var item = p.RequireBagItem(r.NumRid);
+                if (item.GetPropertiesExInfo<EquipmentInventoryExInfo>() == null && item.GetPropertiesExInfo<AssassinateToolEffectExInfo>() == null)
+                    throw p.Refuse(GameStatusCode.ToolItemInvalid, item.Item + " is not a tool");
+                var pos = ToolSlot(item, r.Pos);
+                if (pos == EquipLocation.None)
+                    throw p.Refuse(GameStatusCode.ToolItemInvalid, item.Item + " fits no tool slot");
+                p.Data.ToolItems ??= new ToolItems();
+                var old = p.Cache.GetToolItem(pos);
+                p.ChangeBag(c =>
+                {
+                    p.TakeFromStack(item, 1, c);
+                    if (old != null)
+                        p.AddItems(new[] { Single(old) }, c);
+                });
+                p.Cache.SetToolItem(pos, Single(item));
+                return new WornToolEquipmentResult { ToolItems = p.Data.ToolItems };
+            });
+
+            server.On<UnloadToolEquipment>((s, r) =>
+            {
+                var p = s.Player;
+                p.Data.ToolItems ??= new ToolItems();
+                var old = p.Cache.GetToolItem(r.Pos) ?? throw p.Refuse(GameStatusCode.ToolItemInvalid, "No tool at " + r.Pos);
+                p.ChangeBag(c => p.AddItems(new[] { Single(old) }, c));
+                p.Cache.SetToolItem(r.Pos, null);
+                return new UnloadToolEquipmentResult { ToolItems = p.Data.ToolItems };
+            });
+        }
+
+        /// <summary>
+        /// One of the item with its own properties (a new bag stack gets a new id).
+        /// </summary>
+        static PlayerInventoryItem Single(PlayerInventoryItem item)
+        {
+            var one = new PlayerInventoryItem();
+            PlayerInventoryItem.ClonePlayerInventoryItem(item, one, true);
+            one.Count = 1;
+            one.Rid = null;
+            one.NumRid = 0;
+            one.U = one.V = -1;
+            return one;
+        }
+
+        /// <summary>
+        /// The tool slot: the asked one when it is a tool slot, else the slot of the item's tool
+        /// type.
+        /// </summary>
+        static EquipLocation ToolSlot(PlayerInventoryItem item, EquipLocation asked)
+        {
+            if (asked >= EquipLocation.Pos_0 && asked <= EquipLocation.Pos_4)
+                return asked;
+            var type = item.GetItemToolType();
+            var index = System.Array.IndexOf(ToolTypes, type);
+            return index >= 0 ? (EquipLocation)index : EquipLocation.None;
+        }
+
+        static void PushAttrs(PlayerState p, PlayerCharacterItem role)
+        {
+            role.NeedReCalcAllAttr();
+            role.CurHp = System.Math.Min(role.CurHp, role.AllAttr.Hp);
+            p.Push(new CharacterAttrAllNotify { roleAllAttrs = new List<CharacterAttrChanged> { role.GetPlayerAttrAll() } });
+        }
+    }
+}
