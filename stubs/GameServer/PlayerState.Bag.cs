@@ -402,6 +402,8 @@ namespace GameServer
                 Push(new InventoryItemNewNotify { Items = changes.Gained.ToList() });
             foreach (var type in changes.Currencies)
                 Push(new CurrencyNotify { Type = type, Value = Data.CurrencyValues.GetValue(type) });
+            if (changes.Gained.Count > 0)
+                NoteItemsGot(changes.Gained.Select(g => g.Item));
             // The coins also travel in the login record apart from the bag.
             MoneyItems.Clear();
             MoneyItems.AddRange(Data.InventoryItems.Where(i => i.Item == MoneyItem));
