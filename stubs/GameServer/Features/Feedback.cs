@@ -14,9 +14,9 @@ namespace GameServer.Features
     public static class Feedback
     {
         /// <summary>
-        /// The reward mailed for a finished questionnaire.
+        /// The reward pool mailed for a finished questionnaire.
         /// </summary>
-        public const string AnswerReward = "RewardConfig.Questionnaire";
+        public const string AnswerReward = "RewardPoolConfig.Questionnaire";
 
         public const int MaxMessage = 500;
 
@@ -59,7 +59,7 @@ namespace GameServer.Features
                     throw p.Refuse(GameStatusCode.ExinfError, "The questionnaire is not answered", false);
                 if (state == 2)
                     throw p.Refuse(GameStatusCode.ExinfError, "The reward was already taken", false);
-                var gifts = Rewards.Items(AnswerReward).Select(i => new ItemOperatorAgr { Item = i.Item, Count = i.Count });
+                var gifts = Rewards.Pool(AnswerReward).Select(i => new ItemOperatorAgr { Item = i.Item, Count = i.Count });
                 p.SendMail("问卷奖励", "感谢少侠填写问卷，奖励请查收。", gifts);
                 SetState(p, 2);
                 return new GetAnswerRewardResult { succed = true };

@@ -175,14 +175,13 @@ namespace GameServer.Features
 
             if (!string.IsNullOrEmpty(rewardKey))
             {
-                if (DataStorage.GetObject<RewardInfo>(rewardKey) == null)
-                    throw p.Refuse(GameStatusCode.RewardInfoError, "No reward " + rewardKey);
+                var reward = Rewards.Roll(p, rewardKey, count);
                 // The used items free their cells before the reward goes in; a full bag undoes
                 // both.
                 p.ChangeBag(c =>
                 {
                     p.TakeFromStack(item, count, c);
-                    Rewards.Give(p, rewardKey, count, c);
+                    p.AddItems(reward, c);
                 });
                 return new UseInventoryItemResult { Item = used };
             }

@@ -16,9 +16,9 @@ namespace GameServer.Features
     public static class Mail
     {
         /// <summary>
-        /// The reward a new player's welcome mail carries.
+        /// The reward pool a new player's welcome mail carries.
         /// </summary>
-        public const string WelcomeReward = "RewardConfig.Mail_Welcome";
+        public const string WelcomeReward = "RewardPoolConfig.Mail_Welcome";
 
         public static void Register(Server server)
         {
@@ -130,7 +130,7 @@ namespace GameServer.Features
         /// </summary>
         public static void SendWelcome(PlayerState p)
         {
-            var gifts = Rewards.Items(WelcomeReward).Select(i => new ItemOperatorAgr { Item = i.Item, Count = i.Count }).ToList();
+            var gifts = Rewards.Pool(WelcomeReward).Select(i => new ItemOperatorAgr { Item = i.Item, Count = i.Count }).ToList();
             p.SendMail("初入江湖", "少侠初入江湖，略备薄礼，望笑纳。", gifts);
             p.SendMail("江湖告示", "各城商铺每日进货有限，出售物品前请留意商铺库存。");
         }
