@@ -311,11 +311,11 @@ namespace Melvitor.Networking
 
         void OnConnectionClosed(NetworkConnection connection, bool local)
         {
-            FailPending(StatusCodes.NetworkError.ToString(), "Connection closed");
             if (_connection == connection)
                 _connection = null;
             else if (local)
                 return;
+            FailPending(StatusCodes.NetworkError.ToString(), "Connection closed");
             if (!local)
                 RaiseNetworkClosed();
             RaiseClosed();

@@ -76,6 +76,11 @@ namespace Melvitor.UnityRex
 
         public T Assemble<T>(object target, string name) => Mapper.Assemble<T>(target, name);
 
+        /// <summary>
+        /// Sends the value to the handlers provided for T.
+        /// </summary>
+        public bool Handle<T>(T value) => Mapper.Handle(value);
+
         IRexHandle Keep(IRexHandle handle)
         {
             _provided.Add(handle);

@@ -303,7 +303,7 @@ namespace ZalreRen.System
                     })
                     .OnError(loginErr =>
                     {
-                        Mapper.Handle(loginErr);
+                        Handle(loginErr);
                         if (!IsReconnecting)
                             PickupConnectFuture()?.SetError(loginErr);
                     });
@@ -327,7 +327,7 @@ namespace ZalreRen.System
                     })
                     .OnError(loginErr =>
                     {
-                        Mapper.Handle(loginErr);
+                        Handle(loginErr);
                         if (!IsReconnecting)
                             PickupConnectFuture()?.SetError(loginErr);
                     });
