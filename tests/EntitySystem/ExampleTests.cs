@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests.EntitySystem
 {
     /// <summary>
-    /// The library's example (001_MelvitorEntitySystem/EXAMPLE.md), run as written.
+    /// The library's example (README.md), run as written.
     /// </summary>
     public class ExampleTests
     {
