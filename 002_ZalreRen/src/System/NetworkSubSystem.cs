@@ -131,6 +131,8 @@ namespace ZalreRen.System
             Client.RegisterUpdaterFamily(new SectModelUpdaterFamily());
             Client.RegisterUpdaterFamily(new CityModelUpdaterFamily());
             Client.RegisterUpdaterFamily(new MailModelUpdaterFamily());
+            Client.RegisterUpdaterFamily(new ZalreRen.Models.GameSystemModel.GameSystemModelUpdaterFamily());
+            Client.RegisterUpdaterFamily(new ZalreRen.Models.RefineEffectModel.RefineValueModelUpdaterFamily());
 
             // Handlers are attached before any Connect call, so the first connect already raises
             // them.
@@ -301,7 +303,7 @@ namespace ZalreRen.System
                     })
                     .OnError(loginErr =>
                     {
-                        Mapper.Handle(loginErr);
+                        Handle(loginErr);
                         if (!IsReconnecting)
                             PickupConnectFuture()?.SetError(loginErr);
                     });
@@ -325,7 +327,7 @@ namespace ZalreRen.System
                     })
                     .OnError(loginErr =>
                     {
-                        Mapper.Handle(loginErr);
+                        Handle(loginErr);
                         if (!IsReconnecting)
                             PickupConnectFuture()?.SetError(loginErr);
                     });
@@ -341,6 +343,7 @@ namespace ZalreRen.System
             Client.IsReconnecting = false;
             isNeedReConnect = true;
             UnityRexDevice.Instance.AddLogByThread(Melvitor.LogMessageType.Debug, "Client Client_NetworkError.");
+            PickupConnectFuture()?.SetError(new ErrorResult() { StatusCode = StatusCodes.NetworkError.ToString(), Message = "Connect failed" });
         }
 
         private void Client_NetworkClosed(object sender, EventArgs e)
