@@ -227,6 +227,7 @@ namespace GameServer.Features
                     p.Data.Stamina.Value -= paid;
                     p.Data.TodayStamina += paid;
                     p.PushStamina();
+                    Story.OnStaminaSpent(p, paid);
                 }
             }
             p.Data.TempSteps = p.Data.StaminaSteps;
