@@ -37,6 +37,8 @@ namespace GameServer
             if (Cache.MapData == null)
                 Cache.SetMapData(new PlayerMapStorageData { Id = Id });
             EnterMap(Data.CurrentMap);
+            foreach (var city in DataStorage.GetObjects<ZalreRen.Models.CityModel.CityInfo>().Select(DataStorage.GetDataId).Where(k => k != null))
+                EnsureCity(city);
             if (string.IsNullOrEmpty(Data.DeadBackPos))
                 Data.DeadBackPos = DataStorage.GetObjects<HotelInfo>().Where(h => h.IsCanBack).Select(DataStorage.GetDataId).FirstOrDefault() ?? "";
             if (string.IsNullOrEmpty(Data.CurrMainNode))
@@ -75,6 +77,30 @@ namespace GameServer
             Data.CurrentMap = mapKey;
             Cache.CurrentMapData = map;
             return map;
+        }
+
+        /// <summary>
+        /// The player's record of a city (level 1, arena at its first opponent), made on first use.
+        /// </summary>
+        public ZalreRen.Models.CityModel.PlayerCityItem EnsureCity(string cityKey)
+        {
+            var city = Data.Citys.FirstOrDefault(c => c.Info == cityKey);
+            if (city != null)
+                return city;
+            if (DataStorage.GetObject<ZalreRen.Models.CityModel.CityInfo>(cityKey) == null)
+                throw Loot.Error(GameStatusCode.DataNotFound, "No city " + cityKey);
+            var arena = DataStorage.GetObjects<ZalreRen.Models.CityModel.CityChallengeInfo>().Where(o => o.City == cityKey).ToList();
+            var lv = arena.Select(o => o.Level).DefaultIfEmpty(0).Min();
+            city = new ZalreRen.Models.CityModel.PlayerCityItem
+            {
+                Info = cityKey,
+                Lv = 1,
+                CourierStationLv = 1,
+                ArenaLv = lv,
+                EventsRecorded = arena.Where(o => o.Level == lv).Select(o => o.Recorded).DefaultIfEmpty(0).Min(),
+            };
+            Data.Citys.Add(city);
+            return city;
         }
 
         public MapConfigInfo CurrentMapConfig => DataStorage.GetObject<MapConfigInfo>(Data.CurrentMap);
