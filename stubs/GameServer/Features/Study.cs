@@ -1,0 +1,187 @@
+// Stand-in for the game server: studying at a place (job 45, 参悟), studying with an NPC (job 46,
+// 研习) and sect meditation (job 47). These run in real time.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Melvitor;
+using ZalreRen.Models.CityModel;
+using ZalreRen.Models.CoreModels;
+using ZalreRen.Models.InventoryModels;
+using ZalreRen.Models.SectModels;
+
+namespace GameServer.Features
+{
+    public static class Study
+    {
+        static readonly Random Rng = new Random();
+
+        public static void Register(Server server)
+        {
+            server.On<GetStudyAchievementData>((s, r) => new GetStudyAchievementDataResult { StudyAchievementItems = s.Player.Data.StudyAchievementItems.ToList() });
+
+            // Study at a place: MinCost..MaxCost of its item; the amount picks the study tier
+            // (its wait and its rewards, rolled now and given when the wait is over).
+            server.On<StartStudyAchievement>((s, r) =>
+            {
+                var p = s.Player;
+                var place = DataStorage.GetObjects<StudyAchievementPlaceInfo>().FirstOrDefault(o => o.GroupId == r.GroupId)
+                    ?? throw Loot.Error(GameStatusCode.DataNotFound, "No study place " + r.GroupId);
+                var count = r.CostItem?.Count ?? 0;
+                if (r.CostItem?.Item != place.CostItem || count < place.MinCost || (place.MaxCost > 0 && count > place.MaxCost))
+                    throw Loot.Error(GameStatusCode.ExinfError, "Study takes " + place.MinCost + ".." + place.MaxCost + " " + place.CostItem);
+                var running = p.Data.StudyAchievementItems.FirstOrDefault(o => o.GroupId == r.GroupId);
+                if (running != null && !running.IsSucess)
+                    throw Loot.Error(GameStatusCode.TimeIsNotComplete, "Already studying here");
+                var tier = DataStorage.GetObjects<StudyAchievementPointInfo>().Where(o => o.GroupId == r.GroupId)
+                    .FirstOrDefault(o => o.MinCost < count && count < o.MaxCost)
+                    ?? DataStorage.GetObjects<StudyAchievementPointInfo>().Where(o => o.GroupId == r.GroupId).OrderBy(o => Math.Abs(o.MinCost - count)).FirstOrDefault()
+                    ?? throw Loot.Error(GameStatusCode.DataNotFound, "No study tier for " + count);
+                if (Loot.Count(p, place.CostItem) < count)
+                    throw Loot.Error(GameStatusCode.ItemNotEnought, "Not enough " + place.CostItem);
+                Loot.Take(p, place.CostItem, count);
+                var reward = new RewardInfo();
+                foreach (var key in new[] { tier.Reward, tier.Reward2 })
+                {
+                    var got = Rewards.Roll(p, key);
+                    if (got != null) reward.Add(got);
+                }
+                p.Data.StudyAchievementItems.RemoveAll(o => o.GroupId == r.GroupId);
+                p.Data.StudyAchievementItems.Add(new PlayerStudyAchievementItem
+                {
+                    GroupId = r.GroupId,
+                    StartTime = DateTime.UtcNow,
+                    WaitTime = tier.BaseWaitTime,
+                    Reward = Loot.Items(reward),
+                    IsSucess = false,
+                });
+                return new StartStudyAchievementResult { StudyAchievementItems = p.Data.StudyAchievementItems.ToList() };
+            });
+
+            // The study's rewards once its wait is over (once).
+            server.On<GetStudyAchievementReward>((s, r) =>
+            {
+                var p = s.Player;
+                var item = p.Data.StudyAchievementItems.FirstOrDefault(o => o.GroupId == r.GroupId)
+                    ?? throw Loot.Error(GameStatusCode.DataNotFound, "Not studying at " + r.GroupId);
+                if (item.IsSucess)
+                    throw Loot.Error(GameStatusCode.ExinfError, "Already rewarded");
+                if (DateTime.UtcNow < item.StartTime.AddSeconds(item.WaitTime))
+                    throw Loot.Error(GameStatusCode.TimeIsNotUp, "Still studying");
+                Loot.Give(p, item.Reward);
+                item.IsSucess = true;
+                return new GetStudyAchievementRewardResult { StudyAchievementItems = p.Data.StudyAchievementItems.ToList() };
+            });
+
+            // Job 46: items handed to an NPC to study; each of its kind takes its time and adds its
+            // chance; the NPC keeps the study (CharacterUpsertNotify of the NPC).
+            server.On<StartCanwu>((s, r) =>
+            {
+                var p = s.Player;
+                var npc = p.GetOrMakeCharacter(r.Npc);
+                var ex = NpcState(npc);
+                if (ex.CanwuResult != null)
+                    throw Loot.Error(GameStatusCode.WouldNotCanwu, "Already studying with " + r.Npc);
+                var items = (r.SubmissionItems ?? new List<PlayerInventoryItem>()).Where(i => i != null && i.Count > 0).ToList();
+                if (items.Count == 0)
+                    throw Loot.Error(GameStatusCode.WouldNotCanwu, "Nothing handed in");
+                var infos = items.Select(i => DataStorage.GetObjects<CanwuItemInfo>().FirstOrDefault(c => c.ItemId == i.Item)).ToList();
+                if (infos.Any(i => i == null))
+                    throw Loot.Error(GameStatusCode.WouldNotCanwu, "Cannot be studied");
+                var city = infos[0].City == null ? null : p.Data.Citys.FirstOrDefault(c => c.Info == infos[0].City);
+                if (infos.Any(i => i.CityLvLimit > 0 && (city?.Lv ?? 0) < i.CityLvLimit))
+                    throw Loot.Error(GameStatusCode.WouldNotCanwu, "City level too low");
+                var cost = infos.Where(i => i.Cost != null && i.Cost.Count > 0).Select(i => i.Cost).ToList();
+                if (!Loot.Has(p, items.Select(i => Loot.Item(i.Item, i.Count))) || !Loot.Has(p, cost))
+                    throw Loot.Error(GameStatusCode.NotEnoughCanwuCost, "Cannot pay the study");
+                Loot.Take(p, items.Select(i => Loot.Item(i.Item, i.Count)));
+                Loot.Take(p, cost);
+                var seconds = infos.Zip(items, (i, it) => (double)(i.AddTime?.Time ?? 0) * it.Count).Sum();
+                var chance = Math.Min(100, infos.Zip(items, (i, it) => i.Per * it.Count).Sum());
+                var config = GameConfigInfo.Default;
+                ex.CanwuResult = new CanwuResultInfo
+                {
+                    RewardItem = infos.OrderByDescending(i => i.Per).First().RewardItem,
+                    StartTime = DateTime.UtcNow,
+                    EndTime = DateTime.UtcNow.AddSeconds(seconds > 0 ? seconds : config.CanwuUnitTime),
+                    IsSucess = Rng.Next(100) < chance,
+                    SelectItems = items.Select(i => Loot.Item(i.Item, i.Count)).ToList(),
+                    MsgList = config.CanwuIngMsg.ToList(),
+                };
+                p.Push(new CharacterUpsertNotify { Character = npc });
+                return new StartCanwuResult();
+            });
+
+            server.On<GetCanwuReward>((s, r) =>
+            {
+                var p = s.Player;
+                var npc = p.GetOrMakeCharacter(r.Npc);
+                var ex = NpcState(npc);
+                var result = ex.CanwuResult ?? throw Loot.Error(GameStatusCode.WouldNotCanwu, "Not studying with " + r.Npc);
+                if (DateTime.UtcNow < result.EndTime)
+                    throw Loot.Error(GameStatusCode.TimeIsNotComplete, "Study not finished");
+                if (result.IsSucess && !string.IsNullOrEmpty(result.RewardItem))
+                {
+                    Loot.Give(p, result.RewardItem, 1);
+                    if (!ex.CanwuItems.Contains(result.RewardItem))
+                        ex.CanwuItems.Add(result.RewardItem);
+                }
+                ex.CanwuResult = null;
+                p.Push(new CharacterUpsertNotify { Character = npc });
+                return new GetCanwuRewardResult { IsSucess = result.IsSucess, RewardItem = result.RewardItem, SelectItems = result.SelectItems };
+            });
+
+            // Job 47: a meditation gives a party member experience for its cost; each member can
+            // meditate MeditationMaxCount times a day, and at most the meditation power of the
+            // level's experience at once.
+            server.On<MeditationComplete>((s, r) =>
+            {
+                var p = s.Player;
+                var c = p.GetCharacter(r.Character) ?? throw Loot.Error(GameStatusCode.NotFindCharater, "No character " + r.Character);
+                NewDay(p);
+                var max = GameConfigInfo.Default.MeditationMaxCount;
+                if (p.Data.MeditationDaliyLog.Count(o => o == r.Character) >= max)
+                    throw Loot.Error(GameStatusCode.MeditationMax, "No more meditation today");
+                var cost = (r.Cost ?? new List<ItemOperatorAgr>()).Where(a => a != null && a.Count > 0).Select(a => Loot.Item(a.Item, a.Count)).ToList();
+                var need = c.GetLvInfo()?.LvExp ?? 0;
+                var power = DataStorage.GetObjects<MeditationPlaceInfo>()
+                    .Select(m => m.LvInfo?.GetMeditationInfo((CharacterBreakLvType)Math.Max(0, c.BreakLv - 1)))
+                    .Where(m => m != null).ToList();
+                if (power.Count > 0 && !power.Any(m => m.Cost.All(k => cost.Any(o => o.Item == k.Item && o.Count >= k.Count))))
+                    throw Loot.Error(GameStatusCode.ItemNotEnought, "Meditation cost not paid");
+                if (!Loot.Has(p, cost))
+                    throw Loot.Error(GameStatusCode.ItemNotEnought, "Not enough items");
+                var cap = power.Count > 0 ? need * power.Max(m => m.Power) / 10000 : need;
+                Loot.Take(p, cost);
+                p.AddExp(new[] { c }, Math.Clamp(r.AddExp, 0, Math.Max(0, cap)));
+                p.Data.MeditationDaliyLog.Add(r.Character);
+                return new MeditationCompleteResult();
+            });
+
+            server.On<GetMeditationUseLog>((s, r) =>
+            {
+                NewDay(s.Player);
+                return new GetMeditationUseLogResult { MeditationDaliyLog = s.Player.Data.MeditationDaliyLog.ToList() };
+            });
+        }
+
+        static PlayerNpcItem NpcState(PlayerCharacterItem npc)
+        {
+            if (npc.ExInfo is not PlayerNpcItem ex)
+                npc.ExInfo = ex = new PlayerNpcItem();
+            return ex;
+        }
+
+        /// <summary>
+        /// The meditation log is daily.
+        /// </summary>
+        static void NewDay(PlayerState p)
+        {
+            var today = (int)(DateTime.UtcNow - DateTime.UnixEpoch).TotalDays;
+            if (p.Cache.GetKeyData("MeditationDay") != today)
+            {
+                p.Cache.SetKeyData("MeditationDay", today);
+                p.Data.MeditationDaliyLog.Clear();
+            }
+        }
+    }
+}
