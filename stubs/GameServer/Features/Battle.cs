@@ -146,7 +146,7 @@ namespace GameServer.Features
                 strategies.AddRange(zone.GetRewardIdList(r.MonsterInfoId));
                 foreach (var strategy in strategies)
                 {
-                    var got = Rewards.Roll(p, strategy);
+                    var got = RewardRolls.Roll(p, strategy);
                     if (got?.Reward?.Count > 0)
                         rewards.Add(got);
                 }

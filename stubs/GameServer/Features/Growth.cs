@@ -103,7 +103,7 @@ namespace GameServer.Features
                 var pool = lvInfo.EventPool.Where(e => e.Skills.Count > 0).ToList();
                 if (pool.Count > 0)
                 {
-                    var e = Rewards.Pick(pool, o => o.Weight);
+                    var e = RewardRolls.Pick(pool, o => o.Weight);
                     c.CurBreakEvent = new PlayerBreakSkillEvent { Lv = c.Lv, Dialog = e.Dialog, Skills = e.Skills.Select(o => o.Skill).Where(o => o != null).ToList() };
                 }
                 c.NeedReCalcBaseAttr();

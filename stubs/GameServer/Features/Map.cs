@@ -308,13 +308,13 @@ namespace GameServer.Features
         static RewardInfo RollCollect(PlayerState p, MaterialInfo material, CollectActionType action)
         {
             var pool = material.ActionRewards?.GetValue(action);
-            var fromPool = Rewards.Roll(p, pool);
+            var fromPool = RewardRolls.Roll(p, pool);
             if (fromPool?.Reward?.Count > 0)
                 return fromPool;
             var lv = p.Data.CollectLv?.GetValue(action) ?? 0;
             var byLv = material.GetLvRewards(lv >= 300 ? 3 : lv >= 100 ? 2 : lv >= 30 ? 1 : 0);
             var night = ActionPointHelper.IsNight(p.Data.CurrentAP);
-            var fromLv = Rewards.Roll(p, (night ? byLv?.NightReward ?? byLv?.DayReward : byLv?.DayReward)?.GetValue(action));
+            var fromLv = RewardRolls.Roll(p, (night ? byLv?.NightReward ?? byLv?.DayReward : byLv?.DayReward)?.GetValue(action));
             if (fromLv?.Reward?.Count > 0)
                 return fromLv;
             return new RewardInfo();

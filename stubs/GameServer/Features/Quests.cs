@@ -239,7 +239,7 @@ namespace GameServer.Features
                 throw Loot.Error(GameStatusCode.QuestItemNotEnought, "Quest items missing");
             var reward = new RewardInfo();
             if (info.Reward != null) reward.Add(info.Reward);
-            var pool = Rewards.Roll(p, info.GetRewardPoolObject());
+            var pool = RewardRolls.Roll(p, info.GetRewardPoolObject());
             if (pool != null) reward.Add(pool);
             var items = Loot.Items(reward).Concat(info.RewardItems ?? new List<PlayerInventoryItem>()).ToList();
             Loot.Give(p, items);

@@ -222,7 +222,7 @@ namespace GameServer.Features
                 .ToList();
             if (candidates.Count == 0)
                 return;
-            var pick = Rewards.Pick(candidates.Select(c => new Tuple<AdventureEventInfo, string>(c.info, c.key)).ToList(), t => t.Item1.Weight);
+            var pick = RewardRolls.Pick(candidates.Select(c => new Tuple<AdventureEventInfo, string>(c.info, c.key)).ToList(), t => t.Item1.Weight);
             Trigger(p, pick.Item2);
         }
 

@@ -42,7 +42,7 @@ namespace GameServer.Features
                 var reward = new RewardInfo();
                 foreach (var key in new[] { tier.Reward, tier.Reward2 })
                 {
-                    var got = Rewards.Roll(p, key);
+                    var got = RewardRolls.Roll(p, key);
                     if (got != null) reward.Add(got);
                 }
                 p.Data.StudyAchievementItems.RemoveAll(o => o.GroupId == r.GroupId);

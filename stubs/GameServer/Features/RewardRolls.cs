@@ -12,7 +12,7 @@ namespace GameServer
     /// Turns a reward strategy (RewardStrategyInfo in the data) into the items and currencies one
     /// draw gives: fixed rewards as they are, pools by their count and item weights.
     /// </summary>
-    public static class Rewards
+    public static class RewardRolls
     {
         static readonly Random Rng = new Random();
 
