@@ -1,5 +1,5 @@
-// Stand-in for the game server: the player's companions beside the main character, party HP,
-// experience and game over.
+// Stand-in for the game server: characters met outside the party, the party's HP, experience
+// and game over.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,25 +12,19 @@ namespace GameServer
     public partial class PlayerState
     {
         /// <summary>
-        /// Every character the player has met and recruited (party members and assistants), by
-        /// character id; the main character is PlayerData.Charater.
+        /// Characters the player has dealt with outside the party (NPCs one studies with, people
+        /// one dates), by character id; party members are Companions.
         /// </summary>
-        public readonly Dictionary<string, PlayerCharacterItem> Companions = new Dictionary<string, PlayerCharacterItem>();
+        public readonly Dictionary<string, PlayerCharacterItem> MetCharacters = new Dictionary<string, PlayerCharacterItem>();
 
         /// <summary>
-        /// The main character or a companion by character id (null when unknown).
+        /// The main character, a companion or a character met, by id (null when unknown).
         /// </summary>
         public PlayerCharacterItem GetCharacter(string id)
-        {
-            if (id == null)
-                return null;
-            if (Data.Charater != null && Data.Charater.Info == id)
-                return Data.Charater;
-            return Companions.TryGetValue(id, out var c) ? c : null;
-        }
+            => FindRole(id) ?? (id != null && MetCharacters.TryGetValue(id, out var c) ? c : null);
 
         /// <summary>
-        /// The companion, made from its character config on first use (level, skills, equipment
+        /// The character, made from its character config on first use (level, skills, equipment
         /// and full HP, by PlayerCharacterItem.Init as the client does).
         /// </summary>
         public PlayerCharacterItem GetOrMakeCharacter(string id)
@@ -42,8 +36,21 @@ namespace GameServer
                 throw Loot.Error(GameStatusCode.NotFindCharater, "No character " + id);
             c = new PlayerCharacterItem { Info = id };
             c.Init(Cache);
-            Companions[id] = c;
+            MetCharacters[id] = c;
             return c;
+        }
+
+        /// <summary>
+        /// The character joins the party (a character met before keeps its record).
+        /// </summary>
+        public PlayerCharacterItem JoinParty(string id)
+        {
+            if (MetCharacters.TryGetValue(id, out var met))
+            {
+                MetCharacters.Remove(id);
+                Companions[id] = met;
+            }
+            return AddCompanion(id) ?? throw Loot.Error(GameStatusCode.NotFindCharater, "No character " + id);
         }
 
         /// <summary>
@@ -51,25 +58,15 @@ namespace GameServer
         /// </summary>
         public IEnumerable<PlayerCharacterItem> PartyCharacters()
         {
-            if (Data.Charater != null)
-                yield return Data.Charater;
+            var main = MainRole;
+            if (main != null)
+                yield return main;
             foreach (var id in Data.PlayerCharacters.Distinct())
             {
-                var c = GetCharacter(id);
-                if (c != null && c != Data.Charater)
+                var c = FindRole(id);
+                if (c != null && c != main)
                     yield return c;
             }
-        }
-
-        /// <summary>
-        /// The fighters: OnBattleRoles, or the main character alone when none is chosen.
-        /// </summary>
-        public List<PlayerCharacterItem> Fighters()
-        {
-            var list = Data.OnBattleRoles.Select(GetCharacter).Where(c => c != null).ToList();
-            if (list.Count == 0 && Data.Charater != null)
-                list.Add(Data.Charater);
-            return list;
         }
 
         public int MaxHp(PlayerCharacterItem c)
@@ -101,19 +98,21 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Adds experience to characters (capped at the level's need, which RoleLvUp then spends)
-        /// and pushes the changes.
+        /// Adds experience to characters (up to what their level's breakthrough needs) and pushes
+        /// the changes.
         /// </summary>
-        public void AddExp(IEnumerable<PlayerCharacterItem> characters, int exp)
+        public void GiveExp(IEnumerable<PlayerCharacterItem> characters, int exp)
         {
             if (exp <= 0)
                 return;
             var changes = new List<ExpChanged>();
             foreach (var c in characters.Where(c => c != null).Distinct())
             {
+                // The breakthrough (RoleLvUp) needs the current level's LvExp, as the client
+                // checks it; experience stops there.
                 var need = c.GetLvInfo()?.LvExp ?? 0;
                 var before = c.LvExp;
-                c.LvExp = need > 0 ? Math.Min(need, c.LvExp + exp) : c.LvExp + exp;
+                c.LvExp = need > 0 ? Math.Max(before, Math.Min(need, before + exp)) : before + exp;
                 changes.Add(new ExpChanged { RoleId = c.Info, LvExp = c.LvExp, AddExp = c.LvExp - before, IsFull = need > 0 && c.LvExp >= need });
             }
             if (changes.Count > 0)

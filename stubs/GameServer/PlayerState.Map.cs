@@ -80,26 +80,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player's record of a city (level 1, arena at its first opponent), made on first use.
+        /// The player's record of a city (Features.Cities.City), with the arena at its first
+        /// opponent when it has not been entered yet.
         /// </summary>
         public ZalreRen.Models.CityModel.PlayerCityItem EnsureCity(string cityKey)
         {
-            var city = Data.Citys.FirstOrDefault(c => c.Info == cityKey);
-            if (city != null)
-                return city;
-            if (DataStorage.GetObject<ZalreRen.Models.CityModel.CityInfo>(cityKey) == null)
-                throw Loot.Error(GameStatusCode.DataNotFound, "No city " + cityKey);
+            var city = Features.Cities.City(this, cityKey) ?? throw Loot.Error(GameStatusCode.DataNotFound, "No city " + cityKey);
             var arena = DataStorage.GetObjects<ZalreRen.Models.CityModel.CityChallengeInfo>().Where(o => o.City == cityKey).ToList();
-            var lv = arena.Select(o => o.Level).DefaultIfEmpty(0).Min();
-            city = new ZalreRen.Models.CityModel.PlayerCityItem
+            if (arena.Count > 0 && city.GetCityChallengeInfo() == null)
             {
-                Info = cityKey,
-                Lv = 1,
-                CourierStationLv = 1,
-                ArenaLv = lv,
-                EventsRecorded = arena.Where(o => o.Level == lv).Select(o => o.Recorded).DefaultIfEmpty(0).Min(),
-            };
-            Data.Citys.Add(city);
+                city.ArenaLv = arena.Min(o => o.Level);
+                city.EventsRecorded = arena.Where(o => o.Level == city.ArenaLv).Min(o => o.Recorded);
+            }
             return city;
         }
 

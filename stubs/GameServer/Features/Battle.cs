@@ -187,7 +187,7 @@ namespace GameServer.Features
                 {
                     if (item.Item == "ItemConfig.exp" || item.Item == "ItemConfig.exp_zj")
                     {
-                        p.AddExp(item.Item == "ItemConfig.exp_zj" ? new[] { p.Data.Charater } : p.Fighters(), item.Count);
+                        p.GiveExp(item.Item == "ItemConfig.exp_zj" ? new[] { p.MainRole } : p.PartyRoles(), item.Count);
                         continue;
                     }
                     try { Loot.Give(p, new[] { Loot.Item(item.Item, item.Count) }); }

@@ -29,36 +29,6 @@ namespace GameServer.Features
                 return new AddItemsResult();
             });
 
-            // Dialog costs (DialogCostItem, arena tickets): the named stacks, or by item id when the
-            // stack is not named; all or nothing.
-            server.On<RemoveInventoryItems>((s, r) =>
-            {
-                var p = s.Player;
-                var plan = new List<(PlayerInventoryItem stack, int count)>();
-                var byItem = new List<PlayerInventoryItem>();
-                foreach (var a in (r.Items ?? new List<ItemOperatorAgr>()).Where(a => a != null && a.Count > 0))
-                {
-                    if (a.NumRid != 0)
-                    {
-                        var stack = Loot.FindByRid(p, a.NumRid);
-                        var planned = plan.Where(o => o.stack == stack).Sum(o => o.count);
-                        if (stack == null || stack.Count - planned < a.Count)
-                            throw Loot.Error(GameStatusCode.ItemNotEnought, "Not enough in stack " + a.NumRid);
-                        plan.Add((stack, a.Count));
-                    }
-                    else
-                    {
-                        byItem.Add(Loot.Item(a.Item, a.Count));
-                    }
-                }
-                if (!Loot.Has(p, byItem))
-                    throw Loot.Error(GameStatusCode.ItemNotEnought, "Not enough items");
-                foreach (var (stack, count) in plan)
-                    Loot.TakeFrom(p, stack, count);
-                Loot.Take(p, byItem);
-                return new RemoveInventoryItemsResult();
-            });
-
             // Story flags; flag groups that listen to them switch theirs, and quests that wait on
             // flags move on.
             server.On<SetKeyValue>((s, r) =>
@@ -110,12 +80,10 @@ namespace GameServer.Features
                 var joined = new List<PlayerCharacterItem>();
                 foreach (var id in r.Characters ?? new List<string>())
                 {
-                    var c = p.GetOrMakeCharacter(id);
-                    if (!p.Data.PlayerCharacters.Contains(id))
-                    {
-                        p.Data.PlayerCharacters.Add(id);
+                    var had = p.Data.PlayerCharacters.Contains(id);
+                    var c = p.JoinParty(id);
+                    if (!had)
                         joined.Add(c);
-                    }
                     p.Data.AssistPlayerCharacters.Remove(id);
                     if (p.Data.OnBattleRoles.Count < 3 && !p.Data.OnBattleRoles.Contains(id))
                         p.Data.OnBattleRoles.Add(id);

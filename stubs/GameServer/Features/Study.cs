@@ -152,7 +152,7 @@ namespace GameServer.Features
                     throw Loot.Error(GameStatusCode.ItemNotEnought, "Not enough items");
                 var cap = power.Count > 0 ? need * power.Max(m => m.Power) / 10000 : need;
                 Loot.Take(p, cost);
-                p.AddExp(new[] { c }, Math.Clamp(r.AddExp, 0, Math.Max(0, cap)));
+                p.GiveExp(new[] { c }, Math.Clamp(r.AddExp, 0, Math.Max(0, cap)));
                 p.Data.MeditationDaliyLog.Add(r.Character);
                 return new MeditationCompleteResult();
             });
