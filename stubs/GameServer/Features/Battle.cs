@@ -155,6 +155,7 @@ namespace GameServer.Features
                 if (zone.ZoneType == ZoneTypeEnum.TimberPile)
                     p.Data.TimberPileCount++;
                 PutMonsterToRest(p, info.MapMonster ?? fight.MapMonster);
+                Pastimes.OnMonsterBeaten(p, Monsters(zone, r.MonsterInfoId).Select(m => m.key));
                 foreach (var monster in Monsters(zone, r.MonsterInfoId))
                     Quests.OnEvent(p, CoreFunction.KillMonster, ("MonsterId", monster.key), ("Race", monster.info?.Race ?? ""), ("Count", 1));
                 if (r.BeDemFight && p.Cache.CurrentMapData != null)

@@ -32,7 +32,11 @@ namespace GameServer.Features
 
             server.On<GetQuest>((s, r) =>
             {
-                var q = Take(s.Player, r.Quest);
+                var p = s.Player;
+                Take(p, r.Quest);
+                // A quest from the community board stays there as taken.
+                foreach (var b in p.Data.CommunityBoardQuest.Where(b => b.Quest == r.Quest))
+                    b.IsGet = true;
                 return new GetQuestResult();
             });
 
@@ -258,6 +262,7 @@ namespace GameServer.Features
                     break;
                 case QuestType.Bounty:
                     p.Data.CommunityBoradWeekFinishCount++;
+                    p.Data.CommunityBoardQuest.RemoveAll(b => b.Quest == q.Quest);
                     break;
             }
             p.Push(new QuestUpsertNotify { Quest = q });

@@ -1,0 +1,152 @@
+// Stand-in for the game server: the flower meeting (job 53), the monster logbook (job 55) and the
+// activity calendar (job 56).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Melvitor;
+using ZalreRen.Models.CoreModels;
+using ZalreRen.Models.MonsterModel;
+
+namespace GameServer.Features
+{
+    public static class Pastimes
+    {
+        static readonly Random Rng = new Random();
+
+        public static void Register(Server server)
+        {
+            // Job 53: a meeting with a date character, once per its cooldown (game time); drinking
+            // costs the drink the character likes.
+            server.On<RoleFlowerMeetStart>((s, r) =>
+            {
+                var p = s.Player;
+                var (c, ex, info) = Date(p, r.Character);
+                var can = ex.CDstart == 0 || p.Data.CurrentAP - ex.CDstart >= info.CDTime;
+                var enough = true;
+                if (can && r.IsDrink)
+                {
+                    enough = !string.IsNullOrEmpty(ex.DrinkItem) && Loot.Count(p, ex.DrinkItem) > 0;
+                    if (enough)
+                        Loot.Take(p, ex.DrinkItem, 1);
+                }
+                if (can && enough)
+                {
+                    ex.CDstart = Math.Max(1, p.Data.CurrentAP);
+                    ex.DrinkNum = 0;
+                }
+                return new RoleFlowerMeetStartResult { IsCan = can, IsEnought = enough, exItem = ex };
+            });
+
+            // How much was drunk (a sip, a gulp, a cup).
+            server.On<RoleFlowerDrinkAdd>((s, r) =>
+            {
+                var p = s.Player;
+                var (c, ex, info) = Date(p, r.Character);
+                var n = info.DrinkNum;
+                ex.DrinkNum += r.AddType switch
+                {
+                    FlowerDrinkActionType.Toothful => Math.Max(1, n?.Little ?? 1),
+                    FlowerDrinkActionType.Gulp => Math.Max(1, n?.More ?? 2),
+                    _ => Math.Max(1, (n?.More ?? 2) + (n?.Little ?? 1)),
+                };
+                return new RoleFlowerDrinkAddResult();
+            });
+
+            // The meeting's end: affection and what the player learned about the character.
+            server.On<RoleFlowerAdd>((s, r) =>
+            {
+                var p = s.Player;
+                var (c, ex, info) = Date(p, r.Character);
+                ex.Favorability = Math.Max(0, ex.Favorability + r.AddNum);
+                foreach (var u in r.UnLockInfo ?? new List<DateCharacterInfoType>())
+                    if (!ex.UnLockInfo.Contains(u))
+                        ex.UnLockInfo.Add(u);
+                p.Push(new CharacterUpsertNotify { Character = c });
+                return new RoleFlowerAddResult { exItem = ex };
+            });
+
+            // Job 55: today's logbook: MonsterLogbookMax monsters by weight, each at one of its
+            // places; a new list each day.
+            server.On<GenMonsterLogbook>((s, r) =>
+            {
+                var p = s.Player;
+                var today = (int)(DateTime.UtcNow - DateTime.UnixEpoch).TotalDays;
+                if (p.Cache.GetKeyData("LogbookDay") != today || p.Data.MonsterLogbook.Count == 0)
+                {
+                    p.Cache.SetKeyData("LogbookDay", today);
+                    var pool = DataStorage.GetObjects<MonsterLogbookInfo>().Select(o => Tuple.Create(o, DataStorage.GetDataId(o))).Where(o => o.Item2 != null).ToList();
+                    var list = new List<PlayerMonsterLogbookItem>();
+                    var max = Math.Max(1, ZalreRen.Models.CoreModels.GameConfigInfo.Default.MonsterLogbookMax);
+                    while (list.Count < max && pool.Count > 0)
+                    {
+                        var pick = RewardRolls.Pick(pool, o => o.Item1.Weight);
+                        pool.Remove(pick);
+                        list.Add(new PlayerMonsterLogbookItem
+                        {
+                            Info = pick.Item2,
+                            ItemIndex = list.Count,
+                            PosIndex = pick.Item1.PosList.Count > 0 ? Rng.Next(pick.Item1.PosList.Count) : 0,
+                        });
+                    }
+                    p.Data.MonsterLogbook = list;
+                }
+                return new GenMonsterLogbookResult { MonsterLogbook = p.Data.MonsterLogbook.ToList() };
+            });
+
+            // The compass turned on a logbook entry (its special item is used up when it is first
+            // turned on).
+            server.On<SetMonsterLogbookActive>((s, r) =>
+            {
+                var p = s.Player;
+                var spec = ZalreRen.Models.CoreModels.GameConfigInfo.Default.MonsterLogbookSpecitem;
+                foreach (var want in r.MonsterLogbook ?? new List<PlayerMonsterLogbookItem>())
+                {
+                    var have = p.Data.MonsterLogbook.FirstOrDefault(o => o.Info == want.Info && o.ItemIndex == want.ItemIndex)
+                        ?? throw Loot.Error(GameStatusCode.DataNotFound, "Not in today's logbook: " + want.Info);
+                    if (want.IsActive && !have.IsActive && !string.IsNullOrEmpty(spec))
+                    {
+                        if (Loot.Count(p, spec) <= 0)
+                            throw Loot.Error(GameStatusCode.ItemNotEnought, "The compass needs " + spec);
+                        Loot.Take(p, spec, 1);
+                    }
+                    have.IsActive = want.IsActive;
+                }
+                return new SetMonsterLogbookActiveResult { MonsterLogbook = p.Data.MonsterLogbook.ToList() };
+            });
+
+            // Job 56: the calendar shows the game data's activities; it opens at the level of the
+            // first of them.
+            server.On<SendActivityValendar>((s, r) =>
+            {
+                var p = s.Player;
+                var lv = p.MainRole?.Lv ?? 0;
+                var activities = DataStorage.GetObjects<ActivityValendarInfo>().ToList();
+                if (activities.Count > 0 && lv < activities.Min(a => a.LimitLevel))
+                    throw Loot.Error(GameStatusCode.NotEnoughRoleLv, "Main character level too low");
+                return new GetActivityValendarResult();
+            });
+        }
+
+        static (PlayerCharacterItem c, PlayerDateCharacterItem ex, DateCharacterExInfo info) Date(PlayerState p, string id)
+        {
+            var c = p.GetOrMakeCharacter(id);
+            var info = c.GetInfoObject()?.ExInfo as DateCharacterExInfo ?? throw Loot.Error(GameStatusCode.NotFindCharater, "Not a date character: " + id);
+            if (c.ExInfo is not PlayerDateCharacterItem ex)
+            {
+                c.ExInfo = ex = new PlayerDateCharacterItem { DrinkItem = info.DrinkLike.FirstOrDefault() };
+            }
+            return (c, ex, info);
+        }
+
+        /// <summary>
+        /// A logbook monster beaten while its compass is on finishes its entry.
+        /// </summary>
+        public static void OnMonsterBeaten(PlayerState p, IEnumerable<string> monsters)
+        {
+            var set = new HashSet<string>(monsters);
+            foreach (var item in p.Data.MonsterLogbook.Where(o => o.IsActive && !o.IsFinish))
+                if (set.Contains(DataStorage.GetObject<MonsterLogbookInfo>(item.Info)?.Monster))
+                    item.IsFinish = true;
+        }
+    }
+}
