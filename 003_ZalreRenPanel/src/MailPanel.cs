@@ -11,6 +11,7 @@ using ZalreRen.Models.MailModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using DG.Tweening;
+using MailModel = ZalreRen.Models.MailModel;
 
 public class MailPanel : BasePanel
 {

@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.CoreModels;
+using Melvitor;
 
 /// <summary>
 /// 主界面帮助说明

@@ -14,6 +14,7 @@ using ZalreRen.Models.RecipeModel;
 using ZalreRen.Models.RefineEffectModel;
 using Melvitor.UnityRex;
 using Melvitor.Extensions.Unity;
+using RecipeModel = ZalreRen.Models.RecipeModel;
 
 public class RefineRewardView : ViewBehaviour<RecipeModel.RefineItemInfo>
 {
