@@ -22,6 +22,7 @@ using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.ViewModels;
 using static ZalreRen.SDK.SdkParams;
 using ZalreRen.System;
+using ZalreRen.Models.AttributeModel;
 /// <summary>
 /// 主界面
 /// </summary>
@@ -670,7 +671,7 @@ public class MainPanel : BasePanel
         yield return null;
         UpdateMsg();
 
-        int outside = Data.dataCache.Data.Charater.GetAppendAttrValue((int) AttrType.OutsideScene);
+        int outside = Data.dataCache.Data.Charater.GetAppendAttrValue((int) AttrTypes.OutsideScene);
 
         UpdateTraffic(outside != 0);
 

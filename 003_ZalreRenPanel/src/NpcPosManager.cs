@@ -85,7 +85,7 @@ public class NpcPosManager : CharacterMapBlockManageBase<NpcMapBlockContrl, NpcM
         List<string> temps = new List<string>();
         foreach(var map in mapBlocks)
         {
-            Npc npc = (map.ExInfo as MapBlockNpcExInfo).GetNpcObject();
+            CharacterInfo npc = (map.ExInfo as MapBlockNpcExInfo).GetNpcObject();
             if (npc != null)
             {
                 string npcKey = (map.ExInfo as MapBlockNpcExInfo).Npc;

@@ -233,7 +233,7 @@ public class ParticularGPOnePanel : ViewBehaviour<HandBookCellData>
     void CreateItem()
     {
         ClearItemList();
-        ItemVO[] costItem = RecipeFeatures.GetRecipeCostItem(DisplayedData.GetCellObject()?.GetRecipeObject().Loop);
+        List<ItemVO> costItem = RecipeFeatures.GetRecipeCostItem(DisplayedData.GetCellObject()?.GetRecipeObject().Loop);
         foreach (var job in costItem)
         {
             GameObject gameObject = ObjectPool.GetInstance().GetObj("HBInventoryItem", HBInventoryItem);

@@ -301,7 +301,7 @@ public class RoleShapeIconView : ViewBehaviour<RoleShapeInfo>
 		var temScale = new Vector3(1f, 1f, 1f);
 		// The loop runs to Icons.Length even in player mode, so the player stack must have at
 		// least as many images as Icons.
-		ScaleTween = DOTween.To(() => temScale, scale => { for (int i = 0; i < Icons.Length; i++)(_isPlayer?Icons_Player[i].GetComponent<RectTransform>():Icons[i].GetComponent<RectTransform>()).localScale = scale;}, ScaleOffset,duration).SetLoops(loop, loopType);
+		ScaleTween = DOTween.To(() => temScale, scale => { for (int i = 0; i < Icons.Length; i++)(_isPlayer?Icons_Player[i].GetComponent<RectTransform>():Icons[i].GetComponent<RectTransform>()).localScale = scale;}, (Vector3)ScaleOffset,duration).SetLoops(loop, loopType);
 		return ScaleTween;
 	}
 	/// <summary>

@@ -32,7 +32,7 @@ public class ShopBagPanel : BaseBagPanel<ShopBagItem>
         ShopKey = openParam.ShopKey;
         // The base gets null, so it never sees this panel's open options.
         base.Open(null);
-        if (openParam != null && openParam.OpenBagType <= BagPanelOpenType.None)
+        if (openParam != null && openParam.OpenBagType <= (int)BagPanelType.None_0)
             GlobalData.Inst.OpenBagType = openParam.OpenBagType;
         // The ToString result is never null, so the fallback never applies.
         DiamondTx.text = Data.NewBag.GetMoney().ToString() ?? "";
@@ -42,7 +42,7 @@ public class ShopBagPanel : BaseBagPanel<ShopBagItem>
     {
         base.HideInline();
         // Clears the shared bag mode so other bag panels do not keep shop behaviour.
-        GlobalData.Inst.OpenBagType = BagPanelOpenType.None;
+        GlobalData.Inst.OpenBagType = (int)BagPanelType.None_0;
 
         var group = TryGetComponent<CanvasGroup>(out CanvasGroup t) ? t : gameObject.AddComponent<CanvasGroup>();
         group.alpha = 0;

@@ -14,6 +14,7 @@ using ZalreRen.ClientHelper;
 using System;
 using System.Linq;
 using SRDebugger.UI.Controls;
+using ZalreRenPanel;
 namespace IxmeNo
 {
     /// <summary>

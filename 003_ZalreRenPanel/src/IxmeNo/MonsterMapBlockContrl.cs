@@ -214,7 +214,7 @@ namespace IxmeNo
                     this.AssBtn.gameObject.SetActive(false);
                     AddListeners();//监听事件必须新监听事件
 
-                    IDMap zoneZidObject = info.GetFightObject();
+                    ZoneInfo zoneZidObject = info.GetFightObject();
                     if (zoneZidObject == null)
                     {
                         zoneZidObject = info.GetMapMonsterObject().GetZoneIDObject();
