@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Helpers;
 using ZalreRen.Models.CoreModels;
+using Melvitor.Rex;
 
 /// <summary>
 /// Panel listing dispatch orders as pooled OnHookItem cells; stays open only while the dispatch
