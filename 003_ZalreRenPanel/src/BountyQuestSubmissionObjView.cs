@@ -79,6 +79,6 @@ public class BountyQuestSubmissionObjView : ViewBehaviour<PlayerQuest>
     {
         this.Get<DataManager>().SendGetQuestReward(DisplayedData.Quest, null, null, null);
 
-        SendMsgHelper.SendServerStateLog(ServerStateLogType.SS_IB_Complete, DisplayedData.Quest);
+        SendMsgHelper.SendServerStateLog(ServerStateLogType.QuestPass, DisplayedData.Quest);
     }
 }

@@ -1,6 +1,7 @@
 using Melvitor.UnityRex;
 using ZalreRenPanel.Tips;
 using ZalreRen.Models.InventoryModels;
+using ZalreRen.Models.EquipModels;
 
 /// <summary>
 /// Tooltip for a selected item, which picks the equipment or the plain item layout from the equip

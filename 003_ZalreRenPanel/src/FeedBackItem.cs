@@ -67,7 +67,7 @@ public class FeedBackItem : ViewBehaviour<FeedBackInfo>
             {
                 if (isOn)
                 {
-                    if (DisplayedData.ChoiceType == ChoiceType.Single)
+                    if (DisplayedData.ChoiceType == ChoiceType.Only)
                     {
                         if (seleces.Count < 1)
                         {
@@ -91,7 +91,7 @@ public class FeedBackItem : ViewBehaviour<FeedBackInfo>
                 }
                 else
                 {
-                    if (DisplayedData.ChoiceType == ChoiceType.Single)
+                    if (DisplayedData.ChoiceType == ChoiceType.Only)
                     {
                         ToggleList[0].isOn = false;
                         seleces.Remove(toggleIndex);

@@ -81,7 +81,7 @@ public class FlowerMeetingItem: ViewBehaviour<PlayerCharacterItem>
                     SubTxt.text = exInfo.UnLockInfo.Contains(key)?info.Info.Subordinate:Get<DataManager>().GetDynamicAttr(DisplayedData)?.Subordinate;
                     break;
                 case DateCharacterInfoType.Appearance:
-                    var str = exInfo.UnLockInfo.Contains(key)?info.Info.Appearance:Get<DataManager>().GetDynamicAttr(DisplayedData)?.GetRoleShapeObject()?.GetIconName();
+                    var str = exInfo.UnLockInfo.Contains(key)?info.Info.Appearance:Get<DataManager>().GetDynamicAttr(DisplayedData)?.GetRoleShapeObject()?.GetIconName(RoleShapeLocationType.LS01);
                     TextureLoadHelper.SetSprite(RoleIcon, str);
                     break;
                 case DateCharacterInfoType.Story:

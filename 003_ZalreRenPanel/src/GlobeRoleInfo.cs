@@ -529,7 +529,7 @@ public class InfoToolObj : ViewBehaviour<CollectToolParam>
         // has no such row.
         if(DisplayedData.collectType == CollectActionType.Hand)
         {
-            maxLevel = (int)Math.Floor((double)globeData.dataCache.Data.RefineValue.GetValue(RefineTypes.HandCollect)) + 1;
+            maxLevel = (int)Math.Floor((double)globeData.dataCache.Data.RefineValue.GetValue(ZalreRen.Models.RefineEffectModel.RefineTypes.HandCollect)) + 1;
             var info = Melvitor.DataStorage.GetObjects<CollectActInfo>().Where(o => o.Level == maxLevel && o.CollectAction == DisplayedData.collectType).FirstOrDefault();
             exp = info?.Exp ?? 0;
         }

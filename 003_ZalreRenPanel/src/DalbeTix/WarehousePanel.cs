@@ -165,7 +165,7 @@ namespace DalbeTix
                 {
                     selectCountParam = sodp
                 };
-                UIManager.Instance.Show(DalbeTix.SelectCountPanel.Name, param);
+                UIManager.Instance.Show(ZalreRenPanel.SelectCountPanel.Name, param);
             });
             Listeners += popBtn.AsRexListener().Subscribe(_=> {
                 ItemOperatorAgr agr = new ItemOperatorAgr()
@@ -184,7 +184,7 @@ namespace DalbeTix
                         });
                     })
                 };
-                UIManager.Instance.Show(DalbeTix.SelectCountPanel.Name, param);
+                UIManager.Instance.Show(ZalreRenPanel.SelectCountPanel.Name, param);
             });
         }
 
@@ -281,7 +281,7 @@ namespace DalbeTix
                 {
                     selectCountParam = sodp
                 };
-                UIManager.Instance.Show(DalbeTix.SelectCountPanel.Name, param);
+                UIManager.Instance.Show(ZalreRenPanel.SelectCountPanel.Name, param);
             }
             else
             {
