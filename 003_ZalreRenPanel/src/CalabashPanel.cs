@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using Melvitor.UnityRex;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.AnimaWineModels;
-using static UnityEngine.ParticleSystem;
 
 /// <summary>
 /// Hub panel: it shows the wine boost countdown and the stored amount, and opens the brewing,
