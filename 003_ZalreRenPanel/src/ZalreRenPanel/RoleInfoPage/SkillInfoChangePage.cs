@@ -11,7 +11,6 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RefineEffectModel;
-using SkillEquipItemToggleVO = ZalreRen.SkillEquipItemToggleVO;
 namespace ZalreRenPanel.RoleInfoPage
 {
     /// <summary>
