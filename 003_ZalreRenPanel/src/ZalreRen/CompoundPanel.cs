@@ -1,5 +1,6 @@
 using DG.Tweening;
 using Melvitor;
+using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using System.Collections.Generic;
 using UnityEngine;

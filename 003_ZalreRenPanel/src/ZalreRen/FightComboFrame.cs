@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Melvitor;
 using Melvitor.Collections;
+using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
+using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.EventSystems;

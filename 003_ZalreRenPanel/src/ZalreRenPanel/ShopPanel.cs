@@ -12,7 +12,6 @@ using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Protocols;
-using static UnityEngine.GridLayoutGroup;
 
 namespace ZalreRenPanel
 {
