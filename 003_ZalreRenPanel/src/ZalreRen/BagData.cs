@@ -294,7 +294,7 @@ namespace ZalreRen
 
         public long getDateTime()
         {
-            System.DateTime curDateTime = System.DateTime.Now;
+            global::System.DateTime curDateTime = global::System.DateTime.Now;
             curDateTime = curDateTime.ToUniversalTime();
             // 621355968000000000 is the tick count at 1970-01-01 UTC, and there are 10^7 ticks per
             // second. The result is Unix time in whole seconds.

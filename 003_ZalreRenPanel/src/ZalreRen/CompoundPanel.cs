@@ -11,6 +11,7 @@ using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RecipeModel;
 using ZalreRenPanel.Tips;
+using static Rexes;
 
 namespace ZalreRen
 {

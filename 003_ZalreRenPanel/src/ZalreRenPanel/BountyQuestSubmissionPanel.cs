@@ -5,6 +5,7 @@ using UnityEngine;
 using ZalreRen.Models;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.QuestModels;
+using Melvitor.UnityRex;
 
 namespace ZalreRenPanel
 {

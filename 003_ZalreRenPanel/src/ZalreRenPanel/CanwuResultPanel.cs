@@ -5,6 +5,8 @@ using ZalreRen.Models;
 using Melvitor;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.InventoryModels;
+using ZalreRen.Models.ViewModels;
+using Melvitor.UnityRex;
 
 namespace ZalreRenPanel
 {

@@ -235,7 +235,7 @@ namespace ZalreRenPanel
         {
             base.Close();
             // The bag type is reset so the next bag opened is not in shop mode.
-            GlobalData.Inst.OpenBagType = BagType.Normal;
+            GlobalData.Inst.OpenBagType = (int)BagPanelType.None_0;
             //关闭背包
             CloseAction(() => { Bag.HideInline(); });
         }

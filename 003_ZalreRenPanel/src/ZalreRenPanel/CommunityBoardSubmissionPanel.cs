@@ -11,6 +11,7 @@ using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.ClientHelper;
 using Spine.Unity;
+using Melvitor.UnityRex;
 namespace ZalreRenPanel
 {
     /// <summary>

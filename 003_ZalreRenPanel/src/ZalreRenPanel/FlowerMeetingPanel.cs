@@ -10,6 +10,7 @@ using SRF.UI.Layout;
 using SRF.Components;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.CityModel;
+using Melvitor.UnityRex;
 namespace ZalreRenPanel
 {
     /// <summary>

@@ -16,6 +16,7 @@ using ZalreRen.Models.ViewModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.MonsterModel;
 using Melvitor.Rex;
+using ZalreRenPanel.Guide;
 
 namespace ZalreRenPanel
 {

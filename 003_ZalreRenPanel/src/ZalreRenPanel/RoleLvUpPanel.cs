@@ -10,6 +10,7 @@ using ZalreRen.Models.CoreModels;
 using System.Collections.Generic;
 using ZalreRen.Models.InventoryModels;
 using ZalreRenPanel.RoleInfoPage;
+using Melvitor.UnityRex;
 
 namespace ZalreRenPanel
 {

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using ZalreRen.Models.InventoryModels;
 using DG.Tweening;
 using ZalreRenPanel.RoleInfoPage;
+using Melvitor.UnityRex;
 
 namespace ZalreRenPanel
 {

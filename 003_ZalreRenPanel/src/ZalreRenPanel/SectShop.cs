@@ -3,6 +3,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using ZalreRen;
+using Melvitor.UnityRex;
 
 namespace ZalreRenPanel
 {

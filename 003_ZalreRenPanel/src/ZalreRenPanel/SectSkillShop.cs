@@ -4,6 +4,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using ZalreRen;
 using ZalreRen.ClientHelper;
+using Melvitor.UnityRex;
 
 namespace ZalreRenPanel
 {

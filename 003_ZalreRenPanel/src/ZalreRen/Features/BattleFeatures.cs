@@ -1474,7 +1474,7 @@ namespace ZalreRen.Features
                 int totalWeight = weights.Sum();
                 // A total weight of 0 makes Next(0, 0) return 0, so the first remaining index is
                 // picked.
-                int randomValue = new System.Random().Next(0, totalWeight);
+                int randomValue = new global::System.Random().Next(0, totalWeight);
                 int currentWeight = 0;
                 int selectedIndex = 0;
                 for (int j = 0; j < weights.Count; j++) {

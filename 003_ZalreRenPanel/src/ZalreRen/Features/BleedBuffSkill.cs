@@ -124,13 +124,13 @@ namespace ZalreRen.Features
             // value.
             if (num2 <= 0)
             {
-                num2 = System.Math.Abs(num2);
+                num2 = global::System.Math.Abs(num2);
                 // Overkill example: Hp 30 and 50 damage through the shield gives iOtValue 20, and
                 // Hp is clamped at 0.
                 int iOtValue = (int)num2 - Unit.Attr.Hp;
 
                 item.Value = (int)-num2;
-                float num3 = System.Math.Max(Unit.Attr.Hp - num2, 0);
+                float num3 = global::System.Math.Max(Unit.Attr.Hp - num2, 0);
                 Unit.Attr.Hp = (int)num3;
 
                 Unit.IsDeath = Unit.Attr.Hp <= 0;
@@ -154,7 +154,7 @@ namespace ZalreRen.Features
                     AttrItem item7 = new AttrItem();
                     item7.Type = AttrTypes.DamageShield;
                     float armourDamageValue = BattleHelper.GetArmourDamageValue(int.Parse(effectInfo.EffArgs[0]), Unit, Unit, AtkTtype);
-                    Unit.Attr.DamageShield = (int)System.Math.Max(0, Unit.Attr.DamageShield - armourDamageValue);
+                    Unit.Attr.DamageShield = (int)global::System.Math.Max(0, Unit.Attr.DamageShield - armourDamageValue);
                     item7.Value = (int)-armourDamageValue;
                     actExInfo.Attr.Add(item7);
                 }

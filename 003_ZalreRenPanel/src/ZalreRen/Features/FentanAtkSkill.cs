@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalreRen.ClientHelper;
+using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.BattleModels;
 
 namespace ZalreRen.Features

@@ -76,7 +76,7 @@ namespace ZalreRen.Features
             exiInfo.TypeParam = -1;
             float ratio = int.Parse(effectInfo.EffArgs[1]) / 10000.0f;
             // EffArgs[2] must be an AttrTypes name or number, or Enum.Parse throws.
-            AttrTypes type = (AttrTypes)System.Enum.Parse(typeof(AttrTypes), effectInfo.EffArgs[2]);
+            AttrTypes type = (AttrTypes)global::System.Enum.Parse(typeof(AttrTypes), effectInfo.EffArgs[2]);
             int unitValue = target.Attr.GetValue(type);
             int extraValue = int.Parse(effectInfo.EffArgs[3]);
             exiInfo.Buff = skillBuffId;

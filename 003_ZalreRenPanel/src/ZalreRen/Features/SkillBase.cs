@@ -386,7 +386,7 @@ namespace ZalreRen.Features
                 int sum = weights.Sum();
                 // A draw in [0, sum) lands on item j when it falls in that item's cumulative band.
                 // For example, weights [1,2] with sum 3 map 0 to item 0 and 1 to 2 to item 1.
-                int randomPoint = new System.Random().Next(0, sum);
+                int randomPoint = new global::System.Random().Next(0, sum);
                 int currentPoint = 0;
                 // If all remaining weights are zero, no band matches and the first remaining item
                 // is taken.
@@ -486,7 +486,7 @@ namespace ZalreRen.Features
                 case 2:
                     // list must not be empty here. Next(0, 0) gives 0, the Min turns that into -1,
                     // and the index then fails.
-                    int index = new System.Random().Next(0, list.Count);
+                    int index = new global::System.Random().Next(0, list.Count);
                     index = Math.Min(index, list.Count - 1);
                     target.Add(list[index]);
                     break;

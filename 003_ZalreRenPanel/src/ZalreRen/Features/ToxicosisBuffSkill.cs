@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.BattleModels;
+using ZalreRen.ClientHelper;
 
 namespace ZalreRen.Features
 {
@@ -129,12 +130,12 @@ namespace ZalreRen.Features
             // Only the part left over after shields reaches HP or damage shields.
             if(toHp <= 0)
             {
-                toHp = System.Math.Abs(toHp);
+                toHp = global::System.Math.Abs(toHp);
                 // Overkill: damage beyond remaining HP, reported with the source skill when above
                 // zero.
                 int otHard = (int)toHp - Unit.Attr.Hp;
                 attr.Value= (int)-toHp;
-                float num = System.Math.Max(Unit.Attr.Hp - toHp, 0);
+                float num = global::System.Math.Max(Unit.Attr.Hp - toHp, 0);
                 Unit.Attr.Hp = (int)num;
                 Unit.IsDeath = Unit.Attr.Hp <= 0;
                 normalInfo.isKillTarget = Unit.Attr.Hp <= 0;
@@ -153,7 +154,7 @@ namespace ZalreRen.Features
                     AttrItem itemShield = new AttrItem();
                     itemShield.Type = AttrTypes.DamageShield;
                     float val = BattleHelper.GetArmourDamageValue(int.Parse(effectInfo.EffArgs[0]), Unit, Unit, AtkTtype);
-                    Unit.Attr.DamageShield =(int)System.Math.Max(0, Unit.Attr.DamageShield - val);
+                    Unit.Attr.DamageShield =(int)global::System.Math.Max(0, Unit.Attr.DamageShield - val);
                     itemShield.Value = (int)-val;
                     normalInfo.Attr.Add(itemShield);
                 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using ZalreRen.Models.AttributeModel;
 using ZalreRen.Models.BattleModels;
+using ZalreRen.ClientHelper;
 
 namespace ZalreRen.Features
 {
@@ -109,7 +110,7 @@ namespace ZalreRen.Features
                 toHp = Math.Abs(toHp);
                 int otHard = (int)toHp - Unit.Attr.Hp;
                 attr.Value = (int)-toHp;
-                float num = System.Math.Max(Unit.Attr.Hp - toHp, 0);
+                float num = global::System.Math.Max(Unit.Attr.Hp - toHp, 0);
                 Unit.Attr.Hp = (int)num;
                 Unit.IsDeath = Unit.Attr.Hp <= 0;
                 normalInfo.isKillTarget = Unit.Attr.Hp <= 0;
@@ -129,7 +130,7 @@ namespace ZalreRen.Features
                     AttrItem itemShield = new AttrItem();
                     itemShield.Type = AttrTypes.DamageShield;
                     float val = BattleHelper.GetArmourDamageValue(int.Parse(effectInfo.EffArgs[0]), Unit, Unit, AtkTtype);
-                    Unit.Attr.DamageShield = (int)System.Math.Max(0, Unit.Attr.DamageShield - val);
+                    Unit.Attr.DamageShield = (int)global::System.Math.Max(0, Unit.Attr.DamageShield - val);
                     itemShield.Value = (int)-val;
                     normalInfo.Attr.Add(itemShield);
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
+using Melvitor;
 using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using UnityEngine;
