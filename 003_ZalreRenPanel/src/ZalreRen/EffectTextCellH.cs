@@ -78,8 +78,10 @@ namespace ZalreRen
         }
         public void RegMsg()
         {
-            Listeners += EventTriggerListener.Get(mainObj).onDown += OnHoldPeculiaritiesObj;
-            Listeners += EventTriggerListener.Get(mainObj).onUp += OnUpPeculiaritiesObj;
+            var trigger = EventTriggerListener.Get(mainObj);
+            trigger.onDown += OnHoldPeculiaritiesObj;
+            trigger.onUp += OnUpPeculiaritiesObj;
+            Listeners += new Melvitor.Rex.ActionHandle(() => { trigger.onDown -= OnHoldPeculiaritiesObj; trigger.onUp -= OnUpPeculiaritiesObj; });
         }
         public void RemoveMgs()
         {

@@ -93,11 +93,11 @@ namespace ZalreRen
         {
             if (isInit) return;
 
-            Listeners += btn.AsRexListener().Subscribe(delegate ()
+            Listeners += btn.AsRexListener().Subscribe(delegate
             {
                 Cell_OnClick();
             });
-            Listeners += clickItem.AsRexListener().Subscribe(delegate ()
+            Listeners += clickItem.AsRexListener().Subscribe(delegate
             {               
                 Rexes.OpenRecipeItemTip.Value = DisplayedData.config.Id;
             });

@@ -445,7 +445,7 @@ namespace ZalreRenPanel
                 {
                     XinFaAttrCell AttrCell = ObjectPool.GetInstance().GetObj<XinFaAttrCell>(XinFaInfoPrefab.gameObject,
                         AttrTransform);
-                    AttrCell.SetData(curLvInfo.Attr[i]);
+                    AttrCell.SetData(curLvInfo.Attr[i], false);
                     SkillAttrCell.Add(AttrCell);
                 }
             }

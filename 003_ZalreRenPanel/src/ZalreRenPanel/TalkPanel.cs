@@ -539,7 +539,7 @@ namespace ZalreRenPanel
                         dialogtxt.DOFade(1, 1);
                         if (info.Eff != ViewEffType.None)
                         {
-                            UIManager.Instance.PlayEff(info.Eff, onCom: null);
+                            UIManager.Instance.PlayEff(info.Eff, callback: null);
                         }
                     }
                 });
@@ -554,7 +554,7 @@ namespace ZalreRenPanel
                     .DOFade(1, 1);
                 if (info.Eff != ViewEffType.None)
                 {
-                    UIManager.Instance.PlayEff(info.Eff, onCom: null);
+                    UIManager.Instance.PlayEff(info.Eff, callback: null);
                 }
 
                 // The tips are queued to show when the panel closes, not while the narration is on

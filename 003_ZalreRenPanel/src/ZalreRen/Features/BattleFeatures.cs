@@ -1910,7 +1910,7 @@ namespace ZalreRen.Features
                 if (effectInfo != null)
                 {
                     Targets.Clear();
-                    Targets.AddRange(SkillBase.GetTargetType(effectInfo, Unit, target, UnitList));;
+                    Targets.AddRange(SkillBase.GetTargetType(effectInfo, Unit, target, UnitList, null, null));;
                 }
                 return Targets;
             }

@@ -28,16 +28,16 @@ namespace ZalreRenPanel.Guide
                 switch (DisplayedData.Type)
                 {
                     case GuideTipType.TipRounds:
-                        GetComponent<VerticalLayoutGroup>().childAlignment = DisplayedData.Alignment;
+                        GetComponent<VerticalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
                     case GuideTipType.TipRound:
-                        GetComponent<VerticalLayoutGroup>().childAlignment = DisplayedData.Alignment;
+                        GetComponent<VerticalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
                     case GuideTipType.TipLeft:
-                        GetComponent<HorizontalLayoutGroup>().childAlignment = DisplayedData.Alignment;
+                        GetComponent<HorizontalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
                     case GuideTipType.TipRight:
-                        GetComponent<HorizontalLayoutGroup>().childAlignment = DisplayedData.Alignment;
+                        GetComponent<HorizontalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
                 }
             }
