@@ -83,7 +83,7 @@ namespace ZalreRen
         protected override void GuideActCallback(GuideFunc guideFunc)
         {
             base.GuideActCallback(guideFunc);
-            if(guideFunc == GuideFunc.OpenRecipe)
+            if(guideFunc == GuideFunc.ClickHecheng)
             {
                // If the recipe is not in the current list, the index is -1 and OnClickCell indexes
                // out of range.
@@ -91,44 +91,44 @@ namespace ZalreRen
                 RecipeList.recipeScroll.OnClickCell(index);
                Rexes.GuideFuncActComplete.Invoke(guideFunc);
             }
-            if(guideFunc == GuideFunc.VigourRefine)
+            if(guideFunc == GuideFunc.SelectGufenItem)
             {
                
                 RecipeList.recipeScroll.compoundPanel.compoundBtn.onClick.Invoke();
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);
             }
-            if(guideFunc == GuideFunc.StrengthRefine)
+            if(guideFunc == GuideFunc.ClickTudou)
             {
 
                 refineView.SelectCell("Recipe_TF_203.Loop02");
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);
             }
-            if(guideFunc == GuideFunc.TimeRefine)
+            if(guideFunc == GuideFunc.SelectTudouItem)
             {
                 refineView.SelectCell("Recipe_TF_203.Loop01");
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);
             }
-            if(guideFunc == GuideFunc.RecipePick)
+            if(guideFunc == GuideFunc.ClickGufen)
             {
                 refineView.bagView.OnClickCellByIndex(0);
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);
             }
-            if (guideFunc == GuideFunc.RecipePick2)
+            if (guideFunc == GuideFunc.SelectPotato)
             {
                 refineView.bagView.OnClickCellByIndex(0);
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);
             }
-            if(guideFunc == GuideFunc.RecipePut)
+            if(guideFunc == GuideFunc.ClickItemUse)
             {
                 refineView.bagView.PutBtn.onClick.Invoke();
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);
             }
-            if(guideFunc == GuideFunc.DoRecipe)
+            if(guideFunc == GuideFunc.ClickHechengFinish)
             {
                 refineView.CompoundBtn.onClick.Invoke();
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);
             }
-            if(guideFunc == GuideFunc.CloseRecipePic)
+            if(guideFunc == GuideFunc.CloseHechengSelect)
             {
                 refineView.bagView.Closebtn.onClick.Invoke();
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);

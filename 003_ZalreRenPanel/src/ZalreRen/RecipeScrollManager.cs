@@ -199,7 +199,7 @@ namespace ZalreRen
                     List<RecipData> vigour = Get<DataManager>().dataCache.Data.Recipes;
                     for (int i = 0; i < vigour.Count; i++)
                     {
-                        if (DataStorage.GetObject<RecipeInfo>(vigour[i].RecipeId).Type == (int)RecipeType.Vigour)
+                        if (DataStorage.GetObject<RecipeInfo>(vigour[i].RecipeId).Type == (int)RecipeType.Food)
                         {
                             recipList.Add(vigour[i].RecipeId);
                         }
@@ -209,7 +209,7 @@ namespace ZalreRen
                     List<RecipData> intensity = Get<DataManager>().dataCache.Data.Recipes;
                     for (int i = 0; i < intensity.Count; i++)
                     {
-                        if (DataStorage.GetObject<RecipeInfo>(intensity[i].RecipeId).Type == (int)RecipeType.Intensity)
+                        if (DataStorage.GetObject<RecipeInfo>(intensity[i].RecipeId).Type == (int)RecipeType.Tool)
                         {
                             recipList.Add(intensity[i].RecipeId);
                         }
@@ -219,7 +219,7 @@ namespace ZalreRen
                     List<RecipData> slowly = Get<DataManager>().dataCache.Data.Recipes;
                     for (int i = 0; i < slowly.Count; i++)
                     {
-                        if (DataStorage.GetObject<RecipeInfo>(slowly[i].RecipeId).Type == (int)RecipeType.SpiritTime)
+                        if (DataStorage.GetObject<RecipeInfo>(slowly[i].RecipeId).Type == (int)RecipeType.Drug)
                         {
                             recipList.Add(slowly[i].RecipeId);
                         }

@@ -72,7 +72,7 @@ namespace ZalreRenPanel
 
             // Only bounty quests from this panel's city are listed; a null City on a quest would
             // throw here.
-            var questList = Data.Task.GetQuestListByType(QuestType.BountyPrize).FindAll(o => o.City.Equals(cityKey));
+            var questList = Data.Task.GetQuestListByType(QuestType.Bounty).FindAll(o => o.City.Equals(cityKey));
 
             for (int i = 0; i < questList.Count; i++)
             {

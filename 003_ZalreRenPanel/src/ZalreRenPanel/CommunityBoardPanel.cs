@@ -163,7 +163,7 @@ namespace ZalreRenPanel
 
             NumTxt.text = "任务库存:" + Data.dataCache.Data.CommunityBoradQuestNum;
             WeekRewardModel.SetSlider(Data.dataCache.Data.CommunityBoradWeekFinishCount);
-            var quest = Data.Task.GetQuestListByType(QuestType.SCENE, false).Find(o => o.GetIsCompleted() && !o.IsGetReward);
+            var quest = Data.Task.GetQuestListByType(QuestType.Daily, false).Find(o => o.GetIsCompleted() && !o.IsGetReward);
             // The second child of the submit button is turned on while any scene quest is
             // completed but its reward is not yet collected.
             SumbitBtn.transform.GetChild(1).gameObject.SetActive(quest != null);
@@ -204,7 +204,7 @@ namespace ZalreRenPanel
             {
                 //埋点统计
                 //领取任务
-                if (InfoView.DisplayedData.GetQuestObject().Type == QuestType.TEACHING)
+                if (InfoView.DisplayedData.GetQuestObject().Type == QuestType.Sect)
                 {
                     // The take-task statistic is only sent for TEACHING quests.
                     GSdk.Statistic.TakeTheTask(InfoView.DisplayedData.Quest, InfoView.DisplayedData.GetQuestObject()?.Title);

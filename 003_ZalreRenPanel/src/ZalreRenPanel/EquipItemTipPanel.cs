@@ -26,7 +26,7 @@ namespace ZalreRenPanel
             base.GuideActCallback(guideFunc);
             // During the guide step that closes tips, the use button is pressed on the player's
             // behalf and the guide is told the step is done.
-            if (guideFunc == GuideFunc.ClosePanelTips)
+            if (guideFunc == GuideFunc.CloseHechengSelect)
             {
                  view.useBtn.onClick.Invoke();
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);

@@ -69,7 +69,7 @@ namespace ZalreRenPanel
                         // than a placeholder.
                         NameTxt.text = dateChar.UnLockInfo.Contains(infoType)? exInfo.Info.Name : currCharacterItem.GetInfoObject().BaseInfo.Name;
                         break;
-                    case DateCharacterInfoType.Belong:
+                    case DateCharacterInfoType.Subordinate:
                         subStr = dateChar.UnLockInfo.Contains(infoType) ? exInfo.Info.Subordinate : "未解锁";
                         break;
                     case DateCharacterInfoType.Appearance:
@@ -77,16 +77,16 @@ namespace ZalreRenPanel
                         // shape; if the dynamic attributes are null the icon name is null.
                         string iconName = dateChar.UnLockInfo.Contains(infoType) ?
                             exInfo.Info.Appearance : 
-                            Data.GetDynamicAttr(currCharacterItem)?.GetRoleShapeObject().GetIconName(RoleShapeLocationType.RoleFace);
+                            Data.GetDynamicAttr(currCharacterItem)?.GetRoleShapeObject().GetIconName(RoleShapeLocationType.LS01);
                         TextureLoadHelper.SetSprite(Icon, iconName, true);
                         break;
-                    case DateCharacterInfoType.Biograph:
+                    case DateCharacterInfoType.Story:
                         storyStr = dateChar.UnLockInfo.Contains(infoType) ? exInfo.Info.Story : "未解锁";
                         break;
                     case DateCharacterInfoType.Like:
                         likeStr = dateChar.UnLockInfo.Contains(infoType) ? exInfo.Info.Like : "未解锁";
                         break;
-                    case DateCharacterInfoType.LoveGif:
+                    case DateCharacterInfoType.Gift:
                         giftStr = dateChar.UnLockInfo.Contains(infoType) ? exInfo.Info.Like : "未解锁";
                         break;
                     default:

@@ -218,8 +218,8 @@ namespace ZalreRenPanel
 
             // Until the RoleIcon info is unlocked, the character's dynamic shape icon is used.
             // After that the configured appearance is shown.
-            string currIconName = !playerExInfo.UnLockInfo.Contains(DateCharacterInfoType.RoleIcon) ?
-                Data.GetDynamicAttr(characterItem)?.GetRoleShapeObject()?.GetIconName(RoleShapeLocationType.Main) : exInfo.Info.Appearance;
+            string currIconName = !playerExInfo.UnLockInfo.Contains(DateCharacterInfoType.Appearance) ?
+                Data.GetDynamicAttr(characterItem)?.GetRoleShapeObject()?.GetIconName(RoleShapeLocationType.Default) : exInfo.Info.Appearance;
 
             IsTextEnd = false;
             currDialogInfo = info;
@@ -241,13 +241,13 @@ namespace ZalreRenPanel
                 TextureLoadHelper.SetSprite(DrinkItemImg, playerExInfo.GetDrinkItemObject().ResourcePath);
                 DrinkItemTxt.text = playerExInfo.GetDrinkItemObject().Name;
             }
-            RoleIcon.SetMode(ShapeIconViewType.Half, info.OwerType == DialogOwerType.OwerNormal);
+            RoleIcon.SetMode(ShapeIconViewType.Half, info.OwerType == DialogOwerType.Me);
             switch (info.OwerType)
             {
-                case DialogOwerType.OwerUs:
+                case DialogOwerType.None:
                     Type1.SetActive(false);
                     break;
-                case DialogOwerType.OwerNormal:
+                case DialogOwerType.Me:
                     Type1.SetActive(true);
                     info.Ower = Data.dataCache.Data.PlayerName;
                     if (Data.dataCache.Data.Charater.GetInfoObject() != null)
@@ -271,7 +271,7 @@ namespace ZalreRenPanel
                     RoleIcon.gameObject.SetActive(true);
                     RoleIcon.SetData(Data.dataCache.Data.Charater.RoleShape);
                     break;
-                case DialogOwerType.OwerCharacter:
+                case DialogOwerType.OtherPeople:
                     Type1.SetActive(true);
                     RoleShapeInfo roleShapeInfo = null;
                     if (info.GetOwerCharacterObject() != null)

@@ -39,10 +39,10 @@ namespace ZalreRenPanel
         public override void Open(OpenParam openParam = null)
         {
             base.Open(openParam);
-            if (transform.parent == UIManager.Instance.GetUiLayer(LayerType.OpendUI))
+            if (transform.parent == UIManager.Instance.GetUiLayer(LayerType.Common))
             {
                 //如果层级是打开了的UI层修改到安全点的情况，显示层级改为引导层，不隐藏
-                transform.SetParent(UIManager.Instance.GetUiLayer(LayerType.GuideUI));
+                transform.SetParent(UIManager.Instance.GetUiLayer(LayerType.Guide));
             }
         }
 
@@ -125,16 +125,16 @@ namespace ZalreRenPanel
                 // type leaves Alignment at its default.
                 switch (tips.Type)
                 {
-                    case GuideTipType.TipImage:
+                    case GuideTipType.Bottom:
                         info.Alignment = (int)tipObj.GetComponent<VerticalLayoutGroup>().childAlignment;
                         break;
-                    case GuideTipType.TipText:
+                    case GuideTipType.Top:
                         info.Alignment = (int)tipObj.GetComponent<VerticalLayoutGroup>().childAlignment;
                         break;
-                    case GuideTipType.ItemTipImage:
+                    case GuideTipType.Right:
                         info.Alignment = (int)tipObj.GetComponent<HorizontalLayoutGroup>().childAlignment;
                         break;
-                    case GuideTipType.ItemTipText:
+                    case GuideTipType.Left:
                         info.Alignment = (int)tipObj.GetComponent<HorizontalLayoutGroup>().childAlignment;
                         break;
                 }

@@ -51,7 +51,7 @@ namespace ZalreRenPanel
                 // Clicking the hole either runs the step's function or, when there is none, moves
                 // straight on through Close.
                 var curInfo = Data.Guide.GetCurGuide();
-                if (curInfo.Func != GuideFunc.NullFunc)
+                if (curInfo.Func != GuideFunc.NextGuide)
                 {
                     Rexes.GuideFuncAct.Invoke(curInfo.Func);
                 }
@@ -103,10 +103,10 @@ namespace ZalreRenPanel
                 // with no tween and no anchors applied.
                 isSetFingerPos = openParam.isLook;
             }
-            if (transform.parent == UIManager.Instance.GetUiLayer(LayerType.OpendUI))
+            if (transform.parent == UIManager.Instance.GetUiLayer(LayerType.Common))
             {
                 //如果层级是打开了的UI层修改到安全点的情况，显示层级改为引导层，不隐藏
-                transform.SetParent(UIManager.Instance.GetUiLayer(LayerType.GuideUI));
+                transform.SetParent(UIManager.Instance.GetUiLayer(LayerType.Guide));
             }
             ShowGuide();
         }
@@ -234,7 +234,7 @@ namespace ZalreRenPanel
                 }
             }
 
-            if (curInfo.Type != GuideType.GuideSelectBag)
+            if (curInfo.Type != GuideType.BagItem)
             {
                 if (curInfo.IsShowFinger)
                 {

@@ -24,7 +24,7 @@ namespace ZalreRenPanel
         protected override void GuideActCallback(GuideFunc guideFunc)
         {
             base.GuideActCallback(guideFunc);
-            if (guideFunc == GuideFunc.ClosePanelTips)
+            if (guideFunc == GuideFunc.CloseHechengSelect)
             {
                  view.useBtn.onClick.Invoke();
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);

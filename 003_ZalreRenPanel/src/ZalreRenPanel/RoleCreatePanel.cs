@@ -170,10 +170,10 @@ namespace ZalreRenPanel
             attrInfoParam.Title = "基础";
             attrInfoParam.nodes = new List<AttrNode>()
             {
-                new AttrNode{type=AttrTypes.BseMaxHP,Value=allAttrValue.Hp,AddValue=addAttrMid.Hp},
-                new AttrNode{type=AttrTypes.BasePhyAtk,Value=allAttrValue.Atk,AddValue=addAttrMid.Atk},
-                new AttrNode{type=AttrTypes.BasePhyDef,Value=allAttrValue.Def,AddValue=addAttrMid.Def},
-                new AttrNode{type=AttrTypes.BseSpeed,Value=allAttrValue.Speed,AddValue=addAttrMid.Speed},
+                new AttrNode{type=AttrTypes.Hp,Value=allAttrValue.Hp,AddValue=addAttrMid.Hp},
+                new AttrNode{type=AttrTypes.Atk,Value=allAttrValue.Atk,AddValue=addAttrMid.Atk},
+                new AttrNode{type=AttrTypes.Def,Value=allAttrValue.Def,AddValue=addAttrMid.Def},
+                new AttrNode{type=AttrTypes.Speed,Value=allAttrValue.Speed,AddValue=addAttrMid.Speed},
             };
             AttrInfo.SetData(attrInfoParam);
 
@@ -377,7 +377,7 @@ namespace ZalreRenPanel
         {
             // Keeps only rolled ids that match a RoleCreateDestinySkillInfo whose skill is of the
             // innate type. Each match is added once per matching entry, in roll order.
-            int type = GameConfigInfo.Default.SkillId.GetTypeID(SkillType.InnateSkill);
+            int type = GameConfigInfo.Default.SkillId.GetTypeID(SkillType.DestinyPassive);
             List<ZalreRen.Models.CoreModels.RoleCreateDestinySkillInfo> enableSkills = new List<ZalreRen.Models.CoreModels.RoleCreateDestinySkillInfo>();
             var skillInfos = DataStorage.GetObjects<ZalreRen.Models.CoreModels.RoleCreateDestinySkillInfo>();
             foreach (var str in randSkillStrs)

@@ -139,7 +139,7 @@ namespace ZalreRenPanel
             }
 
             // Tab 2 is hidden while the skill function is not yet open.
-            MyInfoBtns[2].gameObject.SetActive(Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.SKILL));
+            MyInfoBtns[2].gameObject.SetActive(Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.Func_WuXing));
             Data.CheckAndGetAllItems();
             SetRedPoint();
         }
@@ -230,12 +230,12 @@ namespace ZalreRenPanel
             base.GuideActCallback(guideFunc);
             switch (guideFunc)
             {
-                case GuideFunc.DSZ://打开天生副职
+                case GuideFunc.show_jiaose://打开天生副职
                     MyInfoBtns[4].isOn = true;
                     Rexes.GuideFuncActComplete.Invoke(guideFunc);
                     break;
 
-                case GuideFunc.EQUIP_ITEM_TIP://点击装备图标
+                case GuideFunc.click_equip_0://点击装备图标
                     var skillPanel = InfoPages[4].GetComponent<SkillSettingPage>();
                     if (skillPanel != null)
                     {
@@ -248,7 +248,7 @@ namespace ZalreRenPanel
                         }
                     }
                     break;
-                case GuideFunc.SKILLMENUITEM_TIP://点击右侧装备的技能图标
+                case GuideFunc.click_role_gongfa://点击右侧装备的技能图标
                     var skillPanelMenu = InfoPages[4].GetComponent<SkillSettingPage>();
                     if (skillPanelMenu != null)
                     {
@@ -260,7 +260,7 @@ namespace ZalreRenPanel
                         }
                     }
                     break;
-                case GuideFunc.USESKILL_TIP://提示的使用按钮
+                case GuideFunc.Clickianfu_SkillSetting://提示的使用按钮
                     var skillPanel1 = InfoPages[4].GetComponent<SkillSettingPage>();
                     if (skillPanel1 != null)
                     {
@@ -273,7 +273,7 @@ namespace ZalreRenPanel
                         }
                     }
                     break;
-                case GuideFunc.SKILLPOINT_TIP://打开技能秘籍界面
+                case GuideFunc.click_role_Newgongfa://打开技能秘籍界面
                     var skillPanel2 = InfoPages[4].GetComponent<SkillSettingPage>();
                     if (skillPanel2 != null && skillPanel2.DisplayedData != null)
                     {
@@ -284,14 +284,14 @@ namespace ZalreRenPanel
                         Rexes.GuideFuncActComplete.Invoke(guideFunc);
                     }
                     break;
-                case GuideFunc.FBCX://打开功法超雄界面
+                case GuideFunc.click_secondpage://打开功法超雄界面
                     if (MyInfoBtns.Count > 2)
                     {
                         MyInfoBtns[2].isOn = true;
                         Rexes.GuideFuncActComplete.Invoke(guideFunc);
                     }
                     break;
-                case GuideFunc.SHENGJIU://提示点击升修按钮
+                case GuideFunc.ClickLevelup://提示点击升修按钮
                     // Page 1 is expected to be the level page and page 2 the element attribute
                     // page.
                     var btn = InfoPages[1].transform.GetComponent<LvPageView>()?.LvUpBtn;
@@ -301,7 +301,7 @@ namespace ZalreRenPanel
                         Rexes.GuideFuncActComplete.Invoke(guideFunc);
                     }
                     break;
-                case GuideFunc.ELEATTR_TIP://打开五行属性界面
+                case GuideFunc.Click_linggen://打开五行属性界面
                     var Btn = InfoPages[2].transform.GetComponent<EleAttrInfoPage>()?.Btn;
                     if (Btn != null)
                     {
@@ -309,11 +309,11 @@ namespace ZalreRenPanel
                         Rexes.GuideFuncActComplete.Invoke(guideFunc);
                     }
                     break;
-                case GuideFunc.JNCJ://切换到技能超级
+                case GuideFunc.Clickianfu_shifu://切换到技能超级
                     MyInfoBtns[3].isOn = true;
                     Rexes.GuideFuncActComplete.Invoke(guideFunc);
                     break;
-                case GuideFunc.SKILLWARECLICK://进入技能超级详情界面
+                case GuideFunc.Clickianfu_wuqisan://进入技能超级详情界面
                     var skillpowerUP = InfoPages[3].GetComponent<SkillUpLvInfoPage>();
                     if (skillpowerUP != null)
                     {
@@ -415,19 +415,19 @@ namespace ZalreRenPanel
             // interval of 100 and roleIndex 2 gives 200 plus the type value.
             if(MyInfoBtns.Count > 1)
             {
-                bool _hasRedPoint = Data.redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + (int)RedPointType.UPGRADE);
+                bool _hasRedPoint = Data.redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + (int)RedPointType.ShuxingJingjie);
                 UIHelper.SetBtnRedPoint(MyInfoBtns[1].GetComponent<RectTransform>(), _hasRedPoint, new Vector2(-15, -15));
 
                 // The skill tab dot needs both the red point and the skill function to be open,
                 // matching the tab's visibility in Open.
-                _hasRedPoint = Data.redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + (int)RedPointType.SKILL)
-                    && Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.SKILL);
+                _hasRedPoint = Data.redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + (int)RedPointType.ShuxingLinggen)
+                    && Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.Func_WuXing);
                 UIHelper.SetBtnRedPoint(MyInfoBtns[2].GetComponent<RectTransform>(), _hasRedPoint, new Vector2(-15, -15));
 
-                _hasRedPoint = Data.redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + (int)RedPointType.SUPER);
+                _hasRedPoint = Data.redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + (int)RedPointType.ShuxingGongfa);
                 UIHelper.SetBtnRedPoint(MyInfoBtns[3].GetComponent<RectTransform>(), _hasRedPoint, new Vector2(-15, -15));
 
-                _hasRedPoint = Data.redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + (int)RedPointType.DESTINY);
+                _hasRedPoint = Data.redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + (int)RedPointType.RenwuXiuxi);
                 UIHelper.SetBtnRedPoint(MyInfoBtns[4].GetComponent<RectTransform>(), _hasRedPoint, new Vector2(-15, -15));
             }
         }

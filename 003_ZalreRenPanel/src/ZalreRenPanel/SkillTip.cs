@@ -247,11 +247,11 @@ namespace ZalreRenPanel
             // empty bag.
             if (sInfo.condType == 2)
             {
-                bagItems.AddRange(Data.NewBag.GetBagItemByTag(ItemTag.SkillRune));
+                bagItems.AddRange(Data.NewBag.GetBagItemByTag(ItemTag.Fight));
             }
             else if (sInfo.condType == 4)
             {
-                bagItems.AddRange(Data.NewBag.GetBagItemByTag(ItemTag.SkillGem));
+                bagItems.AddRange(Data.NewBag.GetBagItemByTag(ItemTag.Fight2));
             }
 
             int extraAp = 0;

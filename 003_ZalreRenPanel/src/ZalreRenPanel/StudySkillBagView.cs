@@ -64,7 +64,7 @@ namespace ZalreRenPanel
             RoleIndex = roleIndex;
 
             var bookItems = Data.NewBag.GetBagAllItemList()
-                .Where(o => o.HasType(ItemType.SkillBook) || o.HasType(ItemType.GongfaBook))
+                .Where(o => o.HasType(ItemType.lzlx_26) || o.HasType(ItemType.lzlx_27))
                 .ToList();
 
             _dataList.Clear();

@@ -116,7 +116,7 @@ namespace ZalreRenPanel
             base.GuideActCallback(guideFunc);
             // SendStudy may return early with only a message. The guide step is still reported
             // complete and the panel closed either way.
-            if (guideFunc == GuideFunc.StudySkill)
+            if (guideFunc == GuideFunc.click_role_NewGF_study)
             {
                 SendStudy();
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);
@@ -195,29 +195,29 @@ namespace ZalreRenPanel
                 int max = 0;
                 switch (type)
                 {
-                    case ItemElementTypes.Ele_Gold:
+                    case ItemElementTypes.Gold:
                         value = curCharacter.AllAttr.EleGold;
                         max = curCharacter.AllAttr.EleGoldMaxAdd;
                         break;
-                    case ItemElementTypes.Ele_Wood:
+                    case ItemElementTypes.Wood:
                         value = curCharacter.AllAttr.EleWood;
                         max = curCharacter.AllAttr.EleWoodMaxAdd;
                         break;
-                    case ItemElementTypes.Ele_Water:
+                    case ItemElementTypes.Water:
                         value = curCharacter.AllAttr.EleWater;
                         max = curCharacter.AllAttr.EleWaterMaxAdd;
                         break;
-                    case ItemElementTypes.Ele_Fire:
+                    case ItemElementTypes.Fire:
                         value = curCharacter.AllAttr.EleFire;
                         max = curCharacter.AllAttr.EleFireMaxAdd;
                         break;
-                    case ItemElementTypes.Ele_Soil:
+                    case ItemElementTypes.Soil:
                         value = curCharacter.AllAttr.EleSoil;
                         max = curCharacter.AllAttr.EleSoilMaxAdd;
                         break;
-                    case ItemElementTypes.Ele_Qinggong:
+                    case ItemElementTypes.Light:
                         break;
-                    case ItemElementTypes.Ele_Mind:
+                    case ItemElementTypes.Dark:
                         break;
                 }
 
@@ -265,7 +265,7 @@ namespace ZalreRenPanel
             EqTypeTxt.text = wordSkillCfgModel.GenreDesc;
 
             List<SkillInfo> skillInfos = curItem.GetSkills();
-            if (curItem.GetItemObject().HasType(ItemType.Skill) && skillInfos.Count > 0)
+            if (curItem.GetItemObject().HasType(ItemType.lzlx_24) && skillInfos.Count > 0)
             {
                 TextureLoadHelper.SetSprite(Icon, skillInfos[0].Icon);
                 QBg.gameObject.SetActive(false);
@@ -381,26 +381,26 @@ namespace ZalreRenPanel
         /// </summary>
         private AttrTypes ItemElementTypeChangeAttrEle(ItemElementTypes type)
         {
-            AttrTypes attrTypes = AttrTypes.unknown;
+            AttrTypes attrTypes = AttrTypes.None;
             switch (type)
             {
-                case ItemElementTypes.Ele_Gold:
-                    attrTypes = AttrTypes.AE_GOLD;
+                case ItemElementTypes.Gold:
+                    attrTypes = AttrTypes.EleGold;
                     break;
-                case ItemElementTypes.Ele_Wood:
-                    attrTypes = AttrTypes.AE_WOOD;
+                case ItemElementTypes.Wood:
+                    attrTypes = AttrTypes.EleWood;
                     break;
-                case ItemElementTypes.Ele_Water:
-                    attrTypes = AttrTypes.AE_WATER;
+                case ItemElementTypes.Water:
+                    attrTypes = AttrTypes.EleWater;
                     break;
-                case ItemElementTypes.Ele_Fire:
-                    attrTypes = AttrTypes.AE_FIRE;
+                case ItemElementTypes.Fire:
+                    attrTypes = AttrTypes.EleFire;
                     break;
-                case ItemElementTypes.Ele_Soil:
-                    attrTypes = AttrTypes.AE_SOIL;
+                case ItemElementTypes.Soil:
+                    attrTypes = AttrTypes.EleSoil;
                     break;
                 default:
-                    attrTypes = AttrTypes.unknown;
+                    attrTypes = AttrTypes.None;
                     break;
             }
 
@@ -572,24 +572,24 @@ namespace ZalreRenPanel
                     int value = 0;
                     switch (item.Type)
                     {
-                        case ItemElementTypes.Ele_Gold:
+                        case ItemElementTypes.Gold:
                             value = curCharacter.AllAttr.EleGold;
                             break;
-                        case ItemElementTypes.Ele_Wood:
+                        case ItemElementTypes.Wood:
                             value = curCharacter.AllAttr.EleWood;
                             break;
-                        case ItemElementTypes.Ele_Water:
+                        case ItemElementTypes.Water:
                             value = curCharacter.AllAttr.EleWater;
                             break;
-                        case ItemElementTypes.Ele_Fire:
+                        case ItemElementTypes.Fire:
                             value = curCharacter.AllAttr.EleFire;
                             break;
-                        case ItemElementTypes.Ele_Soil:
+                        case ItemElementTypes.Soil:
                             value = curCharacter.AllAttr.EleSoil;
                             break;
-                        case ItemElementTypes.Ele_Qinggong:
+                        case ItemElementTypes.Light:
                             break;
-                        case ItemElementTypes.Ele_Mind:
+                        case ItemElementTypes.Dark:
                             break;
                     }
 

@@ -36,7 +36,7 @@ namespace ZalreRenPanel
         public List<Button> EleBtns;//元素炼化按钮
         public Text cdTimeTx;
 
-        private List<AttrTypes> typeSort = new List<AttrTypes> { AttrTypes.水灵根伤害增益, AttrTypes.金灵根伤害增益, AttrTypes.土灵根伤害增益, AttrTypes.火灵根伤害增益, AttrTypes.木灵根伤害增益 };
+        private List<AttrTypes> typeSort = new List<AttrTypes> { AttrTypes.EleWater, AttrTypes.EleGold, AttrTypes.EleSoil, AttrTypes.EleFire, AttrTypes.EleWood };
         private List<AttrItem> attrAngle = new List<AttrItem>();
         public EleAttributeTips eleAttributeTips;
         public Button attributebtn;
@@ -160,7 +160,7 @@ namespace ZalreRenPanel
             }
 
             typeScopeList.Clear();
-            for (var type = AttrTypes.木灵根伤害增益; type <= AttrTypes.土灵根伤害增益; type++)//添加五行增益（1.0f = 10000）
+            for (var type = AttrTypes.EleGold; type <= AttrTypes.EleSoil; type++)//添加五行增益（1.0f = 10000）
             {
                 AttrItem attrItem = new AttrItem();
                 attrItem.Type = type;
@@ -331,7 +331,7 @@ namespace ZalreRenPanel
                 float D_Angle = Mathf.Abs(item.Value - Angles);
 
                 //水属性的角度 在0和360的中间，需处理
-                if (item.Type == AttrTypes.水灵根伤害增益)
+                if (item.Type == AttrTypes.EleWater)
                 {
                     D_Angle = Mathf.Min(Mathf.Abs(item.Value - Angles), Mathf.Abs(360 - Angles));
                 }
@@ -362,7 +362,7 @@ namespace ZalreRenPanel
             var item = typeScopeList.Find(o => o.Type == AngleType.Type);
 
             //水属性的角度 在0和360的中间，需处理
-            if (AngleType.Type == AttrTypes.水灵根伤害增益)
+            if (AngleType.Type == AttrTypes.EleWater)
             {
                 D_Angle = Mathf.Min(Mathf.Abs(AngleType.Value - Angles), Mathf.Abs(360 - Angles));
             }
@@ -576,7 +576,7 @@ namespace ZalreRenPanel
             }
 
             //发送服务器数值统计日志
-            SendMsgHelper.SendServerStateLog(ServerStateLogType.道具炼气, Data.GetPlayerCharacterIdNoById(RoleId), RoleItem.Lv, 1, succCount, bigSuccCount, failCount, attrValueStr);
+            SendMsgHelper.SendServerStateLog(ServerStateLogType.TakingDrugs, Data.GetPlayerCharacterIdNoById(RoleId), RoleItem.Lv, 1, succCount, bigSuccCount, failCount, attrValueStr);
         }
 
         private string GetBaseAttrName(AttrTypes type)

@@ -187,7 +187,7 @@ namespace ZalreRenPanel
             // The elapsed time is sent as whole seconds, computed from the start and end stamps
             // taken in Open and Close.
             var useTime = (currTalkPointLog.EndTime - currTalkPointLog.StartTime).Seconds;
-            SendMsgHelper.SendServerStateLog(ZalreRen.Models.CoreModels.ServerStateLogType.对话节点, currTalkPointLog.Key, useTime, 0, 0, 0, 0, 0);
+            SendMsgHelper.SendServerStateLog(ZalreRen.Models.CoreModels.ServerStateLogType.StoryLine, currTalkPointLog.Key, useTime, 0, 0, 0, 0, 0);
         }
 
         protected override void NextDialog()
@@ -398,16 +398,16 @@ namespace ZalreRenPanel
             // The active side is set to player mode when the speaker is the player.
             if (info.IsRight)
             {
-                RoleIcon_R.SetMode(ShapeIconViewType.Half, info.OwerType == DialogOwerType.Player);
+                RoleIcon_R.SetMode(ShapeIconViewType.Half, info.OwerType == DialogOwerType.Me);
             }
             else
             {
-                RoleIcon.SetMode(ShapeIconViewType.Half, info.OwerType == DialogOwerType.Player);
+                RoleIcon.SetMode(ShapeIconViewType.Half, info.OwerType == DialogOwerType.Me);
             }
 
             switch (info.OwerType)
             {
-                case DialogOwerType.Player:
+                case DialogOwerType.Me:
                     // The player speaker always shows the current player name. An explicit
                     // dialogue icon takes priority over the character's role shape.
                     info.Ower = Data.dataCache.Data.PlayerName;
@@ -420,7 +420,7 @@ namespace ZalreRenPanel
                         SetIcon(Data.dataCache.Data.Charater.RoleShape, info.IsRight);
                     }
                     break;
-                case DialogOwerType.Character:
+                case DialogOwerType.OtherPeople:
                     {
                         RoleShapeInfo roleShape = null;
                         if (info.GetOwerCharacterObject() != null)

@@ -116,9 +116,9 @@ namespace ZalreRenPanel
 
         public override void Open(OpenParam openParam = null)
         {
-            if (transform.parent != UIManager.Instance.GetUiLayer(LayerType.Event))
+            if (transform.parent != UIManager.Instance.GetUiLayer(LayerType.PopUI))
             {
-                transform.SetParent(UIManager.Instance.GetUiLayer(LayerType.Event));
+                transform.SetParent(UIManager.Instance.GetUiLayer(LayerType.PopUI));
             }
 
             base.Open(openParam);
@@ -703,7 +703,7 @@ namespace ZalreRenPanel
                     {
                         X = (int)(player.transform.position.x * 10000),
                         Y = (int)(player.transform.position.y * 10000),
-                        Type = TrafficType._2
+                        Type = TrafficType.Ship
                     }).OnResult(o =>
                     {
                         Data.dataCache.Data.Traffics.X = o.X;
@@ -721,7 +721,7 @@ namespace ZalreRenPanel
                             CharacterV = player.mapPos.y + sizeY,
                             FogsOpened = Data.GetCurrentFogData(sizeX, sizeY),
                             Steps = Data.StepsCache,
-                            MapArea = MapAreaType._0
+                            MapArea = MapAreaType.Normal
                         }).OnResult(o =>
                         {
                             Data.dataCache.Data.TempSteps = o.Steps;
@@ -1017,13 +1017,13 @@ namespace ZalreRenPanel
                 }
 
                 var questObj = dialogGetQuest.GetQuestObject();
-                if (questObj.Type != QuestType.Plots)
+                if (questObj.Type != QuestType.Main)
                 {
                     TipMgr.ShowMsg($"{Data.Task.QuestTypeConst.GetInfo(questObj.Type)?.Name} {questObj.Title}");
                     Data.SetQuestTrace(Data.Task.GetQuestData(argKey));
                 }
 
-                SendMsgHelper.SendServerStateLog(ServerStateLogType.AcceptQuestLogId, dialogGetQuest.Quest, 0, 0, 0, 0, 0, 0);
+                SendMsgHelper.SendServerStateLog(ServerStateLogType.QuestStart, dialogGetQuest.Quest, 0, 0, 0, 0, 0, 0);
 
             }).OnError(o => {
                 if (o.StatusCode.Equals(GameStatusCode.NotEnoughBagSpace) || o.StatusCode.Equals(("NotEnoughBagSpace"))) {
@@ -1052,7 +1052,7 @@ namespace ZalreRenPanel
                 }
                 Data.SendGetQuestReward(dialogSubmissionQuest.Quest, () =>
                 {
-                    SendMsgHelper.SendServerStateLog(ServerStateLogType.FinishQuestLogId, dialogSubmissionQuest.Quest, 0, 0, 0, 0, 0, 0);
+                    SendMsgHelper.SendServerStateLog(ServerStateLogType.QuestPass, dialogSubmissionQuest.Quest, 0, 0, 0, 0, 0, 0);
                     nextDialog = dialogSubmissionQuest.Finish;
                     if (quest.GetQuestObject().QuestSubmission is SubmissionTakeItems) {
                         UIManager.Instance.Show(TalkPanel.Name, new OpenParam()
@@ -1712,7 +1712,7 @@ namespace ZalreRenPanel
             Transform target = mapData.Player.transform;
             switch (dialogChangeCameraTarget.Type)
             {
-                case CameraTargetType._1:
+                case CameraTargetType.Npc:
                     var npc = mapData.npcPosManager.GetTargetNpc(dialogChangeCameraTarget.TargetNpcID);
                     if (npc != null)
                     {
@@ -1723,7 +1723,7 @@ namespace ZalreRenPanel
                         });
                     }
                     break;
-                case CameraTargetType._2:
+                case CameraTargetType.KeyPoint:
                     var keyPos = mapData.mapKeyPosManager.GetTargetPos(dialogChangeCameraTarget.TargetKeyID);
                     if (keyPos != null)
                     {

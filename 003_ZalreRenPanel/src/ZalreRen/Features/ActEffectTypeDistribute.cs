@@ -86,22 +86,22 @@ namespace ZalreRen.Features
                     switch (index)
                     {
                         case 1:
-                            actType = AttrTypes.ManaAttack;
+                            actType = AttrTypes.WoodAddRate;
                             break;
                         case 2:
-                            actType = AttrTypes.ManaMagicAttack;
+                            actType = AttrTypes.SoilAddRate;
                             break;
                         case 3:
-                            actType = AttrTypes.ManaDefense;
+                            actType = AttrTypes.FireAddRate;
                             break;
                         case 4:
-                            actType = AttrTypes.ManaMagicDefense;
+                            actType = AttrTypes.GoldAddRate;
                             break;
                         case 5:
-                            actType = AttrTypes.ManaMagicDamage;
+                            actType = AttrTypes.WaterAddRate;
                             break;
                         default:
-                            actType = AttrTypes.ManaDamage;
+                            actType = AttrTypes.PhyAddRate;
                             break;
                     }
                     if (bagNode != null)
@@ -136,7 +136,7 @@ namespace ZalreRen.Features
                         {
                             // A standalone record uses the caster as the attacker so the change
                             // still has a source unit.
-                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.None, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.ChangeAtkType } };
+                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.None, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                             info.TargetUnit.AddRange(tempAtkList);
                         }
                     }
@@ -174,22 +174,22 @@ namespace ZalreRen.Features
                     switch (Lindex)
                     {
                         case 1:
-                            ActionType = AttrTypes.ManaAttack;
+                            ActionType = AttrTypes.WoodAddRate;
                             break;
                         case 2:
-                            ActionType = AttrTypes.ManaMagicAttack;
+                            ActionType = AttrTypes.SoilAddRate;
                             break;
                         case 3:
-                            ActionType = AttrTypes.ManaDefense;
+                            ActionType = AttrTypes.FireAddRate;
                             break;
                         case 4:
-                            ActionType = AttrTypes.ManaMagicDefense;
+                            ActionType = AttrTypes.GoldAddRate;
                             break;
                         case 5:
-                            ActionType = AttrTypes.ManaMagicDamage;
+                            ActionType = AttrTypes.WaterAddRate;
                             break;
                         default:
-                            ActionType = AttrTypes.ManaDamage;
+                            ActionType = AttrTypes.PhyAddRate;
                             break;
                     }
                     if (bagNode != null)
@@ -219,7 +219,7 @@ namespace ZalreRen.Features
                     {
                         if (unitActExInfos != null && unitActExInfos.Count >= 1)
                         {
-                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.AddBuff, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.AddBuffResult } };
+                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Buff, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                             info.TargetUnit.AddRange(unitActExInfos);
                         }
                     }
@@ -237,7 +237,7 @@ namespace ZalreRen.Features
                     {
                         if (unitActExInfos1 != null && unitActExInfos1.Count > 0)
                         {
-                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Heal, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.AddBuffResult } };
+                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                             info.TargetUnit.AddRange(unitActExInfos1);
                         }
                     }
@@ -254,7 +254,7 @@ namespace ZalreRen.Features
                     {
                         if (unitActExInfos2 != null && unitActExInfos2.Count > 0)
                         {
-                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Heal, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.AddBuffResult } };
+                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                             info.TargetUnit.AddRange(unitActExInfos2);
                         }
                     }
@@ -270,7 +270,7 @@ namespace ZalreRen.Features
                     {
                         if (tempattrinfo != null && tempattrinfo.Count >= 1)
                         {
-                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.None, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.AddBuffResult } };
+                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.None, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                             info.TargetUnit.AddRange(tempattrinfo);
                         }
                     }
@@ -294,7 +294,7 @@ namespace ZalreRen.Features
                     {
                         if (addShieldunit != null && addShieldunit.Count >= 1)
                         {
-                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.AddShield, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.AddShieldCD } };
+                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.SetShield, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                             info.TargetUnit.AddRange(addShieldunit);
                         }
                     }
@@ -362,7 +362,7 @@ namespace ZalreRen.Features
                     {
                         if (unitActExInfos14 != null && unitActExInfos14.Count > 0)
                         {
-                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Heal };
+                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp };
                             info.TargetUnit.AddRange(unitActExInfos14);
                         }
                     }
@@ -378,7 +378,7 @@ namespace ZalreRen.Features
                     {
                         if (unitActExInfos15 != null && unitActExInfos15.Count > 0)
                         {
-                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Heal };
+                            info = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp };
                             info.TargetUnit.AddRange(unitActExInfos15);
                         }
                     }
@@ -423,22 +423,22 @@ namespace ZalreRen.Features
                     switch (DaTonLindex)
                     {
                         case 1:
-                            DaTonActionType = AttrTypes.ManaAttack;
+                            DaTonActionType = AttrTypes.WoodAddRate;
                             break;
                         case 2:
-                            DaTonActionType = AttrTypes.ManaMagicAttack;
+                            DaTonActionType = AttrTypes.SoilAddRate;
                             break;
                         case 3:
-                            DaTonActionType = AttrTypes.ManaDefense;
+                            DaTonActionType = AttrTypes.FireAddRate;
                             break;
                         case 4:
-                            DaTonActionType = AttrTypes.ManaMagicDefense;
+                            DaTonActionType = AttrTypes.GoldAddRate;
                             break;
                         case 5:
-                            DaTonActionType = AttrTypes.ManaMagicDamage;
+                            DaTonActionType = AttrTypes.WaterAddRate;
                             break;
                         default:
-                            DaTonActionType = AttrTypes.ManaDamage;
+                            DaTonActionType = AttrTypes.PhyAddRate;
                             break;
                     }
                     UnitActInfo DaTonNode = DatongAtkSkill.GetSkillAtkActInfo(effectInfo, Unit, target, UnitList, skillBuffId, isSkill, ActPoint, tacticLv, DaTonActionType, mainInfo, otherInfo, AllUnit);

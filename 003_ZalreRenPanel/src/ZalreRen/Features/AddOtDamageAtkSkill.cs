@@ -39,11 +39,11 @@ namespace ZalreRen.Features
                     SkillBuffId = skillBuffId,
                     ActionId = effectInfo.ActionID,
                     isSkill = isSkill,
-                    Type = GetSkillDamageType(AttrTypes.Energy)
+                    Type = GetSkillDamageType(AttrTypes.Atk)
                 },
-                Type = UnitActType.Attack,
+                Type = UnitActType.Atk,
                 TargetUnit = GetBeInjuredUnitInfoList(effectInfo, Unit, target,
-                UnitList, skillBuffId, isSkill, tacticLv, AttrTypes.Energy, mainInfo, otherInfo, AllUnit)
+                UnitList, skillBuffId, isSkill, tacticLv, AttrTypes.PhyAddRate, mainInfo, otherInfo, AllUnit)
             };
             Unit.UseSkills.Add(skillBuffId);
             return unitActInfo;
@@ -132,7 +132,7 @@ namespace ZalreRen.Features
             float num = 0f;
             if (BattleHelper.IsHit(Unit, target))
             {
-                num = BattleHelper.GetAtkDamageValue(effectInfo, Unit, target, AttrTypes.Energy, AtkTtype);
+                num = BattleHelper.GetAtkDamageValue(effectInfo, Unit, target, AttrTypes.Atk, AtkTtype);
             }
 
             // The crit roll does not depend on the hit roll, so a miss that crits still passes its

@@ -102,7 +102,7 @@ namespace ZalreRen.Features
             UnitActExInfo actExInfo = new UnitActExInfo
             {
                 Unit = target,
-                Type = SkillDamageType.AddPassiveSkillAttr
+                Type = SkillDamageType.AddAttr
             };
             for (int i = 2; i < effectInfo.EffArgs.Count; i += 2)
             {
@@ -146,7 +146,7 @@ namespace ZalreRen.Features
             UnitActExInfo actExInfo = new UnitActExInfo
             {
                 Unit = target,
-                Type = SkillDamageType.RemovePassiveSkillAttr
+                Type = SkillDamageType.RemoveAttr
             };
             for (int i = 2; i < effectInfo.EffArgs.Count; i += 2)
             {

@@ -46,7 +46,7 @@ namespace ZalreRen.Features
                         isSkill = isSkill,
                         Type = GetSkillDamageType(Unit.TempAtkAttr != AttrTypes.None ? Unit.TempAtkAttr : attrType)
                     },
-                    Type = UnitActType.Attack,
+                    Type = UnitActType.Atk,
                     TargetUnit = list
                 };
                 Unit.UseSkills.Add(skillBuffId);
@@ -225,7 +225,7 @@ namespace ZalreRen.Features
             bool isHit = BattleHelper.IsHit(Unit, target);
             if (isHit)
             {
-                num = BattleHelper.GetAtkDamageValue(effectInfo, Unit, target, AttrTypes.Energy, AtkTtype);
+                num = BattleHelper.GetAtkDamageValue(effectInfo, Unit, target, AttrTypes.Atk, AtkTtype);
             }
 
             bool isCrit = BattleHelper.IsCrit(Unit, target);
@@ -333,27 +333,27 @@ namespace ZalreRen.Features
         /// </summary>
         static SkillDamageType GetAtkType(AttrTypes atkType)
         {
-            SkillDamageType type = SkillDamageType.Attack;
+            SkillDamageType type = SkillDamageType.AtkDamage;
 
             switch (atkType)
             {
-                case AttrTypes.FireAttack:
-                    type = SkillDamageType.FireAtk;
+                case AttrTypes.GoldAddRate:
+                    type = SkillDamageType.GoldHarm;
                     break;
-                case AttrTypes.WaterAttack:
-                    type = SkillDamageType.WaterAtk;
+                case AttrTypes.WaterAddRate:
+                    type = SkillDamageType.WaterHarm;
 
                     break;
-                case AttrTypes.WindAttack:
-                    type = SkillDamageType.WindAtk;
+                case AttrTypes.WoodAddRate:
+                    type = SkillDamageType.WoodHarm;
 
                     break;
-                case AttrTypes.ElectricAtk:
-                    type = SkillDamageType.ElectricAtk;
+                case AttrTypes.FireAddRate:
+                    type = SkillDamageType.FireHarm;
 
                     break;
-                case AttrTypes.XuAttack:
-                    type = SkillDamageType.XuAtk;
+                case AttrTypes.SoilAddRate:
+                    type = SkillDamageType.SoilHarm;
 
                     break;
             }

@@ -392,7 +392,7 @@ namespace ZalreRen.Features
                             {
                                 key = int.Parse(effectInfo.EffArgs[1]);
                             }
-                            AttrTypes attr = AttrTypes.PhyAtk;
+                            AttrTypes attr = AttrTypes.PhyAddRate;
                             // A temporary attack attribute set on the unit, for example by effect
                             // 202, overrides the configured element.
                             if (Unit.TempAtkAttr != AttrTypes.None)
@@ -404,22 +404,22 @@ namespace ZalreRen.Features
                                 switch (key)
                                 {
                                     case 1:
-                                        attr = AttrTypes.FireAtk;
+                                        attr = AttrTypes.WoodAddRate;
                                         break;
                                     case 2:
-                                        attr = AttrTypes.LightAtk;
+                                        attr = AttrTypes.SoilAddRate;
                                         break;
                                     case 3:
-                                        attr = AttrTypes.ElectricAtk;
+                                        attr = AttrTypes.FireAddRate;
                                         break;
                                     case 4:
-                                        attr = AttrTypes.WindAtk;
+                                        attr = AttrTypes.GoldAddRate;
                                         break;
                                     case 5:
-                                        attr = AttrTypes.EarthAtk;
+                                        attr = AttrTypes.WaterAddRate;
                                         break;
                                     default:
-                                        attr = AttrTypes.PhyAtk;
+                                        attr = AttrTypes.PhyAddRate;
                                         break;
                                 }
                             }
@@ -447,7 +447,7 @@ namespace ZalreRen.Features
                             {
                                 key = int.Parse(effectInfo.EffArgs[1]);
                             }
-                            AttrTypes attr = AttrTypes.PhyAtk;
+                            AttrTypes attr = AttrTypes.PhyAddRate;
                             if (Unit.TempAtkAttr != AttrTypes.None)
                             {
                                 attr = Unit.TempAtkAttr;
@@ -457,22 +457,22 @@ namespace ZalreRen.Features
                                 switch (key)
                                 {
                                     case 1:
-                                        attr = AttrTypes.FireAtk;
+                                        attr = AttrTypes.WoodAddRate;
                                         break;
                                     case 2:
-                                        attr = AttrTypes.LightAtk;
+                                        attr = AttrTypes.SoilAddRate;
                                         break;
                                     case 3:
-                                        attr = AttrTypes.ElectricAtk;
+                                        attr = AttrTypes.FireAddRate;
                                         break;
                                     case 4:
-                                        attr = AttrTypes.WindAtk;
+                                        attr = AttrTypes.GoldAddRate;
                                         break;
                                     case 5:
-                                        attr = AttrTypes.EarthAtk;
+                                        attr = AttrTypes.WaterAddRate;
                                         break;
                                     default:
-                                        attr = AttrTypes.PhyAtk;
+                                        attr = AttrTypes.PhyAddRate;
                                         break;
                                 }
                             }
@@ -532,7 +532,7 @@ namespace ZalreRen.Features
                             {
                                 key = int.Parse(effectInfo.EffArgs[1]);
                             }
-                            AttrTypes attr = AttrTypes.PhyAtk;
+                            AttrTypes attr = AttrTypes.PhyAddRate;
                             if (Unit.TempAtkAttr != AttrTypes.None)
                             {
                                 attr = Unit.TempAtkAttr;
@@ -542,22 +542,22 @@ namespace ZalreRen.Features
                                 switch (key)
                                 {
                                     case 1:
-                                        attr = AttrTypes.FireAtk;
+                                        attr = AttrTypes.WoodAddRate;
                                         break;
                                     case 2:
-                                        attr = AttrTypes.LightAtk;
+                                        attr = AttrTypes.SoilAddRate;
                                         break;
                                     case 3:
-                                        attr = AttrTypes.ElectricAtk;
+                                        attr = AttrTypes.FireAddRate;
                                         break;
                                     case 4:
-                                        attr = AttrTypes.WindAtk;
+                                        attr = AttrTypes.GoldAddRate;
                                         break;
                                     case 5:
-                                        attr = AttrTypes.EarthAtk;
+                                        attr = AttrTypes.WaterAddRate;
                                         break;
                                     default:
-                                        attr = AttrTypes.PhyAtk;
+                                        attr = AttrTypes.PhyAddRate;
                                         break;
                                 }
                             }
@@ -586,7 +586,7 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count >= 1)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.AddBuff, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.EndActMove } };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Buff, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -600,7 +600,7 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count >= 1)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.AddBuff, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.EndActMove } };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Buff, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -615,7 +615,7 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count > 0)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Recover, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.EndActMove } };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -629,7 +629,7 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count > 0)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Recover, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.EndActMove } };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -643,7 +643,7 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count > 0)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Recover, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.EndActMove } };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -657,7 +657,7 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count > 0)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Recover, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.EndActMove } };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -671,7 +671,7 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count >= 1)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Atk, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.EndActMove } };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Atk, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -692,7 +692,7 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count >= 1)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.AddShield, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.ShieldHurt } };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.SetShield, AtkUnit = new UnitActExInfo() { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = true, Type = SkillDamageType.None } };
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -762,13 +762,13 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count > 0)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Recover };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp };
                                 actInfo.AtkUnit = new UnitActExInfo();
                                 actInfo.AtkUnit.Unit = Unit;
                                 actInfo.AtkUnit.SkillBuffId = skillBuffId;
                                 actInfo.AtkUnit.ActionId = effectInfo.ActionID;
                                 actInfo.AtkUnit.isSkill = isSkill;
-                                actInfo.Type = UnitActType.Recover;
+                                actInfo.Type = UnitActType.RecoverHp;
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -782,7 +782,7 @@ namespace ZalreRen.Features
                             }
                             else if (Info != null && Info.Count > 0)
                             {
-                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.Recover };
+                                actInfo = new UnitActInfo() { TargetUnit = new List<UnitActExInfo>(), Type = UnitActType.RecoverHp };
                                 actInfo.TargetUnit.AddRange(Info);
                             }
                         }
@@ -820,7 +820,7 @@ namespace ZalreRen.Features
                             {
                                 key = int.Parse(effectInfo.EffArgs[1]);
                             }
-                            AttrTypes attr = AttrTypes.PhyAtk;
+                            AttrTypes attr = AttrTypes.PhyAddRate;
                             if (Unit.TempAtkAttr != AttrTypes.None)
                             {
                                 attr = Unit.TempAtkAttr;
@@ -830,22 +830,22 @@ namespace ZalreRen.Features
                                 switch (key)
                                 {
                                     case 1:
-                                        attr = AttrTypes.FireAtk;
+                                        attr = AttrTypes.WoodAddRate;
                                         break;
                                     case 2:
-                                        attr = AttrTypes.LightAtk;
+                                        attr = AttrTypes.SoilAddRate;
                                         break;
                                     case 3:
-                                        attr = AttrTypes.ElectricAtk;
+                                        attr = AttrTypes.FireAddRate;
                                         break;
                                     case 4:
-                                        attr = AttrTypes.WindAtk;
+                                        attr = AttrTypes.GoldAddRate;
                                         break;
                                     case 5:
-                                        attr = AttrTypes.EarthAtk;
+                                        attr = AttrTypes.WaterAddRate;
                                         break;
                                     default:
-                                        attr = AttrTypes.PhyAtk;
+                                        attr = AttrTypes.PhyAddRate;
                                         break;
                                 }
                             }
@@ -1118,7 +1118,7 @@ namespace ZalreRen.Features
                     return null;
                 }
                 info.Unit = target;
-                info.Type = SkillDamageType.SetControl;
+                info.Type = SkillDamageType.Control;
                 info.SkillBuffId = skillBuffId;
                 info.IsControl = true;
                 info.Buff = skillBuffId;
@@ -1135,7 +1135,7 @@ namespace ZalreRen.Features
                     return null;
                 }
                 info.Unit = target;
-                info.Type = SkillDamageType.AddActionPoint;
+                info.Type = SkillDamageType.AddActPoint;
                 info.SkillBuffId = skillBuffId;
                 // EffArgs[1] must hold a number. int.Parse throws otherwise.
                 info.TypeParam = int.Parse(effectInfo.EffArgs[1]);
@@ -1229,17 +1229,17 @@ namespace ZalreRen.Features
                     // Some buff attributes feed a second attribute as well. The min reply-damage
                     // value also sets ReplyDamageHp, the max also sets ReplyDamageHpMax, and the
                     // xiuWei accuracy also sets Accuracy.
-                    if (item.Type == AttrTypes.ReplyDamageHp_Min)
+                    if (item.Type == AttrTypes.VampireRate)
                     {
-                        value.SetValue(AttrTypes.ReplyDamageHp, item.Value);
+                        value.SetValue(AttrTypes.VampireRate, item.Value);
                     }
-                    else if (item.Type == AttrTypes.ReplyDamageHp_Max)
+                    else if (item.Type == AttrTypes.BackHealthRate)
                     {
-                        value.SetValue(AttrTypes.ReplyDamageHpMax, item.Value);
+                        value.SetValue(AttrTypes.BackHealthRate, item.Value);
                     }
-                    else if (item.Type == AttrTypes.Accuracy_xiuWei)
+                    else if (item.Type == AttrTypes.HitRate)
                     {
-                        value.SetValue(AttrTypes.Accuracy, item.Value);
+                        value.SetValue(AttrTypes.HitRate, item.Value);
                     }
                 }
             }
@@ -1318,19 +1318,19 @@ namespace ZalreRen.Features
                         // Category 2 compares by ReplyDamageHp_Min. Categories 3 and 4 compare by
                         // MagicAtk.
                         case 2:
-                            UnitProps phyAtkUnit = UnitComparison(_atkUnit, Atk, AttrTypes.ReplyDamageHp_Min);
+                            UnitProps phyAtkUnit = UnitComparison(_atkUnit, Atk, AttrTypes.Atk);
                             ubInfo.AtkUnitIsEnemy = phyAtkUnit.IsEnemy;
                             ubInfo.AtkUnitPos = phyAtkUnit.BattlePos;
                             ubInfo.AtkAttr = phyAtkUnit.Attr;
                         break;
                         case 3:
-                            UnitProps burnAtkUnit = UnitComparison(_atkUnit, Atk, AttrTypes.MagicAtk);
+                            UnitProps burnAtkUnit = UnitComparison(_atkUnit, Atk, AttrTypes.Atk);
                             ubInfo.AtkUnitIsEnemy = burnAtkUnit.IsEnemy;
                             ubInfo.AtkUnitPos = burnAtkUnit.BattlePos;
                             ubInfo.AtkAttr = burnAtkUnit.Attr;
                         break;
                         case 4:
-                            UnitProps bleedAtkUnit = UnitComparison(_atkUnit, Atk, AttrTypes.MagicAtk);
+                            UnitProps bleedAtkUnit = UnitComparison(_atkUnit, Atk, AttrTypes.Atk);
                             ubInfo.AtkUnitIsEnemy = bleedAtkUnit.IsEnemy;
                             ubInfo.AtkUnitPos = bleedAtkUnit.BattlePos;
                             ubInfo.AtkAttr = bleedAtkUnit.Attr;
@@ -1362,17 +1362,17 @@ namespace ZalreRen.Features
                     foreach (var item in buffInfo.Attr)
                     {
                         value.SetValue(item.Type, item.Value);
-                        if (item.Type == AttrTypes.ReplyDamageHp_Min)
+                        if (item.Type == AttrTypes.VampireRate)
                         {
-                            value.SetValue(AttrTypes.ReplyDamageHp, item.Value);
+                            value.SetValue(AttrTypes.VampireRate, item.Value);
                         }
-                        else if (item.Type == AttrTypes.ReplyDamageHp_Max)
+                        else if (item.Type == AttrTypes.BackHealthRate)
                         {
-                            value.SetValue(AttrTypes.ReplyDamageHpMax, item.Value);
+                            value.SetValue(AttrTypes.BackHealthRate, item.Value);
                         }
-                        else if (item.Type == AttrTypes.Accuracy_xiuWei)
+                        else if (item.Type == AttrTypes.HitRate)
                         {
-                            value.SetValue(AttrTypes.Accuracy, item.Value);
+                            value.SetValue(AttrTypes.HitRate, item.Value);
                         }
                     }
                     target.Attr.Add(value);
@@ -2381,8 +2381,8 @@ namespace ZalreRen.Features
                     // 处理buff
                     UnitActExInfo castInfo = new UnitActExInfo();
                     castInfo.Buff = buff.Buff;
-                    castInfo.BuffType = BuffActPointType.DelBuff;
-                    castInfo.Type = SkillDamageType.EndActMove;
+                    castInfo.BuffType = BuffActPointType.Remove;
+                    castInfo.Type = SkillDamageType.Buff;
                     castInfo.isSkill = false;
                     castInfo.Unit = unit;
                     // Expiry and count-reset entries for every buff, plus the tenacity entry,
@@ -2398,8 +2398,8 @@ namespace ZalreRen.Features
                 {
                     UnitActExInfo castInfo = new UnitActExInfo();
                     castInfo.Buff = buff.Buff;
-                    castInfo.BuffType = BuffActPointType.ResetCount;
-                    castInfo.Type = SkillDamageType.EndActMove;
+                    castInfo.BuffType = BuffActPointType.Update;
+                    castInfo.Type = SkillDamageType.Buff;
                     castInfo.isSkill = false;
                     castInfo.Unit = unit;
                     castInfo.TypeParam = modlActCount;
@@ -2484,7 +2484,7 @@ namespace ZalreRen.Features
             }
             UnitActExInfo info = new UnitActExInfo();
             info.Unit = target;
-            info.Type = SkillDamageType.AddActionPoint;
+            info.Type = SkillDamageType.AddActPoint;
             info.ActionId = effectInfo.ActionID;
             info.TypeParam = int.Parse(effectInfo.EffArgs[1]);
             return info;

@@ -20,12 +20,12 @@ namespace ZalreRen.Features
         {
             UnitActInfo res = null;
             if (!IsMeetSkillEffectConditions(effectInfo, Unit, Unit, skillBuffId, mainInfo, otherInfo, tacticLv)) return res;
-            var targets = GetBeInjuredUnitInfoList(effectInfo, Unit, UnitList, buff, skillBuffId, isSkill, tacticLv, AttrTypes.MinusHp, mainInfo, otherInfo, AllUnit);
+            var targets = GetBeInjuredUnitInfoList(effectInfo, Unit, UnitList, buff, skillBuffId, isSkill, tacticLv, AttrTypes.BleedDamageRate, mainInfo, otherInfo, AllUnit);
             if (targets.Count > 0)
             {
                 res = new UnitActInfo
                 {
-                    Type = UnitActType.BeAtk,
+                    Type = UnitActType.BeInjured,
                     TargetUnit = targets
                 };
                 Unit.UseSkills.Add(skillBuffId);
@@ -105,7 +105,7 @@ namespace ZalreRen.Features
             {
                 Type = AttrTypes.Hp
             };
-            actExInfo.Type = SkillDamageType.HpChange;
+            actExInfo.Type = SkillDamageType.AbnormalDamage;
             actExInfo.IsMiss = false;
             actExInfo.IsCrit = false;
             actExInfo.ViewValue = (int)(-destruction);

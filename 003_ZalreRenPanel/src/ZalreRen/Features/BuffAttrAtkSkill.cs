@@ -37,12 +37,12 @@ namespace ZalreRen.Features
 
             AttrTypes AtkTtype = num switch
             {
-                1 => AttrTypes.灵法障碍,
-                2 => AttrTypes.灵抗障碍,
-                3 => AttrTypes.精神障碍,
-                4 => AttrTypes.灵击障碍,
-                5 => AttrTypes.体障碍,
-                _ => AttrTypes.力,
+                1 => AttrTypes.WoodAddRate,
+                2 => AttrTypes.SoilAddRate,
+                3 => AttrTypes.FireAddRate,
+                4 => AttrTypes.GoldAddRate,
+                5 => AttrTypes.WaterAddRate,
+                _ => AttrTypes.PhyAddRate,
             };
 
             List<UnitActExInfo> list2 = GetBeInjuredUnitInfoList(effectInfo, buff.AtkAttr, Unit, UnitList, skillBuffId, isSkill, tacticLv, AtkTtype, mainInfo, otherInfo, buff, AllUnit);
@@ -57,7 +57,7 @@ namespace ZalreRen.Features
                 info.AtkUnit.SkillBuffId = skillBuffId;
                 info.AtkUnit.ActionId = effectInfo.ActionID;
                 info.AtkUnit.isSkill = isSkill;
-                info.Type = UnitActType.技能;
+                info.Type = UnitActType.Atk;
                 info.AtkUnit.Type = GetAtkType(AtkTtype);
 
                 info.TargetUnit = list2;
@@ -129,13 +129,13 @@ namespace ZalreRen.Features
                 return null;
             }
 
-            float damage = BattleHelper.GetAtkDamageValue(effectInfo, AtkAttr, Unit, AttrTypes.生命, AtkTtype, AtkUnit);
+            float damage = BattleHelper.GetAtkDamageValue(effectInfo, AtkAttr, Unit, AttrTypes.Hp, AtkTtype, AtkUnit);
 
             UnitActExInfo info = new UnitActExInfo();
             info.Attr = new AllAttrValue();
             info.Unit = Unit;
             AttrItem attr = new AttrItem();
-            attr.Type = AttrTypes.生命;
+            attr.Type = AttrTypes.Hp;
             info.Type = GetAtkType(AtkTtype);
 
             info.IsMiss = false;
@@ -181,7 +181,7 @@ namespace ZalreRen.Features
                 if (Unit.Attr.DamageShield > 0)
                 {
                     AttrItem attrDun = new AttrItem();
-                    attrDun.Type = AttrTypes.护盾百分比;
+                    attrDun.Type = AttrTypes.ShieldRate;
                     // The armour cut is worked out with the damaged unit as both attacker and
                     // defender.
                     float unitArmour = BattleHelper.GetArmourDamageValue(int.Parse(effectInfo.EffArgs[0]), Unit, Unit, AtkTtype);
@@ -216,24 +216,24 @@ namespace ZalreRen.Features
 
         private static SkillDamageType GetAtkType(AttrTypes atkType)
         {
-            SkillDamageType type = SkillDamageType.力;
+            SkillDamageType type = SkillDamageType.AtkDamage;
 
             switch (atkType)
             {
-                case AttrTypes.灵法障碍:
-                    type = SkillDamageType.灵法障碍;
+                case AttrTypes.WoodAddRate:
+                    type = SkillDamageType.WoodHarm;
                     break;
-                case AttrTypes.灵抗障碍:
-                    type = SkillDamageType.灵抗障碍;
+                case AttrTypes.SoilAddRate:
+                    type = SkillDamageType.SoilHarm;
                     break;
-                case AttrTypes.精神障碍:
-                    type = SkillDamageType.精神障碍;
+                case AttrTypes.FireAddRate:
+                    type = SkillDamageType.FireHarm;
                     break;
-                case AttrTypes.灵击障碍:
-                    type = SkillDamageType.灵击障碍;
+                case AttrTypes.GoldAddRate:
+                    type = SkillDamageType.GoldHarm;
                     break;
-                case AttrTypes.体障碍:
-                    type = SkillDamageType.体障碍;
+                case AttrTypes.WaterAddRate:
+                    type = SkillDamageType.WaterHarm;
                     break;
             }
 

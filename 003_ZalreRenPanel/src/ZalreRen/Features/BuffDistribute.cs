@@ -82,11 +82,11 @@ namespace ZalreRen.Features
                             break;
                         case 3: attrType = AttrTypes.Def;
                             break;
-                        case 4: attrType = AttrTypes.AtSpeed;
+                        case 4: attrType = AttrTypes.Speed;
                             break;
-                        case 5: attrType = AttrTypes.Miss;
+                        case 5: attrType = AttrTypes.MissRate;
                             break;
-                        default:attrType=AttrTypes.HpCurr;
+                        default:attrType=AttrTypes.Hp;
                             break;
                     }
                     UnitActInfo uAttrInfo = AttrAtkSkill.GetSkillAtkActInfo(effectInfo, Unit, target, UnitList, skillBuffId, isSkill,ActPoint, tacticLv, attrType,mainInfo,otherInfo,AllUnit);
@@ -131,13 +131,13 @@ namespace ZalreRen.Features
                             attrTypeShow = AttrTypes.Def;
                             break;
                         case 4:
-                            attrTypeShow = AttrTypes.AtSpeed;
+                            attrTypeShow = AttrTypes.Speed;
                             break;
                         case 5:
-                            attrTypeShow = AttrTypes.Miss;
+                            attrTypeShow = AttrTypes.MissRate;
                             break;
                         default:
-                            attrTypeShow = AttrTypes.HpCurr;
+                            attrTypeShow = AttrTypes.Hp;
                             break;
                     }
                     UnitActInfo mdrAtkInfo = RealDamageAtkSkill.GetSkillAtkActInfo(effectInfo, Unit, target, UnitList, skillBuffId, isSkill,ActPoint, tacticLv, attrTypeShow,mainInfo,otherInfo,AllUnit);

@@ -25,10 +25,10 @@ namespace ZalreRen.Features
             // The burning unit is both source and target for the condition check.
             if (!IsMeetSkillEffectConditions(effectInfo, Unit, Unit, skillBuffId, mainInfo, otherInfo,tacticLv)) //条件是否满足
                 return sActInfo;
-            List<UnitActExInfo> sActList = GetBeInjuredUnitInfoList(effectInfo, Unit, UnitList, buff, skillBuffId, isSkill, tacticLv, AttrTypes.Burn, mainInfo, otherInfo, AllUnit);
+            List<UnitActExInfo> sActList = GetBeInjuredUnitInfoList(effectInfo, Unit, UnitList, buff, skillBuffId, isSkill, tacticLv, AttrTypes.BurnDamageRate, mainInfo, otherInfo, AllUnit);
             if (sActList.Count > 0)
             {
-                sActInfo = new UnitActInfo { Type = UnitActType.ATTACK, TargetUnit = sActList };
+                sActInfo = new UnitActInfo { Type = UnitActType.Atk, TargetUnit = sActList };
                 Unit.UseSkills.Add(skillBuffId);
             }
             return sActInfo;
@@ -101,7 +101,7 @@ namespace ZalreRen.Features
             sActInfo.Unit = Unit;
             AttrItem sAAV = new AttrItem();
             sAAV.Type = AttrTypes.Hp;
-            sActInfo.Type = SkillDamageType.ONCE;
+            sActInfo.Type = SkillDamageType.AbnormalDamage;
             sActInfo.IsMiss = false;
             sActInfo.IsCrit = false;
             sActInfo.ViewValue = (int)-fHPReduceVal;
@@ -155,7 +155,7 @@ namespace ZalreRen.Features
             Unit.UseSkills.Add(skillBuffId);
             sActInfo.BeAttacked = true;
             #region 判断是否有特殊技能效果需求，保存数据
-            if (effectInfo.GetEffectConditionList().Find(c => c.cond == (int)ConditionType.ON_LAST_DAMAGE) != null)
+            if (effectInfo.GetEffectConditionList().Find(c => c.cond == (int)ConditionType.ActEnd) != null)
             {
                 sActInfo.LastDamage = (int)fHPReduceVal;//最近受到的伤害
             }

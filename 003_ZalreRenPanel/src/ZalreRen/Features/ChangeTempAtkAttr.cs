@@ -61,7 +61,7 @@ namespace ZalreRen.Features
             // Sets target.TempAtkAttr from EffArgs[1] and records the same raw number in TypeParam
             // for display.
             if (effectInfo == null) return null;
-            UnitActExInfo sActInfo = new UnitActExInfo { Unit = target, Type = SkillDamageType.CHANGE_TEMP_ATK_ATTR};
+            UnitActExInfo sActInfo = new UnitActExInfo { Unit = target, Type = SkillDamageType.ChangeTempAtkAttr};
             AttrTypes type = GetAtkAttr(int.Parse(effectInfo.EffArgs[1]));
             sActInfo.TypeParam = int.Parse(effectInfo.EffArgs[1]);
             target.TempAtkAttr = type;

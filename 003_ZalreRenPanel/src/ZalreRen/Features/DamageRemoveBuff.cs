@@ -42,7 +42,7 @@ namespace ZalreRen.Features
                     {
                         UnitActExInfo tempItem = new UnitActExInfo();
                         tempItem.Unit = item;
-                        tempItem.Type = SkillDamageType.Remove;
+                        tempItem.Type = SkillDamageType.Purification;
                         tempItem.BuffType = BuffActPointType.Remove;
                         tempItem.Buff = buff.Buff;
                         // The buff is removed at once, and the returned action only reports the

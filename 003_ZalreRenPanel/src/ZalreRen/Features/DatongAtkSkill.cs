@@ -34,13 +34,13 @@ namespace ZalreRen.Features
             info.AtkUnit.SkillBuffId = skillBuffId;
             info.AtkUnit.ActionId = effectInfo.ActionID;
             info.AtkUnit.isSkill = isSkill;
-            info.Type = UnitActType.技能;
+            info.Type = UnitActType.Atk;
 
             // Target entries are gathered before the attacker's damage type is set; the type uses
             // the temporary attack attribute when one is set, otherwise the passed attribute.
             info.TargetUnit = GetBeInjuredUnitInfoList(effectInfo, Unit, target, UnitList, skillBuffId, isSkill, tacticLv, attrType, mainInfo, otherInfo, AllUnit);
 
-            info.AtkUnit.Type = GetSkillDamageType(Unit.TempAtkAttr != AttrTypes.无 ? Unit.TempAtkAttr : attrType);
+            info.AtkUnit.Type = GetSkillDamageType(Unit.TempAtkAttr != AttrTypes.None ? Unit.TempAtkAttr : attrType);
 
             return info;
         }
@@ -71,7 +71,7 @@ namespace ZalreRen.Features
 
             //攻击属性
             AttrTypes atkType = attrType;
-            if (Unit.TempAtkAttr != AttrTypes.无)
+            if (Unit.TempAtkAttr != AttrTypes.None)
             {
                 atkType = Unit.TempAtkAttr;
             }
@@ -257,7 +257,7 @@ namespace ZalreRen.Features
             bool isHit = BattleHelper.IsHit(Unit, target);
             if (isHit)
             {
-                damage = BattleHelper.GetAtkDamageValue(effectInfo, Unit, target, AttrTypes.生命, AtkTtype);
+                damage = BattleHelper.GetAtkDamageValue(effectInfo, Unit, target, AttrTypes.Hp, AtkTtype);
             }
 
             // Crit is rolled even on a miss; with zero damage the crit value is computed from
@@ -272,7 +272,7 @@ namespace ZalreRen.Features
             info.Attr = new AllAttrValue();
             info.Unit = target;
             AttrItem attr = new AttrItem();
-            attr.Type = AttrTypes.生命;
+            attr.Type = AttrTypes.Hp;
             info.Type = GetSkillDamageType(AtkTtype);
 
             info.IsMiss = !isHit;
@@ -330,7 +330,7 @@ namespace ZalreRen.Features
                 if (target.Attr.DamageShield > 0)
                 {
                     AttrItem attrDun = new AttrItem();
-                    attrDun.Type = AttrTypes.护盾百分比;
+                    attrDun.Type = AttrTypes.ShieldRate;
                     // EffArgs[0] must parse as an integer, or int.Parse throws; armour is only cut
                     // when damage passed the shield.
                     float unitArmour = BattleHelper.GetArmourDamageValue(int.Parse(effectInfo.EffArgs[0]), Unit, target, AtkTtype);
@@ -356,7 +356,7 @@ namespace ZalreRen.Features
             {
                 UnitActExInfo info69 = new UnitActExInfo();
                 info69.Unit = Unit;
-                info69.Type = SkillDamageType.气息;
+                info69.Type = SkillDamageType.RecoverLife;
                 info69.ActionId = "";
                 info69.TypeParam = int.Parse(effectInfo.EffArgs[3]);
                 info69.SkillBuffId = skillBuffId;
@@ -431,17 +431,17 @@ namespace ZalreRen.Features
                         {
                             UnitActExInfo info6 = new UnitActExInfo();
                             info6.Unit = target;
-                            info6.Type = SkillDamageType.解除判断类型增益;
+                            info6.Type = SkillDamageType.Purification;
 
                             if (target.Buff[i].Count > 1)
                             {
-                                info6.BuffType = BuffActPointType.Buff减少;
+                                info6.BuffType = BuffActPointType.Reduce;
                                 info6.Buff = checkBuff;
                                 target.Buff[i].Count--;
                             }
                             else
                             {
-                                info6.BuffType = BuffActPointType.根据类型清空Buff;
+                                info6.BuffType = BuffActPointType.Remove;
                                 info6.Buff = checkBuff;
                                 target.Buff.RemoveAt(i);
                             }

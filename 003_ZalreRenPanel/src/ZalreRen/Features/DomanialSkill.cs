@@ -43,8 +43,8 @@ namespace ZalreRen.Features
                     info.AtkUnit.SkillBuffId = "DomanialConfig." + id;
                     info.AtkUnit.ActionId = effectInfo.ActionID;
                     info.AtkUnit.isSkill = false;
-                    info.AtkUnit.Type = SkillDamageType.Doman;
-                    info.Type = UnitActType.Skill;
+                    info.AtkUnit.Type = SkillDamageType.Domanial;
+                    info.Type = UnitActType.Atk;
                     Unit.UseSkills.Add(skillBuffId);
                 }
             }

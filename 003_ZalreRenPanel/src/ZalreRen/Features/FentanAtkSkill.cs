@@ -45,7 +45,7 @@ namespace ZalreRen.Features
             info.Unit = Unit;
             AttrItem item = new AttrItem();
             item.Type = AttrTypes.Hp;
-            info.Type = SkillDamageType.Fentan;
+            info.Type = SkillDamageType.FentanDamage;
             info.IsMiss = false;
             info.IsCrit = false;
             info.ViewValue = -(int)SubHp;

@@ -32,7 +32,7 @@ namespace ZalreRen.Features
                 info.AtkUnit.isSkill = isSkill;
                 info.AtkUnit.Type = GetSkillDamageType(Unit.TempAtkAttr != AttrTypes.None ? Unit.TempAtkAttr : attrType);
                 info.AtkUnit.IsMulti = true;
-                info.Type = UnitActType.Skill;
+                info.Type = UnitActType.Atk;
                 info.TargetUnit = hitList;
                 Unit.UseSkills.Add(skillBuffId);
             }
@@ -318,23 +318,23 @@ namespace ZalreRen.Features
         /// <returns></returns>
         private static SkillDamageType GetAtkType(AttrTypes atkType)
         {
-            SkillDamageType damageType = SkillDamageType.Normal;
+            SkillDamageType damageType = SkillDamageType.AtkDamage;
             switch (atkType)
             {
-                case AttrTypes.Wind:
-                    damageType = SkillDamageType.Wind;
+                case AttrTypes.WoodAddRate:
+                    damageType = SkillDamageType.WoodHarm;
                     break;
-                case AttrTypes.Thunder:
-                    damageType = SkillDamageType.Heaven;
+                case AttrTypes.GoldAddRate:
+                    damageType = SkillDamageType.GoldHarm;
                     break;
-                case AttrTypes.Land:
-                    damageType = SkillDamageType.Earth;
+                case AttrTypes.SoilAddRate:
+                    damageType = SkillDamageType.SoilHarm;
                     break;
-                case AttrTypes.Water:
-                    damageType = SkillDamageType.Water;
+                case AttrTypes.WaterAddRate:
+                    damageType = SkillDamageType.WaterHarm;
                     break;
-                case AttrTypes.Fire:
-                    damageType = SkillDamageType.Fire;
+                case AttrTypes.FireAddRate:
+                    damageType = SkillDamageType.FireHarm;
                     break;
 
             }

@@ -106,9 +106,9 @@ namespace ZalreRen.Features
 
                 // Undefine means no temporary attack type was set. It is replaced by None so
                 // damage uses the plain type.
-                AttrTypes atkTtype = AttrTypes.Undefine;
+                AttrTypes atkTtype = AttrTypes.None;
 
-                if (Unit.TempAtkAttr == AttrTypes.Undefine)
+                if (Unit.TempAtkAttr == AttrTypes.None)
                     atkTtype = AttrTypes.None;
                 else
                     atkTtype = Unit.TempAtkAttr;
@@ -224,7 +224,7 @@ namespace ZalreRen.Features
 
             bool isHit = BattleHelper.IsHit(Unit, target);
             if (isHit)
-                damageValue = BattleHelper.GetAtkDamageValue(effectInfo, Unit, target, AttrTypes.Att, AtkTtype);
+                damageValue = BattleHelper.GetAtkDamageValue(effectInfo, Unit, target, AttrTypes.Atk, AtkTtype);
 
             // Crit is rolled even after a miss. With zero damage it only sets the IsCrit flag.
             bool isCrit = BattleHelper.IsCrit(Unit, target);
@@ -242,7 +242,7 @@ namespace ZalreRen.Features
 
             var attrItem = new AttrItem()//新建atrItem，其他作用
             {
-                Type = AttrTypes.BigHp
+                Type = AttrTypes.Hp
             };
 
 

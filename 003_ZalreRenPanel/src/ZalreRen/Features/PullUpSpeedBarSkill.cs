@@ -62,7 +62,7 @@ namespace ZalreRen.Features
             return new UnitActExInfo()
             {
                 Unit = target,
-                Type = SkillDamageType.UpADR,
+                Type = SkillDamageType.PullSpeed,
                 ActionId = effectInfo.ActionID,
                 TypeParam = int.Parse(effectInfo.EffArgs[1])
             };

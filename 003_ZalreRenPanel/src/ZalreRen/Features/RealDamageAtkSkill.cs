@@ -31,7 +31,7 @@ namespace ZalreRen.Features
                         SkillBuffId = skillBuffId,
                         ActionId = effectInfo.ActionID,
                         isSkill = isSkill,
-                        Type = GetSkillDamageType(Unit.TempAtkAttr != AttrTypes.Undefine ? Unit.TempAtkAttr : attrType)
+                        Type = GetSkillDamageType(Unit.TempAtkAttr != AttrTypes.None ? Unit.TempAtkAttr : attrType)
                     },
                     Type = UnitActType.Atk,
                     TargetUnit = unitActs
@@ -94,7 +94,7 @@ namespace ZalreRen.Features
                 // Damage.
                 AttrTypes atkTtype = attrType;
 
-                if (Unit.TempAtkAttr != AttrTypes.Undefine)
+                if (Unit.TempAtkAttr != AttrTypes.None)
                     atkTtype = Unit.TempAtkAttr;
 
 
@@ -223,7 +223,7 @@ namespace ZalreRen.Features
 
             var attrItem = new AttrItem()//新建atrItem，其他作用
             {
-                Type = AttrTypes.BigHp
+                Type = AttrTypes.Hp
             };
             beInjureUnitInfo.Type = GetAtkType(AtkTtype);
             beInjureUnitInfo.IsMiss = !isHit;
@@ -309,32 +309,32 @@ namespace ZalreRen.Features
         /// </summary>
         private static SkillDamageType GetAtkType(AttrTypes atkType)
         {
-            SkillDamageType type = SkillDamageType.Damage;
+            SkillDamageType type = SkillDamageType.AtkDamage;
             switch (atkType)
             {
-                case AttrTypes.AirDamage:
+                case AttrTypes.WoodAddRate:
                     {
-                        type = SkillDamageType.AirDamage;
+                        type = SkillDamageType.WoodHarm;
                     }
                     break;
-                case AttrTypes.GroundDamage:
+                case AttrTypes.SoilAddRate:
                     {
-                        type = SkillDamageType.GroundDamage;
+                        type = SkillDamageType.SoilHarm;
                     }
                     break;
-                case AttrTypes.WaterDamage:
+                case AttrTypes.WaterAddRate:
                     {
-                        type = SkillDamageType.WaterDamage;
+                        type = SkillDamageType.WaterHarm;
                     }
                     break;
-                case AttrTypes.GlowDamage:
+                case AttrTypes.FireAddRate:
                     {
-                        type = SkillDamageType.GlowDamage;
+                        type = SkillDamageType.FireHarm;
                     }
                     break;
-                case AttrTypes.ShadeDamage:
+                case AttrTypes.GoldAddRate:
                     {
-                        type = SkillDamageType.ShadeDamage;
+                        type = SkillDamageType.GoldHarm;
                     }
                     break;
                 default:

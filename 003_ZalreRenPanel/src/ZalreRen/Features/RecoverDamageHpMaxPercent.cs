@@ -47,7 +47,7 @@ namespace ZalreRen.Features
 
                         if (tempInfo.Attr == null)
                             tempInfo.Attr = new AllAttrValue();
-                        tempInfo.Type = SkillDamageType.RecoverHP;
+                        tempInfo.Type = SkillDamageType.RecoverHp;
                         tempInfo.SkillBuffId = skillBuffId;
                         tempInfo.isSkill = true;
 

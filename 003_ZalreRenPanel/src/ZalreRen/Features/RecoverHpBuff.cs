@@ -42,7 +42,7 @@ namespace ZalreRen.Features
                         AttrItem tempAttr = new AttrItem { Type = AttrTypes.Hp };
                         if (tempInfo.Attr == null)
                             tempInfo.Attr = new AllAttrValue();
-                        tempInfo.Type = SkillDamageType.RecoverHP;
+                        tempInfo.Type = SkillDamageType.RecoverHp;
                         tempInfo.SkillBuffId = skillBuffId;
                         tempInfo.isSkill = false;
 

@@ -100,7 +100,7 @@ namespace ZalreRen.Features
                     // stacks and RepCount 2 it drops to 1 and is sent as an update.
                     if (RepCount >= unitInfo.Count)
                     {
-                        exiInfo.BuffType = BuffActPointType.BuffEnd;
+                        exiInfo.BuffType = BuffActPointType.Remove;
                         exiInfo.Buff = buffInfo.Id;
                         // The buff is removed while buffIdList is still being walked; this only
                         // works if GetBuffList handed back a list that removal does not change.
@@ -109,7 +109,7 @@ namespace ZalreRen.Features
                     }
                     else
                     {
-                        exiInfo.BuffType = BuffActPointType.BuffUpdate;
+                        exiInfo.BuffType = BuffActPointType.Update;
                         exiInfo.Buff = buffInfo.Id;
                         BattleFeatures.Instance.ReduceBuff(buffInfo.Id, target, RepCount);
                         sendInfo.Add(exiInfo);
@@ -192,13 +192,13 @@ namespace ZalreRen.Features
                     var unitInfo = target.GetBuffInfo(buffIdList[j]);
                     if (RepCount >= unitInfo.Count)
                     {
-                        exiInfo.BuffType = BuffActPointType.BuffEnd;
+                        exiInfo.BuffType = BuffActPointType.Remove;
                         BattleFeatures.Instance.RemoveBuff(buffInfo.Id, target);
                         sendInfo.Add(exiInfo);
                     }
                     else
                     {
-                        exiInfo.BuffType = BuffActPointType.BuffUpdate;
+                        exiInfo.BuffType = BuffActPointType.Update;
                         // Unlike the buff version, the update record carries the number of stacks
                         // removed in TypeParam.
                         exiInfo.TypeParam = RepCount;
@@ -281,7 +281,7 @@ namespace ZalreRen.Features
                     exiInfo.SkillBuffId = "";
                     exiInfo.isSkill = false;
                     
-                    exiInfo.BuffType = BuffActPointType.BuffEnd;
+                    exiInfo.BuffType = BuffActPointType.Remove;
                     BattleFeatures.Instance.RemoveBuff(buffInfo.Id, target);
                     sendInfo.Add(exiInfo);
                     
@@ -370,14 +370,14 @@ namespace ZalreRen.Features
                     var unitInfo = target.GetBuffInfo(buffIdList[j]);
                     if (Count >= unitInfo.Count)
                     {
-                        exiInfo.BuffType = BuffActPointType.BuffEnd;
+                        exiInfo.BuffType = BuffActPointType.Remove;
                         exiInfo.Buff = buffInfo.Id;
                         BattleFeatures.Instance.RemoveBuff(buffInfo.Id, target);
                         sendInfo.Add(exiInfo);
                     }
                     else
                     {
-                        exiInfo.BuffType = BuffActPointType.BuffUpdate;
+                        exiInfo.BuffType = BuffActPointType.Update;
                         exiInfo.Buff = buffInfo.Id;
                         BattleFeatures.Instance.ReduceBuff(buffInfo.Id, target, Count);
                         sendInfo.Add(exiInfo);

@@ -94,13 +94,13 @@ namespace ZalreRen.Features
                 // shield is replaced in its slot, so stacks never go past Sustain.
                 if (preShield.Count < count)
                 {
-                    exiInfo.BuffType = BuffActPointType.ShieldUpdate;
+                    exiInfo.BuffType = BuffActPointType.Update;
                     target.AddShieldOrCount(shieldInfo);
                     exiInfo.Shield = shieldInfo;
                 }
                 else
                 {
-                    exiInfo.BuffType = BuffActPointType.ShieldReplace;
+                    exiInfo.BuffType = BuffActPointType.Replace;
                     exiInfo.ReplaceBuffId = skillBuffId;
                     target.ReplaceShieldCount(shieldInfo, skillBuffId);
                     exiInfo.Shield = shieldInfo;
@@ -109,7 +109,7 @@ namespace ZalreRen.Features
             }
             else
             {
-                exiInfo.BuffType = BuffActPointType.ShieldGet;
+                exiInfo.BuffType = BuffActPointType.Add;
                 target.AddShieldOrCount(shieldInfo);
                 exiInfo.Shield = shieldInfo;
 
@@ -146,22 +146,22 @@ namespace ZalreRen.Features
             float hudun = BattleHelper.GetShielValue(effectInfo, Unit, target);
             ShieldInfo shieldInfo = new ShieldInfo(info.SkillBuffId, (int)hudun);
 
-            if (info.BuffType == BuffActPointType.ShieldGet)
+            if (info.BuffType == BuffActPointType.Add)
             {
                 target.AddShieldOrCount(shieldInfo);
                 info.Shield = shieldInfo;
             }
-            else if (info.BuffType == BuffActPointType.ShieldEnd)
+            else if (info.BuffType == BuffActPointType.Remove)
             {
                 target.ReplaceShieldCount(shieldInfo, oldkey);
                 info.Shield = shieldInfo;
             }
-            else if (info.BuffType == BuffActPointType.ShieldUpdate)
+            else if (info.BuffType == BuffActPointType.Update)
             {
                 target.AddShieldOrCount(shieldInfo);
                 info.Shield = shieldInfo;
             }
-            else if (info.BuffType == BuffActPointType.ShieldReplace)
+            else if (info.BuffType == BuffActPointType.Replace)
             {
                 target.ReplaceShieldCount(shieldInfo, info.SkillBuffId);
                 info.Shield = shieldInfo;

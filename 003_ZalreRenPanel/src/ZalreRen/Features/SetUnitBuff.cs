@@ -88,11 +88,11 @@ namespace ZalreRen.Features
             List<UnitActExInfo> unitExList = new List<UnitActExInfo>();
             UnitActExInfo unitActExInfo = new UnitActExInfo();
             unitActExInfo.Unit = target;
-            unitActExInfo.BuffType = BuffActPointType.PointAdd;
+            unitActExInfo.BuffType = BuffActPointType.Add;
             unitActExInfo.SkillBuffId = buffInfo.Id;
             unitActExInfo.isSkill = false;
             unitActExInfo.ActionId = effectInfo.ActionID;
-            unitActExInfo.Type = SkillDamageType.FloatTextBuff;
+            unitActExInfo.Type = SkillDamageType.Buff;
 
             if (!string.IsNullOrEmpty(unitActExInfo.ActionId))
             {
@@ -112,7 +112,7 @@ namespace ZalreRen.Features
             if (!string.IsNullOrEmpty(oldKey))
             {
                 unitActExInfo.Buff = buffKey;
-                unitActExInfo.BuffType = BuffActPointType.PointReplace;
+                unitActExInfo.BuffType = BuffActPointType.Replace;
                 unitActExInfo.ReplaceBuffId = oldKey;
                 BattleFeatures.Instance.RemoveBuff(oldKey, target);
                 BattleFeatures.Instance.CreateBuff(buffKey, target, Unit, Count);
@@ -131,12 +131,12 @@ namespace ZalreRen.Features
                 if (info.Count < buffInfo.Count)
                 {
                     unitActExInfo.Buff = key;
-                    unitActExInfo.BuffType = BuffActPointType.PointCover;
+                    unitActExInfo.BuffType = BuffActPointType.Update;
                     BattleFeatures.Instance.AddBuff(key, target, Unit, AllUnit, 1, buffKey);
                 }
                 else
                 {
-                    unitActExInfo.BuffType = BuffActPointType.PointNull;
+                    unitActExInfo.BuffType = BuffActPointType.Update;
                     unitActExInfo.Buff = buffKey;
                     info.ActCount = -1;
                     info.BeAtkCount = 0;
@@ -145,7 +145,7 @@ namespace ZalreRen.Features
             }
             else if (!target.GetBuffList().Contains(buffKey))
             {
-                unitActExInfo.BuffType = BuffActPointType.PointAdd;
+                unitActExInfo.BuffType = BuffActPointType.Add;
                 unitActExInfo.Buff = buffKey;
                 BattleFeatures.Instance.CreateBuff(buffKey, target, Unit, Count);
             }
@@ -177,7 +177,7 @@ namespace ZalreRen.Features
                 {
                     case (int)AbnormalBuffType.AbnormalBuffType_3:
                         {
-                            UnitProps mtkUnit = BattleFeatures.UnitComparison(unitProps, Unit, AttrTypes.MaxHpRatio);
+                            UnitProps mtkUnit = BattleFeatures.UnitComparison(unitProps, Unit, AttrTypes.HpRate);
                             unitActExInfo.AtkUnitIsEnemy = mtkUnit.IsEnemy;
                             unitActExInfo.AtkUnitPos = mtkUnit.BattlePos;
                             unitActExInfo.AtkAttr = mtkUnit.Attr;
@@ -255,11 +255,11 @@ namespace ZalreRen.Features
 
                 // A max-HP or max-MP ratio also raises current HP or MP by the same value, so the
                 // bar keeps pace with the new maximum.
-                if (item.Type == AttrTypes.MaxHpRatio)
+                if (item.Type == AttrTypes.HpRate)
                 {
                     res.SetValue(AttrTypes.Hp, item.Value);
                 }
-                else if (item.Type == AttrTypes.MaxMpRatio)
+                else if (item.Type == AttrTypes.MpRate)
                 {
                     res.SetValue(AttrTypes.Mp, item.Value);
                 }
@@ -300,11 +300,11 @@ namespace ZalreRen.Features
                 {
                     res.SetValue(item.Type, item.Value);
 
-                    if (item.Type == AttrTypes.MaxHpRatio)
+                    if (item.Type == AttrTypes.HpRate)
                     {
                         res.SetValue(AttrTypes.Hp, item.Value);
                     }
-                    else if (item.Type == AttrTypes.MaxMpRatio)
+                    else if (item.Type == AttrTypes.MpRate)
                     {
                         res.SetValue(AttrTypes.Mp, item.Value);
                     }

@@ -100,7 +100,7 @@ namespace ZalreRen.Features
                         actInfo.ActionId = effectInfo.ActionID;
                         isSetActionId = true;
                     }
-                    actInfo.Type = SkillDamageType.BuffEffect;
+                    actInfo.Type = SkillDamageType.Buff;
                     // A lower-level status of the same group takes priority over stacking.
                     var replaceBuffId = GetReplaceableBuff(target.GetBuffList(), buffIds[k]);
                     // A new control status displaces whatever control status the target holds, so
@@ -140,7 +140,7 @@ namespace ZalreRen.Features
                         }
                         else
                         {
-                            actInfo.BuffType = BuffActPointType.Refresh;
+                            actInfo.BuffType = BuffActPointType.Update;
                             actInfo.Buff = buffIds[k];
                             // ActCount ends at 0; the -1 set just before it is overwritten.
                             buff.ActCount = -1;
@@ -178,7 +178,7 @@ namespace ZalreRen.Features
                         switch (buffInfo.IsAbnormal)
                         {
                             case 2:
-                                var getCountAtkUnitInfo = BattleFeatures.UnitComparison(refUnit, Unit, AttrTypes.SpAtk);
+                                var getCountAtkUnitInfo = BattleFeatures.UnitComparison(refUnit, Unit, AttrTypes.Atk);
                                 actInfo.AtkUnitIsEnemy = getCountAtkUnitInfo.IsEnemy;
                                 actInfo.AtkUnitPos = getCountAtkUnitInfo.BattlePos;
                                 actInfo.AtkAttr = getCountAtkUnitInfo.Attr;
@@ -254,11 +254,11 @@ namespace ZalreRen.Features
             foreach (var item in skillInfo.Attr)
             {
                 attrValue.SetValue(item.Type, item.Value);
-                if (item.Type == AttrTypes.SpAtkRate)
+                if (item.Type == AttrTypes.AtkRate)
                 {
                     attrValue.SetValue(AttrTypes.AtkRate, item.Value);
                 }
-                else if (item.Type == AttrTypes.SpDefRate)
+                else if (item.Type == AttrTypes.DefRate)
                 {
                     attrValue.SetValue(AttrTypes.DefRate, item.Value);
                 }
@@ -297,11 +297,11 @@ namespace ZalreRen.Features
                 foreach (var item in skillInfo.Attr)
                 {
                     attrValue.SetValue(item.Type, item.Value);
-                    if (item.Type == AttrTypes.SpAtkRate)
+                    if (item.Type == AttrTypes.AtkRate)
                     {
                         attrValue.SetValue(AttrTypes.AtkRate, item.Value);
                     }
-                    else if (item.Type == AttrTypes.SpDefRate)
+                    else if (item.Type == AttrTypes.DefRate)
                     {
                         attrValue.SetValue(AttrTypes.DefRate, item.Value);
                     }

@@ -508,7 +508,7 @@ namespace ZalreRen.Features
                     target = list.Where(o => o.ElementType == CharacterElementType.Fire).ToList();
                     break;
                 case 8:
-                    target = list.Where(o => o.ElementType == CharacterElementType.Earth).ToList();
+                    target = list.Where(o => o.ElementType == CharacterElementType.Soil).ToList();
                     break;
                 case 9:
                     target.Add(Unit);
@@ -527,7 +527,7 @@ namespace ZalreRen.Features
                         foreach (var item in o.Buff)
                         {
                             BuffInfo info = DataStorage.GetObject<BuffInfo>(item.Buff);
-                            if (info != null && info.IsAbnormal > 0 && info.IsRemove == false && info.Type != BuffType.death)
+                            if (info != null && info.IsAbnormal > 0 && info.IsRemove == false && info.Type != BuffType.Hide)
                             {
                                 return true;
                             }
@@ -541,7 +541,7 @@ namespace ZalreRen.Features
                         foreach (var item in o.Buff)
                         {
                             BuffInfo info = DataStorage.GetObject<BuffInfo>(item.Buff);
-                            if (info != null && info.IsControl > 0 && info.IsRemove == false && info.Type != BuffType.death)
+                            if (info != null && info.IsControl > 0 && info.IsRemove == false && info.Type != BuffType.Hide)
                             {
                                 return true;
                             }
@@ -557,7 +557,7 @@ namespace ZalreRen.Features
                             BuffInfo info = DataStorage.GetObject<BuffInfo>(item.Buff);
                             // Type 13 is an abnormal buff that is not a control buff. It is the
                             // complement of type 12 within type 11.
-                            if (info != null && info.IsAbnormal > 0 && info.IsControl == 0 && info.IsRemove == false && info.Type != BuffType.death)
+                            if (info != null && info.IsAbnormal > 0 && info.IsControl == 0 && info.IsRemove == false && info.Type != BuffType.Hide)
                             {
                                 return true;
                             }
@@ -899,7 +899,7 @@ namespace ZalreRen.Features
                         isMeet = false;
                         if (mainInfo != null && mainInfo.AtkUnit != null)
                         {
-                            SkillDamageType damageType = SkillDamageType.NORMAL_FIRST;
+                            SkillDamageType damageType = SkillDamageType.AtkDamage;
                             // Condition 11 reads its argument from the effect itself,
                             // info.condArgs, not from the condition item. The value 1 to 5 maps to
                             // FEATURES_FIRST to FEATURES_FIFTH, and any other value means
@@ -910,22 +910,22 @@ namespace ZalreRen.Features
                                 switch (Type)
                                 {
                                     case 1:
-                                        damageType = SkillDamageType.FEATURES_FIRST;
+                                        damageType = SkillDamageType.WoodHarm;
                                         break;
                                     case 2:
-                                        damageType = SkillDamageType.FEATURES_SECOND;
+                                        damageType = SkillDamageType.SoilHarm;
                                         break;
                                     case 3:
-                                        damageType = SkillDamageType.FEATURES_THIRD;
+                                        damageType = SkillDamageType.FireHarm;
                                         break;
                                     case 4:
-                                        damageType = SkillDamageType.FEATURES_FOURTH;
+                                        damageType = SkillDamageType.GoldHarm;
                                         break;
                                     case 5:
-                                        damageType = SkillDamageType.FEATURES_FIFTH;
+                                        damageType = SkillDamageType.WaterHarm;
                                         break;
                                     default:
-                                        damageType = SkillDamageType.NORMAL_FIRST;
+                                        damageType = SkillDamageType.AtkDamage;
                                         break;
                                 }
                             }
@@ -1254,10 +1254,10 @@ namespace ZalreRen.Features
                             {
                                 Buff = id,
                                 Unit = unit,
-                                Type = SkillDamageType.BUFF_EFFECTS,
+                                Type = SkillDamageType.Buff,
                                 TypeParam = count1,
                                 BeAttacked = false,
-                                BuffType = BuffActPointType.t_pointReduce,
+                                BuffType = BuffActPointType.Reduce,
 
                             };
                             // RemoveBuff is called while list is being walked by index.
@@ -1283,11 +1283,11 @@ namespace ZalreRen.Features
                             UnitActExInfo exinfo = new UnitActExInfo
                             {
                                 Buff = id,
-                                Type = SkillDamageType.BUFF_EFFECTS,
+                                Type = SkillDamageType.Buff,
                                 Unit = unit,
                                 TypeParam = count2,
                                 BeAttacked = true,
-                                BuffType = BuffActPointType.t_pointReduce,
+                                BuffType = BuffActPointType.Reduce,
                             };
                             BattleFeatures.Instance.RemoveBuff(id, unit);
                             info.Add(exinfo);
@@ -1314,10 +1314,10 @@ namespace ZalreRen.Features
                             {
                                 Buff = id,
                                 Unit = unit,
-                                Type = SkillDamageType.BUFF_EFFECTS,
+                                Type = SkillDamageType.Buff,
                                 TypeParam = ++list[i].ActCount,
                                 BeAttacked = false,
-                                BuffType = BuffActPointType.t_pointReduce,
+                                BuffType = BuffActPointType.Reduce,
                             };
                             BattleFeatures.Instance.RemoveBuff(id, unit);
                             info.Add(exinfo);
@@ -1338,10 +1338,10 @@ namespace ZalreRen.Features
                                 {
                                     Buff = id,
                                     Unit = unit,
-                                    Type = SkillDamageType.BUFF_EFFECTS,
+                                    Type = SkillDamageType.Buff,
                                     TypeParam = list[i].ActCount,
                                     BeAttacked = false,
-                                    BuffType = BuffActPointType.disappear,
+                                    BuffType = BuffActPointType.Remove,
                                 };
                                 BattleFeatures.Instance.ReduceBuff(id, unit, unit.DrugAp);
                                 info.Add(exinfo);
@@ -1352,10 +1352,10 @@ namespace ZalreRen.Features
                                 {
                                     Buff = id,
                                     Unit = unit,
-                                    Type = SkillDamageType.BUFF_EFFECTS,
+                                    Type = SkillDamageType.Buff,
                                     TypeParam= list[i].ActCount,
                                     BeAttacked = false,
-                                    BuffType = BuffActPointType.t_pointReduce,
+                                    BuffType = BuffActPointType.Reduce,
                                 };
                                 BattleFeatures.Instance.RemoveBuff(id, unit);
                                 info.Add(exinfo);
@@ -1652,26 +1652,26 @@ namespace ZalreRen.Features
         /// </summary>
         public static AttrTypes GetAtkAttr(int index)
         {
-            AttrTypes typs = AttrTypes.PhysicAtk;
+            AttrTypes typs = AttrTypes.PhyAddRate;
             switch (index)
             {
                 case 1:
-                    typs = AttrTypes.MuDunFa;
+                    typs = AttrTypes.WoodAddRate;
                     break;
                 case 2:
-                    typs = AttrTypes.TuFangChui;
+                    typs = AttrTypes.SoilAddRate;
                     break;
                 case 3:
-                    typs = AttrTypes.HuoFangChui;
+                    typs = AttrTypes.FireAddRate;
                     break;
                 case 4:
-                    typs = AttrTypes.GoldFangChui;
+                    typs = AttrTypes.GoldAddRate;
                     break;
                 case 5:
-                    typs = AttrTypes.BingFangChui;
+                    typs = AttrTypes.WaterAddRate;
                     break;
                 default:
-                    typs = AttrTypes.PhysicAtk;
+                    typs = AttrTypes.PhyAddRate;
                     break;
             }
             return typs;
@@ -1682,26 +1682,26 @@ namespace ZalreRen.Features
         /// </summary>
         public static SkillDamageType GetSkillDamageType(AttrTypes type)
         {
-            SkillDamageType result = SkillDamageType.NORMAL_FIRST;
+            SkillDamageType result = SkillDamageType.AtkDamage;
             switch (type)
             {
-                case AttrTypes.MuDunFa:
-                    result = SkillDamageType.FEATURES_FIRST;
+                case AttrTypes.WoodAddRate:
+                    result = SkillDamageType.WoodHarm;
                     break;
-                case AttrTypes.TuFangChui:
-                    result = SkillDamageType.FEATURES_SECOND;
+                case AttrTypes.SoilAddRate:
+                    result = SkillDamageType.SoilHarm;
                     break;
-                case AttrTypes.HuoFangChui:
-                    result = SkillDamageType.FEATURES_THIRD;
+                case AttrTypes.FireAddRate:
+                    result = SkillDamageType.FireHarm;
                     break;
-                case AttrTypes.GoldFangChui:
-                    result = SkillDamageType.FEATURES_FOURTH;
+                case AttrTypes.GoldAddRate:
+                    result = SkillDamageType.GoldHarm;
                     break;
-                case AttrTypes.BingFangChui:
-                    result = SkillDamageType.FEATURES_FIFTH;
+                case AttrTypes.WaterAddRate:
+                    result = SkillDamageType.WaterHarm;
                     break;
-                case AttrTypes.PhysicAtk:
-                    result = SkillDamageType.NORMAL_FIRST;
+                case AttrTypes.PhyAddRate:
+                    result = SkillDamageType.AtkDamage;
                     break;
             }
             return result;

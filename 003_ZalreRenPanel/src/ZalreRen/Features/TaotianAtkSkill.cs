@@ -49,7 +49,7 @@ namespace ZalreRen.Features
 			info = new UnitActInfo();
 
 			//添加技能效果
-			info.Type = UnitActType.Hurt;
+			info.Type = UnitActType.BeInjured;
 			info.TargetUnit = GetBeInjuredUnitInfoList(effectInfo, Unit, target, UnitList, skillBuffId, isSkill, tacticLv, mainInfo, otherInfo, AllUnit);
 			info.AtkUnit = new UnitActExInfo { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = isSkill, Type = GetSkillDamageType(Unit.TempAtkAttr) };
 
@@ -86,8 +86,8 @@ namespace ZalreRen.Features
 			List<UnitProps> TargetUnitList = GetTargetType(effectInfo, Unit, target, UnitList, mainInfo, otherInfo);
             // Falls back to normal damage unless the attacker holds a temporary attack attribute,
             // which is then passed on to the armour damage calculation.
-            AttrTypes atkTtype = AttrTypes.EFFECTTYPE_NORMALHURT;
-            if (Unit.TempAtkAttr != AttrTypes.NONE)
+            AttrTypes atkTtype = AttrTypes.PhyAddRate;
+            if (Unit.TempAtkAttr != AttrTypes.None)
             {
                 atkTtype = Unit.TempAtkAttr;
             }
@@ -245,7 +245,7 @@ namespace ZalreRen.Features
 			info.Attr = new AllAttrValue();
 			info.Unit = target;
 			AttrItem item = new AttrItem();
-			item.Type = AttrTypes.HP;
+			item.Type = AttrTypes.Hp;
 
 			//目前仅是见血
 			info.Type = SkillDamageType.TrueDamage;
@@ -297,7 +297,7 @@ namespace ZalreRen.Features
 				if (target.Attr.DamageShield > 0)
 				{
 					AttrItem pollution = new AttrItem();
-					pollution.Type = AttrTypes.DecreaseCilDamgeValue;
+					pollution.Type = AttrTypes.DamageShield;
 					// EffArgs[0] must parse as an int, or int.Parse throws.
 					float pollutValue= BattleHelper.GetArmourDamageValue(int.Parse(effectInfo.EffArgs[0]), Unit, target, AtkTtype);
 					target.Attr.DamageShield = (int)Math.Max(0, target.Attr.DamageShield - pollutValue);

@@ -42,7 +42,7 @@ namespace ZalreRen.Features
 
 			//添加技能效果
 			info.AtkUnit = new UnitActExInfo { Unit = Unit, SkillBuffId = skillBuffId, ActionId = effectInfo.ActionID, isSkill = isSkill };
-			info.Type = UnitActType.Hurt;
+			info.Type = UnitActType.BeInjured;
 			info.TargetUnit = GetBeInjuredUnitInfoList(effectInfo, Unit, target, UnitList, skillBuffId, isSkill, tacticLv, mainInfo, otherInfo, AllUnit);
 
 			info.AtkUnit.Type = GetSkillDamageType(Unit.TempAtkAttr);
@@ -78,8 +78,8 @@ namespace ZalreRen.Features
 			List<UnitProps> TargetUnitList = GetTargetType(effectInfo, Unit, target, UnitList, mainInfo, otherInfo);
 
 
-		    AttrTypes atkTtype = AttrTypes.EFFECTTYPE_NORMALHURT;
-		    if (Unit.TempAtkAttr != AttrTypes.NONE)
+		    AttrTypes atkTtype = AttrTypes.PhyAddRate;
+		    if (Unit.TempAtkAttr != AttrTypes.None)
 		    {
 		        atkTtype = Unit.TempAtkAttr;
 		    }
@@ -237,14 +237,14 @@ namespace ZalreRen.Features
 			info.Attr = new AllAttrValue();
 			info.Unit = target;
 			AttrItem item = new AttrItem();
-			item.Type = AttrTypes.HP;
+			item.Type = AttrTypes.Hp;
 
 			////伤害设置
 			item.Value = (int)-value;
 			info.Attr.Add(item);
 			//目前仅是见血
 			
-			info.Type = SkillDamageType.Num;
+			info.Type = SkillDamageType.AtkDamage;
 			info.IsMiss = !isHit;
 			info.IsCrit = isCrit;
 			info.ViewValue = (int)-value;

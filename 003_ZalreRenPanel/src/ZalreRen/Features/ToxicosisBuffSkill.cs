@@ -23,7 +23,7 @@ namespace ZalreRen.Features
             {
                 return actInfo;
             }
-            var list = GetBeInjuredUnitInfoList(effectInfo, Unit, UnitList, buff, skillBuffId, isSkill, tacticLv, AttrTypes.SpDef, mainInfo, otherInfo, AllUnit);
+            var list = GetBeInjuredUnitInfoList(effectInfo, Unit, UnitList, buff, skillBuffId, isSkill, tacticLv, AttrTypes.ToxicDamageRate, mainInfo, otherInfo, AllUnit);
             if (list.Count > 0)
             {
                 actInfo = new UnitActInfo()
@@ -113,7 +113,7 @@ namespace ZalreRen.Features
             normalInfo.Unit = Unit;
             AttrItem attr = new AttrItem();
             attr.Type = AttrTypes.Hp;
-            normalInfo.Type = SkillDamageType.Damage;
+            normalInfo.Type = SkillDamageType.AtkDamage;
             normalInfo.IsMiss = false;
             normalInfo.IsCrit = false;
             normalInfo.ViewValue = (int)-hurtVal;

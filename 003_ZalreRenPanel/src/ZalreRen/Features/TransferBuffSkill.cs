@@ -93,7 +93,7 @@ namespace ZalreRen.Features
             normalInfo.Unit = Unit;
             AttrItem attr = new AttrItem();
             attr.Type = AttrTypes.Hp;
-            normalInfo.Type = SkillDamageType.Damage;
+            normalInfo.Type = SkillDamageType.AtkDamage;
             normalInfo.IsMiss = false;
             normalInfo.IsCrit = false;
             normalInfo.ViewValue = (int)-hurtVal;

@@ -53,7 +53,7 @@ namespace ZalreRen.Features
 			{//计时结束
 				// An over event is emitted before removal so the display can show the
 				// transformation ending.
-				UnitActExInfo info = new UnitActExInfo { Buff = "SkillInfoConfig." + nextBuff, BuffType = BuffActPointType.Buff_Over, Type = SkillDamageType.STBuffTypeChange, isSkill = false, Unit = Unit };
+				UnitActExInfo info = new UnitActExInfo { Buff = "SkillInfoConfig." + nextBuff, BuffType = BuffActPointType.Remove, Type = SkillDamageType.Buff, isSkill = false, Unit = Unit };
 				list.Add(info);
 				SetUnitBuff.RemoveBuff("SkillInfoConfig." + nextBuff, Unit);
 			}

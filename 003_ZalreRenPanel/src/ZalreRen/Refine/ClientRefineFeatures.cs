@@ -307,7 +307,7 @@ namespace ZalreRen.Refine
                     // The element total covers every item in this loop, not just the new one.
                     AllElementValue FeedValue = GetCostItemElementValue(_refineCost[Loop]);
                     MaterialLoop loopInfo = GetMaterialLoopInfo(Loop);
-                    ElementItem addValue = new ElementItem(ItemElementTypes.GOLD);
+                    ElementItem addValue = new ElementItem(ItemElementTypes.Gold);
                     int Count = 0;
                     // Effects whose EffectInfo is missing are skipped and do not advance Count.
                     // The Nth found effect is therefore paired with the Nth NeedElementValue
@@ -473,7 +473,7 @@ namespace ZalreRen.Refine
                             // limits.
                             if (loopInfo.NeedElementValue.Count <= 0)
                             {
-                                ElementItem addValue = new ElementItem(ItemElementTypes.GOLD);
+                                ElementItem addValue = new ElementItem(ItemElementTypes.Gold);
                                 if (!CompareElementValue(FeedValue, addValue) || loopInfo.QualityLv > QualityLv || loopInfo.RealmLv > RoleReamlLv)
                                 {
                                     RemoveEffect(loopInfo.Id, info.Id);
@@ -571,7 +571,7 @@ namespace ZalreRen.Refine
             foreach (var item in list)
             {
                 var itemInfo = item.GetItemObject();
-                for (ItemElementTypes key = ItemElementTypes.GOLD; key <= ItemElementTypes.BROWN; key++)
+                for (ItemElementTypes key = ItemElementTypes.Gold; key <= ItemElementTypes.Soil; key++)
                 { 
                     allValue.Add(key, itemInfo.ElementValue.GetValue(key));
                 }
@@ -669,7 +669,7 @@ namespace ZalreRen.Refine
         public bool CompareElementValue(AllElementValue e1, AllElementValue e2)
         {
             var sfficient = false;
-            for (ItemElementTypes key = ItemElementTypes.GOLD; key <= ItemElementTypes.BROWN; key++)
+            for (ItemElementTypes key = ItemElementTypes.Gold; key <= ItemElementTypes.Soil; key++)
             {
                 int value1 = e1.GetValue(key);
                 int value2 = e2.GetValue(key);
@@ -1254,7 +1254,7 @@ namespace ZalreRen.Refine
             PlayerInventoryItem item = Data.NewBag.GetItemByNumRid(itemNumRid, Count);
             if (item == null)
             {
-                TipMgr.ShowErrorCode(GameStatusCode.NotFoundOrder);
+                TipMgr.ShowErrorCode(GameStatusCode.ItemError);
                 return;
             }
 
@@ -1278,7 +1278,7 @@ namespace ZalreRen.Refine
             bool flag = ContainsMaterialLoop(Loop);
             if (!flag)
             {
-                TipMgr.ShowErrorCode(GameStatusCode.Locked);
+                TipMgr.ShowErrorCode(GameStatusCode.MaterialLoopNotActivat);
                 return false;
             }
 
@@ -1343,7 +1343,7 @@ namespace ZalreRen.Refine
             }
             
             // Reached when the loop already holds its full capacity of items.
-            TipMgr.ShowErrorCode(GameStatusCode.LocationOccupied);
+            TipMgr.ShowErrorCode(GameStatusCode.MaterialLoopCountMax);
             return false;
         }
 
@@ -1517,7 +1517,7 @@ namespace ZalreRen.Refine
             }
             int minValue = 1000;
             bool has = false;
-            for (ItemElementTypes key = ItemElementTypes.GOLD; key <= ItemElementTypes.BROWN; key++)
+            for (ItemElementTypes key = ItemElementTypes.Gold; key <= ItemElementTypes.Soil; key++)
             {
                 int value = item.ElementValue.GetValue(key);
                 if (value > 0 && value < minValue)
@@ -1597,13 +1597,13 @@ namespace ZalreRen.Refine
             flag = ContainsMaterialLoop(Loop);
             if (!flag)
             {
-                TipMgr.ShowErrorCode(GameStatusCode.Locked);
+                TipMgr.ShowErrorCode(GameStatusCode.MaterialLoopNotActivat);
                 return false;
             }
             flag = FetchRefineCostByLoop(Loop, Data.GetMainRoleRealm());
             if (!flag)
             {
-                TipMgr.ShowErrorCode(GameStatusCode.EmptyPosition);
+                TipMgr.ShowErrorCode(GameStatusCode.RefineMaterialNotenough);
                 return false;
             }
 
@@ -1684,13 +1684,13 @@ namespace ZalreRen.Refine
             List<string> loopSort = GetMaterialLoopSort();
             if (loopSort.Count <= 0)
             {
-                TipMgr.ShowErrorCode(GameStatusCode.InvalidOperation);
+                TipMgr.ShowErrorCode(GameStatusCode.MaterialLoopError);
                 return;
             }
             var info = Melvitor.DataStorage.GetObject<MaterialLoop>(loopSort[0]);
             if (info == null || string.IsNullOrEmpty(info.Material.recipe))
             {
-                TipMgr.ShowErrorCode(GameStatusCode.InvalidOperation);
+                TipMgr.ShowErrorCode(GameStatusCode.MaterialLoopError);
                 return;
             }
 

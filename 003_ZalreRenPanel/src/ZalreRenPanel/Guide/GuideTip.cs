@@ -27,16 +27,16 @@ namespace ZalreRenPanel.Guide
                 // HorizontalLayoutGroup on this object.
                 switch (DisplayedData.Type)
                 {
-                    case GuideTipType.TipRounds:
+                    case GuideTipType.Bottom:
                         GetComponent<VerticalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
-                    case GuideTipType.TipRound:
+                    case GuideTipType.Top:
                         GetComponent<VerticalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
-                    case GuideTipType.TipLeft:
+                    case GuideTipType.Left:
                         GetComponent<HorizontalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
-                    case GuideTipType.TipRight:
+                    case GuideTipType.Right:
                         GetComponent<HorizontalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
                 }

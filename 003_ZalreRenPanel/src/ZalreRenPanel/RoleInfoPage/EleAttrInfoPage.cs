@@ -127,23 +127,23 @@ namespace ZalreRenPanel.RoleInfoPage
                 int value = 0, maxValue = 0;
                 switch (type)
                 {
-                    case ItemElementTypes.金:
+                    case ItemElementTypes.Gold:
                         value = DisplayedData.AllAttr.EleGold;
                         maxValue = DisplayedData.AllAttr.EleGoldMaxAdd;
                         break;
-                    case ItemElementTypes.木:
+                    case ItemElementTypes.Wood:
                         value = DisplayedData.AllAttr.EleWood;
                         maxValue = DisplayedData.AllAttr.EleWoodMaxAdd;
                         break;
-                    case ItemElementTypes.水:
+                    case ItemElementTypes.Water:
                         value = DisplayedData.AllAttr.EleWater;
                         maxValue = DisplayedData.AllAttr.EleWaterMaxAdd;
                         break;
-                    case ItemElementTypes.火:
+                    case ItemElementTypes.Fire:
                         value = DisplayedData.AllAttr.EleFire;
                         maxValue = DisplayedData.AllAttr.EleFireMaxAdd;
                         break;
-                    case ItemElementTypes.土:
+                    case ItemElementTypes.Soil:
                         value = DisplayedData.AllAttr.EleSoil;
                         maxValue = DisplayedData.AllAttr.EleSoilMaxAdd;
                         break;

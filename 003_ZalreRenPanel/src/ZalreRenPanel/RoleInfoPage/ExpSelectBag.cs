@@ -313,7 +313,7 @@ namespace ZalreRenPanel.RoleInfoPage
                 var propertiesEx = item.GetPropertiesExInfo<PotionEffectExInfo>();
                 // Nothing is collected until a character is shown, and only experience potions
                 // pass.
-                if (DisplayedData != null && propertiesEx != null && propertiesEx.Type == ItemPotionTypes.ExpPotion)
+                if (DisplayedData != null && propertiesEx != null && propertiesEx.Type == ItemPotionTypes.Exp)
                 {
                     // Restriction 0 allows any character, 1 only the main character (roleid), 2
                     // only characters other than it.

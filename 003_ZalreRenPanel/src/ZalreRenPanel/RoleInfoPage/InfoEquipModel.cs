@@ -32,7 +32,7 @@ namespace ZalreRenPanel.RoleInfoPage
             {
                 // Copied into a local inside the loop so each click handler captures its own
                 // location, not the loop counter.
-                EquipLocation pos = (EquipLocation)(EquipLocation.METALARMOR + i);
+                EquipLocation pos = (EquipLocation)(EquipLocation.Pos_0 + i);
                     
                 Listeners += infoEquipItems[i].GetComponent<Button>().AsRexListener()
                   .Subscribe(_ =>
@@ -55,7 +55,7 @@ namespace ZalreRenPanel.RoleInfoPage
                 // it.
                 infoEquipItems[i].SetIndex(i);
                 // A slot with no matching item gets null and shows the empty placeholder.
-                infoEquipItems[i].SetData(DisplayedData.Equips.Find(o => o?.GetEquipPos() == (EquipLocation.METALARMOR + i)));
+                infoEquipItems[i].SetData(DisplayedData.Equips.Find(o => o?.GetEquipPos() == (EquipLocation.Pos_0 + i)));
             }
         }
 

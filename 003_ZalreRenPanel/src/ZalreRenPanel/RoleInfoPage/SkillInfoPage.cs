@@ -43,7 +43,7 @@ namespace ZalreRenPanel.RoleInfoPage
             base.AddListener();
             for (int i = 0; i < TypeToggles.Length; i++)
             {
-                ItemType type = (ItemType)((int)ItemType.PlayerCharacterSkill + i);
+                ItemType type = (ItemType)((int)ItemType.lzlx_24 + i);
                 int index = i;
                 // Fires for both on and off changes, so switching tabs calls UpdateDisplay more
                 // than once.
@@ -72,13 +72,13 @@ namespace ZalreRenPanel.RoleInfoPage
         {
             if (skillEquip != null)
             {
-                if (skillEquip.GetItemObject().HasType(ItemType.PlayerCharacterSkill))
+                if (skillEquip.GetItemObject().HasType(ItemType.lzlx_24))
                 {
-                    currType = ItemType.PlayerCharacterSkill;
+                    currType = ItemType.lzlx_24;
                 }
-                else if (skillEquip.GetItemObject().HasType(ItemType.PlayerCharacterGongfa))
+                else if (skillEquip.GetItemObject().HasType(ItemType.lzlx_25))
                 {
-                    currType = ItemType.PlayerCharacterGongfa;
+                    currType = ItemType.lzlx_25;
                 }
                 currItemKey = skillEquip.Item;
             }
@@ -87,13 +87,13 @@ namespace ZalreRenPanel.RoleInfoPage
         {
             if (skillEquip != null)
             {
-                if (skillEquip.GetItemObject().HasType(ItemType.PlayerCharacterSkill))
+                if (skillEquip.GetItemObject().HasType(ItemType.lzlx_24))
                 {
-                    currType = ItemType.PlayerCharacterSkill;
+                    currType = ItemType.lzlx_24;
                 }
-                else if (skillEquip.GetItemObject().HasType(ItemType.PlayerCharacterGongfa))
+                else if (skillEquip.GetItemObject().HasType(ItemType.lzlx_25))
                 {
-                    currType = ItemType.PlayerCharacterGongfa;
+                    currType = ItemType.lzlx_25;
                 }
                 currItemKey = skillEquip.Item;
             }
@@ -102,9 +102,9 @@ namespace ZalreRenPanel.RoleInfoPage
         public override void Show()
         {
             // With no type chosen yet, the page opens on skills.
-            if (currType == ItemType.NULL)
+            if (currType == ItemType.None)
             {
-                currType = ItemType.PlayerCharacterSkill;
+                currType = ItemType.lzlx_24;
             }
             base.Show();
             SkillInfo.AddListener();

@@ -210,25 +210,25 @@ namespace ZalreRenPanel.RoleInfoPage
                 // badge is currently open.
                 switch (equip)
                 {
-                    case EquipLocation.Necklace:
+                    case EquipLocation.Pos_0:
                         if (Get<DataManager>().redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + 5))
                         {
                             Get<DataManager>().redPointMgr.SendClearRedPointState(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + 5);
                         }
                         break;
-                    case EquipLocation.Wrist:
+                    case EquipLocation.Pos_1:
                         if (Get<DataManager>().redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + 6))
                         {
                             Get<DataManager>().redPointMgr.SendClearRedPointState(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + 6);
                         }
                         break;
-                    case EquipLocation.Ring:
+                    case EquipLocation.Pos_2:
                         if (Get<DataManager>().redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + 7))
                         {
                             Get<DataManager>().redPointMgr.SendClearRedPointState(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + 7);
                         }
                         break;
-                    case EquipLocation.Pendant:
+                    case EquipLocation.Pos_3:
                         if (Get<DataManager>().redPointMgr.GetOpenPointStateByInt(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + 8))
                         {
                             Get<DataManager>().redPointMgr.SendClearRedPointState(GlobalData.Inst.ROLE_INDEX_INTERVAL * roleIndex + 8);
@@ -399,14 +399,14 @@ namespace ZalreRenPanel.RoleInfoPage
             // inserting one shifts every later entry's column.
             attrItem.nodes = new List<AttrNode>()
             {
-                new AttrNode(){type = AttrTypes.HP,Value = attrValue.Hp,AddValue = addAttr.Hp},
-                new AttrNode(){type = AttrTypes.CIRTRATE,Value = attrValue.CirtRate,AddValue = addAttr.CirtRate},
-                new AttrNode(){type = AttrTypes.ATK,Value = attrValue.Atk,AddValue = addAttr.Atk},
-                new AttrNode(){type = AttrTypes.CIRTDAMRATE,Value = attrValue.CirtDamRate,AddValue = addAttr.CirtDamRate},
-                new AttrNode(){type = AttrTypes.DEF,Value = attrValue.Def,AddValue = addAttr.Def},
-                new AttrNode(){type = AttrTypes.HITRATE,Value = attrValue.HitRate,AddValue = addAttr.HitRate},
-                new AttrNode(){type = AttrTypes.SPEED,Value = attrValue.Speed,AddValue = addAttr.Speed},
-                new AttrNode(){type = AttrTypes.MISSRATE,Value = attrValue.MissRate,AddValue = addAttr.MissRate},                
+                new AttrNode(){type = AttrTypes.Hp,Value = attrValue.Hp,AddValue = addAttr.Hp},
+                new AttrNode(){type = AttrTypes.CirtRate,Value = attrValue.CirtRate,AddValue = addAttr.CirtRate},
+                new AttrNode(){type = AttrTypes.Atk,Value = attrValue.Atk,AddValue = addAttr.Atk},
+                new AttrNode(){type = AttrTypes.CirtDamRate,Value = attrValue.CirtDamRate,AddValue = addAttr.CirtDamRate},
+                new AttrNode(){type = AttrTypes.Def,Value = attrValue.Def,AddValue = addAttr.Def},
+                new AttrNode(){type = AttrTypes.HitRate,Value = attrValue.HitRate,AddValue = addAttr.HitRate},
+                new AttrNode(){type = AttrTypes.Speed,Value = attrValue.Speed,AddValue = addAttr.Speed},
+                new AttrNode(){type = AttrTypes.MissRate,Value = attrValue.MissRate,AddValue = addAttr.MissRate},                
             };
             attrInfoObj.SetData(attrItem);
         }

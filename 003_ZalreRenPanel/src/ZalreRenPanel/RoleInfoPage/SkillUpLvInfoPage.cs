@@ -656,23 +656,23 @@ namespace ZalreRenPanel.RoleInfoPage
         /// </summary>
         private ZalreRen.Models.AttributeModel.AttrTypes ItemElementTypeChangeAttrEle(ItemElementTypes type)
         {
-            ZalreRen.Models.AttributeModel.AttrTypes curType = ZalreRen.Models.AttributeModel.AttrTypes.jin;
+            ZalreRen.Models.AttributeModel.AttrTypes curType = ZalreRen.Models.AttributeModel.AttrTypes.EleGold;
             switch (type)
             {
-                case ItemElementTypes.Jin:
-                    curType = ZalreRen.Models.AttributeModel.AttrTypes.jin;
+                case ItemElementTypes.Gold:
+                    curType = ZalreRen.Models.AttributeModel.AttrTypes.EleGold;
                     break;
-                case ItemElementTypes.Mu:
-                    curType = ZalreRen.Models.AttributeModel.AttrTypes.mu;
+                case ItemElementTypes.Wood:
+                    curType = ZalreRen.Models.AttributeModel.AttrTypes.EleWood;
                     break;
-                case ItemElementTypes.Shui:
-                    curType = ZalreRen.Models.AttributeModel.AttrTypes.shui;
+                case ItemElementTypes.Water:
+                    curType = ZalreRen.Models.AttributeModel.AttrTypes.EleWater;
                     break;
-                case ItemElementTypes.Huo:
-                    curType = ZalreRen.Models.AttributeModel.AttrTypes.huo;
+                case ItemElementTypes.Fire:
+                    curType = ZalreRen.Models.AttributeModel.AttrTypes.EleFire;
                     break;
-                case ItemElementTypes.Tu:
-                    curType = ZalreRen.Models.AttributeModel.AttrTypes.tu;
+                case ItemElementTypes.Soil:
+                    curType = ZalreRen.Models.AttributeModel.AttrTypes.EleSoil;
                     break;
                 default:
                     curType = 0;

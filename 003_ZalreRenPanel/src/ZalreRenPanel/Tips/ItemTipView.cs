@@ -246,8 +246,8 @@ namespace ZalreRenPanel.Tips
             // sprite.
             if (curItemInfo.QualityLv == 0)
                 Img_Qu.color = Color.clear;
-            else if (curItemInfo.HasType(ItemType.FujiaPotion)
-                || curItemInfo.HasType(ItemType.Throw)
+            else if (curItemInfo.HasType(ItemType.lzlx_44)
+                || curItemInfo.HasType(ItemType.lzlx_43)
             )
             {
                 // The sprite name is a prefix plus the quality number, so quality 3 becomes
@@ -529,8 +529,8 @@ namespace ZalreRenPanel.Tips
                 {
                     // Any dress, ornament or clothes tag changes the button label from use to
                     // equip.
-                    if (DisplayedData.Tag[i] == ItemTag.Dress || DisplayedData.Tag[i] == ItemTag.Ornaments ||
-                        DisplayedData.Tag[i] == ItemTag.Clothes)
+                    if (DisplayedData.Tag[i] == ItemTag.Equip || DisplayedData.Tag[i] == ItemTag.Equip1 ||
+                        DisplayedData.Tag[i] == ItemTag.Equip2)
                     {
                         txt = "装备";
                         break;
@@ -611,24 +611,24 @@ namespace ZalreRenPanel.Tips
                     var sender = Get<EquipModelSender>();
                     // The default is replaced for every listed tool type; an unknown type shows a
                     // message and sends nothing.
-                    EquipLocation location = EquipLocation.eyeShield;
+                    EquipLocation location = EquipLocation.Pos_1;
                     bool show = true;
                     switch (toolItemType)
                     {
-                        case ItemType.Eyeshield:
-                            location = EquipLocation.eyeShield;
+                        case ItemType.lzlx_38:
+                            location = EquipLocation.Pos_1;
                             break;
-                        case ItemType.Badge:
-                            location = EquipLocation.badge;
+                        case ItemType.lzlx_39:
+                            location = EquipLocation.Pos_2;
                             break;
-                        case ItemType.Crystals:
-                            location = EquipLocation.crystal;
+                        case ItemType.lzlx_40:
+                            location = EquipLocation.Pos_3;
                             break;
-                        case ItemType.Mastery:
-                            location = EquipLocation.mastery;
+                        case ItemType.lzlx_41:
+                            location = EquipLocation.Pos_4;
                             break;
-                        case ItemType.Weapon:
-                            location = EquipLocation.weapon;
+                        case ItemType.lzlx_48:
+                            location = EquipLocation.Pos_5;
                             break;
                         default:
                             show = false;
