@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Melvitor.Rex;
 using Melvitor.Rex.Mapping;
+using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -92,11 +93,11 @@ namespace ZalreRen
         {
             if (isInit) return;
 
-            Listeners += btn.AsRexListener().Subscribe(delegate ()
+            Listeners += btn.AsRexListener().Subscribe(delegate
             {
                 Cell_OnClick();
             });
-            Listeners += clickItem.AsRexListener().Subscribe(delegate ()
+            Listeners += clickItem.AsRexListener().Subscribe(delegate
             {               
                 Rexes.OpenRecipeItemTip.Value = DisplayedData.config.Id;
             });

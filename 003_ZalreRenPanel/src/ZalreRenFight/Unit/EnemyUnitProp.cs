@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
+using Melvitor;
+using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.Events;

@@ -27,17 +27,17 @@ namespace ZalreRenPanel.Guide
                 // HorizontalLayoutGroup on this object.
                 switch (DisplayedData.Type)
                 {
-                    case GuideTipType.TipRounds:
-                        GetComponent<VerticalLayoutGroup>().childAlignment = DisplayedData.Alignment;
+                    case GuideTipType.Bottom:
+                        GetComponent<VerticalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
-                    case GuideTipType.TipRound:
-                        GetComponent<VerticalLayoutGroup>().childAlignment = DisplayedData.Alignment;
+                    case GuideTipType.Top:
+                        GetComponent<VerticalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
-                    case GuideTipType.TipLeft:
-                        GetComponent<HorizontalLayoutGroup>().childAlignment = DisplayedData.Alignment;
+                    case GuideTipType.Left:
+                        GetComponent<HorizontalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
-                    case GuideTipType.TipRight:
-                        GetComponent<HorizontalLayoutGroup>().childAlignment = DisplayedData.Alignment;
+                    case GuideTipType.Right:
+                        GetComponent<HorizontalLayoutGroup>().childAlignment = (TextAnchor)DisplayedData.Alignment;
                         break;
                 }
             }
