@@ -403,7 +403,11 @@ namespace GameServer
             foreach (var type in changes.Currencies)
                 Push(new CurrencyNotify { Type = type, Value = Data.CurrencyValues.GetValue(type) });
             if (changes.Gained.Count > 0)
-                NoteItemsGot(changes.Gained.Select(g => g.Item));
+            {
+                var got = changes.Gained.Select(g => g.Item).Distinct().ToList();
+                NoteItemsGot(got);
+                OpenFunctionsFor(got);
+            }
             // The coins also travel in the login record apart from the bag.
             MoneyItems.Clear();
             MoneyItems.AddRange(Data.InventoryItems.Where(i => i.Item == MoneyItem));
@@ -412,6 +416,34 @@ namespace GameServer
             changes.Removed.Clear();
             changes.Gained.Clear();
             changes.Currencies.Clear();
+        }
+
+        /// <summary>
+        /// Functions that open on getting an item (FuncOpenInfo.ItemGetCondition), through the
+        /// player's FunctionOpenManager: their points go out as FuncOpenPointsNotify, their
+        /// RewardItems into the bag.
+        /// </summary>
+        void OpenFunctionsFor(List<string> items)
+        {
+            var mgr = Data.m_functionOpenMgr ??= new FunctionOpenManager();
+            var rewards = new List<PlayerInventoryItem>();
+            using (Cache.FuncOpenPointsNotifyUpdated.AddActionListener(n => Push(n)))
+            using (Cache.AddFuncOpenRewardHandler.AddActionListener(r => rewards.AddRange(r.Reward.OfType<RewardInfoItem>().Select(i => i.InventoryItem).Where(i => i != null))))
+            {
+                foreach (var item in items)
+                {
+                    var exId = ItemInfo(item)?.ExId;
+                    if (!string.IsNullOrEmpty(exId))
+                        mgr.checkItemGet(Cache, exId);
+                }
+            }
+            if (rewards.Count > 0)
+            {
+                var more = new BagChanges();
+                if (CanAddItems(rewards))
+                    AddItems(rewards, more);
+                Flush(more);
+            }
         }
 
         /// <summary>
