@@ -27,8 +27,8 @@ namespace GameServer.Features
                 return new GetShopDataResult { ShopData = shop, SoldList = p.SoldList.ToList() };
             });
 
-            // Buying count of the item at ItemIndex: refused when nothing is chosen, the stock
-            // (Limit) is short, the price (BaseCost x count) cannot be paid or the bag is full.
+            // Buying count of the item at ItemIndex: refused when nothing is chosen, the sect
+            // position or level (AccessLevel) is too low, the stock (Limit) is short, the price (BaseCost x count) cannot be paid or the bag is full.
             server.On<BuyShopItem>((s, r) =>
             {
                 var p = s.Player;
@@ -40,6 +40,13 @@ namespace GameServer.Features
                     throw p.Refuse(GameStatusCode.DataNotFound, $"Item {r.ItemIndex} of {r.Shop} is {entry.Info.Item.Item}, not {r.Item}");
                 if (r.Count <= 0)
                     throw p.Refuse(GameStatusCode.ItemError, "Nothing chosen");
+                foreach (var access in entry.Info.AccessLevel ?? new List<ShopItemAccessLevelInfo>())
+                {
+                    if (access.Type == ShopItemAccessLevelType.SectJobTitle && (p.MainRole.GetCurSectStatusObject()?.AccessLevel ?? 0) < access.Level)
+                        throw p.Refuse(GameStatusCode.NotEnoughSectJobLv, "Sect position too low");
+                    if (access.Type == ShopItemAccessLevelType.RoleLv && p.MainRole.Lv < access.Level)
+                        throw p.Refuse(GameStatusCode.NotEnoughRoleLv, "Level too low");
+                }
                 if (entry.Info.Limit > 0 && entry.BuyNum + r.Count > entry.Info.Limit)
                     throw p.Refuse(GameStatusCode.ItemNotEnought, $"Only {entry.Info.Limit - entry.BuyNum} left");
                 p.ChangeBag(c =>
