@@ -12,7 +12,8 @@ namespace GameServer.Features
 {
     /// <summary>
     /// GetAllItems, MoveInventoryItem, UnlockInventorySlot, ExtendInventorySlot,
-    /// UseInventoryItem, RemoveInventoryItem(s), CheckItem.
+    /// UseInventoryItem, UseLightItem, LightPlusEndLog, UseRemovePoisonCloudInventoryItem,
+    /// RemoveInventoryItem(s), CheckItem.
     /// </summary>
     public static class Inventory
     {
@@ -145,6 +146,59 @@ namespace GameServer.Features
                         p.TakeItems(kv.Key, kv.Value, c);
                 });
                 return new RemoveInventoryItemsResult();
+            });
+
+            // A lamp item: the player's light grows until game time (CurrentAP) passes its Time.
+            server.On<UseLightItem>((s, r) =>
+            {
+                var p = s.Player;
+                var item = p.RequireBagItem(r.NumRid);
+                var light = item.GetPropertiesExInfo<LightItemEffectExInfo>() ?? throw p.Refuse(GameStatusCode.ItemError, item.Item + " gives no light");
+                p.ChangeBag(c => p.TakeFromStack(item, 1, c));
+                p.Data.LightPlus = new ZalreRen.Models.ViewModels.LightPlusInfo
+                {
+                    AddIntensity = light.AddIntensity,
+                    AddInnerRadius = light.AddInnerRadius,
+                    AddOuterRadius = light.AddOuterRadius,
+                    AddPlayerLookAtSize = light.AddPlayerLookAtSize,
+                    ColorStr = light.ColorStr,
+                    // Game time units come from GameConfig.ActionPointUnils.
+                    EndTime = p.Data.CurrentAP + (light.Time == null || GameConfigInfo.Default.ActionPointUnils == null ? 0 : light.Time.Time),
+                };
+                p.Data.LightPlusEndLog = item.Item;
+                return new UseLightItemResult { LightPlus = p.Data.LightPlus };
+            });
+
+            // The light's end: once game time has passed EndTime the light is back to normal.
+            server.On<LightPlusEndLog>((s, r) =>
+            {
+                var p = s.Player;
+                p.Data.LightPlus ??= new ZalreRen.Models.ViewModels.LightPlusInfo();
+                if (p.Data.LightPlus.EndTime > 0 && p.Data.LightPlus.EndTime <= p.Data.CurrentAP)
+                {
+                    p.Data.LightPlus = new ZalreRen.Models.ViewModels.LightPlusInfo();
+                    p.Data.LightPlusEndLog = "";
+                }
+                return new LightPlusEndLogResult { LightPlus = p.Data.LightPlus };
+            });
+
+            // A poison-cloud remover used inside poison area AreaIndex of the current map: the
+            // cloud is gone. Refused: not such an item, no such area, no cloud there.
+            server.On<UseRemovePoisonCloudInventoryItem>((s, r) =>
+            {
+                var p = s.Player;
+                var item = p.RequireBagItem(r.NumRid, Math.Max(1, r.Count));
+                var action = item.GetPropertiesExInfo<ActionEffectGroupExInfo>();
+                if (action == null || action.ActionType != ItemUseActionType.RemovePoisonCloud)
+                    throw p.Refuse(GameStatusCode.ItemError, item.Item + " does not clear poison clouds");
+                var areas = p.Cache.CurrentMapData?.MapArea;
+                if (areas == null || r.AreaIndex < 0 || r.AreaIndex >= areas.Count)
+                    throw p.Refuse(GameStatusCode.NotInMap, "No area " + r.AreaIndex + " on this map");
+                if (!areas[r.AreaIndex].IsCreate)
+                    throw p.Refuse(GameStatusCode.ItemError, "No poison cloud in area " + r.AreaIndex);
+                p.ChangeBag(c => p.TakeFromStack(item, Math.Max(1, r.Count), c));
+                areas[r.AreaIndex].IsCreate = false;
+                return new UseRemovePoisonCloudInventoryItemResult();
             });
 
             // Timed items whose time is up leave the bag.
