@@ -19,6 +19,11 @@ namespace GameServer
         /// <summary>
         /// Items a collect gave that the client has not yet laid on the ground as drops.
         /// </summary>
+        /// <summary>
+        /// Maps whose blocks have been laid out from their config.
+        /// </summary>
+        public readonly HashSet<string> LaidOutMaps = new HashSet<string>();
+
         public readonly List<ZalreRen.Models.InventoryModels.PlayerInventoryItem> OwedDrops = new List<ZalreRen.Models.InventoryModels.PlayerInventoryItem>();
 
         /// <summary>
@@ -65,7 +70,7 @@ namespace GameServer
                 Cache.SetMapData(new PlayerMapStorageData { Id = Id });
             }
             var map = Cache.EnsureMapData(mapKey);
-            if (map.Width == 0 || map.Height == 0)
+            if (LaidOutMaps.Add(mapKey))
             {
                 map.Width = config.Width;
                 map.Height = config.Height;
