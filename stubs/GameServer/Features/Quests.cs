@@ -74,6 +74,9 @@ namespace GameServer.Features
                 var q = Active(p, r.Quest);
                 if (q.GetQuestObject().QuestSubmission is not SubmissionTakeItems take)
                     throw Loot.Error(GameStatusCode.NotSubmissionTakeItem, "Not an item hand-in quest");
+                Recheck(p, q, true);
+                if (!q.GetIsCompleted())
+                    throw Loot.Error(GameStatusCode.QuestPreConditionNotMet, "Quest not complete: " + q.Quest);
                 var exId = take.TargetItem?.GetItemObject()?.ExId;
                 var stacks = new List<(PlayerInventoryItem stack, int count)>();
                 foreach (var a in r.Items ?? new List<ItemOperatorAgr>())
@@ -236,6 +239,7 @@ namespace GameServer.Features
         public static void HandIn(PlayerState p, PlayerQuest q)
         {
             var info = q.GetQuestObject();
+            Recheck(p, q, true);
             if (!q.GetIsCompleted())
                 throw Loot.Error(GameStatusCode.QuestPreConditionNotMet, "Quest not complete: " + q.Quest);
             var cost = info.Items.SelectMany(i => i.Conditions.OfType<ConditionGetItem>().Where(c => c.IsCost).Select(c => Loot.Item(c.TargetItem, i.ValueMax))).ToList();
