@@ -44,6 +44,15 @@ namespace Melvitor.Collections
             }
             return list[index];
         }
+
+        /// <summary>
+        /// GetIListItemMinMax for a List: past the end gives the last item; a negative index, a
+        /// null or an empty list gives default.
+        /// </summary>
+        public static T GetListItemMinMax<T>(this List<T> list, int index)
+        {
+            return GetIListItemMinMax(list, index);
+        }
     }
 
     /// <summary>

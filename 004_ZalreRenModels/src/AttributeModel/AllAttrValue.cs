@@ -2391,7 +2391,7 @@ namespace ZalreRen.Models.AttributeModel
 		/// and returns the instance it wrote to. When source is null, the result depends only on
 		/// autoNew: a fresh all-zero instance or null, and target is left untouched.
 		/// </summary>
-		public static object CloneAllAttrValue(object source, object target, bool autoNew)
+		public static object CloneAllAttrValue(object source, object target, bool autoNew = false)
         {
 			if (source == null)
             {

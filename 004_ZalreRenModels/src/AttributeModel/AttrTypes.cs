@@ -470,5 +470,34 @@ namespace ZalreRen.Models.AttributeModel
         /// 气势增益
         /// </summary>
         AngerBonus,
+        /// <summary>
+        /// 体力上限
+        /// </summary>
+        MAX_SP,
+        /// <summary>
+        /// 强化
+        /// </summary>
+        POWERING,
+        /// <summary>
+        /// 熟练度
+        /// </summary>
+        PROF,
+        /// <summary>
+        /// 物理攻击
+        /// </summary>
+        PHY_ATTACK,
+        /// <summary>
+        /// 载具在场景外
+        /// </summary>
+        OutsideScene,
+        /// <summary>
+        /// 怪物抗性（图鉴）
+        /// </summary>
+        wMatching,
+        sMatching,
+        yMatching,
+        zMatching,
+        oMatching,
+        hMatching,
     }
 }

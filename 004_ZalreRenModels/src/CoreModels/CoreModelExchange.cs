@@ -429,7 +429,7 @@ namespace ZalreRen.Models.CoreModels
             writer.Node("Default").WriteString(target.Default);writer.Node("MZ01").WriteString(target.MZ01);writer.Node("LS01").WriteString(target.LS01);writer.Node("TF01").WriteString(target.TF01);writer.Node("MM01").WriteString(target.MM01);writer.Node("YJ01").WriteString(target.YJ01);writer.Node("BZ01").WriteString(target.BZ01);writer.Node("HZ01").WriteString(target.HZ01);writer.Node("ZB01").WriteString(target.ZB01);writer.Node("LX01").WriteString(target.LX01);writer.Node("STSP01").WriteString(target.STSP01);writer.Node("ST01").WriteString(target.ST01);writer.Node("TF01_2").WriteString(target.TF01_2);writer.Node("MZ01_2").WriteString(target.MZ01_2);
         }
 
-        public static object CloneRoleShapeInfo(object source, object target, bool autoNew)
+        public static object CloneRoleShapeInfo(object source, object target = null, bool autoNew = false)
         {
             if (source == null)
             {

@@ -520,6 +520,14 @@ namespace ZalreRen.Models.CoreModels
 		{
 			return Melvitor.DataStorage.GetObject(RewardPools, typeof(RewardStrategyInfo)) as RewardStrategyInfo;
 		}
+		/// <summary>
+		/// The config key this order is stored under in DataStorage (what SendOnHookDispatch.Cell
+		/// carries); null for an order that is not a stored config record.
+		/// </summary>
+		public string GetDataId()
+		{
+			return Melvitor.DataStorage.GetDataId(this);
+		}
 
 		public static object ReadOnHookDispatchOrderInfo(Melvitor.IDataReader reader)
 		{

@@ -19,6 +19,9 @@ namespace ZalreRen.Models.CoreModels
         /// 飞行
         /// </summary>
         Fly,
+        // Names the main panel uses; the number is the member's value (1 grows the slot, 2 shows it at once).
+        AnimationType1 = Insert,
+        AnimationType2 = Fly,
 
 
 
@@ -292,6 +295,14 @@ namespace ZalreRen.Models.CoreModels
         Month,
 
         Year,
+        /// <summary>
+        /// 每周
+        /// </summary>
+        EveryWeek,
+        // Names the monster respawn windows use for the same units.
+        Second = Sec,
+        Minute = Min,
+        Day = Date,
     }
 
 
@@ -662,6 +673,19 @@ namespace ZalreRen.Models.CoreModels
         /// table, but it is not a switch itself. New switches go directly before it.
         /// </summary>
         FunctionOpenMax,
+        /// <summary>
+        /// Help prompts that leave the special help manual shown. They come after FunctionOpenMax so
+        /// that no value above moves.
+        /// </summary>
+        ResourcePort,
+        Trait,
+        // Names the main panel uses for the switches above.
+        Talent = TalentFunc,
+        Illustrations = IllustrationsFunc,
+        Calabash = CalabashFunc,
+        Task = TaskFunc,
+        Tool = ToolFunc,
+        WorldMap = MapFunc,
     }
 
 
@@ -1045,6 +1069,19 @@ namespace ZalreRen.Models.CoreModels
         /// 装备图鉴
         /// </summary>
         Equip,
+        /// <summary>
+        /// 伙伴图鉴
+        /// </summary>
+        PlayerFellow,
+        /// <summary>
+        /// 魂侍图鉴
+        /// </summary>
+        魂侍,
+        /// <summary>
+        /// Names the handbook panels use for the collection (card) and crafting (potion) books.
+        /// </summary>
+        Card = Gather,
+        Potion = Produce,
     }
 
     /// <summary>
@@ -1197,6 +1234,11 @@ namespace ZalreRen.Models.CoreModels
         /// 道歉入口
         /// </summary>
         AnswerReward,
+        /// <summary>
+        /// The questionnaire state under the names the feedback panels use.
+        /// </summary>
+        QuestPoint = AnswerReward,
+        FlowBackReward = AnswerReward,
     }
 
     /// <summary>
@@ -1244,6 +1286,8 @@ namespace ZalreRen.Models.CoreModels
         LF_02,
         RF_01,  // RightFoot
         RF_02,
+        Bodys = Default,
+        None = Default,
 
     }
 
@@ -1285,6 +1329,8 @@ namespace ZalreRen.Models.CoreModels
         BM_LF_02,
         BM_RF_01,
         BM_RF_02,
+        Bodys = Default,
+        None = Default,
 
     }
 
@@ -1352,6 +1398,7 @@ namespace ZalreRen.Models.CoreModels
         /// </summary>
         TF01_2,
         MZ01_2,
+        Bodys = Default,
 
 
 
@@ -1394,6 +1441,10 @@ namespace ZalreRen.Models.CoreModels
         /// 装饰物件
         /// </summary>
         Pretend,
+        /// <summary>
+        /// 帽子
+        /// </summary>
+        Hat,
     }
 
     /// <summary>
@@ -1495,6 +1546,17 @@ namespace ZalreRen.Models.CoreModels
         /// 心法升级
         /// </summary>
         XinFaUpLv,
+        /// <summary>
+        /// Names the panels use for the logs above.
+        /// </summary>
+        ServerStateLog21 = SendBug,
+        放弃任务 = QuestWaive,
+        交任务 = QuestPass,
+        推炉的炼制事件 = RefineItem,
+        SectTianshuAccept = QuestStart,
+        TASK_GET_SECT_TASK = QuestStart,
+        TASK_ABORT_SECT_TASK = QuestWaive,
+        TASK_GET_SECT_TASK_REWARD = QuestPass,
     }
 
     /// <summary>
@@ -1529,6 +1591,8 @@ namespace ZalreRen.Models.CoreModels
         /// 角色等级
         /// </summary>
         RoleLv,
+        Position = SectJobTitle,
+        CharacterLevel = RoleLv,
 
     }
 
@@ -1606,5 +1670,14 @@ namespace ZalreRen.Models.CoreModels
         /// Ship is 2, after Normal at 0 and Gharry at 1.
         /// </summary>
         Ship,
+        /// <summary>
+        /// 载具停在场景外
+        /// </summary>
+        OutsideScene,
+        /// <summary>
+        /// Names the player code uses: None is walking, Yifudiyaocha the ridden vehicle.
+        /// </summary>
+        None = Normal,
+        Yifudiyaocha = Gharry,
     }
 }

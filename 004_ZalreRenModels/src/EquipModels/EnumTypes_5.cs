@@ -43,6 +43,12 @@ namespace ZalreRen.Models.EquipModels
         /// Pos_0, the weapon slot. To mean no slot, a field must be set to None explicitly.
         /// </summary>
         None,
+        /// <summary>
+        /// The bounds the tips use to tell equipment from other items: Cuirass is the first slot and
+        /// Max one past the last (the same value as None).
+        /// </summary>
+        Cuirass = Pos_0,
+        Max = None,
     }
 
     /// <summary>

@@ -31,6 +31,11 @@ namespace ZalreRen.Models.InventoryModels
         /// </summary>
         Light = 7,
         Dark = 8,
+        /// <summary>
+        /// ThornWood and Star follow Dark (9 and 10). They have no element effect.
+        /// </summary>
+        ThornWood,
+        Star,
     }
 
     /// <summary>
@@ -295,6 +300,17 @@ namespace ZalreRen.Models.InventoryModels
         /// end is 59, one past lzlx_110.
         /// </summary>
         end,
+        /// <summary>
+        /// The types below come after end (60 upward), so no value above moves.
+        /// </summary>
+        App,
+        AttackCrystal,
+        DefenceCrystal,
+        Coin,
+        DiamondManual,
+        FlyHandbook,
+        TaiYi,
+        Tool,
     }
 
     /// <summary>

@@ -35,6 +35,16 @@ namespace ZalreRen.Models.InventoryModels
             Value = 0;
         }
         /// <summary>
+        /// An item of element type t holding v. A literal 0 still binds to ElementItem(int), since
+        /// int is a better match for it than the enum.
+        /// </summary>
+        public ElementItem(ItemElementTypes t, int v = 0)
+        {
+            _init();
+            Type = t;
+            Value = v;
+        }
+        /// <summary>
         /// Adds v to the total for type t and makes t the current type. Example: Add(HP,200) gives
         /// HP 200; Add(Durability,100) gives Durability 100; Add(HP,50) then gives HP 250, because
         /// the stored HP total of 200 is added back.

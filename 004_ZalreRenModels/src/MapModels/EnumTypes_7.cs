@@ -46,6 +46,21 @@ namespace ZalreRen.Models.MapModels
         /// 搭乘区域2
         /// </summary>
         TaxiingTwo,
+        /// <summary>
+        /// 当前区域内
+        /// </summary>
+        InCurTerr,
+        /// <summary>
+        /// Names the map code uses: Zero and Default are the plain area (Zero as "any type" in area
+        /// lookups), Poison and PoisoningCloud the poison cloud, horseArea and FishingSpotArea the two
+        /// riding areas.
+        /// </summary>
+        Zero = Normal,
+        Default = Normal,
+        Poison = PoisonCloud,
+        PoisoningCloud = PoisonCloud,
+        horseArea = TaxiingOne,
+        FishingSpotArea = TaxiingTwo,
     }
 
     /// <summary>
@@ -85,6 +100,24 @@ namespace ZalreRen.Models.MapModels
         /// 普通
         /// </summary>
         Normal,
+        /// <summary>
+        /// 无 (a cell without a map block)
+        /// </summary>
+        None,
+        /// <summary>
+        /// 地面
+        /// </summary>
+        Ground,
+        /// <summary>
+        /// 不可行走
+        /// </summary>
+        UnWalkable,
+        /// <summary>
+        /// Names the map managers use for the key points and the portals.
+        /// </summary>
+        MapKey = Key,
+        KeyPos = Key,
+        NextMapPoint = NextMap,
     }
 
     /// <summary>

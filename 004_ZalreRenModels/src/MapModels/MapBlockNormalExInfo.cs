@@ -34,4 +34,19 @@ namespace ZalreRen.Models.MapModels
 		}
 
 	}
+
+	/// <summary>
+	/// NpcList holds character config keys; the map code resolves one with npcKey.GetObject().
+	/// </summary>
+	public static class MapNpcKeyExtensions
+	{
+		/// <summary>
+		/// The CharacterInfo stored under the key, as MapNpcLocation.GetNpcObject resolves it: null
+		/// for a null key or one that names no CharacterInfo.
+		/// </summary>
+		public static ZalreRen.Models.CoreModels.CharacterInfo GetObject(this string npc)
+		{
+			return Melvitor.DataStorage.GetObject(npc, typeof(ZalreRen.Models.CoreModels.CharacterInfo)) as ZalreRen.Models.CoreModels.CharacterInfo;
+		}
+	}
 }

@@ -57,5 +57,33 @@ namespace ZalreRen.Models.QuestModels
         /// 不显示
         /// </summary>
         UnShow,
+        /// <summary>
+        /// 特殊支线
+        /// </summary>
+        SpSide,
+        /// <summary>
+        /// 藏书
+        /// </summary>
+        StackBook,
+        /// <summary>
+        /// 延时任务
+        /// </summary>
+        DelayTimeTask,
+        /// <summary>
+        /// 委托
+        /// </summary>
+        Task,
+        /// <summary>
+        /// 随机
+        /// </summary>
+        随机,
+        /// <summary>
+        /// Names the quest panels use for the types above.
+        /// </summary>
+        MainLine = Main,
+        MainQuest = Main,
+        主线 = Main,
+        Side = Daily,
+        Tutorial = UnShow,
     }
 }

@@ -31,5 +31,14 @@ namespace ZalreRen.Models.QuestModels
 			return 0;
 		}
 
+		/// <summary>
+		/// 描述: the Desc field that each concrete condition declares (and reads and writes itself);
+		/// null for a condition without one.
+		/// </summary>
+		public string Desc
+		{
+			get { return GetType().GetField("Desc")?.GetValue(this) as string; }
+		}
+
 	}
 }

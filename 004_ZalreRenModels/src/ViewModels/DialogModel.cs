@@ -11,6 +11,7 @@ namespace ZalreRen.Models.ViewModels
         None,
         Me,
         OtherPeople,
+        PlayerSelf = Me,
     }
 
     public enum DialogIconType

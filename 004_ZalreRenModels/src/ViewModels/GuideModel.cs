@@ -90,6 +90,22 @@ namespace ZalreRen.Models.ViewModels
         Clickianfu_shifu,
         Clickianfu_wuqisan,
         Clickianfu_SkillSetting,
+        OpenPackage,                //打开背包
+        GetTalent,                  //打开天赋界面
+        OpenPartner,                //打开角色界面
+        AddCCTY,
+        BtnFun5,
+        BtnFun6,
+        BtnFun7,
+        BtnFun8,
+        BtnFun9,
+        BtnFun10,
+        BtnFun11,
+        LearnTalent1,
+        LearnTalent2,
+        LearnTalent3,
+        LearnTalent4,
+        GuideFunctionFinish1,
     }
 
     /// <summary>

@@ -17,6 +17,12 @@ namespace ZalreRen.Models.ViewModels
         Toast,
         Tip,    //文本提示层（界面）
         AlwayTop,
+        // Names the UI manager uses: the main interface layer, the panel layer and the two effect
+        // layers. They are the same layers, so they have the same values.
+        Low = Common,
+        Mid = PopUI,
+        TopEffCenter = AnimationOn,
+        BottomEffCenter = AnimationUnder,
     }
 
 }

@@ -11,5 +11,7 @@ namespace ZalreRen.Models.ViewModels
         MapDem,  //地图覆盖
         MapDem1, //地图覆盖 - 4层照亮
         MapDem2, //地图覆盖 - 3层照亮
+        PoisonCloud, //毒瘴
+        Input,       //输入
     }
 }

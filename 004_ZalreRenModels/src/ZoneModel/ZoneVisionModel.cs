@@ -17,6 +17,7 @@ namespace ZalreRen.Models.ZoneModel
 	{
 		None,
 		Patrol,
+		Standby,
 	}
 
 	public enum MonsterDeadCdType
@@ -24,6 +25,9 @@ namespace ZalreRen.Models.ZoneModel
 		ApTimer,
 		RealTimer,
 		OnlyDuringTimer,
+		FixCdTime = ApTimer,
+		BattleFinishFixSeconds = RealTimer,
+		DuringTimeReal = OnlyDuringTimer,
 	}
 
 	public enum ZoneTypeEnum

@@ -55,9 +55,9 @@ namespace ZalreRen.Helpers
       /// <summary>
       /// Picks up to count different indices without repeats, each chosen with a chance
       /// proportional to its weight. The caller's weights list is changed: picked entries are
-      /// removed from it.
+      /// removed from it. Without count one index is picked.
       /// </summary>
-      public static List<int> WeightRandom(List<int> weights, int count)
+      public static List<int> WeightRandom(this List<int> weights, int count = 1)
       {
         List<int> ls = new List<int>();
         List<int> list = new List<int>();

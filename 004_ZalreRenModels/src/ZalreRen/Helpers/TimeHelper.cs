@@ -107,7 +107,7 @@ namespace ZalreRen.Helpers
 
         }
 
-        public static string OnhookTimeStampToStr(long timeStamp)
+        public static string OnhookTimeStampToStr(this long timeStamp)
         {
             string result = "";
 
