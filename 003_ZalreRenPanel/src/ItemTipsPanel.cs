@@ -121,7 +121,7 @@ public class ItemTipsPanel : BasePanel
                             case ItemType.lzlx_41:
                                 pos = EquipLocation.Pos_4;
                                 break;
-                            case ItemType.lzlx_47:
+                            case ItemType.lzlx_48:
                                 pos = EquipLocation.Pos_5;
                                 break;
                             default:
