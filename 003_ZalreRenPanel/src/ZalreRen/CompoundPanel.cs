@@ -1,5 +1,6 @@
 using DG.Tweening;
 using Melvitor;
+using Melvitor.Extensions.Unity;
 using Melvitor.UnityRex;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,6 +11,7 @@ using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.RecipeModel;
 using ZalreRenPanel.Tips;
+using static Rexes;
 
 namespace ZalreRen
 {
