@@ -74,7 +74,7 @@ public class BagItenView : ViewBehaviour
             string iconResPath = ResHelper.GetItemIconResPath(itemData.ResourcePath);
             TextureLoadHelper.SetSprite(iconImg, iconResPath, false);
             // 寻仙暂时把特殊图片写死
-            if (itemData.HasType(ItemType.FlyHandbook) || itemData.HasType(ItemType.DiamondManual))
+            if (itemData.HasType(ItemType.lzlx_24) || itemData.HasType(ItemType.lzlx_25))
             {
                 TextureLoadHelper.SetSprite(qualityIcon, ResHelper.GetItemIconResPath("ZPXF_TB0" + itemData.QualityLv), true);
             }

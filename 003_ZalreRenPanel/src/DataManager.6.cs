@@ -54,7 +54,7 @@ public partial class DataManager : RexSubSystem
                             var npcInfo = role.GetInfoObject().ExInfo as NpcCharacterExInfo;
                             // Only the first selected item is read; when its Type list is empty
                             // the kind falls back to TaiYi so the format still gets a name.
-                            var itemType = npc.CanwuResult.SelectItems[0].Type.Count > 0 ? npc.CanwuResult.SelectItems[0].Type[0] : ItemType.TaiYi;
+                            var itemType = npc.CanwuResult.SelectItems[0].Type.Count > 0 ? npc.CanwuResult.SelectItems[0].Type[0] : ItemType.lzlx_03;
                             var npcName = npcInfo?.GetShopObject()?.Title;
                             // The city comes from the first CanwuItemInfo whose ItemId matches the
                             // selected item; with no match cityName stays null and formats as
@@ -73,7 +73,7 @@ public partial class DataManager : RexSubSystem
                             TimerHelper.CallLater(o =>
                             {
                                 var npcInfo = role.GetInfoObject().ExInfo as NpcCharacterExInfo;
-                                var itemType = npc.CanwuResult.SelectItems[0].Type.Count > 0 ? npc.CanwuResult.SelectItems[0].Type[0] : ItemType.TaiYi;
+                                var itemType = npc.CanwuResult.SelectItems[0].Type.Count > 0 ? npc.CanwuResult.SelectItems[0].Type[0] : ItemType.lzlx_03;
                                 var npcName = npcInfo?.GetShopObject()?.Title;
                                 var cityCanwuInfo = DataStorage.GetObjects<CanwuItemInfo>().Where(info => info.ItemId != null && info.ItemId.Equals(npc.CanwuResult.SelectItems[0].Item)).FirstOrDefault();
                                 var cityName = cityCanwuInfo?.GetCityObject()?.Name;

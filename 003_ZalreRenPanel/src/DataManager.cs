@@ -144,7 +144,7 @@ public partial class DataManager : RexSubSystem
                     HelpQuestList.Enqueue(idx);
                     // ResourcePort and Trait help is queued without turning off the special help
                     // manual display.
-                    if (item != FunctionOpenType.ResourcePort && item != FunctionOpenType.Trait)
+                    if (item != FunctionOpenType.HelpManualGroupID_6 && item != FunctionOpenType.HelpManualGroupID_11)
                     {
                         Rexes.IsShowSpecialHelpManual.Invoke(false);
                     }

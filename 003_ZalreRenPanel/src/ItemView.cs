@@ -128,8 +128,8 @@ public class ItemView : ViewBehaviour<ItemVO>
                 {
                     // Attack and defence crystals take their level mark from an icon path built
                     // from the level; other items use the quality mark.
-                    if (DisplayedData.GetItemInfo().HasType(ZalreRen.Models.InventoryModels.ItemType.AttackCrystal) ||
-                        DisplayedData.GetItemInfo().HasType(ZalreRen.Models.InventoryModels.ItemType.DefenceCrystal))
+                    if (DisplayedData.GetItemInfo().HasType(ZalreRen.Models.InventoryModels.ItemType.lzlx_24) ||
+                        DisplayedData.GetItemInfo().HasType(ZalreRen.Models.InventoryModels.ItemType.lzlx_25))
                     {
                         //灵器
                         TextureLoadHelper.SetSprite(qualityImg2, ResHelper.GetItemIconResPath("ZPXF_TB0" + qualityLv), true);

@@ -89,8 +89,8 @@ public class ItemViewEx : ViewBehaviour<PlayerInventoryItem>
         {
             if(DisplayedData.GetItemObject() != null)
             {
-                if (DisplayedData.GetItemObject().HasType(ZalreRen.Models.InventoryModels.ItemType.AttackCrystal) ||
-                    DisplayedData.GetItemObject().HasType(ZalreRen.Models.InventoryModels.ItemType.DefenceCrystal))
+                if (DisplayedData.GetItemObject().HasType(ZalreRen.Models.InventoryModels.ItemType.lzlx_24) ||
+                    DisplayedData.GetItemObject().HasType(ZalreRen.Models.InventoryModels.ItemType.lzlx_25))
                 {
                     //灵器
                     TextureLoadHelper.SetSprite(qualityImg2, ResHelper.GetItemIconResPath("ZPXF_TB0" + DisplayedData.GetItemObject().QualityLv), true);
