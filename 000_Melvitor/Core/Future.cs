@@ -116,6 +116,11 @@ namespace Melvitor
         public string StatusCode;
         public string Message;
 
+        /// <summary>
+        /// Where the error came from (a request type, a subsystem).
+        /// </summary>
+        public string Location;
+
         public override string ToString() => string.IsNullOrEmpty(Message) ? StatusCode : $"{StatusCode}: {Message}";
     }
 

@@ -37,7 +37,6 @@ using UnityEngine.UIElements;
 using Cinemachine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Rendering;
-using Enums;
 
 public partial class DataManager : RexSubSystem
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using DG.Tweening;
 using DG.Tweening.Plugins.Core.PathCore;
 using EnumsNET;
-using Mosframe;
 using Spine.Unity;
 using Melvitor;
 using Melvitor.Rex;

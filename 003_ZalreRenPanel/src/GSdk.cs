@@ -18,7 +18,7 @@ public class GSdk : MonoBehaviour
 
             if(_sdk==null)
             {
-                _sdk = new AndroidSDK();
+                _sdk = Application.platform == RuntimePlatform.Android ? new AndroidSDK() : new DefaultSDK();
             }
             return _sdk; }
     }

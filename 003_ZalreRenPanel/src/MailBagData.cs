@@ -1,5 +1,4 @@
 using DG.Tweening;
-using FairyGUI;
 using System.Collections.Generic;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.MailModel;

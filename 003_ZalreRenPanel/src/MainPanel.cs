@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using QGGameSdkPlugin;
 using Melvitor;
 using Melvitor.Rex;
 using Melvitor.UnityRex;

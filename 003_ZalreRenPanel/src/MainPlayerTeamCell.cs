@@ -1,6 +1,5 @@
 using System;
 using System.Numerics;
-using RTLTMPro;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
 using UnityEngine;

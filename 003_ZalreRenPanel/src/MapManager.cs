@@ -1,6 +1,5 @@
 using Cinemachine;
 using DG.Tweening;
-using Enums;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
 using System.Collections;

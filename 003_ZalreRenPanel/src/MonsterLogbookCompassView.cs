@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using Melvitor.UnityRex;
 using UnityEngine.EventSystems;
 using ZalreRen.ClientHelper;

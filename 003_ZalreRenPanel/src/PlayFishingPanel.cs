@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using RTLTMPro;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;

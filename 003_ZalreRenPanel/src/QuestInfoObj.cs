@@ -5,7 +5,6 @@ using Melvitor.UnityRex;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.CoreModels;
-using Lean.Gui;
 using ZalreRen.Models.MonsterModel;
 using ZalreRen.Models;
 

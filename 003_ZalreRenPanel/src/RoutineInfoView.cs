@@ -4,7 +4,6 @@ using Melvitor;
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using ZalreRen;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CoreModels;

@@ -10,6 +10,7 @@ using Object = System.Object;
 
 public class SelectServerPanel : BasePanel
 {
+    public static string Name = "Panel_SelectServer";
 
     public GameObject ServerItem;
 

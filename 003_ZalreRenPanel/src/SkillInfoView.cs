@@ -7,7 +7,6 @@ using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Helpers;

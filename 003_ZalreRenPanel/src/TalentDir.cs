@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using ZalreRen;
-using static UnityEngine.GraphicsBuffer;
 
 /// <summary>
 /// Arrow marker between talent nodes. It is rotated so that its up axis points from p1 to p2.

@@ -8,7 +8,6 @@ using EnumsNET;
 using ZalreRen.Models.ViewModels;
 using DG.Tweening;
 using Unity.Mathematics;
-using RTLTMPro;
 using UnityEngine.AddressableAssets;
 using UnityEngine.ResourceManagement.AsyncOperations;
 using UnityEngine.ResourceManagement.ResourceProviders;

@@ -28,6 +28,31 @@ namespace Melvitor.Collections
         }
 
         /// <summary>
+        /// Takes an item out without disposing it; given a Rex source (a value or an action), ends
+        /// and takes out every subscription to that source.
+        /// </summary>
+        public static DisposeCollector operator -(DisposeCollector collector, object item)
+        {
+            if (collector == null || item == null)
+                return collector;
+            if (item is IDisposable d && collector._items.Remove(d))
+                return collector;
+            var source = (item as Melvitor.Rex.IRexSource)?.Channel;
+            if (source == null)
+                return collector;
+            for (int i = collector._items.Count - 1; i >= 0; i--)
+            {
+                if (collector._items[i] is Melvitor.Rex.IRexSourced sourced && sourced.Source == source)
+                {
+                    var handle = collector._items[i];
+                    collector._items.RemoveAt(i);
+                    handle.Dispose();
+                }
+            }
+            return collector;
+        }
+
+        /// <summary>
         /// Disposes every collected item, newest first, and empties the collector.
         /// </summary>
         public void Dispose()

@@ -51,9 +51,25 @@ namespace Melvitor.Rex
     }
 
     /// <summary>
+    /// A Rex value or action: its channel.
+    /// </summary>
+    public interface IRexSource
+    {
+        object Channel { get; }
+    }
+
+    /// <summary>
+    /// A subscription that knows the channel it listens to.
+    /// </summary>
+    public interface IRexSourced
+    {
+        object Source { get; }
+    }
+
+    /// <summary>
     /// A listener over one channel; disposing it ends every subscription made through it.
     /// </summary>
-    public sealed class RexChannelListener<T> : IRexListener<T>
+    public sealed class RexChannelListener<T> : IRexListener<T>, IRexSourced
     {
         readonly RexChannel<T> _channel;
         readonly List<IRexHandle> _handles = new List<IRexHandle>();
@@ -62,6 +78,8 @@ namespace Melvitor.Rex
         {
             _channel = channel;
         }
+
+        public object Source => _channel;
 
         public IRexHandle Subscribe(Action<T> callBack)
         {
@@ -92,9 +110,11 @@ namespace Melvitor.Rex
     /// A typed value on a tree key. Every set notifies the listeners, also when the value is the
     /// same, so a property can be used as a signal.
     /// </summary>
-    public class RexProperty<T>
+    public class RexProperty<T> : IRexSource
     {
         readonly RexChannel<T> _channel;
+
+        public object Channel => _channel;
 
         public RexProperty(RexTree tree, string key)
         {
@@ -122,9 +142,11 @@ namespace Melvitor.Rex
     /// <summary>
     /// An event on a tree key, with a payload.
     /// </summary>
-    public class RexAction<T>
+    public class RexAction<T> : IRexSource
     {
         readonly RexChannel<T> _channel;
+
+        public object Channel => _channel;
 
         public RexAction(RexTree tree, string key)
         {
@@ -145,9 +167,11 @@ namespace Melvitor.Rex
     /// <summary>
     /// An event on a tree key, with two payload values.
     /// </summary>
-    public class RexAction<T1, T2>
+    public class RexAction<T1, T2> : IRexSource
     {
         readonly RexChannel<(T1, T2)> _channel;
+
+        public object Channel => _channel;
 
         public RexAction(RexTree tree, string key)
         {
@@ -164,9 +188,11 @@ namespace Melvitor.Rex
     /// <summary>
     /// An event with no payload.
     /// </summary>
-    public class RexAction
+    public class RexAction : IRexSource
     {
         readonly RexChannel<bool> _channel;
+
+        public object Channel => _channel;
 
         public RexAction(RexTree tree, string key)
         {
@@ -187,9 +213,11 @@ namespace Melvitor.Rex
     /// <summary>
     /// A stand-alone event (not on a tree), as data caches raise when a pushed message arrives.
     /// </summary>
-    public class RexEventHandle<T>
+    public class RexEventHandle<T> : IRexSource
     {
         readonly RexChannel<T> _channel = new RexChannel<T>();
+
+        public object Channel => _channel;
 
         public void Invoke(T value) => _channel.Publish(value);
 

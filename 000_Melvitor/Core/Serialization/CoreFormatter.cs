@@ -34,12 +34,14 @@ namespace Melvitor
                 {
                     StatusCode = ObjectType.ReadString(reader.Node("StatusCode")),
                     Message = ObjectType.ReadString(reader.Node("Message")),
+                    Location = ObjectType.ReadString(reader.Node("Location")),
                 },
                 (writer, value) =>
                 {
                     var e = (ErrorResult)value;
                     ObjectType.WriteString(writer.Node("StatusCode"), e.StatusCode);
                     ObjectType.WriteString(writer.Node("Message"), e.Message);
+                    ObjectType.WriteString(writer.Node("Location"), e.Location);
                 },
                 (source, target, autoNew) =>
                 {
@@ -48,6 +50,7 @@ namespace Melvitor
                     var t = (ErrorResult)target ?? new ErrorResult();
                     t.StatusCode = s.StatusCode;
                     t.Message = s.Message;
+                    t.Location = s.Location;
                     return t;
                 },
                 (a, b) =>
@@ -55,13 +58,14 @@ namespace Melvitor
                     if (a == null || b == null) return a == null && b == null;
                     var x = (ErrorResult)a;
                     var y = (ErrorResult)b;
-                    return x.StatusCode == y.StatusCode && x.Message == y.Message;
+                    return x.StatusCode == y.StatusCode && x.Message == y.Message && x.Location == y.Location;
                 },
                 (obj, ex) =>
                 {
                     var e = (ErrorResult)obj;
                     e.StatusCode = (string)ex.Exchange("StatusCode", e.StatusCode);
                     e.Message = (string)ex.Exchange("Message", e.Message);
+                    e.Location = (string)ex.Exchange("Location", e.Location);
                 },
                 null, null);
             ObjectType.RegisterFamily(family);

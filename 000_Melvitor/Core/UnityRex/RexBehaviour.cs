@@ -22,12 +22,12 @@ namespace Melvitor.UnityRex
         /// <summary>
         /// Listener handles; disposed when the behaviour is destroyed.
         /// </summary>
-        protected DisposeCollector Listeners;
+        public DisposeCollector Listeners;
 
         /// <summary>
         /// Listener handles of inline (child) views.
         /// </summary>
-        protected DisposeCollector ListenersInline;
+        public DisposeCollector ListenersInline;
 
         readonly List<IRexHandle> _provided = new List<IRexHandle>();
 

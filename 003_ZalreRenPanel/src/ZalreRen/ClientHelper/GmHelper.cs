@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Melvitor.Networking;
 using ZalreRen;
 using ZalreRen.Models.ViewModels;
-using GSDK;
 using ZalreRen.Models.BattleModels;
 using ZalreRen.GM;
 using ZalreRen.Models.InventoryModels;
