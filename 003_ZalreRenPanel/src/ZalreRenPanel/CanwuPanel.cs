@@ -80,7 +80,7 @@ namespace ZalreRenPanel
                             // sending.
                             var npcEx = currNpcData.ExInfo as PlayerNpcItem;
                             var infoEx = currNpcData.GetInfoObject().ExInfo as NpcCharacterExInfo;
-                            InfoView.SetState(npcEx.CanwuResult != null ? CanwuInfoView.State.after : CanwuInfoView.State.before);
+                            InfoView.SetState(npcEx.CanwuResult != null ? CanwuInfoView.State.Result : CanwuInfoView.State.Info);
 
                             var msgObj = DataStorage.GetObject<MsgTipLogInfo>("MsgConfig.Canwu_PlayGameFirstLog");
                             if (msgObj != null)
@@ -91,7 +91,7 @@ namespace ZalreRenPanel
                                 // between the result's EndTime and the server time read just
                                 // above. If EndTime has already passed, the delay is zero or
                                 // negative.
-                                TimerHelper.Ins.Schedule(g =>
+                                TimerHelper.CallLater(g =>
                                 {
                                     // Only the first submitted item is used for the tip. Its first
                                     // type is taken, or ItemType.None if it has no types.
@@ -104,7 +104,7 @@ namespace ZalreRenPanel
                                     var msg = string.Format(msgObj.Desc, EnumDataHelper.GetDataByEnumValue<InventoryItemTypeInfo>(showType).Name, shopName, mapName);
                                     TipMgr.ShowLogMsg(msg);
                                     TipMgr.ShowMsg(msg);
-                                }, null, 1, 0, (float)(npcEx.CanwuResult.EndTime - serverTime).TotalSeconds);
+                                }, (float)(npcEx.CanwuResult.EndTime - serverTime).TotalMilliseconds, 1, null);
                             }
                         });
                     }
@@ -129,7 +129,7 @@ namespace ZalreRenPanel
                 .OnResult(o =>
                 {
                     var npc = currNpcData.ExInfo as PlayerNpcItem;
-                    InfoView.SetState(npc.CanwuResult != null ? CanwuInfoView.State.after : CanwuInfoView.State.before);
+                    InfoView.SetState(npc.CanwuResult != null ? CanwuInfoView.State.Result : CanwuInfoView.State.Info);
                     // The result panel gets the server reply itself, not the cached NPC data.
                     UIManager.Instance.Show(CanwuResultPanel.Name, new OpenParam() { CanwuResult = o });
                     // The selection is cleared before the list and views refresh, so they show an
@@ -171,7 +171,7 @@ namespace ZalreRenPanel
 
             RoleTitleTxt.text = currNpcData.GetInfoObject().BaseInfo.Name + "-可研习物品";
             InitCurrNpcCanwuList();
-            InfoView.SetState(npc.CanwuResult != null ? CanwuInfoView.State.after : CanwuInfoView.State.before);
+            InfoView.SetState(npc.CanwuResult != null ? CanwuInfoView.State.Result : CanwuInfoView.State.Info);
         }
 
         public override void Close()

@@ -307,7 +307,7 @@ namespace ZalreRenPanel
                     IsTextEnd = true;
                     break;
             }
-            TitleTxt.text = StringHelper.GetQuavivoTextLine(info.Ower);
+            TitleTxt.text = StringHelper.GetRyanTextLine(info.Ower);
             // Type1 is active only for speaker lines (Us switches it off). Otherwise narration
             // uses Type2 with the portrait dimmed to 30% grey.
             if (Type1.activeInHierarchy)
@@ -458,7 +458,7 @@ namespace ZalreRenPanel
                 }
                 if (weights.Count > 0)
                 {
-                    var indexs = weights.WeightRandom(3);
+                    var indexs = MathfHelper.WeightRandom(weights, 3);
                     for (int i = 0; i < indexs.Count; i++)
                     {
                         infos.Add(list[indexs[i]]);
@@ -469,7 +469,7 @@ namespace ZalreRenPanel
             {
                 DateCharacterDialogInfo info = infos[i];
                 Button button = Instantiate(OptionBtn, currOptionGp);
-                button.GetComponentInChildren<Text>().text = StringHelper.GetQuavivoTextLine(info.Title);
+                button.GetComponentInChildren<Text>().text = StringHelper.GetRyanTextLine(info.Title);
                 Listeners += button.AsRexListener().Subscribe(_ =>
                 {
                     nextDialog = info.GetDialogObject();
@@ -522,7 +522,7 @@ namespace ZalreRenPanel
                 }
                 if (interestWeight.Count > 0)
                 {
-                    var index = interestWeight.WeightRandom(1);
+                    var index = MathfHelper.WeightRandom(interestWeight, 1);
                     var dialog = currInfo.Interest[index[0]].GetDialogObject();
                     nextDialog = dialog;
                 }
@@ -536,7 +536,7 @@ namespace ZalreRenPanel
                 }
                 if (unConcernWeight.Count > 0)
                 {
-                    var index = unConcernWeight.WeightRandom(1);
+                    var index = MathfHelper.WeightRandom(unConcernWeight, 1);
                     var dialog = currInfo.Unconcern[index[0]].GetDialogObject();
                     nextDialog = dialog;
                 }
@@ -559,7 +559,7 @@ namespace ZalreRenPanel
                         continue;
                     }
                     Button button = Instantiate(OptionBtn, currOptionGp);
-                    button.GetComponentInChildren<Text>().text = StringHelper.GetQuavivoTextLine(option);
+                    button.GetComponentInChildren<Text>().text = StringHelper.GetRyanTextLine(option);
                     Listeners += button.AsRexListener().Subscribe(_ =>
                     {
                         nextDialog = dialog;
@@ -685,7 +685,7 @@ namespace ZalreRenPanel
             // index is valid in all three.
             if (weights.Count > 0)
             {
-                int index = weights.WeightRandom(1)[0];
+                int index = MathfHelper.WeightRandom(weights, 1)[0];
                 nextDialog = dialogList[index];
                 // The chosen drink action goes to the server at the moment it is rolled, before
                 // the player sees its dialog.
@@ -726,7 +726,7 @@ namespace ZalreRenPanel
             var dialog = favorabilityLvInfo?.GetGameDialogObject();
             var str = dialogFlowerFirst.TalkTitle;
             Button button = Instantiate(OptionBtn, currOptionGp);
-            button.GetComponentInChildren<Text>().text = StringHelper.GetQuavivoTextLine(str);
+            button.GetComponentInChildren<Text>().text = StringHelper.GetRyanTextLine(str);
             Listeners += button.AsRexListener().Subscribe(_ =>
             {
                 var starFuture = Get<CoreModelSender>().SendRoleFlowerMeetStart(new RoleFlowerMeetStart
@@ -754,7 +754,7 @@ namespace ZalreRenPanel
             var dialog = favorabilityLvInfo?.GetGameDialogObject();
             var str = dialogFlowerSecond.TalkTitle;
             Button button = Instantiate(OptionBtn, currOptionGp);
-            button.GetComponentInChildren<Text>().text = StringHelper.GetQuavivoTextLine(str);
+            button.GetComponentInChildren<Text>().text = StringHelper.GetRyanTextLine(str);
             Listeners += button.AsRexListener().Subscribe(_ =>
             {
                 var starFuture = Get<CoreModelSender>().SendRoleFlowerMeetStart(new RoleFlowerMeetStart
@@ -781,7 +781,7 @@ namespace ZalreRenPanel
             var dialog = favorabilityLvInfo?.GetGameDialogObject();
             var str = dialogFlowerThrid.TalkTitle;
             Button button = Instantiate(OptionBtn, currOptionGp);
-            button.GetComponentInChildren<Text>().text = StringHelper.GetQuavivoTextLine(str);
+            button.GetComponentInChildren<Text>().text = StringHelper.GetRyanTextLine(str);
             Listeners += button.AsRexListener().Subscribe(_ =>
             {
                 var starFuture = Get<CoreModelSender>().SendRoleFlowerMeetStart(new RoleFlowerMeetStart
@@ -801,7 +801,7 @@ namespace ZalreRenPanel
             // the meeting with IsDrink = true and goes to the same first game dialog.
             str = (characterItem.ExInfo as PlayerDateCharacterItem).GetDrinkItemObject().Name;
             button = Instantiate(OptionBtn, currOptionGp);
-            button.GetComponentInChildren<Text>().text = StringHelper.GetQuavivoTextLine(str);
+            button.GetComponentInChildren<Text>().text = StringHelper.GetRyanTextLine(str);
             Listeners += button.AsRexListener().Subscribe(_ =>
             {
                 var starFuture = Get<CoreModelSender>().SendRoleFlowerMeetStart(new RoleFlowerMeetStart

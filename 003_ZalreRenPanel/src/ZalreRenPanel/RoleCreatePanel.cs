@@ -164,7 +164,7 @@ namespace ZalreRenPanel
             AllAttrValue allAttrValue = player.BaseAttr == null ? new AllAttrValue() : player.BaseAttr;
             //重构技能属性加成
             ShowSkillTxt();
-            AllAttrValue.CloneAllAttrValue(player.AddAttr,addAttrMid);
+            AllAttrValue.CloneAllAttrValue(player.AddAttr,addAttrMid, true);
             addAttrMid.Add(skillAddAttrs);
 
             attrInfoParam.Title = "基础";

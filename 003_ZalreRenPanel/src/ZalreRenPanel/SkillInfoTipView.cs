@@ -118,8 +118,8 @@ namespace ZalreRenPanel
             EffectBg.color = Color.clear;
             EffectTxObj.gameObject.SetActive(false);
             // Toggle labels use a newline between the characters to draw vertical text.
-            EffectToggleTxs[0].text = StringHelper.GetQuavivoTextLine("详\n情");
-            EffectToggleTxs[1].text = StringHelper.GetQuavivoTextLine("升\n级");
+            EffectToggleTxs[0].text = StringHelper.GetRyanTextLine("详\n情");
+            EffectToggleTxs[1].text = StringHelper.GetRyanTextLine("升\n级");
             ColorUtility.TryParseHtmlString("#7D634F", out DownColor);
             ColorUtility.TryParseHtmlString("#EFE7D8", out UpColor);
             isInit = true;

@@ -63,11 +63,11 @@ namespace ZalreRenPanel
                         // dataInfo is assumed present for this group in the server reply, as its
                         // times are read without a null check.
                         var dataInfo = o.StudyAchievementItems.Find((PlayerStudyAchievementItem obj) => { return obj.GroupId == contrl.GroupId; });
-                        TimerHelper.Ins.Schedule((args) =>
+                        TimerHelper.CallLater((args) =>
                         {
                             TipMgr.ShowLogMsg(txt);
                             TipMgr.ShowMsg(txt);
-                        }, null, 1, 0f, (float)((dataInfo.StartTime.AddSeconds(dataInfo.WaitTime) - nowTime).TotalSeconds));
+                        }, (float)((dataInfo.StartTime.AddSeconds(dataInfo.WaitTime) - nowTime).TotalMilliseconds), 1, null);
                     }
                     // Raising this event also calls UpdateState on this panel through its own
                     // listener, switching to the running view.

@@ -351,7 +351,7 @@ namespace ZalreRenPanel
             
             StudyBtn.gameObject.SetActive(true);
 
-            EqDescTxt.text = StringHelper.GetQuavivoTextLine(curItem.GetItemObject().Desc);
+            EqDescTxt.text = StringHelper.GetRyanTextLine(curItem.GetItemObject().Desc);
 
             UpdateRoleEleAttr();
         }

@@ -470,7 +470,7 @@ namespace ZalreRenPanel
                             }
                             weights.Add(w);
                         }
-                        var index = MathfHelper.WeightRandom(weights)[0];
+                        var index = MathfHelper.WeightRandom(weights, 1)[0];
                         nextDialog = dialogs[index].GetDialogObject();
                     }
                     else
@@ -819,7 +819,7 @@ namespace ZalreRenPanel
 
         protected string SetTxt(string infoTxt)
         {
-            infoTxt = infoTxt.Replace("{playerName}", Get<DataManager>().dataCache.Data.PlayerName).GetRyanTextLine();
+            infoTxt = StringHelper.GetRyanTextLine(infoTxt.Replace("{playerName}", Get<DataManager>().dataCache.Data.PlayerName));
             var sectStatus = Get<DataManager>().dataCache.Data.Charater.GetCurSectStatusObject();
             infoTxt = infoTxt.Replace("{SectStatesUpLimit}", sectStatus == null ? "" : sectStatus.Info);
             return infoTxt;
@@ -960,7 +960,7 @@ namespace ZalreRenPanel
             }
             Button btn = Instantiate(OptionBtn, currOptionGp);
             TextureLoadHelper.SetSprite(btn.GetComponent<Image>(), btnIcon, true);
-            btn.GetComponentInChildren<Text>().text = (title).GetRyanTextLine();
+            btn.GetComponentInChildren<Text>().text = StringHelper.GetRyanTextLine(title);
 
             DialogBase dialog = dialogBase;
             Listeners += btn.AsRexListener().Subscribe((_) =>
@@ -1142,7 +1142,7 @@ namespace ZalreRenPanel
             if (npc.GetShopObject() != null)
             {
                 Button zbBtn = Instantiate(OptionBtn, currOptionGp);
-                zbBtn.GetComponentInChildren<Text>().text = (npc.GetShopObject().Title).GetRyanTextLine();
+                zbBtn.GetComponentInChildren<Text>().text = StringHelper.GetRyanTextLine(npc.GetShopObject().Title);
 
                 Listeners += zbBtn.AsRexListener().Subscribe((_) =>
                 {
@@ -1170,7 +1170,7 @@ namespace ZalreRenPanel
                 && Data.GetCityShop(npc.CityShop.City, npc.CityShop.Shop) != null)
             {
                 Button zbBtn = Instantiate(OptionBtn, currOptionGp);
-                zbBtn.GetComponentInChildren<Text>().text = (npc.CityShop.GetShopObject().Title).GetRyanTextLine();
+                zbBtn.GetComponentInChildren<Text>().text = StringHelper.GetRyanTextLine(npc.CityShop.GetShopObject().Title);
 
                 Listeners += zbBtn.AsRexListener().Subscribe((_) =>
                 {

@@ -2038,7 +2038,7 @@ namespace ZalreRen.Features
         public int GetSkillActPoint(string Skill, int ComboIndex)
         {
             SkillInfo info = DataStorage.GetObject<SkillInfo>(Skill);
-            string comboSkillId = ArrayHelper.GetListItemMinMax(info.ComboSkills, ComboIndex);
+            string comboSkillId = ArrayHelper.GetIListItemMinMax(info.ComboSkills, ComboIndex);
             if (comboSkillId == null)
             {
                 return info.ActPoint;
@@ -2051,7 +2051,7 @@ namespace ZalreRen.Features
         {
 
             SkillInfo skill = DataStorage.GetObject<SkillInfo>(SkillId);
-            string touskId = ArrayHelper.GetListItemMinMax(skill.ComboSkills, ComboIndex);
+            string touskId = ArrayHelper.GetIListItemMinMax(skill.ComboSkills, ComboIndex);
             if (touskId == null)
             {
                 return skill;

@@ -307,7 +307,7 @@ namespace ZalreRen.Refine
                     // The element total covers every item in this loop, not just the new one.
                     AllElementValue FeedValue = GetCostItemElementValue(_refineCost[Loop]);
                     MaterialLoop loopInfo = GetMaterialLoopInfo(Loop);
-                    ElementItem addValue = new ElementItem(ItemElementTypes.Gold);
+                    ElementItem addValue = new ElementItem { Type = ItemElementTypes.Gold };
                     int Count = 0;
                     // Effects whose EffectInfo is missing are skipped and do not advance Count.
                     // The Nth found effect is therefore paired with the Nth NeedElementValue
@@ -473,7 +473,7 @@ namespace ZalreRen.Refine
                             // limits.
                             if (loopInfo.NeedElementValue.Count <= 0)
                             {
-                                ElementItem addValue = new ElementItem(ItemElementTypes.Gold);
+                                ElementItem addValue = new ElementItem { Type = ItemElementTypes.Gold };
                                 if (!CompareElementValue(FeedValue, addValue) || loopInfo.QualityLv > QualityLv || loopInfo.RealmLv > RoleReamlLv)
                                 {
                                     RemoveEffect(loopInfo.Id, info.Id);

@@ -253,7 +253,7 @@ namespace ZalreRenPanel.RoleInfoPage
             changePage.AddListeners();
             changeSkillView.AddListeners();
 
-            CollideTx.text = StringHelper.GetQuavivoTextLine(GameConfigInfo.Default.RoleCollideDesc);
+            CollideTx.text = StringHelper.GetRyanTextLine(GameConfigInfo.Default.RoleCollideDesc);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace ZalreRenPanel.RoleInfoPage
             curInfoKey = DisplayedData;
             var info = DataStorage.GetObject<SkillTipsDesInfo>(DisplayedData);
             TitleTx.text = info.Title;
-            DescTx.text = StringHelper.GetQuavivoTextLine(info.Des);
+            DescTx.text = StringHelper.GetRyanTextLine(info.Des);
         }
     }
 }

@@ -1,4 +1,5 @@
 using EnhancedUI.EnhancedScroller;
+using Melvitor.Collections;
 using Melvitor.UnityRex;
 using System;
 using System.Collections.Generic;

@@ -77,7 +77,7 @@ namespace ZalreRenPanel.RoleInfoPage
             QImg.gameObject.SetActive(isShowQImg);
             LvIconTxt.text = title;
             TextureLoadHelper.SetSprite(TitleImg, TitleImgKey, false);
-            DescTxt.text = StringHelper.GetQuavivoTextLine(desc);
+            DescTxt.text = StringHelper.GetRyanTextLine(desc);
             AddListeners();
         }
 

@@ -201,7 +201,7 @@ namespace ZalreRenPanel.Tips
                 var pic = characterItem.Equips.Find(o => o?.GetPropertiesExInfo<EquipEffectExInfo>() != null && o.GetEquipPos() == DisplayedData.GetEquipPos());
                 if (pic != null)
                     characterItem.Equips.Remove(pic);
-                var dis = DisplayedData.Clone();
+                var dis = (PlayerInventoryItem)PlayerInventoryItem.ClonePlayerInventoryItem(DisplayedData, null, true);
                 dis.Count = 1;
                 characterItem.Equips.Add(dis);
                 gameObject.SetActive(false);
