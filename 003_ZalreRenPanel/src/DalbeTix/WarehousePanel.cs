@@ -1,3 +1,4 @@
+using Melvitor.UnityRex;
 using DG.Tweening;
 using Melvitor;
 using System;
@@ -103,16 +104,16 @@ namespace DalbeTix
         {
             base.AddListeners();
 
-            Listeners += Rexes.UiBagWhSizeResult.AsRexListener<RectInt>()
+            Listeners += Rexes.UiBagWhSizeResult.AsRexListener()
                 .Subscribe(x => UpdataBagSize(x));
 
-            Listeners += Rexes.UiBagWhAddItemResult.AsRexListener<List<PlayerInventoryItem>>()
+            Listeners += Rexes.UiBagWhAddItemResult.AsRexListener()
                 .Subscribe(x => OnUiBagAddItemResult(x));
 
-            Listeners += Rexes.UiBagWhUpdateItemResult.AsRexListener<List<PlayerInventoryItem>>()
+            Listeners += Rexes.UiBagWhUpdateItemResult.AsRexListener()
             .Subscribe(x => OnUiBagUpdateItemResult(x));
 
-            Listeners += Rexes.UiBagWhRemoveItemResult.AsRexListener<List<int>>()
+            Listeners += Rexes.UiBagWhRemoveItemResult.AsRexListener()
               .Subscribe(x => OnUiBagRemoveItemResult(x));
 
             Listeners += oneBtn.AsRexListener().Subscribe(_ => {
@@ -164,7 +165,7 @@ namespace DalbeTix
                 {
                     selectCountParam = sodp
                 };
-                UIManager.Instance.Show(DalbeTix.SelectCountPanel.Name, param);
+                UIManager.Instance.Show(ZalreRenPanel.SelectCountPanel.Name, param);
             });
             Listeners += popBtn.AsRexListener().Subscribe(_=> {
                 ItemOperatorAgr agr = new ItemOperatorAgr()
@@ -183,7 +184,7 @@ namespace DalbeTix
                         });
                     })
                 };
-                UIManager.Instance.Show(DalbeTix.SelectCountPanel.Name, param);
+                UIManager.Instance.Show(ZalreRenPanel.SelectCountPanel.Name, param);
             });
         }
 
@@ -280,7 +281,7 @@ namespace DalbeTix
                 {
                     selectCountParam = sodp
                 };
-                UIManager.Instance.Show(DalbeTix.SelectCountPanel.Name, param);
+                UIManager.Instance.Show(ZalreRenPanel.SelectCountPanel.Name, param);
             }
             else
             {
@@ -555,7 +556,7 @@ namespace DalbeTix
         {
             base.GuideActCallback(guideFunc);
 
-            if (guideFunc == GuideFunc.CompleteMaterial){
+            if (guideFunc == GuideFunc.ClickHecheng){
                 CompoundBtn.onClick.Invoke();
 
                 Rexes.GuideFuncActComplete.Invoke(guideFunc);
