@@ -103,7 +103,7 @@ namespace ZalreRenPanel
             RefreshData();
 
             //检查角色和NPC物品信息
-            Data.CheckAndGetAllItems();
+            Data.CheckAndGetAllItems(null);
         }
 
         void RefreshData()

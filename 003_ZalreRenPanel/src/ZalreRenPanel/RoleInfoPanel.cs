@@ -140,7 +140,7 @@ namespace ZalreRenPanel
 
             // Tab 2 is hidden while the skill function is not yet open.
             MyInfoBtns[2].gameObject.SetActive(Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.Func_WuXing));
-            Data.CheckAndGetAllItems();
+            Data.CheckAndGetAllItems(null);
             SetRedPoint();
         }
 

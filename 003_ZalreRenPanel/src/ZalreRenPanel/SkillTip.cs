@@ -70,7 +70,7 @@ namespace ZalreRenPanel
 
             // Refetches the character from Data and redraws the slots, since server updates
             // replace the stored character object.
-            Listeners += Rexes.UpdateRoleSkillLoadItems.AsRexListener<string>(null).Subscribe(_ =>
+            Listeners += Rexes.UpdateRoleSkillLoadItems.AsRexListener().Subscribe(_ =>
             {
                 characterItem = Data.GetPlayerCharacter(characterItem.Info);
                 showCharacter(characterItem, sInfo);
