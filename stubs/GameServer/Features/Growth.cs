@@ -30,8 +30,9 @@ namespace GameServer.Features
             var state = skill.GetPropertiesExInfo<SkillEquipEffectExInfo>();
             if (state == null)
             {
-                state = new SkillEquipEffectExInfo { IsShowed = true };
-                skill.AddProperties(new EffectInfo { ExInfo = state, IsAffix = false }, false);
+                // AddProperties stores a clone: the stored one is read back.
+                skill.AddProperties(new EffectInfo { ExInfo = new SkillEquipEffectExInfo { IsShowed = true }, IsAffix = false }, false);
+                state = skill.GetPropertiesExInfo<SkillEquipEffectExInfo>();
             }
             return state;
         }
@@ -305,8 +306,8 @@ namespace GameServer.Features
                 var props = gongfa.GetPropertiesExInfo<SkillSlotProperties>();
                 if (props == null)
                 {
-                    props = new SkillSlotProperties();
-                    gongfa.AddProperties(new EffectInfo { ExInfo = props, IsAffix = false }, false);
+                    gongfa.AddProperties(new EffectInfo { ExInfo = new SkillSlotProperties(), IsAffix = false }, false);
+                    props = gongfa.GetPropertiesExInfo<SkillSlotProperties>();
                 }
                 var slot = props.Items.FirstOrDefault(o => o.SkillId == r.SkillId);
                 if (slot == null)
