@@ -1,4 +1,5 @@
 using ZalreRen.Models;
+using BattleModels = ZalreRen.Models.BattleModels;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.ViewModels;
@@ -693,7 +694,7 @@ public partial class DataManager : RexSubSystem
             }
             else if (mainNode.Tigger is ZalreRen.Models.ViewModels.MoveToTigger)
             {
-                Listeners += Rexes.PlayerMoveTo.AsRexListener(null).Subscribe(o => MainNodeMoveTigger(o.Arg1));
+                Listeners += Rexes.PlayerMoveTo.AsRexListener().Subscribe(o => MainNodeMoveTigger(o.Arg1));
             }
             else if (mainNode.Tigger is NpcTakingTigger tigger)
             {
@@ -746,7 +747,7 @@ public partial class DataManager : RexSubSystem
             // Assumes the current node's trigger is a MoveToTigger. Any other trigger type makes
             // tigger null and throws on the next line.
             ZalreRen.Models.ViewModels.MoveToTigger tigger = mainNode.Tigger as ZalreRen.Models.ViewModels.MoveToTigger;
-            ZalreRen.Models.ViewModels.TargetPos move = tigger.TargetPos;
+            ZalreRen.Models.MapModels.MapKeyLocation move = tigger.TargetPos;
             var mapPosManager = _mapData.currMapManager.mapKeyPosManager;
             MapKeyPosContrl target = mapPosManager.GetTargetPos(move.Key);
             if (target != null && currMap.Equals(tigger.TargetMap) && pos.Equals(target.mapPos))
@@ -822,7 +823,7 @@ public partial class DataManager : RexSubSystem
         {
             // General, Equip and Faction entries are matched by ExId, and all other types by
             // Inventory, because _newTJ holds whichever key AddNewTJ was given.
-            if(handBookType== HandBookType.General|| handBookType == HandBookType.Equip|| handBookType == HandBookType.Faction)
+            if(handBookType== HandBookType.Monster|| handBookType == HandBookType.Equip|| handBookType == HandBookType.Monster)
             {
                 if (_newTJ.Contains(item.ExId))
                 {
@@ -867,7 +868,7 @@ public partial class DataManager : RexSubSystem
         // FirstOrDefault returns null if no move cost is configured, and value.Value must not be
         // zero or the division throws. For example, 4 cached steps plus 2 stored steps, with a
         // cost value of 5 and a Value of 2, gives (6*5)/2 = 15 stamina.
-        var value = GameConfigInfo.Default.StaminaCostInfo.Where(o => o.Type == StaminaCostType.StaminaCostByMoveOnMap).FirstOrDefault();
+        var value = GameConfigInfo.Default.StaminaCostInfo.Where(o => o.Type == StaminaCostType.Move).FirstOrDefault();
         int hasStamina = dataCache.Data.Stamina.Value;
         int needStamina = (StepsCache + dataCache.Data.StaminaSteps) * value.GetCostValue(dataCache) / value.Value;
         bool isMove = false;
@@ -925,9 +926,9 @@ public partial class DataManager : RexSubSystem
             if (isArea)
             {
                 var curArea = Map.currMapManager.IsSpecAreaPos(pos);
-                if (curArea.Count > 0 && curArea.Contains(ZalreRen.Models.MapModels.MapAreaType.NoBuild))
+                if (curArea.Count > 0 && curArea.Contains(ZalreRen.Models.MapModels.MapAreaType.KeyArea))
                 {
-                    var posList = Map.currMapManager.GetContainsSpecArea(pos, ZalreRen.Models.MapModels.MapAreaType.NoBuild);
+                    var posList = Map.currMapManager.GetContainsSpecArea(pos, ZalreRen.Models.MapModels.MapAreaType.KeyArea);
                     for (int i = 0; i < posList.Count; i++)
                     {
                         Vector3Int areaPos = posList[i];

@@ -71,7 +71,7 @@ public partial class DataManager : RexSubSystem
                     // its start and the game panel effect is ended.
                     if (!isHave)
                     {
-                        UIManager.Instance.EffEnd(ViewEffType.Panel_Game,true);
+                        UIManager.Instance.EffEnd(ViewEffType.MapDem,true);
                     }
                 }
             }
@@ -220,7 +220,7 @@ public partial class DataManager : RexSubSystem
     
     void OnGetCharactersInfoResult(GenCharactersInfoResult o)
     {
-        Get<CoreModelSender>().SendGenHandBooks(new GenHandBooks()).OnResult(OnGenHandBooks); ;
+        Get<CoreModelSender>().SendGenHandBooks(new GenHandBooks()).OnResult(onNotifyHandBook); ;
     }
 
     void OnCharacterAttrChangedNotify(CharacterAttrChangedNotify a)

@@ -144,7 +144,7 @@ public partial class DataManager : RexSubSystem
                     HelpQuestList.Enqueue(idx);
                     // ResourcePort and Trait help is queued without turning off the special help
                     // manual display.
-                    if (item != FunctionOpenType.ResourcePort && item != FunctionOpenType.Trait)
+                    if (item != FunctionOpenType.HelpManualGroupID_6 && item != FunctionOpenType.HelpManualGroupID_11)
                     {
                         Rexes.IsShowSpecialHelpManual.Invoke(false);
                     }
@@ -545,7 +545,7 @@ public partial class DataManager : RexSubSystem
             ChoiceType choiceType = feedItems[questionId].ChoiceType;
             List<int> snl = new List<int>();
             feedBackDic.TryGetValue(questionId, out snl);
-            if (choiceType == ChoiceType.Single)
+            if (choiceType == ChoiceType.Only)
             {
                 // A single-choice answer sends the chosen option itself, and needs at least one
                 // stored answer.
