@@ -107,6 +107,53 @@ namespace Melvitor.Rex
     }
 
     /// <summary>
+    /// A listener that hands on each value of another listener converted.
+    /// </summary>
+    public sealed class ConvertedListener<TIn, TOut> : IRexListener<TOut>, IRexSourced
+    {
+        readonly IRexListener<TIn> _source;
+        readonly System.Func<TIn, TOut> _convert;
+
+        public ConvertedListener(IRexListener<TIn> source, System.Func<TIn, TOut> convert)
+        {
+            _source = source;
+            _convert = convert;
+        }
+
+        public object Source => (_source as IRexSourced)?.Source;
+
+        public IRexHandle Subscribe(Action<TOut> callBack)
+        {
+            _source.Subscribe(v => callBack(_convert(v)));
+            return this;
+        }
+
+        public IRexHandle Push()
+        {
+            _source.Push();
+            return this;
+        }
+
+        public void Dispose() => _source.Dispose();
+
+        /// <summary>
+        /// The value as TOut: the value itself, or wrapped in or taken out of an ActionArgument.
+        /// </summary>
+        public static TOut Convert(TIn value)
+        {
+            object v = value;
+            if (v is TOut same)
+                return same;
+            if (typeof(TOut) == typeof(ActionArgument<TIn>))
+                return (TOut)(object)new ActionArgument<TIn>(value);
+            var arg1 = v?.GetType().GetField("Arg1");
+            if (arg1 != null && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(ActionArgument<>))
+                return (TOut)arg1.GetValue(v);
+            return (TOut)v;
+        }
+    }
+
+    /// <summary>
     /// A typed value on a tree key. Every set notifies the listeners, also when the value is the
     /// same, so a property can be used as a signal.
     /// </summary>
@@ -137,6 +184,11 @@ namespace Melvitor.Rex
         public void SetValueSilently(T value) => _channel.Store(value);
 
         public IRexListener<T> AsRexListener() => new RexChannelListener<T>(_channel);
+
+        /// <summary>
+        /// A listener that receives each value as TOut.
+        /// </summary>
+        public IRexListener<TOut> AsRexListener<TOut>() => new ConvertedListener<T, TOut>(AsRexListener(), ConvertedListener<T, TOut>.Convert);
     }
 
     /// <summary>
@@ -161,7 +213,15 @@ namespace Melvitor.Rex
 
         public IRexHandle AddActionListener(Action<T> action) => _channel.Subscribe(action);
 
-        public IRexListener<T> AsRexListener() => new RexChannelListener<T>(_channel);
+        /// <summary>
+        /// A listener that receives each invocation as an <see cref="ActionArgument{T}"/>.
+        /// </summary>
+        public IRexListener<ActionArgument<T>> AsRexListener() => new ConvertedListener<T, ActionArgument<T>>(new RexChannelListener<T>(_channel), v => new ActionArgument<T>(v));
+
+        /// <summary>
+        /// A listener that receives each invocation as TOut (the ActionArgument or the value).
+        /// </summary>
+        public IRexListener<TOut> AsRexListener<TOut>() => new ConvertedListener<T, TOut>(new RexChannelListener<T>(_channel), ConvertedListener<T, TOut>.Convert);
     }
 
     /// <summary>
@@ -182,7 +242,7 @@ namespace Melvitor.Rex
 
         public IRexHandle AddActionListener(Action<T1, T2> action) => _channel.Subscribe(v => action(v.Item1, v.Item2));
 
-        public IRexListener<(T1, T2)> AsRexListener() => new RexChannelListener<(T1, T2)>(_channel);
+        public IRexListener<ActionArgument<T1, T2>> AsRexListener() => new ConvertedListener<(T1, T2), ActionArgument<T1, T2>>(new RexChannelListener<(T1, T2)>(_channel), v => new ActionArgument<T1, T2>(v.Item1, v.Item2));
     }
 
     /// <summary>

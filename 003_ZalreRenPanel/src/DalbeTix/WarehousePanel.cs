@@ -104,16 +104,16 @@ namespace DalbeTix
         {
             base.AddListeners();
 
-            Listeners += Rexes.UiBagWhSizeResult.AsRexListener()
+            Listeners += Rexes.UiBagWhSizeResult.AsRexListener<RectInt>()
                 .Subscribe(x => UpdataBagSize(x));
 
-            Listeners += Rexes.UiBagWhAddItemResult.AsRexListener()
+            Listeners += Rexes.UiBagWhAddItemResult.AsRexListener<List<PlayerInventoryItem>>()
                 .Subscribe(x => OnUiBagAddItemResult(x));
 
-            Listeners += Rexes.UiBagWhUpdateItemResult.AsRexListener()
+            Listeners += Rexes.UiBagWhUpdateItemResult.AsRexListener<List<PlayerInventoryItem>>()
             .Subscribe(x => OnUiBagUpdateItemResult(x));
 
-            Listeners += Rexes.UiBagWhRemoveItemResult.AsRexListener()
+            Listeners += Rexes.UiBagWhRemoveItemResult.AsRexListener<List<int>>()
               .Subscribe(x => OnUiBagRemoveItemResult(x));
 
             Listeners += oneBtn.AsRexListener().Subscribe(_ => {

@@ -1,4 +1,3 @@
-using Cysharp.Text;
 using System.Collections.Generic;
 using UnityEngine;
 using ZalreRen.Helpers;

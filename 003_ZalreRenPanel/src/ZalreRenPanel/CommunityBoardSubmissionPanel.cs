@@ -39,16 +39,16 @@ namespace ZalreRenPanel
         {
             base.AddListeners();
 
-            Listeners += Rexes.QuestUpdate.AsRexListener().Subscribe((_) =>
+            Listeners += Rexes.QuestUpdate.AsRexListener<ActionArgument<Future<EmptyResult>>>().Subscribe((_) =>
             {
                 UpdateView();
             });
 
-            Listeners += Rexes.OpenSelectTaskBagView.AsRexListener().Subscribe((_) =>
+            Listeners += Rexes.OpenSelectTaskBagView.AsRexListener<ActionArgument<Future<EmptyResult>>>().Subscribe((_) =>
             {
                 bg.anchoredPosition = posList[1];
             });
-            Listeners += Rexes.CloseSelectTaskBagView.AsRexListener().Subscribe((_) =>
+            Listeners += Rexes.CloseSelectTaskBagView.AsRexListener<ActionArgument<Future<EmptyResult>>>().Subscribe((_) =>
             {
                 bg.anchoredPosition = posList[0];
             });

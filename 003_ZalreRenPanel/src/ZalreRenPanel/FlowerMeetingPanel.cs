@@ -30,12 +30,12 @@ namespace ZalreRenPanel
         public override void AddListeners()
         {
             base.AddListeners();
-            Listeners += Rexes.CharacterUpdate.AsRexListener().Subscribe((o) =>
+            Listeners += Rexes.CharacterUpdate.AsRexListener<ActionArgument<List<PlayerCharacterItem>>>().Subscribe((o) =>
             {
                 UpdateInfo();
             });
 
-            Listeners += Rexes.CityUpdate.AsRexListener().Subscribe((o) => {
+            Listeners += Rexes.CityUpdate.AsRexListener<ActionArgument<Future<EmptyResult>>>().Subscribe((o) => {
                 UpdateInfo();
             });
         }

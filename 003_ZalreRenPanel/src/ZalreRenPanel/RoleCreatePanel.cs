@@ -1,4 +1,3 @@
-using Cysharp.Text;
 using Melvitor;
 using Melvitor.Networking;
 using Melvitor.UnityRex;

@@ -26,7 +26,7 @@ namespace ZalreRenPanel
             {
                 // ShopUpdate is broadcast for every shop, so only refreshes for this panel's
                 // ShopKey are handled.
-                if (o.Equals(ShopKey))
+                if (o.Arg1.Equals(ShopKey))
                 {
                     UpdateDisplay();
                 }

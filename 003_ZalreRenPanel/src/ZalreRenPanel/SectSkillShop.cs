@@ -29,7 +29,7 @@ namespace ZalreRenPanel
             // Reacts only to updates for this panel's own shop key.
             Listeners += Rexes.ShopUpdate.AsRexListener().Subscribe(o =>
             {
-                if (o.Equals(ShopKey))
+                if (o.Arg1.Equals(ShopKey))
                 {
                     UpdateDisplay();
                 }

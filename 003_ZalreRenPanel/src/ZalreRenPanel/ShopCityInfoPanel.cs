@@ -1,4 +1,3 @@
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 using Melvitor.UnityRex;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using UnityEngine.UI;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
-using static UnityEngine.GraphicsBuffer;
 
 namespace ZalreRenPanel
 {

@@ -1,4 +1,3 @@
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 using Melvitor.Rex;
 using Melvitor.UnityRex;

@@ -1,5 +1,4 @@
 using System;
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 using Melvitor.UnityRex;
 using UnityEngine;
@@ -9,7 +8,6 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.ViewModels;
 using UnityEngine.Rendering;
-using static UnityEngine.GraphicsBuffer;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Protocols;

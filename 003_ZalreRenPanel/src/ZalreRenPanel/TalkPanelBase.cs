@@ -18,7 +18,6 @@ using ZalreRen.Models.CityModel;
 using System.Data;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Models.MapModels;
-using UnityEngine.UI.Extensions;
 using ZalreRen.ClientHelper;
 using System.Threading.Tasks;
 using ZalreRen.Models.AttributeModel;

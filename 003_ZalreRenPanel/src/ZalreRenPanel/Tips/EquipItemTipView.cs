@@ -1,4 +1,3 @@
-using Lean.Pool;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
 using System;
