@@ -109,6 +109,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
     // Update is called once per frame
     void Update()
     {
+        TimerHelper.Update();
         if (!_isInit) return;
 
         // A new tick action is queued every frame. Each one advances the limit-item cooldowns and

@@ -585,7 +585,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
     /// <summary>
     /// 全量获取背包数据
     /// </summary>
-    public void CheckAndGetAllItems(Action down)
+    public void CheckAndGetAllItems(Action down = null)
     {
         //如果有缓存数据不再请求
         if (NewBag.isGetAllItems)

@@ -475,7 +475,7 @@ public class MainPanel : BasePanel
         base.Open(openParam);
         UpdateDisplay();
 
-        MapNameTipTxt.text = (Data.dataCache.CurrentMapData.GetMapObject()?.Name).GetQuavivoTextLine();
+        MapNameTipTxt.text = (Data.dataCache.CurrentMapData.GetMapObject()?.Name).GetRyanTextLine();
         MapNameTipTxt.color = Color.white;
 
         // The map name has a child shadow text that fades out with it.
@@ -867,7 +867,7 @@ public class MainPanel : BasePanel
 
     void UpdateMsg()
     {
-        MsgTxt.text = Data.GetMsg().GetQuavivoTextLine();
+        MsgTxt.text = Data.GetMsg().GetRyanTextLine();
     }
 
     void UpdateTraffic(bool isShow)

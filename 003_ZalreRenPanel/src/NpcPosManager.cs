@@ -166,7 +166,7 @@ public class NpcPosManager : CharacterMapBlockManageBase<NpcMapBlockContrl, NpcM
         // Any existing timer is unscheduled first so that repeated calls don't stack timers.
         if (randomWalkNpcTimerId >= 0)
         {
-            TimerHelper.Ins.Unschedule(randomWalkNpcTimerId);
+            TimerHelper.ClearTimer(randomWalkNpcTimerId);
             randomWalkNpcTimerId = -1;
         }
         var dataInfo = Get<DataManager>().GetRandomWalkNpcInfo();
@@ -174,11 +174,10 @@ public class NpcPosManager : CharacterMapBlockManageBase<NpcMapBlockContrl, NpcM
         {
             return;
         }
-        TimerHelper.Ins.Schedule(o => CreateRandomWalkNpc(),
-                                 null,
+        randomWalkNpcTimerId = (int)TimerHelper.CallLater(o => CreateRandomWalkNpc(),
+                                 dataInfo.CheckTime * 1000,
                                  0,
-                                 dataInfo.CheckTime,
-                                 0f);
+                                 null);
     }
 
     /// <summary>

@@ -48,14 +48,14 @@ public class QuestInfoPanel : ViewBehaviour<PlayerQuest>
         // duplicate handlers on the same toggle and button.
         Listeners?.Dispose();
         
-        TitleTxt.text = StringHelper.GetQuavivoTextLine(questInfo.Title);
-        DescTxt.text = StringHelper.GetQuavivoTextLine(questInfo.Desc);
+        TitleTxt.text = StringHelper.GetRyanTextLine(questInfo.Title);
+        DescTxt.text = StringHelper.GetRyanTextLine(questInfo.Desc);
         // The second description is shown only when it is non-null and non-empty; a null one
         // leaves the old text in place but hidden.
         DescTxt1.gameObject.SetActive(questInfo.OtherDesc != null && questInfo.OtherDesc.Length > 0);
         if (questInfo.OtherDesc != null)
         {
-            DescTxt1.text = StringHelper.GetQuavivoTextLine(questInfo.OtherDesc);
+            DescTxt1.text = StringHelper.GetRyanTextLine(questInfo.OtherDesc);
         }
         UpdateQuestCondition();
 

@@ -942,8 +942,8 @@ public class RefineViewPanel : Melvitor.UnityRex.ViewBehaviour<RecipeCellData>
 	/// <param name="recipe"></param>
 	void DiscoverRecipe(string recipe)
 	{
-		var title = StringHelper.GetQuavivoTextLine("发现了新配方！");
-		var info = StringHelper.GetQuavivoTextLine("是否消耗放入的素材研发新配方");
+		var title = StringHelper.GetRyanTextLine("发现了新配方！");
+		var info = StringHelper.GetRyanTextLine("是否消耗放入的素材研发新配方");
 		var info1 = "";
 
 		UIManager.Instance.Show("Panel_ConfirmTips", new OpenParam()

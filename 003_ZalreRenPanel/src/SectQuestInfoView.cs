@@ -70,8 +70,8 @@ public class SectQuestInfoView : ViewBehaviour<string>
         // refresh would add another click handler.
         Listeners?.Dispose();
 
-        TitleTxt.text = StringHelper.GetQuavivoTextLine(Info.Title);
-        DescTxt.text = StringHelper.GetQuavivoTextLine(Info.Desc);
+        TitleTxt.text = StringHelper.GetRyanTextLine(Info.Title);
+        DescTxt.text = StringHelper.GetRyanTextLine(Info.Desc);
 
         // 更新任务条件
         UpdateQuestCondition();

@@ -17,7 +17,7 @@ namespace ZalreRen.ClientHelper
         /// Null or empty input returns "". Otherwise each two-character sequence backslash plus n
         /// becomes a real newline.
         /// </summary>
-        public static string GetRyanTextLine(string str)
+        public static string GetRyanTextLine(this string str)
         {
             if (string.IsNullOrEmpty(str))
                 return "";
