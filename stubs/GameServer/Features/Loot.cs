@@ -73,8 +73,7 @@ namespace GameServer
                 if (!tip)
                     ch.Gained.Clear();
             });
-            foreach (var g in list.GroupBy(i => i.Item))
-                Quests.OnEvent(player, ZalreRen.Models.CoreFunction.ItemGot, ("ExId", ItemInfo(g.Key).ExId ?? g.Key), ("Item", g.Key), ("Count", g.Sum(i => i.Count)));
+            Quests.OnItemsGot(player, list);
         }
 
         public static void Give(PlayerState player, string item, int count, bool tip = true)

@@ -292,6 +292,16 @@ namespace GameServer.Features
         }
 
         /// <summary>
+        /// Items came into the bag (any way): quests that count items got or held move on. For
+        /// every feature that gives items (PlayerState.Flush's Gained would be the one place).
+        /// </summary>
+        public static void OnItemsGot(PlayerState p, IEnumerable<PlayerInventoryItem> gained)
+        {
+            foreach (var g in gained.Where(i => i != null && i.Item != null).GroupBy(i => i.Item))
+                OnEvent(p, CoreFunction.ItemGot, ("ExId", Loot.Config<InventoryItemInfo>(g.Key)?.ExId ?? g.Key), ("Item", g.Key), ("Count", g.Sum(i => i.Count)));
+        }
+
+        /// <summary>
         /// Something happened (CoreFunction key, with the arguments the conditions read): every
         /// quest under way whose condition listens to it moves on. Changed quests are pushed
         /// (QuestUpsertNotify), newly completed ones too (QuestFinishNotify).

@@ -26,6 +26,16 @@ namespace GameServer.Features
                 foreach (var i in items)
                     Loot.ItemInfo(i.Item);
                 Loot.Give(s.Player, items);
+                // The arena's weekly reward (sent as AddItems by its dialog) is taken once.
+                foreach (var city in s.Player.Data.Citys.Where(c => c.IsGetChallengeReward))
+                {
+                    var week = city.GetCityChallengeInfo()?.Reward;
+                    if (week != null && week.Count > 0 && week.All(w => items.Any(i => i.Item == w.Item && i.Count == w.Count)))
+                    {
+                        city.IsGetChallengeReward = false;
+                        s.Player.Push(new ZalreRen.Models.CityModel.CityUpsertNotify { City = city });
+                    }
+                }
                 return new AddItemsResult();
             });
 
