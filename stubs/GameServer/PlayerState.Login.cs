@@ -38,6 +38,9 @@ namespace GameServer
                 AdventureEventStaminaLog = d.AdventureEventStaminaLog,
                 CurrAdventureEvent = d.CurrAdventureEvent.ToList(),
                 quests = d.Quests.ToList(),
+                openPointDatas = d.m_functionOpenMgr?.m_openPointDatas.ToList() ?? new System.Collections.Generic.List<ZalreRen.Models.CoreModels.Int2>(),
+                succeedOpen = d.m_functionOpenMgr?.m_succeedOpen.ToList() ?? new System.Collections.Generic.List<string>(),
+                redPointDatas = d.m_redPointMgr?.m_redPointDatas.ToList() ?? new System.Collections.Generic.List<ZalreRen.Models.CoreModels.Int2>(),
             };
         }
 

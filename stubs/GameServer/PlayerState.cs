@@ -54,7 +54,7 @@ namespace GameServer
                 PlayerName = userId,
                 Stamina = new PlayerValue { Value = 100, MaxValue = 100 },
                 MaxInventorySlot = 40,
-                InventoryExtensionMax = 5,
+                InventoryExtensionMax = 1,
                 IsCharacterActive = false,
                 Charater = new PlayerCharacterItem { Info = "MainRole" },
             };

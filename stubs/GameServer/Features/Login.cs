@@ -114,6 +114,8 @@ namespace GameServer.Features
                 s.UserId = r.UserId;
                 player.Session = s;
                 player.LastLogin = world.Now;
+                // A new player starts on the first map of the game data.
+                player.EnsureWorldStart();
                 return new GameLoginResult
                 {
                     ServerTime = world.Now,
