@@ -1,5 +1,4 @@
 using System;
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 using Melvitor.UnityRex;
 using UnityEngine;
@@ -9,7 +8,6 @@ using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.ViewModels;
 using UnityEngine.Rendering;
-using static UnityEngine.GraphicsBuffer;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Protocols;
@@ -63,11 +61,11 @@ namespace ZalreRenPanel
                         // dataInfo is assumed present for this group in the server reply, as its
                         // times are read without a null check.
                         var dataInfo = o.StudyAchievementItems.Find((PlayerStudyAchievementItem obj) => { return obj.GroupId == contrl.GroupId; });
-                        TimerHelper.Ins.Schedule((args) =>
+                        TimerHelper.CallLater((args) =>
                         {
                             TipMgr.ShowLogMsg(txt);
                             TipMgr.ShowMsg(txt);
-                        }, null, 1, 0f, (float)((dataInfo.StartTime.AddSeconds(dataInfo.WaitTime) - nowTime).TotalSeconds));
+                        }, (float)((dataInfo.StartTime.AddSeconds(dataInfo.WaitTime) - nowTime).TotalMilliseconds), 1, null);
                     }
                     // Raising this event also calls UpdateState on this panel through its own
                     // listener, switching to the running view.
