@@ -51,7 +51,10 @@ namespace Start
             PanelPrefabs.Register();
             RegisterScenes();
 
+            // The subsystems start (DataManager provides itself) before any UI root looks for
+            // them, as in the game, where the UI roots come with the later scenes.
             Application = BuildApplication(settings);
+            Engine.Step();
             BuildUiRoot("SampleScene");
             Engine.Step();
 

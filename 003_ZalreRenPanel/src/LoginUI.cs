@@ -339,8 +339,8 @@ public class LoginUI : BasePanel ,IRexHandler<ZalreRen.System.LoginResquest>
         Panel.gameObject.SetActive(true);
         mapBtn.gameObject.SetActive(false);
         uiBtn.gameObject.SetActive(false);
-        mapBtn.GetComponentInChildren<Text>().text = "获取地图数据";
-        uiBtn.GetComponentInChildren<Text>().text = "进入UI界面";
+        mapBtn.GetComponentInChildren<Text>(true).text = "获取地图数据";
+        uiBtn.GetComponentInChildren<Text>(true).text = "进入UI界面";
         HotFixGroup.gameObject.SetActive(false);
         LoginGroup.gameObject.SetActive(true);
         if (GSdk.Ins.HasSdk)

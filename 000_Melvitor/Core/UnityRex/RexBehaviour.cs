@@ -81,7 +81,7 @@ namespace Melvitor.UnityRex
         /// </summary>
         public bool Handle<T>(T value) => Mapper.Handle(value);
 
-        IRexHandle Keep(IRexHandle handle)
+        protected IRexHandle Keep(IRexHandle handle)
         {
             _provided.Add(handle);
             return handle;
@@ -150,6 +150,8 @@ namespace Melvitor.UnityRex
             if (_awake) return;
             _awake = true;
             DataStorage.Reloaded += OnDataReloadedInternal;
+            // Every subsystem can be found under its own type.
+            Keep(Mapper.Provide(GetType(), this));
             OnSystemAwake();
         }
 

@@ -209,7 +209,41 @@ namespace UnityEngine
             if (t == typeof(GameObject)) return child;
             var comp = typeof(Transform).IsAssignableFrom(ct) ? child.AddComponent(ct) : child.AddComponent(ct);
             if (comp is MonoBehaviour && comp.GetType().Assembly != typeof(Object).Assembly) FillObject(comp, child.transform, depth + 1);
+            else AddStandardChildren(comp);
             return comp;
+        }
+
+        /// <summary>The children Unity's UI menu gives a control: a button's label, an input field's text and placeholder, a
+        /// toggle's checkmark and label, a scroll view's viewport and content.</summary>
+        public static void AddStandardChildren(Component comp)
+        {
+            switch (comp)
+            {
+                case UI.InputField input:
+                    input.placeholder = NewChild<UI.Text>(comp.transform, "Placeholder");
+                    input.textComponent = NewChild<UI.Text>(comp.transform, "Text");
+                    break;
+                case UI.Button button:
+                    button.targetGraphic = comp.gameObject.GetComponent<UI.Image>() ?? comp.gameObject.AddComponent<UI.Image>();
+                    NewChild<UI.Text>(comp.transform, "Text");
+                    break;
+                case UI.Toggle toggle:
+                    toggle.graphic = NewChild<UI.Image>(NewChild<UI.Image>(comp.transform, "Background").transform, "Checkmark");
+                    NewChild<UI.Text>(comp.transform, "Label");
+                    break;
+                case UI.ScrollRect scroll:
+                    scroll.viewport = NewChild<RectTransform>(comp.transform, "Viewport");
+                    scroll.content = NewChild<RectTransform>(scroll.viewport, "Content");
+                    break;
+            }
+        }
+
+        static T NewChild<T>(Transform owner, string name) where T : Component
+        {
+            var child = new GameObject(name, true, new[] { typeof(RectTransform) });
+            child.transform.parentRef = owner;
+            owner.children.Add(child.transform);
+            return typeof(T) == typeof(RectTransform) ? (T)(Component)child.transform : child.AddComponent<T>();
         }
 
         static readonly Dictionary<Type, Type> concrete = new Dictionary<Type, Type>();
