@@ -86,7 +86,10 @@ namespace Start
             app.AddComponent<TickMgr>();
             app.AddComponent<DataManager>();
             app.AddComponent<SpineFactory>();
-            app.AddComponent<ObjectPool>();
+            // The object pool is found by its object's name.
+            var pool = new GameObject("ObjectPool");
+            pool.transform.SetParent(app.transform);
+            pool.AddComponent<ObjectPool>();
             app.AddComponent<GSdk>();
             app.SetActive(true);
             return app;
@@ -102,6 +105,9 @@ namespace Start
             root.SetActive(false);
             root.AddComponent<RectTransform>();
             root.AddComponent<Canvas>();
+            // The notice panel sits in every scene's UI root; UIManager adopts it and keeps it shown.
+            var tips = UnityEngine.Object.Instantiate(Prefabs.Load("Panel_MsgTips"), root.transform);
+            tips.name = "Panel_MsgTips";
             var uiManager = root.AddComponent<UIManager>();
             uiManager.loadingObj = UnityEngine.Object.Instantiate(Prefabs.Load("UI/loading/LoadingPanel"), root.transform);
             uiManager.loadingObj.SetActive(false);

@@ -87,7 +87,7 @@ public class UIManager : RexBehaviour
     {
         if(isInit){ return; }
         ViewEffContrlDic.Clear();
-        foreach (LayerType item in EnumsNET.Enums.GetValues<LayerType>())
+        foreach (LayerType item in EnumsNET.Enums.GetValues<LayerType>(EnumsNET.EnumMemberSelection.Distinct))
         {
             //越上层的层次越靠后
             GameObject layerObj = new GameObject();

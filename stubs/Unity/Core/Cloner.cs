@@ -69,7 +69,7 @@ namespace UnityEngine
 
         static GameObject CloneStructure(GameObject src, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
         {
-            var dst = new GameObject(src.name, true) { layer = src.layer, tag = src.tag };
+            var dst = new GameObject(src.name, true) { layer = src.layer, tag = src.tag, fromPrefab = src.fromPrefab };
             if (src.transform is RectTransform) Transform.ConvertToRect(dst);
             if (!src.activeSelf) dst.SetActive(false);
             map[src] = dst;

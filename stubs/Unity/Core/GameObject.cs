@@ -14,6 +14,7 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal Transform transformRef;
         [NonSerialized] internal bool isAsset;          // prefab asset: not in any scene, never runs
+        [NonSerialized] internal bool fromPrefab;       // built by Prefabs (or cloned from such an object)
         [NonSerialized] internal SceneData sceneData;    // scene of a root object (children use their root's)
         bool active = true;
 
@@ -29,6 +30,7 @@ namespace UnityEngine
         {
             this.name = name;
             isAsset = asset;
+            fromPrefab = asset;
             bool rect = components.Any(t => typeof(RectTransform).IsAssignableFrom(t));
             transformRef = rect ? new RectTransform() : new Transform();
             Attach(transformRef);
@@ -84,6 +86,11 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (var c in components) if (type.IsInstanceOfType(c) && IsAlive(c)) return c;
+            // A prefab is an engine asset we do not have: the engine's own components that its code
+            // looks up (a CanvasGroup, an Image ...) are taken to be on it.
+            if (fromPrefab && IsAlive(this) && type.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(type)
+                && !type.IsAbstract && !typeof(Transform).IsAssignableFrom(type))
+                return AddComponent(type);
             return null;
         }
         public Component GetComponent(string type) => components.FirstOrDefault(c => IsAlive(c) && c.GetType().Name == type);

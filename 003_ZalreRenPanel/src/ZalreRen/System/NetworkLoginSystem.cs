@@ -128,7 +128,7 @@ namespace ZalreRen.System
                           dataMgr.LastLoginServerId = loginResult.LastLoginServerId;
                           UnityRexDevice.Instance.AddLogByThread(Melvitor.LogMessageType.Info, "getServersStateResult:" + getServersStateResult);
                           PickupConnectFuture()?.SetResult(EmptyResult.Empty);
-                      });
+                      }).OnError(err => PickupConnectFuture()?.SetError(err));
                   }
                   else
                   {
@@ -153,7 +153,7 @@ namespace ZalreRen.System
                           dataMgr.LastLoginServerId = loginResult.LastLoginServerId;
                           UnityRexDevice.Instance.AddLogByThread(Melvitor.LogMessageType.Info, "getServersStateResult:" + getServersStateResult);
                           PickupConnectFuture()?.SetResult(EmptyResult.Empty);
-                      });
+                      }).OnError(err => PickupConnectFuture()?.SetError(err));
                   }
               });
 

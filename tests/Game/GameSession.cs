@@ -1,0 +1,112 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using GameServer;
+using Start;
+using UnityEngine;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// The game as a player runs it: the server stand-in on free loopback ports and the client
+    /// started by Start's Boot, driven through the console screen.
+    /// </summary>
+    public sealed class GameSession : IDisposable
+    {
+        public ServerHost Host { get; }
+
+        public GameSession(bool useLoginServer = true)
+        {
+            Engine.Reset();
+            var repo = FindRepo();
+            Host = ServerHost.Start(IPAddress.Loopback, 0, 0, Path.Combine(repo, "stubs", "GameServer", "settings.json"), Path.Combine(repo, "Data", "data.json"));
+            Host.LoginServer.Log = Host.GameServer.Log = _ => { };
+            Boot.Start(new BootSettings
+            {
+                LoginPort = Host.LoginServer.Port,
+                GamePort = Host.GameServer.Port,
+                UseLoginServer = useLoginServer,
+                DataFolder = Path.Combine(repo, "Data"),
+            });
+        }
+
+        public void Dispose()
+        {
+            Host.Dispose();
+            Engine.Reset();
+        }
+
+        /// <summary>
+        /// Runs frames until the condition holds (false when the wall-clock time runs out first:
+        /// the server answers in real time).
+        /// </summary>
+        public bool RunUntil(Func<bool> condition, double seconds = 20)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.Elapsed.TotalSeconds > seconds)
+                    return false;
+                Engine.Step();
+                Thread.Sleep(1);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Runs until the text shows on the screen.
+        /// </summary>
+        public bool WaitFor(string text, double seconds = 20) => RunUntil(() => ConsoleScreen.ScreenContains(text), seconds);
+
+        public void Click(string path)
+        {
+            if (!ConsoleScreen.Click(path, out var error))
+                throw new InvalidOperationException($"click {path}: {error}\n{ConsoleScreen.Render()}");
+            Engine.Step();
+        }
+
+        public void Type(string path, string text)
+        {
+            if (!ConsoleScreen.Type(path, text, out var error))
+                throw new InvalidOperationException($"type {path}: {error}\n{ConsoleScreen.Render()}");
+        }
+
+        public string Screen => ConsoleScreen.Render();
+
+        /// <summary>
+        /// Waits for the login panel, signs the user in through the login server and enters the
+        /// game server shown; ends once the login panel has moved on.
+        /// </summary>
+        public void LogIn(string user)
+        {
+            if (!RunUntil(() => IsVisible("inputName")))
+                throw new InvalidOperationException("no login panel\n" + Screen);
+            Type("inputName", user);
+            Click("loginBtn");
+            if (!RunUntil(() => IsVisible("enterBtn")))
+                throw new InvalidOperationException("login did not reach the server choice\n" + Screen);
+            Click("enterBtn");
+            if (!RunUntil(() => !IsVisible("Panel_Login")))
+                throw new InvalidOperationException("login did not move on\n" + Screen);
+        }
+
+        public static bool IsVisible(string path)
+        {
+            var go = ConsoleScreen.Find(path, out _);
+            return go != null && ConsoleScreen.IsVisible(go);
+        }
+
+        static string FindRepo()
+        {
+            for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+            {
+                if (File.Exists(Path.Combine(d.FullName, "ZalreRen.sln")))
+                    return d.FullName;
+            }
+            throw new DirectoryNotFoundException("repository root");
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Tests.Client;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Job 1: log in and pick a server, from the start of the game.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class LoginTests
+    {
+        [Fact]
+        public void LogInShowsTheServerAndMovesOnPastLogin()
+        {
+            using var game = new GameSession();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+
+            game.Type("inputName", "alice");
+            game.Click("loginBtn");
+            Assert.True(game.WaitFor("Test Server 1"), game.Screen);
+
+            game.Click("enterBtn");
+            // A new player moves on to role creation.
+            Assert.True(game.WaitFor("Panel_RoleCreate"), game.Screen);
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Login")), game.Screen);
+            Assert.True(game.Host.World.Accounts.ContainsKey("alice"));
+        }
+
+        [Fact]
+        public void AnEmptyUserIdIsRefusedWithTheFailureTip()
+        {
+            using var game = new GameSession();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+
+            game.Click("loginBtn");
+            Assert.True(game.WaitFor("登录失败"), game.Screen);
+            Assert.False(ConsoleScreen.ScreenContains("登录成功"));
+            Assert.Empty(game.Host.World.Accounts);
+        }
+    }
+}
