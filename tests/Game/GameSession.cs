@@ -14,7 +14,7 @@ namespace Tests.Game
     /// The game as a player runs it: the server stand-in on free loopback ports and the client
     /// started by Start's Boot, driven through the console screen.
     /// </summary>
-    public sealed class GameSession : IDisposable
+    public sealed partial class GameSession : IDisposable
     {
         public ServerHost Host { get; }
 
