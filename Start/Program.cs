@@ -121,6 +121,14 @@ namespace Start
             // The loading scene: its panel loads the scene queued in DataManager.
             SceneRegistry.Register("LoadScene", () =>
             {
+                // UIManager.ChangeScene queues the loading scene itself ahead of its target; the
+                // loading scene takes that entry as it opens, so that its panel loads the target and
+                // the target's UIManagerInit finds its own name.
+                var queue = (System.Collections.Generic.Queue<LoadSceneObj>)typeof(DataManager)
+                    .GetField("LoadSceneQue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .GetValue(Melvitor.Rex.Mapping.RexMapper.Global.Get<DataManager>());
+                if (queue.Count > 1 && queue.Peek().Name == "LoadScene")
+                    queue.Dequeue();
                 var root = new GameObject("LoadSceneCanvas");
                 root.AddComponent<RectTransform>();
                 root.AddComponent<Canvas>();
@@ -142,7 +150,8 @@ namespace Start
             SceneRegistry.Register("GameMapScene", () =>
             {
                 var map = new GameObject("Map");
-                map.AddComponent<MapManager>();
+                // The map object of the scene: its point managers are serialized children.
+                Prefabs.Fill(map.AddComponent<MapManager>(), Prefabs.FillDepth - 1);
                 map.AddComponent<MapNetSendManager>();
                 BuildUiRoot("GameMapScene");
             });
