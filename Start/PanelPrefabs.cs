@@ -21,6 +21,28 @@ namespace Start
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.
             Prefabs.Register("RedPoint", go => go.AddComponent<Image>());
+            // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
+            // cells of each footprint carry the item view.
+            Prefabs.Register("Panel_Bag", go =>
+            {
+                var bag = go.AddComponent<BagPanel>();
+                Prefabs.Fill(bag);
+                for (int i = 0; i < 2; i++)
+                {
+                    var cell = new GameObject(i == 0 ? "frame" : "lock", typeof(RectTransform));
+                    cell.AddComponent<Image>();
+                    cell.transform.SetParent(bag.itemGridEmpty.transform, false);
+                }
+                // One extension slot image per extension button (four).
+                while (bag.exUnlockImgs.Count < 4)
+                {
+                    var img = new GameObject("exUnlockImgs_" + bag.exUnlockImgs.Count, typeof(RectTransform));
+                    img.transform.SetParent(go.transform, false);
+                    bag.exUnlockImgs.Add(img.AddComponent<Image>());
+                }
+                foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
+                    Prefabs.Fill(view.AddComponent<BagItenView>());
+            });
         }
     }
 }
