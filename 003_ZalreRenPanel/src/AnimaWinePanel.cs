@@ -12,7 +12,6 @@ using ZalreRen.Models.AnimaWineModels;
 using ZalreRen.Models.CoreModels;
 using Melvitor.UnityRex;
 using static UnityEngine.EventSystems.EventTrigger;
-using UnityEngine.XR;
 
 /// <summary>
 /// Brewing panel: two boost slots, each tied by index to Data.AnimaWineEffects[i]. A slot with no

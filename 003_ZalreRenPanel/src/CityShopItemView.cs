@@ -1,7 +1,6 @@
 using Melvitor.UnityRex;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Rendering;
 
 using ZalreRen.ClientHelper;
 using ZalreRen.Models.InventoryModels;

@@ -30,13 +30,10 @@ using ZalreRen.Models.ViewModels;
 using ZalreRen.Models.ZoneModel;
 using ZalreRen.Models.CityModel;
 using Melvitor.Networking;
-using Cinemachine.Utility;
 using System.Diagnostics.Eventing.Reader;
 using UnityEngine.EventSystems;
-using UnityEngine.UIElements;
 using Cinemachine;
 using UnityEngine.SceneManagement;
-using UnityEngine.Rendering;
 
 public partial class DataManager : RexSubSystem
 {

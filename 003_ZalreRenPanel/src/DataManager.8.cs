@@ -1,4 +1,3 @@
-using Cinemachine.Utility;
 using Newtonsoft.Json.Linq;
 using Share;
 using Melvitor;

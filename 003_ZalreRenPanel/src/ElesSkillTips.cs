@@ -1,7 +1,6 @@
 using Melvitor.UnityRex;
 using System.Linq;
 using DG.Tweening;
-using DG.Tweening.Plugins.Core.PathCore;
 using EnumsNET;
 using Spine.Unity;
 using Melvitor;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Core.Enums;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
 using UnityEngine;

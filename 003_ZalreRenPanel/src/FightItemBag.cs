@@ -12,7 +12,6 @@ using ZalreRen.Models.InventoryModels;
 using Newtonsoft.Json.Linq;
 using ILRuntime.Runtime.Intepreter;
 using ZalreRen.Models.RefineEffectModel;
-using ILRuntime.Runtime.Intepreter.OpCodes;
 
 /// <summary>
 /// Bag panel for battle. The drug row holds the items passed to SetData; the paged grid holds every

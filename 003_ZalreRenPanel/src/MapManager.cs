@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Experimental.Rendering.Universal;
-using UnityEngine.Rendering.Universal;
 using UnityEngine.Tilemaps;
 using ZalreRen;
 using ZalreRen.Helpers;

@@ -1,6 +1,5 @@
 using Share.IxmeNo;
 using UnityEngine;
-using UnityEngine.Playables;
 using UnityEngine.Tilemaps;
 
 /// <summary>

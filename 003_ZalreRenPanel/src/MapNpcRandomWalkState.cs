@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Share.IxmeNo;
 using UnityEngine;
-using UnityEngine.Playables;
 using UnityEngine.Tilemaps;
 using ZalreRen.Helpers;
 

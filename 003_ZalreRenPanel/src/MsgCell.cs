@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Plugins;
 using Melvitor.UnityRex;
 using ZalreRen;
 using ZalreRen.ClientHelper;

@@ -7,7 +7,6 @@ using System.Linq;
 using DG.Tweening;
 using Melvitor.Rex.Mapping;
 using Melvitor.UnityRex;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 using ZalreRen;
 using ZalreRen.ClientHelper;

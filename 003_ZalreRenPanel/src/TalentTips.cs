@@ -4,7 +4,6 @@ using DG.Tweening;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 using ZalreRen;
 

@@ -13,7 +13,6 @@ using DG.Tweening;
 using ZalreRen.ClientHelper;
 using System;
 using System.Linq;
-using SRDebugger.UI.Controls;
 using ZalreRenPanel;
 namespace IxmeNo
 {

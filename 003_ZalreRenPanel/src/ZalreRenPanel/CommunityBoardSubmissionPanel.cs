@@ -2,7 +2,6 @@ using Cinemachine;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SRF;
 using Melvitor;
 using Melvitor.Rex;
 using ZalreRen;

@@ -2,11 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using EnumsNET;
 using Melvitor;
-using SRF;
-using SRF.Service;
-using SRF.UI;
-using SRF.UI.Layout;
-using SRF.Components;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.ClientHelper;
 namespace ZalreRenPanel

@@ -16,7 +16,6 @@ using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.MonsterModel;
 using Melvitor.Rex;
 using ZalreRenPanel.Guide;
-using UnityEngine.SocialPlatforms;
 
 namespace ZalreRenPanel
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.ClientHelper;
-using SRF;
 using ZalreRen.Models.CoreModels;
 namespace ZalreRenPanel
 {

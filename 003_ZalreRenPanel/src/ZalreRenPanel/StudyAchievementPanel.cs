@@ -7,7 +7,6 @@ using ZalreRen;
 using ZalreRen.ClientHelper;
 using ZalreRen.Models;
 using ZalreRen.Models.ViewModels;
-using UnityEngine.Rendering;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
 using ZalreRen.Protocols;

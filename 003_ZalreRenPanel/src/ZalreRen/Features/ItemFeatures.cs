@@ -5,8 +5,6 @@ using ZalreRen.Helpers;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.CoreModels;
 using SRDebugger;
-using SRDebugger.UI.Controls.Data;
-using SRDebugger.UI.Controls;
 
 namespace ZalreRen.Features
 {

@@ -1,5 +1,4 @@
 using EnhancedUI.EnhancedScroller;
-using EnhancedUI.EnhancedScroller.Internal;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
 using System;

@@ -1,8 +1,6 @@
 using DG.Tweening;
 using EnhancedUI.EnhancedScroller;
 using Share;
-using SRF;
-using SRF.UI;
 using Melvitor;
 using Melvitor.Rex;
 using Melvitor.UnityRex;

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using EnhancedUI.EnhancedScroller;
 using Share;
-using SRF;
 using Melvitor.Rex;
 using Melvitor.UnityRex;
 using System;
