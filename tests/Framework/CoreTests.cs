@@ -4,7 +4,7 @@ using Melvitor.Collections;
 using Melvitor.Rex;
 using Xunit;
 
-namespace Tests.Melvitor
+namespace Tests.Framework
 {
     /// <summary>
     /// The framework rules the game's panels and requests rest on.
