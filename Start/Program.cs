@@ -125,6 +125,11 @@ namespace Start
                 root.AddComponent<RectTransform>();
                 root.AddComponent<Canvas>();
                 UnityEngine.Object.Instantiate(Prefabs.Load("UI/loading/LoadingPanel"), root.transform);
+                // A scene change from a running scene (UIManager.ChangeScene) queues "LoadScene"
+                // before the target: the load scene's own UI root takes that entry. The first load
+                // after the hot update (from the first scene) queues only the login scene.
+                if (SceneManager.GetActiveScene().name is "LoginScene" or "GameMapScene" or "FightScene")
+                    BuildUiRoot("LoadScene");
             });
 
             // The login scene: the config loader and the UI root that shows the login panel.
@@ -141,8 +146,9 @@ namespace Start
             // The map scene: the map and its network requests, and the UI root with the main panel.
             SceneRegistry.Register("GameMapScene", () =>
             {
-                var map = new GameObject("Map");
-                map.AddComponent<MapManager>();
+                // The map object is a prefab asset: its point managers come with it.
+                var map = UnityEngine.Object.Instantiate(Prefabs.Load("MapManager"));
+                map.name = "Map";
                 map.AddComponent<MapNetSendManager>();
                 BuildUiRoot("GameMapScene");
             });
