@@ -121,15 +121,18 @@ namespace Start
             // The loading scene: its panel loads the scene queued in DataManager.
             SceneRegistry.Register("LoadScene", () =>
             {
+                // UIManager.ChangeScene queues the loading scene itself ahead of its target; the
+                // loading scene takes that entry as it opens, so that its panel loads the target and
+                // the target's UIManagerInit finds its own name.
+                var queue = (System.Collections.Generic.Queue<LoadSceneObj>)typeof(DataManager)
+                    .GetField("LoadSceneQue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .GetValue(Melvitor.Rex.Mapping.RexMapper.Global.Get<DataManager>());
+                if (queue.Count > 1 && queue.Peek().Name == "LoadScene")
+                    queue.Dequeue();
                 var root = new GameObject("LoadSceneCanvas");
                 root.AddComponent<RectTransform>();
                 root.AddComponent<Canvas>();
                 UnityEngine.Object.Instantiate(Prefabs.Load("UI/loading/LoadingPanel"), root.transform);
-                // A scene change from a running scene (UIManager.ChangeScene) queues "LoadScene"
-                // before the target: the load scene's own UI root takes that entry. The first load
-                // after the hot update (from the first scene) queues only the login scene.
-                if (SceneManager.GetActiveScene().name is "LoginScene" or "GameMapScene" or "FightScene")
-                    BuildUiRoot("LoadScene");
             });
 
             // The login scene: the config loader and the UI root that shows the login panel.
@@ -146,9 +149,9 @@ namespace Start
             // The map scene: the map and its network requests, and the UI root with the main panel.
             SceneRegistry.Register("GameMapScene", () =>
             {
-                // The map object is a prefab asset: its point managers come with it.
-                var map = UnityEngine.Object.Instantiate(Prefabs.Load("MapManager"));
-                map.name = "Map";
+                var map = new GameObject("Map");
+                // The map object of the scene: its point managers are serialized children.
+                Prefabs.Fill(map.AddComponent<MapManager>(), Prefabs.FillDepth - 1);
                 map.AddComponent<MapNetSendManager>();
                 BuildUiRoot("GameMapScene");
             });
