@@ -8,6 +8,13 @@ namespace Start
 {
     public static class PanelPrefabs
     {
+        static GameObject Child(Transform parent, string name)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent, false);
+            return go;
+        }
+
         public static void Register()
         {
             Prefabs.Register<LoginUI>("Panel_Login");
@@ -21,6 +28,23 @@ namespace Start
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.
             Prefabs.Register("RedPoint", go => go.AddComponent<Image>());
+            // A portrait's body layers are the children of its two icon stacks; one height per view type.
+            Prefabs.RegisterComponent<RoleShapeIconView>(v =>
+            {
+                foreach (var icon in v.Icons) icon.transform.SetParent(v.IconRect.transform, false);
+                foreach (var icon in v.Icons_Player) icon.transform.SetParent(v.IconRect_Player.transform, false);
+                v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
+                for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
+            });
+            // The element attribute group: a column of value texts and a column of bonus texts, one row per element.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObj>(v =>
+            {
+                foreach (var column in new[] { "Values", "Bonuses" })
+                {
+                    var col = Child(v.EleAttrGroup.transform, column);
+                    for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
+                }
+            });
         }
     }
 }

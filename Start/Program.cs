@@ -125,6 +125,8 @@ namespace Start
                 root.AddComponent<RectTransform>();
                 root.AddComponent<Canvas>();
                 UnityEngine.Object.Instantiate(Prefabs.Load("UI/loading/LoadingPanel"), root.transform);
+                // Its UIManagerInit takes the scene's own entry off DataManager's queue (it shows no panel).
+                root.AddComponent<UIManagerInit>();
             });
 
             // The login scene: the config loader and the UI root that shows the login panel.
@@ -142,7 +144,8 @@ namespace Start
             SceneRegistry.Register("GameMapScene", () =>
             {
                 var map = new GameObject("Map");
-                map.AddComponent<MapManager>();
+                // The map object of the scene: its point managers are serialized children.
+                Prefabs.Fill(map.AddComponent<MapManager>(), Prefabs.FillDepth - 1);
                 map.AddComponent<MapNetSendManager>();
                 BuildUiRoot("GameMapScene");
             });

@@ -21,6 +21,10 @@ namespace Tests.Game
         public GameSession(bool useLoginServer = true)
         {
             Engine.Reset();
+            // Each session is a fresh install: no user id remembered from an earlier one.
+            PlayerPrefs.DeleteAll();
+            // A fresh process: the game's static signals start unset.
+            global::Rexes.SystemStarted.Value = false;
             var repo = FindRepo();
             Host = ServerHost.Start(IPAddress.Loopback, 0, 0, Path.Combine(repo, "stubs", "GameServer", "settings.json"), Path.Combine(repo, "Data", "data.json"));
             Host.LoginServer.Log = Host.GameServer.Log = _ => { };
@@ -86,7 +90,8 @@ namespace Tests.Game
                 throw new InvalidOperationException("no login panel\n" + Screen);
             Type("inputName", user);
             Click("loginBtn");
-            if (!RunUntil(() => IsVisible("enterBtn")))
+            // The server list arrives after the sign-in; entering before it has no server to enter.
+            if (!RunUntil(() => IsVisible("enterBtn") && ConsoleScreen.ScreenContains(Host.World.Servers[0].Name)))
                 throw new InvalidOperationException("login did not reach the server choice\n" + Screen);
             Click("enterBtn");
             if (!RunUntil(() => !IsVisible("Panel_Login")))

@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Tests.Game
+{
+    public sealed partial class GameSession
+    {
+        public const string RoleCreate = "Panel_RoleCreate";
+
+        /// <summary>The server's state of the user's player.</summary>
+        public GameServer.PlayerState Player(string user) => Host.World.Players[Host.World.Accounts[user]];
+
+        /// <summary>
+        /// Job 3 as a player does it, from role creation: picks the first destiny skill offered,
+        /// types the name, confirms it, and waits for the map scene.
+        /// </summary>
+        public void CreateRole(string name)
+        {
+            if (!RunUntil(() => IsVisible(RoleCreate + "/DestinyItemViews_0/SelectedToggle") && ConsoleScreen.ScreenContains("0/1")))
+                throw new InvalidOperationException("no role creation\n" + Screen);
+            Click(RoleCreate + "/DestinyItemViews_0/SelectedToggle");
+            Type(RoleCreate + "/NameTxt", name);
+            Click(RoleCreate + "/SureBtn");
+            if (!RunUntil(() => IsVisible("Panel_ConfirmTips2/okBtn")))
+                throw new InvalidOperationException("no name confirmation\n" + Screen);
+            Click("Panel_ConfirmTips2/okBtn");
+            if (!RunUntil(() => SceneManager.GetActiveScene().name == "GameMapScene"))
+                throw new InvalidOperationException("role creation did not reach the map\n" + Screen);
+        }
+
+        /// <summary>
+        /// A new player: logs in and creates the role; ends on the map scene.
+        /// </summary>
+        public void LogInAndCreateRole(string user, string name)
+        {
+            LogIn(user);
+            CreateRole(name);
+        }
+    }
+}
