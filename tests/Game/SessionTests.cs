@@ -47,5 +47,45 @@ namespace Tests.Game
             Assert.False(GameSession.IsVisible("Panel_ConfirmTips2/okBtn"));
             Assert.False(game.Player("dave").Data.IsCharacterActive);
         }
+
+        /// <summary>Job 2: after sign-in the announcement button shows the login server's announcements.</summary>
+        [Fact]
+        public void AnnouncementsShowTheLoginServersText()
+        {
+            using var game = new GameSession();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+            game.Type("inputName", "erin");
+            game.Click("loginBtn");
+            Assert.True(game.WaitFor("Test Server 1"), game.Screen);
+
+            game.Click("gongGaoBtn");
+            Assert.True(game.WaitFor("Panel_LoginGongGao"), game.Screen);
+            var screen = game.Screen;
+            Assert.Contains(game.Host.World.Announcements, a => screen.Contains(a.Text));
+        }
+
+        /// <summary>Job 5: the service buttons reach the SDK layer; off a device it is the game's default SDK, which only reports the call.</summary>
+        [Fact]
+        public void SdkButtonsReachTheSdk()
+        {
+            using var game = new GameSession();
+            var log = new System.Collections.Generic.List<string>();
+            Application.LogCallback record = (text, _, _) => { lock (log) log.Add(text); };
+            Application.logMessageReceived += record;
+            try
+            {
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("CscBtn")), game.Screen);
+                game.Click("CscBtn");
+                game.Click("UserCenterBtn");
+                game.Click("QGroupBtn");
+                lock (log)
+                {
+                    Assert.Contains("SDK:客服中心", log);
+                    Assert.Contains("SDK:用户中心", log);
+                    Assert.Contains("SDK:加入QQ群", log);
+                }
+            }
+            finally { Application.logMessageReceived -= record; }
+        }
     }
 }
