@@ -43,6 +43,33 @@ namespace Start
                 foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
                     Prefabs.Fill(view.AddComponent<BagItenView>());
             });
+            // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
+            // the type labels under Pos_TypeImgs1.
+            Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
+            Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
+        }
+
+        static T Filled<T>(GameObject go) where T : Component
+        {
+            var c = go.AddComponent<T>();
+            Prefabs.Fill(c);
+            return c;
+        }
+
+        static void TipButtons(ZalreRenPanel.Tips.ItemTipView view)
+        {
+            foreach (var name in new[] { "useBtn", "checkBtn", "disBtn" })
+            {
+                var btn = new GameObject(name, typeof(RectTransform)).AddComponent<Button>();
+                Prefabs.AddStandardChildren(btn);
+                btn.transform.SetParent(view.Gp_Btns.transform, false);
+            }
+            for (int i = 0; i < 3; i++)
+            {
+                var type = new GameObject("type_" + i, typeof(RectTransform));
+                type.transform.SetParent(view.Pos_TypeImgs1, false);
+                new GameObject("Text", typeof(RectTransform)).AddComponent<Text>().transform.SetParent(type.transform, false);
+            }
         }
     }
 }

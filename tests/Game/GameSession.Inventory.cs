@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 
@@ -60,5 +61,39 @@ namespace Tests.Game
                 throw new InvalidOperationException("no main panel\n" + Screen);
             return p;
         }
+
+        /// <summary>
+        /// Opens the bag from the main panel and waits until its item views have started (a view
+        /// takes taps once its Start has added its touch listeners, the frame after it is laid out).
+        /// </summary>
+        public void OpenBag()
+        {
+            Click("BagBtn");
+            if (!RunUntil(() => UnityEngine.Object.FindObjectsOfType<BagItenView>().Any(v => v.isActiveAndEnabled && v.getItemVO() != null)))
+                throw new InvalidOperationException("no bag\n" + Screen);
+            RunUntil(() => false, 0.3);
+        }
+
+        /// <summary>
+        /// The bag's view of the stack of this item (ItemConfig id without its prefix).
+        /// </summary>
+        public static BagItenView BagView(string item) => UnityEngine.Object.FindObjectsOfType<BagItenView>()
+            .FirstOrDefault(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig." + item);
+
+        /// <summary>
+        /// Taps the item in the bag (a press and release on its cell) and waits for what it opens.
+        /// </summary>
+        public void TapItem(string item, string opens = "Panel_ItemTip")
+        {
+            var view = BagView(item) ?? throw new InvalidOperationException("no " + item + " in the bag\n" + Screen);
+            Click(ConsoleScreen.PathOf(view.gameObject));
+            if (!RunUntil(() => IsVisible(opens), 5))
+                throw new InvalidOperationException("tapping " + item + " did not open " + opens + "\n" + Screen);
+        }
+
+        /// <summary>
+        /// The count the bag shows on the item's cell ("" for a single one, null when it is gone).
+        /// </summary>
+        public static string BagCount(string item) => BagView(item)?.txNum.text;
     }
 }

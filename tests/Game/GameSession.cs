@@ -21,6 +21,9 @@ namespace Tests.Game
         public GameSession(bool useLoginServer = true)
         {
             Engine.Reset();
+            // The game's signals are static (one session per process in the game): a fresh set per
+            // session, so panels and caches of an earlier test no longer listen.
+            typeof(Rexes).TypeInitializer.Invoke(null, null);
             var repo = FindRepo();
             Host = ServerHost.Start(IPAddress.Loopback, 0, 0, Path.Combine(repo, "stubs", "GameServer", "settings.json"), Path.Combine(repo, "Data", "data.json"));
             Host.LoginServer.Log = Host.GameServer.Log = _ => { };

@@ -21,8 +21,52 @@ namespace Tests.Game
             // The bag fetches all items on first open and lays them out: the money and both stacks.
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Bag/ItemLayer/itemGrid[1]/txNum")), game.Screen);
             Assert.Contains("\"500\"  GameMapSceneCanvas/PopUI/Panel_Bag/DiamondTx", game.Screen);
-            Assert.Contains("\"5\"  GameMapSceneCanvas/PopUI/Panel_Bag/ItemLayer/itemGrid/txNum", game.Screen);
-            Assert.Contains("\"3\"  GameMapSceneCanvas/PopUI/Panel_Bag/ItemLayer/itemGrid[1]/txNum", game.Screen);
+            Assert.Equal("5", GameSession.BagCount("cao_01"));
+            Assert.Equal("3", GameSession.BagCount("yao_hp_01"));
+        }
+
+        [Fact]
+        public void UsingAGiftBoxOpensItIntoTheBagAndAPillAsksForItsTaker()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p => GameSession.Give(p, ("moneny", 500), ("lihe_01", 2), ("yao_exp_01", 3)));
+            game.OpenBag();
+
+            // Job 22: tap the gift box, its tip offers "use"; the box opens into its rewards.
+            game.TapItem("lihe_01");
+            Assert.Contains("\"江湖礼包\"", game.Screen);
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagCount("cao_01") == "5"), game.Screen);
+            Assert.Equal("", GameSession.BagCount("lihe_01"));
+            Assert.Equal("2", GameSession.BagCount("yao_hp_01"));
+            Assert.Contains("\"600\"  GameMapSceneCanvas/PopUI/Panel_Bag/DiamondTx", game.Screen);
+
+            // A pill for one person opens the team panel; sure without a chosen role is refused.
+            game.TapItem("yao_exp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam")), game.Screen);
+            game.Click("Panel_PlayerTeam/SureBtn");
+            Assert.True(game.WaitFor("请选择角色"), game.Screen);
+            Assert.Equal("3", GameSession.BagCount("yao_exp_01"));
+        }
+
+        [Fact]
+        public void AGiftBoxInAFullBagStaysWithTheServersTip()
+        {
+            using var game = new GameSession();
+            // 40 cells (5x8): the box, eight 2x2 pouches and seven full stacks of herbs leave no room.
+            game.EnterMap("bob", p =>
+            {
+                for (int i = 0; i < 8; i++)
+                    GameSession.Give(p, ("bag_01", 1));
+                GameSession.Give(p, ("lihe_01", 2), ("cao_02", 693));
+            });
+            game.OpenBag();
+            game.TapItem("lihe_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.WaitFor("NotEnoughBagSpace"), game.Screen);
+            Assert.Equal("2", GameSession.BagCount("lihe_01"));
+            Assert.Null(GameSession.BagView("cao_01"));
         }
     }
 }
