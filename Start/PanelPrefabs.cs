@@ -67,6 +67,33 @@ namespace Start
                     for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
                 }
             });
+            // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
+            // the type labels under Pos_TypeImgs1.
+            Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
+            Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
+        }
+
+        static T Filled<T>(GameObject go) where T : Component
+        {
+            var c = go.AddComponent<T>();
+            Prefabs.Fill(c);
+            return c;
+        }
+
+        static void TipButtons(ZalreRenPanel.Tips.ItemTipView view)
+        {
+            foreach (var name in new[] { "useBtn", "checkBtn", "disBtn" })
+            {
+                var btn = new GameObject(name, typeof(RectTransform)).AddComponent<Button>();
+                Prefabs.AddStandardChildren(btn);
+                btn.transform.SetParent(view.Gp_Btns.transform, false);
+            }
+            for (int i = 0; i < 3; i++)
+            {
+                var type = new GameObject("type_" + i, typeof(RectTransform));
+                type.transform.SetParent(view.Pos_TypeImgs1, false);
+                new GameObject("Text", typeof(RectTransform)).AddComponent<Text>().transform.SetParent(type.transform, false);
+            }
         }
     }
 }

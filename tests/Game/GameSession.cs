@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Net;
 using System.Threading;
 using GameServer;
@@ -23,8 +24,10 @@ namespace Tests.Game
             Engine.Reset();
             // Each session is a fresh install: no user id remembered from an earlier one.
             PlayerPrefs.DeleteAll();
-            // A fresh process: the game's static signals start unset.
-            global::Rexes.SystemStarted.Value = false;
+            // The game's signals are static (one session per process in the game): every channel
+            // of the global tree is emptied, so listeners of an earlier session (some are never
+            // removed, e.g. NetworkSubSystem's) no longer hear, and no value is left set.
+            ResetGlobalChannels();
             var repo = FindRepo();
             Host = ServerHost.Start(IPAddress.Loopback, 0, 0, Path.Combine(repo, "stubs", "GameServer", "settings.json"), Path.Combine(repo, "Data", "data.json"));
             Host.LoginServer.Log = Host.GameServer.Log = _ => { };
@@ -102,6 +105,20 @@ namespace Tests.Game
         {
             var go = ConsoleScreen.Find(path, out _);
             return go != null && ConsoleScreen.IsVisible(go);
+        }
+
+        static void ResetGlobalChannels()
+        {
+            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+            var nodes = (System.Collections.IDictionary)typeof(Melvitor.Rex.RexTree).GetField("_nodes", flags).GetValue(Melvitor.Rex.RexTree.Global);
+            foreach (var channel in nodes.Values)
+            {
+                var type = channel.GetType();
+                ((System.Collections.IList)type.GetField("_callbacks", flags).GetValue(channel)).Clear();
+                var valueType = type.GetGenericArguments()[0];
+                type.GetMethod("Store", flags).Invoke(channel, new[] { valueType.IsValueType ? Activator.CreateInstance(valueType) : null });
+                type.GetProperty("HasValue", flags).GetSetMethod(true).Invoke(channel, new object[] { false });
+            }
         }
 
         static string FindRepo()
