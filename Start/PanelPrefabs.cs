@@ -21,6 +21,23 @@ namespace Start
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.
             Prefabs.Register("RedPoint", go => go.AddComponent<Image>());
+            // The talk panel's role pictures: their height per view type is set in the prefab.
+            Prefabs.Register(ZalreRenPanel.TalkPanel.Name, go =>
+            {
+                var talk = go.AddComponent<ZalreRenPanel.TalkPanel>();
+                Prefabs.Fill(talk);
+                // The speaker's name plates.
+                foreach (var title in new[] { talk.Title, talk.Title_R })
+                    new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(title.transform, false);
+                foreach (var view in go.GetComponentsInChildren<RoleShapeIconView>(true))
+                {
+                    view.HeightByTypes = new[] { 700f };
+                    // The picture layers, bottom to top.
+                    foreach (var layers in new[] { view.IconRect, view.IconRect_Player })
+                        for (int i = 0; i < 2; i++)
+                            new GameObject("Layer" + i, typeof(RectTransform), typeof(Image)).transform.SetParent(layers.transform, false);
+                }
+            });
         }
     }
 }

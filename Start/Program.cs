@@ -49,6 +49,7 @@ namespace Start
             Settings = settings;
             Engine.DataFolder = settings.DataFolder ?? FindDataFolder();
             PanelPrefabs.Register();
+            MapScene.Register();
             RegisterScenes();
 
             // The subsystems start (DataManager provides itself) before any UI root looks for
@@ -85,7 +86,10 @@ namespace Start
             app.AddComponent<ResourceSubSystem>();
             app.AddComponent<TickMgr>();
             app.AddComponent<DataManager>();
-            app.AddComponent<SpineFactory>();
+            // The spine factory is found by its object's name.
+            var spine = new GameObject("SpineFactory");
+            spine.transform.SetParent(app.transform);
+            Prefabs.Fill(spine.AddComponent<SpineFactory>());
             // The object pool is found by its object's name.
             var pool = new GameObject("ObjectPool");
             pool.transform.SetParent(app.transform);
@@ -121,6 +125,14 @@ namespace Start
             // The loading scene: its panel loads the scene queued in DataManager.
             SceneRegistry.Register("LoadScene", () =>
             {
+                // UIManager.ChangeScene queues the loading scene itself ahead of its target; the
+                // loading scene takes that entry as it opens, so that its panel loads the target and
+                // the target's UIManagerInit finds its own name.
+                var queue = (System.Collections.Generic.Queue<LoadSceneObj>)typeof(DataManager)
+                    .GetField("LoadSceneQue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .GetValue(Melvitor.Rex.Mapping.RexMapper.Global.Get<DataManager>());
+                if (queue.Count > 1 && queue.Peek().Name == "LoadScene")
+                    queue.Dequeue();
                 var root = new GameObject("LoadSceneCanvas");
                 root.AddComponent<RectTransform>();
                 root.AddComponent<Canvas>();
@@ -141,9 +153,7 @@ namespace Start
             // The map scene: the map and its network requests, and the UI root with the main panel.
             SceneRegistry.Register("GameMapScene", () =>
             {
-                var map = new GameObject("Map");
-                map.AddComponent<MapManager>();
-                map.AddComponent<MapNetSendManager>();
+                MapScene.Build();
                 BuildUiRoot("GameMapScene");
             });
 

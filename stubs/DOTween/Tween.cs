@@ -112,7 +112,7 @@ namespace DG.Tweening
         }
 
         // ---- control (DOTween's TweenExtensions) ----
-        public void Kill(bool complete = false)
+        internal void Kill(bool complete = false)   // callers outside use the null-safe extension, as in DOTween
         {
             if (killed) return;
             if (complete && !this.complete) { Complete(); if (killed) return; }

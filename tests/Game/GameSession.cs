@@ -37,6 +37,8 @@ namespace Tests.Game
         {
             Host.Dispose();
             Engine.Reset();
+            // A game that signed in leaves the started signal set; the next game starts without it.
+            global::Rexes.SystemStarted.Value = false;
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace IxmeNo
             // Lookup is by the key in ExInfo, not by LocationIndex.
             MapBlockKeyExInfo exInfo = mapBlock.ExInfo as MapBlockKeyExInfo;
             string key = exInfo.Key;
-            MapKeyPosContrl block = MapBlocks.Find(o => o.BlockInfo.ExInfo.Key.Equals(key));
+            MapKeyPosContrl block = MapBlocks.Find(o => o.BlockInfo.Key.Equals(key));
             if (block != null)
             {
                 block.SetMapBlock(mapBlock);

@@ -203,6 +203,8 @@ namespace UnityEngine
             while (posted.TryDequeue(out _)) { }
             Time.frameCount = 0; Time.timeAsDouble = 0; Time.unscaledTimeAsDouble = 0; Time.deltaTime = 0; Time.unscaledDeltaTime = 0; Time.timeScale = 1;
             QuitRequested = false;
+            // Prefs kept in memory only belong to the game that ran.
+            if (PlayerPrefs.FilePath == null) PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.ResetScenes();
         }
 

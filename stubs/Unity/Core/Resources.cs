@@ -43,7 +43,13 @@ namespace UnityEngine
         static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
         static readonly string[] TextExtensions = { "", ".txt", ".json", ".bytes", ".csv", ".xml", ".yaml", ".yml", ".html", ".htm", ".md", ".data" };
 
+        static readonly Dictionary<string, Func<Object>> builders = new Dictionary<string, Func<Object>>();
+
         internal static void ClearCache() => cache.Clear();
+
+        /// <summary>key → an asset built by the start (a data asset made in the editor, e.g. map tile data); asked before the
+        /// rules of Load.</summary>
+        public static void Register(string key, Func<Object> build) { builders[key] = build; cache.Clear(); }
 
         /// <summary>Path of the data file for a key ("data", "Config/items.json", "Assets/Res/data.bytes"), or null.</summary>
         public static string FindTextFile(string key)
@@ -79,7 +85,9 @@ namespace UnityEngine
             if (cache.TryGetValue((key, type), out var hit) && Object.IsAlive(hit)) return hit;
             Object r = null;
             var bare = Path.GetFileNameWithoutExtension(key.Replace('\\', '/'));
-            if (type == typeof(GameObject)) r = Prefabs.Load(key);
+            var built = builders.TryGetValue(key, out var build) ? build() : null;
+            if (type.IsInstanceOfType(built)) r = built;
+            else if (type == typeof(GameObject)) r = Prefabs.Load(key);
             else if (typeof(Component).IsAssignableFrom(type)) r = Prefabs.Load(key)?.GetComponent(type);
             else if (type == typeof(TextAsset)) r = LoadText(key);
             else if (type == typeof(Sprite)) r = Sprite.Blank(bare);

@@ -1,0 +1,201 @@
+// The start: what the map scene (GameMapScene) holds in the game, and the map tile data asset the
+// map code loads. Both are made in the Unity editor; here they are built from the game data: every
+// map config (by its MapID) gets a map of Width x Height walkable cells centred on the origin, with
+// its NPC, monster, object, key point and gathering points laid out on it, one per location of the
+// config, in the config's order.
+using System.Collections.Generic;
+using System.Linq;
+using IxmeNo;
+using LanneVel;
+using MapNormalInfo = IxmeNo.MapNormalInfo;
+using MapKeyPosInfo = IxmeNo.MapKeyPosInfo;
+using Melvitor;
+using UnityEngine;
+using UnityEngine.Experimental.Rendering.Universal;
+using UnityEngine.Tilemaps;
+using ZalreRen.Models.MapModels;
+using MapConfigInfo = ZalreRen.Models.MapModels.MapConfigInfo;
+using TileMapSerialize = LanneVel.TileMapSerialize;
+
+namespace Start
+{
+    public static class MapScene
+    {
+        /// <summary>
+        /// Registers the map tile data asset and the prefabs of the map's blocks.
+        /// </summary>
+        public static void Register()
+        {
+            UnityEngine.Assets.Register(IxmeNoData.MapDataKey, BuildTileData);
+            Prefabs.Register("MapNpc", go => Block<NpcMapBlockInfo, NpcMapBlockContrl>(go));
+            Prefabs.Register("MapMonster", go => Block<MonsterMapBlockInfo, MonsterMapBlockContrl>(go));
+            Prefabs.Register("MapNormal", go =>
+            {
+                Block<MapNormalInfo, MapNormalContrl>(go);
+                var normal = go.GetComponent<MapNormalContrl>();
+                normal.MapButton = Prefabs.Load("MapEventButton");
+                normal.animator.gameObject.AddComponent<SpriteAnimation>();
+            });
+            Prefabs.Register("MapEventButton", go => Prefabs.AddStandardChildren(go.AddComponent<UnityEngine.UI.Button>()));
+            Prefabs.Register("MapKeyPos", go => Block<MapKeyPosInfo, MapKeyPosContrl>(go));
+            Prefabs.Register("MapNext", go => Block<NextMapPointInfo, NextMapPointContrl>(go));
+            Prefabs.Register("MapCollect", go =>
+            {
+                Block<CollectInfo, CollectContrl>(go);
+                // The gathering buttons: a layout per number of actions, its second child holding
+                // that many buttons.
+                foreach (var model in go.GetComponentsInChildren<CollectButtonModel>(true))
+                {
+                    var layouts = new[] { model.OneActType, model.TwoActType, model.ThreeActType, model.FourActType, model.FiveActType };
+                    for (int n = 0; n < layouts.Length; n++)
+                    {
+                        Child<Transform>(layouts[n], "Bg");
+                        var group = Child<Transform>(layouts[n], "Buttons");
+                        for (int i = 0; i <= n; i++)
+                            Prefabs.Fill(Child<CollectButtonView>(group.gameObject, "Button" + i));
+                    }
+                }
+            });
+            Prefabs.Register("MapDrop", go => Block<CollectDropBlockInfo, CollectDropBlockContrl>(go));
+            Prefabs.Register("MapTile", go => go.AddComponent<Tilemap>());
+        }
+
+        static void Block<TInfo, TContrl>(GameObject go) where TInfo : Component where TContrl : Component
+        {
+            go.AddComponent<TInfo>();
+            Prefabs.Fill(go.AddComponent<TContrl>());
+        }
+
+        /// <summary>
+        /// The map object of the scene: the map manager with its point managers, the map behaviour
+        /// and its layers, the tile reader, the fog, the player and the map's network requests.
+        /// </summary>
+        public static GameObject Build()
+        {
+            var map = new GameObject("Map");
+            map.SetActive(false);
+            var manager = map.AddComponent<MapManager>();
+            var behaviour = map.AddComponent<MapBehaviour>();
+            var reader = map.AddComponent<TilemapReader>();
+            var center = map.AddComponent<XYtileCenter>();
+            map.AddComponent<MapBaseInfoConfig>();
+            var fog = map.AddComponent<FogBehaviour>();
+            map.AddComponent<MapNetSendManager>();
+
+            center.NpcObj = Prefabs.Load("MapNpc");
+            center.MonsterObj = Prefabs.Load("MapMonster");
+            center.NormalObj = Prefabs.Load("MapNormal");
+            center.KeyObj = Prefabs.Load("MapKeyPos");
+            center.NextObj = Prefabs.Load("MapNext");
+            center.CollectObj = Prefabs.Load("MapCollect");
+            center.BaseTliemap = Prefabs.Load("MapTile");
+
+            manager.collectPointManager = Child<CollectPointManager>(map, "CollectPoints");
+            manager.dropPointManager = Child<DropPointManager>(map, "DropPoints");
+            manager.dropPointManager.DropObj = Prefabs.Load("MapDrop");
+            manager.npcPosManager = Child<NpcPosManager>(map, "NpcPoints");
+            manager.npcPosManager.RandomNpcPosGroup = Child<Transform>(map, "RandomNpcs");
+            manager.monsterPosManager = Child<MonsterPosPointManager>(map, "MonsterPoints");
+            manager.nextMapPointManager = Child<NextMapPointManager>(map, "NextMapPoints");
+            manager.mapKeyPosManager = Child<MapKeyPosManager>(map, "KeyPoints");
+            manager.mapNormalManager = Child<MapNormalManager>(map, "NormalPoints");
+            manager.adventureEventPointManager = Child<AdventureEventPointManager>(map, "AdventurePoints");
+            Prefabs.Fill(manager.adventureEventPointManager);
+            manager.demonizationPosManager = Child<DemonizationPosManager>(map, "DemonizationPoints");
+            manager.demonizationPosManager.CollectObj = center.CollectObj;
+            manager.demonizationPosManager.MonsterObj = center.MonsterObj;
+            manager.bgTilemap = Child<Tilemap>(map, "Bg");
+            manager.GlobalLight = Child<Light2D>(map, "GlobalLight");
+            manager.sizePoints = new Transform[0];
+
+            var player = new GameObject("Player");
+            player.transform.SetParent(map.transform);
+            var playerContrl = player.AddComponent<PlayerContrl>();
+            playerContrl.characterSpine = Child<PlayerCharacterSpine>(player, "Spine");
+            Prefabs.Fill(playerContrl.characterSpine);
+            Prefabs.Fill(playerContrl);
+            // The player's animator of each way of travel.
+            playerContrl.trafficContrlList = Enumerable.Range(0, 6).Select(i => new AnimatorOverrideController { name = "Traffic" + i }).ToArray();
+            manager.Player = player;
+            fog.player = player.GetComponent<PlayerContrl>();
+
+            reader.SpriteTilemaps = new[] { Child<Tilemap>(map, "Sprites") };
+            reader.BgImg = Child<UnityEngine.UI.Image>(Child<Transform>(map, "Bgs").gameObject, "BgImg");
+            Prefabs.Fill(reader);
+            Prefabs.Fill(behaviour);
+            behaviour.SpecAreaTilmaps = new Tilemap[0];
+            behaviour.CityAreaTilmaps = new Tilemap[0];
+            Prefabs.Fill(fog);
+            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            camera.AddComponent<Camera>();
+            map.SetActive(true);
+            return map;
+        }
+
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.GetComponent<T>() ?? go.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// The tile data of every map of the game data.
+        /// </summary>
+        static Object BuildTileData()
+        {
+            var asset = ScriptableObject.CreateInstance<TileMapSerialize>();
+            asset.name = IxmeNoData.MapDataKey;
+            var tile = ScriptableObject.CreateInstance<LanneVelTile>();
+            foreach (var config in DataStorage.GetObjects<MapConfigInfo>().OrderBy(c => c.MapID))
+            {
+                while (asset.Data.Count < config.MapID)
+                    asset.Data.Add(new TileMapDataList());
+                asset.Data.Add(Layout(config, tile));
+            }
+            return asset;
+        }
+
+        static TileMapDataList Layout(MapConfigInfo config, Tile tile)
+        {
+            int w = config.Width > 0 ? config.Width : 40, h = config.Height > 0 ? config.Height : 30;
+            var area = new BoundsInt(-w / 2, -h / 2, 0, w, h, 1);
+            var walk = new List<TileInfo>();
+            foreach (var p in area.allPositionsWithin)
+                walk.Add(new TileInfo { tile = tile, ipos = p, pos = p });
+            var data = new TileMapDataList
+            {
+                mapName = config.Name,
+                mapArea = area,
+                walkMapDataList = new List<TileMapData> { new TileMapData { TilemapName = "Walk", tileInfoList = walk } },
+            };
+            // Blocks stand on rows spread over the map, a few cells apart.
+            int row = area.yMax - 3;
+            List<ObjTileInfo> Row(int count, System.Func<int, string> id)
+            {
+                var list = Enumerable.Range(0, count).Select(i => new ObjTileInfo
+                {
+                    objName = "Block" + i,
+                    id = id(i),
+                    ipos = new Vector3Int(area.xMin + 2 + 3 * i, row, 0),
+                    dir = Vector3.one,
+                }).ToList();
+                row -= 3;
+                return list;
+            }
+            data.npcDataList = Row(config.MapNpcLocation?.Count ?? 0, i => "");
+            data.monsterDataList = Row(config.MapMonterLocation?.Count ?? 0, i => "");
+            data.normalDataList = Row(config.MapNormalLocation?.Count ?? 0, i => "");
+            data.keyDataList = Row(config.MapKeyLocations?.Count ?? 0, i => config.MapKeyLocations[i].Key);
+            data.nextMapDataList = Row(config.MapNextMapPointLocations?.Count ?? 0, i => "");
+            var materials = config.MaterialLocations ?? new List<ZalreRen.Models.MapModels.MapMaterialLocation>();
+            data.collectAreaDataList = materials.Select((m, k) => new CollectAreaInfo
+            {
+                objName = "Collect" + k,
+                areaKeys = m.MaterialArea.ToList(),
+                collectPointList = Row(m.PointCount, i => "").Select(o => new TileInfo { ipos = o.ipos, pos = o.ipos, dir = Vector3.one }).ToList(),
+            }).ToList();
+            return data;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8: the world jobs (map, movement, talk, gathering, quests ...), from the start of the game.
+    /// Role creation is job 3: these players get their role on the server before login, so that
+    /// login goes straight to the map.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class WorldTests
+    {
+        /// <summary>
+        /// Job 6: login enters the player's map; its blocks are laid out from the server's map data
+        /// and the main panel shows.
+        /// </summary>
+        [Fact]
+        public void EnteringTheMapLaysOutItsBlocksAndShowsTheMainPanel()
+        {
+            using var game = new GameSession();
+            game.EnterMap("wanda");
+
+            var map = MapManager.Instance;
+            Assert.Equal("MapConfig.QingShi_01", map.mapKey);
+            Assert.False(map.IsInit);
+            Assert.Equal(6, map.mapKeyPosManager.MapBlocks.Count);
+            Assert.NotNull(map.mapKeyPosManager.GetTargetPos("Pos_Inn"));
+            Assert.Contains("Panel_MainUI", game.Screen);
+        }
+    }
+}
