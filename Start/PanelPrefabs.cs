@@ -8,6 +8,13 @@ namespace Start
 {
     public static class PanelPrefabs
     {
+        static GameObject Child(Transform parent, string name)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent, false);
+            return go;
+        }
+
         public static void Register()
         {
             Prefabs.Register<LoginUI>("Panel_Login");
@@ -21,21 +28,51 @@ namespace Start
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.
             Prefabs.Register("RedPoint", go => go.AddComponent<Image>());
-            // The talk panel's role pictures: their height per view type is set in the prefab.
+            // The talk panel's name plates of the speakers.
             Prefabs.Register(ZalreRenPanel.TalkPanel.Name, go =>
             {
                 var talk = go.AddComponent<ZalreRenPanel.TalkPanel>();
                 Prefabs.Fill(talk);
-                // The speaker's name plates.
                 foreach (var title in new[] { talk.Title, talk.Title_R })
                     new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(title.transform, false);
-                foreach (var view in go.GetComponentsInChildren<RoleShapeIconView>(true))
+            });
+            // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
+            // cells of each footprint carry the item view.
+            Prefabs.Register("Panel_Bag", go =>
+            {
+                var bag = go.AddComponent<BagPanel>();
+                Prefabs.Fill(bag);
+                for (int i = 0; i < 2; i++)
                 {
-                    view.HeightByTypes = new[] { 700f };
-                    // The picture layers, bottom to top.
-                    foreach (var layers in new[] { view.IconRect, view.IconRect_Player })
-                        for (int i = 0; i < 2; i++)
-                            new GameObject("Layer" + i, typeof(RectTransform), typeof(Image)).transform.SetParent(layers.transform, false);
+                    var cell = new GameObject(i == 0 ? "frame" : "lock", typeof(RectTransform));
+                    cell.AddComponent<Image>();
+                    cell.transform.SetParent(bag.itemGridEmpty.transform, false);
+                }
+                // One extension slot image per extension button (four).
+                while (bag.exUnlockImgs.Count < 4)
+                {
+                    var img = new GameObject("exUnlockImgs_" + bag.exUnlockImgs.Count, typeof(RectTransform));
+                    img.transform.SetParent(go.transform, false);
+                    bag.exUnlockImgs.Add(img.AddComponent<Image>());
+                }
+                foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
+                    Prefabs.Fill(view.AddComponent<BagItenView>());
+            });
+            // A portrait's body layers are the children of its two icon stacks; one height per view type.
+            Prefabs.RegisterComponent<RoleShapeIconView>(v =>
+            {
+                foreach (var icon in v.Icons) icon.transform.SetParent(v.IconRect.transform, false);
+                foreach (var icon in v.Icons_Player) icon.transform.SetParent(v.IconRect_Player.transform, false);
+                v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
+                for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
+            });
+            // The element attribute group: a column of value texts and a column of bonus texts, one row per element.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObj>(v =>
+            {
+                foreach (var column in new[] { "Values", "Bonuses" })
+                {
+                    var col = Child(v.EleAttrGroup.transform, column);
+                    for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
                 }
             });
         }

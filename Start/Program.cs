@@ -125,18 +125,12 @@ namespace Start
             // The loading scene: its panel loads the scene queued in DataManager.
             SceneRegistry.Register("LoadScene", () =>
             {
-                // UIManager.ChangeScene queues the loading scene itself ahead of its target; the
-                // loading scene takes that entry as it opens, so that its panel loads the target and
-                // the target's UIManagerInit finds its own name.
-                var queue = (System.Collections.Generic.Queue<LoadSceneObj>)typeof(DataManager)
-                    .GetField("LoadSceneQue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .GetValue(Melvitor.Rex.Mapping.RexMapper.Global.Get<DataManager>());
-                if (queue.Count > 1 && queue.Peek().Name == "LoadScene")
-                    queue.Dequeue();
                 var root = new GameObject("LoadSceneCanvas");
                 root.AddComponent<RectTransform>();
                 root.AddComponent<Canvas>();
                 UnityEngine.Object.Instantiate(Prefabs.Load("UI/loading/LoadingPanel"), root.transform);
+                // Its UIManagerInit takes the scene's own entry off DataManager's queue (it shows no panel).
+                root.AddComponent<UIManagerInit>();
             });
 
             // The login scene: the config loader and the UI root that shows the login panel.
