@@ -28,6 +28,14 @@ namespace Start
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.
             Prefabs.Register("RedPoint", go => go.AddComponent<Image>());
+            // The talk panel's name plates of the speakers.
+            Prefabs.Register(ZalreRenPanel.TalkPanel.Name, go =>
+            {
+                var talk = go.AddComponent<ZalreRenPanel.TalkPanel>();
+                Prefabs.Fill(talk);
+                foreach (var title in new[] { talk.Title, talk.Title_R })
+                    new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(title.transform, false);
+            });
             // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
             // cells of each footprint carry the item view.
             Prefabs.Register("Panel_Bag", go =>

@@ -49,6 +49,7 @@ namespace Start
             Settings = settings;
             Engine.DataFolder = settings.DataFolder ?? FindDataFolder();
             PanelPrefabs.Register();
+            MapScene.Register();
             RegisterScenes();
 
             // The subsystems start (DataManager provides itself) before any UI root looks for
@@ -85,7 +86,10 @@ namespace Start
             app.AddComponent<ResourceSubSystem>();
             app.AddComponent<TickMgr>();
             app.AddComponent<DataManager>();
-            app.AddComponent<SpineFactory>();
+            // The spine factory is found by its object's name.
+            var spine = new GameObject("SpineFactory");
+            spine.transform.SetParent(app.transform);
+            Prefabs.Fill(spine.AddComponent<SpineFactory>());
             // The object pool is found by its object's name.
             var pool = new GameObject("ObjectPool");
             pool.transform.SetParent(app.transform);
@@ -143,10 +147,7 @@ namespace Start
             // The map scene: the map and its network requests, and the UI root with the main panel.
             SceneRegistry.Register("GameMapScene", () =>
             {
-                var map = new GameObject("Map");
-                // The map object of the scene: its point managers are serialized children.
-                Prefabs.Fill(map.AddComponent<MapManager>(), Prefabs.FillDepth - 1);
-                map.AddComponent<MapNetSendManager>();
+                MapScene.Build();
                 BuildUiRoot("GameMapScene");
             });
 
