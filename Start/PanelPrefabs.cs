@@ -11,7 +11,34 @@ namespace Start
         public static void Register()
         {
             Prefabs.Register<LoginUI>("Panel_Login");
-            Prefabs.Register<MainPanel>("Panel_MainUI");
+            // A portrait's body layers are the children of its two icon stacks; one height per view type.
+            Prefabs.RegisterComponent<RoleShapeIconView>(v =>
+            {
+                foreach (var icon in v.Icons) icon.transform.SetParent(v.IconRect.transform, false);
+                foreach (var icon in v.Icons_Player) icon.transform.SetParent(v.IconRect_Player.transform, false);
+                v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
+                for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
+            });
+            // The main panel: the team cell template carries its cell view, the map name its shadow
+            // text (child 0), the stamina help its row of three texts (child 0 of child 0).
+            Prefabs.Register("Panel_MainUI", go =>
+            {
+                var main = go.AddComponent<MainPanel>();
+                Prefabs.Fill(main);
+                var cell = main.MainPlayerTeamCell.AddComponent<MainPlayerTeamCell>();
+                Prefabs.Fill(cell);
+                var shadow = new GameObject("MapNameTipSubTxt", typeof(RectTransform));
+                shadow.AddComponent<Text>();
+                shadow.transform.SetParent(main.MapNameTipTxt.transform, false);
+                var row = new GameObject("desc", typeof(RectTransform));
+                row.transform.SetParent(main.plDescList.transform, false);
+                for (int i = 0; i < 3; i++)
+                {
+                    var tx = new GameObject("tx_" + i, typeof(RectTransform));
+                    tx.AddComponent<Text>();
+                    tx.transform.SetParent(row.transform, false);
+                }
+            });
             Prefabs.Register<FightScene>("Panel_Fight");
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");

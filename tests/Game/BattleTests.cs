@@ -13,6 +13,21 @@ namespace Tests.Game
         const string Zone = "ZoneConfig.Wolf_01";
 
         [Fact]
+        public void ChallengingAMonsterOpensTheFightAndCostsStamina()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob");
+            var stamina = player.Data.Stamina.Value;
+
+            GameSession.Data.Fight.OnChallengeFb(Zone);
+
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(GameSession.IsVisible("Panel_Fight/AtkBtn/btn"), game.Screen);
+            Assert.Equal(Zone, player.Fight.FbId);
+            Assert.True(player.Data.Stamina.Value < stamina);
+        }
+
+        [Fact]
         public void TooLittleStaminaIsRefusedWithTheTip()
         {
             using var game = new GameSession();

@@ -29,6 +29,12 @@ namespace UnityEngine
         public static void Register<T>(string key) where T : Component => Register(key, typeof(T));
         /// <summary>key → a custom prefab: build receives the (asset) root object named key and adds what it wants; objects created inside are assets too.</summary>
         public static void Register(string key, Action<GameObject> build) { builders[key] = build; cache.Remove(key); }
+
+        static readonly Dictionary<Type, Action<Component>> componentBuilders = new Dictionary<Type, Action<Component>>();
+        /// <summary>Structure a component of type T has in every prefab it sits in (children found by path/GetChild,
+        /// inspector values); runs after its serialized fields are filled.</summary>
+        public static void RegisterComponent<T>(Action<T> build) where T : Component { componentBuilders[typeof(T)] = c => build((T)c); cache.Clear(); }
+        static void BuildComponent(Component c) { if (c != null && componentBuilders.TryGetValue(c.GetType(), out var b)) b(c); }
         /// <summary>Addressables label → keys (for Addressables.LoadAssetsAsync / DownloadDependenciesAsync by label).</summary>
         public static void RegisterLabel(string label, params string[] keys)
         {
@@ -121,7 +127,7 @@ namespace UnityEngine
             if (componentType != null)
             {
                 var c = go.AddComponent(componentType);
-                if (c != null) Fill(c, 0);
+                if (c != null) { Fill(c, 0); BuildComponent(c); }
             }
             return go;
         }
@@ -208,7 +214,7 @@ namespace UnityEngine
             owner.children.Add(child.transform);
             if (t == typeof(GameObject)) return child;
             var comp = typeof(Transform).IsAssignableFrom(ct) ? child.AddComponent(ct) : child.AddComponent(ct);
-            if (comp is MonoBehaviour && comp.GetType().Assembly != typeof(Object).Assembly) FillObject(comp, child.transform, depth + 1);
+            if (comp is MonoBehaviour && comp.GetType().Assembly != typeof(Object).Assembly) { FillObject(comp, child.transform, depth + 1); BuildComponent(comp); }
             else AddStandardChildren(comp);
             return comp;
         }
