@@ -39,7 +39,14 @@ namespace Start
                     tx.transform.SetParent(row.transform, false);
                 }
             });
-            Prefabs.Register<FightScene>("Panel_Fight");
+            // The fight: five places a side (a zone's monsters stand at places 1 to 5).
+            Prefabs.Register("Panel_Fight", go =>
+            {
+                var n = Prefabs.ArrayLength;
+                Prefabs.ArrayLength = 5;
+                try { Prefabs.Fill(go.AddComponent<FightScene>()); }
+                finally { Prefabs.ArrayLength = n; }
+            });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
