@@ -18,14 +18,6 @@ namespace Start
         public static void Register()
         {
             Prefabs.Register<LoginUI>("Panel_Login");
-            // A portrait's body layers are the children of its two icon stacks; one height per view type.
-            Prefabs.RegisterComponent<RoleShapeIconView>(v =>
-            {
-                foreach (var icon in v.Icons) icon.transform.SetParent(v.IconRect.transform, false);
-                foreach (var icon in v.Icons_Player) icon.transform.SetParent(v.IconRect_Player.transform, false);
-                v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
-                for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
-            });
             // The main panel: the team cell template carries its cell view, the map name its shadow
             // text (child 0), the stamina help its row of three texts (child 0 of child 0).
             Prefabs.Register("Panel_MainUI", go =>
