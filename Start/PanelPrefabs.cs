@@ -18,8 +18,34 @@ namespace Start
         public static void Register()
         {
             Prefabs.Register<LoginUI>("Panel_Login");
-            Prefabs.Register<MainPanel>("Panel_MainUI");
-            Prefabs.Register<FightScene>("Panel_Fight");
+            // The main panel: the team cell template carries its cell view, the map name its shadow
+            // text (child 0), the stamina help its row of three texts (child 0 of child 0).
+            Prefabs.Register("Panel_MainUI", go =>
+            {
+                var main = go.AddComponent<MainPanel>();
+                Prefabs.Fill(main);
+                var cell = main.MainPlayerTeamCell.AddComponent<MainPlayerTeamCell>();
+                Prefabs.Fill(cell);
+                var shadow = new GameObject("MapNameTipSubTxt", typeof(RectTransform));
+                shadow.AddComponent<Text>();
+                shadow.transform.SetParent(main.MapNameTipTxt.transform, false);
+                var row = new GameObject("desc", typeof(RectTransform));
+                row.transform.SetParent(main.plDescList.transform, false);
+                for (int i = 0; i < 3; i++)
+                {
+                    var tx = new GameObject("tx_" + i, typeof(RectTransform));
+                    tx.AddComponent<Text>();
+                    tx.transform.SetParent(row.transform, false);
+                }
+            });
+            // The fight: five places a side (a zone's monsters stand at places 1 to 5).
+            Prefabs.Register("Panel_Fight", go =>
+            {
+                var n = Prefabs.ArrayLength;
+                Prefabs.ArrayLength = 5;
+                try { Prefabs.Fill(go.AddComponent<FightScene>()); }
+                finally { Prefabs.ArrayLength = n; }
+            });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
