@@ -28,23 +28,6 @@ namespace Start
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.
             Prefabs.Register("RedPoint", go => go.AddComponent<Image>());
-            // A portrait's body layers are the children of its two icon stacks; one height per view type.
-            Prefabs.RegisterComponent<RoleShapeIconView>(v =>
-            {
-                foreach (var icon in v.Icons) icon.transform.SetParent(v.IconRect.transform, false);
-                foreach (var icon in v.Icons_Player) icon.transform.SetParent(v.IconRect_Player.transform, false);
-                v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
-                for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
-            });
-            // The element attribute group: a column of value texts and a column of bonus texts, one row per element.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObj>(v =>
-            {
-                foreach (var column in new[] { "Values", "Bonuses" })
-                {
-                    var col = Child(v.EleAttrGroup.transform, column);
-                    for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
-                }
-            });
             // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
             // cells of each footprint carry the item view.
             Prefabs.Register("Panel_Bag", go =>
@@ -66,6 +49,23 @@ namespace Start
                 }
                 foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
                     Prefabs.Fill(view.AddComponent<BagItenView>());
+            });
+            // A portrait's body layers are the children of its two icon stacks; one height per view type.
+            Prefabs.RegisterComponent<RoleShapeIconView>(v =>
+            {
+                foreach (var icon in v.Icons) icon.transform.SetParent(v.IconRect.transform, false);
+                foreach (var icon in v.Icons_Player) icon.transform.SetParent(v.IconRect_Player.transform, false);
+                v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
+                for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
+            });
+            // The element attribute group: a column of value texts and a column of bonus texts, one row per element.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObj>(v =>
+            {
+                foreach (var column in new[] { "Values", "Bonuses" })
+                {
+                    var col = Child(v.EleAttrGroup.transform, column);
+                    for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
+                }
             });
         }
     }
