@@ -125,6 +125,8 @@ namespace Start
                 root.AddComponent<RectTransform>();
                 root.AddComponent<Canvas>();
                 UnityEngine.Object.Instantiate(Prefabs.Load("UI/loading/LoadingPanel"), root.transform);
+                // Its UIManagerInit takes the scene's own entry off DataManager's queue (it shows no panel).
+                root.AddComponent<UIManagerInit>();
             });
 
             // The login scene: the config loader and the UI root that shows the login panel.

@@ -158,6 +158,8 @@ public class HotFixPanel : BasePanel
         var data = RexMapper.Global.Get<DataManager>();
         // The login scene is queued before the additive load scene opens, so the load scene can
         // find it.
+        // As UIManager.ChangeScene does: the load scene's own UIManagerInit takes the first entry.
+        data.AddLoadScene("LoadScene", LoadSceneMode.Additive);
         data.AddLoadScene("LoginScene", LoadSceneMode.Single);
         Addressables.LoadSceneAsync("LoadScene", LoadSceneMode.Additive,true,100).Completed += Result =>
         {
