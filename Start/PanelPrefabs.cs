@@ -24,6 +24,7 @@ namespace Start
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
+            Prefabs.Register<GmPanel>("Panel_GM");
             // The waiting panel shown while the connection is lost has no class of its own.
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.
