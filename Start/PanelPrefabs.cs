@@ -25,6 +25,14 @@ namespace Start
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
+            // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp.
+            Prefabs.RegisterComponent<FeedBackPanel>(v =>
+            {
+                foreach (var page in new[] { "SuggestToggle", "BugToggle" })
+                    Child(v.ToggleBtnsGp, page).AddComponent<Toggle>();
+            });
+            // A questionnaire row carries its question view.
+            Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
             // The waiting panel shown while the connection is lost has no class of its own.
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.

@@ -1,0 +1,40 @@
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Job 59: feedback from the main panel's feedBackBtn. The map's own display is not built yet
+    /// (issue 8): the player enters the map through EnterMap (role prepared on the server).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class FeedbackTests
+    {
+        const string Suggest = "Panel_FeedBack/sendSuggestPanel";
+
+        /// <summary>The questionnaire page (shown first): unanswered questions, then an empty suggestion,
+        /// show the code's tips; all answered and written, it reaches the server and shows "提交成功".</summary>
+        [Fact]
+        public void QuestionnaireChecksAnswersAndTextThenIsSent()
+        {
+            using var game = new GameSession();
+            game.EnterMap("fb1");
+            game.Click("feedBackBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Suggest + "/SendBtn")), game.Screen);
+            Assert.Contains("您对战斗玩法是否满意？", game.Screen);
+
+            game.Click(Suggest + "/SendBtn");
+            Assert.True(game.WaitFor("请您填完选项！"), game.Screen);
+
+            foreach (var row in new[] { "FeedBackItem(Clone)", "FeedBackItem(Clone)[1]", "FeedBackItem(Clone)[2]" })
+                game.Click("GameMapSceneCanvas/PopUI/" + Suggest + "/ItemGrids/" + row + "/ToggleBtnList_0");
+            game.Click(Suggest + "/SendBtn");
+            Assert.True(game.WaitFor("请输入您的建议！"), game.Screen);
+
+            game.Type(Suggest + "/inputName", "希望增加更多门派");
+            game.Click(Suggest + "/SendBtn");
+            Assert.True(game.WaitFor("提交成功"), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Contains(game.Host.World.Reports, r => r.Text.Contains("希望增加更多门派"));
+        }
+    }
+}
