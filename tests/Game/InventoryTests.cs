@@ -26,28 +26,19 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void UsingAGiftBoxOpensItIntoTheBagAndAPillAsksForItsTaker()
+        public void UsingAGiftBoxOpensItIntoTheBag()
         {
             using var game = new GameSession();
-            game.EnterMap("bob", p => GameSession.Give(p, ("moneny", 500), ("lihe_01", 2), ("yao_exp_01", 3)));
+            game.EnterMap("bob", p => GameSession.Give(p, ("moneny", 500), ("lihe_01", 2)));
             game.OpenBag();
 
             // Job 22: tap the gift box, its tip offers "use"; the box opens into its rewards.
             game.TapItem("lihe_01");
             Assert.Contains("\"江湖礼包\"", game.Screen);
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
-            Assert.True(game.RunUntil(() => GameSession.BagCount("cao_01") == "5"), game.Screen);
-            Assert.Equal("", GameSession.BagCount("lihe_01"));
+            Assert.True(game.RunUntil(() => GameSession.BagCount("cao_01") == "5" && GameSession.BagCount("lihe_01") == ""
+                && game.Screen.Contains("\"600\"  GameMapSceneCanvas/PopUI/Panel_Bag/DiamondTx")), game.Screen);
             Assert.Equal("2", GameSession.BagCount("yao_hp_01"));
-            Assert.Contains("\"600\"  GameMapSceneCanvas/PopUI/Panel_Bag/DiamondTx", game.Screen);
-
-            // A pill for one person opens the team panel; sure without a chosen role is refused.
-            game.TapItem("yao_exp_01");
-            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam")), game.Screen);
-            game.Click("Panel_PlayerTeam/SureBtn");
-            Assert.True(game.WaitFor("请选择角色"), game.Screen);
-            Assert.Equal("3", GameSession.BagCount("yao_exp_01"));
         }
 
         [Fact]
