@@ -43,8 +43,11 @@ namespace Start
             {
                 var n = Prefabs.ArrayLength;
                 Prefabs.ArrayLength = 5;
-                try { Prefabs.Fill(go.AddComponent<FightScene>()); }
+                var fight = go.AddComponent<FightScene>();
+                try { Prefabs.Fill(fight); }
                 finally { Prefabs.ArrayLength = n; }
+                // The speed bars run from their start down to their end (heads move to lower y).
+                fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");

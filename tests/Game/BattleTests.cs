@@ -11,6 +11,7 @@ namespace Tests.Game
     public class BattleTests
     {
         const string Zone = "ZoneConfig.Wolf_01";
+        const string WolfDen = "ZoneConfig.Wolf_02";
 
         [Fact]
         public void ChallengingAMonsterOpensTheFightAndCostsStamina()
@@ -50,6 +51,24 @@ namespace Tests.Game
             // The server took the win: the fight is over and the zone's first-win reward given.
             Assert.True(game.RunUntil(() => player.Fight == null), game.Screen);
             Assert.Contains(Zone, player.Data.TrialZone);
+        }
+
+        [Fact]
+        public void AHeroNearlyDeadLosesToTheWolves()
+        {
+            using var game = new GameSession();
+            // The hero comes to the fight with 1 HP; the head wolf is quicker and bites first.
+            var player = game.EnterMap("bob", p => { foreach (var c in p.PartyCharacters()) c.CurHp = 1; });
+            GameSession.Data.Fight.OnChallengeFb(WolfDen);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+
+            Assert.True(game.WaitFor("你在比试中落败"), game.Screen);
+            game.Click("Panel_PlayerTips/maskBtn");
+
+            // The server took the loss: no first win, the party wakes healed.
+            Assert.True(game.RunUntil(() => player.Fight == null, 30), game.Screen);
+            Assert.DoesNotContain(WolfDen, player.Data.TrialZone);
+            Assert.All(player.PartyCharacters(), c => Assert.True(c.CurHp > 1));
         }
 
         [Fact]
