@@ -106,6 +106,21 @@ namespace Start
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
+            // The role panel: its tabs (five and the settings toggle; a helper's two) by child order,
+            // each with its normal icon at child 1 and highlight at child 2; one page a tab under PageGp.
+            Prefabs.Register(ZalreRenPanel.RoleInfoPanel.Name, go =>
+            {
+                var p = Filled<ZalreRenPanel.RoleInfoPanel>(go);
+                void Tab(Transform t) { while (t.childCount < 3) Child(t, "icon_" + t.childCount); }
+                for (int i = 0; i < 5; i++) Tab(Child(p.MyInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
+                for (int i = 0; i < 2; i++) Tab(Child(p.ApcInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
+                Tab(p.SettingBtn.transform);
+                foreach (var type in new[] { typeof(ZalreRenPanel.RoleInfoPage.InfoPage), typeof(ZalreRenPanel.RoleInfoPage.LvPageView),
+                    typeof(ZalreRenPanel.RoleInfoPage.EleAttrInfoPage), typeof(ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage),
+                    typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
+                    Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
+                p.BgPath = new Sprite[6];
+            });
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
         }
