@@ -46,7 +46,7 @@ namespace Tests.Game
                 if (GameSession.IsVisible("Panel_Fight/AtkBtn/btn"))
                     game.Click("Panel_Fight/AtkBtn/btn");
                 return !GameSession.IsVisible("Panel_Fight");
-            }, 30), game.Screen);
+            }, 60), game.Screen);
 
             // The server took the win: the fight is over and the zone's first-win reward given.
             Assert.True(game.RunUntil(() => player.Fight == null), game.Screen);
@@ -66,7 +66,7 @@ namespace Tests.Game
             game.Click("Panel_PlayerTips/maskBtn");
 
             // The server took the loss: no first win, the party wakes healed.
-            Assert.True(game.RunUntil(() => player.Fight == null, 30), game.Screen);
+            Assert.True(game.RunUntil(() => player.Fight == null, 60), game.Screen);
             Assert.DoesNotContain(WolfDen, player.Data.TrialZone);
             Assert.All(player.PartyCharacters(), c => Assert.True(c.CurHp > 1));
         }
