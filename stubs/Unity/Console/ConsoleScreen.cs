@@ -312,6 +312,7 @@ namespace UnityEngine
   type <path> <text>         type text into an input field (ends the edit)
   set <path> <value>         slider/scrollbar value, dropdown index, toggle on|off
   key <KeyCode>              press a key for one frame (Input.GetKeyDown)
+  tap <x> <y>                tap the screen at a pixel position for one frame (mouse up, Input.mousePosition)
   frames <n> | f <n>         run n frames
   wait <seconds> | w <s>     run frames for that many seconds of game time
   tree [path] | treeall [path]   object hierarchy (active / all)
@@ -355,6 +356,15 @@ namespace UnityEngine
                     if (Enum.TryParse<KeyCode>(rest, true, out var key)) { Input.PressKey(key); Engine.Step(); Out.WriteLine($"pressed {key}"); }
                     else Out.WriteLine($"unknown key '{rest}'");
                     break;
+                case "tap":
+                {
+                    var xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    if (xy.Length == 2 && float.TryParse(xy[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var tx)
+                        && float.TryParse(xy[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var ty))
+                    { Input.Tap(new Vector2(tx, ty)); Engine.Step(); Out.WriteLine($"tapped {tx} {ty}"); }
+                    else Out.WriteLine("tap needs a screen position: tap x y");
+                    break;
+                }
                 case "frames": case "f":
                     Frames(int.TryParse(rest, out var n) ? n : 1); Out.WriteLine($"frame {Time.frameCount}"); break;
                 case "wait": case "w":

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Input: no mouse or touch; keys are pressed from the console screen (ConsoleScreen "key").
+// Stand-in for Unity's UnityEngine.Input: no touch; keys are pressed and the mouse taps from the console screen (ConsoleScreen "key", "tap").
 using System;
 using System.Collections.Generic;
 
@@ -40,15 +40,19 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyDown(k);
         public static bool GetKey(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKey(k);
         public static bool GetKeyUp(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyUp(k);
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
+        static int tapFrame = -1;
+        static Vector3 pointer;
+        /// <summary>A tap at a screen position: the left button goes down and up during the next frame, the mouse stays there.</summary>
+        public static void Tap(Vector2 screenPosition) { pointer = new Vector3(screenPosition.x, screenPosition.y, 0f); tapFrame = Time.frameCount + 1; }
+        public static bool GetMouseButton(int button) => button == 0 && tapFrame == Time.frameCount;
+        public static bool GetMouseButtonDown(int button) => button == 0 && tapFrame == Time.frameCount;
+        public static bool GetMouseButtonUp(int button) => button == 0 && tapFrame == Time.frameCount;
         public static bool GetButton(string name) => false;
         public static bool GetButtonDown(string name) => false;
         public static bool GetButtonUp(string name) => false;
         public static float GetAxis(string name) => 0f;
         public static float GetAxisRaw(string name) => 0f;
-        public static Vector3 mousePosition => Vector3.zero;
+        public static Vector3 mousePosition => pointer;
         public static Vector2 mouseScrollDelta => Vector2.zero;
         public static int touchCount => 0;
         public static Touch[] touches => Array.Empty<Touch>();

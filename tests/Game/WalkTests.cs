@@ -1,0 +1,59 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8, job 7: walking on the map. The tap's caller is the first commit's MapBehaviour.Update
+    /// (a mouse-up on the map); the console screen's `tap x y` gives it. The story prologue opens the
+    /// talk panel on map entry; the player clicks through it first.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class WalkTests
+    {
+        static PlayerContrl EnterAndCloseTalk(GameSession game)
+        {
+            for (int i = 0; i < 20 && GameSession.IsVisible("Panel_Talk"); i++)
+            {
+                game.Click("Panel_Talk/ClickMask");
+                game.RunUntil(() => !GameSession.IsVisible("Panel_Talk"), 0.5);
+            }
+            return MapManager.Instance.Player.GetComponent<PlayerContrl>();
+        }
+
+        [Fact]
+        public void TappingACellWalksThereAndReportsThePositionToTheServer()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("walker");
+            var player = EnterAndCloseTalk(game);
+            var start = player.mapPos;
+
+            game.TapCell(start + new Vector3Int(3, 0, 0));
+
+            // The walk ends with MapModelSender.SendUpdateMapPosition: the server keeps the new cell
+            // (U is the cell's x plus half the map width plus 1) and counts the steps.
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.StaminaSteps > 0; }, 10), game.Screen);
+            Assert.NotEqual(start, player.mapPos);
+            lock (game.Host.World.Lock)
+                Assert.Equal(player.mapPos.x + MapManager.Instance.MapSize.x / 2 + 1, p.Cache.CurrentMapData.CharacterU);
+        }
+
+        [Fact]
+        public void AWalkWithNoStaminaIsRefused()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("tired");
+            lock (game.Host.World.Lock) p.Data.Stamina.Value = 0;
+            game.EnterMap("tired");
+            var player = EnterAndCloseTalk(game);
+            var start = player.mapPos;
+
+            game.TapCell(start + new Vector3Int(3, 0, 0));
+
+            Assert.True(game.WaitFor("体力不足"), game.Screen);
+            game.RunUntil(() => false, 1);
+            Assert.Equal(start, player.mapPos);
+        }
+    }
+}
