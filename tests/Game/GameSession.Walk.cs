@@ -9,6 +9,18 @@ namespace Tests.Game
         /// Taps the map at a cell: the console screen's tap at the screen point the main camera
         /// shows the cell's centre at (MapBehaviour.Update reads it back through ScreenToWorldPoint).
         /// </summary>
+        /// <summary>
+        /// Clicks the talk panel on until it closes (each click shows the next line of the dialog).
+        /// </summary>
+        public void TalkThrough()
+        {
+            for (int i = 0; i < 20 && IsVisible("Panel_Talk"); i++)
+            {
+                Click("Panel_Talk/ClickMask");
+                RunUntil(() => !IsVisible("Panel_Talk"), 0.5);
+            }
+        }
+
         public void TapCell(Vector3Int cell)
         {
             var world = MapManager.Instance.bgTilemap.GetCellCenterWorld(cell);

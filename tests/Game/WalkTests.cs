@@ -13,11 +13,7 @@ namespace Tests.Game
     {
         static PlayerContrl EnterAndCloseTalk(GameSession game)
         {
-            for (int i = 0; i < 20 && GameSession.IsVisible("Panel_Talk"); i++)
-            {
-                game.Click("Panel_Talk/ClickMask");
-                game.RunUntil(() => !GameSession.IsVisible("Panel_Talk"), 0.5);
-            }
+            game.TalkThrough();
             return MapManager.Instance.Player.GetComponent<PlayerContrl>();
         }
 

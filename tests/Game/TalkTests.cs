@@ -1,0 +1,41 @@
+using System.Linq;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8, job 10: the story and NPC talks in Panel_Talk.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class TalkTests
+    {
+        /// <summary>
+        /// The prologue's talk opens on map entry and its end moves the story on (DialogMainNext);
+        /// walking up to the grocer opens his talk, which gives the first main quest and the letter
+        /// (DialogGetQuest, DialogAddItem).
+        /// </summary>
+        [Fact]
+        public void ThePrologueMovesTheStoryOnAndTheGrocerGivesTheQuestAndTheLetter()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("talker");
+            Assert.Contains("你背着行囊来到了青石镇外。", game.Screen);
+            var node = p.Data.CurrMainNode;
+            game.TalkThrough();
+            lock (game.Host.World.Lock)
+                Assert.NotEqual(node, p.Data.CurrMainNode);
+
+            var grocer = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == "李掌柜");
+            game.TapCell(grocer.mapPos);
+            Assert.True(game.WaitFor("少侠面生得很。能帮我把这封信带给铁匠老张吗？", 10), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.WaitFor("这是书信，有劳了。"), game.Screen);
+            game.TalkThrough();
+            lock (game.Host.World.Lock)
+            {
+                Assert.Contains(p.Data.Quests, q => q.Quest == "QuestConfig.Main_01");
+                Assert.Equal(1, p.CountItem("ItemConfig.xinfeng_01"));
+            }
+        }
+    }
+}
