@@ -1,0 +1,54 @@
+using System.Linq;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8, job 15: resting at the inn. The waiter's talk (DialogHotel) offers three rooms and
+    /// the respawn binding; a room opens the sleep panel, whose bar ends in SendSleepInHotel.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class InnTests
+    {
+        static void TalkToTheWaiter(GameSession game)
+        {
+            game.TalkThrough();
+            var waiter = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == "店小二");
+            game.TapCell(waiter.mapPos);
+            Assert.True(game.WaitFor("客官住店还是打尖？", 10), game.Screen);
+        }
+
+        [Fact]
+        public void ARoomAtTheInnRestoresStaminaForItsFee()
+        {
+            using var game = new GameSession();
+            lock (game.Host.World.Lock) GameSession.Give(game.CreatedPlayer("sleeper"), ("moneny", 100));
+            var p = game.EnterMap("sleeper");
+            TalkToTheWaiter(game);
+            int stamina;
+            lock (game.Host.World.Lock) stamina = p.Data.Stamina.Value;
+
+            game.Click("GameMapSceneCanvas/PopUI/Panel_Talk/OptionGp/OptionBtn(Clone)");
+
+            Assert.True(game.WaitFor("精神充沛", 10), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(80, p.Money);
+                Assert.True(p.Data.Stamina.Value > stamina);
+            }
+        }
+
+        [Fact]
+        public void ARoomWithoutTheFeeIsRefused()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("pauper");
+            TalkToTheWaiter(game);
+
+            game.Click("GameMapSceneCanvas/PopUI/Panel_Talk/OptionGp/OptionBtn(Clone)");
+
+            Assert.True(game.WaitFor("费用不足", 10), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(0, p.Money);
+        }
+    }
+}
