@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+namespace Tests.Game
+{
+    public sealed partial class GameSession
+    {
+        /// <summary>
+        /// Taps the map at a cell: the console screen's tap at the screen point the main camera
+        /// shows the cell's centre at (MapBehaviour.Update reads it back through ScreenToWorldPoint).
+        /// </summary>
+        /// <summary>
+        /// Clicks the talk panel on until it closes (each click shows the next line of the dialog).
+        /// </summary>
+        public void TalkThrough()
+        {
+            for (int i = 0; i < 20 && IsVisible("Panel_Talk"); i++)
+            {
+                Click("Panel_Talk/ClickMask");
+                RunUntil(() => !IsVisible("Panel_Talk"), 0.5);
+            }
+        }
+
+        public void TapCell(Vector3Int cell)
+        {
+            var world = MapManager.Instance.bgTilemap.GetCellCenterWorld(cell);
+            var screen = Camera.main.WorldToScreenPoint(world);
+            ConsoleScreen.Execute($"tap {screen.x.ToString(System.Globalization.CultureInfo.InvariantCulture)} {screen.y.ToString(System.Globalization.CultureInfo.InvariantCulture)}");
+        }
+    }
+}
