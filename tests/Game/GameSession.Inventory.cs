@@ -85,10 +85,13 @@ namespace Tests.Game
         /// </summary>
         public void TapItem(string item, string opens = "Panel_ItemTip")
         {
+            // A tip closed a moment ago may still be on screen: let it go before the next tap.
+            RunUntil(() => !IsVisible(opens), 3);
             var view = BagView(item) ?? throw new InvalidOperationException("no " + item + " in the bag\n" + Screen);
             Click(ConsoleScreen.PathOf(view.gameObject));
             if (!RunUntil(() => IsVisible(opens), 5))
                 throw new InvalidOperationException("tapping " + item + " did not open " + opens + "\n" + Screen);
+            RunUntil(() => false, 0.3);
         }
 
         /// <summary>

@@ -36,8 +36,7 @@ namespace Tests.Game
             game.TapItem("lihe_01");
             Assert.Contains("\"江湖礼包\"", game.Screen);
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
-            Assert.True(game.RunUntil(() => GameSession.BagCount("cao_01") == "5"), game.Screen);
-            Assert.Equal("", GameSession.BagCount("lihe_01"));
+            Assert.True(game.RunUntil(() => GameSession.BagCount("cao_01") == "5" && GameSession.BagCount("lihe_01") == ""), game.Screen);
             Assert.Equal("2", GameSession.BagCount("yao_hp_01"));
             Assert.Contains("\"600\"  GameMapSceneCanvas/PopUI/Panel_Bag/DiamondTx", game.Screen);
 
@@ -67,6 +66,22 @@ namespace Tests.Game
             Assert.True(game.WaitFor("NotEnoughBagSpace"), game.Screen);
             Assert.Equal("2", GameSession.BagCount("lihe_01"));
             Assert.Null(GameSession.BagView("cao_01"));
+        }
+
+        [Fact]
+        public void DiscardingAnItemTakesTheWholeStackOutOfTheBag()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3)));
+            game.OpenBag();
+
+            // Job 24: the tip's discard button throws the whole stack away; the tip closes.
+            game.TapItem("cao_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("cao_01") == null && !GameSession.IsVisible("Panel_ItemTip")), game.Screen);
+            game.TapItem("yao_hp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("yao_hp_01") == null), game.Screen);
         }
     }
 }

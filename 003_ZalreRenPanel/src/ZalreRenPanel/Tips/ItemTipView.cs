@@ -537,7 +537,7 @@ namespace ZalreRenPanel.Tips
                     }
                 }
             }
-            useBtn.GetComponentInChildren<Text>().text = txt;
+            useBtn.GetComponentInChildren<Text>(true).text = txt;
             useBtn.gameObject.SetActive(able);
             // Discard is hidden for items flagged Nothorw.
             disBtn.gameObject.SetActive(!curItemInfo.Nothorw);
