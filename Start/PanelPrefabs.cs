@@ -105,6 +105,10 @@ namespace Start
             // the type labels under Pos_TypeImgs1.
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
+            // The mailbox: its list entry prefab carries the mail item view.
+            Prefabs.Register("Panel_Mail", go => Prefabs.Fill(Filled<MailPanel>(go).mailItem.AddComponent<MailItem>()));
+            // A reward list's entry prefab carries the item view.
+            Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
         }
 
         static T Filled<T>(GameObject go) where T : Component

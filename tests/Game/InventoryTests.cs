@@ -83,5 +83,29 @@ namespace Tests.Game
             game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
             Assert.True(game.RunUntil(() => GameSession.BagView("yao_hp_01") == null), game.Screen);
         }
+
+        [Fact]
+        public void AMailIsReadItsRewardsTakenAndItIsDeleted()
+        {
+            using var game = new GameSession();
+            // A new player's mailbox holds the server's two welcome mails, the first with gifts.
+            var p = game.EnterMap("bob");
+            game.Click("MailBtn");
+            Assert.True(game.WaitFor("少侠初入江湖，略备薄礼，望笑纳。"), game.Screen);
+            Assert.True(game.WaitFor("江湖告示"), game.Screen);
+            var first = p.Mailbox[0];
+
+            // Job 57: all mails cannot go while gifts wait; the tip says so and nothing is sent.
+            game.Click("Panel_Mail/oneKeyDel");
+            Assert.True(game.WaitFor("你有附件未收取，无法一键删除"), game.Screen);
+            Assert.Equal(2, p.Mailbox.Count);
+
+            game.Click("Panel_Mail/btnReceive");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Mail/btnDel")), game.Screen);
+            Assert.Equal(GameServer.PlayerState.RewardTaken, first.mailRewardState);
+            game.Click("Panel_Mail/btnDel");
+            Assert.True(game.RunUntil(() => !game.Screen.Contains("\"初入江湖\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
+            Assert.DoesNotContain(first, p.Mailbox);
+        }
     }
 }
