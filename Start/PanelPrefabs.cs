@@ -107,6 +107,22 @@ namespace Start
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
             // The mailbox: its list entry prefab carries the mail item view.
             Prefabs.Register("Panel_Mail", go => Prefabs.Fill(Filled<MailPanel>(go).mailItem.AddComponent<MailItem>()));
+            // The shop's bag: an empty grid cell holds its frame and its lock image (child 1), as
+            // the bag's; its item cell carries the shop bag item view.
+            Prefabs.RegisterComponent<ShopBagPanel>(bag =>
+            {
+                foreach (var name in new[] { "frame", "lock" })
+                    Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
+                Prefabs.Fill(bag.itemGrid.AddComponent<ShopBagItem>());
+            });
+            // A shop's goods and sold entries carry their views.
+            Prefabs.RegisterComponent<ZalreRenPanel.ShopPanel>(v =>
+            {
+                Prefabs.Fill(v.ShopItem.AddComponent<ShopItemView>());
+                Prefabs.Fill(v.SoldItem.AddComponent<SoldItemView>());
+            });
+            // A cost list's entry prefab carries the cost view.
+            Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
         }

@@ -649,7 +649,7 @@ public partial class DataManager : RexSubSystem
             List<PlayerInventoryItem> items = NewBag.GetBagItemListByItemId(costItems[i].Item);
             if (items.Count > 0)
             {
-                count.Add(NewBag.GetBagItemCountByItemId(items[0].Item) / costItems.Count);
+                count.Add(NewBag.GetBagItemCountByItemId(items[0].Item) / costItems[i].Count);
             }
         }
         if (count.Count <= 0)

@@ -98,5 +98,25 @@ namespace Tests.Game
         /// The count the bag shows on the item's cell ("" for a single one, null when it is gone).
         /// </summary>
         public static string BagCount(string item) => BagView(item)?.txNum.text;
+
+        /// <summary>
+        /// Opens a shop the way an NPC's shop option does (TalkPanelBase): fetch the shop, keep
+        /// it, show the shop panel; waits until its goods are laid out.
+        /// </summary>
+        public void OpenShop(string shop)
+        {
+            var data = Melvitor.Rex.Mapping.RexMapper.Global.Get<DataManager>();
+            Melvitor.Rex.Mapping.RexMapper.Global.Get<ZalreRen.Models.CoreModels.CoreModelSender>()
+                .SendGetShopData(new ZalreRen.Models.CoreModels.GetShopData { Shop = shop })
+                .OnResult(o =>
+                {
+                    data.Shop.soldItems = o.SoldList;
+                    data.Shop.SetProto(o.ShopData);
+                    UIManager.Instance.Show(ZalreRenPanel.ShopPanel.Name, new OpenParam { ShopKey = shop });
+                });
+            if (!RunUntil(() => UnityEngine.Object.FindObjectsOfType<ShopItemView>().Any(v => v.isActiveAndEnabled)))
+                throw new InvalidOperationException("no shop\n" + Screen);
+            RunUntil(() => false, 0.3);
+        }
     }
 }

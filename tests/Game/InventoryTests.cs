@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests.Game
@@ -107,5 +108,26 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !game.Screen.Contains("\"初入江湖\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
             Assert.DoesNotContain(first, p.Mailbox);
         }
+
+        [Fact]
+        public void BuyingFromAShopPaysAndTooLittleMoneyShowsTheTip()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 300)));
+            // Job 27: the smith's shop, opened as its NPC opens it: a robe for 100, a sword for 5000.
+            game.OpenShop("ShopConfig.TieJiangPu_01");
+            game.Click(ShopItem("yi_01"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.yi_01") == 1), game.Screen);
+            Assert.Equal(200, p.CountItem("ItemConfig.moneny"));
+
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+            game.Click(ShopItem("jian_02"));
+            Assert.True(game.WaitFor("货币不足"), game.Screen);
+        }
+
+        static string ShopItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
+            .First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig." + item).gameObject);
     }
 }

@@ -70,7 +70,7 @@ namespace UnityEngine
                 if (componentType == typeof(RectTransform) && !(transformRef is RectTransform)) Transform.ConvertToRect(this);
                 return transformRef;
             }
-            if (componentType.IsDefined(typeof(DisallowMultipleComponent), true) && GetComponent(componentType) != null)
+            if (componentType.IsDefined(typeof(DisallowMultipleComponent), true) && components.Any(c => componentType.IsInstanceOfType(c) && IsAlive(c)))
                 return null;
             foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
