@@ -43,13 +43,25 @@ namespace Start
             {
                 var n = Prefabs.ArrayLength;
                 Prefabs.ArrayLength = 5;
-                try { Prefabs.Fill(go.AddComponent<FightScene>()); }
+                var fight = go.AddComponent<FightScene>();
+                try { Prefabs.Fill(fight); }
                 finally { Prefabs.ArrayLength = n; }
+                // The speed bars run from their start down to their end (heads move to lower y).
+                fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
+            Prefabs.Register<GmPanel>("Panel_GM");
+            // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp.
+            Prefabs.RegisterComponent<FeedBackPanel>(v =>
+            {
+                foreach (var page in new[] { "SuggestToggle", "BugToggle" })
+                    Child(v.ToggleBtnsGp, page).AddComponent<Toggle>();
+            });
+            // A questionnaire row carries its question view.
+            Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
             // The waiting panel shown while the connection is lost has no class of its own.
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.
@@ -103,6 +115,21 @@ namespace Start
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
+            // The role panel: its tabs (five and the settings toggle; a helper's two) by child order,
+            // each with its normal icon at child 1 and highlight at child 2; one page a tab under PageGp.
+            Prefabs.Register(ZalreRenPanel.RoleInfoPanel.Name, go =>
+            {
+                var p = Filled<ZalreRenPanel.RoleInfoPanel>(go);
+                void Tab(Transform t) { while (t.childCount < 3) Child(t, "icon_" + t.childCount); }
+                for (int i = 0; i < 5; i++) Tab(Child(p.MyInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
+                for (int i = 0; i < 2; i++) Tab(Child(p.ApcInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
+                Tab(p.SettingBtn.transform);
+                foreach (var type in new[] { typeof(ZalreRenPanel.RoleInfoPage.InfoPage), typeof(ZalreRenPanel.RoleInfoPage.LvPageView),
+                    typeof(ZalreRenPanel.RoleInfoPage.EleAttrInfoPage), typeof(ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage),
+                    typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
+                    Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
+                p.BgPath = new Sprite[6];
+            });
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
             // The mailbox: its list entry prefab carries the mail item view.
