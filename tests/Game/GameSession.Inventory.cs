@@ -85,15 +85,38 @@ namespace Tests.Game
         /// </summary>
         public void TapItem(string item, string opens = "Panel_ItemTip")
         {
+            // A tip closed a moment ago may still be on screen: let it go before the next tap.
+            RunUntil(() => !IsVisible(opens), 3);
             var view = BagView(item) ?? throw new InvalidOperationException("no " + item + " in the bag\n" + Screen);
             Click(ConsoleScreen.PathOf(view.gameObject));
             if (!RunUntil(() => IsVisible(opens), 5))
                 throw new InvalidOperationException("tapping " + item + " did not open " + opens + "\n" + Screen);
+            RunUntil(() => false, 0.3);
         }
 
         /// <summary>
         /// The count the bag shows on the item's cell ("" for a single one, null when it is gone).
         /// </summary>
         public static string BagCount(string item) => BagView(item)?.txNum.text;
+
+        /// <summary>
+        /// Opens a shop the way an NPC's shop option does (TalkPanelBase): fetch the shop, keep
+        /// it, show the shop panel; waits until its goods are laid out.
+        /// </summary>
+        public void OpenShop(string shop)
+        {
+            var data = Melvitor.Rex.Mapping.RexMapper.Global.Get<DataManager>();
+            Melvitor.Rex.Mapping.RexMapper.Global.Get<ZalreRen.Models.CoreModels.CoreModelSender>()
+                .SendGetShopData(new ZalreRen.Models.CoreModels.GetShopData { Shop = shop })
+                .OnResult(o =>
+                {
+                    data.Shop.soldItems = o.SoldList;
+                    data.Shop.SetProto(o.ShopData);
+                    UIManager.Instance.Show(ZalreRenPanel.ShopPanel.Name, new OpenParam { ShopKey = shop });
+                });
+            if (!RunUntil(() => UnityEngine.Object.FindObjectsOfType<ShopItemView>().Any(v => v.isActiveAndEnabled)))
+                throw new InvalidOperationException("no shop\n" + Screen);
+            RunUntil(() => false, 0.3);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests.Game
@@ -59,5 +60,66 @@ namespace Tests.Game
             Assert.Equal("2", GameSession.BagCount("lihe_01"));
             Assert.Null(GameSession.BagView("cao_01"));
         }
+
+        [Fact]
+        public void DiscardingAnItemTakesTheWholeStackOutOfTheBag()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3)));
+            game.OpenBag();
+
+            // Job 24: the tip's discard button throws the whole stack away; the tip closes.
+            game.TapItem("cao_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("cao_01") == null && !GameSession.IsVisible("Panel_ItemTip")), game.Screen);
+            game.TapItem("yao_hp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("yao_hp_01") == null), game.Screen);
+        }
+
+        [Fact]
+        public void AMailIsReadItsRewardsTakenAndItIsDeleted()
+        {
+            using var game = new GameSession();
+            // A new player's mailbox holds the server's two welcome mails, the first with gifts.
+            var p = game.EnterMap("bob");
+            game.Click("MailBtn");
+            Assert.True(game.WaitFor("少侠初入江湖，略备薄礼，望笑纳。"), game.Screen);
+            Assert.True(game.WaitFor("江湖告示"), game.Screen);
+            var first = p.Mailbox[0];
+
+            // Job 57: all mails cannot go while gifts wait; the tip says so and nothing is sent.
+            game.Click("Panel_Mail/oneKeyDel");
+            Assert.True(game.WaitFor("你有附件未收取，无法一键删除"), game.Screen);
+            Assert.Equal(2, p.Mailbox.Count);
+
+            game.Click("Panel_Mail/btnReceive");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Mail/btnDel")), game.Screen);
+            Assert.Equal(GameServer.PlayerState.RewardTaken, first.mailRewardState);
+            game.Click("Panel_Mail/btnDel");
+            Assert.True(game.RunUntil(() => !game.Screen.Contains("\"初入江湖\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
+            Assert.DoesNotContain(first, p.Mailbox);
+        }
+
+        [Fact]
+        public void BuyingFromAShopPaysAndTooLittleMoneyShowsTheTip()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 300)));
+            // Job 27: the smith's shop, opened as its NPC opens it: a robe for 100, a sword for 5000.
+            game.OpenShop("ShopConfig.TieJiangPu_01");
+            game.Click(ShopItem("yi_01"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.yi_01") == 1), game.Screen);
+            Assert.Equal(200, p.CountItem("ItemConfig.moneny"));
+
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+            game.Click(ShopItem("jian_02"));
+            Assert.True(game.WaitFor("货币不足"), game.Screen);
+        }
+
+        static string ShopItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
+            .First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig." + item).gameObject);
     }
 }
