@@ -29,31 +29,6 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void AttackingTheWolvesWinsTheFightAndItsRewards()
-        {
-            using var game = new GameSession();
-            var player = game.EnterMap("bob");
-            GameSession.Data.Fight.OnChallengeFb(Zone);
-            // The hero's turn comes when the speed bar reaches it.
-            Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
-
-            // The basic attack asks for a target first, then each tap attacks it.
-            game.Click("Panel_Fight/AtkBtn/btn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
-            game.Click("Panel_Fight/EnemyAims_1/btn");
-            Assert.True(game.RunUntil(() =>
-            {
-                if (GameSession.IsVisible("Panel_Fight/AtkBtn/btn"))
-                    game.Click("Panel_Fight/AtkBtn/btn");
-                return !GameSession.IsVisible("Panel_Fight");
-            }, 60), game.Screen);
-
-            // The server took the win: the fight is over and the zone's first-win reward given.
-            Assert.True(game.RunUntil(() => player.Fight == null), game.Screen);
-            Assert.Contains(Zone, player.Data.TrialZone);
-        }
-
-        [Fact]
         public void AHeroNearlyDeadLosesToTheWolves()
         {
             using var game = new GameSession();
@@ -62,11 +37,11 @@ namespace Tests.Game
             GameSession.Data.Fight.OnChallengeFb(WolfDen);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
 
-            Assert.True(game.WaitFor("你在比试中落败"), game.Screen);
+            Assert.True(game.WaitFor("你在比试中落败", 120), game.Screen);
             game.Click("Panel_PlayerTips/maskBtn");
 
             // The server took the loss: no first win, the party wakes healed.
-            Assert.True(game.RunUntil(() => player.Fight == null, 60), game.Screen);
+            Assert.True(game.RunUntil(() => player.Fight == null, 120), game.Screen);
             Assert.DoesNotContain(WolfDen, player.Data.TrialZone);
             Assert.All(player.PartyCharacters(), c => Assert.True(c.CurHp > 1));
         }

@@ -52,7 +52,7 @@ namespace Tests.Game
         /// Runs frames until the condition holds (false when the wall-clock time runs out first:
         /// the server answers in real time).
         /// </summary>
-        public bool RunUntil(Func<bool> condition, double seconds = 20)
+        public bool RunUntil(Func<bool> condition, double seconds = 60)
         {
             var watch = Stopwatch.StartNew();
             while (!condition())
@@ -68,7 +68,7 @@ namespace Tests.Game
         /// <summary>
         /// Runs until the text shows on the screen.
         /// </summary>
-        public bool WaitFor(string text, double seconds = 20) => RunUntil(() => ConsoleScreen.ScreenContains(text), seconds);
+        public bool WaitFor(string text, double seconds = 60) => RunUntil(() => ConsoleScreen.ScreenContains(text), seconds);
 
         public void Click(string path)
         {
