@@ -29,6 +29,42 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void AttackingTheWolvesWinsTheFightAndItsRewards()
+        {
+            using var game = new GameSession();
+            // The battle's hit and damage rolls are random: the hero comes with the strength of
+            // pills taken (more HP and attack) so that no roll of the wolves can turn the fight.
+            var player = game.EnterMap("bob", p =>
+            {
+                foreach (var c in p.PartyCharacters())
+                {
+                    c.DrugAddAttr.Hp += 600;
+                    c.DrugAddAttr.Atk += 60;
+                    c.NeedReCalcAllAttr();
+                    c.CurHp = p.MaxHp(c);
+                }
+            });
+            GameSession.Data.Fight.OnChallengeFb(Zone);
+            // The hero's turn comes when the speed bar reaches it.
+            Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
+
+            // The basic attack asks for a target first, then each tap attacks it.
+            game.Click("Panel_Fight/AtkBtn/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
+            game.Click("Panel_Fight/EnemyAims_1/btn");
+            Assert.True(game.RunUntil(() =>
+            {
+                if (GameSession.IsVisible("Panel_Fight/AtkBtn/btn"))
+                    game.Click("Panel_Fight/AtkBtn/btn");
+                return !GameSession.IsVisible("Panel_Fight");
+            }, 60), game.Screen);
+
+            // The server took the win: the fight is over and the zone's first-win reward given.
+            Assert.True(game.RunUntil(() => player.Fight == null), game.Screen);
+            Assert.Contains(Zone, player.Data.TrialZone);
+        }
+
+        [Fact]
         public void AHeroNearlyDeadLosesToTheWolves()
         {
             using var game = new GameSession();
