@@ -112,6 +112,13 @@ namespace Start
                     var col = Child(v.EleAttrGroup.transform, column);
                     for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
                 }
+                // Four rows of shown attributes (the role's info page shows HP, attack, defence and speed).
+                var titles = new System.Collections.Generic.List<Text>(v.attrTitleTxt);
+                var values = new System.Collections.Generic.List<Text>(v.attrTxt);
+                while (titles.Count < 4) titles.Add(Child(v.transform, "attrTitleTxt_" + titles.Count).AddComponent<Text>());
+                while (values.Count < 4) values.Add(Child(v.transform, "attrTxt_" + values.Count).AddComponent<Text>());
+                v.attrTitleTxt = titles.ToArray();
+                v.attrTxt = values.ToArray();
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
@@ -129,6 +136,15 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
+                // The info page's description, left tip and attribute tip each close by a button inside (with its text).
+                var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
+                foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
+                    Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
+                // Each tab row sits in its own bar (the panel hides the bar of the list not chosen).
+                p.MyInfoBtnsGp.SetParent(Child(go.transform, "MyInfoBar").transform, false);
+                p.ApcInfoBtnsGp.SetParent(Child(go.transform, "ApcInfoBar").transform, false);
+                // The pages start hidden; the panel shows the chosen one.
+                for (int i = 0; i < p.PageGp.childCount; i++) p.PageGp.GetChild(i).gameObject.SetActive(false);
             });
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
@@ -152,6 +168,8 @@ namespace Start
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+            // The role panel's character list: its entry prefab is a character toggle (with its portrait).
+            Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
         }
 
         static T Filled<T>(GameObject go) where T : Component
