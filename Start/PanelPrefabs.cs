@@ -54,11 +54,12 @@ namespace Start
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
-            // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp.
+            // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp, one group.
             Prefabs.RegisterComponent<FeedBackPanel>(v =>
             {
+                var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { "SuggestToggle", "BugToggle" })
-                    Child(v.ToggleBtnsGp, page).AddComponent<Toggle>();
+                    Child(v.ToggleBtnsGp, page).AddComponent<Toggle>().group = group;
             });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));

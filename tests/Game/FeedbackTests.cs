@@ -36,5 +36,34 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
                 Assert.Contains(game.Host.World.Reports, r => r.Text.Contains("希望增加更多门派"));
         }
+
+        const string Bug = "GameMapSceneCanvas/PopUI/Panel_FeedBack/sendBugPanel";
+
+        /// <summary>The bug report page (the second toggle): an empty report shows the code's tip; a written one
+        /// reaches the server and shows "提交成功"; the questionnaire toggle switches back.</summary>
+        [Fact]
+        public void BugReportPageChecksTextThenIsSent()
+        {
+            using var game = new GameSession();
+            game.EnterMap("fb2");
+            game.Click("feedBackBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Suggest + "/SendBtn")), game.Screen);
+
+            game.Click("GameMapSceneCanvas/PopUI/Panel_FeedBack/ToggleBtnsGp/BugToggle");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Bug + "/SendBtn")), game.Screen);
+            Assert.False(GameSession.IsVisible(Suggest));
+
+            game.Click(Bug + "/SendBtn");
+            Assert.True(game.WaitFor("请输入您的建议"), game.Screen);
+
+            game.Type(Bug + "/inputName", "背包里的物品消失了");
+            game.Click(Bug + "/SendBtn");
+            Assert.True(game.WaitFor("提交成功"), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Contains(game.Host.World.Reports, r => r.Kind == "bug" && r.Text == "背包里的物品消失了");
+
+            game.Click("GameMapSceneCanvas/PopUI/Panel_FeedBack/ToggleBtnsGp/SuggestToggle");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Suggest + "/SendBtn") && !GameSession.IsVisible(Bug)), game.Screen);
+        }
     }
 }

@@ -34,7 +34,14 @@ namespace UnityEngine
         /// <summary>Structure a component of type T has in every prefab it sits in (children found by path/GetChild,
         /// inspector values); runs after its serialized fields are filled.</summary>
         public static void RegisterComponent<T>(Action<T> build) where T : Component { componentBuilders[typeof(T)] = c => build((T)c); cache.Clear(); }
-        static void BuildComponent(Component c) { if (c != null && componentBuilders.TryGetValue(c.GetType(), out var b)) b(c); }
+        // Objects the builder creates on a prefab asset are assets too (not scene objects under it).
+        static void BuildComponent(Component c)
+        {
+            if (c == null || !componentBuilders.TryGetValue(c.GetType(), out var b)) return;
+            var asset = c.gameObject.isAsset;
+            if (asset) assetMode++;
+            try { b(c); } finally { if (asset) assetMode--; }
+        }
         /// <summary>Addressables label → keys (for Addressables.LoadAssetsAsync / DownloadDependenciesAsync by label).</summary>
         public static void RegisterLabel(string label, params string[] keys)
         {
