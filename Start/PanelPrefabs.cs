@@ -148,6 +148,16 @@ namespace Start
                 Prefabs.Fill(v.ShopItem.AddComponent<ShopItemView>());
                 Prefabs.Fill(v.SoldItem.AddComponent<SoldItemView>());
             });
+            // The city shop: a 4x4 grid of background cells the goods are placed on; its goods
+            // and buy-out entries carry their views.
+            Prefabs.RegisterComponent<ZalreRenPanel.CityShopPanel>(v =>
+            {
+                v.BgGrids.gameObject.AddComponent<GridLayoutGroup>().constraintCount = 4;
+                for (int i = 0; i < 16; i++)
+                    Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
+                Prefabs.Fill(v.ShopItem.AddComponent<CityShopItemView>());
+                Prefabs.Fill(v.BuyOutItem.AddComponent<CityShopBuyOutView>());
+            });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.

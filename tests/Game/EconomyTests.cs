@@ -1,0 +1,71 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 7: the city shop, prosperity and courier station, equipment, elixirs, anima wine and
+    /// handbook jobs, from the start of the game (roles set up on the server before login, see
+    /// GameSession.EnterMap).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class EconomyTests
+    {
+        const string City = "CityConfig.Citry_01", BlackMarket = "CityShopConfig.BlackMarket_01";
+
+        /// <summary>
+        /// Opens the black market the way an NPC's city-shop option does (TalkPanelBase.NpcShow).
+        /// </summary>
+        static void OpenCityShop(GameSession game)
+        {
+            Assert.True(game.RunUntil(() => GameSession.Data.GetCityShop(City, BlackMarket) != null), game.Screen);
+            UIManager.Instance.Show(ZalreRenPanel.CityShopPanel.Name, new OpenParam { CityKey = City, ShopKey = BlackMarket });
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CityShopItemView>().Any(v => v.isActiveAndEnabled && v.DisplayedData != null)), game.Screen);
+            game.RunUntil(() => false, 0.3);
+        }
+
+        static void Tap<T>(GameSession game, System.Func<T, bool> which) where T : Component
+        {
+            var view = Object.FindObjectsOfType<T>().First(v => v.gameObject.activeInHierarchy && which(v));
+            game.Click(ConsoleScreen.PathOf(view.gameObject));
+        }
+
+        [Fact]
+        public void TheBlackMarketSellsForMoneyBuysHerbsAndRefusesAnEmptyPurse()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("buyer", q => GameSession.Give(q, ("moneny", 400), ("cao_01", 4)));
+            OpenCityShop(game);
+            var shop = p.Data.Citys.First(c => c.Info == City).CityMarket.ShopList.First(s => s.Info == BlackMarket);
+
+            // Job 30: the first goods (an elixir of 270 to 330) for one.
+            var entry = shop.ShopItemList[0];
+            Tap<CityShopItemView>(game, v => v.DisplayedData?.Info.Item.Item == entry.Info.Item.Item);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => p.CountItem(entry.Info.Item.Item) == 1), game.Screen);
+            Assert.Equal(400 - entry.Cost[0].Count, p.Money);
+            Assert.True(game.WaitFor("x" + (entry.Count - 1)), game.Screen);
+
+            // The herbs the shop wants: one goes for its price (the count chosen from none).
+            var wanted = shop.BuyoutShopItemList.First(o => o.Info.Item.Item == "ItemConfig.cao_01");
+            var money = p.Money;
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+            Tap<CityShopBuyOutView>(game, v => v.DisplayedData?.Info.Item.Item == wanted.Info.Item.Item);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyOutCount")), game.Screen);
+            // The count starts at none: confirming it shows the tip; one more is one herb.
+            game.Click("Panel_SelectBuyOutCount/SureBtn");
+            Assert.True(game.WaitFor("当前选择数量为0"), game.Screen);
+            game.Click("Panel_SelectBuyOutCount/AddBtn");
+            game.Click("Panel_SelectBuyOutCount/SureBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.cao_01") == 3), game.Screen);
+            Assert.Equal(money + wanted.Cost[0].Count, p.Money);
+
+            // What is left (under 270) buys none of the goods.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyOutCount"), 3);
+            Tap<CityShopItemView>(game, v => v.DisplayedData?.Info.Item.Item == entry.Info.Item.Item);
+            Assert.True(game.WaitFor("货币不足"), game.Screen);
+        }
+    }
+}
