@@ -67,5 +67,24 @@ namespace Tests.Game
             Tap<CityShopItemView>(game, v => v.DisplayedData?.Info.Item.Item == entry.Info.Item.Item);
             Assert.True(game.WaitFor("货币不足"), game.Screen);
         }
+
+        [Fact]
+        public void TheCourierStationIsUpgradedForItsFeeAndRefusedWithoutIt()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("donor", q => GameSession.Give(q, ("moneny", 150)));
+            game.TalkThrough();
+            // Job 31: the station master's talk node (UpgradYiZhan) pays the station's fee (100).
+            var node = Melvitor.DataStorage.GetObject<ZalreRen.Models.ViewModels.UpgradYiZhan>("DialogConfig.YiZhan_Up");
+            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = node });
+            Assert.True(game.WaitFor("升级成功"), game.Screen);
+            Assert.Equal(50, p.Money);
+            Assert.Equal(50, p.Data.Citys.First(c => c.Info == City).CourierStationExp);
+
+            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !game.Screen.Contains("升级成功"), 5);
+            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = node });
+            Assert.True(game.WaitFor("金币不足"), game.Screen);
+            Assert.Equal(50, p.Money);
+        }
     }
 }
