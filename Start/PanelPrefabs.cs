@@ -158,6 +158,32 @@ namespace Start
                 Prefabs.Fill(v.ShopItem.AddComponent<CityShopItemView>());
                 Prefabs.Fill(v.BuyOutItem.AddComponent<CityShopBuyOutView>());
             });
+            // The role's attribute list on the skill settings page: eight rows (name, bonus).
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObjNew>(v =>
+            {
+                while (v.AttrTxts.Count < 8) v.AttrTxts.Add(Child(v.transform, "AttrTxts_" + v.AttrTxts.Count).AddComponent<Text>());
+                while (v.AddAttrTxts.Count < 8) v.AddAttrTxts.Add(Child(v.transform, "AddAttrTxts_" + v.AddAttrTxts.Count).AddComponent<Text>());
+            });
+            // A role's four equipment slots; the equipment list's entry and the tip's attribute
+            // row carry their views, the list's tip its views (deeper than the prefab fill goes)
+            // and its two buttons (wear, take off) under Gp_Btns.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.InfoEquipModel>(v =>
+            {
+                for (int i = 0; i < v.infoEquipItems.Length; i++)
+                    Prefabs.Fill(v.infoEquipItems[i] = Child(v.transform, "infoEquipItems_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.InfoEquipItem>());
+            });
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
+            {
+                Prefabs.Fill(v.EquipBagItem.AddComponent<ZalreRenPanel.RoleInfoPage.EquipBagItemView>());
+                foreach (var c in v.selectTip.GetComponentsInChildren<MonoBehaviour>(true))
+                    Prefabs.Fill(c);
+                Prefabs.Fill(v.selectTip.EquipAttrObj.AddComponent<ZalreRenPanel.RoleInfoPage.EquipAttrObj>());
+                foreach (var name in new[] { "useBtn", "disBtn" })
+                {
+                    var btn = Child(v.selectTip.Gp_Btns.transform, name).AddComponent<Button>();
+                    Prefabs.AddStandardChildren(btn);
+                }
+            });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.

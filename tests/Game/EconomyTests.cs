@@ -86,5 +86,48 @@ namespace Tests.Game
             Assert.True(game.WaitFor("金币不足"), game.Screen);
             Assert.Equal(50, p.Money);
         }
+
+        const string Settings = "Panel_RoleInfo/PageGp/SkillSettingPage/", EquipPage = Settings + "EquipPage/";
+
+        /// <summary>
+        /// Taps the role's equipment slot on the skill settings page, then the list entry of the
+        /// item; waits for the entry's tip.
+        /// </summary>
+        static void PickEquip(GameSession game, int slot, string name)
+        {
+            game.Click(Settings + "EquipModel/infoEquipItems_" + slot);
+            Assert.True(game.WaitFor(name), game.Screen);
+            Tap<ZalreRenPanel.RoleInfoPage.EquipBagItemView>(game, v => v.NameTxt.text == name);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(EquipPage + "selectTip/Gp_Btns")), game.Screen);
+        }
+
+        [Fact]
+        public void EquipmentIsWornFromTheRolePanelAndTakenOff()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("knight", q => GameSession.Give(q, ("jian_01", 1), ("yi_01", 1)));
+            game.TalkThrough();
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            game.Click("Panel_RoleInfo/MyInfoBtnsGp/tab_4");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Settings + "EquipModel/infoEquipItems_0")), game.Screen);
+
+            // Job 41: the sword into the weapon slot, the robe into the clothes slot.
+            PickEquip(game, 0, "铁剑");
+            game.Click(EquipPage + "selectTip/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => p.MainRole.Equips.Any(e => e.Item == "ItemConfig.jian_01") && p.CountItem("ItemConfig.jian_01") == 0), game.Screen);
+            game.Click(EquipPage + "Mask");
+            PickEquip(game, 1, "布衣");
+            game.Click(EquipPage + "selectTip/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => p.MainRole.Equips.Any(e => e.Item == "ItemConfig.yi_01")), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.Equips.Count == 2), game.Screen);
+
+            // The worn sword's tip offers to take it off: it goes back to the bag.
+            game.Click(EquipPage + "Mask");
+            PickEquip(game, 0, "铁剑");
+            game.Click(EquipPage + "selectTip/Gp_Btns/disBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.jian_01") == 1 && !p.MainRole.Equips.Any(e => e.Item == "ItemConfig.jian_01")), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.Equips.Count == 1), game.Screen);
+        }
     }
 }
