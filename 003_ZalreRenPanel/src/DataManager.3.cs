@@ -523,8 +523,8 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
     }
 
     /// <summary>
-    /// Dequeue consumes the action, so each queued action is returned once. An existing but empty
-    /// queue throws InvalidOperationException.
+    /// Dequeue consumes the action, so each queued action is returned once; an emptied queue
+    /// gives none (the NPC's own talk then shows).
     /// </summary>
     public System.Action GetTargetNpcAction(string npcKey)
     {
@@ -532,7 +532,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
 
         if (TargetNpcAction.ContainsKey(this.currMap))
         {
-            if (TargetNpcAction[currMap].ContainsKey(npcKey))
+            if (TargetNpcAction[currMap].ContainsKey(npcKey) && TargetNpcAction[currMap][npcKey].Count > 0)
             {
                 return TargetNpcAction[currMap][npcKey].Dequeue();
             }

@@ -1,0 +1,34 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Tests.Game
+{
+    public sealed partial class GameSession
+    {
+        /// <summary>
+        /// Clicks the talk panel's option whose label holds the text.
+        /// </summary>
+        public void ClickOption(string text)
+        {
+            if (!RunUntil(() => Option(text) != null, 10))
+                throw new InvalidOperationException("no option " + text + "\n" + Screen);
+            Click(ConsoleScreen.PathOf(Option(text).gameObject));
+        }
+
+        static Button Option(string text) => UnityEngine.Object.FindObjectsOfType<Button>()
+            .FirstOrDefault(b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn") && (b.GetComponentInChildren<Text>()?.text ?? "").Contains(text));
+
+        /// <summary>
+        /// Walks up to the NPC of this name; waits for the first line of the talk.
+        /// </summary>
+        public void TalkTo(string npc, string line)
+        {
+            var block = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == npc);
+            TapCell(block.mapPos);
+            if (!WaitFor(line, 30))
+                throw new InvalidOperationException("no talk with " + npc + " at " + block.mapPos + " from " + MapManager.Instance.Player.GetComponent<PlayerContrl>().mapPos + "\n" + Screen);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8, job 49: quests taken and handed in at NPCs, and the quest log of the main panel.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class QuestTests
+    {
+        [Fact]
+        public void TheLetterQuestIsTracedOnTheMainPanelAndHandedInAtTheGrocer()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("quester");
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "少侠面生得很。");
+            game.TalkThrough();
+
+            Assert.True(game.WaitFor("把书信交给张铁匠", 10), game.Screen);
+
+            // The smith's talk lists the quest's talk-to condition (DialogQuestTalkToNpc) and takes the letter.
+            game.TalkTo("张铁匠", "要打兵器？");
+            game.ClickOption("初到青石");
+            Assert.True(game.WaitFor("老李的信？", 10), game.Screen);
+            game.TalkThrough();
+
+            // Back at the grocer the done quest is handed in (DialogSubmissionQuest -> SendGetQuestReward)
+            // and the next one given.
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.ClickOption("初到青石");
+            Assert.True(game.WaitFor("信送到了？", 10), game.Screen);
+            game.TalkThrough();
+            Assert.True(game.WaitFor("铜钱x50", 10), game.Screen);
+            Assert.True(game.WaitFor("采集青灵草", 10), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(50, p.Money);
+                Assert.Equal(0, p.CountItem("ItemConfig.xinfeng_01"));
+                Assert.Contains(p.Data.Quests, q => q.Quest == "QuestConfig.Main_01" && q.IsGetReward);
+                Assert.Contains(p.Data.Quests, q => q.Quest == "QuestConfig.Main_02");
+            }
+        }
+    }
+}
