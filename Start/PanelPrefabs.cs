@@ -152,6 +152,27 @@ namespace Start
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+            // The activity calendar: a day heading per weekday (its label at child 0, its date at
+            // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
+            // on display) and its day cell carry their views.
+            Prefabs.RegisterComponent<ActivityValendarPanel>(v =>
+            {
+                for (int i = 0; i < 7; i++)
+                {
+                    var day = Child(v.weekTxtObj.transform, "day_" + i);
+                    Child(day.transform, "week").AddComponent<Text>();
+                    Child(day.transform, "date").AddComponent<Text>();
+                    Child(v.highLightRoot.transform, "highLight_" + i);
+                }
+                Prefabs.Fill(v.ActivityItem.AddComponent<ActivityItem>());
+                v.ActivityItem.AddComponent<Button>();
+                var row = v.WeekItemContent.AddComponent<WeekItemContent>();
+                Prefabs.Fill(row);
+                foreach (var cell in row.weekContentItem) Object.DestroyImmediate(cell.gameObject);
+                row.weekContentItem.Clear();
+                Prefabs.Fill(row.WeekContentItem.AddComponent<WeekContentItem>());
+                row.WeekContentItem.AddComponent<Button>();
+            });
         }
 
         static T Filled<T>(GameObject go) where T : Component

@@ -1,0 +1,27 @@
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8, job 56: the activity calendar from the main panel's activity button.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class ActivityTests
+    {
+        [Fact]
+        public void TheActivityButtonShowsTheWeeksActivities()
+        {
+            using var game = new GameSession();
+            game.EnterMap("planner");
+            game.TalkThrough();
+
+            game.Click("activityBtn");
+
+            // SendSendActivityValendar, then the calendar lists the game data's arena contest with
+            // its times, and a cell for each weekday it runs on.
+            Assert.True(game.WaitFor("擂台比武", 10), game.Screen);
+            Assert.Contains("擂台比武 / 不限", game.Screen);
+            Assert.Contains("擂台比武 / 全天", game.Screen);
+        }
+    }
+}
