@@ -1,0 +1,51 @@
+using System.Linq;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>Issue 9, job 43: unlock talents from the main panel's talent tree.</summary>
+    [Collection("PlayerLoop")]
+    public class TalentTests
+    {
+        /// <summary>
+        /// With two talent points the root talent is lit (one point paid), the sword talent (two
+        /// points) is refused with the code's tip, and the alchemy talent is lit and teaches its recipe.
+        /// </summary>
+        [Fact]
+        public void TalentsAreLitForTheirPointsAndRefusedWithoutThem()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("talent", pl => GameSession.Give(pl, ("talentPoint", 2)));
+            game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 5);
+            game.TalkThrough();
+            game.Click("TalentBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/spNum")), game.Screen);
+
+            Unlock(game, "TalentConfig.Root_01");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"1\"  GameMapSceneCanvas/PopUI/Panel_Talent/spNum")), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Contains("TalentConfig.Root_01", p.Data.Talents);
+
+            Unlock(game, "TalentConfig.Skill_01");
+            Assert.True(game.WaitFor("天赋点不足"), game.Screen);
+
+            Unlock(game, "TalentConfig.Refine_01");
+            Assert.True(game.RunUntil(() => GameSession.Data.ContainsTalent("TalentConfig.Refine_01")), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.DoesNotContain("TalentConfig.Skill_01", p.Data.Talents);
+                Assert.Contains(p.Data.Recipes, r => r.RecipeId == "RecipeConfig.HuiChunDan");
+            }
+            Assert.Contains("\"0\"  GameMapSceneCanvas/PopUI/Panel_Talent/spNum", game.Screen);
+        }
+
+        /// <summary>Taps the talent's cell on the tree and its tip's learn button.</summary>
+        static void Unlock(GameSession game, string talent)
+        {
+            var cell = UnityEngine.Object.FindObjectsOfType<TalentItem>().First(t => t.isActiveAndEnabled && t.DisplayedData?.Id == talent);
+            game.Click(UnityEngine.ConsoleScreen.PathOf(cell.btn.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/tipsPanel/okBtn"), 5), game.Screen);
+            game.Click("Panel_Talent/tipsPanel/okBtn");
+        }
+    }
+}
