@@ -152,6 +152,8 @@ namespace Start
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+            // The study result's line prefab carries its line view.
+            Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
         }
 
         static T Filled<T>(GameObject go) where T : Component
