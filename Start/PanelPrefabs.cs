@@ -210,6 +210,8 @@ namespace Start
                 Prefabs.Fill(row.WeekContentItem.AddComponent<WeekContentItem>());
                 row.WeekContentItem.AddComponent<Button>();
             });
+            // The study result's line prefab carries its line view.
+            Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
         }
 
         static T Filled<T>(GameObject go) where T : Component
