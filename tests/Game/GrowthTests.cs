@@ -24,7 +24,7 @@ namespace Tests.Game
 
             // The second portrait of the list is the companion; its fight toggle sends it.
             game.Click("Panel_RoleInfo/MyCharacterListToggle/Content/CharacterToggle(Clone)[1]");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            Assert.True(game.WaitFor("阿澜"), game.Screen);
             game.Click(FightToggle);
 
             Assert.True(game.WaitFor("休息"), game.Screen);
