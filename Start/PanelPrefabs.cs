@@ -207,6 +207,20 @@ namespace Start
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
             // The role panel's character list: its entry prefab is a character toggle (with its portrait).
             Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
+            // The breakthrough: a material slot's prefab carries its view; the material bag's cell its selection view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            // The breakthrough's destiny choice: two skill toggles (with their skill views) in the toggle group.
+            Prefabs.RegisterComponent<ZalreRenPanel.BreakSkillSelectPanel>(v =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    var skill = Child(v.SkillGp.transform, "skill_" + i);
+                    Prefabs.AddStandardChildren(skill.AddComponent<Toggle>());
+                    skill.GetComponent<Toggle>().group = v.SkillGp;
+                    Prefabs.Fill(skill.AddComponent<SkillView>());
+                }
+            });
             // The activity calendar: a day heading per weekday (its label at child 0, its date at
             // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
             // on display) and its day cell carry their views.

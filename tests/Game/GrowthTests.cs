@@ -47,6 +47,58 @@ namespace Tests.Game
             Assert.True(ConsoleScreenToggleText() == "休息");
         }
 
+        /// <summary>The companion's level page, from the role button.</summary>
+        static void OpenLevelPage(GameSession game)
+        {
+            OpenRole(game);
+            game.Click("Panel_RoleInfo/MyCharacterListToggle/Content/CharacterToggle(Clone)[1]");
+            Assert.True(game.WaitFor("阿澜"), game.Screen);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
+        }
+
+        [Fact]
+        public void ABreakthroughLevelsTheCompanionUpAndItsDestinySkillIsChosen()
+        {
+            using var game = new GameSession();
+            // The companion has its level's experience and the wolf fang its break costs.
+            var player = game.EnterMap("bob", p => { p.JoinParty(ALan).LvExp = 100; GameSession.Give(p, ("langya_01", 1)); });
+            OpenLevelPage(game);
+
+            // Job 34: the material slot opens the bag of fitting materials; the fang is chosen.
+            game.Click("Panel_RoleLvUp/CostItemGp/LvUpItemBtnPref(Clone)");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/Bag/itemLayer/bagItemPrefab(Clone)")), game.Screen);
+            game.Click("Panel_RoleLvUp/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click("Panel_RoleLvUp/SureBtn");
+            Assert.True(game.RunUntil(() => GameSession.Data.GetPlayerCharacter(ALan)?.Lv == 2), game.Screen);
+            Assert.Equal(2, player.GetCharacter(ALan).Lv);
+            Assert.Equal(0, player.CountItem("ItemConfig.langya_01"));
+
+            // Job 35: the break's dialog, then its destiny skills; the first is chosen.
+            Assert.True(game.WaitFor("突破之际，你心有所感。"), game.Screen);
+            game.Click("Panel_BreakLvEvent/Btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_BreakSkillSelect/SkillGp/skill_0")), game.Screen);
+            game.Click("Panel_BreakSkillSelect/SkillGp/skill_0");
+            game.Click("Panel_BreakSkillSelect/sureBtn");
+            Assert.True(game.RunUntil(() => player.GetCharacter(ALan).CurBreakEvent == null), game.Screen);
+            Assert.Contains(player.GetCharacter(ALan).LvSpecBreakItem, o => o.Lv == 2 && o.BreakSkill == "SkillConfig.Destiny_Break_01");
+        }
+
+        [Fact]
+        public void ABreakthroughWithoutItsMaterialShowsWhatIsNeeded()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => p.JoinParty(ALan).LvExp = 100);
+            OpenLevelPage(game);
+
+            game.Click("Panel_RoleLvUp/SureBtn");
+
+            Assert.True(game.WaitFor("需要:"), game.Screen);
+            Assert.Equal(1, player.GetCharacter(ALan).Lv);
+        }
+
         static string ConsoleScreenToggleText() =>
             UnityEngine.ConsoleScreen.Find(FightToggle).GetComponentInChildren<UnityEngine.UI.Text>().text;
     }

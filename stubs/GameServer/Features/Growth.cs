@@ -109,6 +109,8 @@ namespace GameServer.Features
                 }
                 c.NeedReCalcBaseAttr();
                 c.CurHp = p.MaxHp(c);
+                // The role's new level and attributes (and a break's offer: the client shows its dialog).
+                p.PushRole(c);
                 Quests.OnEvent(p, CoreFunction.CharacterLvUp, ("Character", c.Info), ("Lv", c.Lv));
                 return new RoleLvUpResult { Info = c.Info, Lv = c.Lv, LvExp = c.LvExp, CurHp = c.CurHp, LvSpecBreakItem = c.LvSpecBreakItem, CurBreakEvent = c.CurBreakEvent };
             });
