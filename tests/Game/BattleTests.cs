@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Tests.Game
@@ -73,7 +74,8 @@ namespace Tests.Game
             GameSession.Data.Fight.OnChallengeFb(WolfDen);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
 
-            Assert.True(game.WaitFor("你在比试中落败", 120), game.Screen);
+            // Should a bite miss, the hero's turn comes: the hero attacks on.
+            Assert.True(game.AttackUntil(() => ConsoleScreen.ScreenContains("你在比试中落败"), 120), game.Screen);
             game.Click("Panel_PlayerTips/maskBtn");
 
             // The server took the loss: no first win, the party wakes healed.

@@ -1,36 +1,61 @@
 using System;
+using GameServer;
+using UnityEngine;
 
 namespace Tests.Game
 {
     public sealed partial class GameSession
     {
         /// <summary>
-        /// Fights the open fight with the basic attack: the first tap asks for a target among
-        /// several enemies (the first shown), then each turn's tap attacks it; true once the fight scene has closed.
+        /// Fights the open fight with the basic attack until the fight scene has closed.
         /// </summary>
-        public bool AttackUntilTheFightEnds(double seconds = 60)
+        public bool AttackUntilTheFightEnds(double seconds = 60) => AttackUntil(() => !IsVisible("Panel_Fight"), seconds);
+
+        /// <summary>
+        /// Fights with the basic attack until the condition holds: when the hero's turn first
+        /// comes the attack is tapped and, among several enemies, the first enemy's aim chosen;
+        /// then each turn's tap attacks it.
+        /// </summary>
+        public bool AttackUntil(Func<bool> done, double seconds = 60)
         {
-            // The hero's turn comes when the speed bar reaches it.
-            if (!WaitFor("选择使用的技能"))
+            // The hero's turn comes when the speed bar reaches it (the fight asks for a skill).
+            if (!RunUntil(() => done() || ConsoleScreen.ScreenContains("选择使用的技能")))
                 return false;
+            if (done())
+                return true;
             Click("Panel_Fight/AtkBtn/btn");
             string aim = null;
             bool AimShown()
             {
                 for (int i = 0; i < 5 && aim == null; i++)
-                    if (IsVisible($"Panel_Fight/EnemyAims_{i}/btn"))
+                    if (IsVisible($"Panel_Fight/EnemyList_{i}/btn") && IsVisible($"Panel_Fight/EnemyAims_{i}/btn"))
                         aim = $"Panel_Fight/EnemyAims_{i}/btn";
                 return aim != null;
             }
-            // With one enemy left the attack takes it without asking.
+            // With one enemy the attack takes it without asking.
             if (RunUntil(AimShown, 3))
                 Click(aim);
             return RunUntil(() =>
             {
                 if (IsVisible("Panel_Fight/AtkBtn/btn"))
                     Click("Panel_Fight/AtkBtn/btn");
-                return !IsVisible("Panel_Fight");
+                return done();
             }, seconds);
+        }
+
+        /// <summary>
+        /// The party comes with the strength of pills taken (more HP and attack, at full HP): the
+        /// battle's hit and damage rolls are random, and no roll of a weak opponent can turn it.
+        /// </summary>
+        public static void Strengthen(PlayerState p)
+        {
+            foreach (var c in p.PartyCharacters())
+            {
+                c.DrugAddAttr.Hp += 600;
+                c.DrugAddAttr.Atk += 60;
+                c.NeedReCalcAllAttr();
+                c.CurHp = p.MaxHp(c);
+            }
         }
     }
 }

@@ -43,5 +43,44 @@ namespace Tests.Game
             Assert.True(game.WaitFor("今日已练够了，歇歇吧。"), game.Screen);
             Assert.Null(player.Fight);
         }
+
+        [Fact]
+        public void AnArenaWinReportsTheBoutAndTheNextOpponentSteps()
+        {
+            using var game = new GameSession();
+            // The arena fee is paid in silver; the guard's hits are random: the hero comes with
+            // the strength of pills taken so that no roll can turn the bout.
+            var player = game.EnterMap("bob", p =>
+            {
+                GameSession.Give(p, ("moneny", 100));
+                GameSession.Strengthen(p);
+            });
+            game.TalkThrough();
+
+            Talk("DialogConfig.Arena_Open");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.Equal("ZoneConfig.Arena_01", player.Fight.FbId);
+            Assert.Equal(90, player.CountItem("ItemConfig.moneny"));
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+
+            // The win's dialog reports the bout; the arena's next opponent is recorded and its
+            // bout begins.
+            Assert.True(game.WaitFor("好！下一位！"), game.Screen);
+            Assert.True(game.RunUntil(() => player.Data.Citys.Exists(c => c.Info == "CityConfig.Citry_01" && c.EventsRecorded == 2)), game.Screen);
+            Assert.True(game.RunUntil(() => player.Fight != null && GameSession.IsVisible("Panel_Fight")), game.Screen);
+        }
+
+        [Fact]
+        public void TheArenaFeeUnpaidTheBoutIsRefused()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob");
+            game.TalkThrough();
+
+            Talk("DialogConfig.Arena_Open");
+
+            Assert.True(game.WaitFor("消耗不足"), game.Screen);
+            Assert.Null(player.Fight);
+        }
     }
 }
