@@ -61,6 +61,25 @@ namespace Start
                 foreach (var page in new[] { "SuggestToggle", "BugToggle" })
                     Child(v.ToggleBtnsGp, page).AddComponent<Toggle>().group = group;
             });
+            // The settings panel: its page tabs (general, fight) are the children of ToggleBtnsGp, one group,
+            // each with its highlight label at child 1's child 0; each choice row of the fight page is one group.
+            Prefabs.RegisterComponent<SettingPanel>(v =>
+            {
+                var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
+                foreach (var page in new[] { "SettingToggle", "FightToggle" })
+                {
+                    var tab = Child(v.ToggleBtnsGp, page);
+                    tab.AddComponent<Toggle>().group = group;
+                    Child(tab.transform, "normal");
+                    Child(Child(tab.transform, "selected").transform, "label");
+                }
+                foreach (var row in new[] { v.ComboToggleList, v.SelectToggleList })
+                {
+                    var rowGroup = Child(v.transform, "Group").AddComponent<ToggleGroup>();
+                    rowGroup.allowSwitchOff = true;
+                    foreach (var t in row) t.group = rowGroup;
+                }
+            });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
             // The waiting panel shown while the connection is lost has no class of its own.

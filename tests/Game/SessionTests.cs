@@ -64,6 +64,53 @@ namespace Tests.Game
             Assert.Contains(game.Host.World.Announcements, a => screen.Contains(a.Text));
         }
 
+        /// <summary>Job 4: the SDK's logout callback (sent by the native SDK to the GSdk object; none off a device)
+        /// shows "游戏已登出" on the map; its button closes the connection and returns to login, where another
+        /// account signs in and reaches the map.</summary>
+        [Fact]
+        public void LogoutReturnsToLoginAndAnotherAccountSignsIn()
+        {
+            using var game = new GameSession();
+            game.EnterMap("lo1");
+            Object.FindObjectOfType<GSdk>().SendMessage("OnLogoutSucess", "");
+            Assert.True(game.WaitFor("游戏已登出"), game.Screen);
+            game.Click("Panel_ConfirmTips2/okBtn");
+            Assert.True(game.RunUntil(() => SceneManager.GetActiveScene().name == "LoginScene" && GameSession.IsVisible("loginBtn")), game.Screen);
+
+            game.EnterMap("lo2");
+            Assert.Equal("GameMapScene", SceneManager.GetActiveScene().name);
+            Assert.Equal(game.Player("lo2").Id, Melvitor.Rex.Mapping.RexMapper.Global.Get<ZalreRen.System.NetworkSubSystem>().playerId);
+        }
+
+        /// <summary>Job 19: the main panel's settings show the player's name and user id; on the fight page the
+        /// combo and target choices are picked, and closing the panel stores them on the server; reopened, the
+        /// fight page shows them.</summary>
+        [Fact]
+        public void SettingsShowThePlayerAndStoreTheFightChoices()
+        {
+            const string Setting = "Panel_Setting";
+            using var game = new GameSession();
+            var player = game.EnterMap("st1");
+            game.Click("SetitngBnt");
+            Assert.True(game.WaitFor("用户ID:" + player.Id), game.Screen);
+            Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_Setting/nameTxt", game.Screen);
+
+            game.Click(Setting + "/ToggleBtnsGp/FightToggle");
+            Assert.True(game.WaitFor("连击操作设置"), game.Screen);
+            game.Click(Setting + "/ComboToggleList_1");
+            game.Click(Setting + "/SelectToggleList_2");
+            game.Click(Setting + "/closeBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.Data.FightSetting?.Combo == 1 && player.Data.FightSetting.Select == 2; }), game.Screen);
+
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible(Setting)), game.Screen);
+            game.Click("SetitngBnt");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Setting + "/ToggleBtnsGp/FightToggle")), game.Screen);
+            game.Click(Setting + "/ToggleBtnsGp/FightToggle");
+            static bool IsOn(string path) => ConsoleScreen.Find(path)?.GetComponent<UnityEngine.UI.Toggle>().isOn == true;
+            Assert.True(game.RunUntil(() => IsOn(Setting + "/ComboToggleList_1") && IsOn(Setting + "/SelectToggleList_2")), game.Screen);
+            Assert.False(IsOn(Setting + "/ComboToggleList_0") || IsOn(Setting + "/SelectToggleList_0"));
+        }
+
         /// <summary>Job 5: the service buttons reach the SDK layer; off a device it is the game's default SDK, which only reports the call.</summary>
         [Fact]
         public void SdkButtonsReachTheSdk()

@@ -62,6 +62,11 @@ namespace ZalreRen.System
         [Header("默认的游戏服端口 不走登录服 走这端口")]
         public int DefaultClientPort = 7001;
 
+        // The login server's address as the first sign-in used it (the server choice then points
+        // LocalIP/DefaultPort at the game server; a sign-in after logging out goes here again).
+        [NonSerialized] public string LoginServerIP;
+        [NonSerialized] public int LoginServerPort;
+
         public bool UseUdp;
         [Header("使用外网IP")]
         public bool UsePublicIP;

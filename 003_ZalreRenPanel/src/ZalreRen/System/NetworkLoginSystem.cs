@@ -37,8 +37,8 @@ namespace ZalreRen.System
         NetworkSubSystem net;
         public NetworkLoginSystem(string ip,int port, NetworkSubSystem net)
         {
-            this.LoginServerIP = ip;
-            this.LoginServerPort = port;
+            this.LoginServerIP = net.LoginServerIP ??= ip;
+            this.LoginServerPort = net.LoginServerPort = net.LoginServerPort != 0 ? net.LoginServerPort : port;
             this.net = net;
             Client = SetupTcpNetworkClient();
 
