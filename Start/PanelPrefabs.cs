@@ -80,6 +80,16 @@ namespace Start
                     foreach (var t in row) t.group = rowGroup;
                 }
             });
+            // The help manual: its group entry carries its view and button; the entry's sub-list item is a
+            // button with its label and its "new" mark (child 1).
+            Prefabs.RegisterComponent<HelpManualPanel>(v =>
+            {
+                v.HelpTypeItem.AddComponent<Button>();
+                var type = Filled<HelpTypeItem>(v.HelpTypeItem);
+                var sub = type.HelpSubList.HelpSubItem.AddComponent<Button>();
+                Prefabs.AddStandardChildren(sub);
+                Child(sub.transform, "new");
+            });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
             // The waiting panel shown while the connection is lost has no class of its own.

@@ -48,6 +48,29 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => recipes.Exists(r => r.RecipeId == "RecipeConfig.HuiChunDan")), game.Screen);
         }
 
+        /// <summary>SROptions: registered with the debugger at start; its options are called as the debugger's
+        /// options page would (the stand-in shows no page): the speed options set the game speed, "采集斧头"
+        /// asks the server for three test axes, which arrive in the bag.</summary>
+        [Fact]
+        public void DebuggerOptionsSetTheSpeedAndAddTheAxes()
+        {
+            using var game = new GameSession();
+            game.EnterMap("sr1");
+            var options = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<SROptions>(SRDebug.Containers));
+            try
+            {
+                options.SetFast();
+                Assert.Equal(10f, UnityEngine.Time.timeScale);
+                options.SetSlow();
+                Assert.Equal(0.1f, UnityEngine.Time.timeScale);
+            }
+            finally { options.SetNormal(); }
+            Assert.Equal(1f, UnityEngine.Time.timeScale);
+
+            options.OnAddCaiji_futou();
+            Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.zb_futou") == 3), game.Screen);
+        }
+
         /// <summary>The console path of the GM panel's button that shows the text.</summary>
         static string ButtonPath(GameSession game, string text)
         {
