@@ -130,10 +130,11 @@ namespace Melvitor
     public enum StatusCodes
     {
         Ok = 0,
-        Error = 1,
+        // The game publishes (int)NetworkError as Rexes.NetworkError and shows its wait panel on 1.
+        NetworkError = 1,
         InProgress = 2,
         CancelledByUser = 3,
-        NetworkError = 4,
+        Error = 4,
         Timeout = 5,
         NotConnected = 6,
         ServerError = 7,

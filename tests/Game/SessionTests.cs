@@ -82,6 +82,25 @@ namespace Tests.Game
             Assert.Equal(game.Player("lo2").Id, Melvitor.Rex.Mapping.RexMapper.Global.Get<ZalreRen.System.NetworkSubSystem>().playerId);
         }
 
+        /// <summary>A lost connection (the game server goes down) shows the waiting panel; the game keeps reconnecting,
+        /// and once the server is back it signs in again by itself and the panel goes.</summary>
+        [Fact]
+        public void LostConnectionShowsTheWaitPanelUntilReconnected()
+        {
+            using var game = new GameSession();
+            game.EnterMap("wt1");
+            var server = game.Host.GameServer;
+            var port = server.Port;
+            server.Stop();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Wait")), game.Screen);
+            game.RunUntil(() => false, 0.5);
+            Assert.True(GameSession.IsVisible("Panel_Wait"));
+            server.Start(System.Net.IPAddress.Loopback, port);
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Wait")), game.Screen);
+            Assert.Contains(game.Host.GameServer.Sessions, s => s.IsOpen && s.Player == game.Player("wt1"));
+            Assert.Equal("GameMapScene", SceneManager.GetActiveScene().name);
+        }
+
         /// <summary>Job 19: the main panel's settings show the player's name and user id; on the fight page the
         /// combo and target choices are picked, and closing the panel stores them on the server; reopened, the
         /// fight page shows them.</summary>
