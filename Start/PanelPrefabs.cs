@@ -90,6 +90,15 @@ namespace Start
                 Prefabs.AddStandardChildren(sub);
                 Child(sub.transform, "new");
             });
+            // The story recap: its tags are toggles of one group (the tag grid's) with their views; a page row carries its view.
+            Prefabs.RegisterComponent<RetrospectPanel>(v =>
+            {
+                v.TagItemGrid.gameObject.AddComponent<ToggleGroup>();
+                v.RetrospectTagItem.AddComponent<Toggle>();
+                Prefabs.Fill(v.RetrospectTagItem.AddComponent<EasyToggle>());
+                Filled<RetrospectTagItem>(v.RetrospectTagItem);
+                Filled<RetrospectInfoItem>(v.RetrospectInfoItem);
+            });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
             // The waiting panel shown while the connection is lost has no class of its own.

@@ -5,7 +5,7 @@ using ZalreRen.Models.CoreModels;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 58 (issue 6): help manual. The player enters the map through EnterMap (role prepared on the server).
+    /// Job 58 (issue 6): help manual and story recap. The player enters the map through EnterMap (role prepared on the server).
     /// </summary>
     [Collection("PlayerLoop")]
     public class HelpTests
@@ -40,6 +40,41 @@ namespace Tests.Game
             game.Click(Help + "/ItemTypeGrids/HelpTypeItem(Clone)/HelpSubList/ButtonList/HelpSubItem(Clone)");
             Assert.True(game.WaitFor("1/2"), game.Screen);
             Assert.True(game.RunUntil(() => ServerPoint(game, player, FunctionOpenType.HelpManualGroupID_1) == 2), game.Screen);
+        }
+
+        /// <summary>The story recap (opened by its only opener, the debugger's 史记测试 option) lists a story once one of
+        /// its quests is handed in, and its page shows that quest; before, it lists nothing.</summary>
+        [Fact]
+        public void StoryRecapShowsTheStoriesOfHandedInQuests()
+        {
+            const string Recap = "GameMapSceneCanvas/PopUI/Panel_Retrospect";
+            using var game = new GameSession();
+            var p = game.EnterMap("rc1");
+            game.TalkThrough();
+            var options = Enumerable.Single(SRDebug.Containers.OfType<SROptions>());
+            options.ShowTestRetrospect();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Recap)), game.Screen);
+            Assert.DoesNotContain("青石镇往事", game.Screen);
+            game.Click(Recap + "/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible(Recap)), game.Screen);
+
+            // The first main quest, handed in at the grocer (as in the quest test).
+            game.TalkTo("李掌柜", "少侠面生得很。");
+            game.TalkThrough();
+            Assert.True(game.WaitFor("把书信交给张铁匠", 10), game.Screen);
+            game.TalkTo("张铁匠", "要打兵器？");
+            game.ClickOption("初到青石");
+            Assert.True(game.WaitFor("老李的信？", 10), game.Screen);
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.ClickOption("初到青石");
+            Assert.True(game.WaitFor("信送到了？", 10), game.Screen);
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Exists(q => q.Quest == "QuestConfig.Main_01" && q.IsGetReward); }), game.Screen);
+
+            options.ShowTestRetrospect();
+            Assert.True(game.WaitFor("青石镇往事"), game.Screen);
+            Assert.Contains("\"初到青石\"  " + Recap + "/InfoPageGrid/RetrospectInfoItem(Clone)/describe", game.Screen);
         }
     }
 }
