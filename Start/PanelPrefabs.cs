@@ -99,6 +99,16 @@ namespace Start
                 Filled<RetrospectTagItem>(v.RetrospectTagItem);
                 Filled<RetrospectInfoItem>(v.RetrospectInfoItem);
             });
+            // The fight settings: each choice row is one group.
+            Prefabs.RegisterComponent<FightSettingPanel>(v =>
+            {
+                foreach (var row in new[] { v.ComboToggleList, v.SelectToggleList })
+                {
+                    var rowGroup = Child(v.transform, "Group").AddComponent<ToggleGroup>();
+                    rowGroup.allowSwitchOff = true;
+                    foreach (var t in row) t.group = rowGroup;
+                }
+            });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
             // The waiting panel shown while the connection is lost has no class of its own.

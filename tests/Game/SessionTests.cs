@@ -130,6 +130,27 @@ namespace Tests.Game
             Assert.False(IsOn(Setting + "/ComboToggleList_0") || IsOn(Setting + "/SelectToggleList_0"));
         }
 
+        /// <summary>Job 19 in a fight: the fight panel's settings button shows the fight settings; the choices picked
+        /// are stored on the server when it is confirmed.</summary>
+        [Fact]
+        public void FightSettingsAreStoredWhenConfirmed()
+        {
+            const string Setting = "Panel_FightSetting";
+            using var game = new GameSession();
+            var player = game.EnterMap("st2");
+            GameSession.Data.Fight.OnChallengeFb("ZoneConfig.Wolf_01");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/SettingBtn")), game.Screen);
+            game.Click("Panel_Fight/SettingBtn");
+            Assert.True(game.WaitFor("战斗设置"), game.Screen);
+            Assert.True(ConsoleScreen.Find(Setting + "/ComboToggleList_0").GetComponent<UnityEngine.UI.Toggle>().isOn, game.Screen);
+
+            game.Click(Setting + "/ComboToggleList_1");
+            game.Click(Setting + "/SelectToggleList_1");
+            game.Click(Setting + "/ConfirmBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.Data.FightSetting?.Combo == 1 && player.Data.FightSetting.Select == 1; }), game.Screen);
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible(Setting)), game.Screen);
+        }
+
         /// <summary>Job 5: the service buttons reach the SDK layer; off a device it is the game's default SDK, which only reports the call.</summary>
         [Fact]
         public void SdkButtonsReachTheSdk()
