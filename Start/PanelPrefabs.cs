@@ -76,10 +76,21 @@ namespace Start
             });
             // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
             // cells of each footprint carry the item view.
-            Prefabs.Register("Panel_Bag", go =>
+            Prefabs.Register("Panel_Bag", go => BagParts(Filled<BagPanel>(go)));
+            // The warehouse: twenty slots under itemLayer (each a slot view), three page toggles
+            // under toggleGroup with their labels, and the bag beside it built as the bag is.
+            Prefabs.Register(DalbeTix.WarehousePanel.Name, go =>
             {
-                var bag = go.AddComponent<BagPanel>();
-                Prefabs.Fill(bag);
+                var w = Filled<DalbeTix.WarehousePanel>(go);
+                for (int i = 0; i < 20; i++)
+                    Prefabs.Fill(Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>());
+                foreach (var page in new[] { w.oneBtn, w.twoBtn, w.threeBtn })
+                    page.transform.SetParent(w.toggleGroup, false);
+                BagParts(w.bagPanel);
+            });
+            static void BagParts(BagPanel bag)
+            {
+                var go = bag.gameObject;
                 for (int i = 0; i < 2; i++)
                 {
                     var cell = new GameObject(i == 0 ? "frame" : "lock", typeof(RectTransform));
@@ -95,7 +106,7 @@ namespace Start
                 }
                 foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
                     Prefabs.Fill(view.AddComponent<BagItenView>());
-            });
+            }
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>
             {
@@ -150,6 +161,17 @@ namespace Start
             });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
+            // The give dialog's count is typed into an input field whose text and placeholder are
+            // the panel's input and Placeholder texts.
+            Prefabs.Register("Panel_Give", go =>
+            {
+                var give = Filled<GivePanel>(go);
+                var field = Child(go.transform, "inputField").AddComponent<InputField>();
+                give.input.transform.SetParent(field.transform, false);
+                give.Placeholder.transform.SetParent(field.transform, false);
+                field.textComponent = give.input;
+                field.placeholder = give.Placeholder;
+            });
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
         }

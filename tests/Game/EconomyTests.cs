@@ -1,0 +1,200 @@
+using System.Linq;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 7: expanding the bag, tools, the warehouse, giving, selling and buying back, from the
+    /// start of the game (the role is prepared on the server before login: GameSession.EnterMap).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class EconomyTests
+    {
+        [Fact]
+        public void APocketIsBoughtWithMoneyAndTooLittleMoneyShowsTheTip()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 600), ("cao_01", 2)));
+            game.OpenBag();
+
+            // Job 21: the second pocket's button asks to pay 500 and buys it.
+            game.Click("Panel_Bag/bagBtn2");
+            Assert.True(game.WaitFor("是否花费500银子开启扩展背包格子"), game.Screen);
+            game.Click("Panel_ConfirmTips/okBtn");
+            Assert.True(game.WaitFor("解锁背包成功"), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(2, p.Data.InventoryExtensionMax);
+                Assert.Equal(100, p.CountItem("ItemConfig.moneny"));
+            }
+            Assert.False(GameSession.IsVisible("Panel_Bag/bagBtn2"));
+
+            // The third costs 1000, more than is left: the tip, and nothing is sent.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_ConfirmTips"), 3);
+            game.Click("Panel_Bag/bagBtn3");
+            Assert.True(game.WaitFor("是否花费1000银子开启扩展背包格子"), game.Screen);
+            game.Click("Panel_ConfirmTips/okBtn");
+            Assert.True(game.WaitFor("钱不足"), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(2, p.Data.InventoryExtensionMax);
+        }
+            [Fact]
+        public void AToolFromTheBagGoesIntoItsSlotOnTheMainPanel()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("futou_01", 1), ("yugan_01", 1)));
+
+            // An empty tool slot says so and opens the bag.
+            game.Click("Panel_MainUI/toolBtns_1");
+            Assert.True(game.WaitFor("未装备工具"), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Bag") && GameSession.BagView("futou_01") != null), game.Screen);
+            game.RunUntil(() => false, 0.3);
+
+            // Job 23: the axe's tip puts it into its tool slot; it leaves the bag.
+            game.TapItem("futou_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("futou_01") == null), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal("ItemConfig.futou_01", p.Data.ToolItems.ToolItem1?.Item);
+            Assert.True(GameSession.IsVisible("Panel_MainUI/toolImg1"), game.Screen);
+
+            // The slot's button now shows the axe's tip.
+            game.Click("Panel_Bag/closeBtn");
+            game.RunUntil(() => !GameSession.IsVisible("Panel_ItemTip") && !GameSession.IsVisible("Panel_Bag"), 3);
+            game.Click("Panel_MainUI/toolBtns_1");
+            Assert.True(game.WaitFor("樵夫斧"), game.Screen);
+        }
+
+        [Fact]
+        public void AWarehousePackIsBoughtAndItemsAndMoneyGoInAndOut()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 300), ("cao_01", 5), ("yao_hp_01", 3)));
+
+            // Job 25: the warehouse, opened by its GM key (its only opener); the bag beside it.
+            ZalreRen.ClientHelper.GmHelper.OnGmCode("仓库");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Warehouse") && GameSession.BagView("cao_01") != null), game.Screen);
+            game.RunUntil(() => false, 0.3);
+
+            // A new player's slots are all locked: a locked slot offers the first pack, 20 for 200.
+            game.Click(LockedWarehouseSlot());
+            Assert.True(game.WaitFor("是否花费200"), game.Screen);
+            game.Click("Panel_ConfirmTips/okBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.WarehouseGrid == 20; }), game.Screen);
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<WarehouseItem>().Count(w => w.isActiveAndEnabled && w.GridBg[0].gameObject.activeSelf) == 20), game.Screen);
+
+            // A bag tap stores the chosen count (all five herbs).
+            game.TapItem("cao_01", "Panel_SelectCount");
+            game.Click("Panel_SelectCount/MaxBtn");
+            game.Click("Panel_SelectCount/SureBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("cao_01") == null), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(5, p.Data.WarehouseItems.Single(i => i.Item == "ItemConfig.cao_01").Count);
+
+            // The stored herbs come back: tap their slot, take two (the count starts at one).
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectCount"), 3);
+            game.Click(WarehouseSlot("cao_01"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectCount")), game.Screen);
+            game.Click("Panel_SelectCount/AddBtn");
+            game.Click("Panel_SelectCount/SureBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagCount("cao_01") == "2"), game.Screen);
+
+            // Money in: all the 100 left.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectCount"), 3);
+            game.Click("Panel_Warehouse/putBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectCount")), game.Screen);
+            game.Click("Panel_SelectCount/MaxBtn");
+            game.Click("Panel_SelectCount/SureBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"100\"  GameMapSceneCanvas/PopUI/Panel_Warehouse/MoneyTx")), game.Screen);
+
+            // The next pack costs 500: the bag cannot pay, the server's tip says so.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectCount"), 3);
+            game.Click("Panel_Warehouse/toggleGroup/twoBtn");
+            game.Click(LockedWarehouseSlot());
+            Assert.True(game.WaitFor("是否花费500"), game.Screen);
+            game.Click("Panel_ConfirmTips/okBtn");
+            Assert.True(game.WaitFor("NotEnoughGold"), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(20, p.Data.WarehouseGrid);
+        }
+
+        static string LockedWarehouseSlot() => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<WarehouseItem>()
+            .First(w => w.isActiveAndEnabled && w.GridBg[1].gameObject.activeSelf).btn.gameObject);
+
+        static string WarehouseSlot(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<WarehouseItem>()
+            .First(w => w.isActiveAndEnabled && w.DisplayedData?.Item == "ItemConfig." + item).btn.gameObject);
+
+        [Fact]
+        public void SellingToTheGrocerAndBuyingBack()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("cao_01", 5), ("yao_hp_01", 20)));
+            game.OpenShop("ShopConfig.ZaHuoPu_01");
+
+            // Job 28: tapping a bag item in the shop sells the chosen count: five herbs at 5 each.
+            game.Click(ShopBagItem("cao_01"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/MaxBtn");
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SoldItemView>().Any(v => v.isActiveAndEnabled)), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
+                Assert.Equal(25, p.CountItem("ItemConfig.moneny"));
+            }
+
+            // Job 29: the sold herbs are bought back at twice the price: two for 20.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+            game.Click(SoldItem("cao_01"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/MaxBtn");
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.cao_01") == 2; }), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(5, p.CountItem("ItemConfig.moneny"));
+
+            // The city's shops take 300 a day, 25 of it spent: of twenty pills at 20 only thirteen sell, with the tip.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+            game.Click(ShopBagItem("yao_hp_01"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/MaxBtn");
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.WaitFor("商店库存不足"), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(7, p.CountItem("ItemConfig.yao_hp_01"));
+        }
+
+        static string ShopBagItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopBagItem>()
+            .First(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig." + item).gameObject);
+
+        static string SoldItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<SoldItemView>()
+            .First(v => v.isActiveAndEnabled && v.DisplayedData?.Item == "ItemConfig." + item).gameObject);
+            /// <summary>
+        /// Job 26 as far as its code goes: the bag in give mode (OpenBagType 1; nothing in the
+        /// first commit opens it so, the test opens it as that caller would) hands a tapped item to
+        /// the give dialog, which asks for a count and hands item and count on as a GiveRequest.
+        /// Nothing in the first commit receives that request: the test stands in for the receiver.
+        /// </summary>
+        [Fact]
+        public void TheGiveDialogHandsOnTheItemAndTheTypedCount()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", q => GameSession.Give(q, ("cao_01", 5), ("yao_hp_01", 3)));
+            GiveRequest asked = null;
+            using var receiver = Melvitor.Rex.Mapping.RexMapper.Global.ProvideHandler<GiveRequest>(r => asked = r);
+            UIManager.Instance.Show("Panel_Bag", new OpenParam { OpenBagType = 1 });
+            Assert.True(game.RunUntil(() => GameSession.BagView("cao_01") != null), game.Screen);
+            game.RunUntil(() => false, 0.3);
+
+            game.TapItem("cao_01", "Panel_Give");
+            Assert.True(game.WaitFor("放入"), game.Screen);
+            // No count: nothing is handed on.
+            game.Click("Panel_Give/btn");
+            Assert.Null(asked);
+            game.Type("Panel_Give/inputField", "3");
+            game.Click("Panel_Give/btn");
+            Assert.Equal("ItemConfig.cao_01", asked?.item.Item);
+            Assert.Equal(3, asked.num);
+        }
+    }
+}
