@@ -8,7 +8,7 @@ namespace Tests.Game
     /// start of the game (the role is prepared on the server before login: GameSession.EnterMap).
     /// </summary>
     [Collection("PlayerLoop")]
-    public class EconomyTests
+    public class BagTradeTests
     {
         [Fact]
         public void APocketIsBoughtWithMoneyAndTooLittleMoneyShowsTheTip()
