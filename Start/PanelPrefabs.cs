@@ -105,8 +105,20 @@ namespace Start
                     img.transform.SetParent(go.transform, false);
                     bag.exUnlockImgs.Add(img.AddComponent<Image>());
                 }
+                // Item cells and the four pockets (the areas a pouch is dropped on) carry 2D colliders.
                 foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
+                {
                     Prefabs.Fill(view.AddComponent<BagItenView>());
+                    view.AddComponent<BoxCollider2D>();
+                }
+                var pockets = new ExBagBtn[4];
+                for (int i = 0; i < pockets.Length; i++)
+                {
+                    pockets[i] = i < bag.exBagBtns.Length ? bag.exBagBtns[i] : Child(go.transform, "exBagBtns_" + i).AddComponent<ExBagBtn>();
+                    pockets[i].ExBtnIndex = i;
+                    pockets[i].gameObject.AddComponent<BoxCollider2D>();
+                }
+                bag.exBagBtns = pockets;
             }
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>

@@ -39,6 +39,40 @@ namespace Tests.Game
                 Assert.Equal(2, p.Data.InventoryExtensionMax);
         }
             [Fact]
+        public void PouchesDroppedOnAnOpenPocketEnlargeTheBag()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("bag_01", 1), ("bag_02", 1)));
+            game.OpenBag();
+
+            // Job 21: the cloth pouch dragged onto the first pocket (open from the start) adds its 8 slots.
+            DropOnPocket(game, "bag_01");
+            Assert.True(game.WaitFor("可使背包扩容8格"), game.Screen);
+            game.Click("Panel_ConfirmTips/okBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("bag_01") == null), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(48, p.Data.MaxInventorySlot);
+
+            // The leather pouch replaces it there: the warning says the cloth one goes.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_ConfirmTips"), 3);
+            DropOnPocket(game, "bag_02");
+            Assert.True(game.WaitFor("被替换的背包将消失"), game.Screen);
+            game.Click("Panel_ConfirmTips/okBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("bag_02") == null), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(56, p.Data.MaxInventorySlot);
+                Assert.Equal("ItemConfig.bag_02", p.Data.InventoryExtensionItemIds[0]);
+            }
+        }
+
+        static void DropOnPocket(GameSession game, string item)
+        {
+            var view = GameSession.BagView(item) ?? throw new System.InvalidOperationException("no " + item + "\n" + game.Screen);
+            Assert.True(UnityEngine.ConsoleScreen.Drag(UnityEngine.ConsoleScreen.PathOf(view.gameObject), "Panel_Bag/exBagBtns_0", out var error), error);
+        }
+
+        [Fact]
         public void AToolFromTheBagGoesIntoItsSlotOnTheMainPanel()
         {
             using var game = new GameSession();

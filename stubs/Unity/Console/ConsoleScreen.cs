@@ -251,6 +251,30 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>Drags the object at path onto the object at target as a finger does: a press on it (mid-screen), the pointer
+        /// moved a screen's width away (drag events), and where both carry 2D colliders the target's OnTriggerEnter2D with the dragged
+        /// object's collider, as 2D physics reports their overlap; then the release and OnTriggerExit2D.</summary>
+        public static bool Drag(string path, string targetPath, out string error)
+        {
+            var go = Find(path, out error);
+            var target = go == null ? null : Find(targetPath, out error);
+            if (target == null) return false;
+            if (!IsVisible(go)) { error = $"'{PathOf(go)}' is not shown"; return false; }
+            var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+            data.pointerCurrentRaycast = data.pointerPressRaycast = new RaycastResult { gameObject = go };
+            var start = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+            Input.MovePointer(start);
+            var dragged = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? go;
+            Input.MovePointer(start + new Vector3(Screen.width, 0f, 0f));
+            ExecuteEvents.Execute(dragged, data, ExecuteEvents.dragHandler);
+            var collider = dragged.GetComponent<Collider2D>();
+            bool overlap = collider != null && target.GetComponent<Collider2D>() != null;
+            if (overlap) target.SendMessage("OnTriggerEnter2D", collider, SendMessageOptions.DontRequireReceiver);
+            ExecuteEvents.Execute(dragged, data, ExecuteEvents.pointerUpHandler);
+            if (overlap) target.SendMessage("OnTriggerExit2D", collider, SendMessageOptions.DontRequireReceiver);
+            return true;
+        }
+
         /// <summary>Types text into the InputField at path (or below it): sets the text (onValueChanged) and ends the edit (onSubmit, onEndEdit).</summary>
         public static bool Type(string path, string text) => Type(path, text, out _);
         public static bool Type(string path, string text, out string error)
@@ -313,6 +337,7 @@ namespace UnityEngine
   set <path> <value>         slider/scrollbar value, dropdown index, toggle on|off
   key <KeyCode>              press a key for one frame (Input.GetKeyDown)
   tap <x> <y>                tap the screen at a pixel position for one frame (mouse up, Input.mousePosition)
+  drag <path> <target>       drag an object onto another (press, move, 2D trigger enter, release)
   frames <n> | f <n>         run n frames
   wait <seconds> | w <s>     run frames for that many seconds of game time
   tree [path] | treeall [path]   object hierarchy (active / all)
@@ -356,6 +381,11 @@ namespace UnityEngine
                     if (Enum.TryParse<KeyCode>(rest, true, out var key)) { Input.PressKey(key); Engine.Step(); Out.WriteLine($"pressed {key}"); }
                     else Out.WriteLine($"unknown key '{rest}'");
                     break;
+                case "drag":
+                {
+                    var (p, target) = SplitPathAndText(rest);
+                    Out.WriteLine(Drag(p, target, out error) ? $"dragged {p} onto {target}" : "drag failed: " + error); break;
+                }
                 case "tap":
                 {
                     var xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);

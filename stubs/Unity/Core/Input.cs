@@ -44,6 +44,8 @@ namespace UnityEngine
         static Vector3 pointer;
         /// <summary>A tap at a screen position: the left button goes down and up during the next frame, the mouse stays there.</summary>
         public static void Tap(Vector2 screenPosition) { pointer = new Vector3(screenPosition.x, screenPosition.y, 0f); tapFrame = Time.frameCount + 1; }
+        /// <summary>Moves the pointer (a finger held down, as a drag moves it) without a tap.</summary>
+        public static void MovePointer(Vector3 screenPosition) => pointer = screenPosition;
         public static bool GetMouseButton(int button) => button == 0 && tapFrame == Time.frameCount;
         public static bool GetMouseButtonDown(int button) => button == 0 && tapFrame == Time.frameCount;
         public static bool GetMouseButtonUp(int button) => button == 0 && tapFrame == Time.frameCount;
