@@ -156,6 +156,8 @@ namespace Start
             });
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
+            // The buy/sell count dialog shows the item's tip (its buttons hidden).
+            Prefabs.RegisterComponent<ZalreRenPanel.SelectBuyCountPanel>(v => TipButtons(v.view));
             // The mailbox: its list entry prefab carries the mail item view.
             Prefabs.Register("Panel_Mail", go => Prefabs.Fill(Filled<MailPanel>(go).mailItem.AddComponent<MailItem>()));
             // The shop's bag: an empty grid cell holds its frame and its lock image (child 1), as
