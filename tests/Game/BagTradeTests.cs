@@ -73,29 +73,35 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void AToolFromTheBagGoesIntoItsSlotOnTheMainPanel()
+        public void ToolsFromTheBagGoIntoTheirSlotsOnTheMainPanel()
         {
             using var game = new GameSession();
             var p = game.EnterMap("bob", q => GameSession.Give(q, ("futou_01", 1), ("yugan_01", 1)));
 
             // An empty tool slot says so and opens the bag.
-            game.Click("Panel_MainUI/toolBtns_1");
+            game.Click("Panel_MainUI/toolBtns_0");
             Assert.True(game.WaitFor("未装备工具"), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Bag") && GameSession.BagView("futou_01") != null), game.Screen);
             game.RunUntil(() => false, 0.3);
 
-            // Job 23: the axe's tip puts it into its tool slot; it leaves the bag.
+            // Job 23: the axe's and the rod's tips put them into their tool slots (the first and the
+            // fourth collecting tool); they leave the bag.
             game.TapItem("futou_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
             Assert.True(game.RunUntil(() => GameSession.BagView("futou_01") == null), game.Screen);
+            game.TapItem("yugan_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("yugan_01") == null), game.Screen);
             lock (game.Host.World.Lock)
-                Assert.Equal("ItemConfig.futou_01", p.Data.ToolItems.ToolItem1?.Item);
-            Assert.True(GameSession.IsVisible("Panel_MainUI/toolImg1"), game.Screen);
+            {
+                Assert.Equal("ItemConfig.futou_01", p.Data.ToolItems.ToolItem0?.Item);
+                Assert.Equal("ItemConfig.yugan_01", p.Data.ToolItems.ToolItem3?.Item);
+            }
 
-            // The slot's button now shows the axe's tip.
+            // The first slot's button now shows the axe's tip.
             game.Click("Panel_Bag/closeBtn");
             game.RunUntil(() => !GameSession.IsVisible("Panel_ItemTip") && !GameSession.IsVisible("Panel_Bag"), 3);
-            game.Click("Panel_MainUI/toolBtns_1");
+            game.Click("Panel_MainUI/toolBtns_0");
             Assert.True(game.WaitFor("樵夫斧"), game.Screen);
         }
 

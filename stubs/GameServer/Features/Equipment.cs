@@ -109,13 +109,14 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// The tool slot: the asked one when it is a tool slot, else the slot of the item's tool
-        /// type.
+        /// The tool slot: the client asks for tool slot n as Pos_(n+1) (ItemTipView: the four
+        /// collecting tools Pos_1..Pos_4 for ToolItem0..3, the assassination tool Pos_5 for
+        /// ToolItem4); else the slot of the item's tool type.
         /// </summary>
         static EquipLocation ToolSlot(PlayerInventoryItem item, EquipLocation asked)
         {
-            if (asked >= EquipLocation.Pos_0 && asked <= EquipLocation.Pos_4)
-                return asked;
+            if (asked >= EquipLocation.Pos_1 && asked <= EquipLocation.Pos_5)
+                return asked - 1;
             var type = item.GetItemToolType();
             var index = System.Array.IndexOf(ToolTypes, type);
             return index >= 0 ? (EquipLocation)index : EquipLocation.None;
