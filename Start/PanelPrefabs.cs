@@ -106,10 +106,21 @@ namespace Start
             });
             // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
             // cells of each footprint carry the item view.
-            Prefabs.Register("Panel_Bag", go =>
+            Prefabs.Register("Panel_Bag", go => BagParts(Filled<BagPanel>(go)));
+            // The warehouse: twenty slots under itemLayer (each a slot view), three page toggles
+            // under toggleGroup with their labels, and the bag beside it built as the bag is.
+            Prefabs.Register(DalbeTix.WarehousePanel.Name, go =>
             {
-                var bag = go.AddComponent<BagPanel>();
-                Prefabs.Fill(bag);
+                var w = Filled<DalbeTix.WarehousePanel>(go);
+                for (int i = 0; i < 20; i++)
+                    Prefabs.Fill(Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>());
+                foreach (var page in new[] { w.oneBtn, w.twoBtn, w.threeBtn })
+                    page.transform.SetParent(w.toggleGroup, false);
+                BagParts(w.bagPanel);
+            });
+            static void BagParts(BagPanel bag)
+            {
+                var go = bag.gameObject;
                 for (int i = 0; i < 2; i++)
                 {
                     var cell = new GameObject(i == 0 ? "frame" : "lock", typeof(RectTransform));
@@ -123,9 +134,21 @@ namespace Start
                     img.transform.SetParent(go.transform, false);
                     bag.exUnlockImgs.Add(img.AddComponent<Image>());
                 }
+                // Item cells and the four pockets (the areas a pouch is dropped on) carry 2D colliders.
                 foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
+                {
                     Prefabs.Fill(view.AddComponent<BagItenView>());
-            });
+                    view.AddComponent<BoxCollider2D>();
+                }
+                var pockets = new ExBagBtn[4];
+                for (int i = 0; i < pockets.Length; i++)
+                {
+                    pockets[i] = i < bag.exBagBtns.Length ? bag.exBagBtns[i] : Child(go.transform, "exBagBtns_" + i).AddComponent<ExBagBtn>();
+                    pockets[i].ExBtnIndex = i;
+                    pockets[i].gameObject.AddComponent<BoxCollider2D>();
+                }
+                bag.exBagBtns = pockets;
+            }
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>
             {
@@ -162,6 +185,8 @@ namespace Start
             });
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
+            // The buy/sell count dialog shows the item's tip (its buttons hidden).
+            Prefabs.RegisterComponent<ZalreRenPanel.SelectBuyCountPanel>(v => TipButtons(v.view));
             // The mailbox: its list entry prefab carries the mail item view.
             Prefabs.Register("Panel_Mail", go => Prefabs.Fill(Filled<MailPanel>(go).mailItem.AddComponent<MailItem>()));
             // The shop's bag: an empty grid cell holds its frame and its lock image (child 1), as
@@ -216,6 +241,17 @@ namespace Start
             });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
+            // The give dialog's count is typed into an input field whose text and placeholder are
+            // the panel's input and Placeholder texts.
+            Prefabs.Register("Panel_Give", go =>
+            {
+                var give = Filled<GivePanel>(go);
+                var field = Child(go.transform, "inputField").AddComponent<InputField>();
+                give.input.transform.SetParent(field.transform, false);
+                give.Placeholder.transform.SetParent(field.transform, false);
+                field.textComponent = give.input;
+                field.placeholder = give.Placeholder;
+            });
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
             // The activity calendar: a day heading per weekday (its label at child 0, its date at
