@@ -129,6 +129,10 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
+                // The element page's five element rows.
+                var ele = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
+                for (int i = 0; i < ele.eleAttrObjs.Length; i++)
+                    Prefabs.Fill(ele.eleAttrObjs[i] = Child(ele.transform, "eleAttrObjs_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.EleAttrObj>());
             });
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
@@ -183,6 +187,17 @@ namespace Start
                     var btn = Child(v.selectTip.Gp_Btns.transform, name).AddComponent<Button>();
                     Prefabs.AddStandardChildren(btn);
                 }
+            });
+            // The elixir bag of the role's element page: its cell prefab carries the select view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            // The elixir game (an internal class): one ratio sector, hit image and refine button
+            // per element (five).
+            Prefabs.Register("Panel_TakingDrugs", go =>
+            {
+                var n = Prefabs.ArrayLength;
+                Prefabs.ArrayLength = 5;
+                try { Prefabs.Fill(go.AddComponent(typeof(ZalreRenPanel.ShopPanel).Assembly.GetType("ZalreRenPanel.TakingDrugsPanel"))); }
+                finally { Prefabs.ArrayLength = n; }
             });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));

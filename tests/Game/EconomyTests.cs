@@ -129,5 +129,40 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.jian_01") == 1 && !p.MainRole.Equips.Any(e => e.Item == "ItemConfig.jian_01")), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.Equips.Count == 1), game.Screen);
         }
+
+        [Fact]
+        public void AnElixirIsTakenThroughItsGameAndTooFastATapShowsTheTip()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("pill", q => GameSession.Give(q, ("dan_wuxing_01", 2)));
+            game.TalkThrough();
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
+            game.Click("Panel_RoleInfo/MyInfoBtnsGp/tab_2");
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)/NumTxt")), game.Screen);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs")), game.Screen);
+
+            // After the count-down (its figure goes as the wheel starts), each tap on the turning wheel is one of its ten rounds; a tap
+            // within the cool-down is refused.
+            Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            Assert.True(game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            game.Click("Panel_TakingDrugs/btns_0");
+            game.Click("Panel_TakingDrugs/btns_0");
+            Assert.True(game.WaitFor("操作过快"), game.Screen);
+            for (int round = 1; round < 10; round++)
+            {
+                ConsoleScreen.Frames(12);
+                game.Click("Panel_TakingDrugs/btns_0");
+            }
+            Assert.True(game.WaitFor("游戏结束"), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
+            game.Click("Panel_TakingDrugs/attributebtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_wuxing_01") == 1), game.Screen);
+            Assert.NotNull(p.MainRole.DrugAddAttr);
+        }
     }
 }
