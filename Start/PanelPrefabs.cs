@@ -54,11 +54,12 @@ namespace Start
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
-            // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp.
+            // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp, one group.
             Prefabs.RegisterComponent<FeedBackPanel>(v =>
             {
+                var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { "SuggestToggle", "BugToggle" })
-                    Child(v.ToggleBtnsGp, page).AddComponent<Toggle>();
+                    Child(v.ToggleBtnsGp, page).AddComponent<Toggle>().group = group;
             });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
@@ -203,6 +204,29 @@ namespace Start
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+            // The activity calendar: a day heading per weekday (its label at child 0, its date at
+            // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
+            // on display) and its day cell carry their views.
+            Prefabs.RegisterComponent<ActivityValendarPanel>(v =>
+            {
+                for (int i = 0; i < 7; i++)
+                {
+                    var day = Child(v.weekTxtObj.transform, "day_" + i);
+                    Child(day.transform, "week").AddComponent<Text>();
+                    Child(day.transform, "date").AddComponent<Text>();
+                    Child(v.highLightRoot.transform, "highLight_" + i);
+                }
+                Prefabs.Fill(v.ActivityItem.AddComponent<ActivityItem>());
+                v.ActivityItem.AddComponent<Button>();
+                var row = v.WeekItemContent.AddComponent<WeekItemContent>();
+                Prefabs.Fill(row);
+                foreach (var cell in row.weekContentItem) Object.DestroyImmediate(cell.gameObject);
+                row.weekContentItem.Clear();
+                Prefabs.Fill(row.WeekContentItem.AddComponent<WeekContentItem>());
+                row.WeekContentItem.AddComponent<Button>();
+            });
+            // The study result's line prefab carries its line view.
+            Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
         }
 
         static T Filled<T>(GameObject go) where T : Component
