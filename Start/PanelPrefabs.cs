@@ -200,6 +200,15 @@ namespace Start
                 try { Prefabs.Fill(go.AddComponent(typeof(ZalreRenPanel.ShopPanel).Assembly.GetType("ZalreRenPanel.TakingDrugsPanel"))); }
                 finally { Prefabs.ArrayLength = n; }
             });
+            // The anima wine bag: six slots under its item layer (an internal view class); the
+            // ingredient's tip has the tip's buttons.
+            Prefabs.RegisterComponent<AnimaWineBagPanel>(v =>
+            {
+                var slot = typeof(AnimaWineBagPanel).Assembly.GetType("AnimaWineItemView");
+                for (int i = 0; i < 6; i++)
+                    Prefabs.Fill(Child(v.itemLayer.transform, "slot_" + i).AddComponent(slot));
+            });
+            Prefabs.Register(ZalreRenPanel.AnimaWineItemTipsPanel.Name, go => TipButtons(Filled<ZalreRenPanel.AnimaWineItemTipsPanel>(go).view));
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.

@@ -164,5 +164,41 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_wuxing_01") == 1), game.Screen);
             Assert.NotNull(p.MainRole.DrugAddAttr);
         }
+
+        [Fact]
+        public void AHerbBrewsInTheGourdAndItsWineIsDrunk()
+        {
+            using var game = new GameSession();
+            // The herbs come as a purchase brings them (a bag change): the first opens the gourd's
+            // wine (its function gives one herb more). The gourd holds 5 points of wine.
+            var p = game.EnterMap("wine", q =>
+            {
+                q.ChangeBag(c => q.AddItem("ItemConfig.lingjiu_cao_01", 2, c));
+                _ = q.AnimaWineSlots;
+                q.Data.AnimaWine.Value = 5;
+            });
+            game.TalkThrough();
+            game.Click("CalabashBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/animaWineBtn")), game.Screen);
+            game.Click("Panel_Calabash/animaWineBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWine/SlotBtn01")), game.Screen);
+
+            // Job 44: the second slot is locked; the first takes a herb from the wine bag.
+            game.Click("Panel_AnimaWine/SlotBtn02");
+            Assert.True(game.WaitFor("灵酒格子未解锁"), game.Screen);
+            game.Click("Panel_AnimaWine/SlotBtn01");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineBag/itemLayer/slot_0/txNum")), game.Screen);
+            game.Click("Panel_AnimaWineBag/itemLayer/slot_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn")), game.Screen);
+            game.Click("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_AnimaWineBag") && GameSession.IsVisible("Panel_AnimaWine/SlotChangeBtn01")), game.Screen);
+            Assert.Equal(2, p.CountItem("ItemConfig.lingjiu_cao_01"));
+            Assert.Equal("ItemConfig.lingjiu_cao_01", p.AnimaWineSlots[0].Item?.Item);
+
+            // Drinking: the hero takes the wine as experience, the log says so.
+            game.Click("Panel_AnimaWine/getBtn");
+            Assert.True(game.WaitFor("饮用灵酒增加"), game.Screen);
+            Assert.True(p.Data.AnimaWine.Value < 1);
+        }
     }
 }

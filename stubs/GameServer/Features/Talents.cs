@@ -24,7 +24,7 @@ namespace GameServer.Features
                     UnlockTalents = d.UnlockTalents.ToList(),
                     RecipesCollect = d.RecipesCollect.ToList(),
                     RefineValue = d.RefineValue,
-                    AnimaWineSlots = d.AnimaWineSlots.ToList(),
+                    AnimaWineSlots = s.Player.AnimaWineSlots.ToList(),
                 };
             });
 
