@@ -209,6 +209,24 @@ namespace Start
                     Prefabs.Fill(Child(v.itemLayer.transform, "slot_" + i).AddComponent(slot));
             });
             Prefabs.Register(ZalreRenPanel.AnimaWineItemTipsPanel.Name, go => TipButtons(Filled<ZalreRenPanel.AnimaWineItemTipsPanel>(go).view));
+            // The handbook: its kinds scroll in a list (its content laid out in a row, its entry
+            // carries the kind's view); a kind's page has its entry view, its tabs (a normal and
+            // a selected look, each with its icon).
+            Prefabs.RegisterComponent<HandBookParentList>(v =>
+            {
+                var content = Child(v.transform, "content");
+                content.AddComponent<HorizontalLayoutGroup>();
+                v.gameObject.AddComponent<ScrollRect>().content = content.GetComponent<RectTransform>();
+                Prefabs.Fill(v.Preb.AddComponent<HandBookParentCellView>());
+            });
+            Prefabs.Register("Panel_ParticularHandBook", go =>
+            {
+                var p = Filled<ParticularHandBookPanel>(go);
+                Prefabs.Fill(p.HandBookItem.AddComponent<HandBookItem>());
+                foreach (var tab in p.toggleLists)
+                    foreach (var look in new[] { "normal", "selected" })
+                        Child(Child(tab.transform, look).transform, "icon").AddComponent<Image>();
+            });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.

@@ -9,8 +9,8 @@ namespace GameServer
     public partial class PlayerState
     {
         /// <summary>
-        /// The handbook: found entries (HandBookInfo keys) by kind, and in NewTag the tags
-        /// (item id, or ExId for monsters) whose reward waits.
+        /// The handbook: found entries by kind (their tags, as the client reads them), and in
+        /// NewTag the tags whose reward waits.
         /// </summary>
         public PlayerHandBook HandBook
         {
@@ -29,7 +29,10 @@ namespace GameServer
             }
         }
 
-        public static string HandBookTag(HandBookInfo info) => info.Type == HandBookType.Monster ? info.ExId : info.Inventory;
+        /// <summary>
+        /// An entry's tag as the client keys it: the item id for equipment, the ExId otherwise.
+        /// </summary>
+        public static string HandBookTag(HandBookInfo info) => info.Type == HandBookType.Equip ? info.Inventory : info.ExId;
 
         public List<string> HandBookList(HandBookType type)
         {
@@ -38,7 +41,8 @@ namespace GameServer
             {
                 case HandBookType.Monster: return book.Monsters;
                 case HandBookType.Gather: return book.Gather;
-                case HandBookType.Equip: return book.Equip;
+                // The client reads found equipment from the Produce list.
+                case HandBookType.Equip: return book.Produce;
                 default: return book.Produce;
             }
         }
@@ -56,14 +60,14 @@ namespace GameServer
             book.ItemKeyList.AddRange(fresh);
             foreach (var info in DataStorage.GetObjects<HandBookInfo>().Where(h => h.Type != HandBookType.Monster && fresh.Contains(h.Inventory)))
             {
-                var key = DataStorage.GetDataId(info);
+                var key = HandBookTag(info);
                 var list = HandBookList(info.Type);
                 if (key == null || list.Contains(key))
                     continue;
                 list.Add(key);
                 book.CollectAmount++;
-                if (!book.NewTag.Contains(info.Inventory))
-                    book.NewTag.Add(info.Inventory);
+                if (!book.NewTag.Contains(key))
+                    book.NewTag.Add(key);
             }
             Push(new HandBookUpsertNotify { HandBookInfo = book, ItemKeyList = fresh });
         }

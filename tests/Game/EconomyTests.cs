@@ -200,5 +200,30 @@ namespace Tests.Game
             Assert.True(game.WaitFor("饮用灵酒增加"), game.Screen);
             Assert.True(p.Data.AnimaWine.Value < 1);
         }
+
+        [Fact]
+        public void AFoundHandbookEntryGivesItsRewardOnce()
+        {
+            using var game = new GameSession();
+            // The herbs come as a bag change brings them: the first finds the herb's entry.
+            var p = game.EnterMap("book", q => q.ChangeBag(c => q.AddItem("ItemConfig.cao_01", 2, c)));
+            game.TalkThrough();
+            game.Click("HandBookBtn");
+            Assert.True(game.WaitFor("采集图鉴"), game.Screen);
+            Assert.Contains("\"采集数50 %\"", game.Screen);
+
+            // Job 54: the gathering book opens on the herb, whose reward waits.
+            game.Click("GameMapSceneCanvas/PopUI/Panel_HandBook/HandBookParentList/content/Preb(Clone)/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_ParticularHandBook/GetReward")), game.Screen);
+            Assert.Contains("采集图鉴/青灵草", game.Screen);
+            game.Click("Panel_ParticularHandBook/GetReward");
+            Assert.True(game.RunUntil(() => p.Money == 50), game.Screen);
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_ParticularHandBook/GetReward")), game.Screen);
+
+            // The wood is not found yet: its page stays covered and offers nothing.
+            game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("采集图鉴/松木") && GameSession.IsVisible("Panel_ParticularHandBook/unLock")), game.Screen);
+            Assert.False(GameSession.IsVisible("Panel_ParticularHandBook/GetReward"));
+        }
     }
 }

@@ -23,7 +23,7 @@ namespace GameServer.Features
                 var info = DataStorage.GetObject<HandBookInfo>(r.Cell ?? "") ?? throw p.Refuse(GameStatusCode.DataNotFound, "No handbook entry " + r.Cell);
                 var tag = PlayerState.HandBookTag(info);
                 var book = p.HandBook;
-                if (!p.HandBookList(info.Type).Contains(r.Cell) || !book.NewTag.Contains(tag))
+                if (!p.HandBookList(info.Type).Contains(tag) || !book.NewTag.Contains(tag))
                     throw p.Refuse(GameStatusCode.RewardInfoError, "No reward waits for " + r.Cell);
                 p.ChangeBag(c => p.AddItems(info.Reward.Select(i => new PlayerInventoryItem { Item = i.Item, Count = i.Count }), c));
                 book.NewTag.Remove(tag);
