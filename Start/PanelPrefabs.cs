@@ -182,6 +182,10 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
+                // The element page's five element rows.
+                var ele = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
+                for (int i = 0; i < ele.eleAttrObjs.Length; i++)
+                    Prefabs.Fill(ele.eleAttrObjs[i] = Child(ele.transform, "eleAttrObjs_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.EleAttrObj>());
             });
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
@@ -238,6 +242,44 @@ namespace Start
                     var btn = Child(v.selectTip.Gp_Btns.transform, name).AddComponent<Button>();
                     Prefabs.AddStandardChildren(btn);
                 }
+            });
+            // The elixir bag of the role's element page: its cell prefab carries the select view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            // The elixir game (an internal class): one ratio sector, hit image and refine button
+            // per element (five).
+            Prefabs.Register("Panel_TakingDrugs", go =>
+            {
+                var n = Prefabs.ArrayLength;
+                Prefabs.ArrayLength = 5;
+                try { Prefabs.Fill(go.AddComponent(typeof(ZalreRenPanel.ShopPanel).Assembly.GetType("ZalreRenPanel.TakingDrugsPanel"))); }
+                finally { Prefabs.ArrayLength = n; }
+            });
+            // The anima wine bag: six slots under its item layer (an internal view class); the
+            // ingredient's tip has the tip's buttons.
+            Prefabs.RegisterComponent<AnimaWineBagPanel>(v =>
+            {
+                var slot = typeof(AnimaWineBagPanel).Assembly.GetType("AnimaWineItemView");
+                for (int i = 0; i < 6; i++)
+                    Prefabs.Fill(Child(v.itemLayer.transform, "slot_" + i).AddComponent(slot));
+            });
+            Prefabs.Register(ZalreRenPanel.AnimaWineItemTipsPanel.Name, go => TipButtons(Filled<ZalreRenPanel.AnimaWineItemTipsPanel>(go).view));
+            // The handbook: its kinds scroll in a list (its content laid out in a row, its entry
+            // carries the kind's view); a kind's page has its entry view, its tabs (a normal and
+            // a selected look, each with its icon).
+            Prefabs.RegisterComponent<HandBookParentList>(v =>
+            {
+                var content = Child(v.transform, "content");
+                content.AddComponent<HorizontalLayoutGroup>();
+                v.gameObject.AddComponent<ScrollRect>().content = content.GetComponent<RectTransform>();
+                Prefabs.Fill(v.Preb.AddComponent<HandBookParentCellView>());
+            });
+            Prefabs.Register("Panel_ParticularHandBook", go =>
+            {
+                var p = Filled<ParticularHandBookPanel>(go);
+                Prefabs.Fill(p.HandBookItem.AddComponent<HandBookItem>());
+                foreach (var tab in p.toggleLists)
+                    foreach (var look in new[] { "normal", "selected" })
+                        Child(Child(tab.transform, look).transform, "icon").AddComponent<Image>();
             });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
