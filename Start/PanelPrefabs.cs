@@ -51,6 +51,15 @@ namespace Start
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
+            // The dispatch office: its order entry carries the order view, with three reward slots
+            // (each an icon at child 0) and five level stars.
+            Prefabs.Register("Panel_OnHookDispatch", go =>
+            {
+                var item = Filled<OnHookDispatchPanel>(go).OnHookItem.AddComponent<OnHookItem>();
+                Prefabs.Fill(item);
+                for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
+                for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
+            });
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");

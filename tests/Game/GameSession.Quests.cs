@@ -18,7 +18,25 @@ namespace Tests.Game
         }
 
         static Button Option(string text) => UnityEngine.Object.FindObjectsOfType<Button>()
-            .FirstOrDefault(b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn") && (b.GetComponentInChildren<Text>()?.text ?? "").Contains(text));
+            .FirstOrDefault(b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn") && b.GetComponentsInChildren<Text>().Any(t => (t.text ?? "").Contains(text)));
+
+        /// <summary>
+        /// A player past the story's first talks (its node the walk to the forest) enters the map
+        /// and talks to the grocer, whose talk lists the town's services.
+        /// </summary>
+        public GameServer.PlayerState AtTheGrocer(string user, Action<GameServer.PlayerState> setUp = null)
+        {
+            var p = CreatedPlayer(user);
+            lock (Host.World.Lock)
+            {
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+                setUp?.Invoke(p);
+            }
+            EnterMap(user);
+            TalkThrough();
+            TalkTo("李掌柜", "客官，要点什么？");
+            return p;
+        }
 
         /// <summary>
         /// Walks up to the NPC of this name; waits for the first line of the talk.

@@ -118,6 +118,22 @@ namespace GameServer.Features
             });
         }
 
+        /// <summary>
+        /// Sent with the role records after login (the login record lacks the office): a player
+        /// whose main character has level 1's level finds the office open at level 1.
+        /// </summary>
+        public static void PushOffice(PlayerState p)
+        {
+            var d = p.Data.OnHookDispatch ??= new PlayerOnHookDispatch();
+            var first = DataStorage.GetObjects<OnHookDispatchInfo>().FirstOrDefault(o => o.Level == 1);
+            if (d.Lv <= 0 && first != null && (p.MainRole?.Lv ?? 0) >= first.limitLevel)
+            {
+                d.Lv = 1;
+                Refill(p, true);
+            }
+            Push(p);
+        }
+
         static void Push(PlayerState p) => p.Push(new OnHookDispatchUpsertNotify { OnHookPlayer = p.Data.OnHookDispatch });
 
         /// <summary>

@@ -63,11 +63,13 @@ namespace GameServer.Features
 
             // Base records (HP, level, look) of the asked roles, pushed as CharactersUpsertInfoNotify;
             // an empty list means the whole party. As the first request after GameLogin it also
-            // brings the player's city records (CitysUpsertNotify), which the login record lacks.
+            // brings the player's city records (CitysUpsertNotify) and dispatch office, which the login
+            // record lacks.
             server.On<GenCharactersInfo>((s, r) =>
             {
                 var p = s.Player;
                 Cities.PushAll(p);
+                OnHook.PushOffice(p);
                 var roles = Asked(p, r.Characters);
                 s.Push(new CharactersUpsertInfoNotify { roleBaseInfos = roles.Select(o => o.GetPlayerAttrInfo()).ToList() });
                 return new GenCharactersInfoResult();
