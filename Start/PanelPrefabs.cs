@@ -51,6 +51,25 @@ namespace Start
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
+            // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
+            // and count (child 1), a weekly reward tier per week config, the submit button's
+            // red dot (child 1).
+            Prefabs.RegisterComponent<ZalreRenPanel.CommunityBoardPanel>(v =>
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    var slot = Child(v.ItemLayer, "quest_" + i);
+                    Prefabs.Fill(slot.AddComponent<CommunityBoardQuestItem>());
+                    slot.AddComponent<Button>();
+                }
+                foreach (var obj in v.InfoView.RewardObjs)
+                {
+                    Child(obj.transform, "icon").AddComponent<Image>();
+                    Child(obj.transform, "count").AddComponent<Text>();
+                }
+                for (int i = 0; i < 2; i++) Prefabs.Fill(Child(v.WeekRewardModel.ItemLayer, "week_" + i).AddComponent<CommunityBoardWeekRewardItem>());
+                while (v.SumbitBtn.transform.childCount < 2) Child(v.SumbitBtn.transform, "red_" + v.SumbitBtn.transform.childCount);
+            });
             // The dispatch office: its order entry carries the order view, with three reward slots
             // (each an icon at child 0) and five level stars.
             Prefabs.Register("Panel_OnHookDispatch", go =>
