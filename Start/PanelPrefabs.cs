@@ -82,11 +82,12 @@ namespace Start
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
-            // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp.
+            // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp, one group.
             Prefabs.RegisterComponent<FeedBackPanel>(v =>
             {
+                var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { "SuggestToggle", "BugToggle" })
-                    Child(v.ToggleBtnsGp, page).AddComponent<Toggle>();
+                    Child(v.ToggleBtnsGp, page).AddComponent<Toggle>().group = group;
             });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
@@ -176,6 +177,42 @@ namespace Start
                 Prefabs.Fill(v.ShopItem.AddComponent<ShopItemView>());
                 Prefabs.Fill(v.SoldItem.AddComponent<SoldItemView>());
             });
+            // The city shop: a 4x4 grid of background cells the goods are placed on; its goods
+            // and buy-out entries carry their views.
+            Prefabs.RegisterComponent<ZalreRenPanel.CityShopPanel>(v =>
+            {
+                v.BgGrids.gameObject.AddComponent<GridLayoutGroup>().constraintCount = 4;
+                for (int i = 0; i < 16; i++)
+                    Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
+                Prefabs.Fill(v.ShopItem.AddComponent<CityShopItemView>());
+                Prefabs.Fill(v.BuyOutItem.AddComponent<CityShopBuyOutView>());
+            });
+            // The role's attribute list on the skill settings page: eight rows (name, bonus).
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObjNew>(v =>
+            {
+                while (v.AttrTxts.Count < 8) v.AttrTxts.Add(Child(v.transform, "AttrTxts_" + v.AttrTxts.Count).AddComponent<Text>());
+                while (v.AddAttrTxts.Count < 8) v.AddAttrTxts.Add(Child(v.transform, "AddAttrTxts_" + v.AddAttrTxts.Count).AddComponent<Text>());
+            });
+            // A role's four equipment slots; the equipment list's entry and the tip's attribute
+            // row carry their views, the list's tip its views (deeper than the prefab fill goes)
+            // and its two buttons (wear, take off) under Gp_Btns.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.InfoEquipModel>(v =>
+            {
+                for (int i = 0; i < v.infoEquipItems.Length; i++)
+                    Prefabs.Fill(v.infoEquipItems[i] = Child(v.transform, "infoEquipItems_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.InfoEquipItem>());
+            });
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
+            {
+                Prefabs.Fill(v.EquipBagItem.AddComponent<ZalreRenPanel.RoleInfoPage.EquipBagItemView>());
+                foreach (var c in v.selectTip.GetComponentsInChildren<MonoBehaviour>(true))
+                    Prefabs.Fill(c);
+                Prefabs.Fill(v.selectTip.EquipAttrObj.AddComponent<ZalreRenPanel.RoleInfoPage.EquipAttrObj>());
+                foreach (var name in new[] { "useBtn", "disBtn" })
+                {
+                    var btn = Child(v.selectTip.Gp_Btns.transform, name).AddComponent<Button>();
+                    Prefabs.AddStandardChildren(btn);
+                }
+            });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.
@@ -201,6 +238,8 @@ namespace Start
                 Prefabs.Fill(row.WeekContentItem.AddComponent<WeekContentItem>());
                 row.WeekContentItem.AddComponent<Button>();
             });
+            // The study result's line prefab carries its line view.
+            Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
         }
 
         static T Filled<T>(GameObject go) where T : Component
