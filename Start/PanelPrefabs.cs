@@ -70,6 +70,27 @@ namespace Start
                 for (int i = 0; i < 2; i++) Prefabs.Fill(Child(v.WeekRewardModel.ItemLayer, "week_" + i).AddComponent<CommunityBoardWeekRewardItem>());
                 while (v.SumbitBtn.transform.childCount < 2) Child(v.SumbitBtn.transform, "red_" + v.SumbitBtn.transform.childCount);
             });
+            // The monster logbook: three places under ItemLayer, each with its place view.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookPanel>(v =>
+            {
+                for (int i = 0; i < 3; i++) Prefabs.Fill(Child(v.ItemLayer, "pos_" + i).AddComponent<MonsterLogbookPosItem>());
+            });
+            // The compass: its tip's place view, and the four element icons (wind, fire, water,
+            // earth) dragged onto it.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookCompassPanel>(v =>
+            {
+                Prefabs.Fill(v.CompassView.TipView.PosItem);
+                var drag = Child(v.transform, "DragShowImg").AddComponent<Image>();
+                for (int i = 0; i < 4; i++)
+                {
+                    var ele = Child(v.transform, "ele_" + i);
+                    ele.AddComponent<Image>();
+                    var tool = ele.AddComponent<MonsterLogbookCompassToolObj>();
+                    tool.EleType = i;
+                    tool.Compass = v.CompassView;
+                    tool.DragShowImg = drag;
+                }
+            });
             // The dispatch office: its order entry carries the order view, with three reward slots
             // (each an icon at child 0) and five level stars.
             Prefabs.Register("Panel_OnHookDispatch", go =>

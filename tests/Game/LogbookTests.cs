@@ -1,0 +1,50 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8, job 55: the monster logbook and its compass. Nothing in the first commit opens the
+    /// logbook: the test shows it as its opener would. Dragging an element icon onto the compass
+    /// is the event system's drag (begin and end at the compass).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class LogbookTests
+    {
+        [Fact]
+        public void TheCompassLocatesALogbookMonsterForItsItem()
+        {
+            using var game = new GameSession();
+            lock (game.Host.World.Lock) GameSession.Give(game.CreatedPlayer("tracker"), ("luopan_01", 1));
+            var p = game.EnterMap("tracker");
+            game.TalkThrough();
+
+            UIManager.Instance.Show(ZalreRenPanel.MonsterLogbookPanel.Name);
+            Assert.True(game.WaitFor("去定位", 10), game.Screen);
+            var place = Object.FindObjectsOfType<MonsterLogbookPosItem>().First(o => o.isActiveAndEnabled && o.DisplayedData != null);
+            var entry = place.DisplayedData;
+            game.Click(ConsoleScreen.PathOf(place.ClickMask.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.MonsterLogbookCompassPanel.Name), 10), game.Screen);
+
+            // The water icon (the wolves' element) dropped on the compass locates the monster.
+            var compass = Object.FindObjectOfType<MonsterLogbookCompassView>();
+            var water = Object.FindObjectsOfType<MonsterLogbookCompassToolObj>().First(o => o.EleType == 2);
+            var drop = new PointerEventData(EventSystem.current) { position = compass.transform.position };
+            water.OnBeginDrag(drop);
+            water.OnEndDrag(drop);
+            Assert.True(compass.DisplayedData.IsActive, game.Screen);
+
+            // Closing the compass keeps the location on the server (SetMonsterLogbookActive),
+            // which takes the compass item.
+            game.Click(ZalreRenPanel.MonsterLogbookCompassPanel.Name + "/closeBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.MonsterLogbook.Any(o => o.ItemIndex == entry.ItemIndex && o.IsActive); }, 10), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(0, p.CountItem("ItemConfig.luopan_01"));
+            var name = DataStorageName(entry);
+            Assert.True(game.WaitFor(name, 10), game.Screen);
+        }
+
+        static string DataStorageName(ZalreRen.Models.MonsterModel.PlayerMonsterLogbookItem entry) => entry.GetInfoObject().PosList[entry.PosIndex].PosName;
+    }
+}

@@ -1,0 +1,48 @@
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8, job 51: sect life at the sect's usher, who shows once the first main quest is
+    /// handed in (set on the server before login, with the story past it). His talk lists joining,
+    /// the salary, the rank-up and quitting.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class SectTests
+    {
+        static GameServer.PlayerState AtTheUsher(GameSession game, string user)
+        {
+            var p = game.CreatedPlayer(user);
+            lock (game.Host.World.Lock)
+            {
+                p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_01", IsGetReward = true });
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+            }
+            game.EnterMap(user);
+            game.TalkThrough();
+            game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+            return p;
+        }
+
+        [Fact]
+        public void JoiningTheSectAndQuittingIt()
+        {
+            using var game = new GameSession();
+            var p = AtTheUsher(game, "disciple");
+
+            // The usher's trial (DialogJoinSectLimitBranch: the sect's attribute limits, then the
+            // ticket) lets the hero in (DialogJoinSect).
+            game.ClickOption("拜入青云");
+            Assert.True(game.WaitFor("想入我青云门？", 10), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.WaitFor("从今日起你便是青云门外门弟子", 10), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.MainRole.CurSect == "SectConfig.QingYun"; }, 10), game.Screen);
+            game.TalkThrough();
+
+            game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+            game.ClickOption("退出师门");
+            Assert.True(game.WaitFor("既然去意已决", 10), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.MainRole.CurSect == null; }, 10), game.Screen);
+        }
+    }
+}
