@@ -51,6 +51,55 @@ namespace Start
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
+            // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
+            // and count (child 1), a weekly reward tier per week config, the submit button's
+            // red dot (child 1).
+            Prefabs.RegisterComponent<ZalreRenPanel.CommunityBoardPanel>(v =>
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    var slot = Child(v.ItemLayer, "quest_" + i);
+                    Prefabs.Fill(slot.AddComponent<CommunityBoardQuestItem>());
+                    slot.AddComponent<Button>();
+                }
+                foreach (var obj in v.InfoView.RewardObjs)
+                {
+                    Child(obj.transform, "icon").AddComponent<Image>();
+                    Child(obj.transform, "count").AddComponent<Text>();
+                }
+                for (int i = 0; i < 2; i++) Prefabs.Fill(Child(v.WeekRewardModel.ItemLayer, "week_" + i).AddComponent<CommunityBoardWeekRewardItem>());
+                while (v.SumbitBtn.transform.childCount < 2) Child(v.SumbitBtn.transform, "red_" + v.SumbitBtn.transform.childCount);
+            });
+            // The monster logbook: three places under ItemLayer, each with its place view.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookPanel>(v =>
+            {
+                for (int i = 0; i < 3; i++) Prefabs.Fill(Child(v.ItemLayer, "pos_" + i).AddComponent<MonsterLogbookPosItem>());
+            });
+            // The compass: its tip's place view, and the four element icons (wind, fire, water,
+            // earth) dragged onto it.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookCompassPanel>(v =>
+            {
+                Prefabs.Fill(v.CompassView.TipView.PosItem);
+                var drag = Child(v.transform, "DragShowImg").AddComponent<Image>();
+                for (int i = 0; i < 4; i++)
+                {
+                    var ele = Child(v.transform, "ele_" + i);
+                    ele.AddComponent<Image>();
+                    var tool = ele.AddComponent<MonsterLogbookCompassToolObj>();
+                    tool.EleType = i;
+                    tool.Compass = v.CompassView;
+                    tool.DragShowImg = drag;
+                }
+            });
+            // The dispatch office: its order entry carries the order view, with three reward slots
+            // (each an icon at child 0) and five level stars.
+            Prefabs.Register("Panel_OnHookDispatch", go =>
+            {
+                var item = Filled<OnHookDispatchPanel>(go).OnHookItem.AddComponent<OnHookItem>();
+                Prefabs.Fill(item);
+                for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
+                for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
+            });
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
