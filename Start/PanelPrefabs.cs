@@ -112,6 +112,11 @@ namespace Start
                     var col = Child(v.EleAttrGroup.transform, column);
                     for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
                 }
+                // The base group's four attributes (HP, attack, defence, speed): a title and a value each.
+                Text[] Rows(Text[] texts, string name) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 4),
+                    i => i < texts.Length ? texts[i] : Child(v.transform, $"{name}_{i}").AddComponent<Text>()));
+                v.attrTitleTxt = Rows(v.attrTitleTxt, "attrTitleTxt");
+                v.attrTxt = Rows(v.attrTxt, "attrTxt");
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
@@ -121,6 +126,9 @@ namespace Start
             {
                 var p = Filled<ZalreRenPanel.RoleInfoPanel>(go);
                 void Tab(Transform t) { while (t.childCount < 3) Child(t, "icon_" + t.childCount); }
+                // Each tab group sits in a bar of its own, which the character lists show and hide.
+                p.MyInfoBtnsGp.SetParent(Child(go.transform, "MyInfoBar").transform, false);
+                p.ApcInfoBtnsGp.SetParent(Child(go.transform, "ApcInfoBar").transform, false);
                 for (int i = 0; i < 5; i++) Tab(Child(p.MyInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 for (int i = 0; i < 2; i++) Tab(Child(p.ApcInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 Tab(p.SettingBtn.transform);
@@ -129,7 +137,13 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
+                FillNested(go);
             });
+            // A character list's entry carries its toggle (with the portrait).
+            Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
+            // The select bags' cells carry their item view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
             // The mailbox: its list entry prefab carries the mail item view.
@@ -152,6 +166,18 @@ namespace Start
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+        }
+
+        /// <summary>
+        /// Views nested deeper than the stand-in fills at once (a page's tip and its cells) get
+        /// their fields as the prefab holds them.
+        /// </summary>
+        static void FillNested(GameObject go)
+        {
+            for (int pass = 0; pass < 2; pass++)
+                foreach (var c in go.GetComponentsInChildren<MonoBehaviour>(true))
+                    if (c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
+                        Prefabs.Fill(c);
         }
 
         static T Filled<T>(GameObject go) where T : Component

@@ -12,6 +12,14 @@ namespace GameServer.Features
     /// </summary>
     public static class Roles
     {
+        static T NoEmptyLayers<T>(T look) where T : class
+        {
+            foreach (var f in typeof(T).GetFields())
+                if (look != null && f.FieldType == typeof(string) && f.GetValue(look) == null)
+                    f.SetValue(look, "");
+            return look;
+        }
+
         public static void Register(Server server)
         {
             // Rolls the destiny skills offered for the new main role (weighted from
@@ -49,8 +57,10 @@ namespace GameServer.Features
                 role.DestinySkill = destiny.ToList();
                 if (r.RoleShape != null)
                     role.RoleShape = r.RoleShape;
-                role.RoleShapeAvatar = r.RoleShapeAvatar ?? role.RoleShapeAvatar;
-                role.RoleShapeBmAvatar = r.RoleShapeBmAvatar ?? role.RoleShapeBmAvatar;
+                // The client names only the default layer; the other layers are kept empty (the
+                // map's figure reads each layer's name).
+                role.RoleShapeAvatar = NoEmptyLayers(r.RoleShapeAvatar) ?? role.RoleShapeAvatar;
+                role.RoleShapeBmAvatar = NoEmptyLayers(r.RoleShapeBmAvatar) ?? role.RoleShapeBmAvatar;
                 role.NeedReCalcAllAttr();
                 role.CurHp = role.AllAttr.Hp;
                 if (!p.Data.PlayerCharacters.Contains(role.Info))
@@ -58,6 +68,8 @@ namespace GameServer.Features
                 if (!p.Data.OnBattleRoles.Contains(role.Info))
                     p.Data.OnBattleRoles.Insert(0, role.Info);
                 p.OfferedDestinySkills.Clear();
+                // The created role replaces the client's draft of it (look included).
+                p.Push(new CharactersUpsertNotify { Characters = new List<PlayerCharacterItem> { role } });
                 return new CreateCharacterResult { IsCharacterActive = true, PlayerName = name };
             });
 

@@ -109,8 +109,20 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
         public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-        public Component GetComponentInChildren(Type type, bool includeInactive) =>
-            ChildrenComponents(type, includeInactive).FirstOrDefault();
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            var found = ChildrenComponents(type, includeInactive).FirstOrDefault();
+            // As GetComponent: an engine control that a prefab's code finds among the children (a
+            // tip's close button, its text) is taken to be there, on a child of its own.
+            if (found == null && fromPrefab && IsAlive(this) && type.Assembly == typeof(Object).Assembly
+                && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !typeof(Transform).IsAssignableFrom(type))
+            {
+                var child = new GameObject(type.Name, isAsset, typeof(RectTransform)) { fromPrefab = true };
+                child.transform.SetParent(transformRef, false);
+                found = child.AddComponent(type);
+            }
+            return found;
+        }
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => ChildrenComponents(typeof(T), includeInactive).Cast<T>().ToArray();
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
@@ -123,13 +135,13 @@ namespace UnityEngine
                 foreach (var c in g.components.ToArray())
                     if (type.IsInstanceOfType(c) && IsAlive(c)) yield return c;
         }
-        IEnumerable<GameObject> SelfAndDescendantsFiltered(bool includeInactive)
+        // As Unity's: the object asked is always searched, its children only while active.
+        IEnumerable<GameObject> SelfAndDescendantsFiltered(bool includeInactive, bool self = true)
         {
-            if (!includeInactive && !activeInHierarchy && !isAsset) yield break;
-            if (!includeInactive && isAsset && !active) yield break;
+            if (!self && !includeInactive && !active) yield break;
             yield return this;
             foreach (var ch in transformRef.children.ToArray())
-                foreach (var g in ch.gameObject.SelfAndDescendantsFiltered(includeInactive)) yield return g;
+                foreach (var g in ch.gameObject.SelfAndDescendantsFiltered(includeInactive, false)) yield return g;
         }
 
         public T GetComponentInParent<T>() => GetComponentInParent<T>(false);

@@ -180,6 +180,10 @@ namespace UnityEngine
                             for (int i = 0; i < n; i++) arr.SetValue(MakeRef(et, $"{f.Name}_{i}", owner, depth), i);
                             f.SetValue(target, arr);
                         }
+                        // An array the code sizes (new T[4]) is serialized with that many elements.
+                        else if (IsRefType(et) && depth < FillDepth)
+                            for (int i = 0; i < arr.Length; i++)
+                                if (!Object.IsAlive(arr.GetValue(i) as Object)) arr.SetValue(MakeRef(et, $"{f.Name}_{i}", owner, depth), i);
                     }
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
                     {
