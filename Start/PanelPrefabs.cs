@@ -214,13 +214,11 @@ namespace Start
                     var col = Child(v.EleAttrGroup.transform, column);
                     for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
                 }
-                // Four rows of shown attributes (the role's info page shows HP, attack, defence and speed).
-                var titles = new System.Collections.Generic.List<Text>(v.attrTitleTxt);
-                var values = new System.Collections.Generic.List<Text>(v.attrTxt);
-                while (titles.Count < 4) titles.Add(Child(v.transform, "attrTitleTxt_" + titles.Count).AddComponent<Text>());
-                while (values.Count < 4) values.Add(Child(v.transform, "attrTxt_" + values.Count).AddComponent<Text>());
-                v.attrTitleTxt = titles.ToArray();
-                v.attrTxt = values.ToArray();
+                // The base group's four attributes (HP, attack, defence, speed): a title and a value each.
+                Text[] Rows(Text[] texts, string name) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 4),
+                    i => i < texts.Length ? texts[i] : Child(v.transform, $"{name}_{i}").AddComponent<Text>()));
+                v.attrTitleTxt = Rows(v.attrTitleTxt, "attrTitleTxt");
+                v.attrTxt = Rows(v.attrTxt, "attrTxt");
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
@@ -230,6 +228,9 @@ namespace Start
             {
                 var p = Filled<ZalreRenPanel.RoleInfoPanel>(go);
                 void Tab(Transform t) { while (t.childCount < 3) Child(t, "icon_" + t.childCount); }
+                // Each tab group sits in a bar of its own, which the character lists show and hide.
+                p.MyInfoBtnsGp.SetParent(Child(go.transform, "MyInfoBar").transform, false);
+                p.ApcInfoBtnsGp.SetParent(Child(go.transform, "ApcInfoBar").transform, false);
                 for (int i = 0; i < 5; i++) Tab(Child(p.MyInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 for (int i = 0; i < 2; i++) Tab(Child(p.ApcInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 Tab(p.SettingBtn.transform);
@@ -246,12 +247,15 @@ namespace Start
                 var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
                     Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
-                // Each tab row sits in its own bar (the panel hides the bar of the list not chosen).
-                p.MyInfoBtnsGp.SetParent(Child(go.transform, "MyInfoBar").transform, false);
-                p.ApcInfoBtnsGp.SetParent(Child(go.transform, "ApcInfoBar").transform, false);
+                FillNested(go);
                 // The pages start hidden; the panel shows the chosen one.
                 for (int i = 0; i < p.PageGp.childCount; i++) p.PageGp.GetChild(i).gameObject.SetActive(false);
             });
+            // A character list's entry carries its toggle (with the portrait).
+            Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
+            // The select bags' cells carry their item view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
             // The buy/sell count dialog shows the item's tip (its buttons hidden).
@@ -308,8 +312,6 @@ namespace Start
                     Prefabs.AddStandardChildren(btn);
                 }
             });
-            // The elixir bag of the role's element page: its cell prefab carries the select view.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
             // The elixir game (an internal class): one ratio sector, hit image and refine button
             // per element (five).
             Prefabs.Register("Panel_TakingDrugs", go =>
@@ -361,8 +363,6 @@ namespace Start
             });
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
-            // The role panel's character list: its entry prefab is a character toggle (with its portrait).
-            Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
             // The activity calendar: a day heading per weekday (its label at child 0, its date at
             // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
             // on display) and its day cell carry their views.
@@ -386,6 +386,18 @@ namespace Start
             });
             // The study result's line prefab carries its line view.
             Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
+        }
+
+        /// <summary>
+        /// Views nested deeper than the stand-in fills at once (a page's tip and its cells) get
+        /// their fields as the prefab holds them.
+        /// </summary>
+        static void FillNested(GameObject go)
+        {
+            for (int pass = 0; pass < 2; pass++)
+                foreach (var c in go.GetComponentsInChildren<MonoBehaviour>(true))
+                    if (c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
+                        Prefabs.Fill(c);
         }
 
         static T Filled<T>(GameObject go) where T : Component
