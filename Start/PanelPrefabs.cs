@@ -154,6 +154,30 @@ namespace Start
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
             // The study result's line prefab carries its line view.
             Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
+            // Study with an NPC: the study card prefab carries its view; the item picker's page holds
+            // its 16 cells (a toggle each).
+            Prefabs.RegisterComponent<ZalreRenPanel.CanwuPanel>(v => Prefabs.Fill(v.CanwuItemPrefab.AddComponent<CanwuItemView>()));
+            // The study's info and result parts, and the result panel's success and failure parts,
+            // sit under their canvas groups (one shows at a time).
+            Prefabs.RegisterComponent<CanwuInfoView>(v =>
+            {
+                foreach (var c in new Component[] { v.TitleTxt, v.costItem, v.CostTimeTxt, v.InfoDescTxt, v.ClearBtn, v.SureBtn, v.PerTxt }) c.transform.SetParent(v.InfoCg.transform, false);
+                foreach (var c in new Component[] { v.ResultTxt, v.ResultTimeTxt, v.WaitSlider, v.ResultBtn }) c.transform.SetParent(v.ResultCg.transform, false);
+            });
+            Prefabs.RegisterComponent<ZalreRenPanel.CanwuResultPanel>(v =>
+            {
+                v.NameTxt.transform.SetParent(v.SucessCg.transform, false);
+                foreach (var c in v.CanwuResultItems) c.transform.SetParent(v.LostCg.transform, false);
+            });
+            Prefabs.RegisterComponent<CanwuSelectView>(v =>
+            {
+                for (int i = 0; i < 16; i++)
+                {
+                    var cell = Child(v.itemLayer, "cell_" + i);
+                    Prefabs.AddStandardChildren(cell.AddComponent<Toggle>());
+                    Prefabs.Fill(cell.AddComponent<CanwuSelectViewItem>());
+                }
+            });
         }
 
         static T Filled<T>(GameObject go) where T : Component

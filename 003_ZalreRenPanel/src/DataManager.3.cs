@@ -534,7 +534,9 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         {
             if (TargetNpcAction[currMap].ContainsKey(npcKey))
             {
-                return TargetNpcAction[currMap][npcKey].Dequeue();
+                // A queue whose actions were all taken gives none (Dequeue threw, so the NPC
+                // could never be talked to again after its story step).
+                return TargetNpcAction[currMap][npcKey].TryDequeue(out var action) ? action : null;
             }
         }
         return null;

@@ -45,6 +45,56 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.StudyAchievementItems.Single().IsSucess; }), game.Screen);
         }
 
+        /// <summary>
+        /// Job 46: the grocer studies recipes (研习配方) once the function is open (it opens on getting
+        /// his herb, set up on the server before login). An herb he cannot study shows the code's
+        /// tip; three of his herbs (a certain success) are handed in, and once the study is over
+        /// its result teaches the recipe.
+        /// </summary>
+        [Fact]
+        public void StudyingWithAnNpcTeachesTheRecipe()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("canwu");
+            GameSession.Give(p, ("cao_02", 3), ("cao_01", 2), ("moneny", 50));
+            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
+            game.EnterMap("canwu");
+            game.TalkThrough();
+            // The grocer's first talk gives the main quest; the next one offers his services.
+            var grocer = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == "李掌柜");
+            game.TapCell(grocer.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10), game.Screen);
+            game.TalkThrough();
+            game.TapCell(grocer.mapPos);
+            Assert.True(game.WaitFor("研习配方", 10), game.Screen);
+            game.Click("Panel_Talk/OptionGp/OptionBtn(Clone)");
+            Assert.True(game.WaitFor("李掌柜-可研习物品"), game.Screen);
+
+            HandIn(game, "cao_01");
+            Assert.True(game.WaitFor("李掌柜对此物无从研习。"), game.Screen);
+            game.Click("Panel_Canwu/InfoView/InfoCg/ClearBtn");
+
+            HandIn(game, "cao_02");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.cao_02") == 0; }), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Canwu/InfoView/ResultCg/ResultBtn"), 15), game.Screen);
+            game.Click("Panel_Canwu/InfoView/ResultCg/ResultBtn");
+            Assert.True(game.WaitFor("研习有成，习得清瘴丸的配方。"), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Contains(p.Data.Recipes, r => r.RecipeId == "RecipeConfig.JieDuWan");
+        }
+
+        /// <summary>Puts the bag's stack of the item in the grocer's study and starts it.</summary>
+        static void HandIn(GameSession game, string item)
+        {
+            game.Click("Panel_Canwu/InfoView/canwuSelectItems_0/Btn");
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CanwuSelectViewItem>().Any(c => c.isActiveAndEnabled && c.DisplayedData?.Item == "ItemConfig." + item)), game.Screen);
+            var cell = Object.FindObjectsOfType<CanwuSelectViewItem>().First(c => c.isActiveAndEnabled && c.DisplayedData?.Item == "ItemConfig." + item);
+            game.Click(ConsoleScreen.PathOf(cell.gameObject));
+            game.Click("Panel_Canwu/InfoView/SelectView/PutBtn");
+            game.Click("Panel_Canwu/InfoView/SelectView/SureBtn");
+            game.Click("Panel_Canwu/InfoView/InfoCg/SureBtn");
+        }
+
         /// <summary>Walks to the well and takes its 参悟 event.</summary>
         static void OpenStudy(GameSession game)
         {

@@ -98,13 +98,24 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// The asked roles the player has (unknown ids are skipped); none asked means the party.
+        /// The asked roles the player has, or NPCs (the map asks for the NPCs it shows: their
+        /// records, made on first ask, carry what the player did with them); unknown ids are
+        /// skipped; none asked means the party.
         /// </summary>
         static List<PlayerCharacterItem> Asked(PlayerState p, List<string> ids)
         {
             if (ids == null || ids.Count == 0)
                 return p.PartyRoles();
-            return ids.Distinct().Select(p.FindRole).Where(o => o != null).ToList();
+            return ids.Distinct().Select(id => p.FindRole(id) ?? Npc(p, id)).Where(o => o != null).ToList();
+        }
+
+        static PlayerCharacterItem Npc(PlayerState p, string id)
+        {
+            if (Melvitor.DataStorage.GetObject<CharacterInfo>(id)?.ExInfo is not NpcCharacterExInfo)
+                return null;
+            var npc = p.GetOrMakeCharacter(id);
+            npc.ExInfo ??= new PlayerNpcItem();
+            return npc;
         }
     }
 }

@@ -73,7 +73,8 @@ namespace GameServer.Features
             });
 
             // Job 46: items handed to an NPC to study; each of its kind takes its time and adds its
-            // chance; the NPC keeps the study (CharacterUpsertNotify of the NPC).
+            // chance; the NPC keeps the study (CharacterUpsertNotify of the NPC); a success teaches
+            // the recipe studied (CanwuItemInfo.RewardItem names a recipe).
             server.On<StartCanwu>((s, r) =>
             {
                 var p = s.Player;
@@ -121,7 +122,7 @@ namespace GameServer.Features
                     throw Loot.Error(GameStatusCode.TimeIsNotComplete, "Study not finished");
                 if (result.IsSucess && !string.IsNullOrEmpty(result.RewardItem))
                 {
-                    Loot.Give(p, result.RewardItem, 1);
+                    Refine.LearnRecipe(p, result.RewardItem);
                     if (!ex.CanwuItems.Contains(result.RewardItem))
                         ex.CanwuItems.Add(result.RewardItem);
                 }
