@@ -1,0 +1,133 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 7: the city shop, prosperity and courier station, equipment, elixirs, anima wine and
+    /// handbook jobs, from the start of the game (roles set up on the server before login, see
+    /// GameSession.EnterMap).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class EconomyTests
+    {
+        const string City = "CityConfig.Citry_01", BlackMarket = "CityShopConfig.BlackMarket_01";
+
+        /// <summary>
+        /// Opens the black market the way an NPC's city-shop option does (TalkPanelBase.NpcShow).
+        /// </summary>
+        static void OpenCityShop(GameSession game)
+        {
+            Assert.True(game.RunUntil(() => GameSession.Data.GetCityShop(City, BlackMarket) != null), game.Screen);
+            UIManager.Instance.Show(ZalreRenPanel.CityShopPanel.Name, new OpenParam { CityKey = City, ShopKey = BlackMarket });
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CityShopItemView>().Any(v => v.isActiveAndEnabled && v.DisplayedData != null)), game.Screen);
+            game.RunUntil(() => false, 0.3);
+        }
+
+        static void Tap<T>(GameSession game, System.Func<T, bool> which) where T : Component
+        {
+            var view = Object.FindObjectsOfType<T>().First(v => v.gameObject.activeInHierarchy && which(v));
+            game.Click(ConsoleScreen.PathOf(view.gameObject));
+        }
+
+        [Fact]
+        public void TheBlackMarketSellsForMoneyBuysHerbsAndRefusesAnEmptyPurse()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("buyer", q => GameSession.Give(q, ("moneny", 400), ("cao_01", 4)));
+            OpenCityShop(game);
+            var shop = p.Data.Citys.First(c => c.Info == City).CityMarket.ShopList.First(s => s.Info == BlackMarket);
+
+            // Job 30: the first goods (an elixir of 270 to 330) for one.
+            var entry = shop.ShopItemList[0];
+            Tap<CityShopItemView>(game, v => v.DisplayedData?.Info.Item.Item == entry.Info.Item.Item);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => p.CountItem(entry.Info.Item.Item) == 1), game.Screen);
+            Assert.Equal(400 - entry.Cost[0].Count, p.Money);
+            Assert.True(game.WaitFor("x" + (entry.Count - 1)), game.Screen);
+
+            // The herbs the shop wants: one goes for its price (the count chosen from none).
+            var wanted = shop.BuyoutShopItemList.First(o => o.Info.Item.Item == "ItemConfig.cao_01");
+            var money = p.Money;
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+            Tap<CityShopBuyOutView>(game, v => v.DisplayedData?.Info.Item.Item == wanted.Info.Item.Item);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyOutCount")), game.Screen);
+            // The count starts at none: confirming it shows the tip; one more is one herb.
+            game.Click("Panel_SelectBuyOutCount/SureBtn");
+            Assert.True(game.WaitFor("当前选择数量为0"), game.Screen);
+            game.Click("Panel_SelectBuyOutCount/AddBtn");
+            game.Click("Panel_SelectBuyOutCount/SureBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.cao_01") == 3), game.Screen);
+            Assert.Equal(money + wanted.Cost[0].Count, p.Money);
+
+            // What is left (under 270) buys none of the goods.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyOutCount"), 3);
+            Tap<CityShopItemView>(game, v => v.DisplayedData?.Info.Item.Item == entry.Info.Item.Item);
+            Assert.True(game.WaitFor("货币不足"), game.Screen);
+        }
+
+        [Fact]
+        public void TheCourierStationIsUpgradedForItsFeeAndRefusedWithoutIt()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("donor", q => GameSession.Give(q, ("moneny", 150)));
+            game.TalkThrough();
+            // Job 31: the station master's talk node (UpgradYiZhan) pays the station's fee (100).
+            var node = Melvitor.DataStorage.GetObject<ZalreRen.Models.ViewModels.UpgradYiZhan>("DialogConfig.YiZhan_Up");
+            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = node });
+            Assert.True(game.WaitFor("升级成功"), game.Screen);
+            Assert.Equal(50, p.Money);
+            Assert.Equal(50, p.Data.Citys.First(c => c.Info == City).CourierStationExp);
+
+            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !game.Screen.Contains("升级成功"), 5);
+            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = node });
+            Assert.True(game.WaitFor("金币不足"), game.Screen);
+            Assert.Equal(50, p.Money);
+        }
+
+        const string Settings = "Panel_RoleInfo/PageGp/SkillSettingPage/", EquipPage = Settings + "EquipPage/";
+
+        /// <summary>
+        /// Taps the role's equipment slot on the skill settings page, then the list entry of the
+        /// item; waits for the entry's tip.
+        /// </summary>
+        static void PickEquip(GameSession game, int slot, string name)
+        {
+            game.Click(Settings + "EquipModel/infoEquipItems_" + slot);
+            Assert.True(game.WaitFor(name), game.Screen);
+            Tap<ZalreRenPanel.RoleInfoPage.EquipBagItemView>(game, v => v.NameTxt.text == name);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(EquipPage + "selectTip/Gp_Btns")), game.Screen);
+        }
+
+        [Fact]
+        public void EquipmentIsWornFromTheRolePanelAndTakenOff()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("knight", q => GameSession.Give(q, ("jian_01", 1), ("yi_01", 1)));
+            game.TalkThrough();
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            game.Click("Panel_RoleInfo/MyInfoBtnsGp/tab_4");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Settings + "EquipModel/infoEquipItems_0")), game.Screen);
+
+            // Job 41: the sword into the weapon slot, the robe into the clothes slot.
+            PickEquip(game, 0, "铁剑");
+            game.Click(EquipPage + "selectTip/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => p.MainRole.Equips.Any(e => e.Item == "ItemConfig.jian_01") && p.CountItem("ItemConfig.jian_01") == 0), game.Screen);
+            game.Click(EquipPage + "Mask");
+            PickEquip(game, 1, "布衣");
+            game.Click(EquipPage + "selectTip/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => p.MainRole.Equips.Any(e => e.Item == "ItemConfig.yi_01")), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.Equips.Count == 2), game.Screen);
+
+            // The worn sword's tip offers to take it off: it goes back to the bag.
+            game.Click(EquipPage + "Mask");
+            PickEquip(game, 0, "铁剑");
+            game.Click(EquipPage + "selectTip/Gp_Btns/disBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.jian_01") == 1 && !p.MainRole.Equips.Any(e => e.Item == "ItemConfig.jian_01")), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.Equips.Count == 1), game.Screen);
+        }
+    }
+}
