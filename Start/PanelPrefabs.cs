@@ -227,6 +227,12 @@ namespace Start
                 v.NameTxt.transform.SetParent(v.SucessCg.transform, false);
                 foreach (var c in v.CanwuResultItems) c.transform.SetParent(v.LostCg.transform, false);
             });
+            // Sect meditation: the bubble prefab is a button carrying its bubble view.
+            Prefabs.RegisterComponent<SectMeditationPaopaoView>(v =>
+            {
+                Prefabs.AddStandardChildren(v.MeditationPaopaoObj.AddComponent<Button>());
+                Prefabs.Fill(v.MeditationPaopaoObj.AddComponent<MeditationPaopao>());
+            });
             Prefabs.RegisterComponent<CanwuSelectView>(v =>
             {
                 for (int i = 0; i < 16; i++)

@@ -534,9 +534,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         {
             if (TargetNpcAction[currMap].ContainsKey(npcKey) && TargetNpcAction[currMap][npcKey].Count > 0)
             {
-                // A queue whose actions were all taken gives none (Dequeue threw, so the NPC
-                // could never be talked to again after its story step).
-                return TargetNpcAction[currMap][npcKey].TryDequeue(out var action) ? action : null;
+                return TargetNpcAction[currMap][npcKey].Dequeue();
             }
         }
         return null;

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Game
@@ -83,6 +84,41 @@ namespace Tests.Game
                 Assert.Contains(p.Data.Recipes, r => r.RecipeId == "RecipeConfig.JieDuWan");
         }
 
+        /// <summary>
+        /// Job 47: the meditation room on the map: meditating costs its herb and gives the hero
+        /// experience when the bubbles are over (the untouched bubbles end by themselves);
+        /// one use of the day is gone; without the herb the next one shows the code's tip.
+        /// </summary>
+        [Fact]
+        public void MeditatingCostsTheHerbAndGivesExperience()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("meditator");
+            // A hero of the second level (the first level's record asks no experience, so
+            // meditation has nothing to fill there).
+            p.MainRole.Lv = 2;
+            GameSession.Give(p, ("cao_01", 1));
+            game.EnterMap("meditator");
+            game.TalkThrough();
+            int exp;
+            lock (game.Host.World.Lock)
+                exp = p.MainRole.LvExp;
+
+            TakeMapEvent(game, "打坐");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SectMeditation/StartBtn")), game.Screen);
+            Assert.True(game.WaitFor("当前角色剩余次数: <color=#00FF14>3/3</color>"), game.Screen);
+            game.Click("Panel_SectMeditation/StartBtn");
+            Assert.True(game.WaitFor("当前角色剩余次数: <color=#00FF14>2/3</color>", 30), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
+                Assert.True(p.MainRole.LvExp > exp, "no experience");
+            }
+
+            game.Click("Panel_SectMeditation/StartBtn");
+            Assert.True(game.WaitFor("消耗不足"), game.Screen);
+        }
+
         /// <summary>Puts the bag's stack of the item in the grocer's study and starts it.</summary>
         static void HandIn(GameSession game, string item)
         {
@@ -95,14 +131,19 @@ namespace Tests.Game
             game.Click("Panel_Canwu/InfoView/InfoCg/SureBtn");
         }
 
-        /// <summary>Walks to the well and takes its 参悟 event.</summary>
+        /// <summary>Walks to the map place that offers the event and takes it.</summary>
+        static void TakeMapEvent(GameSession game, string name)
+        {
+            var place = Object.FindObjectsOfType<IxmeNo.MapNormalContrl>().First(n => n.BlockInfo.ExInfo.Event.Any(e => e.Name == name));
+            game.TapCell(place.mapPos);
+            Button Event() => place.btnGp.GetComponentsInChildren<Button>().FirstOrDefault(b => b.GetComponentInChildren<Text>().text == name);
+            Assert.True(game.RunUntil(() => Event() != null && GameSession.IsVisible(ConsoleScreen.PathOf(Event().gameObject)), 20), game.Screen);
+            game.Click(ConsoleScreen.PathOf(Event().gameObject));
+        }
+
         static void OpenStudy(GameSession game)
         {
-            var well = Object.FindObjectsOfType<IxmeNo.MapNormalContrl>().First();
-            game.TapCell(well.mapPos);
-            const string study = "Map/NormalPoints/Block0/btnGp/MapEventButton(Clone)[1]";
-            Assert.True(game.RunUntil(() => GameSession.IsVisible(study), 20), game.Screen);
-            game.Click(study);
+            TakeMapEvent(game, "参悟");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_StudyAchievement")), game.Screen);
         }
 
