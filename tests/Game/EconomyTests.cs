@@ -109,7 +109,7 @@ namespace Tests.Game
             game.TalkThrough();
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
-            game.Click("Panel_RoleInfo/MyInfoBtnsGp/tab_4");
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Settings + "EquipModel/infoEquipItems_0")), game.Screen);
 
             // Job 41: the sword into the weapon slot, the robe into the clothes slot.
@@ -139,7 +139,7 @@ namespace Tests.Game
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
-            game.Click("Panel_RoleInfo/MyInfoBtnsGp/tab_2");
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)/NumTxt")), game.Screen);
             game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");

@@ -76,7 +76,7 @@ namespace UnityEngine
             var wallStart = DateTime.UtcNow;
             try
             {
-                if (!runtimeInitDone) RunRuntimeInitializeMethods();
+                if (AppDomain.CurrentDomain.GetAssemblies().Length != runtimeInitAssemblies) RunRuntimeInitializeMethods();
                 Time.frameCount++;
                 Time.unscaledDeltaTime = FrameDelta;
                 Time.deltaTime = FrameDelta * Time.timeScale;
@@ -123,16 +123,16 @@ namespace UnityEngine
             }
         }
 
-        static bool runtimeInitDone;
+        static int runtimeInitAssemblies;
+        static readonly HashSet<MethodInfo> runtimeInitCalled = new HashSet<MethodInfo>();
         /// <summary>
-        /// Calls the static [RuntimeInitializeOnLoadMethod] methods of the loaded game assemblies once, in Unity's order of load
-        /// types (SubsystemRegistration ... BeforeSceneLoad, AfterSceneLoad). Done by the first Step; a start program may call it
-        /// earlier (after its assemblies are loaded).
+        /// Calls the static [RuntimeInitializeOnLoadMethod] methods of the loaded game assemblies once each, in Unity's order of load
+        /// types (SubsystemRegistration ... BeforeSceneLoad, AfterSceneLoad). Done by a Step after assemblies were loaded; a start
+        /// program may call it earlier (after its assemblies are loaded).
         /// </summary>
         public static void RunRuntimeInitializeMethods()
         {
-            if (runtimeInitDone) return;
-            runtimeInitDone = true;
+            runtimeInitAssemblies = AppDomain.CurrentDomain.GetAssemblies().Length;
             var order = new[] { RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded, RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad, RuntimeInitializeLoadType.AfterSceneLoad };
             var found = new List<(RuntimeInitializeLoadType, MethodInfo)>();
             foreach (var t in TypeIndex.AllTypes())
@@ -142,7 +142,7 @@ namespace UnityEngine
                 foreach (var m in ms)
                 {
                     var a = m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
-                    if (a != null && m.GetParameters().Length == 0 && !m.ContainsGenericParameters) found.Add((a.loadType, m));
+                    if (a != null && m.GetParameters().Length == 0 && !m.ContainsGenericParameters && runtimeInitCalled.Add(m)) found.Add((a.loadType, m));
                 }
             }
             foreach (var lt in order)
