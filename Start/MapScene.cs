@@ -35,6 +35,12 @@ namespace Start
                 var normal = go.GetComponent<MapNormalContrl>();
                 normal.MapButton = Prefabs.Load("MapEventButton");
                 normal.animator.gameObject.AddComponent<SpriteAnimation>();
+                // The event buttons lie on the panel and the search bar on its own panel, both on
+                // the block's canvas (shown when the player reaches the block).
+                normal.btnGp.SetParent(normal.panel, false);
+                normal.panel.SetParent(normal.canvas.transform, false);
+                normal.fillAmount.transform.SetParent(normal.seachPanel, false);
+                normal.seachPanel.SetParent(normal.canvas.transform, false);
             });
             Prefabs.Register("MapEventButton", go => Prefabs.AddStandardChildren(go.AddComponent<UnityEngine.UI.Button>()));
             Prefabs.Register("MapKeyPos", go => Block<MapKeyPosInfo, MapKeyPosContrl>(go));
@@ -42,6 +48,10 @@ namespace Start
             Prefabs.Register("MapCollect", go =>
             {
                 Block<CollectInfo, CollectContrl>(go);
+                // The gathering point's bar, bubble and buttons are shown on its canvas.
+                var contrl = go.GetComponent<CollectContrl>();
+                foreach (var part in new Component[] { contrl.slider, contrl.bubbleModel, contrl.buttonModel })
+                    part.transform.SetParent(contrl.canvas.transform, false);
                 // The gathering buttons: a layout per number of actions, its second child holding
                 // that many buttons.
                 foreach (var model in go.GetComponentsInChildren<CollectButtonModel>(true))
@@ -56,7 +66,8 @@ namespace Start
                     }
                 }
             });
-            Prefabs.Register("MapDrop", go => Block<CollectDropBlockInfo, CollectDropBlockContrl>(go));
+            // One dropped item (the drop manager makes the drop blocks that hold them itself).
+            Prefabs.Register("MapDrop", go => Prefabs.Fill(go.AddComponent<DropContrl>()));
             Prefabs.Register("MapTile", go => go.AddComponent<Tilemap>());
         }
 

@@ -462,7 +462,7 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
                 int index = 0;
                 // The new block takes the lowest LocationIndex not used by blocks made in this
                 // call or by existing drop blocks.
-                while(blocks.Where(o=>o.LocationIndex==index).FirstOrDefault()!=null|| (dorpTp !=null && dorpTp.Where(o=>o.LocationIndex==index).FirstOrDefault())!=null)
+                while(blocks.Where(o=>o.LocationIndex==index).FirstOrDefault()!=null|| (dorpTp !=null && dorpTp.Where(o=>o.LocationIndex==index).FirstOrDefault()!=null))
                 {
                     index++;
                 }

@@ -65,7 +65,37 @@ public class MapBehaviour : RexBehaviour
                 _loadingMove = move;
             }
         });
+        // A gathering action chosen on a tapped gathering point walks the player to it; the
+        // gathering starts where the walk ends.
+        Listeners += Rexes.CollectMove.AsRexListener().Subscribe(move =>
+        {
+            if (move && _collect != null && !MapManager.IsInit)
+            {
+                var player = MapManager.Player.GetComponent<PlayerContrl>();
+                var path = GetPath(player.mapPos, _collect.mapPos);
+                player.SetPath(path, tilemap, false);
+                if (path.Count <= 0)
+                {
+                    Rexes.PathFindEnd.Invoke(new Future<EmptyResult>());
+                }
+            }
+        });
+        // A walk to a drop picks it up where it ends.
+        Listeners += Rexes.PathFindEnd.AsRexListener().Subscribe(end =>
+        {
+            if (_drop != null)
+            {
+                _drop = null;
+                Rexes.PickUpRexes.Invoke(end.Arg1);
+            }
+        });
     }
+
+    /// <summary>
+    /// The gathering point tapped last (its actions are shown) and the drop walked to.
+    /// </summary>
+    CollectContrl _collect;
+    CollectDropBlockContrl _drop;
 
     /// <summary>
     /// Called when the map's blocks are set up: takes the walk layer TilemapReader wrote the map
@@ -164,6 +194,20 @@ public class MapBehaviour : RexBehaviour
         var monster = BlockAt(mapManager.monsterPosManager.MapBlocks, cell);
         var normal = BlockAt(mapManager.mapNormalManager.MapBlocks, cell);
         var next = BlockAt(mapManager.nextMapPointManager.MapBlocks, cell);
+        var drop = BlockAt(mapManager.dropPointManager.MapBlocks, cell);
+        _collect = BlockAt(mapManager.collectPointManager.MapBlocks, cell);
+        _drop = null;
+        if (drop != null)
+        {
+            drop.TargetDropBlock();
+            _drop = drop;
+        }
+        else if (_collect != null)
+        {
+            // A tapped gathering point shows its actions; the walk starts with the chosen one.
+            _collect.TargetCollect();
+            return;
+        }
         if (npc != null)
         {
             npc.TargetNpcBlock();

@@ -46,6 +46,13 @@ namespace GameServer.Features
                 t.X = r.X;
                 t.Y = r.Y;
                 t.Type = r.Type;
+                // Riding shows on the main role as its "vehicle outside the scene" attribute (the
+                // main panel offers to leave the vehicle while it is set); leaving clears it.
+                var role = s.Player.MainRole;
+                role.BuffAppendAttr.RemoveAll(a => a.U == (int)ZalreRen.Models.AttributeModel.AttrTypes.OutsideScene);
+                if (r.Type != TrafficType.OutsideScene)
+                    role.BuffAppendAttr.Add(new Int2 { U = (int)ZalreRen.Models.AttributeModel.AttrTypes.OutsideScene, V = (int)r.Type });
+                s.Player.Push(new CharacterAttrAllNotify { roleAllAttrs = new List<CharacterAttrChanged> { role.GetPlayerAttrAll() } });
                 return new SetTrafficPosResult { X = t.X, Y = t.Y };
             });
 
@@ -129,6 +136,9 @@ namespace GameServer.Features
                     map.UpsertBlock(drop);
                     made.Add(drop);
                 }
+                // The client shows drops as the map's block notifications bring them.
+                if (made.Count > 0)
+                    p.Push(new MapBlocksUpsertNotify { Map = map.Map, MapBlocks = made });
                 return new MakeMapRewardBlocksResult { blocks = made };
             });
 

@@ -1,0 +1,107 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8, jobs 12 (gather), 13 (fish) and 14 (pick up drops). A tap on a gathering point
+    /// shows its actions (CollectContrl.TargetCollect, the tap's caller being MapBehaviour); the
+    /// chosen action walks the player there and gathers; the reward lies next to the point as a
+    /// drop, which a tap walks to and picks up.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class GatherTests
+    {
+        static CollectContrl Point(string area) => MapManager.Instance.collectPointManager.MapBlocks
+            .First(c => c.gameObject.activeSelf && c.BlockInfo.ExInfo?.Area == "MaterialAreaConfig." + area);
+
+        static int Left(GameSession game, PlayerState p, CollectContrl point)
+        {
+            lock (game.Host.World.Lock)
+                return ((ZalreRen.Models.MapModels.MapBlockMaterialExInfo)p.Cache.CurrentMapData.FindBlock(point.BlockInfo.LocationType, point.LocationIndex).ExInfo).Count;
+        }
+
+        /// <summary>
+        /// Taps the point and clicks the action button at index (the buttons of the shown layout:
+        /// bare hands first, then each tool the player carries).
+        /// </summary>
+        static void Choose(GameSession game, CollectContrl point, int index)
+        {
+            game.TalkThrough();
+            game.TapCell(point.mapPos);
+            CollectButtonView button = null;
+            Assert.True(game.RunUntil(() => (button = point.GetComponentsInChildren<CollectButtonView>().Where(v => v.isActiveAndEnabled).ElementAtOrDefault(index)) != null, 10), game.Screen);
+            game.Click(ConsoleScreen.PathOf(button.gameObject));
+        }
+
+        [Fact]
+        public void GatheringByHandDropsTheHerbBesideThePointAndATapPicksItUp()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("gatherer");
+            var point = Point("Cao_01");
+            var left = Left(game, p, point);
+
+            Choose(game, point, 0);
+
+            Assert.True(game.RunUntil(() => MapManager.Instance.dropPointManager.MapBlocks.Count > 0, 15), game.Screen);
+            Assert.Equal(left - 1, Left(game, p, point));
+            lock (game.Host.World.Lock) Assert.Equal(1, p.Data.CollectLv.GetValue(ZalreRen.Models.CoreModels.CollectActionType.Hand));
+            var drop = MapManager.Instance.dropPointManager.MapBlocks[0];
+            var items = drop.BlockInfo.ExInfo.Items.Select(i => (i.Item, i.Count)).ToList();
+            Assert.NotEmpty(items);
+
+            game.TapCell(drop.mapPos);
+
+            Assert.True(game.RunUntil(() => MapManager.Instance.dropPointManager.MapBlocks.Count == 0, 15), game.Screen);
+            lock (game.Host.World.Lock)
+                foreach (var (item, count) in items)
+                    Assert.Equal(count, p.CountItem(item));
+        }
+
+        [Fact]
+        public void GatheringWithNoStaminaIsRefused()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("weary");
+            lock (game.Host.World.Lock) p.Data.Stamina.Value = 0;
+            game.EnterMap("weary");
+            var point = Point("Cao_01");
+            var left = Left(game, p, point);
+
+            Choose(game, point, 0);
+
+            Assert.True(game.WaitFor("体力不足", 10), game.Screen);
+            game.RunUntil(() => false, 3);
+            Assert.Equal(left, Left(game, p, point));
+            Assert.Empty(MapManager.Instance.dropPointManager.MapBlocks);
+        }
+
+        [Fact]
+        public void FishingWithARodLandsAFish()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("angler");
+            lock (game.Host.World.Lock)
+                (p.Data.ToolItems ??= new ZalreRen.Models.EquipModels.ToolItems()).ToolItem0 = GameServer.Loot.Item("ItemConfig.yugan_01", 1);
+            game.EnterMap("angler");
+            var point = Point("Yu_01");
+            var left = Left(game, p, point);
+
+            // Bare hands catch nothing here; the rod is the second action.
+            Choose(game, point, 1);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fishing/fishBtn"), 15), game.Screen);
+            game.Click("Panel_Fishing/fishBtn");
+            // A fish bites after two seconds and stays on the hook for two more.
+            var panel = Object.FindObjectOfType<PlayFishingPanel>();
+            Assert.True(game.RunUntil(() => panel.hooked_anim.speed > 0, 5), game.Screen);
+            game.Click("Panel_Fishing/finishButton");
+
+            Assert.True(game.WaitFor("钓鱼成功", 10), game.Screen);
+            Assert.Equal(left - 1, Left(game, p, point));
+            lock (game.Host.World.Lock) Assert.True(p.CountItem("ItemConfig.yu_01") > 0);
+        }
+    }
+}
