@@ -34,7 +34,14 @@ namespace UnityEngine
         /// <summary>Structure a component of type T has in every prefab it sits in (children found by path/GetChild,
         /// inspector values); runs after its serialized fields are filled.</summary>
         public static void RegisterComponent<T>(Action<T> build) where T : Component { componentBuilders[typeof(T)] = c => build((T)c); cache.Clear(); }
-        static void BuildComponent(Component c) { if (c != null && componentBuilders.TryGetValue(c.GetType(), out var b)) b(c); }
+        // Objects the builder creates on a prefab asset are assets too (not scene objects under it).
+        static void BuildComponent(Component c)
+        {
+            if (c == null || !componentBuilders.TryGetValue(c.GetType(), out var b)) return;
+            var asset = c.gameObject.isAsset;
+            if (asset) assetMode++;
+            try { b(c); } finally { if (asset) assetMode--; }
+        }
         /// <summary>Addressables label → keys (for Addressables.LoadAssetsAsync / DownloadDependenciesAsync by label).</summary>
         public static void RegisterLabel(string label, params string[] keys)
         {
@@ -180,6 +187,10 @@ namespace UnityEngine
                             for (int i = 0; i < n; i++) arr.SetValue(MakeRef(et, $"{f.Name}_{i}", owner, depth), i);
                             f.SetValue(target, arr);
                         }
+                        // An array the code sizes (new T[4]) is serialized with that many elements.
+                        else if (IsRefType(et) && depth < FillDepth)
+                            for (int i = 0; i < arr.Length; i++)
+                                if (!Object.IsAlive(arr.GetValue(i) as Object)) arr.SetValue(MakeRef(et, $"{f.Name}_{i}", owner, depth), i);
                     }
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
                     {
