@@ -147,6 +147,16 @@ namespace Tests.Game
             game.Click("Panel_SelectCount/SureBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"100\"  GameMapSceneCanvas/PopUI/Panel_Warehouse/MoneyTx")), game.Screen);
 
+            // Money out: forty of it.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectCount"), 3);
+            game.Click("Panel_Warehouse/popBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectCount")), game.Screen);
+            Assert.True(UnityEngine.ConsoleScreen.Set("Panel_SelectCount/CountSlider", "40", out var error), error);
+            game.Click("Panel_SelectCount/SureBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"60\"  GameMapSceneCanvas/PopUI/Panel_Warehouse/MoneyTx")), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(40, p.CountItem("ItemConfig.moneny"));
+
             // The next pack costs 500: the bag cannot pay, the server's tip says so.
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectCount"), 3);
             game.Click("Panel_Warehouse/toggleGroup/twoBtn");
@@ -192,6 +202,14 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.cao_01") == 2; }), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Equal(5, p.CountItem("ItemConfig.moneny"));
+
+            // The other three cost more than the 5 left: the dialog offers none and refuses to buy nothing.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+            game.Click(SoldItem("cao_01"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.WaitFor("当前选择数量为0"), game.Screen);
+            game.Click("Panel_SelectBuyCount/CancelBtn");
 
             // The city's shops take 300 a day, 25 of it spent: of twenty pills at 20 only thirteen sell, with the tip.
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
