@@ -51,6 +51,55 @@ namespace Start
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
+            // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
+            // and count (child 1), a weekly reward tier per week config, the submit button's
+            // red dot (child 1).
+            Prefabs.RegisterComponent<ZalreRenPanel.CommunityBoardPanel>(v =>
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    var slot = Child(v.ItemLayer, "quest_" + i);
+                    Prefabs.Fill(slot.AddComponent<CommunityBoardQuestItem>());
+                    slot.AddComponent<Button>();
+                }
+                foreach (var obj in v.InfoView.RewardObjs)
+                {
+                    Child(obj.transform, "icon").AddComponent<Image>();
+                    Child(obj.transform, "count").AddComponent<Text>();
+                }
+                for (int i = 0; i < 2; i++) Prefabs.Fill(Child(v.WeekRewardModel.ItemLayer, "week_" + i).AddComponent<CommunityBoardWeekRewardItem>());
+                while (v.SumbitBtn.transform.childCount < 2) Child(v.SumbitBtn.transform, "red_" + v.SumbitBtn.transform.childCount);
+            });
+            // The monster logbook: three places under ItemLayer, each with its place view.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookPanel>(v =>
+            {
+                for (int i = 0; i < 3; i++) Prefabs.Fill(Child(v.ItemLayer, "pos_" + i).AddComponent<MonsterLogbookPosItem>());
+            });
+            // The compass: its tip's place view, and the four element icons (wind, fire, water,
+            // earth) dragged onto it.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookCompassPanel>(v =>
+            {
+                Prefabs.Fill(v.CompassView.TipView.PosItem);
+                var drag = Child(v.transform, "DragShowImg").AddComponent<Image>();
+                for (int i = 0; i < 4; i++)
+                {
+                    var ele = Child(v.transform, "ele_" + i);
+                    ele.AddComponent<Image>();
+                    var tool = ele.AddComponent<MonsterLogbookCompassToolObj>();
+                    tool.EleType = i;
+                    tool.Compass = v.CompassView;
+                    tool.DragShowImg = drag;
+                }
+            });
+            // The dispatch office: its order entry carries the order view, with three reward slots
+            // (each an icon at child 0) and five level stars.
+            Prefabs.Register("Panel_OnHookDispatch", go =>
+            {
+                var item = Filled<OnHookDispatchPanel>(go).OnHookItem.AddComponent<OnHookItem>();
+                Prefabs.Fill(item);
+                for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
+                for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
+            });
             Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
@@ -60,6 +109,35 @@ namespace Start
                 var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { "SuggestToggle", "BugToggle" })
                     Child(v.ToggleBtnsGp, page).AddComponent<Toggle>().group = group;
+            });
+            // The settings panel: its page tabs (general, fight) are the children of ToggleBtnsGp, one group,
+            // each with its highlight label at child 1's child 0; each choice row of the fight page is one group.
+            Prefabs.RegisterComponent<SettingPanel>(v =>
+            {
+                var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
+                foreach (var page in new[] { "SettingToggle", "FightToggle" })
+                {
+                    var tab = Child(v.ToggleBtnsGp, page);
+                    tab.AddComponent<Toggle>().group = group;
+                    Child(tab.transform, "normal");
+                    Child(Child(tab.transform, "selected").transform, "label");
+                }
+                foreach (var row in new[] { v.ComboToggleList, v.SelectToggleList })
+                {
+                    var rowGroup = Child(v.transform, "Group").AddComponent<ToggleGroup>();
+                    rowGroup.allowSwitchOff = true;
+                    foreach (var t in row) t.group = rowGroup;
+                }
+            });
+            // The help manual: its group entry carries its view and button; the entry's sub-list item is a
+            // button with its label and its "new" mark (child 1).
+            Prefabs.RegisterComponent<HelpManualPanel>(v =>
+            {
+                v.HelpTypeItem.AddComponent<Button>();
+                var type = Filled<HelpTypeItem>(v.HelpTypeItem);
+                var sub = type.HelpSubList.HelpSubItem.AddComponent<Button>();
+                Prefabs.AddStandardChildren(sub);
+                Child(sub.transform, "new");
             });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
@@ -136,6 +214,11 @@ namespace Start
                     var col = Child(v.EleAttrGroup.transform, column);
                     for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
                 }
+                // The base group's four attributes (HP, attack, defence, speed): a title and a value each.
+                Text[] Rows(Text[] texts, string name) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 4),
+                    i => i < texts.Length ? texts[i] : Child(v.transform, $"{name}_{i}").AddComponent<Text>()));
+                v.attrTitleTxt = Rows(v.attrTitleTxt, "attrTitleTxt");
+                v.attrTxt = Rows(v.attrTxt, "attrTxt");
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
@@ -145,6 +228,9 @@ namespace Start
             {
                 var p = Filled<ZalreRenPanel.RoleInfoPanel>(go);
                 void Tab(Transform t) { while (t.childCount < 3) Child(t, "icon_" + t.childCount); }
+                // Each tab group sits in a bar of its own, which the character lists show and hide.
+                p.MyInfoBtnsGp.SetParent(Child(go.transform, "MyInfoBar").transform, false);
+                p.ApcInfoBtnsGp.SetParent(Child(go.transform, "ApcInfoBar").transform, false);
                 for (int i = 0; i < 5; i++) Tab(Child(p.MyInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 for (int i = 0; i < 2; i++) Tab(Child(p.ApcInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 Tab(p.SettingBtn.transform);
@@ -153,7 +239,23 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
+                // The element page's five element rows.
+                var ele = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
+                for (int i = 0; i < ele.eleAttrObjs.Length; i++)
+                    Prefabs.Fill(ele.eleAttrObjs[i] = Child(ele.transform, "eleAttrObjs_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.EleAttrObj>());
+                // The info page's description, left tip and attribute tip each close by a button inside (with its text).
+                var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
+                foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
+                    Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
+                FillNested(go);
+                // The pages start hidden; the panel shows the chosen one.
+                for (int i = 0; i < p.PageGp.childCount; i++) p.PageGp.GetChild(i).gameObject.SetActive(false);
             });
+            // A character list's entry carries its toggle (with the portrait).
+            Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
+            // The select bags' cells carry their item view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
             // The buy/sell count dialog shows the item's tip (its buttons hidden).
@@ -210,6 +312,42 @@ namespace Start
                     Prefabs.AddStandardChildren(btn);
                 }
             });
+            // The elixir game (an internal class): one ratio sector, hit image and refine button
+            // per element (five).
+            Prefabs.Register("Panel_TakingDrugs", go =>
+            {
+                var n = Prefabs.ArrayLength;
+                Prefabs.ArrayLength = 5;
+                try { Prefabs.Fill(go.AddComponent(typeof(ZalreRenPanel.ShopPanel).Assembly.GetType("ZalreRenPanel.TakingDrugsPanel"))); }
+                finally { Prefabs.ArrayLength = n; }
+            });
+            // The anima wine bag: six slots under its item layer (an internal view class); the
+            // ingredient's tip has the tip's buttons.
+            Prefabs.RegisterComponent<AnimaWineBagPanel>(v =>
+            {
+                var slot = typeof(AnimaWineBagPanel).Assembly.GetType("AnimaWineItemView");
+                for (int i = 0; i < 6; i++)
+                    Prefabs.Fill(Child(v.itemLayer.transform, "slot_" + i).AddComponent(slot));
+            });
+            Prefabs.Register(ZalreRenPanel.AnimaWineItemTipsPanel.Name, go => TipButtons(Filled<ZalreRenPanel.AnimaWineItemTipsPanel>(go).view));
+            // The handbook: its kinds scroll in a list (its content laid out in a row, its entry
+            // carries the kind's view); a kind's page has its entry view, its tabs (a normal and
+            // a selected look, each with its icon).
+            Prefabs.RegisterComponent<HandBookParentList>(v =>
+            {
+                var content = Child(v.transform, "content");
+                content.AddComponent<HorizontalLayoutGroup>();
+                v.gameObject.AddComponent<ScrollRect>().content = content.GetComponent<RectTransform>();
+                Prefabs.Fill(v.Preb.AddComponent<HandBookParentCellView>());
+            });
+            Prefabs.Register("Panel_ParticularHandBook", go =>
+            {
+                var p = Filled<ParticularHandBookPanel>(go);
+                Prefabs.Fill(p.HandBookItem.AddComponent<HandBookItem>());
+                foreach (var tab in p.toggleLists)
+                    foreach (var look in new[] { "normal", "selected" })
+                        Child(Child(tab.transform, look).transform, "icon").AddComponent<Image>();
+            });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // The give dialog's count is typed into an input field whose text and placeholder are
@@ -248,6 +386,48 @@ namespace Start
             });
             // The study result's line prefab carries its line view.
             Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
+            // Study with an NPC: the study card prefab carries its view; the item picker's page holds
+            // its 16 cells (a toggle each).
+            Prefabs.RegisterComponent<ZalreRenPanel.CanwuPanel>(v => Prefabs.Fill(v.CanwuItemPrefab.AddComponent<CanwuItemView>()));
+            // The study's info and result parts, and the result panel's success and failure parts,
+            // sit under their canvas groups (one shows at a time).
+            Prefabs.RegisterComponent<CanwuInfoView>(v =>
+            {
+                foreach (var c in new Component[] { v.TitleTxt, v.costItem, v.CostTimeTxt, v.InfoDescTxt, v.ClearBtn, v.SureBtn, v.PerTxt }) c.transform.SetParent(v.InfoCg.transform, false);
+                foreach (var c in new Component[] { v.ResultTxt, v.ResultTimeTxt, v.WaitSlider, v.ResultBtn }) c.transform.SetParent(v.ResultCg.transform, false);
+            });
+            Prefabs.RegisterComponent<ZalreRenPanel.CanwuResultPanel>(v =>
+            {
+                v.NameTxt.transform.SetParent(v.SucessCg.transform, false);
+                foreach (var c in v.CanwuResultItems) c.transform.SetParent(v.LostCg.transform, false);
+            });
+            // Sect meditation: the bubble prefab is a button carrying its bubble view.
+            Prefabs.RegisterComponent<SectMeditationPaopaoView>(v =>
+            {
+                Prefabs.AddStandardChildren(v.MeditationPaopaoObj.AddComponent<Button>());
+                Prefabs.Fill(v.MeditationPaopaoObj.AddComponent<MeditationPaopao>());
+            });
+            Prefabs.RegisterComponent<CanwuSelectView>(v =>
+            {
+                for (int i = 0; i < 16; i++)
+                {
+                    var cell = Child(v.itemLayer, "cell_" + i);
+                    Prefabs.AddStandardChildren(cell.AddComponent<Toggle>());
+                    Prefabs.Fill(cell.AddComponent<CanwuSelectViewItem>());
+                }
+            });
+        }
+
+        /// <summary>
+        /// Views nested deeper than the stand-in fills at once (a page's tip and its cells) get
+        /// their fields as the prefab holds them.
+        /// </summary>
+        static void FillNested(GameObject go)
+        {
+            for (int pass = 0; pass < 2; pass++)
+                foreach (var c in go.GetComponentsInChildren<MonoBehaviour>(true))
+                    if (c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
+                        Prefabs.Fill(c);
         }
 
         static T Filled<T>(GameObject go) where T : Component
