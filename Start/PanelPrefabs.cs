@@ -51,7 +51,14 @@ namespace Start
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
-            Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
+            // The team panel of a one-person potion: its member cell is a prefab of its own (a
+            // cell inside the panel would wake and hear the count before it has its potion).
+            Prefabs.Register("Panel_PlayerTeam", go =>
+            {
+                var team = Filled<PlayerTeamHPPanel>(go);
+                team.PlayerTeamCell.SetActive(false);
+                team.PlayerTeamCell = Prefabs.CreateAsset("PlayerTeamCell", typeof(PlayerTeamCell));
+            });
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
             // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp, one group.

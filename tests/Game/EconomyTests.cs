@@ -225,5 +225,27 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => game.Screen.Contains("采集图鉴/松木") && GameSession.IsVisible("Panel_ParticularHandBook/unLock")), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ParticularHandBook/GetReward"));
         }
+
+        [Fact]
+        public void APillForOnePersonAsksForItsTaker()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("pills", q => GameSession.Give(q, ("yao_exp_01", 3)));
+            game.TalkThrough();
+            game.OpenBag();
+
+            // Job 22: a pill for one person opens the team panel; sure without a chosen member is
+            // refused, the hero chosen takes one.
+            game.TapItem("yao_exp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/SureBtn")), game.Screen);
+            game.Click("Panel_PlayerTeam/SureBtn");
+            Assert.True(game.WaitFor("请选择角色"), game.Screen);
+            Assert.Equal(3, p.CountItem("ItemConfig.yao_exp_01"));
+            game.Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
+            game.Click("Panel_PlayerTeam/SureBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.yao_exp_01") == 2 && !GameSession.IsVisible("Panel_PlayerTeam")), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.BagCount("yao_exp_01") == "2"), game.Screen);
+        }
     }
 }
