@@ -100,7 +100,14 @@ namespace Start
                 for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
                 for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
             });
-            Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
+            // The team panel of a one-person potion: its member cell is a prefab of its own (a
+            // cell inside the panel would wake and hear the count before it has its potion).
+            Prefabs.Register("Panel_PlayerTeam", go =>
+            {
+                var team = Filled<PlayerTeamHPPanel>(go);
+                team.PlayerTeamCell.SetActive(false);
+                team.PlayerTeamCell = Prefabs.CreateAsset("PlayerTeamCell", typeof(PlayerTeamCell));
+            });
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
             // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp, one group.
