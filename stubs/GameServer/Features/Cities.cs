@@ -167,6 +167,7 @@ namespace GameServer.Features
                 CourierStationLv = 1,
                 LimitTime = new DonateLimit(),
                 CityMarket = new CityMarketItem { ShopList = new List<PlayerCityShopDataCell>() },
+                FlowerCharacters = info.FlowerCharacters.ToList(),
             };
             city.ShopSoldLimit = city.GetLvInfo()?.ShopSoldMax?.Count ?? 0;
             foreach (var cell in info.ShopPool)

@@ -127,6 +127,17 @@ namespace GameServer.Features
             });
         }
 
+        /// <summary>
+        /// The asked date characters (a city's flower meeting) are sent whole, with their meeting
+        /// record (CharacterUpsertNotify; the base records lack it).
+        /// </summary>
+        public static void PushDates(PlayerState p, IEnumerable<string> ids)
+        {
+            foreach (var id in ids ?? Enumerable.Empty<string>())
+                if (DataStorage.GetObject<CharacterInfo>(id)?.ExInfo is DateCharacterExInfo)
+                    p.Push(new CharacterUpsertNotify { Character = Date(p, id).c });
+        }
+
         static (PlayerCharacterItem c, PlayerDateCharacterItem ex, DateCharacterExInfo info) Date(PlayerState p, string id)
         {
             var c = p.GetOrMakeCharacter(id);

@@ -70,6 +70,7 @@ namespace GameServer.Features
                 var p = s.Player;
                 Cities.PushAll(p);
                 OnHook.PushOffice(p);
+                Pastimes.PushDates(p, r.Characters);
                 var roles = Asked(p, r.Characters);
                 s.Push(new CharactersUpsertInfoNotify { roleBaseInfos = roles.Select(o => o.GetPlayerAttrInfo()).ToList() });
                 return new GenCharactersInfoResult();
