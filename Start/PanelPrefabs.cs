@@ -91,6 +91,8 @@ namespace Start
                     tool.DragShowImg = drag;
                 }
             });
+            // The flower meeting's talk: the speaker's name plate.
+            Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
             // The dispatch office: its order entry carries the order view, with three reward slots
             // (each an icon at child 0) and five level stars.
             Prefabs.Register("Panel_OnHookDispatch", go =>

@@ -3,26 +3,32 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 53: the flower meeting, from the grocer's talk (OpenFlowerMeeting). The
-    /// meeting talk itself (FlowerMeetingTalkPanel) is not run: its steps need the DialogFlower*
-    /// dialogs, which the game data does not have yet.
+    /// Issue 8, job 53: the flower meeting, from the grocer's talk (OpenFlowerMeeting).
     /// </summary>
     [Collection("PlayerLoop")]
     public class FlowerTests
     {
         /// <summary>
         /// The city's flower meeting lists its date character (the city's FlowerCharacters, whose
-        /// records the client asks for with GenCharactersInfo).
+        /// records the client asks for with GenCharactersInfo); entering opens her meeting talk,
+        /// whose talk option starts the meeting (RoleFlowerMeetStart) and goes on to her game.
         /// </summary>
         [Fact]
-        public void TheFlowerMeetingListsTheCitysDateCharacter()
+        public void AMeetingWithTheCitysFlowerLady()
         {
             using var game = new GameSession();
-            game.AtTheGrocer("guest");
+            var p = game.AtTheGrocer("guest");
             game.ClickOption("花间小聚");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.FlowerMeetingPanel.Name), 10), game.Screen);
             Assert.True(game.WaitFor("花娘", 10), game.Screen);
             Assert.Contains("解锁 : 0%", game.Screen);
+
+            game.Click("meetingItems_0/EnterBtn");
+            Assert.True(game.WaitFor("今日想做些什么", 10), game.Screen);
+            game.ClickOption("陪她说说话");
+            Assert.True(game.WaitFor("陪奴家喝一杯？", 10), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.True(((ZalreRen.Models.CoreModels.PlayerDateCharacterItem)p.GetOrMakeCharacter("DateConfig.HuaNiang").ExInfo).CDstart > 0);
         }
     }
 }
