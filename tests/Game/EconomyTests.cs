@@ -129,5 +129,101 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.jian_01") == 1 && !p.MainRole.Equips.Any(e => e.Item == "ItemConfig.jian_01")), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.Equips.Count == 1), game.Screen);
         }
+
+        [Fact]
+        public void AnElixirIsTakenThroughItsGameAndTooFastATapShowsTheTip()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("pill", q => GameSession.Give(q, ("dan_wuxing_01", 2)));
+            game.TalkThrough();
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
+            game.Click("Panel_RoleInfo/MyInfoBtnsGp/tab_2");
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)/NumTxt")), game.Screen);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs")), game.Screen);
+
+            // After the count-down (its figure goes as the wheel starts), each tap on the turning wheel is one of its ten rounds; a tap
+            // within the cool-down is refused.
+            Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            Assert.True(game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            game.Click("Panel_TakingDrugs/btns_0");
+            game.Click("Panel_TakingDrugs/btns_0");
+            Assert.True(game.WaitFor("操作过快"), game.Screen);
+            for (int round = 1; round < 10; round++)
+            {
+                ConsoleScreen.Frames(12);
+                game.Click("Panel_TakingDrugs/btns_0");
+            }
+            Assert.True(game.WaitFor("游戏结束"), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
+            game.Click("Panel_TakingDrugs/attributebtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_wuxing_01") == 1), game.Screen);
+            Assert.NotNull(p.MainRole.DrugAddAttr);
+        }
+
+        [Fact]
+        public void AHerbBrewsInTheGourdAndItsWineIsDrunk()
+        {
+            using var game = new GameSession();
+            // The herbs come as a purchase brings them (a bag change): the first opens the gourd's
+            // wine (its function gives one herb more). The gourd holds 5 points of wine.
+            var p = game.EnterMap("wine", q =>
+            {
+                q.ChangeBag(c => q.AddItem("ItemConfig.lingjiu_cao_01", 2, c));
+                _ = q.AnimaWineSlots;
+                q.Data.AnimaWine.Value = 5;
+            });
+            game.TalkThrough();
+            game.Click("CalabashBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/animaWineBtn")), game.Screen);
+            game.Click("Panel_Calabash/animaWineBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWine/SlotBtn01")), game.Screen);
+
+            // Job 44: the second slot is locked; the first takes a herb from the wine bag.
+            game.Click("Panel_AnimaWine/SlotBtn02");
+            Assert.True(game.WaitFor("灵酒格子未解锁"), game.Screen);
+            game.Click("Panel_AnimaWine/SlotBtn01");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineBag/itemLayer/slot_0/txNum")), game.Screen);
+            game.Click("Panel_AnimaWineBag/itemLayer/slot_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn")), game.Screen);
+            game.Click("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_AnimaWineBag") && GameSession.IsVisible("Panel_AnimaWine/SlotChangeBtn01")), game.Screen);
+            Assert.Equal(2, p.CountItem("ItemConfig.lingjiu_cao_01"));
+            Assert.Equal("ItemConfig.lingjiu_cao_01", p.AnimaWineSlots[0].Item?.Item);
+
+            // Drinking: the hero takes the wine as experience, the log says so.
+            game.Click("Panel_AnimaWine/getBtn");
+            Assert.True(game.WaitFor("饮用灵酒增加"), game.Screen);
+            Assert.True(p.Data.AnimaWine.Value < 1);
+        }
+
+        [Fact]
+        public void AFoundHandbookEntryGivesItsRewardOnce()
+        {
+            using var game = new GameSession();
+            // The herbs come as a bag change brings them: the first finds the herb's entry.
+            var p = game.EnterMap("book", q => q.ChangeBag(c => q.AddItem("ItemConfig.cao_01", 2, c)));
+            game.TalkThrough();
+            game.Click("HandBookBtn");
+            Assert.True(game.WaitFor("采集图鉴"), game.Screen);
+            Assert.Contains("\"采集数50 %\"", game.Screen);
+
+            // Job 54: the gathering book opens on the herb, whose reward waits.
+            game.Click("GameMapSceneCanvas/PopUI/Panel_HandBook/HandBookParentList/content/Preb(Clone)/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_ParticularHandBook/GetReward")), game.Screen);
+            Assert.Contains("采集图鉴/青灵草", game.Screen);
+            game.Click("Panel_ParticularHandBook/GetReward");
+            Assert.True(game.RunUntil(() => p.Money == 50), game.Screen);
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_ParticularHandBook/GetReward")), game.Screen);
+
+            // The wood is not found yet: its page stays covered and offers nothing.
+            game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("采集图鉴/松木") && GameSession.IsVisible("Panel_ParticularHandBook/unLock")), game.Screen);
+            Assert.False(GameSession.IsVisible("Panel_ParticularHandBook/GetReward"));
+        }
     }
 }
