@@ -138,6 +138,45 @@ namespace Start
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
                 FillNested(go);
+                // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a
+                // toggle with its look and the skill's view).
+                var skills = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoPage>(true);
+                foreach (var t in skills.TypeToggles) Tab(t.transform);
+                skills.SkillToggle.AddComponent<Toggle>();
+                Prefabs.Fill(skills.SkillToggle.AddComponent<EasyToggle>());
+                Prefabs.Fill(skills.SkillToggle.AddComponent<ZalreRenPanel.RoleInfoPage.SkillToggle>());
+                // The skill settings: four martial skill slots (0-3) and a heart method slot (4).
+                var slots = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillSettingPage>(true);
+                for (int i = slots.RoleSkills.Count; i < 5; i++)
+                {
+                    slots.RoleSkills.Add(Child(slots.transform, "RoleSkills_" + i).AddComponent<Toggle>());
+                    Prefabs.AddStandardChildren(slots.RoleSkills[i]);
+                    slots.SkillIcons.Add(Child(slots.transform, "SkillIcons_" + i).AddComponent<Image>());
+                    slots.AddSkillImgs.Add(Child(slots.transform, "AddSkillImgs_" + i).AddComponent<Image>());
+                    slots.CollideImgs.Add(Child(slots.transform, "CollideImgs_" + i).AddComponent<Image>());
+                    slots.ChangeSkillImgs.Add(Child(slots.transform, "ChangeSkillImgs_" + i).AddComponent<Button>());
+                    Prefabs.AddStandardChildren(slots.ChangeSkillImgs[i]);
+                }
+            });
+            // The study panel: its book list's rows are views nested deeper than filled at once.
+            // A needed element shows its value text and its icon (the second image).
+            Prefabs.Register(ZalreRenPanel.StudySkillPanel.Name, go =>
+            {
+                var study = Filled<ZalreRenPanel.StudySkillPanel>(go);
+                FillNested(go);
+                foreach (var ele in study.NeedEles)
+                {
+                    ele.AddComponent<Image>();
+                    Child(ele.transform, "icon").AddComponent<Image>();
+                }
+            });
+            // A skill's view: its word skill entry carries the word skill's view.
+            Prefabs.RegisterComponent<SkillInfoView>(v => { if (v.WordSkillViewPreb != null) Prefabs.Fill(v.WordSkillViewPreb.AddComponent<WordSkillView>()); });
+            // The skill page's attribute group: eight rows (name and bonus).
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObjNew>(v =>
+            {
+                for (int i = v.AttrTxts.Count; i < 8; i++) v.AttrTxts.Add(Child(v.transform, "AttrTxts_" + i).AddComponent<Text>());
+                for (int i = v.AddAttrTxts.Count; i < 8; i++) v.AddAttrTxts.Add(Child(v.transform, "AddAttrTxts_" + i).AddComponent<Text>());
             });
             // A character list's entry carries its toggle (with the portrait).
             Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));

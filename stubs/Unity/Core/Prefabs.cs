@@ -224,7 +224,7 @@ namespace UnityEngine
         }
 
         /// <summary>The children Unity's UI menu gives a control: a button's label, an input field's text and placeholder, a
-        /// toggle's checkmark and label, a scroll view's viewport and content.</summary>
+        /// toggle's checkmark and label, a slider's handle, a scroll view's viewport and content.</summary>
         public static void AddStandardChildren(Component comp)
         {
             switch (comp)
@@ -240,6 +240,9 @@ namespace UnityEngine
                 case UI.Toggle toggle:
                     toggle.graphic = NewChild<UI.Image>(NewChild<UI.Image>(comp.transform, "Background").transform, "Checkmark");
                     NewChild<UI.Text>(comp.transform, "Label");
+                    break;
+                case UI.Slider slider:
+                    slider.targetGraphic = NewChild<UI.Image>(comp.transform, "Handle");
                     break;
                 case UI.ScrollRect scroll:
                     scroll.viewport = NewChild<RectTransform>(comp.transform, "Viewport");
