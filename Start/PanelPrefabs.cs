@@ -233,6 +233,23 @@ namespace Start
                 Prefabs.AddStandardChildren(v.MeditationPaopaoObj.AddComponent<Button>());
                 Prefabs.Fill(v.MeditationPaopaoObj.AddComponent<MeditationPaopao>());
             });
+            // The recipe panel's views nest deeper than the default fill (the compound view, the
+            // furnace's bag and reward views and their cells).
+            Prefabs.Register("Panel_Recipe", go =>
+            {
+                var depth = Prefabs.FillDepth;
+                Prefabs.FillDepth = 6;
+                ZalreRen.RecipePanel p;
+                try { p = Filled<ZalreRen.RecipePanel>(go); }
+                finally { Prefabs.FillDepth = depth; }
+                // The list's tabs (all, collected, three kinds), the reward's quality slots and the
+                // product tip's buttons.
+                for (int i = 0; i < 5; i++) Prefabs.AddStandardChildren(Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>());
+                for (int i = 0; i < 20; i++) Child(p.refineView.reward.SlotLayer, "slot_" + i);
+                TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
+            });
+            // A material loop's background effects: five for a main loop, five for the others.
+            Prefabs.RegisterComponent<MaterialLoopCell>(v => { while (v.effectList.Count < 10) v.effectList.Add(Child(v.transform, "effect_" + v.effectList.Count)); });
             Prefabs.RegisterComponent<CanwuSelectView>(v =>
             {
                 for (int i = 0; i < 16; i++)
