@@ -51,7 +51,65 @@ namespace Start
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
-            Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
+            // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
+            // and count (child 1), a weekly reward tier per week config, the submit button's
+            // red dot (child 1).
+            Prefabs.RegisterComponent<ZalreRenPanel.CommunityBoardPanel>(v =>
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    var slot = Child(v.ItemLayer, "quest_" + i);
+                    Prefabs.Fill(slot.AddComponent<CommunityBoardQuestItem>());
+                    slot.AddComponent<Button>();
+                }
+                foreach (var obj in v.InfoView.RewardObjs)
+                {
+                    Child(obj.transform, "icon").AddComponent<Image>();
+                    Child(obj.transform, "count").AddComponent<Text>();
+                }
+                for (int i = 0; i < 2; i++) Prefabs.Fill(Child(v.WeekRewardModel.ItemLayer, "week_" + i).AddComponent<CommunityBoardWeekRewardItem>());
+                while (v.SumbitBtn.transform.childCount < 2) Child(v.SumbitBtn.transform, "red_" + v.SumbitBtn.transform.childCount);
+            });
+            // The monster logbook: three places under ItemLayer, each with its place view.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookPanel>(v =>
+            {
+                for (int i = 0; i < 3; i++) Prefabs.Fill(Child(v.ItemLayer, "pos_" + i).AddComponent<MonsterLogbookPosItem>());
+            });
+            // The compass: its tip's place view, and the four element icons (wind, fire, water,
+            // earth) dragged onto it.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookCompassPanel>(v =>
+            {
+                Prefabs.Fill(v.CompassView.TipView.PosItem);
+                var drag = Child(v.transform, "DragShowImg").AddComponent<Image>();
+                for (int i = 0; i < 4; i++)
+                {
+                    var ele = Child(v.transform, "ele_" + i);
+                    ele.AddComponent<Image>();
+                    var tool = ele.AddComponent<MonsterLogbookCompassToolObj>();
+                    tool.EleType = i;
+                    tool.Compass = v.CompassView;
+                    tool.DragShowImg = drag;
+                }
+            });
+            // The flower meeting's talk: the speaker's name plate.
+            Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
+            // The dispatch office: its order entry carries the order view, with three reward slots
+            // (each an icon at child 0) and five level stars.
+            Prefabs.Register("Panel_OnHookDispatch", go =>
+            {
+                var item = Filled<OnHookDispatchPanel>(go).OnHookItem.AddComponent<OnHookItem>();
+                Prefabs.Fill(item);
+                for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
+                for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
+            });
+            // The team panel of a one-person potion: its member cell is a prefab of its own (a
+            // cell inside the panel would wake and hear the count before it has its potion).
+            Prefabs.Register("Panel_PlayerTeam", go =>
+            {
+                var team = Filled<PlayerTeamHPPanel>(go);
+                team.PlayerTeamCell.SetActive(false);
+                team.PlayerTeamCell = Prefabs.CreateAsset("PlayerTeamCell", typeof(PlayerTeamCell));
+            });
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
             // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp, one group.
@@ -125,10 +183,21 @@ namespace Start
             });
             // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
             // cells of each footprint carry the item view.
-            Prefabs.Register("Panel_Bag", go =>
+            Prefabs.Register("Panel_Bag", go => BagParts(Filled<BagPanel>(go)));
+            // The warehouse: twenty slots under itemLayer (each a slot view), three page toggles
+            // under toggleGroup with their labels, and the bag beside it built as the bag is.
+            Prefabs.Register(DalbeTix.WarehousePanel.Name, go =>
             {
-                var bag = go.AddComponent<BagPanel>();
-                Prefabs.Fill(bag);
+                var w = Filled<DalbeTix.WarehousePanel>(go);
+                for (int i = 0; i < 20; i++)
+                    Prefabs.Fill(Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>());
+                foreach (var page in new[] { w.oneBtn, w.twoBtn, w.threeBtn })
+                    page.transform.SetParent(w.toggleGroup, false);
+                BagParts(w.bagPanel);
+            });
+            static void BagParts(BagPanel bag)
+            {
+                var go = bag.gameObject;
                 for (int i = 0; i < 2; i++)
                 {
                     var cell = new GameObject(i == 0 ? "frame" : "lock", typeof(RectTransform));
@@ -142,9 +211,21 @@ namespace Start
                     img.transform.SetParent(go.transform, false);
                     bag.exUnlockImgs.Add(img.AddComponent<Image>());
                 }
+                // Item cells and the four pockets (the areas a pouch is dropped on) carry 2D colliders.
                 foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
+                {
                     Prefabs.Fill(view.AddComponent<BagItenView>());
-            });
+                    view.AddComponent<BoxCollider2D>();
+                }
+                var pockets = new ExBagBtn[4];
+                for (int i = 0; i < pockets.Length; i++)
+                {
+                    pockets[i] = i < bag.exBagBtns.Length ? bag.exBagBtns[i] : Child(go.transform, "exBagBtns_" + i).AddComponent<ExBagBtn>();
+                    pockets[i].ExBtnIndex = i;
+                    pockets[i].gameObject.AddComponent<BoxCollider2D>();
+                }
+                bag.exBagBtns = pockets;
+            }
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>
             {
@@ -161,6 +242,11 @@ namespace Start
                     var col = Child(v.EleAttrGroup.transform, column);
                     for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
                 }
+                // The base group's four attributes (HP, attack, defence, speed): a title and a value each.
+                Text[] Rows(Text[] texts, string name) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 4),
+                    i => i < texts.Length ? texts[i] : Child(v.transform, $"{name}_{i}").AddComponent<Text>()));
+                v.attrTitleTxt = Rows(v.attrTitleTxt, "attrTitleTxt");
+                v.attrTxt = Rows(v.attrTxt, "attrTxt");
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
@@ -170,6 +256,9 @@ namespace Start
             {
                 var p = Filled<ZalreRenPanel.RoleInfoPanel>(go);
                 void Tab(Transform t) { while (t.childCount < 3) Child(t, "icon_" + t.childCount); }
+                // Each tab group sits in a bar of its own, which the character lists show and hide.
+                p.MyInfoBtnsGp.SetParent(Child(go.transform, "MyInfoBar").transform, false);
+                p.ApcInfoBtnsGp.SetParent(Child(go.transform, "ApcInfoBar").transform, false);
                 for (int i = 0; i < 5; i++) Tab(Child(p.MyInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 for (int i = 0; i < 2; i++) Tab(Child(p.ApcInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 Tab(p.SettingBtn.transform);
@@ -178,9 +267,60 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
+                // The element page's five element rows.
+                var ele = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
+                for (int i = 0; i < ele.eleAttrObjs.Length; i++)
+                    Prefabs.Fill(ele.eleAttrObjs[i] = Child(ele.transform, "eleAttrObjs_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.EleAttrObj>());
+                // The info page's description, left tip and attribute tip each close by a button inside (with its text).
+                var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
+                foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
+                    Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
+                FillNested(go);
+                // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a
+                // toggle with its look and the skill's view).
+                var skills = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoPage>(true);
+                foreach (var t in skills.TypeToggles) Tab(t.transform);
+                skills.SkillToggle.AddComponent<Toggle>();
+                Prefabs.Fill(skills.SkillToggle.AddComponent<EasyToggle>());
+                Prefabs.Fill(skills.SkillToggle.AddComponent<ZalreRenPanel.RoleInfoPage.SkillToggle>());
+                // The skill settings: four martial skill slots (0-3) and a heart method slot (4).
+                var slots = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillSettingPage>(true);
+                for (int i = slots.RoleSkills.Count; i < 5; i++)
+                {
+                    slots.RoleSkills.Add(Child(slots.transform, "RoleSkills_" + i).AddComponent<Toggle>());
+                    Prefabs.AddStandardChildren(slots.RoleSkills[i]);
+                    slots.SkillIcons.Add(Child(slots.transform, "SkillIcons_" + i).AddComponent<Image>());
+                    slots.AddSkillImgs.Add(Child(slots.transform, "AddSkillImgs_" + i).AddComponent<Image>());
+                    slots.CollideImgs.Add(Child(slots.transform, "CollideImgs_" + i).AddComponent<Image>());
+                    slots.ChangeSkillImgs.Add(Child(slots.transform, "ChangeSkillImgs_" + i).AddComponent<Button>());
+                    Prefabs.AddStandardChildren(slots.ChangeSkillImgs[i]);
+                }
+                // The pages start hidden; the panel shows the chosen one.
+                for (int i = 0; i < p.PageGp.childCount; i++) p.PageGp.GetChild(i).gameObject.SetActive(false);
             });
+            // The study panel: its book list's rows are views nested deeper than filled at once.
+            // A needed element shows its value text and its icon (the second image).
+            Prefabs.Register(ZalreRenPanel.StudySkillPanel.Name, go =>
+            {
+                var study = Filled<ZalreRenPanel.StudySkillPanel>(go);
+                FillNested(go);
+                foreach (var ele in study.NeedEles)
+                {
+                    ele.AddComponent<Image>();
+                    Child(ele.transform, "icon").AddComponent<Image>();
+                }
+            });
+            // A skill's view: its word skill entry carries the word skill's view.
+            Prefabs.RegisterComponent<SkillInfoView>(v => { if (v.WordSkillViewPreb != null) Prefabs.Fill(v.WordSkillViewPreb.AddComponent<WordSkillView>()); });
+            // A character list's entry carries its toggle (with the portrait).
+            Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
+            // The select bags' cells carry their item view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
+            // The buy/sell count dialog shows the item's tip (its buttons hidden).
+            Prefabs.RegisterComponent<ZalreRenPanel.SelectBuyCountPanel>(v => TipButtons(v.view));
             // The mailbox: its list entry prefab carries the mail item view.
             Prefabs.Register("Panel_Mail", go => Prefabs.Fill(Filled<MailPanel>(go).mailItem.AddComponent<MailItem>()));
             // The shop's bag: an empty grid cell holds its frame and its lock image (child 1), as
@@ -233,10 +373,71 @@ namespace Start
                     Prefabs.AddStandardChildren(btn);
                 }
             });
+            // The elixir game (an internal class): one ratio sector, hit image and refine button
+            // per element (five).
+            Prefabs.Register("Panel_TakingDrugs", go =>
+            {
+                var n = Prefabs.ArrayLength;
+                Prefabs.ArrayLength = 5;
+                try { Prefabs.Fill(go.AddComponent(typeof(ZalreRenPanel.ShopPanel).Assembly.GetType("ZalreRenPanel.TakingDrugsPanel"))); }
+                finally { Prefabs.ArrayLength = n; }
+            });
+            // The anima wine bag: six slots under its item layer (an internal view class); the
+            // ingredient's tip has the tip's buttons.
+            Prefabs.RegisterComponent<AnimaWineBagPanel>(v =>
+            {
+                var slot = typeof(AnimaWineBagPanel).Assembly.GetType("AnimaWineItemView");
+                for (int i = 0; i < 6; i++)
+                    Prefabs.Fill(Child(v.itemLayer.transform, "slot_" + i).AddComponent(slot));
+            });
+            Prefabs.Register(ZalreRenPanel.AnimaWineItemTipsPanel.Name, go => TipButtons(Filled<ZalreRenPanel.AnimaWineItemTipsPanel>(go).view));
+            // The handbook: its kinds scroll in a list (its content laid out in a row, its entry
+            // carries the kind's view); a kind's page has its entry view, its tabs (a normal and
+            // a selected look, each with its icon).
+            Prefabs.RegisterComponent<HandBookParentList>(v =>
+            {
+                var content = Child(v.transform, "content");
+                content.AddComponent<HorizontalLayoutGroup>();
+                v.gameObject.AddComponent<ScrollRect>().content = content.GetComponent<RectTransform>();
+                Prefabs.Fill(v.Preb.AddComponent<HandBookParentCellView>());
+            });
+            Prefabs.Register("Panel_ParticularHandBook", go =>
+            {
+                var p = Filled<ParticularHandBookPanel>(go);
+                Prefabs.Fill(p.HandBookItem.AddComponent<HandBookItem>());
+                foreach (var tab in p.toggleLists)
+                    foreach (var look in new[] { "normal", "selected" })
+                        Child(Child(tab.transform, look).transform, "icon").AddComponent<Image>();
+            });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
+            // The give dialog's count is typed into an input field whose text and placeholder are
+            // the panel's input and Placeholder texts.
+            Prefabs.Register("Panel_Give", go =>
+            {
+                var give = Filled<GivePanel>(go);
+                var field = Child(go.transform, "inputField").AddComponent<InputField>();
+                give.input.transform.SetParent(field.transform, false);
+                give.Placeholder.transform.SetParent(field.transform, false);
+                field.textComponent = give.input;
+                field.placeholder = give.Placeholder;
+            });
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+            // The breakthrough: a material slot's prefab carries its view; the material bag's cell its selection view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            // The breakthrough's destiny choice: two skill toggles (with their skill views) in the toggle group.
+            Prefabs.RegisterComponent<ZalreRenPanel.BreakSkillSelectPanel>(v =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    var skill = Child(v.SkillGp.transform, "skill_" + i);
+                    Prefabs.AddStandardChildren(skill.AddComponent<Toggle>());
+                    skill.GetComponent<Toggle>().group = v.SkillGp;
+                    Prefabs.Fill(skill.AddComponent<SkillView>());
+                }
+            });
             // The activity calendar: a day heading per weekday (its label at child 0, its date at
             // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
             // on display) and its day cell carry their views.
@@ -260,6 +461,65 @@ namespace Start
             });
             // The study result's line prefab carries its line view.
             Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
+            // Study with an NPC: the study card prefab carries its view; the item picker's page holds
+            // its 16 cells (a toggle each).
+            Prefabs.RegisterComponent<ZalreRenPanel.CanwuPanel>(v => Prefabs.Fill(v.CanwuItemPrefab.AddComponent<CanwuItemView>()));
+            // The study's info and result parts, and the result panel's success and failure parts,
+            // sit under their canvas groups (one shows at a time).
+            Prefabs.RegisterComponent<CanwuInfoView>(v =>
+            {
+                foreach (var c in new Component[] { v.TitleTxt, v.costItem, v.CostTimeTxt, v.InfoDescTxt, v.ClearBtn, v.SureBtn, v.PerTxt }) c.transform.SetParent(v.InfoCg.transform, false);
+                foreach (var c in new Component[] { v.ResultTxt, v.ResultTimeTxt, v.WaitSlider, v.ResultBtn }) c.transform.SetParent(v.ResultCg.transform, false);
+            });
+            Prefabs.RegisterComponent<ZalreRenPanel.CanwuResultPanel>(v =>
+            {
+                v.NameTxt.transform.SetParent(v.SucessCg.transform, false);
+                foreach (var c in v.CanwuResultItems) c.transform.SetParent(v.LostCg.transform, false);
+            });
+            // Sect meditation: the bubble prefab is a button carrying its bubble view.
+            Prefabs.RegisterComponent<SectMeditationPaopaoView>(v =>
+            {
+                Prefabs.AddStandardChildren(v.MeditationPaopaoObj.AddComponent<Button>());
+                Prefabs.Fill(v.MeditationPaopaoObj.AddComponent<MeditationPaopao>());
+            });
+            // The recipe panel's views nest deeper than the default fill (the compound view, the
+            // furnace's bag and reward views and their cells).
+            Prefabs.Register("Panel_Recipe", go =>
+            {
+                var depth = Prefabs.FillDepth;
+                Prefabs.FillDepth = 6;
+                ZalreRen.RecipePanel p;
+                try { p = Filled<ZalreRen.RecipePanel>(go); }
+                finally { Prefabs.FillDepth = depth; }
+                // The list's tabs (all, collected, three kinds), the reward's quality slots and the
+                // product tip's buttons.
+                for (int i = 0; i < 5; i++) Prefabs.AddStandardChildren(Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>());
+                for (int i = 0; i < 20; i++) Child(p.refineView.reward.SlotLayer, "slot_" + i);
+                TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
+            });
+            // A material loop's background effects: five for a main loop, five for the others.
+            Prefabs.RegisterComponent<MaterialLoopCell>(v => { while (v.effectList.Count < 10) v.effectList.Add(Child(v.transform, "effect_" + v.effectList.Count)); });
+            Prefabs.RegisterComponent<CanwuSelectView>(v =>
+            {
+                for (int i = 0; i < 16; i++)
+                {
+                    var cell = Child(v.itemLayer, "cell_" + i);
+                    Prefabs.AddStandardChildren(cell.AddComponent<Toggle>());
+                    Prefabs.Fill(cell.AddComponent<CanwuSelectViewItem>());
+                }
+            });
+        }
+
+        /// <summary>
+        /// Views nested deeper than the stand-in fills at once (a page's tip and its cells) get
+        /// their fields as the prefab holds them.
+        /// </summary>
+        static void FillNested(GameObject go)
+        {
+            for (int pass = 0; pass < 2; pass++)
+                foreach (var c in go.GetComponentsInChildren<MonoBehaviour>(true))
+                    if (c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
+                        Prefabs.Fill(c);
         }
 
         static T Filled<T>(GameObject go) where T : Component
