@@ -51,6 +51,55 @@ namespace Start
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
+            // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
+            // and count (child 1), a weekly reward tier per week config, the submit button's
+            // red dot (child 1).
+            Prefabs.RegisterComponent<ZalreRenPanel.CommunityBoardPanel>(v =>
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    var slot = Child(v.ItemLayer, "quest_" + i);
+                    Prefabs.Fill(slot.AddComponent<CommunityBoardQuestItem>());
+                    slot.AddComponent<Button>();
+                }
+                foreach (var obj in v.InfoView.RewardObjs)
+                {
+                    Child(obj.transform, "icon").AddComponent<Image>();
+                    Child(obj.transform, "count").AddComponent<Text>();
+                }
+                for (int i = 0; i < 2; i++) Prefabs.Fill(Child(v.WeekRewardModel.ItemLayer, "week_" + i).AddComponent<CommunityBoardWeekRewardItem>());
+                while (v.SumbitBtn.transform.childCount < 2) Child(v.SumbitBtn.transform, "red_" + v.SumbitBtn.transform.childCount);
+            });
+            // The monster logbook: three places under ItemLayer, each with its place view.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookPanel>(v =>
+            {
+                for (int i = 0; i < 3; i++) Prefabs.Fill(Child(v.ItemLayer, "pos_" + i).AddComponent<MonsterLogbookPosItem>());
+            });
+            // The compass: its tip's place view, and the four element icons (wind, fire, water,
+            // earth) dragged onto it.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookCompassPanel>(v =>
+            {
+                Prefabs.Fill(v.CompassView.TipView.PosItem);
+                var drag = Child(v.transform, "DragShowImg").AddComponent<Image>();
+                for (int i = 0; i < 4; i++)
+                {
+                    var ele = Child(v.transform, "ele_" + i);
+                    ele.AddComponent<Image>();
+                    var tool = ele.AddComponent<MonsterLogbookCompassToolObj>();
+                    tool.EleType = i;
+                    tool.Compass = v.CompassView;
+                    tool.DragShowImg = drag;
+                }
+            });
+            // The dispatch office: its order entry carries the order view, with three reward slots
+            // (each an icon at child 0) and five level stars.
+            Prefabs.Register("Panel_OnHookDispatch", go =>
+            {
+                var item = Filled<OnHookDispatchPanel>(go).OnHookItem.AddComponent<OnHookItem>();
+                Prefabs.Fill(item);
+                for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
+                for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
+            });
             // The team panel of a one-person potion: its member cell is a prefab of its own (a
             // cell inside the panel would wake and hear the count before it has its potion).
             Prefabs.Register("Panel_PlayerTeam", go =>
@@ -68,6 +117,35 @@ namespace Start
                 foreach (var page in new[] { "SuggestToggle", "BugToggle" })
                     Child(v.ToggleBtnsGp, page).AddComponent<Toggle>().group = group;
             });
+            // The settings panel: its page tabs (general, fight) are the children of ToggleBtnsGp, one group,
+            // each with its highlight label at child 1's child 0; each choice row of the fight page is one group.
+            Prefabs.RegisterComponent<SettingPanel>(v =>
+            {
+                var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
+                foreach (var page in new[] { "SettingToggle", "FightToggle" })
+                {
+                    var tab = Child(v.ToggleBtnsGp, page);
+                    tab.AddComponent<Toggle>().group = group;
+                    Child(tab.transform, "normal");
+                    Child(Child(tab.transform, "selected").transform, "label");
+                }
+                foreach (var row in new[] { v.ComboToggleList, v.SelectToggleList })
+                {
+                    var rowGroup = Child(v.transform, "Group").AddComponent<ToggleGroup>();
+                    rowGroup.allowSwitchOff = true;
+                    foreach (var t in row) t.group = rowGroup;
+                }
+            });
+            // The help manual: its group entry carries its view and button; the entry's sub-list item is a
+            // button with its label and its "new" mark (child 1).
+            Prefabs.RegisterComponent<HelpManualPanel>(v =>
+            {
+                v.HelpTypeItem.AddComponent<Button>();
+                var type = Filled<HelpTypeItem>(v.HelpTypeItem);
+                var sub = type.HelpSubList.HelpSubItem.AddComponent<Button>();
+                Prefabs.AddStandardChildren(sub);
+                Child(sub.transform, "new");
+            });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
             // The waiting panel shown while the connection is lost has no class of its own.
@@ -84,10 +162,21 @@ namespace Start
             });
             // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
             // cells of each footprint carry the item view.
-            Prefabs.Register("Panel_Bag", go =>
+            Prefabs.Register("Panel_Bag", go => BagParts(Filled<BagPanel>(go)));
+            // The warehouse: twenty slots under itemLayer (each a slot view), three page toggles
+            // under toggleGroup with their labels, and the bag beside it built as the bag is.
+            Prefabs.Register(DalbeTix.WarehousePanel.Name, go =>
             {
-                var bag = go.AddComponent<BagPanel>();
-                Prefabs.Fill(bag);
+                var w = Filled<DalbeTix.WarehousePanel>(go);
+                for (int i = 0; i < 20; i++)
+                    Prefabs.Fill(Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>());
+                foreach (var page in new[] { w.oneBtn, w.twoBtn, w.threeBtn })
+                    page.transform.SetParent(w.toggleGroup, false);
+                BagParts(w.bagPanel);
+            });
+            static void BagParts(BagPanel bag)
+            {
+                var go = bag.gameObject;
                 for (int i = 0; i < 2; i++)
                 {
                     var cell = new GameObject(i == 0 ? "frame" : "lock", typeof(RectTransform));
@@ -101,9 +190,21 @@ namespace Start
                     img.transform.SetParent(go.transform, false);
                     bag.exUnlockImgs.Add(img.AddComponent<Image>());
                 }
+                // Item cells and the four pockets (the areas a pouch is dropped on) carry 2D colliders.
                 foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
+                {
                     Prefabs.Fill(view.AddComponent<BagItenView>());
-            });
+                    view.AddComponent<BoxCollider2D>();
+                }
+                var pockets = new ExBagBtn[4];
+                for (int i = 0; i < pockets.Length; i++)
+                {
+                    pockets[i] = i < bag.exBagBtns.Length ? bag.exBagBtns[i] : Child(go.transform, "exBagBtns_" + i).AddComponent<ExBagBtn>();
+                    pockets[i].ExBtnIndex = i;
+                    pockets[i].gameObject.AddComponent<BoxCollider2D>();
+                }
+                bag.exBagBtns = pockets;
+            }
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>
             {
@@ -120,6 +221,11 @@ namespace Start
                     var col = Child(v.EleAttrGroup.transform, column);
                     for (int i = 0; i < 5; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
                 }
+                // The base group's four attributes (HP, attack, defence, speed): a title and a value each.
+                Text[] Rows(Text[] texts, string name) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 4),
+                    i => i < texts.Length ? texts[i] : Child(v.transform, $"{name}_{i}").AddComponent<Text>()));
+                v.attrTitleTxt = Rows(v.attrTitleTxt, "attrTitleTxt");
+                v.attrTxt = Rows(v.attrTxt, "attrTxt");
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
@@ -129,6 +235,9 @@ namespace Start
             {
                 var p = Filled<ZalreRenPanel.RoleInfoPanel>(go);
                 void Tab(Transform t) { while (t.childCount < 3) Child(t, "icon_" + t.childCount); }
+                // Each tab group sits in a bar of its own, which the character lists show and hide.
+                p.MyInfoBtnsGp.SetParent(Child(go.transform, "MyInfoBar").transform, false);
+                p.ApcInfoBtnsGp.SetParent(Child(go.transform, "ApcInfoBar").transform, false);
                 for (int i = 0; i < 5; i++) Tab(Child(p.MyInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 for (int i = 0; i < 2; i++) Tab(Child(p.ApcInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 Tab(p.SettingBtn.transform);
@@ -137,13 +246,23 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
-                // The element page's five element rows.
-                var ele = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
-                for (int i = 0; i < ele.eleAttrObjs.Length; i++)
-                    Prefabs.Fill(ele.eleAttrObjs[i] = Child(ele.transform, "eleAttrObjs_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.EleAttrObj>());
+                // The info page's description, left tip and attribute tip each close by a button inside (with its text).
+                var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
+                foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
+                    Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
+                FillNested(go);
+                // The pages start hidden; the panel shows the chosen one.
+                for (int i = 0; i < p.PageGp.childCount; i++) p.PageGp.GetChild(i).gameObject.SetActive(false);
             });
+            // A character list's entry carries its toggle (with the portrait).
+            Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
+            // The select bags' cells carry their item view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
+            // The buy/sell count dialog shows the item's tip (its buttons hidden).
+            Prefabs.RegisterComponent<ZalreRenPanel.SelectBuyCountPanel>(v => TipButtons(v.view));
             // The mailbox: its list entry prefab carries the mail item view.
             Prefabs.Register("Panel_Mail", go => Prefabs.Fill(Filled<MailPanel>(go).mailItem.AddComponent<MailItem>()));
             // The shop's bag: an empty grid cell holds its frame and its lock image (child 1), as
@@ -176,14 +295,9 @@ namespace Start
                 while (v.AttrTxts.Count < 8) v.AttrTxts.Add(Child(v.transform, "AttrTxts_" + v.AttrTxts.Count).AddComponent<Text>());
                 while (v.AddAttrTxts.Count < 8) v.AddAttrTxts.Add(Child(v.transform, "AddAttrTxts_" + v.AddAttrTxts.Count).AddComponent<Text>());
             });
-            // A role's four equipment slots; the equipment list's entry and the tip's attribute
-            // row carry their views, the list's tip its views (deeper than the prefab fill goes)
-            // and its two buttons (wear, take off) under Gp_Btns.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.InfoEquipModel>(v =>
-            {
-                for (int i = 0; i < v.infoEquipItems.Length; i++)
-                    Prefabs.Fill(v.infoEquipItems[i] = Child(v.transform, "infoEquipItems_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.InfoEquipItem>());
-            });
+            // A role's equipment list: its entry and the tip's attribute row carry their views,
+            // the list's tip its views (deeper than the prefab fill goes) and its two buttons
+            // (wear, take off) under Gp_Btns.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
             {
                 Prefabs.Fill(v.EquipBagItem.AddComponent<ZalreRenPanel.RoleInfoPage.EquipBagItemView>());
@@ -196,8 +310,6 @@ namespace Start
                     Prefabs.AddStandardChildren(btn);
                 }
             });
-            // The elixir bag of the role's element page: its cell prefab carries the select view.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
             // The elixir game (an internal class): one ratio sector, hit image and refine button
             // per element (five).
             Prefabs.Register("Panel_TakingDrugs", go =>
@@ -236,6 +348,17 @@ namespace Start
             });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
+            // The give dialog's count is typed into an input field whose text and placeholder are
+            // the panel's input and Placeholder texts.
+            Prefabs.Register("Panel_Give", go =>
+            {
+                var give = Filled<GivePanel>(go);
+                var field = Child(go.transform, "inputField").AddComponent<InputField>();
+                give.input.transform.SetParent(field.transform, false);
+                give.Placeholder.transform.SetParent(field.transform, false);
+                field.textComponent = give.input;
+                field.placeholder = give.Placeholder;
+            });
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
             // The activity calendar: a day heading per weekday (its label at child 0, its date at
@@ -261,6 +384,48 @@ namespace Start
             });
             // The study result's line prefab carries its line view.
             Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
+            // Study with an NPC: the study card prefab carries its view; the item picker's page holds
+            // its 16 cells (a toggle each).
+            Prefabs.RegisterComponent<ZalreRenPanel.CanwuPanel>(v => Prefabs.Fill(v.CanwuItemPrefab.AddComponent<CanwuItemView>()));
+            // The study's info and result parts, and the result panel's success and failure parts,
+            // sit under their canvas groups (one shows at a time).
+            Prefabs.RegisterComponent<CanwuInfoView>(v =>
+            {
+                foreach (var c in new Component[] { v.TitleTxt, v.costItem, v.CostTimeTxt, v.InfoDescTxt, v.ClearBtn, v.SureBtn, v.PerTxt }) c.transform.SetParent(v.InfoCg.transform, false);
+                foreach (var c in new Component[] { v.ResultTxt, v.ResultTimeTxt, v.WaitSlider, v.ResultBtn }) c.transform.SetParent(v.ResultCg.transform, false);
+            });
+            Prefabs.RegisterComponent<ZalreRenPanel.CanwuResultPanel>(v =>
+            {
+                v.NameTxt.transform.SetParent(v.SucessCg.transform, false);
+                foreach (var c in v.CanwuResultItems) c.transform.SetParent(v.LostCg.transform, false);
+            });
+            // Sect meditation: the bubble prefab is a button carrying its bubble view.
+            Prefabs.RegisterComponent<SectMeditationPaopaoView>(v =>
+            {
+                Prefabs.AddStandardChildren(v.MeditationPaopaoObj.AddComponent<Button>());
+                Prefabs.Fill(v.MeditationPaopaoObj.AddComponent<MeditationPaopao>());
+            });
+            Prefabs.RegisterComponent<CanwuSelectView>(v =>
+            {
+                for (int i = 0; i < 16; i++)
+                {
+                    var cell = Child(v.itemLayer, "cell_" + i);
+                    Prefabs.AddStandardChildren(cell.AddComponent<Toggle>());
+                    Prefabs.Fill(cell.AddComponent<CanwuSelectViewItem>());
+                }
+            });
+        }
+
+        /// <summary>
+        /// Views nested deeper than the stand-in fills at once (a page's tip and its cells) get
+        /// their fields as the prefab holds them.
+        /// </summary>
+        static void FillNested(GameObject go)
+        {
+            for (int pass = 0; pass < 2; pass++)
+                foreach (var c in go.GetComponentsInChildren<MonoBehaviour>(true))
+                    if (c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
+                        Prefabs.Fill(c);
         }
 
         static T Filled<T>(GameObject go) where T : Component
