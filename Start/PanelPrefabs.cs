@@ -267,10 +267,6 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
-                // The element page's five element rows.
-                var ele = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
-                for (int i = 0; i < ele.eleAttrObjs.Length; i++)
-                    Prefabs.Fill(ele.eleAttrObjs[i] = Child(ele.transform, "eleAttrObjs_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.EleAttrObj>());
                 // The info page's description, left tip and attribute tip each close by a button inside (with its text).
                 var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
@@ -353,14 +349,9 @@ namespace Start
                 while (v.AttrTxts.Count < 8) v.AttrTxts.Add(Child(v.transform, "AttrTxts_" + v.AttrTxts.Count).AddComponent<Text>());
                 while (v.AddAttrTxts.Count < 8) v.AddAttrTxts.Add(Child(v.transform, "AddAttrTxts_" + v.AddAttrTxts.Count).AddComponent<Text>());
             });
-            // A role's four equipment slots; the equipment list's entry and the tip's attribute
-            // row carry their views, the list's tip its views (deeper than the prefab fill goes)
-            // and its two buttons (wear, take off) under Gp_Btns.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.InfoEquipModel>(v =>
-            {
-                for (int i = 0; i < v.infoEquipItems.Length; i++)
-                    Prefabs.Fill(v.infoEquipItems[i] = Child(v.transform, "infoEquipItems_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.InfoEquipItem>());
-            });
+            // A role's equipment list: its entry and the tip's attribute row carry their views,
+            // the list's tip its views (deeper than the prefab fill goes) and its two buttons
+            // (wear, take off) under Gp_Btns.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
             {
                 Prefabs.Fill(v.EquipBagItem.AddComponent<ZalreRenPanel.RoleInfoPage.EquipBagItemView>());
