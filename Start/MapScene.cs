@@ -35,12 +35,6 @@ namespace Start
                 var normal = go.GetComponent<MapNormalContrl>();
                 normal.MapButton = Prefabs.Load("MapEventButton");
                 normal.animator.gameObject.AddComponent<SpriteAnimation>();
-                // The event buttons lie on the panel and the search bar on its own panel, both on
-                // the block's canvas (shown when the player reaches the block).
-                normal.btnGp.SetParent(normal.panel, false);
-                normal.panel.SetParent(normal.canvas.transform, false);
-                normal.fillAmount.transform.SetParent(normal.seachPanel, false);
-                normal.seachPanel.SetParent(normal.canvas.transform, false);
             });
             Prefabs.Register("MapEventButton", go => Prefabs.AddStandardChildren(go.AddComponent<UnityEngine.UI.Button>()));
             Prefabs.Register("MapKeyPos", go => Block<MapKeyPosInfo, MapKeyPosContrl>(go));

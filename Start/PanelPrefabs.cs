@@ -50,6 +50,24 @@ namespace Start
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
+            // The city map: a marker per place of the painted big map, its MapPointConfig naming the
+            // place's WorldMapConfig record; the town lies 300 units east of the forest post.
+            Prefabs.Register("Panel_CityMap", go =>
+            {
+                var map = go.AddComponent<CityMapPanel>();
+                var places = new[] { ("QingShi_Forest", new Vector3(0, 0, 0)), ("QingShi_Town", new Vector3(300, 0, 0)) };
+                map.posObj = new GameObject[places.Length];
+                for (int i = 0; i < places.Length; i++)
+                {
+                    var place = Child(go.transform, places[i].Item1);
+                    place.AddComponent<MapPoint.MapPointConfig>().Key = places[i].Item1;
+                    Prefabs.Fill(place.AddComponent<PosItem>());
+                    place.transform.localPosition = places[i].Item2;
+                    map.posObj[i] = place;
+                }
+                Prefabs.Fill(map);
+            });
+            Prefabs.Register<MapTipsPanel>("Panel_MapTips");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
             // and count (child 1), a weekly reward tier per week config, the submit button's

@@ -19,12 +19,12 @@ namespace Tests.Game
             var p = game.EnterMap("sailor");
             game.TalkThrough();
             var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
-            var ferry = MapManager.Instance.mapNormalManager.MapBlocks[1];
+            var ferry = MapManager.Instance.mapNormalManager.MapBlocks.First(b => b.BlockInfo.ExInfo?.Event.Any(e => e.Name == "渡口") == true);
             var well = MapManager.Instance.mapKeyPosManager.MapBlocks.First(b => b.BlockInfo.Key == "Pos_Well").mapPos;
 
             game.TapCell(ferry.mapPos);
             Button board = null;
-            Assert.True(game.RunUntil(() => (board = ferry.GetComponentsInChildren<Button>().FirstOrDefault(b => b.isActiveAndEnabled && b.GetComponentInChildren<Text>()?.text == "渡口")) != null, 15), game.Screen);
+            Assert.True(game.RunUntil(() => player.mapPos == ferry.mapPos && (board = ferry.GetComponentsInChildren<Button>().FirstOrDefault(b => b.isActiveAndEnabled && b.GetComponentInChildren<Text>()?.text == "渡口")) != null, 15), game.Screen);
             var landing = player.mapPos;
             game.Click(UnityEngine.ConsoleScreen.PathOf(board.gameObject));
             Assert.True(game.WaitFor("客官要坐船去古井那头吗？", 10), game.Screen);

@@ -1,0 +1,78 @@
+using System.Linq;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Issue 8, job 8: fast travel from the main panel's map button: the city map's markers, a
+    /// place's tips with the fare, the fare's confirmation, then the map is loaded again with the
+    /// player at the place. The courier station opens with the city's opening quest (Main_01).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class TravelTests
+    {
+        static GameServer.PlayerState Traveller(GameSession game, string user, bool stationOpen, int money)
+        {
+            var p = game.CreatedPlayer(user);
+            lock (game.Host.World.Lock)
+            {
+                if (stationOpen)
+                    p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_01", IsGet = true, IsGetReward = true });
+                if (money > 0)
+                    GameSession.Give(p, ("moneny", money));
+            }
+            game.EnterMap(user);
+            game.TalkThrough();
+            return p;
+        }
+
+        /// <summary>Opens the city map and the forest post's tips.</summary>
+        static void OpenForestPost(GameSession game)
+        {
+            game.Click("Panel_MainUI/DirImgBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_CityMap/QingShi_Forest/btn"), 10), game.Screen);
+            game.RunUntil(() => false, 0.3);
+            game.Click("Panel_CityMap/QingShi_Forest/btn");
+            Assert.True(game.WaitFor("本次传送将花费29文", 10), game.Screen);
+        }
+
+        [Fact]
+        public void TheCourierStationTakesThePlayerToTheForestForItsFare()
+        {
+            using var game = new GameSession();
+            var p = Traveller(game, "traveller", true, 100);
+            var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
+            var forest = MapManager.Instance.mapKeyPosManager.MapBlocks.First(b => b.BlockInfo.Key == "Pos_Forest").mapPos;
+            OpenForestPost(game);
+
+            game.Click("Panel_MapTips/transferBtn");
+            Assert.True(game.WaitFor("前往松林驿", 10), game.Screen);
+            game.Click("Panel_ConfirmTips/okBtn");
+
+            Assert.True(game.RunUntil(() => !MapManager.Instance.IsInit && player.mapPos == forest && GameSession.Data.PlayerMoveEvent == null, 15), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(70, p.Money);
+        }
+
+        [Fact]
+        public void AClosedStationAndAnEmptyPurseAreRefused()
+        {
+            using (var game = new GameSession())
+            {
+                Traveller(game, "stranger", false, 100);
+                OpenForestPost(game);
+                game.Click("Panel_MapTips/transferBtn");
+                Assert.True(game.WaitFor("驿站没有开通不能使用传送功能", 10), game.Screen);
+            }
+            using (var game = new GameSession())
+            {
+                var p = Traveller(game, "pauper", true, 0);
+                OpenForestPost(game);
+                game.Click("Panel_MapTips/transferBtn");
+                Assert.True(game.WaitFor("前往松林驿", 10), game.Screen);
+                game.Click("Panel_ConfirmTips/okBtn");
+                Assert.True(game.WaitFor("金币不足", 10), game.Screen);
+                lock (game.Host.World.Lock) Assert.Equal(0, p.Money);
+            }
+        }
+    }
+}
