@@ -62,6 +62,30 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void ADropThatDoesNotFitTheBagIsLeftLying()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("packed");
+            lock (game.Host.World.Lock)
+            {
+                // A bag of one cell, already holding a wolf pelt.
+                p.Data.MaxInventorySlot = 1;
+                GameSession.Give(p, ("langpi_01", 1));
+            }
+            game.EnterMap("packed");
+            Choose(game, Point("Cao_01"), 0);
+            Assert.True(game.RunUntil(() => MapManager.Instance.dropPointManager.MapBlocks.Count > 0, 15), game.Screen);
+            var drop = MapManager.Instance.dropPointManager.MapBlocks[0];
+            var item = drop.BlockInfo.ExInfo.Items[0].Item;
+
+            game.TapCell(drop.mapPos);
+
+            Assert.True(game.WaitFor("背包已满~无法拾取物品", 10), game.Screen);
+            Assert.Single(MapManager.Instance.dropPointManager.MapBlocks);
+            lock (game.Host.World.Lock) Assert.Equal(0, p.CountItem(item));
+        }
+
+        [Fact]
         public void GatheringWithNoStaminaIsRefused()
         {
             using var game = new GameSession();
