@@ -109,6 +109,8 @@ namespace Start
                     tool.DragShowImg = drag;
                 }
             });
+            // The flower meeting's talk: the speaker's name plate.
+            Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
             // The dispatch office: its order entry carries the order view, with three reward slots
             // (each an icon at child 0) and five level stars.
             Prefabs.Register("Panel_OnHookDispatch", go =>
@@ -118,7 +120,14 @@ namespace Start
                 for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
                 for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
             });
-            Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
+            // The team panel of a one-person potion: its member cell is a prefab of its own (a
+            // cell inside the panel would wake and hear the count before it has its potion).
+            Prefabs.Register("Panel_PlayerTeam", go =>
+            {
+                var team = Filled<PlayerTeamHPPanel>(go);
+                team.PlayerTeamCell.SetActive(false);
+                team.PlayerTeamCell = Prefabs.CreateAsset("PlayerTeamCell", typeof(PlayerTeamCell));
+            });
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
             // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp, one group.
@@ -156,6 +165,15 @@ namespace Start
                 var sub = type.HelpSubList.HelpSubItem.AddComponent<Button>();
                 Prefabs.AddStandardChildren(sub);
                 Child(sub.transform, "new");
+            });
+            // The story recap: its tags are toggles of one group (the tag grid's) with their views; a page row carries its view.
+            Prefabs.RegisterComponent<RetrospectPanel>(v =>
+            {
+                v.TagItemGrid.gameObject.AddComponent<ToggleGroup>();
+                v.RetrospectTagItem.AddComponent<Toggle>();
+                Prefabs.Fill(v.RetrospectTagItem.AddComponent<EasyToggle>());
+                Filled<RetrospectTagItem>(v.RetrospectTagItem);
+                Filled<RetrospectInfoItem>(v.RetrospectInfoItem);
             });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
@@ -266,9 +284,42 @@ namespace Start
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
                     Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
                 FillNested(go);
+                // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a
+                // toggle with its look and the skill's view).
+                var skills = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoPage>(true);
+                foreach (var t in skills.TypeToggles) Tab(t.transform);
+                skills.SkillToggle.AddComponent<Toggle>();
+                Prefabs.Fill(skills.SkillToggle.AddComponent<EasyToggle>());
+                Prefabs.Fill(skills.SkillToggle.AddComponent<ZalreRenPanel.RoleInfoPage.SkillToggle>());
+                // The skill settings: four martial skill slots (0-3) and a heart method slot (4).
+                var slots = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillSettingPage>(true);
+                for (int i = slots.RoleSkills.Count; i < 5; i++)
+                {
+                    slots.RoleSkills.Add(Child(slots.transform, "RoleSkills_" + i).AddComponent<Toggle>());
+                    Prefabs.AddStandardChildren(slots.RoleSkills[i]);
+                    slots.SkillIcons.Add(Child(slots.transform, "SkillIcons_" + i).AddComponent<Image>());
+                    slots.AddSkillImgs.Add(Child(slots.transform, "AddSkillImgs_" + i).AddComponent<Image>());
+                    slots.CollideImgs.Add(Child(slots.transform, "CollideImgs_" + i).AddComponent<Image>());
+                    slots.ChangeSkillImgs.Add(Child(slots.transform, "ChangeSkillImgs_" + i).AddComponent<Button>());
+                    Prefabs.AddStandardChildren(slots.ChangeSkillImgs[i]);
+                }
                 // The pages start hidden; the panel shows the chosen one.
                 for (int i = 0; i < p.PageGp.childCount; i++) p.PageGp.GetChild(i).gameObject.SetActive(false);
             });
+            // The study panel: its book list's rows are views nested deeper than filled at once.
+            // A needed element shows its value text and its icon (the second image).
+            Prefabs.Register(ZalreRenPanel.StudySkillPanel.Name, go =>
+            {
+                var study = Filled<ZalreRenPanel.StudySkillPanel>(go);
+                FillNested(go);
+                foreach (var ele in study.NeedEles)
+                {
+                    ele.AddComponent<Image>();
+                    Child(ele.transform, "icon").AddComponent<Image>();
+                }
+            });
+            // A skill's view: its word skill entry carries the word skill's view.
+            Prefabs.RegisterComponent<SkillInfoView>(v => { if (v.WordSkillViewPreb != null) Prefabs.Fill(v.WordSkillViewPreb.AddComponent<WordSkillView>()); });
             // A character list's entry carries its toggle (with the portrait).
             Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
             // The select bags' cells carry their item view.
@@ -381,6 +432,20 @@ namespace Start
             });
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+            // The breakthrough: a material slot's prefab carries its view; the material bag's cell its selection view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            // The breakthrough's destiny choice: two skill toggles (with their skill views) in the toggle group.
+            Prefabs.RegisterComponent<ZalreRenPanel.BreakSkillSelectPanel>(v =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    var skill = Child(v.SkillGp.transform, "skill_" + i);
+                    Prefabs.AddStandardChildren(skill.AddComponent<Toggle>());
+                    skill.GetComponent<Toggle>().group = v.SkillGp;
+                    Prefabs.Fill(skill.AddComponent<SkillView>());
+                }
+            });
             // The activity calendar: a day heading per weekday (its label at child 0, its date at
             // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
             // on display) and its day cell carry their views.
@@ -425,6 +490,23 @@ namespace Start
                 Prefabs.AddStandardChildren(v.MeditationPaopaoObj.AddComponent<Button>());
                 Prefabs.Fill(v.MeditationPaopaoObj.AddComponent<MeditationPaopao>());
             });
+            // The recipe panel's views nest deeper than the default fill (the compound view, the
+            // furnace's bag and reward views and their cells).
+            Prefabs.Register("Panel_Recipe", go =>
+            {
+                var depth = Prefabs.FillDepth;
+                Prefabs.FillDepth = 6;
+                ZalreRen.RecipePanel p;
+                try { p = Filled<ZalreRen.RecipePanel>(go); }
+                finally { Prefabs.FillDepth = depth; }
+                // The list's tabs (all, collected, three kinds), the reward's quality slots and the
+                // product tip's buttons.
+                for (int i = 0; i < 5; i++) Prefabs.AddStandardChildren(Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>());
+                for (int i = 0; i < 20; i++) Child(p.refineView.reward.SlotLayer, "slot_" + i);
+                TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
+            });
+            // A material loop's background effects: five for a main loop, five for the others.
+            Prefabs.RegisterComponent<MaterialLoopCell>(v => { while (v.effectList.Count < 10) v.effectList.Add(Child(v.transform, "effect_" + v.effectList.Count)); });
             Prefabs.RegisterComponent<CanwuSelectView>(v =>
             {
                 for (int i = 0; i < 16; i++)
