@@ -93,6 +93,17 @@ namespace Start
             });
             // The flower meeting's talk: the speaker's name plate.
             Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
+            // The sect's quests: the quest type entry (a button) with its list of quest buttons
+            // (each with its label), and a condition's toggle with its label.
+            Prefabs.RegisterComponent<ZalreRenPanel.SectQuestPanel>(v =>
+            {
+                var type = v.QuestTypeListPanel.SectQuestTypeItem.AddComponent<SectQuestTypeItem>();
+                Prefabs.Fill(type);
+                type.gameObject.AddComponent<Button>();
+                Prefabs.Fill(type.QuestSubList);
+                Prefabs.AddStandardChildren(type.QuestSubList.Button.AddComponent<Button>());
+                Prefabs.AddStandardChildren(v.QuestInfoPanel.QuestConditionToggle.AddComponent<Toggle>());
+            });
             // The dispatch office: its order entry carries the order view, with three reward slots
             // (each an icon at child 0) and five level stars.
             Prefabs.Register("Panel_OnHookDispatch", go =>

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 50: the community board from the grocer's talk (DialogShowCityQuest): the day's
+    /// Issue 8, job 50: the community board from the smith's talk (DialogShowCityQuest): the day's
     /// bounty quests, taken and given up.
     /// </summary>
     [Collection("PlayerLoop")]
@@ -15,7 +15,7 @@ namespace Tests.Game
         public void ABountyTakenFromTheBoardIsLoggedAndGivenUp()
         {
             using var game = new GameSession();
-            var p = game.AtTheGrocer("hunter");
+            var p = game.AtTheSmith("hunter");
             game.ClickOption("告示栏");
 
             // SendGenCommunityBoardQuests fills the board with three of the four bounties; the

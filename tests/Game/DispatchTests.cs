@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 52: idle dispatch orders, from the grocer's talk (DialogOnHookDispatch). The
+    /// Issue 8, job 52: idle dispatch orders, from the smith's talk (DialogOnHookDispatch). The
     /// office is open at level 1 (the server opens it with the role records after login); its
     /// three orders on offer are set on the server before login, so that the test knows them.
     /// </summary>
@@ -26,7 +26,7 @@ namespace Tests.Game
         public void AnOrderTakenTheUnhurriedWayRunsForItsStaminaAndASecondIsRefused()
         {
             using var game = new GameSession();
-            var p = game.AtTheGrocer("boss", p => p.Data.OnHookDispatch = Office());
+            var p = game.AtTheSmith("boss", p => p.Data.OnHookDispatch = Office());
             game.ClickOption("帮工派遣");
             Assert.True(game.WaitFor("采药", 10), game.Screen);
             int stamina;

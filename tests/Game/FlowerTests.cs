@@ -3,7 +3,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 53: the flower meeting, from the grocer's talk (OpenFlowerMeeting).
+    /// Issue 8, job 53: the flower meeting, from the smith's talk (OpenFlowerMeeting).
     /// </summary>
     [Collection("PlayerLoop")]
     public class FlowerTests
@@ -17,7 +17,7 @@ namespace Tests.Game
         public void AMeetingWithTheCitysFlowerLady()
         {
             using var game = new GameSession();
-            var p = game.AtTheGrocer("guest");
+            var p = game.AtTheSmith("guest");
             game.ClickOption("花间小聚");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.FlowerMeetingPanel.Name), 10), game.Screen);
             Assert.True(game.WaitFor("花娘", 10), game.Screen);

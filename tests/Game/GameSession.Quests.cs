@@ -22,9 +22,9 @@ namespace Tests.Game
 
         /// <summary>
         /// A player past the story's first talks (its node the walk to the forest) enters the map
-        /// and talks to the grocer, whose talk lists the town's services.
+        /// and talks to the smith, whose talk lists the town's services.
         /// </summary>
-        public GameServer.PlayerState AtTheGrocer(string user, Action<GameServer.PlayerState> setUp = null)
+        public GameServer.PlayerState AtTheSmith(string user, Action<GameServer.PlayerState> setUp = null)
         {
             var p = CreatedPlayer(user);
             lock (Host.World.Lock)
@@ -34,7 +34,7 @@ namespace Tests.Game
             }
             EnterMap(user);
             TalkThrough();
-            TalkTo("李掌柜", "客官，要点什么？");
+            TalkTo("张铁匠", "要打兵器？");
             return p;
         }
 

@@ -24,6 +24,42 @@ namespace Tests.Game
             return p;
         }
 
+        static void Join(GameSession game, GameServer.PlayerState p)
+        {
+            game.ClickOption("拜入青云");
+            Assert.True(game.WaitFor("想入我青云门？", 10), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.WaitFor("从今日起你便是青云门外门弟子", 10), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.MainRole.CurSect == "SectConfig.QingYun"; }, 10), game.Screen);
+            game.TalkThrough();
+        }
+
+        /// <summary>
+        /// A member's sect quests (DialogSectQuestLobby: the month's draw, SendGetSectQuestHas):
+        /// the chosen one is taken with the play button.
+        /// </summary>
+        [Fact]
+        public void AMemberTakesASectQuest()
+        {
+            using var game = new GameSession();
+            var p = AtTheUsher(game, "acolyte");
+            Join(game, p);
+            game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+            game.ClickOption("门派任务");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.SectQuestPanel.Name), 10), game.Screen);
+            // The month's two sect quests are listed under their kind; the first is shown.
+            Assert.True(game.WaitFor("除妖", 10), game.Screen);
+            game.Click("QuestTypeListPanel/SectQuestTypeItem(Clone)");
+            var info = UnityEngine.Object.FindObjectOfType<SectQuestInfoView>();
+            Assert.True(game.RunUntil(() => !string.IsNullOrEmpty(info.DisplayedData), 10), game.Screen);
+            var quest = info.DisplayedData;
+            lock (game.Host.World.Lock) Assert.Contains(quest, p.Data.SectHasQuests);
+            Assert.Contains(info.TitleTxt.text, game.Screen);
+
+            game.Click("QuestInfoPanel/PlayButton");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Exists(q => q.Quest == quest); }, 10), game.Screen);
+        }
+
         [Fact]
         public void JoiningTheSectAndQuittingIt()
         {
