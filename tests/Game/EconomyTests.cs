@@ -109,7 +109,7 @@ namespace Tests.Game
             game.TalkThrough();
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
-            game.Click("Panel_RoleInfo/MyInfoBtnsGp/tab_4");
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Settings + "EquipModel/infoEquipItems_0")), game.Screen);
 
             // Job 41: the sword into the weapon slot, the robe into the clothes slot.
@@ -139,7 +139,7 @@ namespace Tests.Game
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
-            game.Click("Panel_RoleInfo/MyInfoBtnsGp/tab_2");
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)/NumTxt")), game.Screen);
             game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
@@ -224,6 +224,28 @@ namespace Tests.Game
             game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
             Assert.True(game.RunUntil(() => game.Screen.Contains("采集图鉴/松木") && GameSession.IsVisible("Panel_ParticularHandBook/unLock")), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ParticularHandBook/GetReward"));
+        }
+
+        [Fact]
+        public void APillForOnePersonAsksForItsTaker()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("pills", q => GameSession.Give(q, ("yao_exp_01", 3)));
+            game.TalkThrough();
+            game.OpenBag();
+
+            // Job 22: a pill for one person opens the team panel; sure without a chosen member is
+            // refused, the hero chosen takes one.
+            game.TapItem("yao_exp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/SureBtn")), game.Screen);
+            game.Click("Panel_PlayerTeam/SureBtn");
+            Assert.True(game.WaitFor("请选择角色"), game.Screen);
+            Assert.Equal(3, p.CountItem("ItemConfig.yao_exp_01"));
+            game.Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
+            game.Click("Panel_PlayerTeam/SureBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.yao_exp_01") == 2 && !GameSession.IsVisible("Panel_PlayerTeam")), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.BagCount("yao_exp_01") == "2"), game.Screen);
         }
     }
 }
