@@ -91,6 +91,8 @@ namespace Start
                     tool.DragShowImg = drag;
                 }
             });
+            // The flower meeting's talk: the speaker's name plate.
+            Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
             // The dispatch office: its order entry carries the order view, with three reward slots
             // (each an icon at child 0) and five level stars.
             Prefabs.Register("Panel_OnHookDispatch", go =>
@@ -100,7 +102,14 @@ namespace Start
                 for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
                 for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
             });
-            Prefabs.Register<PlayerTeamHPPanel>("Panel_PlayerTeam");
+            // The team panel of a one-person potion: its member cell is a prefab of its own (a
+            // cell inside the panel would wake and hear the count before it has its potion).
+            Prefabs.Register("Panel_PlayerTeam", go =>
+            {
+                var team = Filled<PlayerTeamHPPanel>(go);
+                team.PlayerTeamCell.SetActive(false);
+                team.PlayerTeamCell = Prefabs.CreateAsset("PlayerTeamCell", typeof(PlayerTeamCell));
+            });
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
             // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp, one group.
@@ -138,6 +147,15 @@ namespace Start
                 var sub = type.HelpSubList.HelpSubItem.AddComponent<Button>();
                 Prefabs.AddStandardChildren(sub);
                 Child(sub.transform, "new");
+            });
+            // The story recap: its tags are toggles of one group (the tag grid's) with their views; a page row carries its view.
+            Prefabs.RegisterComponent<RetrospectPanel>(v =>
+            {
+                v.TagItemGrid.gameObject.AddComponent<ToggleGroup>();
+                v.RetrospectTagItem.AddComponent<Toggle>();
+                Prefabs.Fill(v.RetrospectTagItem.AddComponent<EasyToggle>());
+                Filled<RetrospectTagItem>(v.RetrospectTagItem);
+                Filled<RetrospectInfoItem>(v.RetrospectInfoItem);
             });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
@@ -396,6 +414,20 @@ namespace Start
             });
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+            // The breakthrough: a material slot's prefab carries its view; the material bag's cell its selection view.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            // The breakthrough's destiny choice: two skill toggles (with their skill views) in the toggle group.
+            Prefabs.RegisterComponent<ZalreRenPanel.BreakSkillSelectPanel>(v =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    var skill = Child(v.SkillGp.transform, "skill_" + i);
+                    Prefabs.AddStandardChildren(skill.AddComponent<Toggle>());
+                    skill.GetComponent<Toggle>().group = v.SkillGp;
+                    Prefabs.Fill(skill.AddComponent<SkillView>());
+                }
+            });
             // The activity calendar: a day heading per weekday (its label at child 0, its date at
             // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
             // on display) and its day cell carry their views.
@@ -440,6 +472,23 @@ namespace Start
                 Prefabs.AddStandardChildren(v.MeditationPaopaoObj.AddComponent<Button>());
                 Prefabs.Fill(v.MeditationPaopaoObj.AddComponent<MeditationPaopao>());
             });
+            // The recipe panel's views nest deeper than the default fill (the compound view, the
+            // furnace's bag and reward views and their cells).
+            Prefabs.Register("Panel_Recipe", go =>
+            {
+                var depth = Prefabs.FillDepth;
+                Prefabs.FillDepth = 6;
+                ZalreRen.RecipePanel p;
+                try { p = Filled<ZalreRen.RecipePanel>(go); }
+                finally { Prefabs.FillDepth = depth; }
+                // The list's tabs (all, collected, three kinds), the reward's quality slots and the
+                // product tip's buttons.
+                for (int i = 0; i < 5; i++) Prefabs.AddStandardChildren(Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>());
+                for (int i = 0; i < 20; i++) Child(p.refineView.reward.SlotLayer, "slot_" + i);
+                TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
+            });
+            // A material loop's background effects: five for a main loop, five for the others.
+            Prefabs.RegisterComponent<MaterialLoopCell>(v => { while (v.effectList.Count < 10) v.effectList.Add(Child(v.transform, "effect_" + v.effectList.Count)); });
             Prefabs.RegisterComponent<CanwuSelectView>(v =>
             {
                 for (int i = 0; i < 16; i++)
