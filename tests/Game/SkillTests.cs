@@ -62,5 +62,43 @@ namespace Tests.Game
             Assert.Empty(player.MainRole.Skills);
             Assert.Equal(1, player.CountItem("ItemConfig.gongfa_jian_01"));
         }
+
+        const string LvUp = "Panel_RoleInfo/PageGp/SkillUpLvInfoPage";
+
+        /// <summary>Opens the level-up page's heart method tab (tab 2 of its list).</summary>
+        static void OpenHeartMethods(GameSession game)
+        {
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            game.Click(LvUp + "/ScrollView/toggleList_2");
+            Assert.True(game.WaitFor("修为:初窥"), game.Screen);
+        }
+
+        /// <summary>Job 37: a heart method's next level for its herbs.</summary>
+        [Fact]
+        public void AHeartMethodRisesALevelForItsHerbs()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "xinfa_01"); GameSession.Give(p, ("cao_02", 3)); });
+            OpenHeartMethods(game);
+
+            game.Click(LvUp + "/XinfaLvUpBtn");
+
+            Assert.True(game.WaitFor("修为:小成"), game.Screen);
+            Assert.Equal(2, player.CountItem("ItemConfig.cao_02"));
+        }
+
+        /// <summary>Job 37: without the herbs the code's tip shows and nothing rises.</summary>
+        [Fact]
+        public void AHeartMethodWithoutItsHerbsIsRefused()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => GameSession.Learned(p, "xinfa_01"));
+            OpenHeartMethods(game);
+
+            game.Click(LvUp + "/XinfaLvUpBtn");
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Contains("修为:初窥", game.Screen);
+        }
     }
 }
