@@ -68,7 +68,7 @@ namespace Tests.Game
             game.TalkThrough();
             game.TapCell(grocer.mapPos);
             Assert.True(game.WaitFor("研习配方", 10), game.Screen);
-            game.Click("Panel_Talk/OptionGp/OptionBtn(Clone)");
+            game.Click(OptionPath(game, "研习配方"));
             Assert.True(game.WaitFor("李掌柜-可研习物品"), game.Screen);
 
             HandIn(game, "cao_01");
@@ -134,11 +134,21 @@ namespace Tests.Game
         /// <summary>Walks to the map place that offers the event and takes it.</summary>
         static void TakeMapEvent(GameSession game, string name)
         {
-            var place = Object.FindObjectsOfType<IxmeNo.MapNormalContrl>().First(n => n.BlockInfo.ExInfo.Event.Any(e => e.Name == name));
+            var place = Object.FindObjectsOfType<IxmeNo.MapNormalContrl>().First(n => n.BlockInfo?.ExInfo?.Event?.Any(e => e.Name == name) == true);
             game.TapCell(place.mapPos);
-            Button Event() => place.btnGp.GetComponentsInChildren<Button>().FirstOrDefault(b => b.GetComponentInChildren<Text>().text == name);
-            Assert.True(game.RunUntil(() => Event() != null && GameSession.IsVisible(ConsoleScreen.PathOf(Event().gameObject)), 20), game.Screen);
-            game.Click(ConsoleScreen.PathOf(Event().gameObject));
+            Button button = null;
+            Assert.True(game.RunUntil(() => (button = place.btnGp.GetComponentsInChildren<Button>().FirstOrDefault(b => b.GetComponentInChildren<Text>()?.text == name)) != null
+                && GameSession.IsVisible(ConsoleScreen.PathOf(button.gameObject)), 20), game.Screen);
+            game.Click(ConsoleScreen.PathOf(button.gameObject));
+        }
+
+        /// <summary>The console path of the talk's option that shows the text.</summary>
+        static string OptionPath(GameSession game, string text)
+        {
+            foreach (var line in game.Screen.Split('\n'))
+                if (line.Contains("\"" + text + "\"") && line.Contains("Panel_Talk/OptionGp/"))
+                    return line.Substring(line.LastIndexOf(' ') + 1);
+            throw new System.InvalidOperationException("no option " + text + "\n" + game.Screen);
         }
 
         static void OpenStudy(GameSession game)
