@@ -39,8 +39,8 @@ namespace Tests.Game
 
         const string Bug = "GameMapSceneCanvas/PopUI/Panel_FeedBack/sendBugPanel";
 
-        /// <summary>The bug report page (the second toggle): an empty report shows the code's tip; a written one
-        /// reaches the server and shows "提交成功"; the questionnaire toggle switches back.</summary>
+        /// <summary>The bug report page (the second toggle): an empty report and one with a banned word show the code's
+        /// tips; a written one reaches the server (alone) and shows "提交成功"; the questionnaire toggle switches back.</summary>
         [Fact]
         public void BugReportPageChecksTextThenIsSent()
         {
@@ -56,11 +56,15 @@ namespace Tests.Game
             game.Click(Bug + "/SendBtn");
             Assert.True(game.WaitFor("请输入您的建议"), game.Screen);
 
+            game.Type(Bug + "/inputName", "有人开外挂");
+            game.Click(Bug + "/SendBtn");
+            Assert.True(game.WaitFor("文本存在敏感字"), game.Screen);
+
             game.Type(Bug + "/inputName", "背包里的物品消失了");
             game.Click(Bug + "/SendBtn");
             Assert.True(game.WaitFor("提交成功"), game.Screen);
             lock (game.Host.World.Lock)
-                Assert.Contains(game.Host.World.Reports, r => r.Kind == "bug" && r.Text == "背包里的物品消失了");
+                Assert.Equal("背包里的物品消失了", Assert.Single(game.Host.World.Reports, r => r.Kind == "bug").Text);
 
             game.Click("GameMapSceneCanvas/PopUI/Panel_FeedBack/ToggleBtnsGp/SuggestToggle");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Suggest + "/SendBtn") && !GameSession.IsVisible(Bug)), game.Screen);
