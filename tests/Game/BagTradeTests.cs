@@ -84,7 +84,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Bag") && GameSession.BagView("futou_01") != null), game.Screen);
             game.RunUntil(() => false, 0.3);
 
-            // Job 23: the axe's and the rod's tips put them into their tool slots (the first and the
+            // Job 23: the axe's and the rod's tips put them into their tool slots (the second and the
             // fourth collecting tool); they leave the bag.
             game.TapItem("futou_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
@@ -94,14 +94,14 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.BagView("yugan_01") == null), game.Screen);
             lock (game.Host.World.Lock)
             {
-                Assert.Equal("ItemConfig.futou_01", p.Data.ToolItems.ToolItem0?.Item);
+                Assert.Equal("ItemConfig.futou_01", p.Data.ToolItems.ToolItem1?.Item);
                 Assert.Equal("ItemConfig.yugan_01", p.Data.ToolItems.ToolItem3?.Item);
             }
 
-            // The first slot's button now shows the axe's tip.
+            // The second slot's button now shows the axe's tip.
             game.Click("Panel_Bag/closeBtn");
             game.RunUntil(() => !GameSession.IsVisible("Panel_ItemTip") && !GameSession.IsVisible("Panel_Bag"), 3);
-            game.Click("Panel_MainUI/toolBtns_0");
+            game.Click("Panel_MainUI/toolBtns_1");
             Assert.True(game.WaitFor("樵夫斧"), game.Screen);
         }
 
