@@ -49,5 +49,24 @@ namespace Tests.Game
             game.Click("Panel_OnHookTips/defaultBtn");
             Assert.True(game.WaitFor("已有订单进行中", 10), game.Screen);
         }
+
+        [Fact]
+        public void AnOrderBeyondTheStaminaIsRefused()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheSmith("idler", p =>
+            {
+                p.Data.OnHookDispatch = Office();
+                p.Data.Stamina.Value = 3;
+            });
+            game.ClickOption("帮工派遣");
+            Assert.True(game.WaitFor("采药", 10), game.Screen);
+
+            game.Click(ConsoleScreen.PathOf(Order("采药").accBtn.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_OnHookTips"), 10), game.Screen);
+            game.Click("Panel_OnHookTips/defaultBtn");
+            Assert.True(game.WaitFor("体力不足无法开始订单", 10), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(0, p.Data.OnHookDispatch.CellIndex);
+        }
     }
 }
