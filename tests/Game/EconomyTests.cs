@@ -109,7 +109,7 @@ namespace Tests.Game
             game.TalkThrough();
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
-            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
+            game.Click("MyInfoBtnsGp/tab_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Settings + "EquipModel/infoEquipItems_0")), game.Screen);
 
             // Job 41: the sword into the weapon slot, the robe into the clothes slot.
@@ -134,14 +134,17 @@ namespace Tests.Game
         public void AnElixirIsTakenThroughItsGameAndTooFastATapShowsTheTip()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("pill", q => GameSession.Give(q, ("dan_wuxing_01", 2)));
+            // The elixirs come as a bag change brings them: the first opens the element page.
+            var p = game.EnterMap("pill", q => q.ChangeBag(c => q.AddItem("ItemConfig.dan_wuxing_01", 2, c)));
             game.TalkThrough();
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
-            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
+            game.Click("MyInfoBtnsGp/tab_2");
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)/NumTxt")), game.Screen);
+            // The bag slides in and the role's pages refresh (a choice made before is cleared).
+            game.RunUntil(() => false, 1);
             game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs")), game.Screen);
