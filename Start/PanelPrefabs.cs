@@ -300,6 +300,8 @@ namespace Start
                     Child(ele.transform, "icon").AddComponent<Image>();
                 }
             });
+            // The word skill reroll: its word skill entry carries its view (with its lock).
+            Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Prefabs.Fill(v.RemakeWordSkillViewObj.AddComponent<RemakeWordSkillView>()));
             // A skill's view: its word skill entry carries the word skill's view.
             Prefabs.RegisterComponent<SkillInfoView>(v => { if (v.WordSkillViewPreb != null) Prefabs.Fill(v.WordSkillViewPreb.AddComponent<WordSkillView>()); });
             // A character list's entry carries its toggle (with the portrait).

@@ -100,5 +100,46 @@ namespace Tests.Game
             Assert.True(game.WaitFor("道具不足"), game.Screen);
             Assert.Contains("修为:初窥", game.Screen);
         }
+
+        const string Remake = "Panel_WordSkillRemake";
+
+        /// <summary>Opens the sword art's word skill reroll from the level-up page.</summary>
+        static void OpenReroll(GameSession game)
+        {
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            Assert.True(game.WaitFor("《青云剑诀》"), game.Screen);
+            game.Click(LvUp + "/WordSkillRemakeBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
+        }
+
+        /// <summary>Job 38: a sword art's word skill rerolled with one of the day's free rerolls.</summary>
+        [Fact]
+        public void ASkillsWordSkillIsRerolledForFree()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => GameSession.Learned(p, "gongfa_jian_01"));
+            OpenReroll(game);
+            Assert.Contains("今日免费:3/3", game.Screen);
+
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.WaitFor("今日免费:2/3"), game.Screen);
+            Assert.Equal(1, player.Data.TodayFreeRemakeWordSkill);
+        }
+
+        /// <summary>Job 38: with the free rerolls used up and no money the server refuses.</summary>
+        [Fact]
+        public void ARerollBeyondTheFreeOnesNeedsItsPrice()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; });
+            OpenReroll(game);
+            var words = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.ToList();
+
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Equal(words, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills);
+        }
     }
 }

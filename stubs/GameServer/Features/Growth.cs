@@ -282,7 +282,7 @@ namespace GameServer.Features
                     var unit = config.WordSkillLockCost[Math.Min(locks.Count, config.WordSkillLockCost.Count - 1)];
                     var cost = Loot.Item(unit.Item, unit.Count * (locks.Count + 1));
                     if (Loot.Count(p, cost.Item) < cost.Count)
-                        throw Loot.Error(GameStatusCode.ItemNotEnought, "Cannot pay the reroll");
+                        throw Loot.ErrorTip(p, GameStatusCode.ItemNotEnought, "Cannot pay the reroll");
                     Loot.Take(p, cost.Item, cost.Count);
                 }
                 if (free)
