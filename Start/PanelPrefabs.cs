@@ -300,6 +300,8 @@ namespace Start
                     Child(ele.transform, "icon").AddComponent<Image>();
                 }
             });
+            // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons).
+            Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); });
             // The word skill reroll: its word skill entry carries its view (with its lock).
             Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Prefabs.Fill(v.RemakeWordSkillViewObj.AddComponent<RemakeWordSkillView>()));
             // A skill's view: its word skill entry carries the word skill's view.

@@ -141,5 +141,35 @@ namespace Tests.Game
             Assert.True(game.WaitFor("道具不足"), game.Screen);
             Assert.Equal(words, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills);
         }
+
+        /// <summary>Job 39: a pill loaded into the sword art's item slot from its tip, the loadout confirmed.</summary>
+        [Fact]
+        public void APillIsLoadedIntoTheSkillsSlot()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p =>
+            {
+                var sword = GameSession.Learned(p, "gongfa_jian_01");
+                p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = sword });
+                GameSession.Give(p, ("dan_hp_02", 3));
+            });
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_4", "SkillSettingPage");
+            // The equipped sword art's tip shows its two item slots.
+            game.Click(Slots + "/RoleSkills_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_1/btn")), game.Screen);
+            game.Click("Panel_SkillTip/skills_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn")), game.Screen);
+            game.Click("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn");
+            game.Click("Panel_SkillTip/TipBag/PutBtn");
+
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_0/num")), game.Screen);
+            Assert.Contains("\"3\"  GameMapSceneCanvas/PopUI/Panel_SkillTip/skills_0/num", game.Screen);
+            Assert.Equal(0, player.CountItem("ItemConfig.dan_hp_02"));
+            var slot = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillSlotProperties>().Items.Single();
+            Assert.Equal("ItemConfig.dan_hp_02", slot.Items[0].Item);
+
+            game.Click("Panel_SkillTip/okBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
+        }
     }
 }
