@@ -8,7 +8,7 @@ namespace Tests.Game
     {
         /// <summary>
         /// The hero knows 回春丹 and the forge is open (it opens on getting 灵草; both set up on the
-        /// server before login). Calabash, forge, the recipe's refine button; herbs put in the main
+        /// server before login). Calabash, forge, the recipe marked a favourite, its refine button; herbs put in the main
         /// loop from the furnace's bag; refining uses them and gives the pill and recipe experience.
         /// </summary>
         [Fact]
@@ -26,6 +26,9 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/forgeBtn")), game.Screen);
             game.Click("Panel_Calabash/forgeBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"回春丹\"  GameMapSceneCanvas/PopUI/Panel_Recipe/RecipeList/recipeScroll/compoundPanel/titleTx")), game.Screen);
+            // The recipe marked a favourite (collectBtn).
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/collectBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.RecipesCollect.Contains("RecipeConfig.HuiChunDan"); }), game.Screen);
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
 
             const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.HuiChun_Main/btn";
