@@ -50,6 +50,24 @@ namespace Start
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
+            // The city map: a marker per place of the painted big map, its MapPointConfig naming the
+            // place's WorldMapConfig record; the town lies 300 units east of the forest post.
+            Prefabs.Register("Panel_CityMap", go =>
+            {
+                var map = go.AddComponent<CityMapPanel>();
+                var places = new[] { ("QingShi_Forest", new Vector3(0, 0, 0)), ("QingShi_Town", new Vector3(300, 0, 0)) };
+                map.posObj = new GameObject[places.Length];
+                for (int i = 0; i < places.Length; i++)
+                {
+                    var place = Child(go.transform, places[i].Item1);
+                    place.AddComponent<MapPoint.MapPointConfig>().Key = places[i].Item1;
+                    Prefabs.Fill(place.AddComponent<PosItem>());
+                    place.transform.localPosition = places[i].Item2;
+                    map.posObj[i] = place;
+                }
+                Prefabs.Fill(map);
+            });
+            Prefabs.Register<MapTipsPanel>("Panel_MapTips");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
             // and count (child 1), a weekly reward tier per week config, the submit button's
@@ -93,6 +111,17 @@ namespace Start
             });
             // The flower meeting's talk: the speaker's name plate.
             Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
+            // The sect's quests: the quest type entry (a button) with its list of quest buttons
+            // (each with its label), and a condition's toggle with its label.
+            Prefabs.RegisterComponent<ZalreRenPanel.SectQuestPanel>(v =>
+            {
+                var type = v.QuestTypeListPanel.SectQuestTypeItem.AddComponent<SectQuestTypeItem>();
+                Prefabs.Fill(type);
+                type.gameObject.AddComponent<Button>();
+                Prefabs.Fill(type.QuestSubList);
+                Prefabs.AddStandardChildren(type.QuestSubList.Button.AddComponent<Button>());
+                Prefabs.AddStandardChildren(v.QuestInfoPanel.QuestConditionToggle.AddComponent<Toggle>());
+            });
             // The dispatch office: its order entry carries the order view, with three reward slots
             // (each an icon at child 0) and five level stars.
             Prefabs.Register("Panel_OnHookDispatch", go =>
@@ -156,6 +185,16 @@ namespace Start
                 Prefabs.Fill(v.RetrospectTagItem.AddComponent<EasyToggle>());
                 Filled<RetrospectTagItem>(v.RetrospectTagItem);
                 Filled<RetrospectInfoItem>(v.RetrospectInfoItem);
+            });
+            // The fight settings: each choice row is one group.
+            Prefabs.RegisterComponent<FightSettingPanel>(v =>
+            {
+                foreach (var row in new[] { v.ComboToggleList, v.SelectToggleList })
+                {
+                    var rowGroup = Child(v.transform, "Group").AddComponent<ToggleGroup>();
+                    rowGroup.allowSwitchOff = true;
+                    foreach (var t in row) t.group = rowGroup;
+                }
             });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
@@ -257,10 +296,6 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
-                // The element page's five element rows.
-                var ele = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
-                for (int i = 0; i < ele.eleAttrObjs.Length; i++)
-                    Prefabs.Fill(ele.eleAttrObjs[i] = Child(ele.transform, "eleAttrObjs_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.EleAttrObj>());
                 // The info page's description, left tip and attribute tip each close by a button inside (with its text).
                 var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
@@ -343,14 +378,9 @@ namespace Start
                 while (v.AttrTxts.Count < 8) v.AttrTxts.Add(Child(v.transform, "AttrTxts_" + v.AttrTxts.Count).AddComponent<Text>());
                 while (v.AddAttrTxts.Count < 8) v.AddAttrTxts.Add(Child(v.transform, "AddAttrTxts_" + v.AddAttrTxts.Count).AddComponent<Text>());
             });
-            // A role's four equipment slots; the equipment list's entry and the tip's attribute
-            // row carry their views, the list's tip its views (deeper than the prefab fill goes)
-            // and its two buttons (wear, take off) under Gp_Btns.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.InfoEquipModel>(v =>
-            {
-                for (int i = 0; i < v.infoEquipItems.Length; i++)
-                    Prefabs.Fill(v.infoEquipItems[i] = Child(v.transform, "infoEquipItems_" + i).AddComponent<ZalreRenPanel.RoleInfoPage.InfoEquipItem>());
-            });
+            // A role's equipment list: its entry and the tip's attribute row carry their views,
+            // the list's tip its views (deeper than the prefab fill goes) and its two buttons
+            // (wear, take off) under Gp_Btns.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
             {
                 Prefabs.Fill(v.EquipBagItem.AddComponent<ZalreRenPanel.RoleInfoPage.EquipBagItemView>());
