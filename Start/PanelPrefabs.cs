@@ -390,6 +390,14 @@ namespace Start
                     foreach (var look in new[] { "normal", "selected" })
                         Child(Child(tab.transform, look).transform, "icon").AddComponent<Image>();
             });
+            // A city's prosperity: its building, sudden-event and particulars entries carry their views.
+            Prefabs.Register("Panel_Prosperous", go =>
+            {
+                var v = Filled<ProsperousPanel>(go);
+                Prefabs.Fill(v.ArchitectureItem.AddComponent<ArchitectureItem>());
+                Prefabs.Fill(v.EmergencyItem.AddComponent<EmergencyItem>());
+                Prefabs.Fill(v.ParticularsItem.AddComponent<ParticularsItem>());
+            });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
             // The give dialog's count is typed into an input field whose text and placeholder are

@@ -69,6 +69,19 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void TheCitysProsperityShowsItsBuildings()
+        {
+            using var game = new GameSession();
+            game.EnterMap("citizen");
+            game.TalkThrough();
+            // Job 31: the city's talk node (DialogProsperous) shows its prosperity panel.
+            var node = Melvitor.DataStorage.GetObject<ZalreRen.Models.ViewModels.DialogProsperous>("DialogConfig.City_Prosperous");
+            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = node });
+            Assert.True(game.WaitFor("青石城"), game.Screen);
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<ArchitectureItem>().Any(a => a.isActiveAndEnabled && a.DisplayedData?.ArchitectureName == "驿站")), game.Screen);
+        }
+
+        [Fact]
         public void TheCourierStationIsUpgradedForItsFeeAndRefusedWithoutIt()
         {
             using var game = new GameSession();
