@@ -50,6 +50,24 @@ namespace Start
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
+            // The city map: a marker per place of the painted big map, its MapPointConfig naming the
+            // place's WorldMapConfig record; the town lies 300 units east of the forest post.
+            Prefabs.Register("Panel_CityMap", go =>
+            {
+                var map = go.AddComponent<CityMapPanel>();
+                var places = new[] { ("QingShi_Forest", new Vector3(0, 0, 0)), ("QingShi_Town", new Vector3(300, 0, 0)) };
+                map.posObj = new GameObject[places.Length];
+                for (int i = 0; i < places.Length; i++)
+                {
+                    var place = Child(go.transform, places[i].Item1);
+                    place.AddComponent<MapPoint.MapPointConfig>().Key = places[i].Item1;
+                    Prefabs.Fill(place.AddComponent<PosItem>());
+                    place.transform.localPosition = places[i].Item2;
+                    map.posObj[i] = place;
+                }
+                Prefabs.Fill(map);
+            });
+            Prefabs.Register<MapTipsPanel>("Panel_MapTips");
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
             // and count (child 1), a weekly reward tier per week config, the submit button's
@@ -93,6 +111,17 @@ namespace Start
             });
             // The flower meeting's talk: the speaker's name plate.
             Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
+            // The sect's quests: the quest type entry (a button) with its list of quest buttons
+            // (each with its label), and a condition's toggle with its label.
+            Prefabs.RegisterComponent<ZalreRenPanel.SectQuestPanel>(v =>
+            {
+                var type = v.QuestTypeListPanel.SectQuestTypeItem.AddComponent<SectQuestTypeItem>();
+                Prefabs.Fill(type);
+                type.gameObject.AddComponent<Button>();
+                Prefabs.Fill(type.QuestSubList);
+                Prefabs.AddStandardChildren(type.QuestSubList.Button.AddComponent<Button>());
+                Prefabs.AddStandardChildren(v.QuestInfoPanel.QuestConditionToggle.AddComponent<Toggle>());
+            });
             // The dispatch office: its order entry carries the order view, with three reward slots
             // (each an icon at child 0) and five level stars.
             Prefabs.Register("Panel_OnHookDispatch", go =>
@@ -156,6 +185,16 @@ namespace Start
                 Prefabs.Fill(v.RetrospectTagItem.AddComponent<EasyToggle>());
                 Filled<RetrospectTagItem>(v.RetrospectTagItem);
                 Filled<RetrospectInfoItem>(v.RetrospectInfoItem);
+            });
+            // The fight settings: each choice row is one group.
+            Prefabs.RegisterComponent<FightSettingPanel>(v =>
+            {
+                foreach (var row in new[] { v.ComboToggleList, v.SelectToggleList })
+                {
+                    var rowGroup = Child(v.transform, "Group").AddComponent<ToggleGroup>();
+                    rowGroup.allowSwitchOff = true;
+                    foreach (var t in row) t.group = rowGroup;
+                }
             });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
@@ -296,6 +335,10 @@ namespace Start
                     Child(ele.transform, "icon").AddComponent<Image>();
                 }
             });
+            // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons).
+            Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); });
+            // The word skill reroll: its word skill entry carries its view (with its lock).
+            Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Prefabs.Fill(v.RemakeWordSkillViewObj.AddComponent<RemakeWordSkillView>()));
             // A skill's view: its word skill entry carries the word skill's view.
             Prefabs.RegisterComponent<SkillInfoView>(v => { if (v.WordSkillViewPreb != null) Prefabs.Fill(v.WordSkillViewPreb.AddComponent<WordSkillView>()); });
             // A character list's entry carries its toggle (with the portrait).

@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 52: idle dispatch orders, from the grocer's talk (DialogOnHookDispatch). The
+    /// Issue 8, job 52: idle dispatch orders, from the smith's talk (DialogOnHookDispatch). The
     /// office is open at level 1 (the server opens it with the role records after login); its
     /// three orders on offer are set on the server before login, so that the test knows them.
     /// </summary>
@@ -26,7 +26,7 @@ namespace Tests.Game
         public void AnOrderTakenTheUnhurriedWayRunsForItsStaminaAndASecondIsRefused()
         {
             using var game = new GameSession();
-            var p = game.AtTheGrocer("boss", p => p.Data.OnHookDispatch = Office());
+            var p = game.AtTheSmith("boss", p => p.Data.OnHookDispatch = Office());
             game.ClickOption("帮工派遣");
             Assert.True(game.WaitFor("采药", 10), game.Screen);
             int stamina;
@@ -48,6 +48,25 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_OnHookTips"), 10), game.Screen);
             game.Click("Panel_OnHookTips/defaultBtn");
             Assert.True(game.WaitFor("已有订单进行中", 10), game.Screen);
+        }
+
+        [Fact]
+        public void AnOrderBeyondTheStaminaIsRefused()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheSmith("idler", p =>
+            {
+                p.Data.OnHookDispatch = Office();
+                p.Data.Stamina.Value = 3;
+            });
+            game.ClickOption("帮工派遣");
+            Assert.True(game.WaitFor("采药", 10), game.Screen);
+
+            game.Click(ConsoleScreen.PathOf(Order("采药").accBtn.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_OnHookTips"), 10), game.Screen);
+            game.Click("Panel_OnHookTips/defaultBtn");
+            Assert.True(game.WaitFor("体力不足无法开始订单", 10), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(0, p.Data.OnHookDispatch.CellIndex);
         }
     }
 }

@@ -62,5 +62,114 @@ namespace Tests.Game
             Assert.Empty(player.MainRole.Skills);
             Assert.Equal(1, player.CountItem("ItemConfig.gongfa_jian_01"));
         }
+
+        const string LvUp = "Panel_RoleInfo/PageGp/SkillUpLvInfoPage";
+
+        /// <summary>Opens the level-up page's heart method tab (tab 2 of its list).</summary>
+        static void OpenHeartMethods(GameSession game)
+        {
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            game.Click(LvUp + "/ScrollView/toggleList_2");
+            Assert.True(game.WaitFor("修为:初窥"), game.Screen);
+        }
+
+        /// <summary>Job 37: a heart method's next level for its herbs.</summary>
+        [Fact]
+        public void AHeartMethodRisesALevelForItsHerbs()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "xinfa_01"); GameSession.Give(p, ("cao_02", 3)); });
+            OpenHeartMethods(game);
+
+            game.Click(LvUp + "/XinfaLvUpBtn");
+
+            Assert.True(game.WaitFor("修为:小成"), game.Screen);
+            Assert.Equal(2, player.CountItem("ItemConfig.cao_02"));
+        }
+
+        /// <summary>Job 37: without the herbs the code's tip shows and nothing rises.</summary>
+        [Fact]
+        public void AHeartMethodWithoutItsHerbsIsRefused()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => GameSession.Learned(p, "xinfa_01"));
+            OpenHeartMethods(game);
+
+            game.Click(LvUp + "/XinfaLvUpBtn");
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Contains("修为:初窥", game.Screen);
+        }
+
+        const string Remake = "Panel_WordSkillRemake";
+
+        /// <summary>Opens the sword art's word skill reroll from the level-up page.</summary>
+        static void OpenReroll(GameSession game)
+        {
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            Assert.True(game.WaitFor("《青云剑诀》"), game.Screen);
+            game.Click(LvUp + "/WordSkillRemakeBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
+        }
+
+        /// <summary>Job 38: a sword art's word skill rerolled with one of the day's free rerolls.</summary>
+        [Fact]
+        public void ASkillsWordSkillIsRerolledForFree()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => GameSession.Learned(p, "gongfa_jian_01"));
+            OpenReroll(game);
+            Assert.Contains("今日免费:3/3", game.Screen);
+
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.WaitFor("今日免费:2/3"), game.Screen);
+            Assert.Equal(1, player.Data.TodayFreeRemakeWordSkill);
+        }
+
+        /// <summary>Job 38: with the free rerolls used up and no money the server refuses.</summary>
+        [Fact]
+        public void ARerollBeyondTheFreeOnesNeedsItsPrice()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; });
+            OpenReroll(game);
+            var words = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.ToList();
+
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Equal(words, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills);
+        }
+
+        /// <summary>Job 39: a pill loaded into the sword art's item slot from its tip, the loadout confirmed.</summary>
+        [Fact]
+        public void APillIsLoadedIntoTheSkillsSlot()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p =>
+            {
+                var sword = GameSession.Learned(p, "gongfa_jian_01");
+                p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = sword });
+                GameSession.Give(p, ("dan_hp_02", 3));
+            });
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_4", "SkillSettingPage");
+            // The equipped sword art's tip shows its two item slots.
+            game.Click(Slots + "/RoleSkills_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_1/btn")), game.Screen);
+            game.Click("Panel_SkillTip/skills_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn")), game.Screen);
+            game.Click("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn");
+            game.Click("Panel_SkillTip/TipBag/PutBtn");
+
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_0/num")), game.Screen);
+            Assert.Contains("\"3\"  GameMapSceneCanvas/PopUI/Panel_SkillTip/skills_0/num", game.Screen);
+            Assert.Equal(0, player.CountItem("ItemConfig.dan_hp_02"));
+            var slot = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillSlotProperties>().Items.Single();
+            Assert.Equal("ItemConfig.dan_hp_02", slot.Items[0].Item);
+
+            game.Click("Panel_SkillTip/okBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
+        }
     }
 }
