@@ -302,6 +302,14 @@ namespace Start
             });
             // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons).
             Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); });
+            // The routine list's entry carries its view (its icon greys); the routine's tip greys its wear button.
+            Prefabs.RegisterComponent<RoutineBagPanel>(v =>
+            {
+                var item = v.RoutineBagItem.AddComponent<RoutineBagItemView>();
+                Prefabs.Fill(item);
+                item.IconImg.gameObject.AddComponent<ImageGray>();
+            });
+            Prefabs.RegisterComponent<ZalreRenPanel.RoutineBagSkillTip>(v => v.okBtn.gameObject.AddComponent<ImageGray>());
             // The word skill reroll: its word skill entry carries its view (with its lock).
             Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Prefabs.Fill(v.RemakeWordSkillViewObj.AddComponent<RemakeWordSkillView>()));
             // A skill's view: its word skill entry carries the word skill's view.

@@ -171,5 +171,33 @@ namespace Tests.Game
             game.Click("Panel_SkillTip/okBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
         }
+
+        /// <summary>Job 40: the hero's routine fitted to the sword art from the skill page's routine list, then taken off.</summary>
+        [Fact]
+        public void ARoutineIsFittedToTheSwordArtAndTakenOff()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p =>
+            {
+                GameSession.Learned(p, "gongfa_jian_01");
+                p.Data.RoutineBag.Add(new ZalreRen.Models.BattleModels.PlayerRoutineInfo { Skilld = "SkillConfig.Routine_01", UserId = p.MainRole.Info, UseSkillEqItem = "" });
+            });
+            var routine = player.Data.RoutineBag[0];
+            game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            // The sword art's routine tab lists the routines; its button opens the routine list.
+            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/ViewBtns_1");
+            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/RoutineInfoV/ViewBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoutineList/ActiveGp/RoutineBagItem(Clone)")), game.Screen);
+            game.Click("Panel_RoutineList/ActiveGp/RoutineBagItem(Clone)");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoutineBagSkillTip/okBtn")), game.Screen);
+            Assert.Contains("连环三式", game.Screen);
+
+            game.Click("Panel_RoutineBagSkillTip/okBtn");
+            Assert.True(game.RunUntil(() => routine.UseSkillEqItem == "ItemConfig.gongfa_jian_01"), game.Screen);
+            Assert.True(game.WaitFor("卸下"), game.Screen);
+
+            game.Click("Panel_RoutineBagSkillTip/okBtn");
+            Assert.True(game.RunUntil(() => routine.UseSkillEqItem == ""), game.Screen);
+        }
     }
 }
