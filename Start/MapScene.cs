@@ -42,6 +42,10 @@ namespace Start
             Prefabs.Register("MapCollect", go =>
             {
                 Block<CollectInfo, CollectContrl>(go);
+                // The gathering point's bar, bubble and buttons are shown on its canvas.
+                var contrl = go.GetComponent<CollectContrl>();
+                foreach (var part in new Component[] { contrl.slider, contrl.bubbleModel, contrl.buttonModel })
+                    part.transform.SetParent(contrl.canvas.transform, false);
                 // The gathering buttons: a layout per number of actions, its second child holding
                 // that many buttons.
                 foreach (var model in go.GetComponentsInChildren<CollectButtonModel>(true))
@@ -56,7 +60,8 @@ namespace Start
                     }
                 }
             });
-            Prefabs.Register("MapDrop", go => Block<CollectDropBlockInfo, CollectDropBlockContrl>(go));
+            // One dropped item (the drop manager makes the drop blocks that hold them itself).
+            Prefabs.Register("MapDrop", go => Prefabs.Fill(go.AddComponent<DropContrl>()));
             Prefabs.Register("MapTile", go => go.AddComponent<Tilemap>());
         }
 

@@ -1,0 +1,203 @@
+using System.Linq;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Jobs 36-40: martial skills (功法) and heart methods (心法) from the role panel's skill pages
+    /// (the settings toggle opens the skills page, tab 4 the skill slots).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class SkillTests
+    {
+        const string Study = "Panel_NewStudySkill";
+        const string Slots = "Panel_RoleInfo/PageGp/SkillSettingPage";
+
+        /// <summary>Job 36: a heart method learned from its book, then put into the heart slot.</summary>
+        [Fact]
+        public void AHeartMethodIsLearnedFromItsBookAndEquipped()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => GameSession.Give(p, ("xinfa_01", 1), ("moneny", 100)));
+            var hero = player.MainRole;
+            game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/NewSkillBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Study + "/StudyBtn")), game.Screen);
+            Assert.Contains("《吐纳心法》", game.Screen);
+
+            game.Click(Study + "/StudyBtn");
+
+            // The book is read (its price paid) and the list has nothing left to learn.
+            Assert.True(game.WaitFor("没有可学习的招式与心法"), game.Screen);
+            Assert.Contains(hero.Skills, s => s.Item == "ItemConfig.xinfa_01");
+            Assert.Equal(50, player.CountItem("ItemConfig.moneny"));
+            Assert.Equal(0, player.CountItem("ItemConfig.xinfa_01"));
+
+            game.Click(Study + "/closeBtn");
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots)), game.Screen);
+            // The empty heart slot offers the learned heart methods.
+            game.Click(Slots + "/RoleSkills_4");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots + "/changePage/Scroller/Container/Cell/ChangeBtn")), game.Screen);
+            game.Click(Slots + "/changePage/Scroller/Container/Cell/ChangeBtn");
+
+            Assert.True(game.RunUntil(() => hero.XinFaSkills.Any(s => s.Pos == 4 && s.EquipItem.Item == "ItemConfig.xinfa_01")), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots + "/SkillIcons_4")), game.Screen);
+        }
+
+        /// <summary>Job 36: a sword art whose study fee the player cannot pay: the code's tip, nothing sent.</summary>
+        [Fact]
+        public void AStudyBeyondThePurseIsRefused()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => GameSession.Give(p, ("gongfa_jian_01", 1), ("moneny", 10)));
+            game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/NewSkillBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Study + "/StudyBtn")), game.Screen);
+            Assert.Contains("《青云剑诀》", game.Screen);
+
+            game.Click(Study + "/StudyBtn");
+
+            Assert.True(game.WaitFor("铜钱不足"), game.Screen);
+            Assert.Empty(player.MainRole.Skills);
+            Assert.Equal(1, player.CountItem("ItemConfig.gongfa_jian_01"));
+        }
+
+        const string LvUp = "Panel_RoleInfo/PageGp/SkillUpLvInfoPage";
+
+        /// <summary>Opens the level-up page's heart method tab (tab 2 of its list).</summary>
+        static void OpenHeartMethods(GameSession game)
+        {
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            game.Click(LvUp + "/ScrollView/toggleList_2");
+            Assert.True(game.WaitFor("修为:初窥"), game.Screen);
+        }
+
+        /// <summary>Job 37: a heart method's next level for its herbs.</summary>
+        [Fact]
+        public void AHeartMethodRisesALevelForItsHerbs()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "xinfa_01"); GameSession.Give(p, ("cao_02", 3)); });
+            OpenHeartMethods(game);
+
+            game.Click(LvUp + "/XinfaLvUpBtn");
+
+            Assert.True(game.WaitFor("修为:小成"), game.Screen);
+            Assert.Equal(2, player.CountItem("ItemConfig.cao_02"));
+        }
+
+        /// <summary>Job 37: without the herbs the code's tip shows and nothing rises.</summary>
+        [Fact]
+        public void AHeartMethodWithoutItsHerbsIsRefused()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => GameSession.Learned(p, "xinfa_01"));
+            OpenHeartMethods(game);
+
+            game.Click(LvUp + "/XinfaLvUpBtn");
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Contains("修为:初窥", game.Screen);
+        }
+
+        const string Remake = "Panel_WordSkillRemake";
+
+        /// <summary>Opens the sword art's word skill reroll from the level-up page.</summary>
+        static void OpenReroll(GameSession game)
+        {
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            Assert.True(game.WaitFor("《青云剑诀》"), game.Screen);
+            game.Click(LvUp + "/WordSkillRemakeBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
+        }
+
+        /// <summary>Job 38: a sword art's word skill rerolled with one of the day's free rerolls.</summary>
+        [Fact]
+        public void ASkillsWordSkillIsRerolledForFree()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => GameSession.Learned(p, "gongfa_jian_01"));
+            OpenReroll(game);
+            Assert.Contains("今日免费:3/3", game.Screen);
+
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.WaitFor("今日免费:2/3"), game.Screen);
+            Assert.Equal(1, player.Data.TodayFreeRemakeWordSkill);
+        }
+
+        /// <summary>Job 38: with the free rerolls used up and no money the server refuses.</summary>
+        [Fact]
+        public void ARerollBeyondTheFreeOnesNeedsItsPrice()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; });
+            OpenReroll(game);
+            var words = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.ToList();
+
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Equal(words, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills);
+        }
+
+        /// <summary>Job 39: a pill loaded into the sword art's item slot from its tip, the loadout confirmed.</summary>
+        [Fact]
+        public void APillIsLoadedIntoTheSkillsSlot()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p =>
+            {
+                var sword = GameSession.Learned(p, "gongfa_jian_01");
+                p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = sword });
+                GameSession.Give(p, ("dan_hp_02", 3));
+            });
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_4", "SkillSettingPage");
+            // The equipped sword art's tip shows its two item slots.
+            game.Click(Slots + "/RoleSkills_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_1/btn")), game.Screen);
+            game.Click("Panel_SkillTip/skills_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn")), game.Screen);
+            game.Click("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn");
+            game.Click("Panel_SkillTip/TipBag/PutBtn");
+
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_0/num")), game.Screen);
+            Assert.Contains("\"3\"  GameMapSceneCanvas/PopUI/Panel_SkillTip/skills_0/num", game.Screen);
+            Assert.Equal(0, player.CountItem("ItemConfig.dan_hp_02"));
+            var slot = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillSlotProperties>().Items.Single();
+            Assert.Equal("ItemConfig.dan_hp_02", slot.Items[0].Item);
+
+            game.Click("Panel_SkillTip/okBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
+        }
+
+        /// <summary>Job 40: the hero's routine fitted to the sword art from the skill page's routine list, then taken off.</summary>
+        [Fact]
+        public void ARoutineIsFittedToTheSwordArtAndTakenOff()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p =>
+            {
+                GameSession.Learned(p, "gongfa_jian_01");
+                p.Data.RoutineBag.Add(new ZalreRen.Models.BattleModels.PlayerRoutineInfo { Skilld = "SkillConfig.Routine_01", UserId = p.MainRole.Info, UseSkillEqItem = "" });
+            });
+            var routine = player.Data.RoutineBag[0];
+            game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            // The sword art's routine tab lists the routines; its button opens the routine list.
+            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/ViewBtns_1");
+            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/RoutineInfoV/ViewBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoutineList/ActiveGp/RoutineBagItem(Clone)")), game.Screen);
+            game.Click("Panel_RoutineList/ActiveGp/RoutineBagItem(Clone)");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoutineBagSkillTip/okBtn")), game.Screen);
+            Assert.Contains("连环三式", game.Screen);
+
+            game.Click("Panel_RoutineBagSkillTip/okBtn");
+            Assert.True(game.RunUntil(() => routine.UseSkillEqItem == "ItemConfig.gongfa_jian_01"), game.Screen);
+            Assert.True(game.WaitFor("卸下"), game.Screen);
+
+            game.Click("Panel_RoutineBagSkillTip/okBtn");
+            Assert.True(game.RunUntil(() => routine.UseSkillEqItem == ""), game.Screen);
+        }
+    }
+}
