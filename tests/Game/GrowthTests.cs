@@ -24,11 +24,11 @@ namespace Tests.Game
 
             // The second portrait of the list is the companion; its fight toggle sends it.
             game.Click("Panel_RoleInfo/MyCharacterListToggle/Content/CharacterToggle(Clone)[1]");
-            Assert.True(game.WaitFor("阿澜"), game.Screen);
+            Assert.True(game.RunUntil(() => ShownName() == "阿澜"), game.Screen);
             game.Click(FightToggle);
 
-            Assert.True(game.WaitFor("休息"), game.Screen);
-            Assert.Contains(ALan, player.Data.OnBattleRoles);
+            Assert.True(game.RunUntil(() => player.Data.OnBattleRoles.Contains(ALan)), game.Screen);
+            Assert.True(game.RunUntil(() => ConsoleScreenToggleText() == "休息"), game.Screen);
             Assert.Contains(ALan, GameSession.Data.dataCache.Data.OnBattleRoles);
         }
 
@@ -52,7 +52,7 @@ namespace Tests.Game
         {
             OpenRole(game);
             game.Click("Panel_RoleInfo/MyCharacterListToggle/Content/CharacterToggle(Clone)[1]");
-            Assert.True(game.WaitFor("阿澜"), game.Screen);
+            Assert.True(game.RunUntil(() => ShownName() == "阿澜"), game.Screen);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
@@ -98,6 +98,9 @@ namespace Tests.Game
             Assert.True(game.WaitFor("需要:"), game.Screen);
             Assert.Equal(1, player.GetCharacter(ALan).Lv);
         }
+
+        static string ShownName() =>
+            UnityEngine.ConsoleScreen.Find("Panel_RoleInfo/PageGp/InfoPage/NameTxt")?.GetComponent<UnityEngine.UI.Text>().text;
 
         static string ConsoleScreenToggleText() =>
             UnityEngine.ConsoleScreen.Find(FightToggle).GetComponentInChildren<UnityEngine.UI.Text>().text;
