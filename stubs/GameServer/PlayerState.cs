@@ -57,6 +57,9 @@ namespace GameServer
                 InventoryExtensionMax = 1,
                 IsCharacterActive = false,
                 Charater = new PlayerCharacterItem { Info = "MainRole" },
+                // The main role is in the party from the start (login hands these lists to the client once).
+                PlayerCharacters = { "MainRole" },
+                OnBattleRoles = { "MainRole" },
             };
         }
     }

@@ -27,6 +27,9 @@ namespace Tests.Game
             Assert.Equal("小龙女", player.Data.PlayerName);
             Assert.Single(player.PartyRoles()[0].DestinySkill);
             Assert.Equal("GameMapScene", SceneManager.GetActiveScene().name);
+            // The main panel shows the new role's HP (hundredths rounded up), full.
+            var hp = (player.MainRole.CurHp + 99) / 100;
+            Assert.True(hp > 0 && game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/hpTx", out _)?.GetComponent<UnityEngine.UI.Text>().text == $"{hp}/{hp}", 10), game.Screen);
         }
 
         /// <summary>Job 3, the checks before sending: no destiny chosen, then an empty name, each show the code's tip and create nothing.</summary>

@@ -26,6 +26,9 @@ namespace Tests.Game
             Assert.Equal(6, map.mapKeyPosManager.MapBlocks.Count);
             Assert.NotNull(map.mapKeyPosManager.GetTargetPos("Pos_Inn"));
             Assert.Contains("Panel_MainUI", game.Screen);
+            // The stamina button shows the tiers' texts (filled as the panel starts).
+            game.Click("Panel_MainUI/PLBtn");
+            Assert.True(game.WaitFor(ZalreRen.Models.CoreModels.GameConfigInfo.Default.PL_Desc.Lv3, 5), game.Screen);
         }
     }
 }
