@@ -335,6 +335,18 @@ namespace Start
                     Child(ele.transform, "icon").AddComponent<Image>();
                 }
             });
+            // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons).
+            Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); });
+            // The routine list's entry carries its view (its icon greys); the routine's tip greys its wear button.
+            Prefabs.RegisterComponent<RoutineBagPanel>(v =>
+            {
+                var item = v.RoutineBagItem.AddComponent<RoutineBagItemView>();
+                Prefabs.Fill(item);
+                item.IconImg.gameObject.AddComponent<ImageGray>();
+            });
+            Prefabs.RegisterComponent<ZalreRenPanel.RoutineBagSkillTip>(v => v.okBtn.gameObject.AddComponent<ImageGray>());
+            // The word skill reroll: its word skill entry carries its view (with its lock).
+            Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Prefabs.Fill(v.RemakeWordSkillViewObj.AddComponent<RemakeWordSkillView>()));
             // A skill's view: its word skill entry carries the word skill's view.
             Prefabs.RegisterComponent<SkillInfoView>(v => { if (v.WordSkillViewPreb != null) Prefabs.Fill(v.WordSkillViewPreb.AddComponent<WordSkillView>()); });
             // A character list's entry carries its toggle (with the portrait).
@@ -428,6 +440,14 @@ namespace Start
                 foreach (var tab in p.toggleLists)
                     foreach (var look in new[] { "normal", "selected" })
                         Child(Child(tab.transform, look).transform, "icon").AddComponent<Image>();
+            });
+            // A city's prosperity: its building, sudden-event and particulars entries carry their views.
+            Prefabs.Register("Panel_Prosperous", go =>
+            {
+                var v = Filled<ProsperousPanel>(go);
+                Prefabs.Fill(v.ArchitectureItem.AddComponent<ArchitectureItem>());
+                Prefabs.Fill(v.EmergencyItem.AddComponent<EmergencyItem>());
+                Prefabs.Fill(v.ParticularsItem.AddComponent<ParticularsItem>());
             });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));

@@ -69,6 +69,19 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void TheCitysProsperityShowsItsBuildings()
+        {
+            using var game = new GameSession();
+            game.EnterMap("citizen");
+            game.TalkThrough();
+            // Job 31: the city's talk node (DialogProsperous) shows its prosperity panel.
+            var node = Melvitor.DataStorage.GetObject<ZalreRen.Models.ViewModels.DialogProsperous>("DialogConfig.City_Prosperous");
+            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = node });
+            Assert.True(game.WaitFor("青石城"), game.Screen);
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<ArchitectureItem>().Any(a => a.isActiveAndEnabled && a.DisplayedData?.ArchitectureName == "驿站")), game.Screen);
+        }
+
+        [Fact]
         public void TheCourierStationIsUpgradedForItsFeeAndRefusedWithoutIt()
         {
             using var game = new GameSession();
@@ -109,7 +122,7 @@ namespace Tests.Game
             game.TalkThrough();
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
-            game.Click("MyInfoBtnsGp/tab_4");
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Settings + "EquipModel/infoEquipItems_0")), game.Screen);
 
             // Job 41: the sword into the weapon slot, the robe into the clothes slot.
@@ -140,7 +153,7 @@ namespace Tests.Game
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
-            game.Click("MyInfoBtnsGp/tab_2");
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)/NumTxt")), game.Screen);
             // The bag slides in and the role's pages refresh (a choice made before is cleared).
