@@ -966,6 +966,9 @@ public class RefineViewPanel : Melvitor.UnityRex.ViewBehaviour<RecipeCellData>
 		}
 
 		RefineRecipe refineRecipe = new RefineRecipe();
+		// The loop that revealed the recipe (put in last, as OnCancelRecipe takes it back) and its items.
+		refineRecipe.Loop = Data.RefineData.GetMaterialLoopSort()[0];
+		refineRecipe.ItemList = Data.RefineData.GetRefineCostItemByLoop(refineRecipe.Loop);
 		// The request is sent with a freshly constructed RefineRecipe, and the success message is
 		// shown at once rather than in OnResult.
 		recipeModelSender.SendRefineRecipe(refineRecipe)

@@ -64,12 +64,17 @@ namespace GameServer.Features
                 var p = s.Player;
                 if (string.IsNullOrEmpty(r.Loop))
                     throw Loot.Error(GameStatusCode.MaterialLoopError, "No material loop named");
-                var recipe = DataStorage.GetObjects<RecipeInfo>().FirstOrDefault(o => o.Loop == r.Loop)
-                    ?? throw Loot.Error(GameStatusCode.MaterialLoopError, "No recipe from loop " + r.Loop);
-                var key = DataStorage.GetDataId(recipe);
+                // The research loop names the recipe it reveals (MaterialLoop.Material.recipe, as the client's discovery reads it).
+                var loop = Loot.Config<MaterialLoop>(r.Loop);
+                var key = loop?.Material?.recipe;
+                if (string.IsNullOrEmpty(key) || Loot.Config<RecipeInfo>(key) == null)
+                    throw Loot.Error(GameStatusCode.MaterialLoopError, "No recipe from loop " + r.Loop);
                 if (p.Cache.ContainsRecipes(key))
                     throw Loot.Error(GameStatusCode.RecipeActivated, "Already known");
                 var items = (r.ItemList ?? new List<PlayerInventoryItem>()).Where(i => i != null && i.Count > 0).Select(i => Loot.Item(i.Item, i.Count)).ToList();
+                // The items must be the loop's material (its item kind, else its item type).
+                if (items.Any(i => Loot.Config<InventoryItemInfo>(i.Item) is not { } info || (string.IsNullOrEmpty(loop.Material.ItemExId) ? !info.HasType(loop.Material.itemType) : info.ExId != loop.Material.ItemExId)))
+                    throw Loot.Error(GameStatusCode.MaterialLoopError, "Items do not fit loop " + r.Loop);
                 if (items.Count == 0 || !Loot.Has(p, items))
                     throw Loot.Error(GameStatusCode.RefineMaterialNotenough, "Materials missing");
                 Loot.Take(p, items);
