@@ -88,6 +88,22 @@ namespace Start
                 for (int i = 0; i < 2; i++) Prefabs.Fill(Child(v.WeekRewardModel.ItemLayer, "week_" + i).AddComponent<CommunityBoardWeekRewardItem>());
                 while (v.SumbitBtn.transform.childCount < 2) Child(v.SumbitBtn.transform, "red_" + v.SumbitBtn.transform.childCount);
             });
+            // The quest log: its three menu lists show the menu groups 1 to 3; their cell template lies hidden
+            // in the panel, the quest row is an asset of its own and its pool is hidden (a row without a quest
+            // that is shown would redraw itself on each quest update and throw).
+            Prefabs.RegisterComponent<ZalreRenPanel.QuestIIPanel>(v =>
+            {
+                for (int i = 0; i < v.MenuListViews.Length; i++)
+                {
+                    v.MenuListViews[i].GroupId = i + 1;
+                    var cell = v.MenuListViews[i].CellView;
+                    Prefabs.Fill(cell.CellMainMenuItem);
+                    Prefabs.Fill(cell.CellQuestItem);
+                    cell.gameObject.SetActive(false);
+                }
+                v.CellQuestItemManager.CellQuestItemViewPrefab = Prefabs.CreateAsset("CellQuestItemView", typeof(CellQuestItemView));
+                v.CellQuestItemManager.PoolNode.gameObject.SetActive(false);
+            });
             // The monster logbook: three places under ItemLayer, each with its place view.
             Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookPanel>(v =>
             {
@@ -448,6 +464,7 @@ namespace Start
             });
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+            Prefabs.RegisterComponent<RewardListViewEx>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemViewEx>()));
             // The breakthrough: a material slot's prefab carries its view; the material bag's cell its selection view.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));

@@ -41,5 +41,23 @@ namespace Tests.Game
                 Assert.Contains(p.Data.Quests, q => q.Quest == "QuestConfig.Main_02");
             }
         }
+
+        [Fact]
+        public void TheQuestLogListsTheTakenQuest()
+        {
+            using var game = new GameSession();
+            game.EnterMap("questlog");
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "少侠面生得很。");
+            game.TalkThrough();
+            Assert.True(game.WaitFor("把书信交给张铁匠", 10), game.Screen);
+
+            // The log's main list shows the chapter with its quests, the taken one selected with its condition.
+            game.Click("TaskBtn");
+            Assert.True(game.WaitFor("青石风云", 10), game.Screen);
+            Assert.Contains("[button] \"初到青石\"  GameMapSceneCanvas/PopUI/Panel_QuestII/MenuListViews_0/", game.Screen);
+            Assert.Contains("\"初到青石\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/TitleTxt", game.Screen);
+            Assert.Contains("把书信交给张铁匠</color>\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/", game.Screen);
+        }
     }
 }
