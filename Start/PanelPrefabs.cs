@@ -46,6 +46,13 @@ namespace Start
                 var fight = go.AddComponent<FightScene>();
                 try { Prefabs.Fill(fight); }
                 finally { Prefabs.ArrayLength = n; }
+                // The item bag's grid: 4x4 cells (4x3 under the drug row).
+                for (int i = fight.ItemBag.BagItems.Count; i < 16; i++)
+                {
+                    var cell = Child(fight.ItemBag.transform, "BagItems_" + i).AddComponent<FightItem>();
+                    Prefabs.Fill(cell);
+                    fight.ItemBag.BagItems.Add(cell);
+                }
                 // The speed bars run from their start down to their end (heads move to lower y).
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });

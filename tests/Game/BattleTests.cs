@@ -1,3 +1,4 @@
+using GameServer;
 using UnityEngine;
 using Xunit;
 
@@ -82,6 +83,39 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => player.Fight == null, 120), game.Screen);
             Assert.DoesNotContain(WolfDen, player.Data.TrialZone);
             Assert.All(player.PartyCharacters(), c => Assert.True(c.CurHp > 1));
+        }
+
+        /// <summary>The sword art learned and equipped in skill slot 1 (as the server's equip leaves it) with 3 pills loaded into
+        /// its item slot (as job 39 leaves them), set up on the server before login.</summary>
+        static PlayerState ArmedHero(GameSession game) => game.EnterMap("bob", p =>
+        {
+            GameSession.Strengthen(p);
+            var sword = GameSession.Learned(p, "gongfa_jian_01");
+            p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = sword });
+            p.MainRole.SkillActive.Add(sword.Item);
+            sword.AddProperties(new ZalreRen.Models.RefineEffectModel.EffectInfo { ExInfo = new ZalreRen.Models.RefineEffectModel.SkillSlotProperties(), IsAffix = false }, false);
+            var slot = new ZalreRen.Models.RefineEffectModel.SkillSlot { SkillId = "SkillConfig.Jian_01" };
+            slot.Items.Add(Loot.Item("ItemConfig.dan_hp_02", 3));
+            sword.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillSlotProperties>().Items.Add(slot);
+        });
+
+        [Fact]
+        public void TheEquippedSwordArtStrikesTheWolf()
+        {
+            using var game = new GameSession();
+            var player = ArmedHero(game);
+            GameSession.Data.Fight.OnChallengeFb(Zone);
+            Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
+            Assert.Contains("青云剑", game.Screen);
+            Assert.Contains("\"x2\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt", game.Screen);
+
+            // The sword art asks for its target; the strike costs its 2 action points and wounds the wolf.
+            game.Click("Panel_Fight/SkillBtns_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
+            game.Click("Panel_Fight/EnemyAims_1/btn");
+
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"x0\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt")), game.Screen);
+            Assert.True(game.RunUntil(() => !game.Screen.Contains("[slider] 1 (0..1)  FightSceneCanvas/PopUI/Panel_Fight/EnemyList_1/HpBar")), game.Screen);
         }
 
         [Fact]
