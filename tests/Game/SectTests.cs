@@ -60,6 +60,39 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Exists(q => q.Quest == quest); }, 10), game.Screen);
         }
 
+        /// <summary>
+        /// A member's salary (DialogGetSectStatusReward: sent when the talk closes) is paid once a
+        /// game month: the joining month's is taken, so a month is let pass on the server; a second
+        /// one in that month pays nothing. The rank-up (DialogSectStatusUp) is refused while the
+        /// next rank's attribute limit (Atk 30) is not met.
+        /// </summary>
+        [Fact]
+        public void TheSalaryIsPaidOnceAMonthAndTheRankUpNeedsTheLimits()
+        {
+            using var game = new GameSession();
+            var p = AtTheUsher(game, "member");
+            Join(game, p);
+            lock (game.Host.World.Lock) p.Cache.SetKeyData("SectSalaryMonth", -1);
+
+            for (int i = 0; i < 2; i++)
+            {
+                game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+                game.ClickOption("领取月例");
+                Assert.True(game.WaitFor("这是本月的月例。", 10), game.Screen);
+                game.TalkThrough();
+                Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.moneny") == 30; }, 10), game.Screen);
+            }
+            game.RunUntil(() => false, 1);
+            lock (game.Host.World.Lock) Assert.Equal(30, p.CountItem("ItemConfig.moneny"));
+
+            game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+            game.ClickOption("请求晋升");
+            Assert.True(game.WaitFor("你已有资格晋升。", 10), game.Screen);
+            game.TalkThrough();
+            game.RunUntil(() => false, 1);
+            lock (game.Host.World.Lock) Assert.Equal("SectStatusConfig.QingYun_1", p.MainRole.CurSectStatus);
+        }
+
         [Fact]
         public void JoiningTheSectAndQuittingIt()
         {
