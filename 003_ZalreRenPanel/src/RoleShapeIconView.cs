@@ -127,7 +127,7 @@ public class RoleShapeIconView : ViewBehaviour<RoleShapeInfo>
 		{
 			for(int i = 1; i < Icons_Player.Length; i++)
 			{
-				if (DisplayedData.GetByType((RoleShapeLocationType)i).Length > 0)
+				if (DisplayedData.GetByType((RoleShapeLocationType)i)?.Length > 0)
 				{
 					isDefault = false;
 				}
@@ -137,7 +137,7 @@ public class RoleShapeIconView : ViewBehaviour<RoleShapeInfo>
 		{
 			for (int i = 1; i < Icons.Length; i++)
 			{
-				if (DisplayedData.GetByType((RoleShapeLocationType)i).Length > 0)
+				if (DisplayedData.GetByType((RoleShapeLocationType)i)?.Length > 0)
 				{
 					isDefault = false;
 				}

@@ -30,5 +30,30 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
                 Assert.True(((ZalreRen.Models.CoreModels.PlayerDateCharacterItem)p.GetOrMakeCharacter("DateConfig.HuaNiang").ExInfo).CDstart > 0);
         }
+
+        /// <summary>
+        /// A sober meeting's end steps (DialogFlowerEnd: each reports its affection with
+        /// RoleFlowerAdd): the game talk plays three rounds, then her on-end talk.
+        /// </summary>
+        [Fact]
+        public void ASoberMeetingEndsAfterThreeRoundsWithItsAffection()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheSmith("guest2");
+            game.ClickOption("花间小聚");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.FlowerMeetingPanel.Name), 10), game.Screen);
+            Assert.True(game.WaitFor("花娘", 10), game.Screen);
+            game.Click("meetingItems_0/EnterBtn");
+            game.ClickOption("陪她说说话");
+            // Each round shows the game talk again; the click after the third plays the on-end talk.
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.True(game.WaitFor("陪奴家喝一杯？", 10), game.Screen);
+                game.Click("Panel_FlowerMeetingTalk/ClickMask");
+                game.RunUntil(() => !game.Screen.Contains("陪奴家喝一杯？"), 1);
+            }
+            Assert.True(game.WaitFor("今日尽兴，改日再会。", 10), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return ((ZalreRen.Models.CoreModels.PlayerDateCharacterItem)p.GetOrMakeCharacter("DateConfig.HuaNiang").ExInfo).Favorability == 15; }, 10), game.Screen);
+        }
     }
 }
