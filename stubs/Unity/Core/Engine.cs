@@ -76,7 +76,7 @@ namespace UnityEngine
             var wallStart = DateTime.UtcNow;
             try
             {
-                if (AppDomain.CurrentDomain.GetAssemblies().Length != runtimeInitAssemblies) RunRuntimeInitializeMethods();
+                if (assembliesLoaded) RunRuntimeInitializeMethods();
                 Time.frameCount++;
                 Time.unscaledDeltaTime = FrameDelta;
                 Time.deltaTime = FrameDelta * Time.timeScale;
@@ -123,7 +123,9 @@ namespace UnityEngine
             }
         }
 
-        static int runtimeInitAssemblies;
+        // Set when an assembly loads (and at first), so a Step runs the load-time methods of new assemblies.
+        static volatile bool assembliesLoaded = SetOnAssemblyLoad();
+        static bool SetOnAssemblyLoad() { AppDomain.CurrentDomain.AssemblyLoad += (_, _) => assembliesLoaded = true; return true; }
         static readonly HashSet<MethodInfo> runtimeInitCalled = new HashSet<MethodInfo>();
         /// <summary>
         /// Calls the static [RuntimeInitializeOnLoadMethod] methods of the loaded game assemblies once each, in Unity's order of load
@@ -132,7 +134,7 @@ namespace UnityEngine
         /// </summary>
         public static void RunRuntimeInitializeMethods()
         {
-            runtimeInitAssemblies = AppDomain.CurrentDomain.GetAssemblies().Length;
+            assembliesLoaded = false;
             var order = new[] { RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded, RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad, RuntimeInitializeLoadType.AfterSceneLoad };
             var found = new List<(RuntimeInitializeLoadType, MethodInfo)>();
             foreach (var t in TypeIndex.AllTypes())

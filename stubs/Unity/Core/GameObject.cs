@@ -88,11 +88,12 @@ namespace UnityEngine
             foreach (var c in components) if (type.IsInstanceOfType(c) && IsAlive(c)) return c;
             // A prefab is an engine asset we do not have: the engine's own components that its code
             // looks up (a CanvasGroup, an Image ...) are taken to be on it.
-            if (fromPrefab && IsAlive(this) && type.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(type)
-                && !type.IsAbstract && !typeof(Transform).IsAssignableFrom(type))
+            if (TakesEngineComponent(type))
                 return AddComponent(type);
             return null;
         }
+        bool TakesEngineComponent(Type type) => fromPrefab && IsAlive(this) && type.Assembly == typeof(Object).Assembly
+            && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !typeof(Transform).IsAssignableFrom(type);
         public Component GetComponent(string type) => components.FirstOrDefault(c => IsAlive(c) && c.GetType().Name == type);
         public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null && !(component is Object o && !IsAlive(o)); }
         public T[] GetComponents<T>() => components.Where(c => c is T && IsAlive(c)).Cast<T>().ToArray();
@@ -114,8 +115,7 @@ namespace UnityEngine
             var found = ChildrenComponents(type, includeInactive).FirstOrDefault();
             // As GetComponent: an engine control that a prefab's code finds among the children (a
             // tip's close button, its text) is taken to be there, on a child of its own.
-            if (found == null && fromPrefab && IsAlive(this) && type.Assembly == typeof(Object).Assembly
-                && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !typeof(Transform).IsAssignableFrom(type))
+            if (found == null && TakesEngineComponent(type))
             {
                 var child = new GameObject(type.Name, isAsset, typeof(RectTransform)) { fromPrefab = true };
                 child.transform.SetParent(transformRef, false);
