@@ -41,11 +41,7 @@ namespace Start
             // The fight: five places a side (a zone's monsters stand at places 1 to 5).
             Prefabs.Register("Panel_Fight", go =>
             {
-                var n = Prefabs.ArrayLength;
-                Prefabs.ArrayLength = 5;
-                var fight = go.AddComponent<FightScene>();
-                try { Prefabs.Fill(fight); }
-                finally { Prefabs.ArrayLength = n; }
+                var fight = FilledWithArrays(go.AddComponent<FightScene>(), 5);
                 // The item bag's grid: 4x4 cells (4x3 under the drug row).
                 for (int i = fight.ItemBag.BagItems.Count; i < 16; i++)
                 {
@@ -432,10 +428,7 @@ namespace Start
             // per element (five).
             Prefabs.Register("Panel_TakingDrugs", go =>
             {
-                var n = Prefabs.ArrayLength;
-                Prefabs.ArrayLength = 5;
-                try { Prefabs.Fill(go.AddComponent(typeof(ZalreRenPanel.ShopPanel).Assembly.GetType("ZalreRenPanel.TakingDrugsPanel"))); }
-                finally { Prefabs.ArrayLength = n; }
+                FilledWithArrays(go.AddComponent(typeof(ZalreRenPanel.ShopPanel).Assembly.GetType("ZalreRenPanel.TakingDrugsPanel")), 5);
             });
             // The anima wine bag: six slots under its item layer (an internal view class); the
             // ingredient's tip has the tip's buttons.
@@ -578,6 +571,16 @@ namespace Start
         /// Views nested deeper than the stand-in fills at once (a page's tip and its cells) get
         /// their fields as the prefab holds them.
         /// </summary>
+        /// <summary>Fills the component with the given number of elements in each array it serializes.</summary>
+        static T FilledWithArrays<T>(T c, int length) where T : Component
+        {
+            var n = Prefabs.ArrayLength;
+            Prefabs.ArrayLength = length;
+            try { Prefabs.Fill(c); }
+            finally { Prefabs.ArrayLength = n; }
+            return c;
+        }
+
         static void FillNested(GameObject go)
         {
             for (int pass = 0; pass < 2; pass++)
