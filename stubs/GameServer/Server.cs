@@ -50,6 +50,14 @@ namespace GameServer
             _connection.Send(NetworkMessage.Create(NetworkMessageKind.Push, 0, message));
         }
 
+        /// <summary>
+        /// Sends a notification once the reply to the request being handled has gone out (a
+        /// client that takes the reply's lists and redraws on the notification sees both).
+        /// </summary>
+        public void PushAfterReply(object message) => AfterReply.Add(message);
+
+        internal readonly List<object> AfterReply = new List<object>();
+
         public void Close() => _connection.Close();
 
         internal void Reply(NetworkMessage request, object result)
@@ -182,10 +190,13 @@ namespace GameServer
             }
             lock (World.Lock)
             {
+                session.AfterReply.Clear();
                 try
                 {
                     var result = handler(session, request);
                     session.Reply(message, result);
+                    foreach (var push in session.AfterReply)
+                        session.Push(push);
                 }
                 catch (GameError e)
                 {

@@ -13,6 +13,9 @@ namespace Tests.Game
     {
         const string ALan = "PartnerConfig.ALan";
 
+        static string[] TeamStrip() => UnityEngine.Object.FindObjectOfType<MainPanel>().PlayerTeambg
+            .GetComponentsInChildren<MainPlayerTeamCell>(true).Select(c => c.DisplayedData?.Info).ToArray();
+
         [Fact]
         public void ALansTalkTakesHerIntoTheTeamAndHerFarewellLetsHerGo()
         {
@@ -32,6 +35,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.OnBattleRoles.Contains(ALan), 10), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Contains(ALan, p.Data.PlayerCharacters);
+            // The main panel's team strip is redrawn with her (the push follows the reply).
+            Assert.True(game.RunUntil(() => TeamStrip().Contains(ALan), 10), string.Join(";", TeamStrip()));
             game.TalkThrough();
 
             // Her farewell is a talk that no one on this map offers: it is opened as a talk node
@@ -39,6 +44,7 @@ namespace Tests.Game
             UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = DataStorage.GetObject<ZalreRen.Models.ViewModels.DialogBase>("DialogConfig.ALan_Leave") });
             Assert.True(game.WaitFor("我还有事，就此别过。", 10), game.Screen);
             Assert.True(game.RunUntil(() => !GameSession.Data.dataCache.Data.OnBattleRoles.Contains(ALan), 10), game.Screen);
+            Assert.True(game.RunUntil(() => !TeamStrip().Contains(ALan), 10), string.Join(";", TeamStrip()));
             lock (game.Host.World.Lock)
             {
                 Assert.DoesNotContain(ALan, p.Data.PlayerCharacters);

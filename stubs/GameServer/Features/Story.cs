@@ -99,7 +99,7 @@ namespace GameServer.Features
                         p.Data.OnBattleRoles.Add(id);
                 }
                 if (joined.Count > 0)
-                    p.Push(new CharactersUpsertNotify { Characters = joined });
+                    s.PushAfterReply(new CharactersUpsertNotify { Characters = joined });
                 return new JoinInCharactersResult { Characters = p.Data.PlayerCharacters.ToList(), OnBattleRoles = p.Data.OnBattleRoles.ToList() };
             });
 
@@ -118,7 +118,7 @@ namespace GameServer.Features
                     }
                 }
                 if (joined.Count > 0)
-                    p.Push(new CharactersUpsertNotify { Characters = joined });
+                    s.PushAfterReply(new CharactersUpsertNotify { Characters = joined });
                 return new JoinInApcCharactersResult { Characters = p.Data.AssistPlayerCharacters.ToList() };
             });
 
@@ -127,16 +127,23 @@ namespace GameServer.Features
             server.On<RemoveCharacters>((s, r) =>
             {
                 var p = s.Player;
+                var left = new List<PlayerCharacterItem>();
                 foreach (var id in r.Characters ?? new List<string>())
                 {
                     if (id == p.Data.Charater?.Info)
                         continue;
+                    if (p.Data.PlayerCharacters.Contains(id) || p.Data.AssistPlayerCharacters.Contains(id))
+                        left.Add(p.GetCharacter(id));
                     p.Data.PlayerCharacters.Remove(id);
                     p.Data.AssistPlayerCharacters.Remove(id);
                     p.Data.OnBattleRoles.Remove(id);
                 }
                 if (p.Data.OnBattleRoles.Count == 0 && p.Data.Charater?.Info != null)
                     p.Data.OnBattleRoles.Add(p.Data.Charater.Info);
+                // The client takes the lists from the reply and redraws its party on the push.
+                left.RemoveAll(c => c == null);
+                if (left.Count > 0)
+                    s.PushAfterReply(new CharactersUpsertNotify { Characters = left });
                 return new RemoveCharactersResult
                 {
                     PlayerCharacters = p.Data.PlayerCharacters.ToList(),
