@@ -1,4 +1,6 @@
+using System.Linq;
 using Xunit;
+using ZalreRen.Models.CoreModels;
 
 namespace Tests.Game
 {
@@ -54,6 +56,94 @@ namespace Tests.Game
             }
             Assert.True(game.WaitFor("今日尽兴，改日再会。", 10), game.Screen);
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return ((ZalreRen.Models.CoreModels.PlayerDateCharacterItem)p.GetOrMakeCharacter("DateConfig.HuaNiang").ExInfo).Favorability == 15; }, 10), game.Screen);
+        }
+
+        const string Jiu = "ItemConfig.jiu_01";
+
+        /// <summary>
+        /// A player she knows well (affection 15, set on the server before login: the cooldown
+        /// allows one meeting a day) brings her drink: the third meeting's drink option (named
+        /// after the drink) starts a drinking meeting, three drinks are poured, each drink sent
+        /// with RoleFlowerDrinkAdd, then she is tipsy (RoleFlowerAdd: affection and her story)
+        /// and says goodbye; her card shows the unlocked story.
+        /// </summary>
+        [Fact]
+        public void ADrinkingMeetingPoursThreeCupsAndUnlocksHerStory()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheSmith("drinker", KnowsHerWell);
+            OpenHerMeeting(game, "公子又来了。今日想做些什么？");
+            game.ClickOption("桂花酿");
+            var drinks = new[] { "你浅尝了一口。", "你饮下一大口。", "你一饮而尽。" };
+            for (int i = 0; i < 3; i++)
+            {
+                Next(game, "花娘为你斟满一杯。");
+                Assert.Contains("桂花酿", game.Screen);
+                Assert.True(game.RunUntil(() => drinks.Any(game.Screen.Contains), 10), game.Screen);
+                Next(game, drinks.First(game.Screen.Contains));
+            }
+            Next(game, "奴家有些醉了……");
+            Next(game, "多谢公子相陪，改日再饮。");
+            Assert.True(game.WaitFor("解锁 : 16%", 10), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                var ex = (PlayerDateCharacterItem)p.GetOrMakeCharacter(Lady).ExInfo;
+                Assert.True(ex.DrinkNum >= 3, "drunk " + ex.DrinkNum);
+                Assert.Equal(25, ex.Favorability);
+                Assert.Contains(DateCharacterInfoType.Story, ex.UnLockInfo);
+                Assert.Equal(0, p.CountItem(Jiu));
+            }
+        }
+
+        /// <summary>
+        /// At the same meeting a plain talk passes the drink step (DialogFlowerDrink goes on to its
+        /// NotDrink when the meeting was started sober): nothing is drunk and the drink stays in
+        /// the bag; the rounds end as a sober meeting does.
+        /// </summary>
+        [Fact]
+        public void ATalkAtTheDrinkingMeetingDrinksNothing()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheSmith("talker", KnowsHerWell);
+            OpenHerMeeting(game, "公子又来了。今日想做些什么？");
+            game.ClickOption("陪她说说话");
+            for (int i = 0; i < 3; i++)
+                Next(game, "陪奴家喝一杯？");
+            Assert.True(game.WaitFor("今日尽兴，改日再会。", 10), game.Screen);
+            Assert.DoesNotContain("花娘为你斟满一杯。", game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return ((PlayerDateCharacterItem)p.GetOrMakeCharacter(Lady).ExInfo).Favorability == 30; }, 10), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(0, ((PlayerDateCharacterItem)p.GetOrMakeCharacter(Lady).ExInfo).DrinkNum);
+                Assert.Equal(1, p.CountItem(Jiu));
+            }
+        }
+
+        const string Lady = "DateConfig.HuaNiang";
+
+        static void KnowsHerWell(GameServer.PlayerState p)
+        {
+            p.GetOrMakeCharacter(Lady).ExInfo = new PlayerDateCharacterItem { Favorability = 15, DrinkItem = Jiu };
+            GameServer.Loot.Give(p, Jiu, 1, false);
+        }
+
+        static void OpenHerMeeting(GameSession game, string greeting)
+        {
+            game.ClickOption("花间小聚");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.FlowerMeetingPanel.Name), 10), game.Screen);
+            Assert.True(game.WaitFor("花娘", 10), game.Screen);
+            game.Click("meetingItems_0/EnterBtn");
+            Assert.True(game.WaitFor(greeting, 10), game.Screen);
+        }
+
+        /// <summary>
+        /// Waits for the line, then taps the talk on to the next step.
+        /// </summary>
+        static void Next(GameSession game, string line)
+        {
+            Assert.True(game.WaitFor(line, 10), game.Screen);
+            game.Click("Panel_FlowerMeetingTalk/ClickMask");
+            game.RunUntil(() => !game.Screen.Contains(line), 1);
         }
     }
 }
