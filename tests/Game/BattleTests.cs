@@ -118,6 +118,58 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !game.Screen.Contains("[slider] 1 (0..1)  FightSceneCanvas/PopUI/Panel_Fight/EnemyList_1/HpBar")), game.Screen);
         }
 
+        /// <summary>A hurt hero (a third of its HP) with pills in the bag, set up on the server before login.</summary>
+        static PlayerState HurtHeroWithPills(GameSession game, int pills) => game.EnterMap("bob", p =>
+        {
+            GameSession.Strengthen(p);
+            foreach (var c in p.PartyCharacters())
+                c.CurHp = p.MaxHp(c) / 3;
+            GameSession.Give(p, ("dan_hp_02", pills));
+        });
+
+        [Fact]
+        public void APillFromTheFightBagHealsTheHero()
+        {
+            using var game = new GameSession();
+            var player = HurtHeroWithPills(game, 3);
+            GameSession.Data.Fight.OnChallengeFb(Zone);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
+            var hp = GameSession.HeroHpBar();
+
+            // The bag shows the pill (3, costing 1 action point) and, once picked, what it does.
+            game.Click("Panel_Fight/DrugBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"3\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/BagItems_0/num")), game.Screen);
+            game.Click("Panel_Fight/ItemBag/BagItems_0/btn");
+            Assert.True(game.WaitFor("回复气血:战斗中恢复200点气血"), game.Screen);
+            game.Click("Panel_Fight/ItemBag/UseBtn");
+
+            // The hero's HP rises, the action point is spent and the server takes the pill.
+            Assert.True(game.RunUntil(() => GameSession.HeroHpBar() > hp), game.Screen);
+            Assert.Contains("\"x1\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt", game.Screen);
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.dan_hp_02") == 2), game.Screen);
+        }
+
+        [Fact]
+        public void APillBeyondTheActionPointsIsRefusedWithTheTip()
+        {
+            using var game = new GameSession();
+            // Each pill costs an action point; the team may overdraw its points only so far. The
+            // strengthened hero outlasts the wolves while it takes pill after pill.
+            var player = HurtHeroWithPills(game, 20);
+            GameSession.Data.Fight.OnChallengeFb(Zone);
+            int pills = 20;
+            for (int i = 0; i < 10 && !ConsoleScreen.ScreenContains("行动点不足"); i++)
+            {
+                pills = player.CountItem("ItemConfig.dan_hp_02");
+                game.UseFirstBagItem();
+                game.RunUntil(() => ConsoleScreen.ScreenContains("行动点不足") || player.CountItem("ItemConfig.dan_hp_02") < pills, 10);
+            }
+
+            Assert.True(ConsoleScreen.ScreenContains("行动点不足"), game.Screen);
+            game.RunUntil(() => false, 1);
+            Assert.Equal(pills, player.CountItem("ItemConfig.dan_hp_02"));
+        }
+
         [Fact]
         public void TooLittleStaminaIsRefusedWithTheTip()
         {

@@ -44,6 +44,23 @@ namespace Tests.Game
         }
 
         /// <summary>
+        /// On the hero's turn: opens the fight bag (药), picks the grid's first cell and taps 使用.
+        /// </summary>
+        public void UseFirstBagItem()
+        {
+            if (!RunUntil(() => IsVisible("Panel_Fight/DrugBtn")))
+                throw new InvalidOperationException("no hero turn\n" + Screen);
+            Click("Panel_Fight/DrugBtn");
+            if (!RunUntil(() => IsVisible("Panel_Fight/ItemBag/BagItems_0/num")))
+                throw new InvalidOperationException("the fight bag shows no item\n" + Screen);
+            Click("Panel_Fight/ItemBag/BagItems_0/btn");
+            Click("Panel_Fight/ItemBag/UseBtn");
+        }
+
+        /// <summary>The hero's HP bar in the fight (0..1).</summary>
+        public static float HeroHpBar() => ConsoleScreen.Find("Panel_Fight/UnitList_0/HpBar", out _).GetComponent<UnityEngine.UI.Slider>().value;
+
+        /// <summary>
         /// The party comes with the strength of pills taken (more HP and attack, at full HP): the
         /// battle's hit and damage rolls are random, and no roll of a weak opponent can turn it.
         /// </summary>
