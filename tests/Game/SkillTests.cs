@@ -101,6 +101,58 @@ namespace Tests.Game
             Assert.Contains("修为:初窥", game.Screen);
         }
 
+        /// <summary>The sword art learned and in the hero's first skill slot (as job 36 leaves it).</summary>
+        static void SwordArtEquipped(GameServer.PlayerState p)
+        {
+            var sword = GameSession.Learned(p, "gongfa_jian_01");
+            p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = sword });
+            p.MainRole.SkillActive.Add(sword.Item);
+        }
+
+        /// <summary>Opens the level-up page on the sword art, chooses the points to train and taps the button.</summary>
+        static void Train(GameSession game, int points)
+        {
+            if (!GameSession.IsVisible("Panel_RoleInfo"))
+                game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(LvUp + "/LvUpBtn")), game.Screen);
+            Assert.True(UnityEngine.ConsoleScreen.Set(LvUp + "/AddPerSlider", points.ToString(), out var error), error);
+            game.Click(LvUp + "/LvUpBtn");
+        }
+
+        /// <summary>Job 37: the equipped sword art trained for its herbs: a level at once, the next after its training time.</summary>
+        [Fact]
+        public void AnEquippedSwordArtIsTrainedUpTwoLevels()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { SwordArtEquipped(p); GameSession.Give(p, ("cao_01", 30)); });
+            var sword = player.MainRole.Skills[0];
+
+            Train(game, 10);
+            Assert.True(game.WaitFor("领悟：《青云剑诀》 二重"), game.Screen);
+            Assert.True(game.WaitFor("修为:二重"), game.Screen);
+            Assert.Equal(10, player.CountItem("ItemConfig.cao_01"));
+
+            // The second level trains 3 points for 3 seconds.
+            Train(game, 3);
+            Assert.True(game.WaitFor("修为:三重"), game.Screen);
+            Assert.Equal(1, player.CountItem("ItemConfig.cao_01"));
+            Assert.Equal(3, sword.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.Count);
+        }
+
+        /// <summary>Job 37: training beyond the herbs in the bag: the code's tip, nothing trained.</summary>
+        [Fact]
+        public void TrainingBeyondTheHerbsIsRefused()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { SwordArtEquipped(p); GameSession.Give(p, ("cao_01", 5)); });
+
+            Train(game, 10);
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Equal(5, player.CountItem("ItemConfig.cao_01"));
+            Assert.Equal(0, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().Exp);
+        }
+
         const string Remake = "Panel_WordSkillRemake";
 
         /// <summary>Opens the sword art's word skill reroll from the level-up page.</summary>

@@ -211,16 +211,19 @@ namespace GameServer.Features
                 state.WaitExp = add;
                 state.LastStartTime = Now;
                 state.LastEndTime = Now + (long)Math.Max(0, lv.UpTime) * add;
-                // The level-up is shown to the player (ShowedSkillEquipLvUp) once it happens.
-                state.IsShowed = false;
+                // A level-up is shown to the player (ShowedSkillEquipLvUp) once it happens.
+                if (state.CurrExp + add >= lv.TotalExp)
+                    state.IsShowed = false;
                 if (state.LastEndTime <= state.LastStartTime)
                 {
                     state.CurrExp += state.WaitExp;
                     state.WaitExp = 0;
+                    // The client takes a zero start time as an immediate level-up.
+                    state.LastStartTime = state.LastEndTime = 0;
                 }
                 if ((skill.GetLvInfo()?.Lv ?? before) > before)
                 {
-                    state.LvUpTimes.Add(state.LastEndTime);
+                    state.LvUpTimes.Add(Now);
                     skill.RefreshWordSkill(state.WordSkills.ToList());
                 }
                 PushSkills(p, c);
@@ -261,8 +264,19 @@ namespace GameServer.Features
             server.On<ShowedSkillEquipLvUp>((s, r) =>
             {
                 var p = s.Player;
-                var skill = Skill(Character(p, r.Character), r.Item);
-                State(skill).IsShowed = true;
+                var c = Character(p, r.Character);
+                var skill = Skill(c, r.Item);
+                var state = State(skill);
+                if (state.IsShowed)
+                    return new ShowedSkillEquipLvUpResult();
+                // A level reached after training time opens its word skill slots now.
+                if (state.LastEndTime > state.LastStartTime)
+                {
+                    state.LvUpTimes.Add(state.LastEndTime);
+                    skill.RefreshWordSkill(state.WordSkills.ToList());
+                }
+                state.IsShowed = true;
+                PushSkills(p, c);
                 return new ShowedSkillEquipLvUpResult();
             });
 
