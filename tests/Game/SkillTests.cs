@@ -194,6 +194,60 @@ namespace Tests.Game
             Assert.Equal(words, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills);
         }
 
+        /// <summary>
+        /// The sword art at its second level with two word skills neither slot's pool rolls (the
+        /// first slot rolls attack words, the second defence or none), so a reroll changes each.
+        /// </summary>
+        static void TwoWordSkills(GameServer.PlayerState p)
+        {
+            var sword = GameSession.Learned(p, "gongfa_jian_01");
+            var state = sword.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>();
+            state.CurrExp = 10;
+            sword.RefreshWordSkill(new System.Collections.Generic.List<int> { 0 });
+            state.WordSkills[0] = "SkillConfig.Word_Def_01";
+            state.WordSkills[1] = "SkillConfig.Word_Atk_02";
+        }
+
+        static System.Collections.Generic.List<string> Words(GameServer.PlayerState p)
+            => p.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills;
+
+        const string FirstLock = "GameMapSceneCanvas/PopUI/" + Remake + "/RemakeWordSkillViewParent/RemakeWordSkillViewObj(Clone)/LockToggle";
+
+        /// <summary>Job 38: the first word skill locked, the reroll paid for the lock: only the second changes.</summary>
+        [Fact]
+        public void ALockedWordSkillStaysThroughTheReroll()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { TwoWordSkills(p); GameSession.Give(p, ("moneny", 200)); });
+            OpenReroll(game);
+
+            game.Click(FirstLock);
+            Assert.True(game.WaitFor(" X200"), game.Screen);
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.moneny") == 0), game.Screen);
+            Assert.Equal("SkillConfig.Word_Def_01", Words(player)[0]);
+            Assert.NotEqual("SkillConfig.Word_Atk_02", Words(player)[1]);
+            // A locked reroll is never one of the free ones.
+            Assert.True(game.WaitFor("今日免费:3/3"), game.Screen);
+        }
+
+        /// <summary>Job 38: a locked reroll without the lock's price: the tip, the words unchanged.</summary>
+        [Fact]
+        public void ALockedRerollWithoutItsPriceIsRefused()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { TwoWordSkills(p); GameSession.Give(p, ("moneny", 150)); });
+            OpenReroll(game);
+
+            game.Click(FirstLock);
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Equal(new[] { "SkillConfig.Word_Def_01", "SkillConfig.Word_Atk_02" }, Words(player));
+            Assert.Equal(150, player.CountItem("ItemConfig.moneny"));
+        }
+
         /// <summary>Job 39: a pill loaded into the sword art's item slot from its tip, the loadout confirmed.</summary>
         [Fact]
         public void APillIsLoadedIntoTheSkillsSlot()

@@ -129,6 +129,10 @@ namespace ZalreRenPanel
             ShowWordSkill();
             UpdateCost();
             isInitLocks = true;
+            // The lock toggles are subscribed in AddListeners, which ran before ShowWordSkill made
+            // the views: subscribe again now that they exist.
+            RemoveListeners();
+            AddListeners();
         }
 
         public override void Close()
