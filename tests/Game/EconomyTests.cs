@@ -15,14 +15,19 @@ namespace Tests.Game
         const string City = "CityConfig.Citry_01", BlackMarket = "CityShopConfig.BlackMarket_01";
 
         /// <summary>
-        /// Opens the black market the way an NPC's city-shop option does (TalkPanelBase.NpcShow).
+        /// A player (set up on the server before login) enters the map, goes through the
+        /// prologue's talk and walks up to the station master, whose talk lists the black market
+        /// (his CityShop), the city's prosperity and the courier station.
         /// </summary>
-        static void OpenCityShop(GameSession game)
+        static GameServer.PlayerState AtTheStationMaster(GameSession game, string user, System.Action<GameServer.PlayerState> setUp = null)
         {
-            Assert.True(game.RunUntil(() => GameSession.Data.GetCityShop(City, BlackMarket) != null), game.Screen);
-            UIManager.Instance.Show(ZalreRenPanel.CityShopPanel.Name, new OpenParam { CityKey = City, ShopKey = BlackMarket });
-            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CityShopItemView>().Any(v => v.isActiveAndEnabled && v.DisplayedData != null)), game.Screen);
-            game.RunUntil(() => false, 0.3);
+            var p = game.CreatedPlayer(user);
+            lock (game.Host.World.Lock)
+                setUp?.Invoke(p);
+            game.EnterMap(user);
+            game.TalkThrough();
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            return p;
         }
 
         static void Tap<T>(GameSession game, System.Func<T, bool> which) where T : Component
@@ -35,11 +40,14 @@ namespace Tests.Game
         public void TheBlackMarketSellsForMoneyBuysHerbsAndRefusesAnEmptyPurse()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("buyer", q => GameSession.Give(q, ("moneny", 400), ("cao_01", 4)));
-            OpenCityShop(game);
+            var p = AtTheStationMaster(game, "buyer", q => GameSession.Give(q, ("moneny", 400), ("cao_01", 4)));
+            // Job 30: the station master's city-shop option opens the black market.
+            game.ClickOption("黑市");
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CityShopItemView>().Any(v => v.isActiveAndEnabled && v.DisplayedData != null)), game.Screen);
+            game.RunUntil(() => false, 0.3);
             var shop = p.Data.Citys.First(c => c.Info == City).CityMarket.ShopList.First(s => s.Info == BlackMarket);
 
-            // Job 30: the first goods (an elixir of 270 to 330) for one.
+            // The first goods (an elixir of 270 to 330) for one.
             var entry = shop.ShopItemList[0];
             Tap<CityShopItemView>(game, v => v.DisplayedData?.Info.Item.Item == entry.Info.Item.Item);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
@@ -69,35 +77,39 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void TheCitysProsperityShowsItsBuildings()
+        public void TheCitysProsperityShowsItsBuildingsAndTheWayToTheNextLevel()
         {
             using var game = new GameSession();
-            game.EnterMap("citizen");
-            game.TalkThrough();
-            // Job 31: the city's talk node (DialogProsperous) shows its prosperity panel.
-            var node = Melvitor.DataStorage.GetObject<ZalreRen.Models.ViewModels.DialogProsperous>("DialogConfig.City_Prosperous");
-            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = node });
+            AtTheStationMaster(game, "citizen", q => GameServer.Features.Cities.City(q, City).Exp = 120);
+            // Job 31: the station master's prosperity option (DialogProsperous) shows the city's
+            // panel: its building, and the prosperity toward level 2 (level 1's Exp, 500).
+            game.ClickOption("城中繁荣");
             Assert.True(game.WaitFor("青石城"), game.Screen);
             Assert.True(game.RunUntil(() => Object.FindObjectsOfType<ArchitectureItem>().Any(a => a.isActiveAndEnabled && a.DisplayedData?.ArchitectureName == "驿站")), game.Screen);
+            Assert.True(game.WaitFor("120/500"), game.Screen);
         }
 
         [Fact]
         public void TheCourierStationIsUpgradedForItsFeeAndRefusedWithoutIt()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("donor", q => GameSession.Give(q, ("moneny", 150)));
-            game.TalkThrough();
-            // Job 31: the station master's talk node (UpgradYiZhan) pays the station's fee (100).
-            var node = Melvitor.DataStorage.GetObject<ZalreRen.Models.ViewModels.UpgradYiZhan>("DialogConfig.YiZhan_Up");
-            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = node });
+            var p = AtTheStationMaster(game, "donor", q => GameSession.Give(q, ("moneny", 150)));
+            // Job 31: the station master's upgrade option (UpgradYiZhan) pays the station's fee (100).
+            game.ClickOption("扩建驿站");
             Assert.True(game.WaitFor("升级成功"), game.Screen);
             Assert.Equal(50, p.Money);
             Assert.Equal(50, p.Data.Citys.First(c => c.Info == City).CourierStationExp);
 
             game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !game.Screen.Contains("升级成功"), 5);
-            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = node });
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("扩建驿站");
             Assert.True(game.WaitFor("金币不足"), game.Screen);
             Assert.Equal(50, p.Money);
+
+            // The station's travel option (OpenYiZhan) opens the city map.
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("驿站往来");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_CityMap")), game.Screen);
         }
 
         const string Settings = "Panel_RoleInfo/PageGp/SkillSettingPage/", EquipPage = Settings + "EquipPage/";

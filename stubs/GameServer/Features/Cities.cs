@@ -115,19 +115,21 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// Raises the city's level while its prosperity reaches the next CityLvInfo's Exp; a new
-        /// level brings its shops' groups and its sell limit.
+        /// Raises the city's level while its prosperity reaches its level's Exp (what the next
+        /// level needs, as the prosperity panel shows it; 0 at the top level); a new level brings
+        /// its shops' groups and its sell limit.
         /// </summary>
         static bool LevelUp(PlayerCityItem city)
         {
             var up = false;
             while (true)
             {
+                var need = city.GetLvInfo()?.Exp ?? 0;
                 var next = DataStorage.GetObjects<CityLvInfo>().FirstOrDefault(o => o.City == city.Info && o.Level == city.Lv + 1);
                 var max = city.GetInfoObject()?.MaxLv ?? 0;
-                if (next == null || (max > 0 && next.Level > max) || city.Exp < next.Exp)
+                if (need <= 0 || next == null || (max > 0 && next.Level > max) || city.Exp < need)
                     return up;
-                city.Exp -= next.Exp;
+                city.Exp -= need;
                 city.Lv = next.Level;
                 city.ShopSoldLimit = Math.Max(city.ShopSoldLimit, next.ShopSoldMax?.Count ?? 0);
                 up = true;
