@@ -27,6 +27,49 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void AnItemDraggedToAFreeCellMovesAndOneDroppedOnAnotherGoesBack()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("cao_01", 5), ("yao_hp_01", 3)));
+            game.OpenBag();
+            var herbs = p.FindBagItem(GameSession.BagView("cao_01").getItemVO().NumRid);
+            var pills = p.FindBagItem(GameSession.BagView("yao_hp_01").getItemVO().NumRid);
+            int u = herbs.U, v = herbs.V;
+
+            // Job 20: the herbs dragged three cells to the right land there (SendMoveInventoryItem).
+            DragBy(GameSession.BagView("cao_01"), 3);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return herbs.U == u + 3; }), game.Screen);
+            Assert.Equal(v, herbs.V);
+            Assert.True(game.RunUntil(() => GameSession.BagView("cao_01").getItemVO().U == u + 3), game.Screen);
+
+            // The pills dropped on the herbs cannot go there: they go back to their cell, nothing is sent.
+            var pillsAt = (pills.U, pills.V);
+            var view = GameSession.BagView("yao_hp_01");
+            var home = view.transform.localPosition;
+            DragBy(view, herbs.U - pills.U);
+            Assert.Equal(home, view.transform.localPosition);
+            game.RunUntil(() => false, 0.5);
+            lock (game.Host.World.Lock)
+                Assert.Equal(pillsAt, (pills.U, pills.V));
+        }
+
+        /// <summary>
+        /// Presses the bag item, drags it by whole cells to the right (75 bag units each, scaled
+        /// as BagItenView.OnTouchDrag scales the pointer) and lets go.
+        /// </summary>
+        static void DragBy(BagItenView view, int cells)
+        {
+            var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+            var start = new UnityEngine.Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0f);
+            UnityEngine.Input.MovePointer(start);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(view.gameObject, data, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
+            var dx = cells * 75f * GlobalData.Inst.BagSizeScale * UnityEngine.Screen.width / 1280f;
+            UnityEngine.Input.MovePointer(start + new UnityEngine.Vector3(dx, 0f, 0f));
+            UnityEngine.EventSystems.ExecuteEvents.Execute(view.gameObject, data, UnityEngine.EventSystems.ExecuteEvents.dragHandler);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(view.gameObject, data, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+        }
+
+        [Fact]
         public void UsingAGiftBoxOpensItIntoTheBag()
         {
             using var game = new GameSession();
@@ -65,7 +108,7 @@ namespace Tests.Game
         public void DiscardingAnItemTakesTheWholeStackOutOfTheBag()
         {
             using var game = new GameSession();
-            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3)));
+            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3), ("xin_01", 1)));
             game.OpenBag();
 
             // Job 24: the tip's discard button throws the whole stack away; the tip closes.
@@ -75,6 +118,14 @@ namespace Tests.Game
             game.TapItem("yao_hp_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
             Assert.True(game.RunUntil(() => GameSession.BagView("yao_hp_01") == null), game.Screen);
+
+            // The master's letter (the quest items' tab) may not be thrown away (Nothorw): its tip
+            // offers no discard.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_ItemTip"), 3);
+            game.Click("Panel_Bag/toggleList_1");
+            Assert.True(game.RunUntil(() => GameSession.BagView("xin_01") != null), game.Screen);
+            game.TapItem("xin_01");
+            Assert.False(GameSession.IsVisible("Panel_ItemTip/view/Gp_Btns/disBtn"), game.Screen);
         }
 
         [Fact]
