@@ -196,6 +196,19 @@ namespace Start
                 Prefabs.AddStandardChildren(sub);
                 Child(sub.transform, "new");
             });
+            // The guide: a tip prefab (an asset of its own) per side, in GuideTipType order, its layout group by side.
+            Prefabs.RegisterComponent<ZalreRenPanel.GuidePanel>(v =>
+            {
+                v.GuideTipObjs = new GameObject[4];
+                for (int i = 0; i < 4; i++)
+                {
+                    var type = (ZalreRen.Models.ViewModels.GuideTipType)i;
+                    var tip = new GameObject("GuideTip_" + type, typeof(RectTransform));
+                    if (i < 2) tip.AddComponent<VerticalLayoutGroup>(); else tip.AddComponent<HorizontalLayoutGroup>();
+                    Filled<ZalreRenPanel.Guide.GuideTip>(tip).Type = type;
+                    v.GuideTipObjs[i] = tip;
+                }
+            });
             // The story recap: its tags are toggles of one group (the tag grid's) with their views; a page row carries its view.
             Prefabs.RegisterComponent<RetrospectPanel>(v =>
             {

@@ -30,7 +30,7 @@ public class FunctionOpenMgr
             m_succeedOpen.Add(funcId);
             foreach (FuncOpenInfo item in DataStorage.GetObjects<FuncOpenInfo>())
             {
-                if (funcId.Equals(item.Id) && item.RecipeId != null && !string.IsNullOrEmpty(item.RecipeId) && GetOpenPointState(item.OpenPoints))
+                if (funcId == item.Id && item.RecipeId != null && !string.IsNullOrEmpty(item.RecipeId) && GetOpenPointState(item.OpenPoints))
                 {
                     Rexes.UnlockRecipeByFunId.Value = item.Id;
                 }

@@ -158,9 +158,9 @@ public class GuideData
 
         if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_17) == 0)
         {
-            // The raw 17 must stay equal to the GuideGroupID_17 value checked above; the other
-            // CheckFrist* methods pair their numbers the same way.
-            manager.ChangeOpenPointToServer(17, (int)FunctionState.ing);
+            // The point sent is the GuideGroupID_17 checked above; the other CheckFrist* methods
+            // pair their points the same way.
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.GuideGroupID_17, (int)FunctionState.ing);
         }
     }
 
@@ -179,7 +179,7 @@ public class GuideData
 
         if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_20) == 0)
         {
-            manager.ChangeOpenPointToServer(20, (int)FunctionState.ing);
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.GuideGroupID_20, (int)FunctionState.ing);
 
         }
     }
@@ -199,7 +199,7 @@ public class GuideData
 
         if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_23) == 0)
         {
-            manager.ChangeOpenPointToServer(23, (int)FunctionState.ing);
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.GuideGroupID_23, (int)FunctionState.ing);
         }
     }
 
@@ -218,7 +218,7 @@ public class GuideData
 
         if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_22) == 0)
         {
-            manager.ChangeOpenPointToServer(22, (int)FunctionState.ing);
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.GuideGroupID_22, (int)FunctionState.ing);
         }
     }
 
@@ -237,7 +237,7 @@ public class GuideData
 
         if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_24) == 0)
         {
-            manager.ChangeOpenPointToServer(24, (int)FunctionState.ing);
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.GuideGroupID_24, (int)FunctionState.ing);
         }
     }
 
@@ -256,7 +256,7 @@ public class GuideData
 
         if (manager.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_26) == 0)
         {
-            manager.ChangeOpenPointToServer(26, (int)FunctionState.ing);
+            manager.ChangeOpenPointToServer((int)FunctionOpenType.GuideGroupID_26, (int)FunctionState.ing);
         }
     }
 

@@ -1,0 +1,71 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using ZalreRen.Models.CoreModels;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Job 58 (issue 6): the tutorial guide. The 土豆丸 guide (GuideConfig.Tuduowan_Guide, group 22) starts when the
+    /// hero's HP changes to half or less while a 土豆丸 is in the bag (MainPanel → GuideData.CheckFristEatOnMap) and
+    /// shows on the main panel.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class GuideTests
+    {
+        const string Guide = "Panel_Guide";
+
+        static int ServerPoint(GameSession game, GameServer.PlayerState p, FunctionOpenType type)
+        {
+            lock (game.Host.World.Lock)
+                return p.Data.m_functionOpenMgr?.m_openPointDatas.FirstOrDefault(o => o.U == (int)type)?.V ?? 0;
+        }
+
+        /// <summary>A badly hurt hero with a 土豆丸 in the bag eats a 回春丹 and is still under half HP: once the bag is closed the guide
+        /// shows its tip over the bag button; tapping it opens the bag and shows the second tip; tapping that completes
+        /// the group on the server; the guide does not come back, nor after logging in again.</summary>
+        [Fact]
+        public void TheFirstLowHpGuideIsTappedThroughAndStaysDone()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("gd1", q =>
+            {
+                GameSession.Give(q, ("yao_hp_01", 1), ("tuduowan_01", 1));
+                GameSession.Strengthen(q);
+                foreach (var c in q.PartyCharacters()) c.CurHp = 1;
+            });
+            game.TalkThrough();
+            game.OpenBag();
+            game.TapItem("yao_hp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/SureBtn")), game.Screen);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
+            game.Click("Panel_PlayerTeam/SureBtn");
+            Assert.True(game.RunUntil(() => ServerPoint(game, p, FunctionOpenType.GuideGroupID_22) == 1), game.Screen);
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_PlayerTeam")), game.Screen);
+            if (GameSession.IsVisible("Panel_Bag"))
+                game.Click("Panel_Bag/closeBtn");
+
+            Assert.True(game.WaitFor("点开背包，服下土豆丸。", 10), game.Screen);
+            game.Click(Guide + "/HoleMask");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Bag")), game.Screen);
+            Assert.True(game.WaitFor("选中土豆丸，点“使用”即可恢复气血。", 10), game.Screen);
+            game.Click(Guide + "/HoleMask");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible(Guide)), game.Screen);
+            Assert.Equal(2, ServerPoint(game, p, FunctionOpenType.GuideGroupID_22));
+
+            game.Click("Panel_Bag/closeBtn");
+            game.RunUntil(() => false, 3);
+            Assert.False(GameSession.IsVisible(Guide), game.Screen);
+
+            Object.FindObjectOfType<GSdk>().SendMessage("OnLogoutSucess", "");
+            Assert.True(game.WaitFor("游戏已登出"), game.Screen);
+            game.Click("Panel_ConfirmTips2/okBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("loginBtn")), game.Screen);
+            game.EnterMap("gd1");
+            game.RunUntil(() => false, 3);
+            Assert.False(GameSession.IsVisible(Guide), game.Screen);
+            Assert.Equal(2, GameSession.Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_22));
+        }
+    }
+}
