@@ -106,8 +106,11 @@ namespace Start
         static GameObject BuildUiRoot(string name)
         {
             var root = new GameObject(name + "Canvas");
-            root.SetActive(false);
             root.AddComponent<RectTransform>();
+            // The error panel sits in every UI root, kept (as the notice panel) but hidden; it wakes here,
+            // while the root is active, and hears errors from then on.
+            UnityEngine.Object.Instantiate(Prefabs.Load("Panel_ErrorMsg"), root.transform).name = "Panel_ErrorMsg";
+            root.SetActive(false);
             root.AddComponent<Canvas>();
             // The notice panel sits in every scene's UI root; UIManager adopts it and keeps it shown.
             var tips = UnityEngine.Object.Instantiate(Prefabs.Load("Panel_MsgTips"), root.transform);
@@ -117,6 +120,7 @@ namespace Start
             uiManager.loadingObj.SetActive(false);
             root.AddComponent<UIManagerInit>();
             root.SetActive(true);
+            uiManager.Hide("Panel_ErrorMsg");
             return root;
         }
 

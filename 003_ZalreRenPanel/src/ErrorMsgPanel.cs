@@ -8,9 +8,11 @@ public class ErrorMsgPanel : BasePanel
 {
 
     public Text msg;
-    protected override void Start()
+    // The handler is provided as the panel wakes in its UI root (UIManager hides the panel before
+    // it could start), so errors show it from the first one on.
+    protected override void Awake()
     {
-        base.Start();
+        base.Awake();
         ProvideHandler<ErrorResult>(value =>
         {
             msg.text = value?.Message ?? "";

@@ -110,6 +110,7 @@ public class UIManager : RexBehaviour
         }
         // Panels in this set are never hidden at start-up and never auto-cleared.
         IgnorePanel.Add("Panel_MsgTips");
+        IgnorePanel.Add("Panel_ErrorMsg");
         {//查找预制体 场景中一些预制体
             // Adopts panels already placed in the scene, keyed by GameObject name. A duplicate
             // name keeps the first one found.

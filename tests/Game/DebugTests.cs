@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Tests.Game
@@ -69,6 +70,22 @@ namespace Tests.Game
 
             options.OnAddCaiji_futou();
             Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.zb_futou") == 3), game.Screen);
+        }
+
+        /// <summary>A server error routed to the error handlers (the game server refuses the login: the account's
+        /// player was changed on the server after the sign-in) shows its message on the error panel.</summary>
+        [Fact]
+        public void AGameServerRefusalShowsTheErrorPanel()
+        {
+            using var game = new GameSession();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+            game.Type("inputName", "err1");
+            game.Click("loginBtn");
+            Assert.True(game.WaitFor("Test Server 1"), game.Screen);
+            lock (game.Host.World.Lock) game.Host.World.Accounts["err1"] += 1;
+            game.Click("enterBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_ErrorMsg")
+                && ConsoleScreen.ScreenContains("Player id does not match the account"), 15), game.Screen);
         }
 
         /// <summary>The console path of the GM panel's button that shows the text.</summary>
