@@ -101,6 +101,58 @@ namespace Tests.Game
             Assert.Contains("修为:初窥", game.Screen);
         }
 
+        /// <summary>The sword art learned and in the hero's first skill slot (as job 36 leaves it).</summary>
+        static void SwordArtEquipped(GameServer.PlayerState p)
+        {
+            var sword = GameSession.Learned(p, "gongfa_jian_01");
+            p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = sword });
+            p.MainRole.SkillActive.Add(sword.Item);
+        }
+
+        /// <summary>Opens the level-up page on the sword art, chooses the points to train and taps the button.</summary>
+        static void Train(GameSession game, int points)
+        {
+            if (!GameSession.IsVisible("Panel_RoleInfo"))
+                game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(LvUp + "/LvUpBtn")), game.Screen);
+            Assert.True(UnityEngine.ConsoleScreen.Set(LvUp + "/AddPerSlider", points.ToString(), out var error), error);
+            game.Click(LvUp + "/LvUpBtn");
+        }
+
+        /// <summary>Job 37: the equipped sword art trained for its herbs: a level at once, the next after its training time.</summary>
+        [Fact]
+        public void AnEquippedSwordArtIsTrainedUpTwoLevels()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { SwordArtEquipped(p); GameSession.Give(p, ("cao_01", 30)); });
+            var sword = player.MainRole.Skills[0];
+
+            Train(game, 10);
+            Assert.True(game.WaitFor("领悟：《青云剑诀》 二重"), game.Screen);
+            Assert.True(game.WaitFor("修为:二重"), game.Screen);
+            Assert.Equal(10, player.CountItem("ItemConfig.cao_01"));
+
+            // The second level trains 3 points for 3 seconds.
+            Train(game, 3);
+            Assert.True(game.WaitFor("修为:三重"), game.Screen);
+            Assert.Equal(1, player.CountItem("ItemConfig.cao_01"));
+            Assert.Equal(3, sword.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.Count);
+        }
+
+        /// <summary>Job 37: training beyond the herbs in the bag: the code's tip, nothing trained.</summary>
+        [Fact]
+        public void TrainingBeyondTheHerbsIsRefused()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { SwordArtEquipped(p); GameSession.Give(p, ("cao_01", 5)); });
+
+            Train(game, 10);
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Equal(5, player.CountItem("ItemConfig.cao_01"));
+            Assert.Equal(0, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().Exp);
+        }
+
         const string Remake = "Panel_WordSkillRemake";
 
         /// <summary>Opens the sword art's word skill reroll from the level-up page.</summary>
@@ -140,6 +192,60 @@ namespace Tests.Game
 
             Assert.True(game.WaitFor("道具不足"), game.Screen);
             Assert.Equal(words, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills);
+        }
+
+        /// <summary>
+        /// The sword art at its second level with two word skills neither slot's pool rolls (the
+        /// first slot rolls attack words, the second defence or none), so a reroll changes each.
+        /// </summary>
+        static void TwoWordSkills(GameServer.PlayerState p)
+        {
+            var sword = GameSession.Learned(p, "gongfa_jian_01");
+            var state = sword.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>();
+            state.CurrExp = 10;
+            sword.RefreshWordSkill(new System.Collections.Generic.List<int> { 0 });
+            state.WordSkills[0] = "SkillConfig.Word_Def_01";
+            state.WordSkills[1] = "SkillConfig.Word_Atk_02";
+        }
+
+        static System.Collections.Generic.List<string> Words(GameServer.PlayerState p)
+            => p.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills;
+
+        const string FirstLock = "GameMapSceneCanvas/PopUI/" + Remake + "/RemakeWordSkillViewParent/RemakeWordSkillViewObj(Clone)/LockToggle";
+
+        /// <summary>Job 38: the first word skill locked, the reroll paid for the lock: only the second changes.</summary>
+        [Fact]
+        public void ALockedWordSkillStaysThroughTheReroll()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { TwoWordSkills(p); GameSession.Give(p, ("moneny", 200)); });
+            OpenReroll(game);
+
+            game.Click(FirstLock);
+            Assert.True(game.WaitFor(" X200"), game.Screen);
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.moneny") == 0), game.Screen);
+            Assert.Equal("SkillConfig.Word_Def_01", Words(player)[0]);
+            Assert.NotEqual("SkillConfig.Word_Atk_02", Words(player)[1]);
+            // A locked reroll is never one of the free ones.
+            Assert.True(game.WaitFor("今日免费:3/3"), game.Screen);
+        }
+
+        /// <summary>Job 38: a locked reroll without the lock's price: the tip, the words unchanged.</summary>
+        [Fact]
+        public void ALockedRerollWithoutItsPriceIsRefused()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { TwoWordSkills(p); GameSession.Give(p, ("moneny", 150)); });
+            OpenReroll(game);
+
+            game.Click(FirstLock);
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            Assert.Equal(new[] { "SkillConfig.Word_Def_01", "SkillConfig.Word_Atk_02" }, Words(player));
+            Assert.Equal(150, player.CountItem("ItemConfig.moneny"));
         }
 
         /// <summary>Job 39: a pill loaded into the sword art's item slot from its tip, the loadout confirmed.</summary>
