@@ -147,6 +147,10 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.HeroHpBar() > hp), game.Screen);
             Assert.Contains("\"x1\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt", game.Screen);
             Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.dan_hp_02") == 2), game.Screen);
+            // Opened again, the fight bag shows the pills left.
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
+            game.Click("Panel_Fight/DrugBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"2\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/BagItems_0/num")), game.Screen);
         }
 
         [Fact]
