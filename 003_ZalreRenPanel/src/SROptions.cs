@@ -95,6 +95,7 @@ public class SROptions : INotifyPropertyChanged {
                 Text =
                     "New <color=#ff0000>T</color>ext <b>T</b>ext \n<size=80>T</size>ext",
                 Pic = "",
+                ViewTip = "", MsgTip = "", // the narration's close reads both tips
             },
             Next = null
         };

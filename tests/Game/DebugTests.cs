@@ -72,6 +72,69 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.zb_futou") == 3), game.Screen);
         }
 
+        /// <summary>SROptions' item options (hero at the second level, whose record has a break cost and, as a
+        /// special break, a rare material) bring their items into the bag; "测试战斗" asks for its zone.</summary>
+        [Fact]
+        public void DebuggerItemOptionsAddTheirItems()
+        {
+            using var game = new GameSession();
+            lock (game.Host.World.Lock) game.CreatedPlayer("sr2").MainRole.Lv = 2;
+            var player = game.EnterMap("sr2");
+            var options = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<SROptions>(SRDebug.Containers));
+            options.AddItemMainPlayerLvUp();
+            options.AddItemMainPlayerBreak();
+            options.AddItemSkillEqs();
+            options.AddTestEquip();
+            options.OnAddWuqi_futou();
+            var bag = GameSession.Data.NewBag;
+            Assert.True(game.RunUntil(() => bag.GetBagItemCountByItemId("ItemConfig.caiji_futou") == 3), game.Screen);
+            Assert.Equal(2, bag.GetBagItemCountByItemId("ItemConfig.langya_01"));
+            Assert.Equal(1, bag.GetBagItemCountByItemId("ItemConfig.dan_wuxing_01"));
+            Assert.Equal(1, bag.GetBagItemCountByItemId("InventoryConfig.itemGongFu_3004"));
+            Assert.Equal(3, bag.GetBagItemCountByItemId("InventoryConfig.itemzhuangbei_5001"));
+
+            options.OnChallengeFB01();
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.Fight?.FbId == "ZoneConfig.fuben01"; }), game.Screen);
+        }
+
+        /// <summary>SROptions' test dialogs each show their talk (or the panel or tip the talk leads to).</summary>
+        [Fact]
+        public void DebuggerTestDialogsShow()
+        {
+            using var game = new GameSession();
+            game.EnterMap("sr3");
+            game.TalkThrough();
+            var o = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<SROptions>(SRDebug.Containers));
+            void Shows(System.Action option, string text)
+            {
+                option();
+                Assert.True(game.WaitFor(text, 10), text + "\n" + game.Screen);
+                // Tapped on a little (the narration's black screen takes the taps of its own view), then closed.
+                for (int i = 0; i < 3 && GameSession.IsVisible("Panel_Talk"); i++)
+                {
+                    if (!ConsoleScreen.Click("Panel_Talk/ClickMask", out _))
+                        ConsoleScreen.Click("Panel_Talk/BlackDialog", out _);
+                    game.RunUntil(() => !GameSession.IsVisible("Panel_Talk"), 0.6);
+                }
+                UIManager.Instance.GetUIscene(ZalreRenPanel.TalkPanel.Name)?.Close();
+                UIManager.Instance.CloseAll();
+                game.RunUntil(() => false, 0.5);
+            }
+            Shows(o.ShowTextTalk, "ext");
+            Shows(o.ShowBlackTextTalk, "ext");
+            Shows(o.ShowSwitchTextTalk, "听狼嚎");
+            Shows(o.ShowTestCharactEventDialog, "测试：人物事件。");
+            Shows(o.ShowTestSectUsherDialog, "测试：门派接引。");
+            Shows(o.ShowTestDialogSectStatusUp, "测试：门派晋升。");
+            Shows(o.ShowTestDialogQuitSect, "测试：退出门派。");
+            Shows(o.ShowTestOtherSectWork, "测试：别派的差事。");
+            Shows(o.ShowPicDialogTest, "测试：一张藏宝图。");
+            Shows(o.ShowBlackDialogTest, "测试：夜色渐深。");
+            Shows(o.ShowTestDialogTestOpenProsperous, "Panel_Prosperous");
+            Shows(o.ShowTestDialogTestOpenYiZhan, "不足");
+            Shows(o.ShowTestRetrospect, "Panel_Retrospect");
+        }
+
         /// <summary>A server error routed to the error handlers (the game server refuses the login: the account's
         /// player was changed on the server after the sign-in) shows its message on the error panel.</summary>
         [Fact]
