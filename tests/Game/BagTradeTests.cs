@@ -178,8 +178,17 @@ namespace Tests.Game
         public void SellingToTheGrocerAndBuyingBack()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("bob", q => GameSession.Give(q, ("cao_01", 5), ("yao_hp_01", 20)));
-            game.OpenShop("ShopConfig.ZaHuoPu_01");
+            // A player past the story's first talks: the grocer's talk opens his shop.
+            var p = game.CreatedPlayer("bob");
+            lock (game.Host.World.Lock)
+            {
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+                GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 20));
+            }
+            game.EnterMap("bob");
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.OpenShop("杂货铺");
 
             // Job 28: tapping a bag item in the shop sells the chosen count: five herbs at 5 each.
             game.Click(ShopBagItem("cao_01"));

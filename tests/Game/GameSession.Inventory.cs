@@ -100,20 +100,12 @@ namespace Tests.Game
         public static string BagCount(string item) => BagView(item)?.txNum.text;
 
         /// <summary>
-        /// Opens a shop the way an NPC's shop option does (TalkPanelBase): fetch the shop, keep
-        /// it, show the shop panel; waits until its goods are laid out.
+        /// Taps the NPC talk's shop option (TalkPanelBase.NpcShow: it fetches the shop and shows
+        /// the shop panel); waits until its goods are laid out.
         /// </summary>
-        public void OpenShop(string shop)
+        public void OpenShop(string title)
         {
-            var data = Melvitor.Rex.Mapping.RexMapper.Global.Get<DataManager>();
-            Melvitor.Rex.Mapping.RexMapper.Global.Get<ZalreRen.Models.CoreModels.CoreModelSender>()
-                .SendGetShopData(new ZalreRen.Models.CoreModels.GetShopData { Shop = shop })
-                .OnResult(o =>
-                {
-                    data.Shop.soldItems = o.SoldList;
-                    data.Shop.SetProto(o.ShopData);
-                    UIManager.Instance.Show(ZalreRenPanel.ShopPanel.Name, new OpenParam { ShopKey = shop });
-                });
+            ClickOption(title);
             if (!RunUntil(() => UnityEngine.Object.FindObjectsOfType<ShopItemView>().Any(v => v.isActiveAndEnabled)))
                 throw new InvalidOperationException("no shop\n" + Screen);
             RunUntil(() => false, 0.3);

@@ -156,9 +156,9 @@ namespace Tests.Game
         public void BuyingFromAShopPaysAndTooLittleMoneyShowsTheTip()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 300)));
-            // Job 27: the smith's shop, opened as its NPC opens it: a robe for 100, a sword for 5000.
-            game.OpenShop("ShopConfig.TieJiangPu_01");
+            var p = game.AtTheSmith("bob", q => GameSession.Give(q, ("moneny", 300)));
+            // Job 27: the smith's talk opens his shop: a robe for 100, a sword for 5000.
+            game.OpenShop("铁匠铺");
             game.Click(ShopItem("yi_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
             game.Click("Panel_SelectBuyCount/SureBtn");
