@@ -28,7 +28,15 @@ namespace Start
         {
             UnityEngine.Assets.Register(IxmeNoData.MapDataKey, BuildTileData);
             Prefabs.Register("MapNpc", go => Block<NpcMapBlockInfo, NpcMapBlockContrl>(go));
-            Prefabs.Register("MapMonster", go => Block<MonsterMapBlockInfo, MonsterMapBlockContrl>(go));
+            Prefabs.Register("MapMonster", go =>
+            {
+                Block<MonsterMapBlockInfo, MonsterMapBlockContrl>(go);
+                // The monster's map states (the controller looks them up on its own object).
+                var ai = go.AddComponent<Share.IxmeNo.MonsterAiStateMachine>();
+                ai.defaultState = go.AddComponent<MapMonsterDefaultState>();
+                foreach (var state in new[] { typeof(MapMonsterStandbyState), typeof(MapMonsterPatrolState), typeof(MapMonsterPursuitState), typeof(MapMonsterRunOutState), typeof(MapMonsterFightCdState), typeof(MapMonsterDeadCdState) })
+                    go.AddComponent(state);
+            });
             Prefabs.Register("MapNormal", go =>
             {
                 Block<MapNormalInfo, MapNormalContrl>(go);

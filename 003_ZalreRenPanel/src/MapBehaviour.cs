@@ -226,6 +226,11 @@ public class MapBehaviour : RexBehaviour
         }
 
         var path = GetPath(player.mapPos, cell);
+        if (monster != null && path.Count > 0 && path[path.Count - 1] == cell)
+        {
+            // A monster is walked up to: its fight starts from a cell next to it.
+            path.RemoveAt(path.Count - 1);
+        }
         player.SetPath(path, tilemap, false);
         if (path.Count <= 0)
         {

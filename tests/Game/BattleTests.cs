@@ -1,3 +1,4 @@
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -5,8 +6,8 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 16: fight a battle. The map's monsters need the whole map scene (its point managers are
-    /// not built here yet), so the fight starts with the call a touched map monster makes
+    /// Job 16: fight a battle. The first test starts it as a player does, walking up to a wolf of
+    /// the map; the others start it with the call the touched wolf makes
     /// (MonsterMapBlockContrl.Fight → FightData.OnChallengeFb).
     /// </summary>
     [Collection("PlayerLoop")]
@@ -16,13 +17,15 @@ namespace Tests.Game
         const string WolfDen = "ZoneConfig.Wolf_02";
 
         [Fact]
-        public void ChallengingAMonsterOpensTheFightAndCostsStamina()
+        public void WalkingUpToAWolfOfTheMapOpensTheFightAndCostsStamina()
         {
             using var game = new GameSession();
             var player = game.EnterMap("bob");
+            game.TalkThrough();
             var stamina = player.Data.Stamina.Value;
 
-            GameSession.Data.Fight.OnChallengeFb(Zone);
+            // The wolves stand at the map's monster points; a tap on one walks the hero up to it.
+            game.TapCell(MapManager.Instance.monsterPosManager.MapBlocks.First().mapPos);
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.True(GameSession.IsVisible("Panel_Fight/AtkBtn/btn"), game.Screen);
