@@ -6,8 +6,8 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 16: fight a battle. The first test starts it as a player does, walking up to a wolf of
-    /// the map; the others start it with the call the touched wolf makes
+    /// Job 16: fight a battle. The first tests start it as a player does, walking up to a wolf of
+    /// the map or through an NPC's talk; the others start it with the call the touched wolf makes
     /// (MonsterMapBlockContrl.Fight → FightData.OnChallengeFb).
     /// </summary>
     [Collection("PlayerLoop")]
@@ -31,6 +31,23 @@ namespace Tests.Game
             Assert.True(GameSession.IsVisible("Panel_Fight/AtkBtn/btn"), game.Screen);
             Assert.Equal(Zone, player.Fight.FbId);
             Assert.True(player.Data.Stamina.Value < stamina);
+        }
+
+        [Fact]
+        public void ThePostOfficersWolfTalkOpensTheFight()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob");
+            game.TalkThrough();
+
+            // The talk's fight node (DialogFight) challenges the wolves once its line is read.
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("城外狼患");
+            Assert.True(game.WaitFor("一头山狼拦住了去路！", 10), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.Equal(Zone, player.Fight.FbId);
         }
 
         [Fact]
