@@ -228,6 +228,12 @@ namespace Start
                     foreach (var t in row) t.group = rowGroup;
                 }
             });
+            // A talk record row carries its view; the record list has its vertical scrollbar.
+            Prefabs.RegisterComponent<TalkRecordsPanel>(v =>
+            {
+                Filled<TalkRecordItem>(v.talkRecordItem);
+                v.scrollRect.verticalScrollbar = Child(v.scrollRect.transform, "Scrollbar Vertical").AddComponent<Scrollbar>();
+            });
             // A questionnaire row carries its question view.
             Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
             // The waiting panel shown while the connection is lost has no class of its own.

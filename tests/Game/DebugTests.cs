@@ -135,6 +135,31 @@ namespace Tests.Game
             Shows(o.ShowTestRetrospect, "Panel_Retrospect");
         }
 
+        /// <summary>GM key buttons open their panels: the feedback panel (on its first page), the talk records
+        /// (the prologue's lines), the partner test talk (阿澜 joins); the pill key (no button) opens the
+        /// pill panel for the test pill in the bag.</summary>
+        [Fact]
+        public void GmKeysOpenTheirPanels()
+        {
+            using var game = new GameSession();
+            GameSession.Give(game.CreatedPlayer("gm3"), ("wuxingyao_testGame", 1));
+            var player = game.EnterMap("gm3");
+            game.TalkThrough();
+            OpenGm(game);
+            foreach (var (key, panel, shown) in new[] { ("建议", "Panel_FeedBack", "sendSuggestPanel"), ("对话缓存测试", "Panel_TalkRecords", "你背着行囊来到了青石镇外。"), ("添加伙伴测试", "Panel_Talk", "测试：阿澜加入了队伍。") })
+            {
+                game.Click(ButtonPath(game, key));
+                Assert.True(game.RunUntil(() => GameSession.IsVisible(panel) && ConsoleScreen.ScreenContains(shown), 10), key + "\n" + game.Screen);
+                if (key != "添加伙伴测试")
+                    UIManager.Instance.Hide(panel);
+            }
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.GetCharacter("PartnerConfig.ALan") != null; }), game.Screen);
+
+            ZalreRen.ClientHelper.GmHelper.OnGmCode("吃药界面");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs"), 10), game.Screen);
+        }
+
         /// <summary>A server error routed to the error handlers (the game server refuses the login: the account's
         /// player was changed on the server after the sign-in) shows its message on the error panel.</summary>
         [Fact]

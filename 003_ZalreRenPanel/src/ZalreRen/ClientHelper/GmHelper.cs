@@ -729,7 +729,7 @@ namespace ZalreRen.ClientHelper
 
         static void TestFeedBack()
         {
-            UIManager.Instance.Show("Panel_FeedBack");
+            UIManager.Instance.Show("Panel_FeedBack", new OpenParam()); // the panel reads its page from the parameter
         }
 
         static int num = 0;
