@@ -30,7 +30,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.True(GameSession.IsVisible("Panel_Fight/AtkBtn/btn"), game.Screen);
             Assert.Equal(Zone, player.Fight.FbId);
-            Assert.True(player.Data.Stamina.Value < stamina);
+            // The fight's cost (5) comes on top of the walk's steps.
+            Assert.True(stamina - player.Data.Stamina.Value >= 5, $"{stamina} -> {player.Data.Stamina.Value}");
         }
 
         [Fact]
