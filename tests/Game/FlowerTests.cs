@@ -65,7 +65,8 @@ namespace Tests.Game
         /// allows one meeting a day) brings her drink: the third meeting's drink option (named
         /// after the drink) starts a drinking meeting, three drinks are poured, each drink sent
         /// with RoleFlowerDrinkAdd, then she is tipsy (RoleFlowerAdd: affection and her story)
-        /// and says goodbye; her card shows the unlocked story.
+        /// and says goodbye; her card shows the unlocked story. The drinks are the player's own lines
+        /// (his role name as the speaker; his dialog icon from the main role's DialogIcon).
         /// </summary>
         [Fact]
         public void ADrinkingMeetingPoursThreeCupsAndUnlocksHerStory()
@@ -80,6 +81,7 @@ namespace Tests.Game
                 Next(game, "花娘为你斟满一杯。");
                 Assert.Contains("桂花酿", game.Screen);
                 Assert.True(game.RunUntil(() => drinks.Any(game.Screen.Contains), 10), game.Screen);
+                Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_FlowerMeetingTalk/Title", game.Screen);
                 Next(game, drinks.First(game.Screen.Contains));
             }
             Next(game, "奴家有些醉了……");
