@@ -129,7 +129,7 @@ namespace UnityEngine
                     {
                         if (!ch.gameObject.activeInHierarchy) continue;
                         if (ch.gameObject.SelfAndDescendants().Any(IsPanel)) continue;
-                        if (!ch.gameObject.SelfAndDescendants().Any(x => x.GetComponent<Graphic>() != null || x.GetComponent<Selectable>() != null)) continue;
+                        if (!ch.gameObject.SelfAndDescendants().Any(x => x.GetComponent<Graphic>() != null || x.GetComponents<Selectable>().Length > 0)) continue;
                         result.Add(Describe(ch.gameObject));
                     }
                 }
@@ -150,7 +150,8 @@ namespace UnityEngine
             if (!IsVisible(g)) return;
             if (g != panel && IsPanel(g)) return;              // nested panels are listed on their own
             string path = PathOf(g);
-            var sel = g.GetComponent<Selectable>();
+            // Looking does not add: GetComponent would take an engine component to be on a prefab object.
+            var sel = g.GetComponents<Selectable>().FirstOrDefault();
             bool hasClick = g.GetComponents<Component>().Any(c => c is IPointerClickHandler && (!(c is Behaviour b) || b.isActiveAndEnabled));
             switch (sel)
             {
@@ -181,7 +182,7 @@ namespace UnityEngine
                     if (hasClick && sel == null) { v.Lines.Add($"[clickable] {Label(g)}  {path}"); v.Clickables.Add(path); }
                     break;
             }
-            var text = g.GetComponent<Text>();
+            var text = g.GetComponents<Text>().FirstOrDefault();
             if (text != null && text.isActiveAndEnabled && !string.IsNullOrWhiteSpace(text.text))
             {
                 var s = text.text.Replace("\n", "⏎");
