@@ -146,6 +146,10 @@ namespace Tests.Game
             var player = game.EnterMap("gm3");
             game.TalkThrough();
             OpenGm(game);
+            // 繁荣 shows the test city's prosperity (City_04): its building and its progress (0/500).
+            game.Click(ButtonPath(game, "繁荣"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Prosperous") && ConsoleScreen.ScreenContains("测试驿站") && ConsoleScreen.ScreenContains("0/500"), 10), game.Screen);
+            UIManager.Instance.Hide("Panel_Prosperous");
             foreach (var (key, panel, shown) in new[] { ("建议", "Panel_FeedBack", "sendSuggestPanel"), ("对话缓存测试", "Panel_TalkRecords", "你背着行囊来到了青石镇外。"), ("添加伙伴测试", "Panel_Talk", "测试：阿澜加入了队伍。") })
             {
                 game.Click(ButtonPath(game, key));
