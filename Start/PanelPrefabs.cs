@@ -413,9 +413,11 @@ namespace Start
                 Prefabs.Fill(v.SoldItem.AddComponent<SoldItemView>());
             });
             // The city shop: a 4x4 grid of background cells the goods are placed on; its goods
-            // and buy-out entries carry their views.
+            // and buy-out entries carry their views; its goods entry is named apart from the
+            // NPC shop's (ObjectPool caches an entry by its name; the NPC shop's is gone once closed).
             Prefabs.RegisterComponent<ZalreRenPanel.CityShopPanel>(v =>
             {
+                v.ShopItem.name = "CityShopItem";
                 v.BgGrids.gameObject.AddComponent<GridLayoutGroup>().constraintCount = 4;
                 for (int i = 0; i < 16; i++)
                     Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
