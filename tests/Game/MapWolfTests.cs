@@ -1,0 +1,47 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+using ZalreRen.Models.MapModels;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Job 16 after the fight: the wolf of the map that was beaten lies dead for its cooldown,
+    /// the other wolf of the map still stands (each wolf point has its own map monster key: the
+    /// client names the point it fought by that key alone).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class MapWolfTests
+    {
+        [Fact]
+        public void TheBeatenWolfOfTheMapLiesDeadAndTheOtherStands()
+        {
+            using var game = new GameSession();
+            // A role made in role creation (with its look), strong enough that no roll turns the fight.
+            game.CreatedPlayer("bob");
+            var player = game.EnterMap("bob", GameSession.Strengthen);
+            game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10);
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => MapManager.Instance != null && !MapManager.Instance.IsInit, 30), game.Screen);
+            var wolves = MapManager.Instance.monsterPosManager.MapBlocks.ToList();
+            var (fought, other) = (wolves[0], wolves[1]);
+            game.TapCell(fought.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            Assert.True(game.RunUntil(() => player.Fight == null), game.Screen);
+            // The server's push of the dead point reaches the map.
+            game.RunUntil(() => false, 1);
+
+            // The server keeps only the fought point dead.
+            MapBlockMonsterExInfo Ex(int i) { lock (game.Host.World.Lock) return (MapBlockMonsterExInfo)player.Cache.CurrentMapData.FindBlock(MapLocationType.Monster, i).ExInfo; }
+            Assert.True(Ex(fought.BlockInfo.LocationIndex).DeadApTime > 0);
+            Assert.Equal(0, Ex(other.BlockInfo.LocationIndex).DeadApTime);
+
+            // The client reads the fought wolf's point dead for its cooldown, the other's not, and the other still stands.
+            Assert.True(fought.BlockInfo.CheckDead());
+            Assert.False(other.BlockInfo.CheckDead());
+            Assert.True(other.gameObject.activeInHierarchy);
+        }
+    }
+}
