@@ -76,6 +76,28 @@ namespace Tests.Game
             Assert.True(game.WaitFor("货币不足"), game.Screen);
         }
 
+        /// <summary>
+        /// The general store's goods entry and the black market's are pooled templates named
+        /// apart: the black market opened after the closed general store shows its own goods.
+        /// </summary>
+        [Fact]
+        public void TheBlackMarketShowsItsGoodsAfterTheGeneralStoreWasClosed()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("shopper");
+            lock (game.Host.World.Lock)
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+            game.EnterMap("shopper");
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.OpenShop("杂货铺");
+            game.Click("Panel_Shop/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Shop")), game.Screen);
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("黑市");
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CityShopItemView>().Any(v => v.isActiveAndEnabled && v.DisplayedData != null)), game.Screen);
+        }
+
         [Fact]
         public void TheCitysProsperityShowsItsBuildingsAndTheWayToTheNextLevel()
         {
