@@ -501,7 +501,8 @@ namespace Start
             });
             // A reward list's entry prefab carries the item view.
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
-            Prefabs.RegisterComponent<RewardListViewEx>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemViewEx>()));
+            // Named as its pool key, apart from RewardListView's (ObjectPool caches a template by its name).
+            Prefabs.RegisterComponent<RewardListViewEx>(v => { v.RewardObj.name = "RewardObjEx"; Prefabs.Fill(v.RewardObj.AddComponent<ItemViewEx>()); });
             // The breakthrough: a material slot's prefab carries its view; the material bag's cell its selection view.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));

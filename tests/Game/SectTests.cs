@@ -44,6 +44,12 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = AtTheUsher(game, "acolyte");
             Join(game, p);
+            // The quest log seen and closed first: its reward entry (ItemViewEx) is a pooled
+            // template named apart from the sect quest's (ItemView), whose rewards still show.
+            game.Click("TaskBtn");
+            Assert.True(game.WaitFor("把书信交给张铁匠", 10), game.Screen);
+            game.Click("Panel_QuestII/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_QuestII")), game.Screen);
             game.TalkTo("青云门师兄", "青云门下，有何贵干？");
             game.ClickOption("门派任务");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.SectQuestPanel.Name), 10), game.Screen);
