@@ -43,5 +43,20 @@ namespace Tests.Game
             Assert.False(other.BlockInfo.CheckDead());
             Assert.True(other.gameObject.activeInHierarchy);
         }
+
+        [Fact]
+        public void ANewRolesDestinyGoesIntoTheWolfFight()
+        {
+            // A role made through role creation carries its destiny skill (a passive with no battle
+            // effect, EffectGroup "" as the break destinies have) into the fight, which plays to its end.
+            using var game = new GameSession();
+            game.LogInAndCreateRole("bob", "Hero");
+            game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10);
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => MapManager.Instance != null && !MapManager.Instance.IsInit, 30), game.Screen);
+            game.TapCell(MapManager.Instance.monsterPosManager.MapBlocks.First().mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+        }
     }
 }
