@@ -589,10 +589,6 @@ namespace Start
             });
         }
 
-        /// <summary>
-        /// Views nested deeper than the stand-in fills at once (a page's tip and its cells) get
-        /// their fields as the prefab holds them.
-        /// </summary>
         /// <summary>Fills the component with the given number of elements in each array it serializes.</summary>
         static T FilledWithArrays<T>(T c, int length) where T : Component
         {
@@ -603,6 +599,10 @@ namespace Start
             return c;
         }
 
+        /// <summary>
+        /// Views nested deeper than the stand-in fills at once (a page's tip and its cells) get
+        /// their fields as the prefab holds them.
+        /// </summary>
         static void FillNested(GameObject go)
         {
             for (int pass = 0; pass < 2; pass++)

@@ -72,12 +72,7 @@ public class MapBehaviour : RexBehaviour
             if (move && _collect != null && !MapManager.IsInit)
             {
                 var player = MapManager.Player.GetComponent<PlayerContrl>();
-                var path = GetPath(player.mapPos, _collect.mapPos);
-                player.SetPath(path, tilemap, false);
-                if (path.Count <= 0)
-                {
-                    Rexes.PathFindEnd.Invoke(new Future<EmptyResult>());
-                }
+                Walk(player, GetPath(player.mapPos, _collect.mapPos));
             }
         });
         // A walk to a drop picks it up where it ends.
@@ -231,11 +226,18 @@ public class MapBehaviour : RexBehaviour
             // A monster is walked up to: its fight starts from a cell next to it.
             path.RemoveAt(path.Count - 1);
         }
+        Walk(player, path);
+    }
+
+    /// <summary>
+    /// The player walks the path. With nothing to walk (tapped the own cell, or no way there) the
+    /// walk ends where it is, so a target on this cell is reached at once.
+    /// </summary>
+    void Walk(PlayerContrl player, List<Vector3Int> path)
+    {
         player.SetPath(path, tilemap, false);
         if (path.Count <= 0)
         {
-            // Nothing to walk (tapped the own cell, or no way there): the walk ends where it is,
-            // so a target on this cell is reached at once.
             Rexes.PathFindEnd.Invoke(new Future<EmptyResult>());
         }
     }

@@ -132,8 +132,9 @@ namespace GameServer.Features
                 {
                     if (id == p.Data.Charater?.Info)
                         continue;
-                    if (p.Data.PlayerCharacters.Contains(id) || p.Data.AssistPlayerCharacters.Contains(id))
-                        left.Add(p.GetCharacter(id));
+                    var c = p.GetCharacter(id);
+                    if (c != null && (p.Data.PlayerCharacters.Contains(id) || p.Data.AssistPlayerCharacters.Contains(id)))
+                        left.Add(c);
                     p.Data.PlayerCharacters.Remove(id);
                     p.Data.AssistPlayerCharacters.Remove(id);
                     p.Data.OnBattleRoles.Remove(id);
@@ -141,7 +142,6 @@ namespace GameServer.Features
                 if (p.Data.OnBattleRoles.Count == 0 && p.Data.Charater?.Info != null)
                     p.Data.OnBattleRoles.Add(p.Data.Charater.Info);
                 // The client takes the lists from the reply and redraws its party on the push.
-                left.RemoveAll(c => c == null);
                 if (left.Count > 0)
                     s.PushAfterReply(new CharactersUpsertNotify { Characters = left });
                 return new RemoveCharactersResult
