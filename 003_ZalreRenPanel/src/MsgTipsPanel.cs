@@ -34,8 +34,8 @@ public class MsgTipsPanel : BasePanel
     public override void Open(OpenParam openParam = null)
     {
         base.Open(openParam);
-        // Old listeners are disposed before re-registering, so repeated Open calls do not add
-        // duplicate handlers.
+        // Old listeners are disposed, and a handler provided again replaces this panel's earlier
+        // one, so repeated Open calls add no duplicate handlers.
         Listeners?.Dispose();
         //接受物品联动
         ProvideHandler<ItemTipsHandler>(o =>

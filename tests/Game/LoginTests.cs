@@ -27,14 +27,23 @@ namespace Tests.Game
             Assert.True(game.Host.World.Accounts.ContainsKey("alice"));
         }
 
+        /// <summary>Each refusal shows its notice in one cell: the notice panel provides its handlers again at each
+        /// notice, and the second refusal in a row adds one cell, not two more than the first.</summary>
         [Fact]
         public void AnEmptyUserIdIsRefusedWithTheFailureTip()
         {
             using var game = new GameSession();
             Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+            static int Cells() => System.Text.RegularExpressions.Regex.Matches(ConsoleScreen.Render(), "\"登录失败\"").Count;
 
             game.Click("loginBtn");
             Assert.True(game.WaitFor("登录失败"), game.Screen);
+            ConsoleScreen.Wait(0.8f);
+            Assert.Equal(1, Cells());
+            game.Click("loginBtn");
+            Assert.True(game.RunUntil(() => Cells() >= 2), game.Screen);
+            ConsoleScreen.Wait(0.8f);
+            Assert.Equal(2, Cells());
             Assert.False(ConsoleScreen.ScreenContains("登录成功"));
             Assert.Empty(game.Host.World.Accounts);
         }

@@ -15,7 +15,8 @@ namespace Melvitor.UnityRex
     /// <summary>
     /// A MonoBehaviour joined to the application's <see cref="RexMapper"/>: it finds services with
     /// Get, offers its own with Provide/ProvideHandler/ProvideProducer, and keeps its listener
-    /// handles in <see cref="Listeners"/>. What it provided is withdrawn when it is destroyed.
+    /// handles in <see cref="Listeners"/>. What it provided is withdrawn when it is destroyed; a
+    /// handler it provides for a type replaces the one it provided for that type before.
     /// </summary>
     public class RexBehaviour : MonoBehaviour
     {
@@ -30,6 +31,7 @@ namespace Melvitor.UnityRex
         public DisposeCollector ListenersInline;
 
         readonly List<IRexHandle> _provided = new List<IRexHandle>();
+        readonly Dictionary<Type, IRexHandle> _handlers = new Dictionary<Type, IRexHandle>();
 
         public RexMapper Mapper => RexMapper.Global;
 
@@ -52,6 +54,7 @@ namespace Melvitor.UnityRex
             foreach (var handle in _provided)
                 handle.Dispose();
             _provided.Clear();
+            _handlers.Clear();
         }
 
         /// <summary>
@@ -61,9 +64,9 @@ namespace Melvitor.UnityRex
 
         public IRexHandle Provide<T>(T value) => Keep(Mapper.Provide(value));
 
-        public IRexHandle ProvideHandler<T>(Action<T> handler) => Keep(Mapper.ProvideHandler(handler));
+        public IRexHandle ProvideHandler<T>(Action<T> handler) => KeepHandler<T>(Mapper.ProvideHandler(handler));
 
-        public IRexHandle ProvideHandler<T>(IRexHandler<T> handler) => Keep(Mapper.ProvideHandler(handler));
+        public IRexHandle ProvideHandler<T>(IRexHandler<T> handler) => KeepHandler<T>(Mapper.ProvideHandler(handler));
 
         public IRexHandle ProvideProducer<T>(Func<string, T> producer, Func<string, bool> accepts) => Keep(Mapper.ProvideProducer(producer, accepts));
 
@@ -85,6 +88,18 @@ namespace Melvitor.UnityRex
         {
             _provided.Add(handle);
             return handle;
+        }
+
+        // A panel provides its handlers each time it opens: the earlier one of the type is withdrawn.
+        IRexHandle KeepHandler<T>(IRexHandle handle)
+        {
+            if (_handlers.TryGetValue(typeof(T), out var earlier))
+            {
+                earlier.Dispose();
+                _provided.Remove(earlier);
+            }
+            _handlers[typeof(T)] = handle;
+            return Keep(handle);
         }
     }
 
