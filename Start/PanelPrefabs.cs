@@ -53,6 +53,12 @@ namespace Start
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
+            // The server list: its entry is an asset of its own, a button with the server view.
+            Prefabs.RegisterComponent<SelectServerPanel>(v =>
+            {
+                v.ServerItem = Prefabs.CreateAsset("ServerItem", typeof(ServerItem));
+                v.ServerItem.AddComponent<Button>();
+            });
             // The city map: a marker per place of the painted big map, its MapPointConfig naming the
             // place's WorldMapConfig record; the town lies 300 units east of the forest post.
             Prefabs.Register("Panel_CityMap", go =>

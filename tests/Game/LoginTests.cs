@@ -27,6 +27,26 @@ namespace Tests.Game
             Assert.True(game.Host.World.Accounts.ContainsKey("alice"));
         }
 
+        /// <summary>The server list shows the login server's servers; the one clicked shows on the login panel and
+        /// is the one entered.</summary>
+        [Fact]
+        public void APickedServerShowsAndIsEntered()
+        {
+            using var game = new GameSession();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+            game.Type("inputName", "sam");
+            game.Click("loginBtn");
+            Assert.True(game.WaitFor("Test Server 1"), game.Screen);
+
+            game.Click("selectBtn");
+            Assert.True(game.WaitFor("Test Server 2"), game.Screen);
+            game.Click("Panel_SelectServer/ItemGrids/ServerItem(Clone)[1]");
+            Assert.True(game.RunUntil(() => ConsoleScreen.Find("Panel_Login/serverName")?.GetComponent<UnityEngine.UI.Text>().text.StartsWith("Test Server 2") == true), game.Screen);
+            game.Click("enterBtn");
+            Assert.True(game.WaitFor("Panel_RoleCreate"), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal("2", game.Host.World.LastServer["sam"]);
+        }
+
         /// <summary>Each refusal shows its notice in one cell: the notice panel provides its handlers again at each
         /// notice, and the second refusal in a row adds one cell, not two more than the first.</summary>
         [Fact]
