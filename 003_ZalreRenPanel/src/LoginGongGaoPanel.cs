@@ -21,8 +21,8 @@ public class LoginGongGaoPanel : BasePanel
 
 
         var l = Data.GonggaoInfos;
-        // Shows only the last announcement; an empty list throws here.
-        introduce.text = l[l.Count-1].msgStr;
+        // Shows only the last announcement; before signing in there is none.
+        introduce.text = l.Count > 0 ? l[l.Count-1].msgStr : "";
 
     }
     public override void AddListeners()

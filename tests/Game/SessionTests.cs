@@ -51,12 +51,26 @@ namespace Tests.Game
             Assert.False(game.Player("dave").Data.IsCharacterActive);
         }
 
-        /// <summary>Job 2: after sign-in the announcement button shows the login server's announcements.</summary>
+        /// <summary>Job 2: before sign-in the announcement button opens an empty panel, which closes; after sign-in it
+        /// shows the login server's announcements.</summary>
         [Fact]
         public void AnnouncementsShowTheLoginServersText()
         {
             using var game = new GameSession();
             Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+            var errors = new System.Collections.Generic.List<string>();
+            Application.LogCallback record = (text, _, type) => { if (type == LogType.Exception) lock (errors) errors.Add(text); };
+            Application.logMessageReceived += record;
+            try
+            {
+                game.Click("gongGaoBtn");
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_LoginGongGao/closeBtn")), game.Screen);
+                lock (errors) Assert.Empty(errors);
+            }
+            finally { Application.logMessageReceived -= record; }
+            game.Click("Panel_LoginGongGao/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_LoginGongGao")), game.Screen);
+
             game.Type("inputName", "erin");
             game.Click("loginBtn");
             Assert.True(game.WaitFor("Test Server 1"), game.Screen);
