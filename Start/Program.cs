@@ -94,7 +94,10 @@ namespace Start
             var pool = new GameObject("ObjectPool");
             pool.transform.SetParent(app.transform);
             pool.AddComponent<ObjectPool>();
-            app.AddComponent<GSdk>();
+            // The SDK bridge: the native SDK sends its callbacks to the object by its name.
+            var sdk = new GameObject(SignInSdk.BridgeObject);
+            sdk.transform.SetParent(app.transform);
+            sdk.AddComponent<GSdk>();
             app.SetActive(true);
             return app;
         }

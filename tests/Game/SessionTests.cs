@@ -81,7 +81,7 @@ namespace Tests.Game
             Assert.Contains(game.Host.World.Announcements, a => screen.Contains(a.Text));
         }
 
-        /// <summary>Job 4: the SDK's logout callback (sent by the native SDK to the GSdk object; none off a device)
+        /// <summary>Job 4: the SDK's logout callback (sent by the sign-in SDK to the GSdk object, here from its user center)
         /// shows "游戏已登出" on the map; its button closes the connection and returns to login, where another
         /// account signs in and reaches the map.</summary>
         [Fact]
@@ -89,7 +89,8 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             game.EnterMap("lo1");
-            Object.FindObjectOfType<GSdk>().SendMessage("OnLogoutSucess", "");
+            // The SDK's user center signs the user out (the console's way to it).
+            Assert.Equal("sdk logout", ConsoleScreen.ExecuteToString("sdk logout").Trim());
             Assert.True(game.WaitFor("游戏已登出"), game.Screen);
             game.Click("Panel_ConfirmTips2/okBtn");
             Assert.True(game.RunUntil(() => SceneManager.GetActiveScene().name == "LoginScene" && GameSession.IsVisible("loginBtn")), game.Screen);

@@ -344,6 +344,7 @@ namespace UnityEngine
   tree [path] | treeall [path]   object hierarchy (active / all)
   find <name>                paths of objects with that name
   log on|off                 show or hide Debug.Log output
+  sdk logout|switch          the sign-in SDK's user center: sign out / switch account (the SDK reports it to the game)
   help | quit";
 
         /// <summary>Runs one command line; output goes to Out. Returns false for quit/exit.</summary>
@@ -407,6 +408,9 @@ namespace UnityEngine
                     foreach (var g in GameObject.SceneObjects().Where(g => g.name == Unquote(rest)))
                         Out.WriteLine($"{PathOf(g)}{(g.activeInHierarchy ? "" : " (inactive)")}");
                     break;
+                case "sdk":
+                    if (rest != "logout" && rest != "switch") { Out.WriteLine("sdk needs logout or switch"); break; }
+                    Out.WriteLine((rest == "logout" ? SignInSdk.Logout(out error) : SignInSdk.SwitchAccount(out error)) ? $"sdk {rest}" : "sdk failed: " + error); break;
                 case "log":
                     Debug.unityLogger.logEnabled = rest != "off"; Out.WriteLine($"log {(Debug.unityLogger.logEnabled ? "on" : "off")}"); break;
                 default: Out.WriteLine($"unknown command '{cmd}' (help lists them)"); break;
