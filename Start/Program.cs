@@ -51,6 +51,9 @@ namespace Start
             PanelPrefabs.Register();
             MapScene.Register();
             RegisterScenes();
+            // A developer opens a panel that has no opener in the game (the GM panel, Panel_GM) from the editor.
+            ConsoleScreen.AddCommand("show", "show <panel>               shows a panel by its name (UIManager.Instance.Show), as from the editor",
+                name => UIManager.Instance.Show(name));
 
             // The subsystems start (DataManager provides itself) before any UI root looks for
             // them, as in the game, where the UI roots come with the later scenes.

@@ -1,7 +1,11 @@
 // Stand-in for SRDebugger: the option-container registry (SRDebug.Instance) and the option attributes. No debug panel is shown;
-// registered containers can be listed and their options called by name (SRDebug.Instance.Containers).
+// its options page is the console command "options": it lists the options of the registered containers (SRDebug.Containers)
+// by category and name, and calls one by its name.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
 
 namespace SRDebugger
 {
@@ -25,6 +29,24 @@ namespace SRDebugger
     internal sealed class DebugService : IDebugService
     {
         internal readonly List<object> containers = new List<object>();
+        internal DebugService() => UnityEngine.ConsoleScreen.AddCommand("options", "options [name]             the debugger's options (category: name); with a name, calls that option", OptionsPage);
+
+        /// <summary>The options page: each option (a public method without parameters) of the containers, with its category.</summary>
+        void OptionsPage(string name)
+        {
+            var options = from c in containers
+                          from m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                          where m.GetParameters().Length == 0 && m.ReturnType == typeof(void) && !m.IsSpecialName
+                          select (Container: c, Method: m, Category: m.GetCustomAttribute<CategoryAttribute>()?.Category ?? "Default");
+            if (name.Length == 0)
+                foreach (var o in options) UnityEngine.ConsoleScreen.Out.WriteLine($"{o.Category}: {o.Method.Name}");
+            else if (options.FirstOrDefault(o => o.Method.Name == name) is { Method: not null } option)
+            {
+                option.Method.Invoke(option.Container, null);
+                UnityEngine.ConsoleScreen.Out.WriteLine($"called {option.Category}: {name}");
+            }
+            else UnityEngine.ConsoleScreen.Out.WriteLine($"no option '{name}' (options lists them)");
+        }
         public void AddOptionContainer(object container) { if (container != null && !containers.Contains(container)) containers.Add(container); }
         public void RemoveOptionContainer(object container) => containers.Remove(container);
         public void ShowDebugPanel(bool requireEntryCode = true) => UnityEngine.Debug.Log("[SRDebugger] no debug panel in the stand-in player");

@@ -111,8 +111,10 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 300), ("cao_01", 5), ("yao_hp_01", 3)));
 
-            // Job 25: the warehouse, opened by its GM key (its only opener); the bag beside it.
-            ZalreRen.ClientHelper.GmHelper.OnGmCode("仓库");
+            // Job 25: the warehouse, opened by the GM panel's 仓库 button (its only opener); the bag beside it.
+            DebugTests.OpenGm(game);
+            game.Click(DebugTests.ButtonPath(game, "仓库"));
+            game.Click("Panel_GM/closeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Warehouse") && GameSession.BagView("cao_01") != null), game.Screen);
             game.RunUntil(() => false, 0.3);
 

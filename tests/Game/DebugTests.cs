@@ -4,16 +4,16 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// The developer jobs (issue 6). The GM panel has no opener in code: it is opened as its missing
-    /// caller would, UIManager.Instance.Show("Panel_GM"). The map's own display is not built yet
-    /// (issue 8): the player enters the map through EnterMap (role prepared on the server).
+    /// The developer jobs (issue 6). The GM panel has no opener in code: it is opened as a developer
+    /// does, by the console's "show Panel_GM" (UIManager.Instance.Show). The player enters the map
+    /// through EnterMap (role prepared on the server).
     /// </summary>
     [Collection("PlayerLoop")]
     public class DebugTests
     {
-        static void OpenGm(GameSession game)
+        internal static void OpenGm(GameSession game)
         {
-            UIManager.Instance.Show("Panel_GM");
+            ConsoleScreen.Execute("show Panel_GM");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_GM/send")), game.Screen);
         }
 
@@ -49,9 +49,9 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => recipes.Exists(r => r.RecipeId == "RecipeConfig.HuiChunDan")), game.Screen);
         }
 
-        /// <summary>SROptions: registered with the debugger at start; its options are called as the debugger's
-        /// options page would (the stand-in shows no page): the speed options set the game speed, "采集斧头"
-        /// asks the server for three test axes, which arrive in the bag.</summary>
+        /// <summary>SROptions: registered with the debugger at start; the speed options set the game speed;
+        /// "采集斧头", called from the options page (the console's "options"), asks the server for three test
+        /// axes, which arrive in the bag.</summary>
         [Fact]
         public void DebuggerOptionsSetTheSpeedAndAddTheAxes()
         {
@@ -68,7 +68,8 @@ namespace Tests.Game
             finally { options.SetNormal(); }
             Assert.Equal(1f, UnityEngine.Time.timeScale);
 
-            options.OnAddCaiji_futou();
+            Assert.Contains("采集斧头: OnAddCaiji_futou", ConsoleScreen.ExecuteToString("options"));
+            ConsoleScreen.Execute("options OnAddCaiji_futou");
             Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.zb_futou") == 3), game.Screen);
         }
 
@@ -181,7 +182,7 @@ namespace Tests.Game
         }
 
         /// <summary>The console path of the GM panel's button that shows the text.</summary>
-        static string ButtonPath(GameSession game, string text)
+        internal static string ButtonPath(GameSession game, string text)
         {
             foreach (var line in game.Screen.Split('\n'))
                 if (line.Contains("\"" + text + "\"") && line.Contains("Panel_GM/btnLayer/"))

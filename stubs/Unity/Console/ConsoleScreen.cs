@@ -346,6 +346,10 @@ namespace UnityEngine
   log on|off                 show or hide Debug.Log output
   help | quit";
 
+        /// <summary>Commands that the game's start and the plug-ins' stand-ins add: name → help line and what runs with the rest of the line.</summary>
+        static readonly SortedDictionary<string, (string Help, Action<string> Run)> added = new SortedDictionary<string, (string, Action<string>)>();
+        public static void AddCommand(string name, string help, Action<string> run) => added[name] = (help, run);
+
         /// <summary>Runs one command line; output goes to Out. Returns false for quit/exit.</summary>
         public static bool Execute(string line)
         {
@@ -364,7 +368,7 @@ namespace UnityEngine
             switch (cmd)
             {
                 case "quit": case "exit": case "q": return false;
-                case "help": case "?": Out.WriteLine(Help); break;
+                case "help": case "?": Out.WriteLine(Help); foreach (var c in added.Values) Out.WriteLine("  " + c.Help); break;
                 case "screen": case "s": Print(); break;
                 case "click": case "c":
                     Out.WriteLine(Click(Unquote(rest), out error) ? $"clicked {rest}" : "click failed: " + error); break;
@@ -409,7 +413,10 @@ namespace UnityEngine
                     break;
                 case "log":
                     Debug.unityLogger.logEnabled = rest != "off"; Out.WriteLine($"log {(Debug.unityLogger.logEnabled ? "on" : "off")}"); break;
-                default: Out.WriteLine($"unknown command '{cmd}' (help lists them)"); break;
+                default:
+                    if (added.TryGetValue(cmd, out var command)) command.Run(rest);
+                    else Out.WriteLine($"unknown command '{cmd}' (help lists them)");
+                    break;
             }
             return true;
         }
