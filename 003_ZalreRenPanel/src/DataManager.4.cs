@@ -636,10 +636,9 @@ public partial class DataManager : RexSubSystem
     }
 
     /// <summary>
-    /// For each cost item found in the bag, the owned count is divided by the number of cost items,
-    /// not by each item's required count. For example, with 3 cost items and 10 owned, the value is
-    /// 10/3 = 3. The smallest value wins. Cost items missing from the bag are skipped rather than
-    /// forcing 0.
+    /// For each cost item found in the bag, the owned count is divided by that item's required
+    /// count. For example, with 10 owned and 3 required, the value is 10/3 = 3. The smallest value
+    /// wins. Cost items missing from the bag are skipped rather than forcing 0.
     /// </summary>
     public int GetCostLimitCount(List<PlayerInventoryItem> costItems)
     {

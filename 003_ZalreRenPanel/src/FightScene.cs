@@ -363,7 +363,7 @@ public class FightScene : BasePanel
 
         SkillGroup.gameObject.SetActive(false);
         DrugBtn.gameObject.SetActive(false);
-        // The exit countdown is restored to its full length because the Win state used it up in
+        // The exit countdown is restored to its full length because the BattleEnd state used it up in
         // the last fight.
         ExitCd = 3f;
 
@@ -392,7 +392,7 @@ public class FightScene : BasePanel
 
             if (Status == BattleStatus.StepUp)
             {
-                // InBattleTime grows only while Status is fightBegin. The 30-second limit below
+                // InBattleTime grows only while Status is StepUp. The 30-second limit below
                 // therefore counts time spent in that state, not total fight time.
                 InBattleTime += dt;
             }
@@ -406,7 +406,7 @@ public class FightScene : BasePanel
             OnUpdateEnemyUnitActionCalls(dt);
 
             // The fight ends on the time limit, or when all action playback is finished and one
-            // side is wiped out. The Status != Win guard keeps the second path from firing again
+            // side is wiped out. The Status != BattleEnd guard keeps the second path from firing again
             // on later frames. The end handlers reset InBattleTime to 0.
             if (InBattleTime > 30f ||
                 (maxActionTime <= 0f
@@ -479,7 +479,7 @@ public class FightScene : BasePanel
                     break;
                 case BattleStatus.CarryOut:
                     // A unit that can change form, in a fight that allows it, changes form instead
-                    // of acting. ChangeUnit sends the flow back to CarryOutUnit after its passives
+                    // of acting. ChangeUnit sends the flow back to CarryOut after its passives
                     // have played.
                     if (_selectHead.DisplayedData.IsChange() && Data.Fight.isChangeMonster)
                     {
@@ -503,7 +503,7 @@ public class FightScene : BasePanel
                     }
 
                     break;
-                // ActionOver hands control back to CarryOutUnit with no follow-up state queued.
+                // ActEnd hands control back to CarryOut with no follow-up state queued.
                 case BattleStatus.ActEnd:
                     Status = BattleStatus.CarryOut;
                     NextStatus = BattleStatus.None;
@@ -1041,7 +1041,7 @@ public class FightScene : BasePanel
     }
 
     /// <summary>
-    /// Init runs before ResetUnit so the lists are built on the first open. The fightBegin status
+    /// Init runs before ResetUnit so the lists are built on the first open. The StepUp status
     /// keeps Update from running the battle until the opening passives have played.
     /// </summary>
     public override void Open(OpenParam openParam = null)

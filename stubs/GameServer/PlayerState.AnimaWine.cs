@@ -16,7 +16,7 @@ namespace GameServer
         public const float AnimaWineCapacity = 1000;
 
         /// <summary>
-        /// Slots the gourd starts with, and at most.
+        /// Slots the gourd starts with, and at most (the data holds no slot counts either).
         /// </summary>
         public const int AnimaWineSlotsStart = 1, AnimaWineSlotsMax = 2;
 

@@ -52,6 +52,8 @@ namespace GameServer
             {
                 Id = playerId,
                 PlayerName = userId,
+                // No config holds a new player's stamina or bag size (GameConfig's InventoryGrids are the bag's
+                // shapes, picked by the slot count): the stand-in's own starting values.
                 Stamina = new PlayerValue { Value = 100, MaxValue = 100 },
                 MaxInventorySlot = 40,
                 InventoryExtensionMax = 1,

@@ -39,6 +39,11 @@ namespace GameServer
         public readonly List<Announcement> Announcements = new List<Announcement>();
 
         /// <summary>
+        /// The app version the login server's version check asks for (null: any).
+        /// </summary>
+        public string AppVersion;
+
+        /// <summary>
         /// Player id of each account (user id) of the login server.
         /// </summary>
         public readonly Dictionary<string, long> Accounts = new Dictionary<string, long>();
@@ -83,13 +88,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Reads the server list and announcements from a settings file (the data node text form):
-        /// { "Servers": [ { "Id": "1", "Name": "...", "Ip": "127.0.0.1", "Port": 7001 } ],
-        ///   "Announcements": [ { "Id": 1, "Text": "..." } ] }.
+        /// Reads the app version, the server list and the announcements from a settings file (the
+        /// data node text form): { "AppVersion": "0.1", "Servers": [ { "Id": "1", "Name": "...",
+        /// "Ip": "127.0.0.1", "Port": 7001 } ], "Announcements": [ { "Id": 1, "Text": "..." } ] }.
         /// </summary>
         public void LoadSettings(string path)
         {
             var root = DataNode.FromJson(File.ReadAllText(path)).AsReader();
+            AppVersion = ObjectType.ReadString(root.Node("AppVersion"));
             Servers.Clear();
             foreach (var s in root.Nodes("Servers"))
             {

@@ -121,8 +121,8 @@ namespace Tests.Game
                 UIManager.Instance.CloseAll();
                 game.RunUntil(() => false, 0.5);
             }
-            Shows(o.ShowTextTalk, "ext");
-            Shows(o.ShowBlackTextTalk, "ext");
+            Shows(o.ShowTextTalk, "New <color=#ff0000>T</color>ext <b>T</b>ext \n<size=80>T</size>ext");
+            Shows(o.ShowBlackTextTalk, "New <color=#ff0000>T</color>ext <b>T</b>ext \n<size=80>T</size>ext");
             Shows(o.ShowSwitchTextTalk, "听狼嚎");
             Shows(o.ShowTestCharactEventDialog, "测试：人物事件。");
             Shows(o.ShowTestSectUsherDialog, "测试：门派接引。");

@@ -17,7 +17,12 @@ namespace GameServer.Features
         {
             var world = server.World;
 
-            server.On<CheckVersionV2>((s, r) => new CheckVersionResultV2 { Result = AccountStatusCode.Successful, GameResVersion = "" });
+            // The client's app version against the one the settings hold (none held: any version passes).
+            server.On<CheckVersionV2>((s, r) => new CheckVersionResultV2
+            {
+                Result = world.AppVersion == null || r.AppVersion == world.AppVersion ? AccountStatusCode.Successful : AccountStatusCode.RequestNewAppVersion,
+                GameResVersion = "",
+            });
 
             // Announcements newer than the last one the client saved.
             server.On<GetGonggao>((s, r) => new GetGonggaoResult

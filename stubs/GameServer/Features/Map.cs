@@ -10,6 +10,7 @@ using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 using ZalreRen.Models.MapModels;
+using ZalreRen.Models.RefineEffectModel;
 
 namespace GameServer.Features
 {
@@ -313,7 +314,8 @@ namespace GameServer.Features
 
         /// <summary>
         /// One collect's reward: the material's reward pool for the action when it has one, else
-        /// its level reward by the player's gathering level, else GetNum units of the material item.
+        /// its level reward by the player's gathering level (worked out as the client's collect
+        /// button does), else nothing (a material names no item of its own).
         /// </summary>
         static RewardInfo RollCollect(PlayerState p, MaterialInfo material, CollectActionType action)
         {
@@ -321,13 +323,27 @@ namespace GameServer.Features
             var fromPool = RewardRolls.Roll(p, pool);
             if (fromPool?.Reward?.Count > 0)
                 return fromPool;
-            var lv = p.Data.CollectLv?.GetValue(action) ?? 0;
-            var byLv = material.GetLvRewards(lv >= 300 ? 3 : lv >= 100 ? 2 : lv >= 30 ? 1 : 0);
+            var byLv = material.GetLvRewards(CollectLevel(p, action));
             var night = ActionPointHelper.IsNight(p.Data.CurrentAP);
             var fromLv = RewardRolls.Roll(p, (night ? byLv?.NightReward ?? byLv?.DayReward : byLv?.DayReward)?.GetValue(action));
             if (fromLv?.Reward?.Count > 0)
                 return fromLv;
             return new RewardInfo();
+        }
+
+        /// <summary>
+        /// The gathering level of the action: the highest CollectActInfo level whose Exp the
+        /// player's gathering exp reaches, the exp capped by the tool's CollectActInfo row (by hand,
+        /// by the row of the hand-collect refine value's level); 0 when no row fits.
+        /// </summary>
+        static int CollectLevel(PlayerState p, CollectActionType action)
+        {
+            var rows = DataStorage.GetObjects<CollectActInfo>().Where(o => o.CollectAction == action).ToList();
+            var exp = p.Data.CollectLv?.GetValue(action) ?? 0;
+            var handLv = (int)Math.Floor(p.Data.RefineValue?.GetValue(RefineTypes.HandCollect) ?? 0) + 1;
+            var cap = action != CollectActionType.Hand ? p.Data.ToolItems?.GetCollectToolExpMax(action) ?? 0
+                : rows.FirstOrDefault(o => o.Level == handLv)?.Exp ?? 0;
+            return rows.Where(o => o.Exp <= Math.Min(exp, cap)).Select(o => o.Level).DefaultIfEmpty(0).Max();
         }
     }
 }
