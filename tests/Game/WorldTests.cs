@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests.Game
@@ -29,6 +30,31 @@ namespace Tests.Game
             // The stamina button shows the tiers' texts (filled as the panel starts).
             game.Click("Panel_MainUI/PLBtn");
             Assert.True(game.WaitFor(ZalreRen.Models.CoreModels.GameConfigInfo.Default.PL_Desc.Lv3, 5), game.Screen);
+        }
+
+        /// <summary>
+        /// Job 6: the next-map point of the first map leads to the pine wood (the second map),
+        /// where the player stands on its entry point; the wood's point leads back to the forest.
+        /// </summary>
+        [Fact]
+        public void TheNextMapPointLeadsToThePineWoodAndBack()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("rover");
+            game.TalkThrough();
+            var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
+
+            game.TapCell(MapManager.Instance.nextMapPointManager.MapBlocks.Single().mapPos);
+
+            Assert.True(game.RunUntil(() => MapManager.Instance.mapKey == "MapConfig.QingShi_02" && !MapManager.Instance.IsInit
+                && player.mapPos == MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Entry").mapPos && GameSession.Data.PlayerMoveEvent == null, 20), game.Screen);
+            Assert.True(game.WaitFor("松林深处", 5), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal("MapConfig.QingShi_02", p.Data.CurrentMap);
+
+            game.TapCell(MapManager.Instance.nextMapPointManager.MapBlocks.Single().mapPos);
+
+            Assert.True(game.RunUntil(() => MapManager.Instance.mapKey == "MapConfig.QingShi_01" && !MapManager.Instance.IsInit
+                && player.mapPos == MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Forest").mapPos, 20), game.Screen);
         }
     }
 }
