@@ -406,6 +406,17 @@ namespace Start
                     Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
                 Prefabs.Fill(bag.itemGrid.AddComponent<ShopBagItem>());
             });
+            // The quest's task bag, built as the shop's bag; its item cell is a button with the pick
+            // view, named apart (ObjectPool caches a template by its name).
+            Prefabs.RegisterComponent<TaskBagPanel>(bag => PickBag(bag, "TaskBagItem"));
+            static void PickBag(PickBagPanel bag, string item)
+            {
+                foreach (var name in new[] { "frame", "lock" })
+                    Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
+                bag.itemGrid.name = item;
+                bag.itemGrid.AddComponent<Button>();
+                Prefabs.Fill(bag.itemGrid.AddComponent<PickBagItem>());
+            }
             // A shop's goods and sold entries carry their views.
             Prefabs.RegisterComponent<ZalreRenPanel.ShopPanel>(v =>
             {

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests.Game
@@ -58,6 +59,66 @@ namespace Tests.Game
             Assert.Contains("[button] \"初到青石\"  GameMapSceneCanvas/PopUI/Panel_QuestII/MenuListViews_0/", game.Screen);
             Assert.Contains("\"初到青石\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/TitleTxt", game.Screen);
             Assert.Contains("把书信交给张铁匠</color>\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/", game.Screen);
+        }
+
+        [Fact]
+        public void TheHerbQuestIsTakenAtTheGrocerAndItsHerbsHandedInFromTheTaskBag()
+        {
+            using var game = new GameSession();
+            // A player past the story's first talks who holds two 紫心草.
+            var p = game.CreatedPlayer("herbalist");
+            lock (game.Host.World.Lock)
+            {
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+                GameSession.Give(p, ("cao_02", 2));
+            }
+            game.EnterMap("herbalist");
+            game.TalkThrough();
+
+            // The grocer offers the side quest (HasQuestsGet); the held herbs complete it.
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.ClickOption("紫心草");
+            Assert.True(game.WaitFor("少见得很", 10), game.Screen);
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => GameSession.Data.Task.GetQuestData("QuestConfig.Side_Herb")?.GetIsCompleted() == true, 10), game.Screen);
+
+            // Handing it in opens the task bag; one herb of the two picked is refused (the quest's UnFinish talk).
+            HandInHerbs(game, fewer: true);
+            Assert.True(game.WaitFor("紫心草还不够两株呢。", 10), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(2, p.CountItem("ItemConfig.cao_02"));
+            game.TalkThrough();
+
+            // Both herbs picked: they leave the bag, the reward (80 coins) arrives and the quest is done.
+            HandInHerbs(game, fewer: false);
+            Assert.True(game.WaitFor("正是紫心草", 10), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.BagCount("cao_02") == null, 10), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(0, p.CountItem("ItemConfig.cao_02"));
+                Assert.Equal(80, p.Money);
+                Assert.Contains(p.Data.Quests, q => q.Quest == "QuestConfig.Side_Herb" && q.IsGetReward);
+            }
+        }
+
+        /// <summary>
+        /// At the grocer, the quest's hand-in option opens the task bag; the herbs are tapped, their
+        /// count chosen (one less when fewer) and handed in.
+        /// </summary>
+        static void HandInHerbs(GameSession game, bool fewer)
+        {
+            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk"), 5);
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.ClickOption("紫心草");
+            PickBagItem herb = null;
+            Assert.True(game.RunUntil(() => (herb = UnityEngine.Object.FindObjectsOfType<PickBagItem>().FirstOrDefault(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig.cao_02")) != null, 10), game.Screen);
+            game.RunUntil(() => false, 0.3);
+            game.Click(UnityEngine.ConsoleScreen.PathOf(herb.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectCount")), game.Screen);
+            if (fewer)
+                game.Click("Panel_SelectCount/DownBtn");
+            game.Click("Panel_SelectCount/SureBtn");
+            Assert.True(game.WaitFor(fewer ? "1/2" : "2/2", 10), game.Screen);
+            game.Click("Panel_TaskBag/sureBtn");
         }
     }
 }

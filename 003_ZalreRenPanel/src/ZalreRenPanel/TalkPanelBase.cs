@@ -271,8 +271,8 @@ namespace ZalreRenPanel
                     ShowView(GetQuest.Info);
                     break;
                 case DialogSubmissionQuest DialogSubmissionQuest:
-                    ShowDialogSubmissionQuest(DialogSubmissionQuest);
                     ShowView(DialogSubmissionQuest.Info);
+                    ShowDialogSubmissionQuest(DialogSubmissionQuest);
                     break;
                 case DialogNpcShow DialogNpcShow:
                     ShowView(DialogNpcShow.Info);
