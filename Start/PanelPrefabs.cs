@@ -406,9 +406,10 @@ namespace Start
                     Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
                 Prefabs.Fill(bag.itemGrid.AddComponent<ShopBagItem>());
             });
-            // The quest's task bag, built as the shop's bag; its item cell is a button with the pick
-            // view, named apart (ObjectPool caches a template by its name).
+            // The quest's task bag and the city's donation bag, built as the shop's bag; their item
+            // cell is a button with the pick view, named apart (ObjectPool caches a template by its name).
             Prefabs.RegisterComponent<TaskBagPanel>(bag => PickBag(bag, "TaskBagItem"));
+            Prefabs.RegisterComponent<ProsperousBagPanel>(bag => PickBag(bag, "ProsperousBagItem"));
             static void PickBag(PickBagPanel bag, string item)
             {
                 foreach (var name in new[] { "frame", "lock" })

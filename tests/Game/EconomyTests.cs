@@ -112,6 +112,35 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void ItemsDonatedFromTheProsperityPanelRaiseTheCitysProsperity()
+        {
+            using var game = new GameSession();
+            var p = AtTheStationMaster(game, "patron", q => GameSession.Give(q, ("cao_01", 5)));
+            game.ClickOption("城中繁荣");
+            Assert.True(game.WaitFor("0/500"), game.Screen);
+
+            // Job 31: the panel's donate button opens the donation bag; five herbs (each worth 10 in
+            // the data) are picked and donated.
+            game.Click("Panel_Prosperous/donateBtn");
+            PickBagItem herbs = null;
+            Assert.True(game.RunUntil(() => (herbs = Object.FindObjectsOfType<PickBagItem>().FirstOrDefault(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig.cao_01")) != null), game.Screen);
+            game.RunUntil(() => false, 0.3);
+            game.Click(ConsoleScreen.PathOf(herbs.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectCount")), game.Screen);
+            game.Click("Panel_SelectCount/MaxBtn");
+            game.Click("Panel_SelectCount/SureBtn");
+            Assert.True(game.WaitFor("+50"), game.Screen);
+            game.Click("Panel_ProsperousBag/sureBtn");
+
+            Assert.True(game.WaitFor("50/500"), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
+                Assert.Equal(50, p.Data.Citys.First(c => c.Info == City).Exp);
+            }
+        }
+
+        [Fact]
         public void TheCourierStationIsUpgradedForItsFeeAndRefusedWithoutIt()
         {
             using var game = new GameSession();
