@@ -108,10 +108,12 @@ public class PlayerContrl : CharacterContrl
                 Vector3 posTarget = walkMap.CellToWorld(target);
                 UpdatePlayerDisplay();
 
-                // 0.05 world units counts as reaching the cell; each arrival adds one step to the
-                // cache and checks walking stamina only when the move is manual.
+                // 0.05 world units counts as reaching the cell, and the player is put on it (short
+                // of a cell's left edge the cell to its left would be counted); each arrival adds
+                // one step to the cache and checks walking stamina only when the move is manual.
                 if (Vector2.Distance(posTarget, transform.position) < 0.05f)
                 {
+                    transform.position = posTarget;
                     var check = true;
                     //更新人物当前格子到目标格子位置。
                     dataManager.StepsCache++;

@@ -30,7 +30,8 @@ namespace Tests.Game
             // The walk ends with MapModelSender.SendUpdateMapPosition: the server keeps the new cell
             // (U is the cell's x plus half the map width plus 1) and counts the steps.
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.StaminaSteps > 0; }, 10), game.Screen);
-            Assert.NotEqual(start, player.mapPos);
+            // The walk to the right ends on the tapped cell itself.
+            Assert.Equal(start + new Vector3Int(3, 0, 0), player.mapPos);
             lock (game.Host.World.Lock)
                 Assert.Equal(player.mapPos.x + MapManager.Instance.MapSize.x / 2 + 1, p.Cache.CurrentMapData.CharacterU);
         }
