@@ -108,7 +108,7 @@ namespace Tests.Game
         public void DiscardingAnItemTakesTheWholeStackOutOfTheBag()
         {
             using var game = new GameSession();
-            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3), ("xin_01", 1)));
+            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3), ("xin_01", 1), ("xinfeng_01", 1)));
             game.OpenBag();
 
             // Job 24: the tip's discard button throws the whole stack away; the tip closes.
@@ -125,6 +125,11 @@ namespace Tests.Game
             game.Click("Panel_Bag/toggleList_1");
             Assert.True(game.RunUntil(() => GameSession.BagView("xin_01") != null), game.Screen);
             game.TapItem("xin_01");
+            Assert.False(GameSession.IsVisible("Panel_ItemTip/view/Gp_Btns/disBtn"), game.Screen);
+            // Nor the grocer's letter for the smith (the first main quest's task item).
+            game.Click("Panel_ItemTip/closeBtn");
+            game.TapItem("xinfeng_01");
+            Assert.Contains("掌柜的书信", game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ItemTip/view/Gp_Btns/disBtn"), game.Screen);
         }
 
