@@ -292,6 +292,10 @@ namespace Start
                     pockets[i].gameObject.AddComponent<BoxCollider2D>();
                 }
                 bag.exBagBtns = pockets;
+                // The page tabs (main, quest items, ...) are one group: a tab tapped turns the others off.
+                var tabs = go.AddComponent<ToggleGroup>();
+                foreach (var tab in bag.toggleList)
+                    tab.group = tabs;
             }
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>

@@ -24,6 +24,13 @@ namespace Tests.Game
             Assert.Contains("\"500\"  GameMapSceneCanvas/PopUI/Panel_Bag/DiamondTx", game.Screen);
             Assert.Equal("5", GameSession.BagCount("cao_01"));
             Assert.Equal("3", GameSession.BagCount("yao_hp_01"));
+
+            // The quest items' tab, then the first tab again: the main page is back (the tabs are one group).
+            game.Click("Panel_Bag/toggleList_1");
+            Assert.False(GameSession.IsVisible("Panel_Bag/ItemLayer"), game.Screen);
+            game.Click("Panel_Bag/toggleList_0");
+            Assert.True(GameSession.IsVisible("Panel_Bag/ItemLayer/itemGrid[1]/txNum"), game.Screen);
+            Assert.Contains("[ ] toggleList_1", game.Screen);
         }
 
         [Fact]
