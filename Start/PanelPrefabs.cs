@@ -410,9 +410,13 @@ namespace Start
                     Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
                 Prefabs.Fill(bag.itemGrid.AddComponent<ShopBagItem>());
             });
-            // A shop's goods and sold entries carry their views.
+            // A shop's goods and sold entries carry their views; its goods are placed on a grid
+            // of 4x5 background cells (the last row hidden where the shop also buys).
             Prefabs.RegisterComponent<ZalreRenPanel.ShopPanel>(v =>
             {
+                v.BgGrids.gameObject.AddComponent<GridLayoutGroup>().constraintCount = 4;
+                for (int i = 0; i < 20; i++)
+                    Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
                 Prefabs.Fill(v.ShopItem.AddComponent<ShopItemView>());
                 Prefabs.Fill(v.SoldItem.AddComponent<SoldItemView>());
             });

@@ -42,10 +42,11 @@ public class ShopItemView : ViewBehaviour<ShopItemData>
         TextureLoadHelper.SetSprite(Icon, ResHelper.GetItemIconResPath(info.ResourcePath), false);
         ResHelper.GetItemQualityIcon(info.QualityLv, (Sprite Result) => { pjImage.sprite = Result; });
         // Remaining stock is Limit minus BuyNum; a Limit of 5 with 2 bought shows x3 in white, 0
-        // shows red.
+        // shows red. A Limit of zero (no cap, as OnClickBuy takes it) shows no count.
         int CanBuyCount = DisplayedData.Info.Limit - DisplayedData.BuyNum;
         CountTxt.text = "x" + CanBuyCount;
         CountTxt.color = CanBuyCount > 0 ? Color.white : Color.red;
+        CountTxt.gameObject.SetActive(DisplayedData.Info.Limit > 0);
 
         RectTransform itemSlot = GetComponent<RectTransform>();
         itemSlot.sizeDelta = new Vector2(UnitWidth * info.SlotW, UnitHeight * info.SlotH);

@@ -220,7 +220,7 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             // The herbs come as a purchase brings them (a bag change): the first opens the gourd's
-            // wine (its function gives one herb more). The gourd holds 5 points of wine.
+            // wine. The gourd holds 5 points of wine.
             var p = game.EnterMap("wine", q =>
             {
                 q.ChangeBag(c => q.AddItem("ItemConfig.lingjiu_cao_01", 2, c));
@@ -242,7 +242,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn")), game.Screen);
             game.Click("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_AnimaWineBag") && GameSession.IsVisible("Panel_AnimaWine/SlotChangeBtn01")), game.Screen);
-            Assert.Equal(2, p.CountItem("ItemConfig.lingjiu_cao_01"));
+            Assert.Equal(1, p.CountItem("ItemConfig.lingjiu_cao_01"));
             Assert.Equal("ItemConfig.lingjiu_cao_01", p.AnimaWineSlots[0].Item?.Item);
 
             // Drinking: the hero takes the wine as experience, the log says so.

@@ -182,6 +182,49 @@ namespace Tests.Game
             Assert.True(game.WaitFor("货币不足"), game.Screen);
         }
 
+        [Fact]
+        public void TheGrocerSellsOneHerbForOneAndShowsNoCountForUnlimitedGoods()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("bob");
+            lock (game.Host.World.Lock)
+            {
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+                GameSession.Give(p, ("moneny", 300));
+            }
+            var log = new System.Collections.Generic.List<string>();
+            UnityEngine.Application.LogCallback record = (text, _, _) => { lock (log) log.Add(text); };
+            UnityEngine.Application.logMessageReceived += record;
+            try
+            {
+                game.EnterMap("bob");
+                game.TalkThrough();
+                game.TalkTo("李掌柜", "客官，要点什么？");
+                game.OpenShop("杂货铺");
+
+                // Job 27: one wine herb bought is one in the bag (its function opens, no herb more).
+                game.Click(ShopItem("lingjiu_cao_01"));
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+                game.Click("Panel_SelectBuyCount/SureBtn");
+                Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.lingjiu_cao_01") > 0), game.Screen);
+                game.RunUntil(() => false, 1);
+                Assert.Equal(1, p.CountItem("ItemConfig.lingjiu_cao_01"));
+
+                // The pills have no limit: bought, they show no count (not x-1).
+                game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+                game.Click(ShopItem("yao_hp_01"));
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+                game.Click("Panel_SelectBuyCount/SureBtn");
+                Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.yao_hp_01") == 1), game.Screen);
+                game.RunUntil(() => false, 1);
+                Assert.DoesNotContain("x-1", game.Screen);
+                Assert.Contains("x9", game.Screen);
+                // Each good has its place on the shop's grid.
+                lock (log) Assert.DoesNotContain(log, l => l.Contains("商店空间不足"));
+            }
+            finally { UnityEngine.Application.logMessageReceived -= record; }
+        }
+
         static string ShopItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
             .First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig." + item).gameObject);
     }
