@@ -29,6 +29,9 @@ namespace Tests.Game
             game.Click(UnityEngine.ConsoleScreen.PathOf(board.gameObject));
             Assert.True(game.WaitFor("客官要坐船去古井那头吗？", 10), game.Screen);
             game.Click("Panel_Talk/ClickMask");
+            // The boarding line shows before the boat casts off.
+            Assert.True(game.WaitFor("你登上了小船。", 10), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/leaveTraffic") && !MapManager.Instance.IsInit && player.mapPos == well, 15), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal(ZalreRen.Models.CoreModels.TrafficType.Ship, p.Data.Traffics.Type);
