@@ -129,6 +129,14 @@ namespace Start
                 }
             });
             // The flower meeting's talk: the speaker's name plate.
+            // A flower meeting card: its character's parts (name, portrait, share unlocked, rest
+            // countdown, info and enter buttons) are shown with ShowObj; an empty card shows UnShowObj.
+            Prefabs.RegisterComponent<FlowerMeetingItem>(v =>
+            {
+                foreach (var part in new Component[] { v.NameTxt, v.SubTxt, v.UnLockTxt, v.RoleIcon, v.CdObj.transform, v.InfoBtn, v.EnterBtn })
+                    part.transform.SetParent(v.ShowObj.transform, false);
+                v.CdTxt.transform.SetParent(v.CdObj.transform, false);
+            });
             Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
             // The sect's quests: the quest type entry (a button) with its list of quest buttons
             // (each with its label), and a condition's toggle with its label.

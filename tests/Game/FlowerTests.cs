@@ -24,8 +24,11 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.FlowerMeetingPanel.Name), 10), game.Screen);
             Assert.True(game.WaitFor("花娘", 10), game.Screen);
             Assert.Contains("解锁 : 0%", game.Screen);
+            // The empty card beside hers offers nothing to tap (its enter button is hers only).
+            Assert.NotNull(UnityEngine.ConsoleScreen.Find("meetingItems_1"));
+            Assert.DoesNotContain("meetingItems_1/", game.Screen);
 
-            game.Click("meetingItems_0/EnterBtn");
+            game.Click("meetingItems_0/ShowObj/EnterBtn");
             Assert.True(game.WaitFor("今日想做些什么", 10), game.Screen);
             game.ClickOption("陪她说说话");
             Assert.True(game.WaitFor("陪奴家喝一杯？", 10), game.Screen);
@@ -45,7 +48,7 @@ namespace Tests.Game
             game.ClickOption("花间小聚");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.FlowerMeetingPanel.Name), 10), game.Screen);
             Assert.True(game.WaitFor("花娘", 10), game.Screen);
-            game.Click("meetingItems_0/EnterBtn");
+            game.Click("meetingItems_0/ShowObj/EnterBtn");
             game.ClickOption("陪她说说话");
             // Each round shows the game talk again; the click after the third plays the on-end talk.
             for (int i = 0; i < 3; i++)
@@ -56,6 +59,9 @@ namespace Tests.Game
             }
             Assert.True(game.WaitFor("今日尽兴，改日再会。", 10), game.Screen);
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return ((ZalreRen.Models.CoreModels.PlayerDateCharacterItem)p.GetOrMakeCharacter("DateConfig.HuaNiang").ExInfo).Favorability == 15; }, 10), game.Screen);
+            // A tap on her last line ends the meeting talk.
+            game.Click("Panel_FlowerMeetingTalk/ClickMask");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_FlowerMeetingTalk"), 5), game.Screen);
         }
 
         const string Jiu = "ItemConfig.jiu_01";
@@ -134,7 +140,7 @@ namespace Tests.Game
             game.ClickOption("花间小聚");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(ZalreRenPanel.FlowerMeetingPanel.Name), 10), game.Screen);
             Assert.True(game.WaitFor("花娘", 10), game.Screen);
-            game.Click("meetingItems_0/EnterBtn");
+            game.Click("meetingItems_0/ShowObj/EnterBtn");
             Assert.True(game.WaitFor(greeting, 10), game.Screen);
         }
 

@@ -8,7 +8,8 @@ namespace Tests.Game
     public sealed partial class GameSession
     {
         /// <summary>
-        /// Clicks the talk panel's option whose label holds the text.
+        /// Clicks the talk panel's option whose label holds the text, among the buttons the screen
+        /// shows (a button off every canvas is not drawn).
         /// </summary>
         public void ClickOption(string text)
         {
@@ -18,7 +19,8 @@ namespace Tests.Game
         }
 
         static Button Option(string text) => UnityEngine.Object.FindObjectsOfType<Button>()
-            .FirstOrDefault(b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn") && b.GetComponentsInChildren<Text>().Any(t => (t.text ?? "").Contains(text)));
+            .FirstOrDefault(b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn") && b.GetComponentsInChildren<Text>().Any(t => (t.text ?? "").Contains(text))
+                && ConsoleScreen.Panels().Any(p => p.Clickables.Contains(ConsoleScreen.PathOf(b.gameObject))));
 
         /// <summary>
         /// A player past the story's first talks (its node the walk to the forest) enters the map

@@ -92,14 +92,14 @@ namespace ZalreRenPanel
                 RoleIcon.gameObject.SetActive(false);
                 isTalkInit = false;
             }
+            // Option buttons from the previous step are detached here, before base.Open shows the
+            // step, whose Show method creates its buttons fresh under currOptionGp.
+            OptionGp.DetachChildren();
+            OptionGp2.DetachChildren();
             base.Open(openParam);
             //开场清空按钮
             TextView.raycastTarget = false;
             TextView2.raycastTarget = false;
-            // Option buttons from the previous step are detached here. Each Show method then
-            // creates its buttons fresh under currOptionGp.
-            OptionGp.DetachChildren();
-            OptionGp2.DetachChildren();
             RoleIcon.SetMode(ShapeIconViewType.Half);
         }
 
