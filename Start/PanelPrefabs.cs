@@ -135,6 +135,14 @@ namespace Start
                 }
             });
             // The flower meeting's talk: the speaker's name plate.
+            // A flower meeting card: its character's parts (name, portrait, share unlocked, rest
+            // countdown, info and enter buttons) are shown with ShowObj; an empty card shows UnShowObj.
+            Prefabs.RegisterComponent<FlowerMeetingItem>(v =>
+            {
+                foreach (var part in new Component[] { v.NameTxt, v.SubTxt, v.UnLockTxt, v.RoleIcon, v.CdObj.transform, v.InfoBtn, v.EnterBtn })
+                    part.transform.SetParent(v.ShowObj.transform, false);
+                v.CdTxt.transform.SetParent(v.CdObj.transform, false);
+            });
             Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
             // The sect's quests: the quest type entry (a button) with its list of quest buttons
             // (each with its label), and a condition's toggle with its label.
@@ -298,6 +306,10 @@ namespace Start
                     pockets[i].gameObject.AddComponent<BoxCollider2D>();
                 }
                 bag.exBagBtns = pockets;
+                // The page tabs (main, quest items, ...) are one group: a tab tapped turns the others off.
+                var tabs = go.AddComponent<ToggleGroup>();
+                foreach (var tab in bag.toggleList)
+                    tab.group = tabs;
             }
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>
@@ -424,9 +436,13 @@ namespace Start
                 bag.itemGrid.AddComponent<Button>();
                 Prefabs.Fill(bag.itemGrid.AddComponent<PickBagItem>());
             }
-            // A shop's goods and sold entries carry their views.
+            // A shop's goods and sold entries carry their views; its goods are placed on a grid
+            // of 4x5 background cells (the last row hidden where the shop also buys).
             Prefabs.RegisterComponent<ZalreRenPanel.ShopPanel>(v =>
             {
+                v.BgGrids.gameObject.AddComponent<GridLayoutGroup>().constraintCount = 4;
+                for (int i = 0; i < 20; i++)
+                    Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
                 Prefabs.Fill(v.ShopItem.AddComponent<ShopItemView>());
                 Prefabs.Fill(v.SoldItem.AddComponent<SoldItemView>());
             });

@@ -24,6 +24,13 @@ namespace Tests.Game
             Assert.Contains("\"500\"  GameMapSceneCanvas/PopUI/Panel_Bag/DiamondTx", game.Screen);
             Assert.Equal("5", GameSession.BagCount("cao_01"));
             Assert.Equal("3", GameSession.BagCount("yao_hp_01"));
+
+            // The quest items' tab, then the first tab again: the main page is back (the tabs are one group).
+            game.Click("Panel_Bag/toggleList_1");
+            Assert.False(GameSession.IsVisible("Panel_Bag/ItemLayer"), game.Screen);
+            game.Click("Panel_Bag/toggleList_0");
+            Assert.True(GameSession.IsVisible("Panel_Bag/ItemLayer/itemGrid[1]/txNum"), game.Screen);
+            Assert.Contains("[ ] toggleList_1", game.Screen);
         }
 
         [Fact]
@@ -108,7 +115,7 @@ namespace Tests.Game
         public void DiscardingAnItemTakesTheWholeStackOutOfTheBag()
         {
             using var game = new GameSession();
-            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3), ("xin_01", 1)));
+            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3), ("xin_01", 1), ("xinfeng_01", 1)));
             game.OpenBag();
 
             // Job 24: the tip's discard button throws the whole stack away; the tip closes.
@@ -125,6 +132,11 @@ namespace Tests.Game
             game.Click("Panel_Bag/toggleList_1");
             Assert.True(game.RunUntil(() => GameSession.BagView("xin_01") != null), game.Screen);
             game.TapItem("xin_01");
+            Assert.False(GameSession.IsVisible("Panel_ItemTip/view/Gp_Btns/disBtn"), game.Screen);
+            // Nor the grocer's letter for the smith (the first main quest's task item).
+            game.Click("Panel_ItemTip/closeBtn");
+            game.TapItem("xinfeng_01");
+            Assert.Contains("掌柜的书信", game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ItemTip/view/Gp_Btns/disBtn"), game.Screen);
         }
 
@@ -168,6 +180,49 @@ namespace Tests.Game
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
             game.Click(ShopItem("jian_02"));
             Assert.True(game.WaitFor("货币不足"), game.Screen);
+        }
+
+        [Fact]
+        public void TheGrocerSellsOneHerbForOneAndShowsNoCountForUnlimitedGoods()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("bob");
+            lock (game.Host.World.Lock)
+            {
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+                GameSession.Give(p, ("moneny", 300));
+            }
+            var log = new System.Collections.Generic.List<string>();
+            UnityEngine.Application.LogCallback record = (text, _, _) => { lock (log) log.Add(text); };
+            UnityEngine.Application.logMessageReceived += record;
+            try
+            {
+                game.EnterMap("bob");
+                game.TalkThrough();
+                game.TalkTo("李掌柜", "客官，要点什么？");
+                game.OpenShop("杂货铺");
+
+                // Job 27: one wine herb bought is one in the bag (its function opens, no herb more).
+                game.Click(ShopItem("lingjiu_cao_01"));
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+                game.Click("Panel_SelectBuyCount/SureBtn");
+                Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.lingjiu_cao_01") > 0), game.Screen);
+                game.RunUntil(() => false, 1);
+                Assert.Equal(1, p.CountItem("ItemConfig.lingjiu_cao_01"));
+
+                // The pills have no limit: bought, they show no count (not x-1).
+                game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+                game.Click(ShopItem("yao_hp_01"));
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+                game.Click("Panel_SelectBuyCount/SureBtn");
+                Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.yao_hp_01") == 1), game.Screen);
+                game.RunUntil(() => false, 1);
+                Assert.DoesNotContain("x-1", game.Screen);
+                Assert.Contains("x9", game.Screen);
+                // Each good has its place on the shop's grid.
+                lock (log) Assert.DoesNotContain(log, l => l.Contains("商店空间不足"));
+            }
+            finally { UnityEngine.Application.logMessageReceived -= record; }
         }
 
         static string ShopItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
