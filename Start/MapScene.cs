@@ -113,7 +113,7 @@ namespace Start
             manager.mapKeyPosManager = Child<MapKeyPosManager>(map, "KeyPoints");
             manager.mapNormalManager = Child<MapNormalManager>(map, "NormalPoints");
             manager.adventureEventPointManager = Child<AdventureEventPointManager>(map, "AdventurePoints");
-            Prefabs.Fill(manager.adventureEventPointManager);
+            manager.adventureEventPointManager.AdventureEventPointObj = Prefabs.Load("AdventureEventPoint");
             manager.demonizationPosManager = Child<DemonizationPosManager>(map, "DemonizationPoints");
             manager.demonizationPosManager.CollectObj = center.CollectObj;
             manager.demonizationPosManager.MonsterObj = center.MonsterObj;

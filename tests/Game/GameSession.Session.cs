@@ -37,5 +37,17 @@ namespace Tests.Game
             LogIn(user);
             CreateRole(name);
         }
+
+        /// <summary>
+        /// Logs out (the SDK's logout callback and its tip) and logs the user in again; ends once the map shows its main panel.
+        /// </summary>
+        public GameServer.PlayerState LogInAgain(string user)
+        {
+            UnityEngine.Object.FindObjectOfType<GSdk>().SendMessage("OnLogoutSucess", "");
+            if (!WaitFor("游戏已登出"))
+                throw new InvalidOperationException("no logout tip\n" + Screen);
+            Click("Panel_ConfirmTips2/okBtn");
+            return EnterMap(user);
+        }
     }
 }

@@ -37,5 +37,27 @@ namespace Tests.Game
                 Assert.Equal(1, p.CountItem("ItemConfig.xinfeng_01"));
             }
         }
+
+        /// <summary>
+        /// An adventure event the server triggers in play sets its marker at the well; logged in again, the map opens
+        /// with its main panel, and a tap on the marker plays the event's talk, which ends the event and gives its coins.
+        /// </summary>
+        [Fact]
+        public void AnAdventureEventsMarkerPlaysItsTalkAfterLoggingInAgain()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("adventurer");
+            game.TalkThrough();
+            lock (game.Host.World.Lock)
+                GameServer.Features.Story.Trigger(p, "AdventureEventConfig.LostChild");
+            var well = MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Well").mapPos;
+            Assert.True(game.RunUntil(() => MapManager.Instance.adventureEventPointManager.GetAdventureEventByPos(well) != null, 10), game.Screen);
+
+            game.LogInAgain("adventurer");
+            game.TapCell(well);
+            Assert.True(game.WaitFor("呜呜……我找不到娘了。", 20), game.Screen);
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.CurrAdventureEvent.Count == 0 && p.CountItem("ItemConfig.moneny") == 30; }, 10), game.Screen);
+        }
     }
 }
