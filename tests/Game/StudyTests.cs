@@ -13,7 +13,7 @@ namespace Tests.Game
     {
         /// <summary>
         /// Job 45: the well's 参悟 event opens the study at 观瀑石; more herbs than the bag holds
-        /// shows the code's tip; two herbs start the study; once its wait is over the study
+        /// show their row's wait (a minute reads 1分0秒) and, on starting, the code's tip; two herbs start the study; once its wait is over the study
         /// reopened shows its end and the reward is given.
         /// </summary>
         [Fact]
@@ -28,6 +28,8 @@ namespace Tests.Game
             OpenStudy(game);
             Assert.Contains("\"观瀑石\"", game.Screen);
             Set(game, "Panel_StudyAchievement/StartView/NumSlider", "8");
+            // Eight herbs fall in the place's second row, which waits a minute.
+            Assert.Contains("\"1分0秒\"", game.Screen);
             game.Click("Panel_StudyAchievement/StartView/SureBtn");
             Assert.True(game.WaitFor("青灵草不足"), game.Screen);
 

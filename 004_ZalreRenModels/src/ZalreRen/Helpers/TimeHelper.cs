@@ -81,22 +81,21 @@ namespace ZalreRen.Helpers
         }
 
         /// <summary>
-        /// Units appear only when the total is strictly greater than them, so exactly 3600 gives
-        /// "0分0秒" with no hour.
+        /// Units appear once the total reaches them, so exactly 3600 gives "1时0分0秒".
         /// </summary>
         public static string TimeStampToStr(long timeStamp)
         {
             string result = "";
 
-            if (timeStamp > DayForSec)
+            if (timeStamp >= DayForSec)
             {
                 result += $"{timeStamp / DayForSec}天";
             }
-            if (timeStamp > HourForSec)
+            if (timeStamp >= HourForSec)
             {
                 result += $"{timeStamp % DayForSec / HourForSec}时";
             }
-            if (timeStamp > MinForSec)
+            if (timeStamp >= MinForSec)
             {
                 result += $"{timeStamp % HourForSec / MinForSec}分";
             }
