@@ -317,7 +317,7 @@ namespace Start
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
-            // The role panel: its tabs (five and the settings toggle; a helper's two) by child order,
+            // The role panel: its tabs (five and the settings toggle, one group; a helper's two, another) by child order,
             // each with its normal icon at child 1 and highlight at child 2; one page a tab under PageGp.
             Prefabs.Register(ZalreRenPanel.RoleInfoPanel.Name, go =>
             {
@@ -326,9 +326,14 @@ namespace Start
                 // Each tab group sits in a bar of its own, which the character lists show and hide.
                 p.MyInfoBtnsGp.SetParent(Child(go.transform, "MyInfoBar").transform, false);
                 p.ApcInfoBtnsGp.SetParent(Child(go.transform, "ApcInfoBar").transform, false);
+                var myTabs = p.MyInfoBtnsGp.gameObject.AddComponent<ToggleGroup>();
+                var apcTabs = p.ApcInfoBtnsGp.gameObject.AddComponent<ToggleGroup>();
                 for (int i = 0; i < 5; i++) Tab(Child(p.MyInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 for (int i = 0; i < 2; i++) Tab(Child(p.ApcInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 Tab(p.SettingBtn.transform);
+                foreach (var t in p.MyInfoBtnsGp.GetComponentsInChildren<Toggle>(true)) t.group = myTabs;
+                p.SettingBtn.group = myTabs;
+                foreach (var t in p.ApcInfoBtnsGp.GetComponentsInChildren<Toggle>(true)) t.group = apcTabs;
                 foreach (var type in new[] { typeof(ZalreRenPanel.RoleInfoPage.InfoPage), typeof(ZalreRenPanel.RoleInfoPage.LvPageView),
                     typeof(ZalreRenPanel.RoleInfoPage.EleAttrInfoPage), typeof(ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage),
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })

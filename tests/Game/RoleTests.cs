@@ -22,5 +22,26 @@ namespace Tests.Game
             foreach (var attr in new[] { "生命", "攻击", "防御", "速度" })
                 Assert.Contains($"\"{attr}\"", screen);
         }
+
+        /// <summary>The role page's tabs are one group: the level tab turns the info tab off and shows its page alone, and
+        /// one tap on the info tab brings the info page back.</summary>
+        [Fact]
+        public void TheRoleTabsShowOnePageAtATime()
+        {
+            using var game = new GameSession();
+            game.EnterMap("tabs");
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+
+            game.Click(Tabs + "tab_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView")), game.Screen);
+            Assert.False(GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage"));
+            Assert.Contains("[ ] tab_0", game.Screen);
+            game.Click(Tabs + "tab_0");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            Assert.Contains("[ ] tab_1", game.Screen);
+        }
+
+        const string Tabs = "Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/";
     }
 }
