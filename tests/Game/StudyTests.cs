@@ -49,20 +49,21 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 46: the grocer studies recipes (研习配方) once the function is open (it opens on getting
-        /// his herb, set up on the server before login). An herb he cannot study shows the code's
-        /// tip; three of his herbs (a certain success) are handed in, and once the study is over
-        /// its result teaches the recipe.
+        /// Job 46: the grocer studies recipes (研习配方) once the function is open: it opens on getting
+        /// his herb in play (given on the server, as a gathering gives it by chance). An herb he cannot
+        /// study shows the code's tip; three of his herbs (a certain success) are handed in, and once
+        /// the study is over its result teaches the recipe.
         /// </summary>
         [Fact]
         public void StudyingWithAnNpcTeachesTheRecipe()
         {
             using var game = new GameSession();
             var p = game.CreatedPlayer("canwu");
-            GameSession.Give(p, ("cao_02", 3), ("cao_01", 2), ("moneny", 50));
-            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
+            GameSession.Give(p, ("cao_01", 2), ("moneny", 50));
             game.EnterMap("canwu");
             game.TalkThrough();
+            lock (game.Host.World.Lock)
+                p.ChangeBag(c => p.AddItem("ItemConfig.cao_02", 3, c));
             // The grocer's first talk gives the main quest; the next one offers his services.
             var grocer = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == "李掌柜");
             game.TapCell(grocer.mapPos);
