@@ -56,7 +56,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => MapManager.Instance != null && !MapManager.Instance.IsInit, 30), game.Screen);
             game.TapCell(MapManager.Instance.monsterPosManager.MapBlocks.First().mapPos);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
-            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            // A new hero may win or lose (the hit rolls are random): either way the fight ends.
+            Assert.True(game.AttackUntil(() => !GameSession.IsVisible("Panel_Fight") || ConsoleScreen.ScreenContains("你在比试中落败")), game.Screen);
         }
     }
 }
