@@ -30,6 +30,18 @@ namespace Tests.Game
             // The main panel shows the new role's HP (hundredths rounded up), full.
             var hp = (player.MainRole.CurHp + 99) / 100;
             Assert.True(hp > 0 && game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/hpTx", out _)?.GetComponent<UnityEngine.UI.Text>().text == $"{hp}/{hp}", 10), game.Screen);
+            // The stamina cap is the stored one and the role's (its level's PsMax), as every later login shows it.
+            var stamina = $"{player.Data.Stamina.Value}/{player.Data.Stamina.MaxValue + player.MainRole.AllAttr.PsMax}";
+            Assert.True(player.MainRole.AllAttr.PsMax > 0 && game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/strongTx", out _)?.GetComponent<UnityEngine.UI.Text>().text == stamina, 10), game.Screen);
+        }
+
+        /// <summary>Job 6 on logging in again: the main panel's clock shows the game time the server kept.</summary>
+        [Fact]
+        public void TheClockShowsTheKeptGameTimeAfterLoggingIn()
+        {
+            using var game = new GameSession();
+            game.EnterMap("ck1", q => q.Data.CurrentAP = 12 * ZalreRen.Helpers.ActionPointHelper.Hour);
+            Assert.True(game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/timeTx", out _)?.GetComponent<UnityEngine.UI.Text>().text == "时间:1月1日12时", 10), game.Screen);
         }
 
         /// <summary>Job 3, the checks before sending: no destiny chosen, then an empty name, each show the code's tip and create nothing.</summary>

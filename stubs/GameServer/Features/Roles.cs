@@ -68,18 +68,21 @@ namespace GameServer.Features
                 if (!p.Data.OnBattleRoles.Contains(role.Info))
                     p.Data.OnBattleRoles.Insert(0, role.Info);
                 p.OfferedDestinySkills.Clear();
-                // The created role replaces the client's draft of it (look included).
+                // The created role replaces the client's draft of it (look included); its record has no
+                // computed attributes, so its base record (max HP, stamina) follows.
                 p.Push(new CharactersUpsertNotify { Characters = new List<PlayerCharacterItem> { role } });
+                p.Push(new CharactersUpsertInfoNotify { roleBaseInfos = new List<LoginRoleBaseInfo> { role.GetPlayerAttrInfo() } });
                 return new CreateCharacterResult { IsCharacterActive = true, PlayerName = name };
             });
 
             // Base records (HP, level, look) of the asked roles, pushed as CharactersUpsertInfoNotify;
             // an empty list means the whole party. As the first request after GameLogin it also
-            // brings the player's city records (CitysUpsertNotify) and dispatch office, which the login
-            // record lacks.
+            // brings the player's city records (CitysUpsertNotify), dispatch office and game clock
+            // (ActionPointNotify), which the login record lacks.
             server.On<GenCharactersInfo>((s, r) =>
             {
                 var p = s.Player;
+                p.Push(new ActionPointNotify { CurrentAP = p.Data.CurrentAP });
                 Cities.PushAll(p);
                 OnHook.PushOffice(p);
                 Pastimes.PushDates(p, r.Characters);
