@@ -1,28 +1,40 @@
-using Melvitor;
+using System.Linq;
 using Xunit;
-using ZalreRen.Models.ViewModels;
 
 namespace Tests.Game
 {
     /// <summary>
-    /// Jobs 17 and 18: the city's arena and the timber-pile training. No NPC of the map offers
-    /// them yet: the talk opens with their dialog as an NPC's talk opens it
-    /// (NpcMapBlockContrl: UIManager.Show(TalkPanel, dialogBase)).
+    /// Jobs 17 and 18: the city's arena and the timber-pile training, offered in the post
+    /// officer's talk.
     /// </summary>
     [Collection("PlayerLoop")]
     public class TrainingTests
     {
-        static void Talk(string dialog) =>
-            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = DataStorage.GetObject<DialogBase>(dialog) });
+        /// <summary>A player with a created role on the map, past the story's opening line.</summary>
+        static GameServer.PlayerState Enter(GameSession game, System.Action<GameServer.PlayerState> setUp = null)
+        {
+            var player = game.CreatedPlayer("bob");
+            lock (game.Host.World.Lock)
+                setUp?.Invoke(player);
+            game.EnterMap("bob");
+            Assert.True(game.WaitFor("你背着行囊来到了青石镇外。"), game.Screen);
+            game.TalkThrough();
+            return player;
+        }
+
+        static void Talk(GameSession game, string option)
+        {
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption(option);
+        }
 
         [Fact]
         public void TrainingAtTheTimberPileCountsTheDaysTraining()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("bob");
-            game.TalkThrough();
+            var player = Enter(game);
 
-            Talk("DialogConfig.TimberPile");
+            Talk(game, "木桩练功");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.Equal("ZoneConfig.TimberPile_01", player.Fight.FbId);
             Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
@@ -35,10 +47,9 @@ namespace Tests.Game
         public void TheDaysTrainingDoneTheTeacherSendsThePlayerToRest()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("bob", p => p.Data.TimberPileCount = 3);
-            game.TalkThrough();
+            var player = Enter(game, p => p.Data.TimberPileCount = 3);
 
-            Talk("DialogConfig.TimberPile");
+            Talk(game, "木桩练功");
 
             Assert.True(game.WaitFor("今日已练够了，歇歇吧。"), game.Screen);
             Assert.Null(player.Fight);
@@ -48,19 +59,23 @@ namespace Tests.Game
         public void AnArenaWinReportsTheBoutAndTheNextOpponentSteps()
         {
             using var game = new GameSession();
-            // The arena fee is paid in silver; the guard's hits are random: the hero comes with
-            // the strength of pills taken so that no roll can turn the bout.
-            var player = game.EnterMap("bob", p =>
-            {
-                GameSession.Give(p, ("moneny", 100));
-                GameSession.Strengthen(p);
-            });
+            // The guard's hits are random: the hero comes with the strength of pills taken so
+            // that no roll can turn the bout.
+            var player = Enter(game, GameSession.Strengthen);
+            // The arena fee is paid in coins: the purse in the well's crevice.
+            var well = MapManager.Instance.mapNormalManager.MapBlocks.First(b => b.BlockInfo.ExInfo?.Event.Any(e => e.Name == "古井") == true);
+            game.TapCell(well.mapPos);
+            UnityEngine.UI.Button look = null;
+            Assert.True(game.RunUntil(() => (look = well.GetComponentsInChildren<UnityEngine.UI.Button>().FirstOrDefault(b => b.isActiveAndEnabled && b.GetComponentInChildren<UnityEngine.UI.Text>()?.text == "古井")) != null, 15), game.Screen);
+            game.Click(UnityEngine.ConsoleScreen.PathOf(look.gameObject));
+            Assert.True(game.WaitFor("井底似乎有什么在闪光。"), game.Screen);
             game.TalkThrough();
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.moneny") == 30), game.Screen);
 
-            Talk("DialogConfig.Arena_Open");
+            Talk(game, "擂台比武");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.Equal("ZoneConfig.Arena_01", player.Fight.FbId);
-            Assert.Equal(90, player.CountItem("ItemConfig.moneny"));
+            Assert.Equal(20, player.CountItem("ItemConfig.moneny"));
             Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
 
             // The win's dialog reports the bout; the arena's next opponent is recorded and its
@@ -74,10 +89,9 @@ namespace Tests.Game
         public void TheArenaFeeUnpaidTheBoutIsRefused()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("bob");
-            game.TalkThrough();
+            var player = Enter(game);
 
-            Talk("DialogConfig.Arena_Open");
+            Talk(game, "擂台比武");
 
             Assert.True(game.WaitFor("消耗不足"), game.Screen);
             Assert.Null(player.Fight);
