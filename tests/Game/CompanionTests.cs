@@ -1,12 +1,12 @@
 using System.Linq;
-using Melvitor;
 using Xunit;
 
 namespace Tests.Game
 {
     /// <summary>
     /// Issue 8, job 11: companions join and leave through talk nodes (DialogAddCharacter,
-    /// DialogRemoveCharacter). A-Lan stands on the map while the third main quest is open.
+    /// DialogRemoveCharacter), offered in A-Lan's talk. A-Lan stands on the map while the third
+    /// main quest is open.
     /// </summary>
     [Collection("PlayerLoop")]
     public class CompanionTests
@@ -29,6 +29,8 @@ namespace Tests.Game
             var alan = MapManager.Instance.npcPosManager.MapBlocks.FirstOrDefault(b => b.NameTxt.text == "阿澜");
             Assert.True(alan != null, string.Join(";", MapManager.Instance.npcPosManager.MapBlocks.Select(b => b.NameTxt.text + "/" + b.gameObject.activeSelf + "/" + b.BlockInfo?.ExInfo?.Npc)));
             game.TapCell(alan.mapPos);
+            Assert.True(game.WaitFor("找我有事？", 10), game.Screen);
+            game.ClickOption("结伴同行");
             Assert.True(game.WaitFor("你也是来除狼的？不如结伴而行。", 10), game.Screen);
             game.Click("Panel_Talk/ClickMask");
             Assert.True(game.WaitFor("阿澜加入了队伍。", 10), game.Screen);
@@ -39,9 +41,10 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => TeamStrip().Contains(ALan), 10), string.Join(";", TeamStrip()));
             game.TalkThrough();
 
-            // Her farewell is a talk that no one on this map offers: it is opened as a talk node
-            // opens the next talk.
-            UIManager.Instance.Show(ZalreRenPanel.TalkPanel.Name, new OpenParam { dialogBase = DataStorage.GetObject<ZalreRen.Models.ViewModels.DialogBase>("DialogConfig.ALan_Leave") });
+            // Her talk offers her farewell.
+            game.TapCell(alan.mapPos);
+            Assert.True(game.WaitFor("找我有事？", 10), game.Screen);
+            game.ClickOption("就此别过");
             Assert.True(game.WaitFor("我还有事，就此别过。", 10), game.Screen);
             Assert.True(game.RunUntil(() => !GameSession.Data.dataCache.Data.OnBattleRoles.Contains(ALan), 10), game.Screen);
             Assert.True(game.RunUntil(() => !TeamStrip().Contains(ALan), 10), string.Join(";", TeamStrip()));
