@@ -196,7 +196,9 @@ public class ObjectPool : Melvitor.UnityRex.RexSubSystem
         }
 
         GameObject prefab = null;
-        if (prefabs.ContainsKey(obj.name))
+        // A template cached from a panel that has since been destroyed (UIManager disposes idle
+        // panels) is replaced by the one handed in.
+        if (prefabs.ContainsKey(obj.name) && prefabs[obj.name] != null)
         {
             prefab = prefabs[obj.name];
         }
@@ -205,7 +207,7 @@ public class ObjectPool : Melvitor.UnityRex.RexSubSystem
             prefab = obj;
             // Prefabs registered here are not added to prefabKeys, so Clear never releases them
             // through Addressables.
-            prefabs.Add(obj.name, prefab);
+            prefabs[obj.name] = prefab;
         }
 
         // The clone keeps Unity's "(Clone)" name, so it must be recycled with an explicit key

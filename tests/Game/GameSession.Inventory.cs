@@ -100,6 +100,35 @@ namespace Tests.Game
         public static string BagCount(string item) => BagView(item)?.txNum.text;
 
         /// <summary>
+        /// The shop panel's entry of this item (ItemConfig id without its prefix).
+        /// </summary>
+        public static string ShopItem(string item) => ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
+            .First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig." + item).gameObject);
+
+        /// <summary>
+        /// Opens the NPC talk's shop and buys one of each item (job 27 as a player does it), each
+        /// waited for in the server's bag; closes the shop.
+        /// </summary>
+        public void Buy(PlayerState p, string shop, params string[] items)
+        {
+            OpenShop(shop);
+            foreach (var item in items)
+            {
+                int Count() { lock (Host.World.Lock) return p.CountItem("ItemConfig." + item); }
+                var before = Count();
+                Click(ShopItem(item));
+                if (!RunUntil(() => IsVisible("Panel_SelectBuyCount"), 10))
+                    throw new InvalidOperationException("no buy count for " + item + "\n" + Screen);
+                Click("Panel_SelectBuyCount/SureBtn");
+                if (!RunUntil(() => Count() > before, 10))
+                    throw new InvalidOperationException(item + " was not bought\n" + Screen);
+                RunUntil(() => !IsVisible("Panel_SelectBuyCount"), 3);
+            }
+            Click("Panel_Shop/closeBtn");
+            RunUntil(() => !IsVisible("Panel_Shop"), 3);
+        }
+
+        /// <summary>
         /// Taps the NPC talk's shop option (TalkPanelBase.NpcShow: it fetches the shop and shows
         /// the shop panel); waits until its goods are laid out.
         /// </summary>

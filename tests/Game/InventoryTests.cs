@@ -159,18 +159,37 @@ namespace Tests.Game
             var p = game.AtTheSmith("bob", q => GameSession.Give(q, ("moneny", 300)));
             // Job 27: the smith's talk opens his shop: a robe for 100, a sword for 5000.
             game.OpenShop("铁匠铺");
-            game.Click(ShopItem("yi_01"));
+            game.Click(GameSession.ShopItem("yi_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
             game.Click("Panel_SelectBuyCount/SureBtn");
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.yi_01") == 1), game.Screen);
             Assert.Equal(200, p.CountItem("ItemConfig.moneny"));
 
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
-            game.Click(ShopItem("jian_02"));
+            game.Click(GameSession.ShopItem("jian_02"));
             Assert.True(game.WaitFor("货币不足"), game.Screen);
         }
 
-        static string ShopItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
-            .First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig." + item).gameObject);
+        /// <summary>
+        /// The shop's goods entry is pooled by its template's name: once UIManager has disposed
+        /// the idle shop panel (its clean-up keeps the last ten), the next shop lays out all its
+        /// goods from the new panel's template.
+        /// </summary>
+        [Fact]
+        public void AShopLaysOutItsGoodsAfterTheEarlierShopPanelWasDisposed()
+        {
+            using var game = new GameSession();
+            game.AtTheSmith("bob");
+            game.OpenShop("铁匠铺");
+            game.Click("Panel_Shop/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Shop")), game.Screen);
+            typeof(UIManager).GetMethod("Dispose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(UIManager.Instance, new object[] { "Panel_Shop" });
+            game.RunUntil(() => false, 0.3);
+
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.OpenShop("杂货铺");
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ShopItemView>().Count(v => v.isActiveAndEnabled && v.transform.parent.name == "ItemGrids") == 8), game.Screen);
+        }
     }
 }
