@@ -76,7 +76,9 @@ namespace Tests.Game
         public void ToolsFromTheBagGoIntoTheirSlotsOnTheMainPanel()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("bob", q => GameSession.Give(q, ("futou_01", 1), ("yugan_01", 1)));
+            // The axe comes from the grocer's store (the rod's way in play is the fishing job's).
+            var p = game.AtTheGrocer("bob", q => GameSession.Give(q, ("moneny", 120), ("yugan_01", 1)));
+            game.Buy(p, "杂货铺", "futou_01");
 
             // An empty tool slot says so and opens the bag.
             game.Click("Panel_MainUI/toolBtns_0");

@@ -152,8 +152,9 @@ namespace Tests.Game
         public void EquipmentIsWornFromTheRolePanelAndTakenOff()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("knight", q => GameSession.Give(q, ("jian_01", 1), ("yi_01", 1)));
-            game.TalkThrough();
+            // The sword (150) and the robe (100) come from the smith's shop.
+            var p = game.AtTheSmith("knight", q => GameSession.Give(q, ("moneny", 250)));
+            game.Buy(p, "铁匠铺", "jian_01", "yi_01");
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
@@ -181,9 +182,9 @@ namespace Tests.Game
         public void AnElixirIsTakenThroughItsGameAndTooFastATapShowsTheTip()
         {
             using var game = new GameSession();
-            // The elixirs come as a bag change brings them: the first opens the element page.
-            var p = game.EnterMap("pill", q => q.ChangeBag(c => q.AddItem("ItemConfig.dan_wuxing_01", 2, c)));
-            game.TalkThrough();
+            // Two elixirs from the grocer's store: the first opens the element page.
+            var p = game.AtTheGrocer("pill", q => GameSession.Give(q, ("moneny", 400)));
+            game.Buy(p, "杂货铺", "dan_wuxing_01", "dan_wuxing_01");
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
@@ -219,15 +220,15 @@ namespace Tests.Game
         public void AHerbBrewsInTheGourdAndItsWineIsDrunk()
         {
             using var game = new GameSession();
-            // The herbs come as a purchase brings them (a bag change): the first opens the gourd's
-            // wine (its function gives one herb more). The gourd holds 5 points of wine.
-            var p = game.EnterMap("wine", q =>
+            // Two herbs from the grocer's store: the first opens the gourd's wine (its function
+            // gives one herb more). The gourd holds 5 points of wine.
+            var p = game.AtTheGrocer("wine", q =>
             {
-                q.ChangeBag(c => q.AddItem("ItemConfig.lingjiu_cao_01", 2, c));
+                GameSession.Give(q, ("moneny", 60));
                 _ = q.AnimaWineSlots;
                 q.Data.AnimaWine.Value = 5;
             });
-            game.TalkThrough();
+            game.Buy(p, "杂货铺", "lingjiu_cao_01", "lingjiu_cao_01");
             game.Click("CalabashBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/animaWineBtn")), game.Screen);
             game.Click("Panel_Calabash/animaWineBtn");

@@ -24,7 +24,14 @@ namespace Tests.Game
         /// A player past the story's first talks (its node the walk to the forest) enters the map
         /// and talks to the smith, whose talk lists the town's services.
         /// </summary>
-        public GameServer.PlayerState AtTheSmith(string user, Action<GameServer.PlayerState> setUp = null)
+        public GameServer.PlayerState AtTheSmith(string user, Action<GameServer.PlayerState> setUp = null) => At("张铁匠", "要打兵器？", user, setUp);
+
+        /// <summary>
+        /// The same player talks to the grocer, whose talk offers his general store.
+        /// </summary>
+        public GameServer.PlayerState AtTheGrocer(string user, Action<GameServer.PlayerState> setUp = null) => At("李掌柜", "客官，要点什么？", user, setUp);
+
+        GameServer.PlayerState At(string npc, string line, string user, Action<GameServer.PlayerState> setUp)
         {
             var p = CreatedPlayer(user);
             lock (Host.World.Lock)
@@ -34,7 +41,7 @@ namespace Tests.Game
             }
             EnterMap(user);
             TalkThrough();
-            TalkTo("张铁匠", "要打兵器？");
+            TalkTo(npc, line);
             return p;
         }
 

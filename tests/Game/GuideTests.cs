@@ -28,13 +28,14 @@ namespace Tests.Game
         public void TheFirstLowHpGuideIsTappedThroughAndStaysDone()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("gd1", q =>
+            // The 回春丹 (40) and the 土豆丸 (20) from the grocer's store.
+            var p = game.AtTheGrocer("gd1", q =>
             {
-                GameSession.Give(q, ("yao_hp_01", 1), ("tuduowan_01", 1));
+                GameSession.Give(q, ("moneny", 60));
                 GameSession.Strengthen(q);
                 foreach (var c in q.PartyCharacters()) c.CurHp = 1;
             });
-            game.TalkThrough();
+            game.Buy(p, "杂货铺", "yao_hp_01", "tuduowan_01");
             game.OpenBag();
             game.TapItem("yao_hp_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");

@@ -18,7 +18,9 @@ namespace Tests.Game
         public void AHeartMethodIsLearnedFromItsBookAndEquipped()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("bob", p => GameSession.Give(p, ("xinfa_01", 1), ("moneny", 100)));
+            // The book (200) from the grocer's store.
+            var player = game.AtTheGrocer("bob", p => GameSession.Give(p, ("moneny", 300)));
+            game.Buy(player, "杂货铺", "xinfa_01");
             var hero = player.MainRole;
             game.OpenRolePage("SettingBtn", "SkillInfoPage");
             game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/NewSkillBtn");
@@ -278,17 +280,27 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
         }
 
-        /// <summary>Job 40: the hero's routine fitted to the sword art from the skill page's routine list, then taken off.</summary>
+        /// <summary>Job 40: the routine book from the grocer's store, used from the bag, puts the routine into the
+        /// routine bag; the routine is fitted to the sword art from the skill page's routine list, then taken off.</summary>
         [Fact]
         public void ARoutineIsFittedToTheSwordArtAndTakenOff()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("bob", p =>
+            var player = game.AtTheGrocer("bob", p =>
             {
                 GameSession.Learned(p, "gongfa_jian_01");
-                p.Data.RoutineBag.Add(new ZalreRen.Models.BattleModels.PlayerRoutineInfo { Skilld = "SkillConfig.Routine_01", UserId = p.MainRole.Info, UseSkillEqItem = "" });
+                GameSession.Give(p, ("moneny", 160));
             });
+            game.Buy(player, "杂货铺", "taolu_01");
+            game.OpenBag();
+            game.TapItem("taolu_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.Data.RoutineBag.Count == 1; }), game.Screen);
+            Assert.Equal(0, player.CountItem("ItemConfig.taolu_01"));
             var routine = player.Data.RoutineBag[0];
+            Assert.Equal("SkillConfig.Routine_01", routine.Skilld);
+            game.Click("Panel_Bag/closeBtn");
+            game.RunUntil(() => !GameSession.IsVisible("Panel_Bag"), 3);
             game.OpenRolePage("SettingBtn", "SkillInfoPage");
             // The sword art's routine tab lists the routines; its button opens the routine list.
             game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/ViewBtns_1");

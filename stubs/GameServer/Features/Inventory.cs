@@ -212,8 +212,8 @@ namespace GameServer.Features
 
         /// <summary>
         /// Uses count of a bag item: a reward item opens its reward, a potion heals (or gives
-        /// experience to) the chosen role or the party, a recipe scroll teaches its recipe;
-        /// anything else usable is spent (its use dialog runs on the client).
+        /// experience to) the chosen role or the party, a recipe scroll teaches its recipe, a
+        /// routine book puts its routine into the routine bag (job 40); anything else usable is spent (its use dialog runs on the client).
         /// </summary>
         static UseInventoryItemResult Use(PlayerState p, UseInventoryItem r)
         {
@@ -225,6 +225,7 @@ namespace GameServer.Features
             var rewardKey = !string.IsNullOrEmpty(info.Reward) ? info.Reward : item.GetPropertiesExInfo<CommonInventoryRewardExInfo>()?.Reward;
             var potion = item.GetPropertiesExInfo<PotionEffectExInfo>();
             var recipe = item.GetPropertiesExInfo<LearnRecipeExInfo>();
+            var routine = item.GetPropertiesExInfo<SkillRoutineInventoryExInfo>();
             var used = new PlayerInventoryItem { Item = item.Item, Count = count };
 
             if (!string.IsNullOrEmpty(rewardKey))
@@ -279,6 +280,17 @@ namespace GameServer.Features
                 p.ChangeBag(c => p.TakeFromStack(item, 1, c));
                 p.Cache.AddRecipes(recipe.Recipe);
                 p.Push(new UnlockNotifyRecipe { Recipe = recipe.Recipe, Recipes = new List<string> { recipe.Recipe } });
+                return new UseInventoryItemResult { Item = new PlayerInventoryItem { Item = item.Item, Count = 1 } };
+            }
+
+            if (routine != null && !string.IsNullOrEmpty(routine.RoutineSkill))
+            {
+                if (p.Data.RoutineBag.Any(o => o.Skilld == routine.RoutineSkill))
+                    throw p.Refuse(GameStatusCode.ReuseSkillRoutineInventory, "Routine already known: " + routine.RoutineSkill);
+                p.ChangeBag(c => p.TakeFromStack(item, 1, c));
+                // The hero's, fitted to no martial skill yet (the routine tip offers only a hero's own).
+                p.Data.RoutineBag.Add(new ZalreRen.Models.BattleModels.PlayerRoutineInfo { Skilld = routine.RoutineSkill, UserId = p.Data.Charater.Info, UseSkillEqItem = "" });
+                p.Push(new ZalreRen.Models.BattleModels.UpdateSkillRoutineNotify { RoutineBag = p.Data.RoutineBag.ToList() });
                 return new UseInventoryItemResult { Item = new PlayerInventoryItem { Item = item.Item, Count = 1 } };
             }
 
