@@ -88,6 +88,9 @@ namespace Start
             var map = new GameObject("Map");
             map.SetActive(false);
             var manager = map.AddComponent<MapManager>();
+            // The scene's map (the first of the game data) until the map load sets the player's:
+            // the fog reads its config when a function-open notice comes before that.
+            manager.mapKey = DataStorage.GetDataId(DataStorage.GetObjects<MapConfigInfo>().OrderBy(c => c.MapID).First());
             var behaviour = map.AddComponent<MapBehaviour>();
             var reader = map.AddComponent<TilemapReader>();
             var center = map.AddComponent<XYtileCenter>();
@@ -139,8 +142,17 @@ namespace Start
             behaviour.SpecAreaTilmaps = new Tilemap[0];
             behaviour.CityAreaTilmaps = new Tilemap[0];
             Prefabs.Fill(fog);
+            // The main camera looks at the map from a virtual camera that follows the camera
+            // target, which rides on the player (a dialog moves it to another target and back).
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
+            camera.AddComponent<Camera>().orthographic = true;
+            camera.AddComponent<Cinemachine.CinemachineBrain>();
+            var vcam = new GameObject("CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
+            vcam.m_Lens.OrthographicSize = 5;
+            var target = new GameObject("CameraTarget").AddComponent<CameraTargetContrl>();
+            target.transform.SetParent(player.transform, false);
+            target.CameraMachine = vcam;
+            vcam.Follow = target.transform;
             map.SetActive(true);
             return map;
         }

@@ -517,15 +517,15 @@ namespace Start
                     Prefabs.Fill(skill.AddComponent<SkillView>());
                 }
             });
-            // The activity calendar: a day heading per weekday (its label at child 0, its date at
-            // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
+            // The activity calendar: a day heading per weekday, Monday first (its label at child 0,
+            // its date at child 1) and a highlight per weekday; the list entry, the week row (its day cells made
             // on display) and its day cell carry their views.
             Prefabs.RegisterComponent<ActivityValendarPanel>(v =>
             {
                 for (int i = 0; i < 7; i++)
                 {
                     var day = Child(v.weekTxtObj.transform, "day_" + i);
-                    Child(day.transform, "week").AddComponent<Text>();
+                    Child(day.transform, "week").AddComponent<Text>().text = "周" + "一二三四五六日"[i];
                     Child(day.transform, "date").AddComponent<Text>();
                     Child(v.highLightRoot.transform, "highLight_" + i);
                 }

@@ -142,7 +142,10 @@ public class MapBehaviour : RexBehaviour
             var cam = Camera.main;
             if (cam != null)
             {
-                MoveTo(mapManager.GetMapPos(cam.ScreenToWorldPoint(Input.mousePosition)));
+                // The tapped point on the map's plane (z 0; the camera stands in front of it).
+                var world = cam.ScreenToWorldPoint(Input.mousePosition);
+                world.z = 0;
+                MoveTo(mapManager.GetMapPos(world));
             }
         }
     }

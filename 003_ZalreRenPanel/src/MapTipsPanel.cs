@@ -182,7 +182,9 @@ public class MapTipsPanel : BasePanel
                 .OnResult(o =>
                 {
                     // The player move is queued only after the server answers the transfer
-                    // request.
+                    // request; the city map and its tips close (all panels but the tips and the
+                    // main panel) as the player leaves.
+                    UIManager.Instance.CloseAll();
                     Get<DataManager>().PlayerMoveEvent = config.MoveTo;
                 });
         }

@@ -168,7 +168,9 @@ namespace DG.Tweening
         internal override void OnLoop() { if (loopType == LoopType.Incremental) onIncrementalLoop?.Invoke(); }
         internal override void ApplyNormalized(float eased, float linear)
         {
-            try { apply?.Invoke(eased); } catch (Exception e) { Debug.LogException(e); Kill(); }
+            // Safe mode: a setter that throws (its objects destroyed) kills the tween with a warning.
+            try { apply?.Invoke(eased); }
+            catch (Exception e) { if (DOTween.useSafeMode) Debug.LogWarning("DOTween safe mode: tween killed, target or field is missing/null (" + e.Message + ")"); else Debug.LogException(e); Kill(); }
         }
         public Tweener ChangeStartValue(object newStartValue, float newDuration = -1) { if (newDuration >= 0) duration = newDuration; return this; }
         public Tweener ChangeEndValue(object newEndValue, bool snapStartValue) => this;

@@ -22,6 +22,9 @@ namespace Tests.Game
             Assert.True(game.WaitFor("擂台比武", 10), game.Screen);
             Assert.Contains("擂台比武 / 不限", game.Screen);
             Assert.Contains("擂台比武 / 全天", game.Screen);
+            // Each day heading carries its weekday, Monday to Sunday.
+            Assert.Contains("周一", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_0/week").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Contains("周日", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_6/week").GetComponent<UnityEngine.UI.Text>().text);
         }
     }
 }

@@ -19,9 +19,19 @@ namespace Tests.Game
     {
         public ServerHost Host { get; }
 
+        /// <summary>The exceptions the game logged (the player loop logs and goes on).</summary>
+        public System.Collections.Generic.List<string> Exceptions { get; } = new();
+
+        void OnLog(string text, string stack, LogType type)
+        {
+            if (type == LogType.Exception)
+                Exceptions.Add(text);
+        }
+
         public GameSession(bool useLoginServer = true)
         {
             Engine.Reset();
+            Application.logMessageReceived += OnLog;
             // Each session is a fresh install: no user id remembered from an earlier one.
             PlayerPrefs.DeleteAll();
             // The game's signals are static (one session per process in the game): every channel
@@ -42,6 +52,7 @@ namespace Tests.Game
 
         public void Dispose()
         {
+            Application.logMessageReceived -= OnLog;
             Host.Dispose();
             Engine.Reset();
             // A game that signed in leaves the started signal set; the next game starts without it.
@@ -123,7 +134,7 @@ namespace Tests.Game
             }
         }
 
-        static string FindRepo()
+        internal static string FindRepo()
         {
             for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
             {

@@ -42,6 +42,12 @@ namespace Tests.Game
             Assert.True(fought.BlockInfo.CheckDead());
             Assert.False(other.BlockInfo.CheckDead());
             Assert.True(other.gameObject.activeInHierarchy);
+            // The camera follows the player, so the wolf is in view and its dead state runs: it is
+            // no longer shown; the other stays shown.
+            Assert.True(game.RunUntil(() => !fought.IconGp.activeSelf, 10), game.Screen);
+            Assert.True(other.IconGp.activeSelf);
+            // The fight's end leaves nothing broken behind (its portraits' loops end with the fight scene).
+            Assert.Empty(game.Exceptions);
         }
 
         [Fact]

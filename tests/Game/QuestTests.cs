@@ -1,9 +1,13 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 49: quests taken and handed in at NPCs, and the quest log of the main panel.
+    /// Issue 8, job 49: quests taken and handed in at NPCs, and the quest log of the main panel
+    /// (issue 18: the next quest given when the talk asks for it; a quest not yet taken in the log).
     /// </summary>
     [Collection("PlayerLoop")]
     public class QuestTests
@@ -26,12 +30,24 @@ namespace Tests.Game
             game.TalkThrough();
 
             // Back at the grocer the done quest is handed in (DialogSubmissionQuest -> SendGetQuestReward)
-            // and the next one given.
+            // and the talk's last line gives the next one (DialogGetQuest -> GetQuest: the server
+            // gives it when asked, not with the hand-in, so the talk goes on to that line).
             game.TalkTo("李掌柜", "客官，要点什么？");
             game.ClickOption("初到青石");
             Assert.True(game.WaitFor("信送到了？", 10), game.Screen);
-            game.TalkThrough();
-            Assert.True(game.WaitFor("铜钱x50", 10), game.Screen);
+            bool reward = false, next = false;
+            for (int i = 0; i < 20 && GameSession.IsVisible("Panel_Talk"); i++)
+            {
+                game.Click("Panel_Talk/ClickMask");
+                game.RunUntil(() =>
+                {
+                    reward |= ConsoleScreen.ScreenContains("铜钱x50");
+                    next |= ConsoleScreen.ScreenContains("青灵草，三株便好。");
+                    return !GameSession.IsVisible("Panel_Talk");
+                }, 0.5);
+            }
+            Assert.True(next, game.Screen);
+            Assert.True(reward || game.WaitFor("铜钱x50", 10), game.Screen);
             Assert.True(game.WaitFor("采集青灵草", 10), game.Screen);
             lock (game.Host.World.Lock)
             {
@@ -58,6 +74,16 @@ namespace Tests.Game
             Assert.Contains("[button] \"初到青石\"  GameMapSceneCanvas/PopUI/Panel_QuestII/MenuListViews_0/", game.Screen);
             Assert.Contains("\"初到青石\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/TitleTxt", game.Screen);
             Assert.Contains("把书信交给张铁匠</color>\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/", game.Screen);
+
+            // The next quest, not yet taken, shows its own title and the hint of its quest menu
+            // record (UnActiveDesc), none of the taken quest's conditions.
+            var herb = Object.FindObjectsOfType<Button>().First(b => b.isActiveAndEnabled && ConsoleScreen.PathOf(b.gameObject).Contains("Panel_QuestII/MenuListViews")
+                && b.GetComponentsInChildren<Text>().Any(t => t.text == "草药"));
+            game.Click(ConsoleScreen.PathOf(herb.gameObject));
+            Assert.True(game.WaitFor("李掌柜还有事相托。", 10), game.Screen);
+            Assert.Contains("\"草药\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/TitleTxt", game.Screen);
+            Assert.DoesNotContain("把书信交给张铁匠</color>\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/", game.Screen);
+            Assert.Empty(game.Exceptions);
         }
     }
 }

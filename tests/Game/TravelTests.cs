@@ -51,6 +51,9 @@ namespace Tests.Game
 
             Assert.True(game.RunUntil(() => !MapManager.Instance.IsInit && player.mapPos == forest && GameSession.Data.PlayerMoveEvent == null, 15), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal(70, p.Money);
+            // The city map and the place's tips closed as the player left (UIManager.CloseAll).
+            Assert.False(GameSession.IsVisible("Panel_CityMap"), game.Screen);
+            Assert.False(GameSession.IsVisible("Panel_MapTips"), game.Screen);
         }
 
         [Fact]

@@ -234,7 +234,8 @@ namespace GameServer.Features
         /// <summary>
         /// Hands a completed quest in: costs the items its "get item" conditions use up, gives
         /// its rewards (all or nothing: a full bag refuses NotEnoughBagSpace), and unlocks what
-        /// follows it (the next main quest is taken at once).
+        /// follows it (the next main quest is taken when the client asks for it: the hand-in
+        /// talk's GetQuest).
         /// </summary>
         public static void HandIn(PlayerState p, PlayerQuest q)
         {
@@ -271,8 +272,6 @@ namespace GameServer.Features
             }
             p.Push(new QuestUpsertNotify { Quest = q });
             OnEvent(p, CoreFunction.QuestFinish, ("Quest", q.Quest));
-            if (info.ExInfo is MainQuestExInfo main && !string.IsNullOrEmpty(main.NextQuest) && CanTake(p, main.NextQuest))
-                Take(p, main.NextQuest);
             AfterChange(p);
         }
 
