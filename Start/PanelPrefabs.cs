@@ -396,8 +396,15 @@ namespace Start
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
             // The buy/sell count dialog shows the item's tip (its buttons hidden).
             Prefabs.RegisterComponent<ZalreRenPanel.SelectBuyCountPanel>(v => TipButtons(v.view));
-            // The mailbox: its list entry prefab carries the mail item view.
-            Prefabs.Register("Panel_Mail", go => Prefabs.Fill(Filled<MailPanel>(go).mailItem.AddComponent<MailItem>()));
+            // The mailbox: its list entry prefab carries the mail item view; the open mail's parts
+            // sit in its detail pane (hidden with no mail chosen).
+            Prefabs.Register("Panel_Mail", go =>
+            {
+                var mail = Filled<MailPanel>(go);
+                Prefabs.Fill(mail.mailItem.AddComponent<MailItem>());
+                foreach (var c in new Component[] { mail.addressee, mail.date, mail.content, mail.btnDel, mail.btnReceive, mail.mailRewardList })
+                    c.transform.SetParent(mail.infoPanel.transform, false);
+            });
             // The shop's bag: an empty grid cell holds its frame and its lock image (child 1), as
             // the bag's; its item cell carries the shop bag item view.
             Prefabs.RegisterComponent<ShopBagPanel>(bag =>
@@ -474,9 +481,14 @@ namespace Start
             {
                 var p = Filled<ParticularHandBookPanel>(go);
                 Prefabs.Fill(p.HandBookItem.AddComponent<HandBookItem>());
+                // A sub-type tab: its normal look at child 0, its selected look at child 1, an icon each.
                 foreach (var tab in p.toggleLists)
-                    foreach (var look in new[] { "normal", "selected" })
-                        Child(Child(tab.transform, look).transform, "icon").AddComponent<Image>();
+                    foreach (var (look, i) in new[] { ("normal", 0), ("selected", 1) })
+                    {
+                        var part = Child(tab.transform, look);
+                        part.transform.SetSiblingIndex(i);
+                        Child(part.transform, "icon").AddComponent<Image>();
+                    }
             });
             // A city's prosperity: its building, sudden-event and particulars entries carry their views.
             Prefabs.Register("Panel_Prosperous", go =>

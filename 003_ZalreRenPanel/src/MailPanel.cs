@@ -303,7 +303,7 @@ public class MailPanel : BasePanel
         this.Get<MailModel.MailModelSender>().SendDelMails(new MailModel.DelMails()
         {
             mailId = mailObj.mailId,
-        }).OnResult(o => { Data.MailBag.DelMails(o.mailIds); ClearTagItemByMailId(o.mailIds); })
+        }).OnResult(o => { Data.MailBag.DelMails(o.mailIds); mailObj = null; UpdateDisplay(); ClearTagItemByMailId(o.mailIds); })
         .OnError((err) => { });
     }
 

@@ -172,12 +172,13 @@ public class PlayerTeamHPPanel : BasePanel
             }
             needCount = curCount;
             // For HP potions, the slider's count is replaced by the number needed to fill the
-            // target's missing HP. For other potion types, the chosen count is sent as is.
+            // target's missing HP, at least one (as for the whole team). For other potion types,
+            // the chosen count is sent as is.
             if (potionEffectExInfo.Type == ItemPotionTypes.Hp)
             {
                 allCount = playerCharacterItem.Uint.Attr.HpMax - playerCharacterItem.CurHp;
-                needCount = allCount / allHp;
-                needCount += allCount % allHp > 0 ? 1 : 0;
+                needCount = allCount <= allHp ? 1 : allCount / allHp;
+                needCount += allCount > allHp && allCount % allHp > 0 ? 1 : 0;
                 needCount = needCount > itemCount ? itemCount : needCount;
             }
             Get<InventoryModelSender>().SendUseInventoryItem(new UseInventoryItem

@@ -27,7 +27,7 @@ namespace GameServer
                 TimberPileCount = d.TimberPileCount,
                 onBattleRoles = d.OnBattleRoles.ToList(),
                 moneyItem = MoneyItems.ToList(),
-                toolItems = d.ToolItems,
+                toolItems = Features.Equipment.Slots(this),
                 isCharacterActive = d.IsCharacterActive,
                 PlayerCharacters = d.PlayerCharacters.ToList(),
                 RoutineBag = d.RoutineBag.ToList(),

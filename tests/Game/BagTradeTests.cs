@@ -163,7 +163,7 @@ namespace Tests.Game
             game.Click(LockedWarehouseSlot());
             Assert.True(game.WaitFor("是否花费500"), game.Screen);
             game.Click("Panel_ConfirmTips/okBtn");
-            Assert.True(game.WaitFor("NotEnoughGold"), game.Screen);
+            Assert.True(game.WaitFor("金币不足"), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Equal(20, p.Data.WarehouseGrid);
         }

@@ -255,7 +255,9 @@ namespace Tests.Game
         public void AFoundHandbookEntryGivesItsRewardOnce()
         {
             using var game = new GameSession();
-            // The herbs come as a bag change brings them: the first finds the herb's entry.
+            // The herbs come as a bag change brings them: the first finds the herb's entry (the
+            // hero with the look chosen in role creation).
+            game.CreatedPlayer("book");
             var p = game.EnterMap("book", q => q.ChangeBag(c => q.AddItem("ItemConfig.cao_01", 2, c)));
             game.TalkThrough();
             game.Click("HandBookBtn");
@@ -274,6 +276,8 @@ namespace Tests.Game
             game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
             Assert.True(game.RunUntil(() => game.Screen.Contains("采集图鉴/松木") && GameSession.IsVisible("Panel_ParticularHandBook/unLock")), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ParticularHandBook/GetReward"));
+            // Each entry names its sub-type (TypeSmall, also its tab's icon): the book draws without a fault.
+            Assert.Empty(game.Exceptions);
         }
 
         [Fact]

@@ -126,6 +126,8 @@ namespace Tests.Game
             Assert.True(game.WaitFor("钓鱼成功", 10), game.Screen);
             Assert.Equal(left - 1, Left(game, p, point));
             lock (game.Host.World.Lock) Assert.True(p.CountItem("ItemConfig.yu_01") > 0);
+            // The main panel drew the tool slots (the empty ones come as empty items) without a fault.
+            Assert.Empty(game.Exceptions);
         }
     }
 }

@@ -99,7 +99,7 @@ namespace Tests.Game
             game.OpenBag();
             game.TapItem("lihe_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
-            Assert.True(game.WaitFor("NotEnoughBagSpace"), game.Screen);
+            Assert.True(game.WaitFor("背包空间不足"), game.Screen);
             Assert.Equal("2", GameSession.BagCount("lihe_01"));
             Assert.Null(GameSession.BagView("cao_01"));
         }
@@ -144,12 +144,57 @@ namespace Tests.Game
             Assert.True(game.WaitFor("你有附件未收取，无法一键删除"), game.Screen);
             Assert.Equal(2, p.Mailbox.Count);
 
-            game.Click("Panel_Mail/btnReceive");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Mail/btnDel")), game.Screen);
+            game.Click("Panel_Mail/infoPanel/btnReceive");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Mail/infoPanel/btnDel")), game.Screen);
             Assert.Equal(GameServer.PlayerState.RewardTaken, first.mailRewardState);
-            game.Click("Panel_Mail/btnDel");
+            game.Click("Panel_Mail/infoPanel/btnDel");
             Assert.True(game.RunUntil(() => !game.Screen.Contains("\"初入江湖\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
             Assert.DoesNotContain(first, p.Mailbox);
+
+            // The notice, shown next, is deleted too: with no mail left the detail pane shows none.
+            Assert.True(game.WaitFor("各城商铺每日进货有限"), game.Screen);
+            game.Click("Panel_Mail/infoPanel/btnDel");
+            Assert.True(game.RunUntil(() => p.Mailbox.Count == 0 && GameSession.IsVisible("Panel_Mail/nonePanel")), game.Screen);
+            Assert.DoesNotContain("各城商铺每日进货有限", game.Screen);
+            Assert.DoesNotContain("江湖告示", game.Screen);
+        }
+
+        /// <summary>
+        /// Job 22: a 回春丹 given to a hero at full HP asks for one pill (the single target's count
+        /// is at least one, as the whole team's); the server refuses it with its tip.
+        /// </summary>
+        [Fact]
+        public void APotionForAHeroAtFullHpAsksForOnePillAndIsRefusedWithTheTip()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("yao_hp_01", 3)));
+            game.TalkThrough();
+            game.OpenBag();
+            game.TapItem("yao_hp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/SureBtn")), game.Screen);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
+            game.Click("Panel_PlayerTeam/SureBtn");
+            // The server takes no pill from a hero at full HP, and the player reads why (its code's text).
+            Assert.True(game.WaitFor("该角色不能服用此药"), game.Screen);
+            Assert.Equal(3, p.CountItem("ItemConfig.yao_hp_01"));
+        }
+
+        /// <summary>
+        /// A refusal shows its code's text: every status code the server stand-in answers with has
+        /// its GameStatusCodeInfo record (TipMgr.ShowErrorCode shows the code's name without one).
+        /// </summary>
+        [Fact]
+        public void EveryStatusCodeTheServerAnswersHasItsText()
+        {
+            using var game = new GameSession();
+            var dir = System.IO.Path.Combine(GameSession.FindRepo(), "stubs", "GameServer");
+            var codes = System.IO.Directory.GetFiles(dir, "*.cs", System.IO.SearchOption.AllDirectories)
+                .Where(f => !f.Contains(System.IO.Path.DirectorySeparatorChar + "obj" + System.IO.Path.DirectorySeparatorChar))
+                .SelectMany(f => System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(f), @"GameStatusCode\.(\w+)").Select(m => m.Groups[1].Value))
+                .Distinct().ToList();
+            Assert.NotEmpty(codes);
+            Assert.All(codes, c => Assert.False(string.IsNullOrEmpty(ZalreRen.Helpers.EnumDataHelper.GetDataByEnumValue<ZalreRen.Models.CoreModels.GameStatusCodeInfo>(System.Enum.Parse<ZalreRen.Models.CoreModels.GameStatusCode>(c))?.Desc), c));
         }
 
         [Fact]

@@ -71,12 +71,12 @@ namespace GameServer.Features
                 var pos = ToolSlot(item, r.Pos);
                 if (pos == EquipLocation.None)
                     throw p.Refuse(GameStatusCode.ToolItemInvalid, item.Item + " fits no tool slot");
-                p.Data.ToolItems ??= new ToolItems();
+                Slots(p);
                 var old = p.Cache.GetToolItem(pos);
                 p.ChangeBag(c =>
                 {
                     p.TakeFromStack(item, 1, c);
-                    if (old != null)
+                    if (!string.IsNullOrEmpty(old?.Item))
                         p.AddItems(new[] { Single(old) }, c);
                 });
                 p.Cache.SetToolItem(pos, Single(item));
@@ -86,12 +86,29 @@ namespace GameServer.Features
             server.On<UnloadToolEquipment>((s, r) =>
             {
                 var p = s.Player;
-                p.Data.ToolItems ??= new ToolItems();
-                var old = p.Cache.GetToolItem(r.Pos) ?? throw p.Refuse(GameStatusCode.ToolItemInvalid, "No tool at " + r.Pos);
+                Slots(p);
+                var old = p.Cache.GetToolItem(r.Pos);
+                if (string.IsNullOrEmpty(old?.Item))
+                    throw p.Refuse(GameStatusCode.ToolItemInvalid, "No tool at " + r.Pos);
                 p.ChangeBag(c => p.AddItems(new[] { Single(old) }, c));
-                p.Cache.SetToolItem(r.Pos, null);
+                p.Cache.SetToolItem(r.Pos, new PlayerInventoryItem());
                 return new UnloadToolEquipmentResult { ToolItems = p.Data.ToolItems };
             });
+        }
+
+        /// <summary>
+        /// The player's tool slots as the host sends them: an empty slot holds an empty item (the
+        /// main panel reads slots 1 to 3 without a null check).
+        /// </summary>
+        public static ToolItems Slots(PlayerState p)
+        {
+            var t = p.Data.ToolItems ??= new ToolItems();
+            t.ToolItem0 ??= new PlayerInventoryItem();
+            t.ToolItem1 ??= new PlayerInventoryItem();
+            t.ToolItem2 ??= new PlayerInventoryItem();
+            t.ToolItem3 ??= new PlayerInventoryItem();
+            t.ToolItem4 ??= new PlayerInventoryItem();
+            return t;
         }
 
         /// <summary>
