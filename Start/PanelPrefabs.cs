@@ -301,6 +301,16 @@ namespace Start
                 v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
                 for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
             });
+            // The level-up attributes (HP, attack, defence, speed): a column of previous values and
+            // a column of new values, one row each.
+            Prefabs.RegisterComponent<AttributeObj>(v =>
+            {
+                foreach (var column in new[] { "Last", "New" })
+                {
+                    var col = Child(v.EleAttrGroup.transform, column);
+                    for (int i = 0; i < 4; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
+                }
+            });
             // The element attribute group: a column of value texts and a column of bonus texts, one row per element.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObj>(v =>
             {

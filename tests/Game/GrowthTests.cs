@@ -63,7 +63,9 @@ namespace Tests.Game
         public void ABreakthroughLevelsTheCompanionUpAndItsDestinySkillIsChosen()
         {
             using var game = new GameSession();
-            // The companion has its level's experience and the wolf fang its break costs.
+            // The companion has its level's experience and the wolf fang its break costs (the hero
+            // with the look chosen in role creation).
+            game.CreatedPlayer("bob");
             var player = game.EnterMap("bob", p => { p.JoinParty(ALan).LvExp = 100; GameSession.Give(p, ("langya_01", 1)); });
             OpenLevelPage(game);
 
@@ -84,6 +86,9 @@ namespace Tests.Game
             game.Click("Panel_BreakSkillSelect/sureBtn");
             Assert.True(game.RunUntil(() => player.GetCharacter(ALan).CurBreakEvent == null), game.Screen);
             Assert.Contains(player.GetCharacter(ALan).LvSpecBreakItem, o => o.Lv == 2 && o.BreakSkill == "SkillConfig.Destiny_Break_01");
+            // The level page's attribute tips show the new level's four attributes (a row each).
+            game.RunUntil(() => false, 2.5);
+            Assert.Empty(game.Exceptions);
         }
 
         [Fact]

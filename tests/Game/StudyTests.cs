@@ -114,6 +114,8 @@ namespace Tests.Game
                 Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
                 Assert.True(p.MainRole.LvExp > exp, "no experience");
             }
+            // The herb cost shows the herb gone (the server sends the meditated role again).
+            Assert.True(game.RunUntil(() => game.Screen.Contains(">0</color>/1")), game.Screen);
 
             game.Click("Panel_SectMeditation/StartBtn");
             Assert.True(game.WaitFor("消耗不足"), game.Screen);

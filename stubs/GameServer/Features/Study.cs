@@ -155,6 +155,8 @@ namespace GameServer.Features
                 Loot.Take(p, cost);
                 p.GiveExp(new[] { c }, Math.Clamp(r.AddExp, 0, Math.Max(0, cap)));
                 p.Data.MeditationDaliyLog.Add(r.Character);
+                // The meditated role's record goes out again (the panel redraws it with its cost).
+                p.Push(new CharacterUpsertNotify { Character = c });
                 return new MeditationCompleteResult();
             });
 
