@@ -319,6 +319,16 @@ namespace Start
                 v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
                 for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
             });
+            // The level-up attributes (HP, attack, defence, speed): a column of previous values and
+            // a column of new values, one row each.
+            Prefabs.RegisterComponent<AttributeObj>(v =>
+            {
+                foreach (var column in new[] { "Last", "New" })
+                {
+                    var col = Child(v.EleAttrGroup.transform, column);
+                    for (int i = 0; i < 4; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
+                }
+            });
             // The element attribute group: a column of value texts and a column of bonus texts, one row per element.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObj>(v =>
             {
@@ -419,8 +429,15 @@ namespace Start
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
             // The buy/sell count dialog shows the item's tip (its buttons hidden).
             Prefabs.RegisterComponent<ZalreRenPanel.SelectBuyCountPanel>(v => TipButtons(v.view));
-            // The mailbox: its list entry prefab carries the mail item view.
-            Prefabs.Register("Panel_Mail", go => Prefabs.Fill(Filled<MailPanel>(go).mailItem.AddComponent<MailItem>()));
+            // The mailbox: its list entry prefab carries the mail item view; the open mail's parts
+            // sit in its detail pane (hidden with no mail chosen).
+            Prefabs.Register("Panel_Mail", go =>
+            {
+                var mail = Filled<MailPanel>(go);
+                Prefabs.Fill(mail.mailItem.AddComponent<MailItem>());
+                foreach (var c in new Component[] { mail.addressee, mail.date, mail.content, mail.btnDel, mail.btnReceive, mail.mailRewardList })
+                    c.transform.SetParent(mail.infoPanel.transform, false);
+            });
             // The shop's bag: an empty grid cell holds its frame and its lock image (child 1), as
             // the bag's; its item cell carries the shop bag item view.
             Prefabs.RegisterComponent<ShopBagPanel>(bag =>
@@ -513,9 +530,14 @@ namespace Start
             {
                 var p = Filled<ParticularHandBookPanel>(go);
                 Prefabs.Fill(p.HandBookItem.AddComponent<HandBookItem>());
+                // A sub-type tab: its normal look at child 0, its selected look at child 1, an icon each.
                 foreach (var tab in p.toggleLists)
-                    foreach (var look in new[] { "normal", "selected" })
-                        Child(Child(tab.transform, look).transform, "icon").AddComponent<Image>();
+                    foreach (var (look, i) in new[] { ("normal", 0), ("selected", 1) })
+                    {
+                        var part = Child(tab.transform, look);
+                        part.transform.SetSiblingIndex(i);
+                        Child(part.transform, "icon").AddComponent<Image>();
+                    }
             });
             // A city's prosperity: its building, sudden-event and particulars entries carry their views.
             Prefabs.Register("Panel_Prosperous", go =>
@@ -556,15 +578,15 @@ namespace Start
                     Prefabs.Fill(skill.AddComponent<SkillView>());
                 }
             });
-            // The activity calendar: a day heading per weekday (its label at child 0, its date at
-            // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
+            // The activity calendar: a day heading per weekday, Monday first (its label at child 0,
+            // its date at child 1) and a highlight per weekday; the list entry, the week row (its day cells made
             // on display) and its day cell carry their views.
             Prefabs.RegisterComponent<ActivityValendarPanel>(v =>
             {
                 for (int i = 0; i < 7; i++)
                 {
                     var day = Child(v.weekTxtObj.transform, "day_" + i);
-                    Child(day.transform, "week").AddComponent<Text>();
+                    Child(day.transform, "week").AddComponent<Text>().text = "周" + "一二三四五六日"[i];
                     Child(day.transform, "date").AddComponent<Text>();
                     Child(v.highLightRoot.transform, "highLight_" + i);
                 }

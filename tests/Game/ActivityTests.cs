@@ -26,6 +26,9 @@ namespace Tests.Game
             // notice, whose help check finds the point's function and the notice goes on to the panels.
             var point = (int)ZalreRen.Models.CoreModels.FunctionOpenType.ActivityGroupID_1;
             Assert.True(game.RunUntil(() => global::Rexes.FuncOpenPointChanged.Value?.Exists(p => p.U == point) == true, 10), game.Screen);
+            // Each day heading carries its weekday, Monday to Sunday.
+            Assert.Contains("周一", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_0/week").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Contains("周日", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_6/week").GetComponent<UnityEngine.UI.Text>().text);
         }
     }
 }
