@@ -71,6 +71,41 @@ namespace Start
             // One dropped item (the drop manager makes the drop blocks that hold them itself).
             Prefabs.Register("MapDrop", go => Prefabs.Fill(go.AddComponent<DropContrl>()));
             Prefabs.Register("MapTile", go => go.AddComponent<Tilemap>());
+            ConsoleScreen.SceneLines = MapView;
+        }
+
+        /// <summary>
+        /// What the phone shows of the map, for the console screen: the player's cell and the cells
+        /// of the characters, monsters, drops and points the main camera has in view, each with the
+        /// screen position of the cell's centre (the camera's WorldToScreenPoint, which a tap there
+        /// turns back into the cell with ScreenToWorldPoint).
+        /// </summary>
+        static IEnumerable<string> MapView()
+        {
+            var map = Object.FindObjectOfType<MapManager>();
+            var cam = Camera.main;
+            if (map == null || !map.isActiveAndEnabled || map.IsInit || map.Player == null || map.bgTilemap == null || cam == null)
+                yield break;
+            yield return $"== map {map.Config?.Name}: cells in view, `tap x y` walks to one";
+            var blocks = new List<(string kind, BaseMapContrl block, string name)> { ("player", map.Player.GetComponent<PlayerContrl>(), "") };
+            blocks.AddRange(map.npcPosManager.MapBlocks.Select(b => ("character", (BaseMapContrl)b, b.NameTxt?.text)));
+            blocks.AddRange(map.monsterPosManager.MapBlocks.Select(b => ("monster", (BaseMapContrl)b, (b.BlockInfo?.ExInfo as MapBlockMonsterExInfo)?.GetFightObject()?.Name)));
+            blocks.AddRange(map.dropPointManager.MapBlocks.Select(b => ("drop", (BaseMapContrl)b, "")));
+            blocks.AddRange(map.collectPointManager.MapBlocks.Select(b => ("gathering point", (BaseMapContrl)b, "")));
+            blocks.AddRange(map.mapNormalManager.MapBlocks.Select(b => ("point", (BaseMapContrl)b, string.Join("/", (b.BlockInfo?.ExInfo as MapBlockNormalExInfo)?.Event.Select(e => e.Name) ?? new string[0]))));
+            blocks.AddRange(map.mapKeyPosManager.MapBlocks.Select(b => ("key point", (BaseMapContrl)b, b.BlockInfo?.Key)));
+            blocks.AddRange(map.nextMapPointManager.MapBlocks.Select(b => ("way out", (BaseMapContrl)b, (b.BlockInfo?.ExInfo as MapBlockNextMapPointExInfo)?.PointName)));
+            foreach (var (kind, block, name) in blocks)
+            {
+                if (block == null || !block.gameObject.activeInHierarchy)
+                    continue;
+                var cell = block.mapPos;
+                var at = cam.WorldToScreenPoint(map.bgTilemap.GetCellCenterWorld(cell));
+                if (at.x < 0 || at.y < 0 || at.x > Screen.width || at.y > Screen.height)
+                    continue;
+                yield return string.Format(System.Globalization.CultureInfo.InvariantCulture, "   {0}{1}  cell ({2},{3})  tap {4:0} {5:0}",
+                    kind, string.IsNullOrEmpty(name) ? "" : " " + name, cell.x, cell.y, at.x, at.y);
+            }
         }
 
         static void Block<TInfo, TContrl>(GameObject go) where TInfo : Component where TContrl : Component

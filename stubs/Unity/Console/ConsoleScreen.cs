@@ -201,7 +201,11 @@ namespace UnityEngine
             return texts.Count > 0 ? "\"" + string.Join(" / ", texts) + "\"" : g.name;
         }
 
-        /// <summary>The screen as text: each panel with its lines.</summary>
+        /// <summary>What the screen shows outside the panels (the world the cameras see), as lines under them; set by the
+        /// program that builds the scenes.</summary>
+        public static Func<IEnumerable<string>> SceneLines { get; set; }
+
+        /// <summary>The screen as text: each panel with its lines, then the scene's lines.</summary>
         public static string Render()
         {
             var sb = new StringBuilder();
@@ -213,6 +217,7 @@ namespace UnityEngine
                 sb.AppendLine($"== {p.Name}{(p.Type.Length > 0 ? " <" + p.Type + ">" : "")}  {p.Path}");
                 foreach (var l in p.Lines) sb.AppendLine("   " + l);
             }
+            foreach (var l in SceneLines?.Invoke() ?? Enumerable.Empty<string>()) sb.AppendLine(l);
             return sb.ToString();
         }
         public static void Print() => Out.Write(Render());
