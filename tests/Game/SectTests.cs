@@ -68,9 +68,9 @@ namespace Tests.Game
 
         /// <summary>
         /// A member's salary (DialogGetSectStatusReward: sent when the talk closes) is paid once a
-        /// game month: the joining month's is taken, so a month is let pass on the server; a second
-        /// one in that month pays nothing. The rank-up (DialogSectStatusUp) is refused while the
-        /// next rank's attribute limit (Atk 30) is not met.
+        /// game month, from the joining month on; a second one in that month pays nothing. The
+        /// rank-up's check (DialogSectStatusUpLimit) turns the hero away while the next rank's
+        /// attribute limit (Atk 30) is not met, before any trial fight.
         /// </summary>
         [Fact]
         public void TheSalaryIsPaidOnceAMonthAndTheRankUpNeedsTheLimits()
@@ -78,7 +78,6 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = AtTheUsher(game, "member");
             Join(game, p);
-            lock (game.Host.World.Lock) p.Cache.SetKeyData("SectSalaryMonth", -1);
 
             for (int i = 0; i < 2; i++)
             {
@@ -93,7 +92,10 @@ namespace Tests.Game
 
             game.TalkTo("青云门师兄", "青云门下，有何贵干？");
             game.ClickOption("请求晋升");
-            Assert.True(game.WaitFor("你已有资格晋升。", 10), game.Screen);
+            Assert.True(game.WaitFor("想晋升？让我看看你的修为。", 10), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.WaitFor("修为尚浅，还不能晋升。", 10), game.Screen);
+            Assert.DoesNotContain("你已有资格晋升。", game.Screen);
             game.TalkThrough();
             game.RunUntil(() => false, 1);
             lock (game.Host.World.Lock) Assert.Equal("SectStatusConfig.QingYun_1", p.MainRole.CurSectStatus);

@@ -27,7 +27,8 @@ namespace GameServer.Features
                 return new GetJoinInSectTicketResult { SectTestTickets = p.Data.SectTestTickets.ToList(), IsPass = pass };
             });
 
-            // Joining needs the ticket and no other sect; one starts at the lowest rank.
+            // Joining needs the ticket and no other sect; one starts at the lowest rank, its
+            // salary for the month waiting (SectStatusReward).
             server.On<JoinInSect>((s, r) =>
             {
                 var p = s.Player;
@@ -39,7 +40,7 @@ namespace GameServer.Features
                     main.CurSect = r.Sect;
                     main.CurSectStatus = Ranks(r.Sect).Select(DataStorage.GetDataId).FirstOrDefault();
                     p.Data.SectTestTickets.Remove(r.Sect);
-                    p.Cache.SetKeyData("SectSalaryMonth", Month(p));
+                    p.Data.SectStatusReward = main.GetCurSectStatusObject().MonthlySalary.ToList();
                     RefreshQuests(p, true);
                 }
                 return new JoinInSectResult { IsPass = pass, CurSectStatus = main.CurSectStatus, SectTestTickets = p.Data.SectTestTickets.ToList() };
@@ -81,7 +82,8 @@ namespace GameServer.Features
                 return new GetSectStatusUpResult { IsPass = pass };
             });
 
-            // The rank's salary, once per game month.
+            // The rank's salary, once per game month: what waits (SectStatusReward), else the
+            // rank's when this month's is not taken yet.
             server.On<GetSectStatusReward>((s, r) =>
             {
                 var p = s.Player;
