@@ -84,7 +84,8 @@ namespace Start
         {
             var map = Object.FindObjectOfType<MapManager>();
             var cam = Camera.main;
-            if (map == null || !map.isActiveAndEnabled || map.IsInit || map.Player == null || map.bgTilemap == null || cam == null)
+            // A fight's scene covers the map.
+            if (map == null || !map.isActiveAndEnabled || map.IsInit || map.Player == null || map.bgTilemap == null || cam == null || Object.FindObjectOfType<FightScene>() != null)
                 yield break;
             yield return $"== map {map.Config?.Name}: cells in view, `tap x y` walks to one";
             var blocks = new List<(string kind, BaseMapContrl block, string name)> { ("player", map.Player.GetComponent<PlayerContrl>(), "") };
