@@ -42,8 +42,10 @@ namespace GameServer
             slot.Item != null && !string.IsNullOrEmpty(slot.Item.Item) && slot.EndTime > at;
 
         /// <summary>
-        /// Fills the gourd up to now: per second GameConfig.AnimaWine.Value / 10000 plus each
-        /// active herb's ratio, counted piece by piece between the herbs' end times.
+        /// Fills the gourd up to now: per minute (the gourd's panel shows the rate times 60 as
+        /// "/小时") GameConfig.AnimaWine.Value / 10000 plus each active herb's ratio, counted piece
+        /// by piece between the herbs' end times. The gourd holds whole points (one is drunk as one
+        /// point of experience); the part of a point still brewing stays in the time not yet counted.
         /// </summary>
         public void BrewAnimaWine()
         {
@@ -53,15 +55,18 @@ namespace GameServer
             var baseRate = (GameConfigInfo.Default.AnimaWine?.Value ?? 0) / 10000f;
             var marks = slots.Where(o => SlotActive(o, from) && o.EndTime < now).Select(o => o.EndTime).Append(now).OrderBy(t => t).ToList();
             var wine = Data.AnimaWine;
+            var rate = baseRate;
             foreach (var until in marks)
             {
                 if (until <= from)
                     continue;
-                var rate = baseRate + slots.Where(o => SlotActive(o, from)).Sum(o => o.Item.GetAnimaWineRatio());
-                wine.Value = Math.Min(wine.MaxValue, wine.Value + (float)(until - from).TotalSeconds * rate);
+                rate = baseRate + slots.Where(o => SlotActive(o, from)).Sum(o => o.Item.GetAnimaWineRatio());
+                wine.Value = Math.Min(wine.MaxValue, wine.Value + (float)(until - from).TotalMinutes * rate);
                 from = until;
             }
-            Data.LastFetchTime = now;
+            var part = wine.Value - MathF.Floor(wine.Value);
+            wine.Value -= part;
+            Data.LastFetchTime = rate > 0 && wine.Value < wine.MaxValue ? now - TimeSpan.FromMinutes(part / rate) : now;
         }
 
         /// <summary>

@@ -220,12 +220,14 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             // The herbs come as a purchase brings them (a bag change): the first opens the gourd's
-            // wine (its function gives one herb more). The gourd holds 5 points of wine.
+            // wine (its function gives one herb more). The gourd holds 5 points of wine and has brewed
+            // for a minute since (0.6 a minute: under a point more, which it does not show yet).
             var p = game.EnterMap("wine", q =>
             {
                 q.ChangeBag(c => q.AddItem("ItemConfig.lingjiu_cao_01", 2, c));
                 _ = q.AnimaWineSlots;
                 q.Data.AnimaWine.Value = 5;
+                q.Data.LastFetchTime = q.World.Now.AddMinutes(-1);
             });
             game.TalkThrough();
             game.Click("CalabashBtn");
@@ -244,6 +246,10 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_AnimaWineBag") && GameSession.IsVisible("Panel_AnimaWine/SlotChangeBtn01")), game.Screen);
             Assert.Equal(2, p.CountItem("ItemConfig.lingjiu_cao_01"));
             Assert.Equal("ItemConfig.lingjiu_cao_01", p.AnimaWineSlots[0].Item?.Item);
+            // The herb adds 3 a minute to the gourd's 0.6: the panel shows 216 an hour, and the
+            // gourd's whole points.
+            Assert.True(game.WaitFor("216.00", 10), game.Screen);
+            Assert.True(game.WaitFor("存储上限:5/1000", 10), game.Screen);
 
             // Drinking: the hero takes the wine as experience, the log says so.
             game.Click("Panel_AnimaWine/getBtn");
