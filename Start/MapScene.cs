@@ -27,7 +27,13 @@ namespace Start
         public static void Register()
         {
             UnityEngine.Assets.Register(IxmeNoData.MapDataKey, BuildTileData);
-            Prefabs.Register("MapNpc", go => Block<NpcMapBlockInfo, NpcMapBlockContrl>(go));
+            Prefabs.Register("MapNpc", go =>
+            {
+                Block<NpcMapBlockInfo, NpcMapBlockContrl>(go);
+                // The NPC's name is shown on its canvas (ShowUI/HideUI).
+                var npc = go.GetComponent<NpcMapBlockContrl>();
+                npc.NameTxt.transform.SetParent(npc.canvas.transform, false);
+            });
             Prefabs.Register("MapMonster", go =>
             {
                 Block<MonsterMapBlockInfo, MonsterMapBlockContrl>(go);

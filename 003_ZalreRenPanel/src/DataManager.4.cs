@@ -696,7 +696,9 @@ public partial class DataManager : RexSubSystem
             {
                 Listeners += Rexes.PlayerMoveTo.AsRexListener().Subscribe(o => MainNodeMoveTigger(o.Arg1));
             }
-            else if (mainNode.Tigger is NpcTakingTigger tigger)
+            // Once its check quest is taken the node queues nothing: PlayMainNode would do nothing
+            // and still take the NPC's next talk (as after logging in again).
+            else if (mainNode.Tigger is NpcTakingTigger tigger && Task.GetQuestData(mainNode.CheckQuest) == null)
             {
                 if (!TargetNpcAction.ContainsKey(tigger.Npc.TargetMap))
                 {

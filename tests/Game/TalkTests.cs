@@ -39,6 +39,29 @@ namespace Tests.Game
         }
 
         /// <summary>
+        /// Logged in again where the last walk ended, on the grocer (who gave the first main quest): the map's first
+        /// screen shows the characters' names, and a tap on the grocer opens his talk at once (the story node that waits
+        /// for the quest takes no tap).
+        /// </summary>
+        [Fact]
+        public void AfterLoggingInAgainTheNamesShowAndTheGrocerTalksAtOnce()
+        {
+            using var game = new GameSession();
+            game.EnterMap("returner");
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "少侠面生得很。能帮我把这封信带给铁匠老张吗？");
+            game.TalkThrough();
+
+            game.LogInAgain("returner");
+            game.TalkThrough();
+            Assert.Contains(game.Screen.Split('\n'), l => l.Contains("\"李掌柜\"") && l.Contains("NameTxt"));
+            var grocer = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == "李掌柜");
+            Assert.Equal(grocer.mapPos, MapManager.Instance.Player.GetComponent<PlayerContrl>().mapPos);
+            game.TapCell(grocer.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10), game.Screen);
+        }
+
+        /// <summary>
         /// An adventure event the server triggers in play sets its marker at the well; logged in again, the map opens
         /// with its main panel, and a tap on the marker plays the event's talk, which ends the event and gives its coins.
         /// </summary>

@@ -2,6 +2,7 @@
 // Nothing is drawn; they hold the values the game sets and reads.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -28,7 +29,8 @@ namespace UnityEngine
             get
             {
                 Canvas top = this;
-                for (var t = transform.parent; t != null; t = t.parent) { var c = t.GetComponent<Canvas>(); if (c != null) top = c; }
+                // Looking up does not add: GetComponent would take a Canvas to be on a prefab object.
+                for (var t = transform.parent; t != null; t = t.parent) { var c = t.GetComponents<Canvas>().FirstOrDefault(); if (c != null) top = c; }
                 return top;
             }
         }
