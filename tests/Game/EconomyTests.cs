@@ -250,12 +250,14 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             // Two herbs from the grocer's store: the first opens the gourd's wine (no herb more
-            // comes with it). The gourd holds 5 points of wine.
+            // comes with it). The gourd holds 5 points of wine and has brewed for a minute since
+            // (0.6 a minute: under a point more, which it does not show yet).
             var p = game.AtTheGrocer("wine", q =>
             {
                 GameSession.Give(q, ("moneny", 60));
                 _ = q.AnimaWineSlots;
                 q.Data.AnimaWine.Value = 5;
+                q.Data.LastFetchTime = q.World.Now.AddMinutes(-1);
             });
             game.Buy(p, "杂货铺", "lingjiu_cao_01", "lingjiu_cao_01");
             game.Click("CalabashBtn");
@@ -274,6 +276,10 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_AnimaWineBag") && GameSession.IsVisible("Panel_AnimaWine/SlotChangeBtn01")), game.Screen);
             Assert.Equal(1, p.CountItem("ItemConfig.lingjiu_cao_01"));
             Assert.Equal("ItemConfig.lingjiu_cao_01", p.AnimaWineSlots[0].Item?.Item);
+            // The herb adds 3 a minute to the gourd's 0.6: the panel shows 216 an hour, and the
+            // gourd's whole points.
+            Assert.True(game.WaitFor("216.00", 10), game.Screen);
+            Assert.True(game.WaitFor("存储上限:5/1000", 10), game.Screen);
 
             // Drinking: the hero takes the wine as experience, the log says so.
             game.Click("Panel_AnimaWine/getBtn");
