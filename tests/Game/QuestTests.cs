@@ -35,6 +35,9 @@ namespace Tests.Game
             game.TalkTo("李掌柜", "客官，要点什么？");
             game.ClickOption("初到青石");
             Assert.True(game.WaitFor("信送到了？", 10), game.Screen);
+            // As a player reads the line, the hand-in's answer comes back before the next tap.
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Any(q => q.Quest == "QuestConfig.Main_01" && q.IsGetReward); }, 10), game.Screen);
+            game.RunUntil(() => false, 0.3);
             bool reward = false, next = false;
             for (int i = 0; i < 20 && GameSession.IsVisible("Panel_Talk"); i++)
             {
