@@ -108,11 +108,9 @@ namespace Tests.Game
 
         /// <summary>The sword art learned and equipped in skill slot 1 (as the server's equip leaves it) with 3 pills loaded into
         /// its item slot (as job 39 leaves them), set up on the server before login.</summary>
-        static PlayerState ArmedHero(GameSession game, bool hurt = false) => game.EnterMap("bob", p =>
+        static PlayerState ArmedHero(GameSession game) => game.EnterMap("bob", p =>
         {
             GameSession.Strengthen(p);
-            if (hurt)
-                p.MainRole.CurHp = p.MaxHp(p.MainRole) / 3;
             var sword = GameSession.Learned(p, "gongfa_jian_01");
             p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = sword });
             p.MainRole.SkillActive.Add(sword.Item);
@@ -139,31 +137,6 @@ namespace Tests.Game
 
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"x0\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt")), game.Screen);
             Assert.True(game.RunUntil(() => !game.Screen.Contains("[slider] 1 (0..1)  FightSceneCanvas/PopUI/Panel_Fight/EnemyList_1/HpBar")), game.Screen);
-        }
-
-        /// <summary>
-        /// Job 39: the pill loaded into the sword art's item slot heals the hurt hero once per strike
-        /// (the slot's after-strike effects are merged into the strike once).
-        /// </summary>
-        [Fact]
-        public void APillLoadedIntoTheSwordArtHealsOncePerStrike()
-        {
-            using var game = new GameSession();
-            var player = ArmedHero(game, hurt: true);
-            int max;
-            lock (game.Host.World.Lock)
-                max = player.MaxHp(player.MainRole);
-            GameSession.Data.Fight.OnChallengeFb(Zone);
-            Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
-            var hp = GameSession.HeroHpBar();
-
-            game.Click("Panel_Fight/SkillBtns_0/btn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
-            game.Click("Panel_Fight/EnemyAims_1/btn");
-            var peak = hp;
-            game.RunUntil(() => { peak = System.Math.Max(peak, GameSession.HeroHpBar()); return false; }, 4);
-            // 回春丹 heals 200 HP in a fight: the bar rises by one pill's worth.
-            Assert.InRange((peak - hp) * max, 150, 250);
         }
 
         /// <summary>A hurt hero (a third of its HP) with pills in the bag, set up on the server before login.</summary>

@@ -114,11 +114,33 @@ namespace Tests.Game
                 Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
                 Assert.True(p.MainRole.LvExp > exp, "no experience");
             }
-            // The herb cost shows the herb gone (the server sends the meditated role again).
-            Assert.True(game.RunUntil(() => game.Screen.Contains(">0</color>/1")), game.Screen);
 
             game.Click("Panel_SectMeditation/StartBtn");
             Assert.True(game.WaitFor("消耗不足"), game.Screen);
+        }
+
+        /// <summary>
+        /// Job 47: a new hero (its first level asks no experience, so the meditation gives none)
+        /// meditates too: the herb is spent and the cost shows it (the server sends the meditated
+        /// role again, which redraws the panel).
+        /// </summary>
+        [Fact]
+        public void AMeditationThatGivesNoExperienceShowsTheHerbSpent()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("sitter");
+            GameSession.Give(p, ("cao_01", 3));
+            game.EnterMap("sitter");
+            game.TalkThrough();
+
+            TakeMapEvent(game, "打坐");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SectMeditation/StartBtn")), game.Screen);
+            Assert.True(game.WaitFor(">3</color>/1"), game.Screen);
+            game.Click("Panel_SectMeditation/StartBtn");
+            Assert.True(game.WaitFor("当前角色剩余次数: <color=#00FF14>2/3</color>", 30), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(2, p.CountItem("ItemConfig.cao_01"));
+            Assert.True(game.WaitFor(">2</color>/1", 5), game.Screen);
         }
 
         /// <summary>Puts the bag's stack of the item in the grocer's study and starts it.</summary>

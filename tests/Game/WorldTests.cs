@@ -21,7 +21,9 @@ namespace Tests.Game
             game.CreatedPlayer("early");
             game.LogIn("early");
             Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<FogBehaviour>() != null), game.Screen);
-            game.RunUntil(() => false, 0.1);
+            // One frame: the fog has started (and listens) while the map still loads.
+            UnityEngine.Engine.Step();
+            Assert.True(MapManager.Instance.IsInit);
             // What DataManager does on the server's FuncOpenPointsNotify.
             global::Rexes.FuncOpenPointChanged.Value = new System.Collections.Generic.List<ZalreRen.Models.CoreModels.Int2>();
             Assert.True(game.RunUntil(() => MapManager.Instance != null && !MapManager.Instance.IsInit, 30), game.Screen);
