@@ -22,5 +22,22 @@ namespace Tests.Game
             foreach (var attr in new[] { "生命", "攻击", "防御", "速度" })
                 Assert.Contains($"\"{attr}\"", screen);
         }
+
+        static string Text(string path) => UnityEngine.ConsoleScreen.Find(path, out _)?.GetComponent<UnityEngine.UI.Text>()?.text;
+
+        /// <summary>The hero's realm reads its kind and stage once on the main panel and the role page; the level page
+        /// shows the experience towards what the level needs.</summary>
+        [Fact]
+        public void TheRealmAndTheLevelsExperienceReadFromTheData()
+        {
+            using var game = new GameSession();
+            game.EnterMap("rl1", p => p.MainRole.LvExp = 30);
+            Assert.True(game.RunUntil(() => Text("Panel_MainUI/RealmTx") == "炼气初期"), game.Screen);
+
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => Text("Panel_RoleInfo/PageGp/InfoPage/LvNameTxt") == "炼气初期"), game.Screen);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"30/100\"")), game.Screen);
+        }
     }
 }

@@ -18,7 +18,13 @@ namespace Tests.Game
         public void EnteringTheMapLaysOutItsBlocksAndShowsTheMainPanel()
         {
             using var game = new GameSession();
-            game.EnterMap("wanda");
+            var errors = new System.Collections.Generic.List<string>();
+            UnityEngine.Application.LogCallback record = (text, _, type) => { if (type == UnityEngine.LogType.Error) lock (errors) errors.Add(text); };
+            UnityEngine.Application.logMessageReceived += record;
+            try { game.EnterMap("wanda"); }
+            finally { UnityEngine.Application.logMessageReceived -= record; }
+            // Every character on the map has a look in the data.
+            lock (errors) Assert.DoesNotContain(errors, e => e.Contains("没有形象"));
 
             var map = MapManager.Instance;
             Assert.Equal("MapConfig.QingShi_01", map.mapKey);
