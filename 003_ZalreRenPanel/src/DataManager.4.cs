@@ -636,10 +636,9 @@ public partial class DataManager : RexSubSystem
     }
 
     /// <summary>
-    /// For each cost item found in the bag, the owned count is divided by the number of cost items,
-    /// not by each item's required count. For example, with 3 cost items and 10 owned, the value is
-    /// 10/3 = 3. The smallest value wins. Cost items missing from the bag are skipped rather than
-    /// forcing 0.
+    /// For each cost item found in the bag, the owned count is divided by that item's required
+    /// count. For example, with 10 owned and 3 required, the value is 10/3 = 3. The smallest value
+    /// wins. Cost items missing from the bag are skipped rather than forcing 0.
     /// </summary>
     public int GetCostLimitCount(List<PlayerInventoryItem> costItems)
     {
@@ -696,7 +695,9 @@ public partial class DataManager : RexSubSystem
             {
                 Listeners += Rexes.PlayerMoveTo.AsRexListener().Subscribe(o => MainNodeMoveTigger(o.Arg1));
             }
-            else if (mainNode.Tigger is NpcTakingTigger tigger)
+            // Once its check quest is taken the node queues nothing: PlayMainNode would do nothing
+            // and still take the NPC's next talk (as after logging in again).
+            else if (mainNode.Tigger is NpcTakingTigger tigger && Task.GetQuestData(mainNode.CheckQuest) == null)
             {
                 if (!TargetNpcAction.ContainsKey(tigger.Npc.TargetMap))
                 {

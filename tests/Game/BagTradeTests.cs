@@ -76,7 +76,9 @@ namespace Tests.Game
         public void ToolsFromTheBagGoIntoTheirSlotsOnTheMainPanel()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("bob", q => GameSession.Give(q, ("futou_01", 1), ("yugan_01", 1)));
+            // The axe comes from the grocer's store (the rod's way in play is the fishing job's).
+            var p = game.AtTheGrocer("bob", q => GameSession.Give(q, ("moneny", 120), ("yugan_01", 1)));
+            game.Buy(p, "杂货铺", "futou_01");
 
             // An empty tool slot says so and opens the bag.
             game.Click("Panel_MainUI/toolBtns_0");
@@ -111,8 +113,10 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 300), ("cao_01", 5), ("yao_hp_01", 3)));
 
-            // Job 25: the warehouse, opened by its GM key (its only opener); the bag beside it.
-            ZalreRen.ClientHelper.GmHelper.OnGmCode("仓库");
+            // Job 25: the warehouse, opened by the GM panel's 仓库 button (its only opener); the bag beside it.
+            DebugTests.OpenGm(game);
+            game.Click(DebugTests.ButtonPath(game, "仓库"));
+            game.Click("Panel_GM/closeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Warehouse") && GameSession.BagView("cao_01") != null), game.Screen);
             game.RunUntil(() => false, 0.3);
 
@@ -163,7 +167,7 @@ namespace Tests.Game
             game.Click(LockedWarehouseSlot());
             Assert.True(game.WaitFor("是否花费500"), game.Screen);
             game.Click("Panel_ConfirmTips/okBtn");
-            Assert.True(game.WaitFor("NotEnoughGold"), game.Screen);
+            Assert.True(game.WaitFor("金币不足"), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Equal(20, p.Data.WarehouseGrid);
         }

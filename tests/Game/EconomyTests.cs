@@ -112,6 +112,35 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void ItemsDonatedFromTheProsperityPanelRaiseTheCitysProsperity()
+        {
+            using var game = new GameSession();
+            var p = AtTheStationMaster(game, "patron", q => GameSession.Give(q, ("cao_01", 5)));
+            game.ClickOption("城中繁荣");
+            Assert.True(game.WaitFor("0/500"), game.Screen);
+
+            // Job 31: the panel's donate button opens the donation bag; five herbs (each worth 10 in
+            // the data) are picked and donated.
+            game.Click("Panel_Prosperous/donateBtn");
+            PickBagItem herbs = null;
+            Assert.True(game.RunUntil(() => (herbs = Object.FindObjectsOfType<PickBagItem>().FirstOrDefault(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig.cao_01")) != null), game.Screen);
+            game.RunUntil(() => false, 0.3);
+            game.Click(ConsoleScreen.PathOf(herbs.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectCount")), game.Screen);
+            game.Click("Panel_SelectCount/MaxBtn");
+            game.Click("Panel_SelectCount/SureBtn");
+            Assert.True(game.WaitFor("+50"), game.Screen);
+            game.Click("Panel_ProsperousBag/sureBtn");
+
+            Assert.True(game.WaitFor("50/500"), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
+                Assert.Equal(50, p.Data.Citys.First(c => c.Info == City).Exp);
+            }
+        }
+
+        [Fact]
         public void TheCourierStationIsUpgradedForItsFeeAndRefusedWithoutIt()
         {
             using var game = new GameSession();
@@ -152,8 +181,9 @@ namespace Tests.Game
         public void EquipmentIsWornFromTheRolePanelAndTakenOff()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("knight", q => GameSession.Give(q, ("jian_01", 1), ("yi_01", 1)));
-            game.TalkThrough();
+            // The sword (150) and the robe (100) come from the smith's shop.
+            var p = game.AtTheSmith("knight", q => GameSession.Give(q, ("moneny", 250)));
+            game.Buy(p, "铁匠铺", "jian_01", "yi_01");
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
@@ -181,9 +211,9 @@ namespace Tests.Game
         public void AnElixirIsTakenThroughItsGameAndTooFastATapShowsTheTip()
         {
             using var game = new GameSession();
-            // The elixirs come as a bag change brings them: the first opens the element page.
-            var p = game.EnterMap("pill", q => q.ChangeBag(c => q.AddItem("ItemConfig.dan_wuxing_01", 2, c)));
-            game.TalkThrough();
+            // Two elixirs from the grocer's store: the first opens the element page.
+            var p = game.AtTheGrocer("pill", q => GameSession.Give(q, ("moneny", 400)));
+            game.Buy(p, "杂货铺", "dan_wuxing_01", "dan_wuxing_01");
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
@@ -219,15 +249,17 @@ namespace Tests.Game
         public void AHerbBrewsInTheGourdAndItsWineIsDrunk()
         {
             using var game = new GameSession();
-            // The herbs come as a purchase brings them (a bag change): the first opens the gourd's
-            // wine (its function gives one herb more). The gourd holds 5 points of wine.
-            var p = game.EnterMap("wine", q =>
+            // Two herbs from the grocer's store: the first opens the gourd's wine (no herb more
+            // comes with it). The gourd holds 5 points of wine and has brewed for a minute since
+            // (0.6 a minute: under a point more, which it does not show yet).
+            var p = game.AtTheGrocer("wine", q =>
             {
-                q.ChangeBag(c => q.AddItem("ItemConfig.lingjiu_cao_01", 2, c));
+                GameSession.Give(q, ("moneny", 60));
                 _ = q.AnimaWineSlots;
                 q.Data.AnimaWine.Value = 5;
+                q.Data.LastFetchTime = q.World.Now.AddMinutes(-1);
             });
-            game.TalkThrough();
+            game.Buy(p, "杂货铺", "lingjiu_cao_01", "lingjiu_cao_01");
             game.Click("CalabashBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/animaWineBtn")), game.Screen);
             game.Click("Panel_Calabash/animaWineBtn");
@@ -242,8 +274,12 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn")), game.Screen);
             game.Click("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_AnimaWineBag") && GameSession.IsVisible("Panel_AnimaWine/SlotChangeBtn01")), game.Screen);
-            Assert.Equal(2, p.CountItem("ItemConfig.lingjiu_cao_01"));
+            Assert.Equal(1, p.CountItem("ItemConfig.lingjiu_cao_01"));
             Assert.Equal("ItemConfig.lingjiu_cao_01", p.AnimaWineSlots[0].Item?.Item);
+            // The herb adds 3 a minute to the gourd's 0.6: the panel shows 216 an hour, and the
+            // gourd's whole points.
+            Assert.True(game.WaitFor("216.00", 10), game.Screen);
+            Assert.True(game.WaitFor("存储上限:5/1000", 10), game.Screen);
 
             // Drinking: the hero takes the wine as experience, the log says so.
             game.Click("Panel_AnimaWine/getBtn");
@@ -255,7 +291,9 @@ namespace Tests.Game
         public void AFoundHandbookEntryGivesItsRewardOnce()
         {
             using var game = new GameSession();
-            // The herbs come as a bag change brings them: the first finds the herb's entry.
+            // The herbs come as a bag change brings them: the first finds the herb's entry (the
+            // hero with the look chosen in role creation).
+            game.CreatedPlayer("book");
             var p = game.EnterMap("book", q => q.ChangeBag(c => q.AddItem("ItemConfig.cao_01", 2, c)));
             game.TalkThrough();
             game.Click("HandBookBtn");
@@ -274,6 +312,8 @@ namespace Tests.Game
             game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
             Assert.True(game.RunUntil(() => game.Screen.Contains("采集图鉴/松木") && GameSession.IsVisible("Panel_ParticularHandBook/unLock")), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ParticularHandBook/GetReward"));
+            // Each entry names its sub-type (TypeSmall, also its tab's icon): the book draws without a fault.
+            Assert.Empty(game.Exceptions);
         }
 
         [Fact]

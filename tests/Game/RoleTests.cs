@@ -36,8 +36,29 @@ namespace Tests.Game
 
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => Text("Panel_RoleInfo/PageGp/InfoPage/LvNameTxt") == "炼气初期"), game.Screen);
-            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            game.Click(Tabs + "tab_1");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"30/100\"")), game.Screen);
         }
+
+        /// <summary>The role page's tabs are one group: the level tab turns the info tab off and shows its page alone, and
+        /// one tap on the info tab brings the info page back.</summary>
+        [Fact]
+        public void TheRoleTabsShowOnePageAtATime()
+        {
+            using var game = new GameSession();
+            game.EnterMap("tabs");
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+
+            game.Click(Tabs + "tab_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView")), game.Screen);
+            Assert.False(GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage"));
+            Assert.Contains("[ ] tab_0", game.Screen);
+            game.Click(Tabs + "tab_0");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            Assert.Contains("[ ] tab_1", game.Screen);
+        }
+
+        const string Tabs = "Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/";
     }
 }

@@ -201,7 +201,11 @@ namespace UnityEngine
             return texts.Count > 0 ? "\"" + string.Join(" / ", texts) + "\"" : g.name;
         }
 
-        /// <summary>The screen as text: each panel with its lines.</summary>
+        /// <summary>What the screen shows outside the panels (the world the cameras see), as lines under them; set by the
+        /// program that builds the scenes.</summary>
+        public static Func<IEnumerable<string>> SceneLines { get; set; }
+
+        /// <summary>The screen as text: each panel with its lines, then the scene's lines.</summary>
         public static string Render()
         {
             var sb = new StringBuilder();
@@ -213,6 +217,7 @@ namespace UnityEngine
                 sb.AppendLine($"== {p.Name}{(p.Type.Length > 0 ? " <" + p.Type + ">" : "")}  {p.Path}");
                 foreach (var l in p.Lines) sb.AppendLine("   " + l);
             }
+            foreach (var l in SceneLines?.Invoke() ?? Enumerable.Empty<string>()) sb.AppendLine(l);
             return sb.ToString();
         }
         public static void Print() => Out.Write(Render());
@@ -347,6 +352,10 @@ namespace UnityEngine
   sdk logout|switch          the sign-in SDK's user center: sign out / switch account (the SDK reports it to the game)
   help | quit";
 
+        /// <summary>Commands that the game's start and the plug-ins' stand-ins add: name → help line and what runs with the rest of the line.</summary>
+        static readonly SortedDictionary<string, (string Help, Action<string> Run)> added = new SortedDictionary<string, (string, Action<string>)>();
+        public static void AddCommand(string name, string help, Action<string> run) => added[name] = (help, run);
+
         /// <summary>Runs one command line; output goes to Out. Returns false for quit/exit.</summary>
         public static bool Execute(string line)
         {
@@ -365,7 +374,7 @@ namespace UnityEngine
             switch (cmd)
             {
                 case "quit": case "exit": case "q": return false;
-                case "help": case "?": Out.WriteLine(Help); break;
+                case "help": case "?": Out.WriteLine(Help); foreach (var c in added.Values) Out.WriteLine("  " + c.Help); break;
                 case "screen": case "s": Print(); break;
                 case "click": case "c":
                     Out.WriteLine(Click(Unquote(rest), out error) ? $"clicked {rest}" : "click failed: " + error); break;
@@ -413,7 +422,10 @@ namespace UnityEngine
                     Out.WriteLine((rest == "logout" ? SignInSdk.Logout(out error) : SignInSdk.SwitchAccount(out error)) ? $"sdk {rest}" : "sdk failed: " + error); break;
                 case "log":
                     Debug.unityLogger.logEnabled = rest != "off"; Out.WriteLine($"log {(Debug.unityLogger.logEnabled ? "on" : "off")}"); break;
-                default: Out.WriteLine($"unknown command '{cmd}' (help lists them)"); break;
+                default:
+                    if (added.TryGetValue(cmd, out var command)) command.Run(rest);
+                    else Out.WriteLine($"unknown command '{cmd}' (help lists them)");
+                    break;
             }
             return true;
         }
