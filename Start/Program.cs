@@ -97,10 +97,12 @@ namespace Start
             var pool = new GameObject("ObjectPool");
             pool.transform.SetParent(app.transform);
             pool.AddComponent<ObjectPool>();
-            // The SDK bridge: the native SDK sends its callbacks to the object by its name.
+            // The SDK bridge: the native SDK sends its callbacks to the object by its name; its user
+            // center is a console command.
             var sdk = new GameObject(SignInSdk.BridgeObject);
             sdk.transform.SetParent(app.transform);
             sdk.AddComponent<GSdk>();
+            ConsoleScreen.AddCommand("sdk", SignInSdk.Help, SignInSdk.UserCenter);
             app.SetActive(true);
             return app;
         }

@@ -349,7 +349,6 @@ namespace UnityEngine
   tree [path] | treeall [path]   object hierarchy (active / all)
   find <name>                paths of objects with that name
   log on|off                 show or hide Debug.Log output
-  sdk logout|switch          the sign-in SDK's user center: sign out / switch account (the SDK reports it to the game)
   help | quit";
 
         /// <summary>Commands that the game's start and the plug-ins' stand-ins add: name → help line and what runs with the rest of the line.</summary>
@@ -417,9 +416,6 @@ namespace UnityEngine
                     foreach (var g in GameObject.SceneObjects().Where(g => g.name == Unquote(rest)))
                         Out.WriteLine($"{PathOf(g)}{(g.activeInHierarchy ? "" : " (inactive)")}");
                     break;
-                case "sdk":
-                    if (rest != "logout" && rest != "switch") { Out.WriteLine("sdk needs logout or switch"); break; }
-                    Out.WriteLine((rest == "logout" ? SignInSdk.Logout(out error) : SignInSdk.SwitchAccount(out error)) ? $"sdk {rest}" : "sdk failed: " + error); break;
                 case "log":
                     Debug.unityLogger.logEnabled = rest != "off"; Out.WriteLine($"log {(Debug.unityLogger.logEnabled ? "on" : "off")}"); break;
                 default:

@@ -1,6 +1,6 @@
 // Stand-in for the phone's sign-in SDK (the native plug-in behind the game's GSdk bridge). There is no SDK account here; what
 // its user center does is kept: the user signs out or switches account, and the SDK reports it to the game as the native SDK
-// does, by a message to the bridge object (UnitySendMessage). The console's `sdk logout|switch` is that user center.
+// does, by a message to the bridge object (UnitySendMessage). The console command `sdk logout|switch` is that user center.
 namespace UnityEngine
 {
     public static class SignInSdk
@@ -8,18 +8,22 @@ namespace UnityEngine
         /// <summary>The object the SDK's callbacks are sent to.</summary>
         public const string BridgeObject = "GSdk";
 
-        /// <summary>The user signs out: the bridge hears OnLogoutSucess.</summary>
-        public static bool Logout(out string error) => Report("OnLogoutSucess", out error);
+        public const string Help = "sdk logout|switch          the sign-in SDK's user center: signs out / switches account (reported to the game)";
 
-        /// <summary>The user switches account: the bridge hears OnChangeUsnSucc.</summary>
-        public static bool SwitchAccount(out string error) => Report("OnChangeUsnSucc", out error);
-
-        static bool Report(string callback, out string error)
+        /// <summary>The user center's action: "logout" (the bridge hears OnLogoutSucess) or "switch" (OnChangeUsnSucc).</summary>
+        public static void UserCenter(string action)
         {
+            var callback = action == "logout" ? "OnLogoutSucess" : action == "switch" ? "OnChangeUsnSucc" : null;
             var bridge = GameObject.Find(BridgeObject);
-            error = bridge == null ? $"no object {BridgeObject}" : null;
-            bridge?.SendMessage(callback, "");
-            return bridge != null;
+            if (callback == null)
+                ConsoleScreen.Out.WriteLine("sdk needs logout or switch");
+            else if (bridge == null)
+                ConsoleScreen.Out.WriteLine($"sdk failed: no object {BridgeObject}");
+            else
+            {
+                bridge.SendMessage(callback, "");
+                ConsoleScreen.Out.WriteLine($"sdk {action}");
+            }
         }
     }
 }
