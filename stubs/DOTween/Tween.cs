@@ -1,5 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): Tween, Tweener, Sequence, Ease, LoopType. Tweens run on the stand-in player loop
-// (a hidden "[DOTween]" object's Update), end at their target value and fire OnStart/OnUpdate/OnStepComplete/OnComplete/OnKill.
+// (a hidden "[DOTween]" object's Update), eased over their duration after their delay, loop, end at their target value and
+// fire OnStepComplete/OnComplete.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,15 +8,10 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public delegate void TweenCallback<in T>(T value);
 
     public enum LoopType { Restart, Yoyo, Incremental }
-    public enum UpdateType { Normal, Late, Fixed, Manual }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
     public enum ScrambleMode { None, All, Uppercase, Lowercase, Numerals, Custom }
-    public enum AutoPlay { None, AutoPlaySequences, AutoPlayTweeners, All }
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
-    public enum TweenType { Tweener, Sequence, Callback }
 
     public abstract class Tween
     {
@@ -23,33 +19,14 @@ namespace DG.Tweening
         public string stringId;
         public int intId = -999;
         public object target;
-        public float timeScale = 1f;
-        public TweenCallback onPlay, onPause, onRewind, onUpdate, onStepComplete, onComplete, onKill;
-        public TweenCallback<int> onWaypointChange;
+        public TweenCallback onStepComplete, onComplete;
         internal float duration, delay, elapsedDelay, elapsed;
         internal int loops = 1, completedLoops;
         internal LoopType loopType = LoopType.Restart;
         internal Ease ease = DOTween.defaultEaseType;
-        internal AnimationCurve customEase;
-        internal bool autoKill = DOTween.defaultAutoKill, isPlaying = true, started, complete, killed, ignoreTimeScale, isBackwards, isRelative, isFrom;
+        internal bool autoKill = DOTween.defaultAutoKill, isPlaying = true, started, complete, killed, ignoreTimeScale;
         internal Sequence parent;
-        internal TweenCallback onStart;
-
-        public bool active => !killed;
-        public bool isComplete => complete;
-        public TweenType tweenType => this is Sequence ? TweenType.Sequence : TweenType.Tweener;
-        public float fullPosition { get => elapsed; set => Goto(value); }
-        public float Duration(bool includeLoops = true) => includeLoops && loops > 1 ? duration * loops : duration;
-        public float Elapsed(bool includeLoops = true) => includeLoops ? completedLoops * duration + elapsed : elapsed;
-        public float ElapsedPercentage(bool includeLoops = true) => duration <= 0 ? 1 : Mathf.Clamp01(Elapsed(includeLoops) / Duration(includeLoops));
-        public int CompletedLoops() => completedLoops;
-        public int Loops() => loops;
-        public bool IsActive() => !killed;
         public bool IsPlaying() => !killed && isPlaying && !complete;
-        public bool IsComplete() => complete;
-        public bool IsInitialized() => started;
-        public bool IsBackwards() => isBackwards;
-        public float Delay() => delay;
 
         internal float position;     // seconds since the tween began playing, delay included
 
@@ -68,7 +45,7 @@ namespace DG.Tweening
             if (killed || complete) return;
             position = p; elapsedDelay = Math.Min(p, delay);
             if (p < delay) return;
-            if (!started) { started = true; Startup(); Safe(onStart); Safe(onPlay); if (killed) return; }
+            if (!started) { started = true; Startup(); }
             float local = p - delay;
             float total = loops < 0 ? float.PositiveInfinity : duration * loops;
             if (duration <= 0 || local >= total) { Finish(); return; }
@@ -76,7 +53,6 @@ namespace DG.Tweening
             while (completedLoops < newLoops) { completedLoops++; OnLoop(); Safe(onStepComplete); if (killed) return; }
             elapsed = local - completedLoops * duration;
             Render();
-            Safe(onUpdate);
         }
 
         void Render()
@@ -84,18 +60,16 @@ namespace DG.Tweening
             float t = duration <= 0 ? 1 : elapsed / duration;
             bool backwards = loopType == LoopType.Yoyo && completedLoops % 2 == 1;
             if (backwards) t = 1 - t;
-            if (isBackwards) t = 1 - t;
-            ApplyNormalized(Easing.Evaluate(ease, customEase, t), t);
+            ApplyNormalized(Easing.Evaluate(ease, t), t);
         }
 
         void Finish()
         {
             completedLoops = loops < 0 ? completedLoops : loops; elapsed = duration;
             bool endAtStart = loopType == LoopType.Yoyo && loops > 0 && loops % 2 == 0;
-            float t = endAtStart ? 0 : 1; if (isBackwards) t = 1 - t;
-            ApplyNormalized(Easing.Evaluate(ease, customEase, t), t);
+            float t = endAtStart ? 0 : 1;
+            ApplyNormalized(Easing.Evaluate(ease, t), t);
             complete = true;
-            Safe(onUpdate);
             Safe(onStepComplete);
             Safe(onComplete);
             if (autoKill && parent == null) Kill();
@@ -119,60 +93,29 @@ namespace DG.Tweening
             killed = true;
             DOTween.Remove(this);
             if (this is Sequence sq) sq.KillChildren();
-            Safe(onKill);
         }
         public void Complete() => Complete(false);
         public void Complete(bool withCallbacks)
         {
             if (killed || complete) return;
             if (loops < 0) loops = completedLoops + 1;
-            if (!started) { started = true; Startup(); Safe(onStart); }
+            if (!started) { started = true; Startup(); }
             Finish();
         }
-        internal void DoPause() { if (isPlaying) { isPlaying = false; Safe(onPause); } }
-        internal void DoPlay() { if (!isPlaying) { isPlaying = true; Safe(onPlay); } }
-        public void PlayForward() { isBackwards = false; DoPlay(); }
-        public void PlayBackwards() { isBackwards = true; DoPlay(); }
-        public void TogglePause() { if (isPlaying) DoPause(); else DoPlay(); }
-        public void Restart(bool includeDelay = true, float changeDelayTo = -1)
-        {
-            if (killed) return;
-            if (changeDelayTo >= 0) delay = changeDelayTo;
-            elapsed = 0; completedLoops = 0; complete = false; position = elapsedDelay = includeDelay ? 0 : delay; isPlaying = true;
-            OnLoop(); if (started) Render();
-        }
-        public void Rewind(bool includeDelay = true) { elapsed = 0; completedLoops = 0; complete = false; position = elapsedDelay = includeDelay ? 0 : delay; OnLoop(); isPlaying = false; if (started) Render(); Safe(onRewind); }
-        public void Goto(float to, bool andPlay = false)
-        {
-            if (!started) { started = true; Startup(); }
-            completedLoops = duration > 0 ? (int)(to / duration) : 0; elapsed = to - completedLoops * duration;
-            if (loops >= 0 && completedLoops >= loops) { completedLoops = loops - 1; elapsed = duration; }
-            position = delay + completedLoops * duration + elapsed;
-            Render(); isPlaying = andPlay;
-        }
-        public void Flip() => isBackwards = !isBackwards;
-        public void SmoothRewind() => Rewind();
-        public System.Collections.IEnumerator WaitForCompletion() { while (!killed && !complete) yield return null; }
-        public System.Collections.IEnumerator WaitForKill() { while (!killed) yield return null; }
-        public YieldInstruction WaitForCompletion(bool returnCustomYieldInstruction) => null;
+        internal void DoPause() => isPlaying = false;
     }
 
     public class Tweener : Tween
     {
         internal Action capture;             // reads the start value when the tween starts
         internal Action<float> apply;        // writes the value for an eased position
-        internal Action<float> applyUnclamped;
-        internal Action makeFrom;            // swaps start and end (From())
         internal Action onIncrementalLoop;
-        internal override void Startup() { capture?.Invoke(); if (isFrom) makeFrom?.Invoke(); }
+        internal override void Startup() => capture?.Invoke();
         internal override void OnLoop() { if (loopType == LoopType.Incremental) onIncrementalLoop?.Invoke(); }
         internal override void ApplyNormalized(float eased, float linear)
         {
             try { apply?.Invoke(eased); } catch (Exception e) { Debug.LogException(e); Kill(); }
         }
-        public Tweener ChangeStartValue(object newStartValue, float newDuration = -1) { if (newDuration >= 0) duration = newDuration; return this; }
-        public Tweener ChangeEndValue(object newEndValue, bool snapStartValue) => this;
-        public Tweener ChangeValues(object newStartValue, object newEndValue, float newDuration = -1) { if (newDuration >= 0) duration = newDuration; return this; }
     }
 
     public sealed class Sequence : Tween
@@ -193,20 +136,9 @@ namespace DG.Tweening
             duration = Math.Max(duration, at + Span(t));
         }
         public Sequence Append(Tween t) { lastAppendAt = duration; Add(t, duration); return this; }
-        public Sequence Prepend(Tween t)
-        {
-            float shift = Span(t);
-            foreach (var i in items) i.at += shift;
-            duration += shift; lastAppendAt = 0;
-            Add(t, 0); return this;
-        }
         public Sequence Join(Tween t) { Add(t, lastAppendAt); return this; }
-        public Sequence Insert(float atPosition, Tween t) { Add(t, atPosition); return this; }
         public Sequence AppendInterval(float interval) { lastAppendAt = duration; duration += interval; return this; }
-        public Sequence PrependInterval(float interval) { foreach (var i in items) i.at += interval; duration += interval; return this; }
         public Sequence AppendCallback(TweenCallback callback) { items.Add(new Item { at = duration, callback = callback }); return this; }
-        public Sequence PrependCallback(TweenCallback callback) { items.Add(new Item { at = 0, callback = callback }); return this; }
-        public Sequence InsertCallback(float atPosition, TweenCallback callback) { items.Add(new Item { at = atPosition, callback = callback }); duration = Math.Max(duration, atPosition); return this; }
 
         internal override void OnLoop()
         {
@@ -231,7 +163,7 @@ namespace DG.Tweening
             }
         }
 
-        internal void KillChildren() { foreach (var i in items) if (i.tween != null && !i.tween.killed) { i.tween.killed = true; Safe(i.tween.onKill); } }
+        internal void KillChildren() { foreach (var i in items) if (i.tween != null) i.tween.killed = true; }
     }
 
     /// <summary>Updates the tweens each frame (DOTween's own component on its hidden object).</summary>

@@ -18,9 +18,6 @@ namespace EnhancedUI.EnhancedScroller
     public delegate void CellViewVisibilityChangedDelegate(EnhancedScrollerCellView cellView);
     public delegate void CellViewWillRecycleDelegate(EnhancedScrollerCellView cellView);
     public delegate void ScrollerScrolledDelegate(EnhancedScroller scroller, Vector2 val, float scrollPosition);
-    public delegate void ScrollerSnappedDelegate(EnhancedScroller scroller, int cellIndex, int dataIndex, EnhancedScrollerCellView cellView);
-    public delegate void ScrollerScrollingChangedDelegate(EnhancedScroller scroller, bool scrolling);
-    public delegate void ScrollerTweeningChangedDelegate(EnhancedScroller scroller, bool tweening);
     public delegate void CellViewInstantiated(EnhancedScroller scroller, EnhancedScrollerCellView cellView);
     public delegate void CellViewReused(EnhancedScroller scroller, EnhancedScrollerCellView cellView);
 
@@ -42,10 +39,6 @@ namespace EnhancedUI.EnhancedScroller
     public class EnhancedScroller : MonoBehaviour
     {
         public enum ScrollDirectionEnum { Vertical, Horizontal }
-        public enum CellViewPositionEnum { Before, After }
-        public enum ScrollbarVisibilityEnum { OnlyIfNeeded, Always, Never }
-        public enum LoopJumpDirectionEnum { Closest, Up, Down }
-        public enum TweenType { immediate, linear, spring, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic }
 
         /// <summary>When true (default) every cell is shown (no virtualization), so the console screen lists whole lists.</summary>
         public static bool ShowAllCells = true;
@@ -55,16 +48,10 @@ namespace EnhancedUI.EnhancedScroller
         public ScrollDirectionEnum scrollDirection;
         public float spacing;
         public RectOffset padding = new RectOffset();
-        [SerializeField] bool loop;
-        public ScrollbarVisibilityEnum scrollbarVisibility;
-        public bool snapping;
         public float lookAheadBefore, lookAheadAfter;
         public CellViewVisibilityChangedDelegate cellViewVisibilityChanged;
         public CellViewWillRecycleDelegate cellViewWillRecycle;
         public ScrollerScrolledDelegate scrollerScrolled;
-        public ScrollerSnappedDelegate scrollerSnapped;
-        public ScrollerScrollingChangedDelegate scrollerScrollingChanged;
-        public ScrollerTweeningChangedDelegate scrollerTweeningChanged;
         public CellViewInstantiated cellViewInstantiated;
         public CellViewReused cellViewReused;
 
@@ -77,23 +64,10 @@ namespace EnhancedUI.EnhancedScroller
         float scrollPosition;
 
         public IEnhancedScrollerDelegate Delegate { get => dlg; set { dlg = value; } }
-        public bool Loop { get => loop; set => loop = value; }
-        public ScrollRect ScrollRect => GetComponent<ScrollRect>();
         public RectTransform Container => container ??= MakeContainer();
-        public int NumberOfCells => sizes.Count;
         public float ScrollRectSize { get { var r = ((RectTransform)transform).rect; return scrollDirection == ScrollDirectionEnum.Vertical ? r.height : r.width; } }
         public float ScrollSize => Math.Max(0, TotalSize - ScrollRectSize);
         float TotalSize => sizes.Count == 0 ? 0 : offsets[^1] + sizes[^1] + (scrollDirection == ScrollDirectionEnum.Vertical ? padding.bottom : padding.right);
-        public float ScrollPosition { get => scrollPosition; set => SetScrollPositionImmediately(value); }
-        public float NormalizedScrollPosition => ScrollSize <= 0 ? 0 : scrollPosition / ScrollSize;
-        public bool IsScrolling => false;
-        public bool IsTweening => false;
-        public int StartCellViewIndex => activeViews.Count == 0 ? 0 : activeViews.Min(v => v.cellIndex);
-        public int EndCellViewIndex => activeViews.Count == 0 ? 0 : activeViews.Max(v => v.cellIndex);
-        public int StartDataIndex => StartCellViewIndex;
-        public int EndDataIndex => EndCellViewIndex;
-        public float LinearVelocity { get; set; }
-        public Vector2 Velocity { get; set; }
 
         RectTransform MakeContainer()
         {
@@ -196,8 +170,6 @@ namespace EnhancedUI.EnhancedScroller
         public EnhancedScrollerCellView GetCellViewAtDataIndex(int dataIndex) => activeViews.FirstOrDefault(v => v && v.dataIndex == dataIndex);
         public void RefreshActiveCellViews() { foreach (var v in activeViews.ToArray()) if (v) v.RefreshCellView(); }
         public void ClearActive() { foreach (var v in activeViews.ToArray()) Recycle(v); }
-        public void ClearRecycled() { foreach (var v in recycled) if (v) Destroy(v.gameObject); recycled.Clear(); }
-        public void ClearAll() { ClearActive(); ClearRecycled(); }
         /// <summary>Selects the view of dataIndex (SetSelect) and deselects the others (ResetSelect).</summary>
         public void SetCellViewSelectByIndex(int dataIndex)
         {
@@ -222,20 +194,5 @@ namespace EnhancedUI.EnhancedScroller
             if (dlg != null && sizes.Count > 0) ShowVisible();
             scrollerScrolled?.Invoke(this, Vector2.zero, scrollPosition);
         }
-        public float GetScrollPositionForCellViewIndex(int cellViewIndex, CellViewPositionEnum insertPosition) =>
-            cellViewIndex < 0 || cellViewIndex >= offsets.Count ? 0 : offsets[cellViewIndex] + (insertPosition == CellViewPositionEnum.After ? sizes[cellViewIndex] : 0);
-        public float GetScrollPositionForDataIndex(int dataIndex, CellViewPositionEnum insertPosition) => GetScrollPositionForCellViewIndex(dataIndex, insertPosition);
-        public int GetCellViewIndexAtPosition(float position) { int i = offsets.FindLastIndex(o => o <= position); return Math.Max(0, i); }
-        public int GetCellIndexAtPosition(float position) => GetCellViewIndexAtPosition(position);
-        public int GetDataIndexAtPosition(float position) => GetCellViewIndexAtPosition(position);
-        public void JumpToDataIndex(int dataIndex, float scrollerOffset = 0, float cellOffset = 0, bool useSpacing = true, TweenType tweenType = TweenType.immediate, float tweenTime = 0f, Action jumpComplete = null, LoopJumpDirectionEnum loopJumpDirection = LoopJumpDirectionEnum.Closest, bool forceCalculateRange = false)
-        {
-            if (dataIndex >= 0 && dataIndex < offsets.Count)
-                SetScrollPositionImmediately(offsets[dataIndex] + cellOffset * sizes[dataIndex] - scrollerOffset * ScrollRectSize);
-            jumpComplete?.Invoke();
-        }
-        public void Snap() { }
-        public void IgnoreLoopJump(bool ignore) { }
-        public void ToggleLoop() => loop = !loop;
     }
 }

@@ -5,7 +5,4 @@ namespace Sirenix.OdinInspector
 {
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public sealed class ShowInInspectorAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public sealed class ReadOnlyAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public sealed class HideInInspectorAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public sealed class LabelTextAttribute : Attribute { public LabelTextAttribute(string text) { } }
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public sealed class ButtonAttribute : Attribute { public ButtonAttribute() { } public ButtonAttribute(string name) { } }
 }

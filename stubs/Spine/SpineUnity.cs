@@ -1,5 +1,5 @@
-// Stand-in for spine-unity (Spine.Unity): SkeletonDataAsset, SkeletonRenderer/SkeletonAnimation/SkeletonGraphic components,
-// inspector attributes and AttachmentTools. The animation state advances on the player loop; nothing is drawn.
+// Stand-in for spine-unity (Spine.Unity): SkeletonDataAsset, SkeletonRenderer/SkeletonAnimation components,
+// inspector attributes and the attachment helpers. The animation state advances on the player loop; nothing is drawn.
 using System;
 using UnityEngine;
 
@@ -8,42 +8,26 @@ namespace Spine.Unity
     public class AtlasAssetBase : ScriptableObject
     {
         public Material PrimaryMaterial { get; set; } = new Material((Shader)null) { name = "SpineMaterial" };
-        public Material[] Materials => new[] { PrimaryMaterial };
-        public int MaterialCount => 1;
     }
     public class SpineAtlasAsset : AtlasAssetBase { }
 
     public class SkeletonDataAsset : ScriptableObject
     {
         public AtlasAssetBase[] atlasAssets = { CreateInstance<SpineAtlasAsset>() };
-        public float scale = 0.01f;
-        public float defaultMix;
-        public string[] fromAnimation = Array.Empty<string>(), toAnimation = Array.Empty<string>();
-        public float[] duration = Array.Empty<float>();
         SkeletonData data;
         /// <summary>The skeleton data: empty (with an empty "default" skin) unless set with SetSkeletonData.</summary>
         public SkeletonData GetSkeletonData(bool quiet) => data ??= new SkeletonData { Name = name, DefaultSkin = new Skin("default") };
-        public void SetSkeletonData(SkeletonData d) => data = d;
         public AnimationStateData GetAnimationStateData() => new AnimationStateData(GetSkeletonData(true));
-        public void Clear() => data = null;
-        public bool IsLoaded => data != null;
     }
 
-    public interface ISkeletonComponent { SkeletonDataAsset SkeletonDataAsset { get; } Skeleton Skeleton { get; } }
-    public interface IAnimationStateComponent { AnimationState AnimationState { get; } }
-    public interface ISkeletonAnimation { Skeleton Skeleton { get; } }
+    public interface ISkeletonComponent { }
+    public interface IAnimationStateComponent { }
+    public interface ISkeletonAnimation { }
 
     public class SkeletonRenderer : MonoBehaviour, ISkeletonComponent
     {
         public SkeletonDataAsset skeletonDataAsset;
         public string initialSkinName = "";
-        public bool initialFlipX, initialFlipY;
-        public float zSpacing;
-        public bool useClipping = true;
-        public bool immutableTriangles;
-        public bool pmaVertexColors = true;
-        public bool tintBlack;
-        public bool addNormals;
         [NonSerialized] public bool valid;
         [NonSerialized] public Skeleton skeleton;
         public delegate void SkeletonRendererDelegate(SkeletonRenderer skeletonRenderer);
@@ -97,55 +81,10 @@ namespace Spine.Unity
             state.Update(deltaTime * timeScale);
             UpdateLocal?.Invoke(this); UpdateWorld?.Invoke(this); UpdateComplete?.Invoke(this);
         }
-        public static SkeletonAnimation AddToGameObject(GameObject gameObject, SkeletonDataAsset skeletonDataAsset, bool quiet = false)
-        {
-            var c = gameObject.AddComponent<SkeletonAnimation>(); c.skeletonDataAsset = skeletonDataAsset; c.Initialize(true); return c;
-        }
-        public static SkeletonAnimation NewSkeletonAnimationGameObject(SkeletonDataAsset skeletonDataAsset, bool quiet = false) =>
-            AddToGameObject(new GameObject("New Spine GameObject"), skeletonDataAsset, quiet);
     }
 
-    public class SkeletonGraphic : UnityEngine.UI.MaskableGraphic, ISkeletonComponent, IAnimationStateComponent, ISkeletonAnimation
-    {
-        public SkeletonDataAsset skeletonDataAsset;
-        public string initialSkinName = "";
-        public string startingAnimation = "";
-        public bool startingLoop;
-        public float timeScale = 1f;
-        public bool freeze;
-        Skeleton skeleton;
-        AnimationState state;
-        public SkeletonDataAsset SkeletonDataAsset { get => skeletonDataAsset ??= ScriptableObject.CreateInstance<SkeletonDataAsset>(); set => skeletonDataAsset = value; }
-        public Skeleton Skeleton { get { if (skeleton == null) Initialize(false); return skeleton; } set => skeleton = value; }
-        public AnimationState AnimationState { get { if (state == null) Initialize(false); return state; } }
-        public bool IsValid => skeleton != null;
-        public void Initialize(bool overwrite)
-        {
-            if (skeleton != null && !overwrite) return;
-            skeleton = new Skeleton(SkeletonDataAsset.GetSkeletonData(true));
-            state = new AnimationState(SkeletonDataAsset.GetAnimationStateData());
-            if (!string.IsNullOrEmpty(startingAnimation)) state.SetAnimation(0, startingAnimation, startingLoop);
-        }
-        public void Clear() { skeleton = null; state = null; }
-        public void Update() { if (!freeze) state?.Update(Time.deltaTime * timeScale); }
-        public void MatchRectTransformWithBounds() { }
-    }
-
-    public class BoneFollower : MonoBehaviour
-    {
-        public SkeletonRenderer skeletonRenderer;
-        public string boneName;
-        public bool followZPosition = true, followBoneRotation = true;
-        public bool SetBone(string name) { boneName = name; return true; }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)] public class SpineAttributeBase : PropertyAttribute { public string dataField = "", startsWith = ""; public bool includeNone = true, fallbackToTextField; }
+    [AttributeUsage(AttributeTargets.Field)] public class SpineAttributeBase : PropertyAttribute { }
     public sealed class SpineSkin : SpineAttributeBase { public SpineSkin(string startsWith = "", string dataField = "", bool includeNone = true, bool fallbackToTextField = false, bool defaultAsEmptyString = false) { } }
-    public sealed class SpineAnimation : SpineAttributeBase { public SpineAnimation(string startsWith = "", string dataField = "", bool includeNone = true, bool fallbackToTextField = false) { } }
-    public sealed class SpineSlot : SpineAttributeBase { public SpineSlot(string startsWith = "", string dataField = "", string skinField = "", bool containsBoundingBoxes = false, bool includeNone = true, bool fallbackToTextField = false) { } }
-    public sealed class SpineBone : SpineAttributeBase { public SpineBone(string startsWith = "", string dataField = "", bool includeNone = true, bool fallbackToTextField = false) { } }
-    public sealed class SpineAttachment : SpineAttributeBase { public SpineAttachment(bool currentSkinOnly = true, bool returnAttachmentPath = false, bool placeholdersOnly = false, string slotField = "", string dataField = "", string skinField = "", bool includeNone = true, bool fallbackToTextField = false) { } }
-    public sealed class SpineEvent : SpineAttributeBase { public SpineEvent(string startsWith = "", string dataField = "", bool includeNone = true, bool fallbackToTextField = false, bool audioOnly = false) { } }
 }
 
 namespace Spine.Unity.AttachmentTools
@@ -155,7 +94,6 @@ namespace Spine.Unity.AttachmentTools
         /// <summary>A copy of the attachment (the sprite and material are not used: nothing is drawn).</summary>
         public static Attachment GetRemappedClone(this Attachment o, Sprite sprite, Material sourceMaterial, bool premultiplyAlpha = true, bool cloneMeshAsLinked = true, bool useOriginalRegionSize = false, bool pivotShiftsMeshUVCoords = true, bool useOriginalRegionScale = false)
             => o?.Copy();
-        public static Attachment GetClone(this Attachment o, bool cloneMeshesAsLinked) => o?.Copy();
     }
 
     public static class AtlasUtilities
@@ -167,11 +105,5 @@ namespace Spine.Unity.AttachmentTools
             outputMaterial = new Material(materialPropertySource); outputTexture = new Texture2D(4, 4);
             return s;
         }
-        public static void ClearCache() { }
-    }
-
-    public static class SkinUtilities
-    {
-        public static Skin GetClonedSkin(this Skin original, string newName, bool cloneMeshesAsLinked = true, bool cloneAttachmentsAsLinked = true) { var s = new Skin(newName); s.CopySkin(original); return s; }
     }
 }

@@ -9,23 +9,16 @@ namespace Umeng
         /// <summary>Events the game tried to send (name, attributes); none leave the machine.</summary>
         public static readonly List<(string name, Dictionary<string, string> attributes)> Sent = new List<(string, Dictionary<string, string>)>();
         static void Log(string what) => UnityEngine.Debug.Log($"[Umeng] not available: {what} not sent");
-        public static void Event(string eventId) { Sent.Add((eventId, null)); Log("event " + eventId); }
-        public static void Event(string eventId, string label) { Sent.Add((eventId, new Dictionary<string, string> { ["label"] = label })); Log("event " + eventId); }
         public static void Event(string eventId, Dictionary<string, string> attributes) { Sent.Add((eventId, attributes)); Log("event " + eventId); }
-        public static void Event(string eventId, Dictionary<string, string> attributes, int value) { Sent.Add((eventId, attributes)); Log("event " + eventId); }
         public static void Start() => Log("start");
         public static void onPause() => Log("onPause");
         public static void onResume() => Log("onResume");
         public static void onKillProcess() => Log("onKillProcess");
-        public static void SetLogEnabled(bool value) { }
-        public static string GetDeviceInfo() => "";
     }
 
     public static class GA
     {
         public static void SetUserLevel(int level) => UnityEngine.Debug.Log($"[Umeng.GA] not available: user level {level} not sent");
-        public static void SetUserLevel(string level) => UnityEngine.Debug.Log($"[Umeng.GA] not available: user level {level} not sent");
-        public static void ProfileSignIn(string userId) => UnityEngine.Debug.Log($"[Umeng.GA] not available: sign-in of {userId} not sent");
         public static void ProfileSignIn(string userId, string provider) => UnityEngine.Debug.Log($"[Umeng.GA] not available: sign-in of {userId} ({provider}) not sent");
         public static void ProfileSignOff() => UnityEngine.Debug.Log("[Umeng.GA] not available: sign-off not sent");
     }

@@ -25,19 +25,14 @@ namespace UnityEngine.AddressableAssets
 
         static readonly ResourceLocationMap locator = new ResourceLocationMap("AddressablesMainContentCatalog");
         public static IEnumerable<IResourceLocator> ResourceLocators { get { locator.Refresh(); yield return locator; } }
-        public static string RuntimePath => Application.streamingAssetsPath;
-        public static string BuildPath => Application.streamingAssetsPath;
 
         public static AsyncOperationHandle<IResourceLocator> InitializeAsync() => InitializeAsync(true);
         public static AsyncOperationHandle<IResourceLocator> InitializeAsync(bool autoReleaseHandle) =>
             AsyncOperationHandle<IResourceLocator>.Run("InitializationOperation", () => { locator.Refresh(); return locator; });
 
-        static object Single(object key) => key is IEnumerable e && !(key is string) ? e.Cast<object>().FirstOrDefault() : key;
-
         /// <summary>Loads the asset for a key (see Assets.Load); an unknown key fails with InvalidKeyException, as Unity.</summary>
         public static AsyncOperationHandle<TObject> LoadAssetAsync<TObject>(object key) =>
             AsyncOperationHandle<TObject>.Run($"LoadAssetAsync {key}", () => Resolve<TObject>(key?.ToString()));
-        public static AsyncOperationHandle<TObject> LoadAssetAsync<TObject>(IResourceLocation location) => LoadAssetAsync<TObject>(location.PrimaryKey);
 
         static TObject Resolve<TObject>(string key)
         {
@@ -50,7 +45,6 @@ namespace UnityEngine.AddressableAssets
         /// <summary>A label (Prefabs.RegisterLabel) gives its keys; another key gives itself. Each found asset goes to callback.</summary>
         public static AsyncOperationHandle<IList<TObject>> LoadAssetsAsync<TObject>(object key, Action<TObject> callback) =>
             LoadAssetsAsync(key is IEnumerable e && !(key is string) ? e : new[] { key }, callback, MergeMode.Union);
-        public static AsyncOperationHandle<IList<TObject>> LoadAssetsAsync<TObject>(object key, Action<TObject> callback, bool releaseDependenciesOnFailure) => LoadAssetsAsync(key, callback);
         public static AsyncOperationHandle<IList<TObject>> LoadAssetsAsync<TObject>(IEnumerable keys, Action<TObject> callback, MergeMode mode, bool releaseDependenciesOnFailure = true) =>
             AsyncOperationHandle<IList<TObject>>.Run($"LoadAssetsAsync", () =>
             {
@@ -67,11 +61,6 @@ namespace UnityEngine.AddressableAssets
                 return (IList<TObject>)list;
             });
 
-        public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Transform parent = null, bool instantiateInWorldSpace = false, bool trackHandle = true) =>
-            AsyncOperationHandle<GameObject>.Run($"InstantiateAsync {key}", () => Object.Instantiate(Resolve<GameObject>(key?.ToString()), parent, instantiateInWorldSpace));
-        public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Vector3 position, Quaternion rotation, Transform parent = null, bool trackHandle = true) =>
-            AsyncOperationHandle<GameObject>.Run($"InstantiateAsync {key}", () => Object.Instantiate(Resolve<GameObject>(key?.ToString()), position, rotation, parent));
-
         /// <summary>Loads a scene registered with SceneRegistry (next frame).</summary>
         public static AsyncOperationHandle<SceneInstance> LoadSceneAsync(object key, LoadSceneMode loadMode = LoadSceneMode.Single, bool activateOnLoad = true, int priority = 100) =>
             AsyncOperationHandle<SceneInstance>.Run($"LoadSceneAsync {key}", () =>
@@ -80,7 +69,6 @@ namespace UnityEngine.AddressableAssets
                 if (name == null || !SceneRegistry.IsRegistered(name)) throw new InvalidKeyException(key, typeof(SceneInstance));
                 return new SceneInstance { scene = SceneManager.LoadNow(name, loadMode) };
             });
-        public static AsyncOperationHandle<SceneInstance> LoadSceneAsync(object key, LoadSceneParameters p, bool activateOnLoad = true, int priority = 100) => LoadSceneAsync(key, p.loadSceneMode, activateOnLoad, priority);
 
         public static AsyncOperationHandle<SceneInstance> UnloadSceneAsync(SceneInstance scene, bool autoReleaseHandle = true) =>
             AsyncOperationHandle<SceneInstance>.Run("UnloadSceneAsync", () =>
@@ -88,28 +76,12 @@ namespace UnityEngine.AddressableAssets
                 if (scene.Scene.IsValid() && scene.Scene.isLoaded) SceneManager.UnloadNow(scene.Scene.Data);
                 return scene;
             });
-        public static AsyncOperationHandle<SceneInstance> UnloadSceneAsync(SceneInstance scene, UnloadSceneOptions options, bool autoReleaseHandle = true) => UnloadSceneAsync(scene, autoReleaseHandle);
-        public static AsyncOperationHandle<SceneInstance> UnloadSceneAsync(AsyncOperationHandle handle, bool autoReleaseHandle = true) => UnloadSceneAsync(handle.Result is SceneInstance s ? s : default, autoReleaseHandle);
-        public static AsyncOperationHandle<SceneInstance> UnloadSceneAsync(AsyncOperationHandle<SceneInstance> handle, bool autoReleaseHandle = true) => UnloadSceneAsync(handle.Result, autoReleaseHandle);
-
-        /// <summary>Nothing to download: size 0.</summary>
-        public static AsyncOperationHandle<long> GetDownloadSizeAsync(object key) => AsyncOperationHandle<long>.Run("GetDownloadSizeAsync", () => 0L);
         public static AsyncOperationHandle<long> GetDownloadSizeAsync(IEnumerable keys) => AsyncOperationHandle<long>.Run("GetDownloadSizeAsync", () => 0L);
-        public static AsyncOperationHandle DownloadDependenciesAsync(object key, bool autoReleaseHandle = false) =>
-            AsyncOperationHandle<object>.Run("DownloadDependenciesAsync", () => null);
         public static AsyncOperationHandle DownloadDependenciesAsync(IEnumerable keys, MergeMode mode, bool autoReleaseHandle = false) =>
             AsyncOperationHandle<object>.Run("DownloadDependenciesAsync", () => null);
         public static AsyncOperationHandle DownloadDependenciesAsync(IEnumerable keys, bool autoReleaseHandle) => DownloadDependenciesAsync(keys, MergeMode.Union, autoReleaseHandle);
-        public static AsyncOperationHandle<long> ClearDependencyCacheAsync(object key) => AsyncOperationHandle<long>.Run("ClearDependencyCacheAsync", () => 0L);
-        public static AsyncOperationHandle<List<string>> CheckForCatalogUpdates(bool autoReleaseHandle = true) => AsyncOperationHandle<List<string>>.Run("CheckForCatalogUpdates", () => new List<string>());
-        public static AsyncOperationHandle<List<IResourceLocator>> UpdateCatalogs(IEnumerable<string> catalogs = null, bool autoReleaseHandle = true) => AsyncOperationHandle<List<IResourceLocator>>.Run("UpdateCatalogs", () => new List<IResourceLocator>());
 
         public static void Release<TObject>(TObject obj) { }
-        public static void Release<TObject>(AsyncOperationHandle<TObject> handle) { var s = handle.State; if (s != null) s.valid = false; }
-        public static void Release(AsyncOperationHandle handle) { var s = handle.State; if (s != null) s.valid = false; }
-        public static bool ReleaseInstance(GameObject instance) { if (instance == null) return false; Object.Destroy(instance); return true; }
-        public static bool ReleaseInstance(AsyncOperationHandle handle) => ReleaseInstance(handle.Result as GameObject);
-        public static bool ReleaseInstance(AsyncOperationHandle<GameObject> handle) => ReleaseInstance(handle.Result);
     }
 }
 
@@ -117,9 +89,6 @@ namespace UnityEngine.AddressableAssets.ResourceLocators
 {
     public interface IResourceLocator
     {
-        string LocatorId { get; }
-        IEnumerable<object> Keys { get; }
-        bool Locate(object key, Type type, out IList<IResourceLocation> locations);
     }
 
     /// <summary>The stand-in catalog: keys are the Prefabs registry keys and the data folder's files.</summary>
@@ -135,13 +104,6 @@ namespace UnityEngine.AddressableAssets.ResourceLocators
             var root = Engine.DataFolder;
             if (System.IO.Directory.Exists(root))
                 keys.AddRange(System.IO.Directory.EnumerateFiles(root, "*", System.IO.SearchOption.AllDirectories).Select(f => (object)System.IO.Path.GetFileNameWithoutExtension(f)));
-        }
-        public bool Locate(object key, Type type, out IList<IResourceLocation> locations)
-        {
-            var k = key?.ToString();
-            bool found = k != null && Assets.Exists(k, typeof(Object).IsAssignableFrom(type) ? type : typeof(Object));
-            locations = found ? new List<IResourceLocation> { new KeyLocation { InternalId = k, PrimaryKey = k, ResourceType = type } } : null;
-            return found;
         }
     }
 }

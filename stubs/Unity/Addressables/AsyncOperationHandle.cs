@@ -10,13 +10,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
 {
     public enum AsyncOperationStatus { None, Succeeded, Failed }
 
-    public struct DownloadStatus
-    {
-        public long TotalBytes, DownloadedBytes;
-        public bool IsDone;
-        public float Percent => TotalBytes > 0 ? (float)DownloadedBytes / TotalBytes : (IsDone ? 1f : 0f);
-    }
-
     /// <summary>Shared state of one operation (the handles are views of it).</summary>
     internal sealed class OperationState
     {
@@ -29,7 +22,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         public Action<AsyncOperationHandle> completedUntyped;
         public readonly TaskCompletionSource<object> tcs = new TaskCompletionSource<object>(TaskCreationOptions.RunContinuationsAsynchronously);
         public Func<object> typedHandle;    // builds the typed handle for callbacks
-        public bool valid = true;
         public Action runner;               // completes the operation (posted to the next frame; WaitForCompletion runs it at once)
         public void RunNow() { var r = runner; runner = null; r?.Invoke(); }
 
@@ -65,7 +57,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
     {
         readonly OperationState op;
         internal AsyncOperationHandle(OperationState state) { op = state; if (op != null) { var s = op; op.typedHandle = () => new AsyncOperationHandle<TObject>(s); } }
-        internal OperationState State => op;
 
         /// <summary>Creates a handle that completes with the value computed by produce() on the next frame (an exception fails it).</summary>
         internal static AsyncOperationHandle<TObject> Run(string name, Func<TObject> produce)
@@ -87,19 +78,11 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
             add { if (op == null || value == null) return; if (op.done) op.Call(value); else op.completed = Delegate.Combine(op.completed, value); }
             remove { if (op != null) op.completed = Delegate.Remove(op.completed, value); }
         }
-        public event Action<AsyncOperationHandle> CompletedTypeless
-        {
-            add { if (op == null || value == null) return; if (op.done) op.Call(value); else op.completedUntyped += value; }
-            remove { if (op != null) op.completedUntyped -= value; }
-        }
-        public event Action<AsyncOperationHandle> Destroyed { add { } remove { } }
 
         public TObject Result => op != null && op.result is TObject t ? t : default;
         public AsyncOperationStatus Status => op?.status ?? AsyncOperationStatus.None;
         public bool IsDone => op == null || op.done;
         public float PercentComplete => IsDone ? 1f : 0f;
-        public Exception OperationException => op?.exception;
-        public string DebugName => op?.debugName ?? "";
         public Task<TObject> Task
         {
             get
@@ -109,10 +92,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
                 return s.tcs.Task.ContinueWith(t => t.Result is TObject v ? v : default, TaskContinuationOptions.ExecuteSynchronously);
             }
         }
-        public bool IsValid() => op != null && op.valid;
-        public DownloadStatus GetDownloadStatus() => new DownloadStatus { IsDone = IsDone };
-        /// <summary>Completes the operation at once (Unity blocks the same way).</summary>
-        public TObject WaitForCompletion() { op?.RunNow(); return Result; }
         public static implicit operator AsyncOperationHandle(AsyncOperationHandle<TObject> h) => new AsyncOperationHandle(h.op);
 
         object IEnumerator.Current => null;
@@ -127,22 +106,8 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
     {
         readonly OperationState op;
         internal AsyncOperationHandle(OperationState state) { op = state; }
-        internal OperationState State => op;
-        public event Action<AsyncOperationHandle> Completed
-        {
-            add { if (op == null || value == null) return; if (op.done) op.Call(value); else op.completedUntyped += value; }
-            remove { if (op != null) op.completedUntyped -= value; }
-        }
-        public object Result => op?.result;
-        public AsyncOperationStatus Status => op?.status ?? AsyncOperationStatus.None;
         public bool IsDone => op == null || op.done;
         public float PercentComplete => IsDone ? 1f : 0f;
-        public Exception OperationException => op?.exception;
-        public string DebugName => op?.debugName ?? "";
-        public Task<object> Task => op?.tcs.Task ?? System.Threading.Tasks.Task.FromResult<object>(null);
-        public bool IsValid() => op != null && op.valid;
-        public AsyncOperationHandle<T> Convert<T>() => new AsyncOperationHandle<T>(op);
-        public object WaitForCompletion() { op?.RunNow(); return Result; }
         object IEnumerator.Current => null;
         bool IEnumerator.MoveNext() => !IsDone;
         void IEnumerator.Reset() { }
@@ -158,7 +123,6 @@ namespace UnityEngine.ResourceManagement.ResourceProviders
     {
         internal Scene scene;
         public Scene Scene => scene;
-        public AsyncOperation ActivateAsync() { var op = new AsyncOperation(); Engine.Post(op.Complete); return op; }
         public override int GetHashCode() => scene.GetHashCode();
         public override bool Equals(object obj) => obj is SceneInstance s && s.scene == scene;
     }
@@ -166,21 +130,8 @@ namespace UnityEngine.ResourceManagement.ResourceProviders
 
 namespace UnityEngine.ResourceManagement.ResourceLocations
 {
-    public interface IResourceLocation
-    {
-        string InternalId { get; }
-        string PrimaryKey { get; }
-        Type ResourceType { get; }
-    }
-    internal sealed class KeyLocation : IResourceLocation
-    {
-        public string InternalId { get; set; }
-        public string PrimaryKey { get; set; }
-        public Type ResourceType { get; set; }
-    }
 }
 
 namespace UnityEngine.ResourceManagement.Exceptions
 {
-    public class OperationException : Exception { public OperationException(string m, Exception inner = null) : base(m, inner) { } }
 }

@@ -42,15 +42,8 @@ namespace UnityEngine
             if (asset) assetMode++;
             try { b(c); } finally { if (asset) assetMode--; }
         }
-        /// <summary>Addressables label → keys (for Addressables.LoadAssetsAsync / DownloadDependenciesAsync by label).</summary>
-        public static void RegisterLabel(string label, params string[] keys)
-        {
-            if (!labels.TryGetValue(label, out var l)) labels[label] = l = new List<string>();
-            l.AddRange(keys.Where(k => !l.Contains(k)));
-        }
         public static IReadOnlyList<string> KeysWithLabel(string label) => labels.TryGetValue(label, out var l) ? l : (IReadOnlyList<string>)Array.Empty<string>();
         public static bool IsLabel(string key) => labels.ContainsKey(key);
-        public static void ClearCache() => cache.Clear();
 
         internal static bool CreatingAssets => assetMode > 0;
 
@@ -104,8 +97,6 @@ namespace UnityEngine
             }
             return d;
         }
-
-        public static bool Exists(string key) => key != null && (builders.ContainsKey(key) || builders.ContainsKey(BareName(key)) || ResolveType(key) != null);
 
         /// <summary>The prefab asset for a key (the same object on every call), or null when the key is unknown.</summary>
         public static GameObject Load(string key)

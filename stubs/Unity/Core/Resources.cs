@@ -73,9 +73,6 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>Whether an asset of this type can be given for the key.</summary>
-        public static bool Exists(string key, Type type) => Load(key, type) != null;
-
         /// <summary>Loads an asset: GameObject/Component → Prefabs; TextAsset → data file; Sprite, Texture, AudioClip, Material,
         /// AnimationClip, Font → blank placeholder named key; ScriptableObject → a new default instance; Object → text file, else prefab.</summary>
         public static Object Load(string key, Type type)
@@ -116,17 +113,5 @@ namespace UnityEngine
         public static Object Load(string path) => Assets.Load(path, typeof(Object));
         public static Object Load(string path, Type systemTypeInstance) => Assets.Load(path, systemTypeInstance);
         public static T Load<T>(string path) where T : Object => Assets.Load<T>(path);
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var rq = new ResourceRequest();
-            Engine.Post(() => { rq.result = Assets.Load(path, type); rq.Complete(); });
-            return rq;
-        }
-        public static T[] LoadAll<T>(string path) where T : Object { var a = Load<T>(path); return a == null ? Array.Empty<T>() : new[] { a }; }
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); Engine.Post(op.Complete); return op; }
-        public static T GetBuiltinResource<T>(string path) where T : Object => Load<T>(path);
     }
 }

@@ -14,15 +14,7 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
         protected virtual void OnRectTransformDimensionsChange() { }
-        protected virtual void OnTransformParentChanged() { }
-        protected virtual void OnDidApplyAnimationProperties() { }
-        protected virtual void OnCanvasGroupChanged() { }
-        protected virtual void OnCanvasHierarchyChanged() { }
-        protected virtual void OnBeforeTransformParentChanged() { }
-        protected virtual void OnValidate() { }
-        protected virtual void Reset() { }
         public virtual bool IsActive() => isActiveAndEnabled;
-        public bool IsDestroyed() => !this;
     }
 
     public interface IEventSystemHandler { }
@@ -31,27 +23,21 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IInitializePotentialDragHandler : IEventSystemHandler { }
+    public interface IBeginDragHandler : IEventSystemHandler { }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
-    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { }
+    public interface IDropHandler : IEventSystemHandler { }
+    public interface IScrollHandler : IEventSystemHandler { }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-    public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
-    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
-    public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
-    public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
-
-    public enum MoveDirection { Left, Up, Right, Down, None }
+    public interface IUpdateSelectedHandler : IEventSystemHandler { }
+    public interface ISubmitHandler : IEventSystemHandler { }
+    public interface ICancelHandler : IEventSystemHandler { }
+    public interface IMoveHandler : IEventSystemHandler { }
 
     public abstract class AbstractEventData
     {
-        protected bool m_Used;
-        public virtual bool used => m_Used;
-        public virtual void Use() => m_Used = true;
-        public virtual void Reset() => m_Used = false;
     }
 
     public class BaseEventData : AbstractEventData
@@ -59,64 +45,39 @@ namespace UnityEngine.EventSystems
         public BaseEventData(EventSystem eventSystem) { currentInputModule = null; this.eventSystem = eventSystem; }
         readonly EventSystem eventSystem;
         public BaseInputModule currentInputModule { get; }
-        public GameObject selectedObject { get => eventSystem?.currentSelectedGameObject; set => eventSystem?.SetSelectedGameObject(value); }
     }
 
     public class AxisEventData : BaseEventData
     {
         public AxisEventData(EventSystem es) : base(es) { }
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
     }
 
     public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
-        public float distance, index;
-        public int depth, sortingLayer, sortingOrder;
-        public Vector3 worldPosition, worldNormal;
-        public Vector2 screenPosition;
-        public bool isValid => gameObject != null;
-        public void Clear() => this = default;
     }
 
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public GameObject pointerEnter { get; set; }
         public GameObject lastPress { get; private set; }
         public GameObject rawPointerPress { get; set; }
         GameObject press;
         public GameObject pointerPress { get => press; set { if (press != value) { lastPress = press; press = value; } } }
-        public GameObject pointerDrag { get; set; }
         public GameObject pointerClick { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-        public List<GameObject> hovered = new List<GameObject>();
         public bool eligibleForClick { get; set; }
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public float clickTime { get; set; }
         public int clickCount { get; set; }
-        public Vector2 scrollDelta { get; set; }
-        public bool useDragThreshold { get; set; } = true;
-        public bool dragging { get; set; }
         public InputButton button { get; set; }
-        public Camera enterEventCamera => null;
         public Camera pressEventCamera => null;
-        public bool IsPointerMoving() => delta.sqrMagnitude > 0;
-        public bool IsScrolling() => scrollDelta.sqrMagnitude > 0;
     }
 
     public abstract class BaseInputModule : UIBehaviour { }
-    public class StandaloneInputModule : BaseInputModule { }
-    public abstract class BaseRaycaster : UIBehaviour { }
-    public class PhysicsRaycaster : BaseRaycaster { }
-    public class Physics2DRaycaster : PhysicsRaycaster { }
 
     public class EventSystem : UIBehaviour
     {
@@ -136,12 +97,6 @@ namespace UnityEngine.EventSystems
         internal static EventSystem Existing => current_ ? current_ : null;
         protected override void OnEnable() { if (!current_) current_ = this; }
         public GameObject currentSelectedGameObject => selected;
-        public GameObject firstSelectedGameObject { get; set; }
-        public bool sendNavigationEvents { get; set; } = true;
-        public int pixelDragThreshold { get; set; } = 10;
-        public bool alreadySelecting => false;
-        public BaseInputModule currentInputModule => null;
-        public bool isFocused => true;
         public void SetSelectedGameObject(GameObject go) => SetSelectedGameObject(go, new BaseEventData(this));
         public void SetSelectedGameObject(GameObject go, BaseEventData data)
         {
@@ -152,9 +107,6 @@ namespace UnityEngine.EventSystems
         }
         /// <summary>There is no pointer in the stand-in player.</summary>
         public bool IsPointerOverGameObject() => false;
-        public bool IsPointerOverGameObject(int pointerId) => false;
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) => raycastResults.Clear();
-        public void UpdateModules() { }
     }
 
     public enum EventTriggerType
@@ -176,7 +128,6 @@ namespace UnityEngine.EventSystems
         }
         [SerializeField] List<Entry> m_Delegates;
         public List<Entry> triggers { get => m_Delegates ??= new List<Entry>(); set => m_Delegates = value; }
-        [Obsolete] public List<Entry> delegates { get => triggers; set => triggers = value; }
 
         void Execute(EventTriggerType id, BaseEventData data)
         {
@@ -185,20 +136,13 @@ namespace UnityEngine.EventSystems
         public virtual void OnPointerEnter(PointerEventData d) => Execute(EventTriggerType.PointerEnter, d);
         public virtual void OnPointerExit(PointerEventData d) => Execute(EventTriggerType.PointerExit, d);
         public virtual void OnDrag(PointerEventData d) => Execute(EventTriggerType.Drag, d);
-        public virtual void OnDrop(PointerEventData d) => Execute(EventTriggerType.Drop, d);
         public virtual void OnPointerDown(PointerEventData d) => Execute(EventTriggerType.PointerDown, d);
         public virtual void OnPointerUp(PointerEventData d) => Execute(EventTriggerType.PointerUp, d);
         public virtual void OnPointerClick(PointerEventData d) => Execute(EventTriggerType.PointerClick, d);
         public virtual void OnSelect(BaseEventData d) => Execute(EventTriggerType.Select, d);
         public virtual void OnDeselect(BaseEventData d) => Execute(EventTriggerType.Deselect, d);
-        public virtual void OnScroll(PointerEventData d) => Execute(EventTriggerType.Scroll, d);
-        public virtual void OnMove(AxisEventData d) => Execute(EventTriggerType.Move, d);
         public virtual void OnUpdateSelected(BaseEventData d) => Execute(EventTriggerType.UpdateSelected, d);
-        public virtual void OnInitializePotentialDrag(PointerEventData d) => Execute(EventTriggerType.InitializePotentialDrag, d);
         public virtual void OnBeginDrag(PointerEventData d) => Execute(EventTriggerType.BeginDrag, d);
-        public virtual void OnEndDrag(PointerEventData d) => Execute(EventTriggerType.EndDrag, d);
-        public virtual void OnSubmit(BaseEventData d) => Execute(EventTriggerType.Submit, d);
-        public virtual void OnCancel(BaseEventData d) => Execute(EventTriggerType.Cancel, d);
     }
 
     public static class ExecuteEvents
@@ -210,18 +154,9 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerDownHandler> pointerDownHandler => (h, d) => h.OnPointerDown(D<PointerEventData>(d));
         public static EventFunction<IPointerUpHandler> pointerUpHandler => (h, d) => h.OnPointerUp(D<PointerEventData>(d));
         public static EventFunction<IPointerClickHandler> pointerClickHandler => (h, d) => h.OnPointerClick(D<PointerEventData>(d));
-        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag => (h, d) => h.OnInitializePotentialDrag(D<PointerEventData>(d));
-        public static EventFunction<IBeginDragHandler> beginDragHandler => (h, d) => h.OnBeginDrag(D<PointerEventData>(d));
         public static EventFunction<IDragHandler> dragHandler => (h, d) => h.OnDrag(D<PointerEventData>(d));
-        public static EventFunction<IEndDragHandler> endDragHandler => (h, d) => h.OnEndDrag(D<PointerEventData>(d));
-        public static EventFunction<IDropHandler> dropHandler => (h, d) => h.OnDrop(D<PointerEventData>(d));
-        public static EventFunction<IScrollHandler> scrollHandler => (h, d) => h.OnScroll(D<PointerEventData>(d));
         public static EventFunction<ISelectHandler> selectHandler => (h, d) => h.OnSelect(d);
         public static EventFunction<IDeselectHandler> deselectHandler => (h, d) => h.OnDeselect(d);
-        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler => (h, d) => h.OnUpdateSelected(d);
-        public static EventFunction<ISubmitHandler> submitHandler => (h, d) => h.OnSubmit(d);
-        public static EventFunction<ICancelHandler> cancelHandler => (h, d) => h.OnCancel(d);
-        public static EventFunction<IMoveHandler> moveHandler => (h, d) => h.OnMove(D<AxisEventData>(d));
 
         static bool Valid<T>(Component c) => c is T && (!(c is Behaviour b) || b.isActiveAndEnabled);
 

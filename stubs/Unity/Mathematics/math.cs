@@ -5,8 +5,5 @@ namespace Unity.Mathematics
     public static class math
     {
         public static float floor(float x) => System.MathF.Floor(x);
-        public static double floor(double x) => System.Math.Floor(x);
-        public static float ceil(float x) => System.MathF.Ceiling(x);
-        public static double ceil(double x) => System.Math.Ceiling(x);
     }
 }

@@ -8,14 +8,6 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single = 0, Additive = 1 }
     public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
-    public enum LocalPhysicsMode { None = 0, Physics2D = 1, Physics3D = 2 }
-
-    public struct LoadSceneParameters
-    {
-        public LoadSceneMode loadSceneMode;
-        public LocalPhysicsMode localPhysicsMode;
-        public LoadSceneParameters(LoadSceneMode mode) { loadSceneMode = mode; localPhysicsMode = LocalPhysicsMode.None; }
-    }
 
     internal sealed class SceneData
     {
@@ -40,10 +32,7 @@ namespace UnityEngine.SceneManagement
         }
         public static bool IsRegistered(string name) => scenes.Any(s => s.name == name);
         public static int BuildIndexOf(string name) => scenes.FindIndex(s => s.name == name);
-        public static string NameOf(int buildIndex) => buildIndex >= 0 && buildIndex < scenes.Count ? scenes[buildIndex].name : null;
         internal static Action<Scene> Builder(string name) => scenes.FirstOrDefault(s => s.name == name).build;
-        public static IReadOnlyList<string> Names => scenes.Select(s => s.name).ToList();
-        public static int Count => scenes.Count;
     }
 
     public struct Scene : IEquatable<Scene>
@@ -53,18 +42,14 @@ namespace UnityEngine.SceneManagement
         internal SceneData Data => data;
         public int handle => data?.handle ?? 0;
         public string name { get => data?.name; set { if (data != null) data.name = value; } }
-        public string path => data == null ? "" : "Assets/Scenes/" + data.name + ".unity";
         public int buildIndex => data?.buildIndex ?? -1;
         public bool isLoaded => data != null && data.isLoaded;
-        public bool isDirty => false;
         public bool IsValid() => data != null;
-        public int rootCount => GetRootGameObjects().Length;
         public GameObject[] GetRootGameObjects()
         {
             var d = data;
             return d == null ? Array.Empty<GameObject>() : GameObject.SceneObjects().Where(g => g.transform.parent == null && g.sceneData == d).ToArray();
         }
-        public void GetRootGameObjects(List<GameObject> roots) { roots.Clear(); roots.AddRange(GetRootGameObjects()); }
         public bool Equals(Scene o) => data == o.data;
         public override bool Equals(object o) => o is Scene s && Equals(s);
         public override int GetHashCode() => handle;
@@ -97,67 +82,9 @@ namespace UnityEngine.SceneManagement
 
         internal static SceneData DontDestroyOnLoadScene => ddol;
         internal static SceneData TargetSceneForNewObjects() => building ?? active;
-
-        public static int sceneCount => loaded.Count;
-        public static int sceneCountInBuildSettings => SceneRegistry.Count;
         public static Scene GetActiveScene() => new Scene(active);
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.IsValid() || !scene.isLoaded || scene.Data == ddol) return false;
-            var old = active; active = scene.Data;
-            if (old != active) activeSceneChanged?.Invoke(new Scene(old), scene);
-            return true;
-        }
-        public static Scene GetSceneAt(int index) => new Scene(loaded[index]);
         public static Scene GetSceneByName(string name) => new Scene(loaded.FirstOrDefault(s => s.name == name || s.name == System.IO.Path.GetFileNameWithoutExtension(name ?? "")));
         public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene(loaded.FirstOrDefault(s => s.buildIndex == buildIndex));
-        public static Scene GetSceneByPath(string path) => GetSceneByName(System.IO.Path.GetFileNameWithoutExtension(path ?? ""));
-        public static Scene CreateScene(string name)
-        {
-            var d = new SceneData { name = name, isLoaded = true };
-            loaded.Add(d);
-            return new Scene(d);
-        }
-        public static void MoveGameObjectToScene(GameObject go, Scene scene)
-        {
-            if (go != null && go.transform.parent == null && scene.IsValid()) go.sceneData = scene.Data;
-        }
-
-        // ---- loading ----
-        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(SceneRegistry.NameOf(sceneBuildIndex), LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadScene(SceneRegistry.NameOf(sceneBuildIndex), mode);
-        /// <summary>As in Unity the load happens at the start of the next frame.</summary>
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
-        {
-            if (!CheckKnown(sceneName)) return;
-            Engine.Post(() => LoadNow(sceneName, mode));
-        }
-        public static Scene LoadScene(string sceneName, LoadSceneParameters p) { LoadScene(sceneName, p.loadSceneMode); return default; }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(SceneRegistry.NameOf(sceneBuildIndex), mode);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneParameters p) => LoadSceneAsync(sceneName, p.loadSceneMode);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            if (!CheckKnown(sceneName)) return null;
-            var op = new AsyncOperation();
-            void Try()
-            {
-                if (!op.allowSceneActivation) { op.progress = 0.9f; Engine.Post(Try); return; }
-                LoadNow(sceneName, mode);
-                op.Complete();
-            }
-            Engine.Post(Try);
-            return op;
-        }
-
-        static bool CheckKnown(string sceneName)
-        {
-            if (sceneName != null && SceneRegistry.IsRegistered(sceneName)) return true;
-            Debug.LogError($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.\nTo add a scene to the build settings use SceneRegistry.Register.");
-            return false;
-        }
 
         /// <summary>Loads a registered scene at once (used by the loaders above and by Addressables). Returns the new scene.</summary>
         internal static Scene LoadNow(string sceneName, LoadSceneMode mode)
@@ -190,12 +117,7 @@ namespace UnityEngine.SceneManagement
             sceneUnloaded?.Invoke(new Scene(s));
         }
         static SceneData CreateEmptyActive() { var d = new SceneData { name = "Untitled", isLoaded = true }; loaded.Add(d); return d; }
-
-        public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName), UnloadSceneOptions.None);
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex), UnloadSceneOptions.None);
-        public static AsyncOperation UnloadSceneAsync(string sceneName, UnloadSceneOptions options) => UnloadSceneAsync(GetSceneByName(sceneName), options);
         public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex, UnloadSceneOptions options) => UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex), options);
-        public static AsyncOperation UnloadSceneAsync(Scene scene) => UnloadSceneAsync(scene, UnloadSceneOptions.None);
         /// <summary>Returns null when the scene is not loaded or is the only loaded scene (as Unity).</summary>
         public static AsyncOperation UnloadSceneAsync(Scene scene, UnloadSceneOptions options)
         {

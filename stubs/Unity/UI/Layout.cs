@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.UI layout: layout groups, LayoutElement, ContentSizeFitter, AspectRatioFitter, LayoutRebuilder,
+// Stand-in for Unity's UnityEngine.UI layout: layout groups, ContentSizeFitter, AspectRatioFitter, LayoutRebuilder,
 // LayoutUtility. A rebuild (LayoutRebuilder) places children top-left first and sizes fitted content from preferred sizes.
 using System;
 using System.Collections.Generic;
@@ -10,28 +10,12 @@ namespace UnityEngine.UI
     public interface ILayoutElement
     {
         void CalculateLayoutInputHorizontal(); void CalculateLayoutInputVertical();
-        float minWidth { get; } float preferredWidth { get; } float flexibleWidth { get; }
-        float minHeight { get; } float preferredHeight { get; } float flexibleHeight { get; }
-        int layoutPriority { get; }
+        float minWidth { get; } float preferredWidth { get; }         float minHeight { get; } float preferredHeight { get; }         int layoutPriority { get; }
     }
     public interface ILayoutController { void SetLayoutHorizontal(); void SetLayoutVertical(); }
     public interface ILayoutGroup : ILayoutController { }
     public interface ILayoutSelfController : ILayoutController { }
     public interface ILayoutIgnorer { bool ignoreLayout { get; } }
-
-    public class LayoutElement : UIBehaviour, ILayoutElement, ILayoutIgnorer
-    {
-        public virtual bool ignoreLayout { get; set; }
-        public virtual float minWidth { get; set; } = -1;
-        public virtual float minHeight { get; set; } = -1;
-        public virtual float preferredWidth { get; set; } = -1;
-        public virtual float preferredHeight { get; set; } = -1;
-        public virtual float flexibleWidth { get; set; } = -1;
-        public virtual float flexibleHeight { get; set; } = -1;
-        public virtual int layoutPriority { get; set; } = 1;
-        public virtual void CalculateLayoutInputHorizontal() { }
-        public virtual void CalculateLayoutInputVertical() { }
-    }
 
     public static class LayoutUtility
     {
@@ -52,11 +36,8 @@ namespace UnityEngine.UI
         public static float GetMinHeight(RectTransform rect) => Get(rect, e => e.minHeight, 0);
         public static float GetPreferredWidth(RectTransform rect) => Get(rect, e => e.preferredWidth, rect != null ? rect.rect.width : 0);
         public static float GetPreferredHeight(RectTransform rect) => Get(rect, e => e.preferredHeight, rect != null ? rect.rect.height : 0);
-        public static float GetFlexibleWidth(RectTransform rect) => Get(rect, e => e.flexibleWidth, 0);
-        public static float GetFlexibleHeight(RectTransform rect) => Get(rect, e => e.flexibleHeight, 0);
         public static float GetMinSize(RectTransform rect, int axis) => axis == 0 ? GetMinWidth(rect) : GetMinHeight(rect);
         public static float GetPreferredSize(RectTransform rect, int axis) => axis == 0 ? GetPreferredWidth(rect) : GetPreferredHeight(rect);
-        public static float GetFlexibleSize(RectTransform rect, int axis) => axis == 0 ? GetFlexibleWidth(rect) : GetFlexibleHeight(rect);
     }
 
     [DisallowMultipleComponent, RequireComponent(typeof(RectTransform))]
@@ -74,10 +55,8 @@ namespace UnityEngine.UI
         public abstract void CalculateLayoutInputVertical();
         public virtual float minWidth => preferredW;
         public virtual float preferredWidth => preferredW;
-        public virtual float flexibleWidth => -1;
         public virtual float minHeight => preferredH;
         public virtual float preferredHeight => preferredH;
-        public virtual float flexibleHeight => -1;
         public virtual int layoutPriority => 0;
         public abstract void SetLayoutHorizontal();
         public abstract void SetLayoutVertical();
@@ -98,12 +77,8 @@ namespace UnityEngine.UI
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
         public float spacing { get; set; }
-        public bool childForceExpandWidth { get; set; } = true;
-        public bool childForceExpandHeight { get; set; } = true;
         public bool childControlWidth { get; set; } = true;
         public bool childControlHeight { get; set; } = true;
-        public bool childScaleWidth { get; set; }
-        public bool childScaleHeight { get; set; }
         public bool reverseArrangement { get; set; }
 
         protected void Layout(bool vertical)
@@ -139,10 +114,8 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
         public enum Axis { Horizontal, Vertical }
         public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
-        public Corner startCorner { get; set; }
         public Axis startAxis { get; set; }
         public Vector2 cellSize { get; set; } = new Vector2(100, 100);
         public Vector2 spacing { get; set; }
