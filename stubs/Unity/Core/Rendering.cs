@@ -1,27 +1,14 @@
-// Stand-in for Unity's rendering components: Canvas, CanvasGroup, CanvasRenderer, Camera, Renderer/SpriteRenderer, LayerMask.
+// Stand-in for Unity's rendering components: Canvas, CanvasGroup, CanvasRenderer, Camera, Renderer/SpriteRenderer/MeshRenderer.
 // Nothing is drawn; they hold the values the game sets and reads.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-    public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
 
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
-        public RenderMode renderMode { get; set; }
-        public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
-        public bool pixelPerfect { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
-        public Camera worldCamera { get; set; }
-        public float planeDistance { get; set; } = 100f;
-        public float scaleFactor { get; set; } = 1f;
-        public float referencePixelsPerUnit { get; set; } = 100f;
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
         public bool isRootCanvas => rootCanvas == this;
         public Canvas rootCanvas
         {
@@ -32,9 +19,6 @@ namespace UnityEngine
                 return top;
             }
         }
-        public Rect pixelRect => new Rect(0, 0, Screen.width, Screen.height);
-        public int renderOrder => sortingOrder;
-        public static void ForceUpdateCanvases() { }
     }
 
     public sealed class CanvasGroup : Behaviour
@@ -48,18 +32,7 @@ namespace UnityEngine
     public sealed class CanvasRenderer : Component
     {
         Color color = Color.white;
-        public bool cull { get; set; }
-        public int materialCount { get; set; }
-        public int absoluteDepth => 0;
-        public void SetColor(Color c) => color = c;
-        public Color GetColor() => color;
         public void SetAlpha(float a) => color.a = a;
-        public float GetAlpha() => color.a;
-        public float GetInheritedAlpha() => color.a;
-        public void SetMaterial(Material m, int index) { }
-        public void SetTexture(Texture t) { }
-        public void SetMesh(Mesh m) { }
-        public void Clear() { }
     }
 
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
@@ -146,31 +119,4 @@ namespace UnityEngine
     }
 
     public sealed class MeshRenderer : Renderer { }
-    public sealed class MeshFilter : Component { public Mesh mesh { get; set; } public Mesh sharedMesh { get => mesh; set => mesh = value; } }
-    public class LineRenderer : Renderer
-    {
-        Vector3[] points = new Vector3[2];
-        public int positionCount { get => points.Length; set => Array.Resize(ref points, Math.Max(0, value)); }
-        public void SetPosition(int i, Vector3 p) => points[i] = p;
-        public Vector3 GetPosition(int i) => points[i];
-        public void SetPositions(Vector3[] ps) { points = (Vector3[])ps.Clone(); }
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
-        public bool useWorldSpace { get; set; } = true;
-    }
-
-    [Serializable]
-    public struct LayerMask
-    {
-        int mask;
-        public int value { get => mask; set => mask = value; }
-        public static implicit operator int(LayerMask m) => m.mask;
-        public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public static int NameToLayer(string layerName) => Array.IndexOf(names, layerName);
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
-        public static int GetMask(params string[] layerNames) { int m = 0; foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
-    }
 }
