@@ -27,7 +27,13 @@ namespace Start
         public static void Register()
         {
             UnityEngine.Assets.Register(IxmeNoData.MapDataKey, BuildTileData);
-            Prefabs.Register("MapNpc", go => Block<NpcMapBlockInfo, NpcMapBlockContrl>(go));
+            Prefabs.Register("MapNpc", go =>
+            {
+                Block<NpcMapBlockInfo, NpcMapBlockContrl>(go);
+                // The NPC's name is shown on its canvas (ShowUI/HideUI).
+                var npc = go.GetComponent<NpcMapBlockContrl>();
+                npc.NameTxt.transform.SetParent(npc.canvas.transform, false);
+            });
             Prefabs.Register("MapMonster", go =>
             {
                 Block<MonsterMapBlockInfo, MonsterMapBlockContrl>(go);
@@ -71,6 +77,42 @@ namespace Start
             // One dropped item (the drop manager makes the drop blocks that hold them itself).
             Prefabs.Register("MapDrop", go => Prefabs.Fill(go.AddComponent<DropContrl>()));
             Prefabs.Register("MapTile", go => go.AddComponent<Tilemap>());
+            ConsoleScreen.SceneLines = MapView;
+        }
+
+        /// <summary>
+        /// What the phone shows of the map, for the console screen: the player's cell and the cells
+        /// of the characters, monsters, drops and points the main camera has in view, each with the
+        /// screen position of the cell's centre (the camera's WorldToScreenPoint, which a tap there
+        /// turns back into the cell with ScreenToWorldPoint).
+        /// </summary>
+        static IEnumerable<string> MapView()
+        {
+            var map = Object.FindObjectOfType<MapManager>();
+            var cam = Camera.main;
+            // A fight's scene covers the map.
+            if (map == null || !map.isActiveAndEnabled || map.IsInit || map.Player == null || map.bgTilemap == null || cam == null || Object.FindObjectOfType<FightScene>() != null)
+                yield break;
+            yield return $"== map {map.Config?.Name}: cells in view, `tap x y` walks to one";
+            var blocks = new List<(string kind, BaseMapContrl block, string name)> { ("player", map.Player.GetComponent<PlayerContrl>(), "") };
+            blocks.AddRange(map.npcPosManager.MapBlocks.Select(b => ("character", (BaseMapContrl)b, b.NameTxt?.text)));
+            blocks.AddRange(map.monsterPosManager.MapBlocks.Select(b => ("monster", (BaseMapContrl)b, (b.BlockInfo?.ExInfo as MapBlockMonsterExInfo)?.GetFightObject()?.Name)));
+            blocks.AddRange(map.dropPointManager.MapBlocks.Select(b => ("drop", (BaseMapContrl)b, "")));
+            blocks.AddRange(map.collectPointManager.MapBlocks.Select(b => ("gathering point", (BaseMapContrl)b, "")));
+            blocks.AddRange(map.mapNormalManager.MapBlocks.Select(b => ("point", (BaseMapContrl)b, string.Join("/", (b.BlockInfo?.ExInfo as MapBlockNormalExInfo)?.Event.Select(e => e.Name) ?? new string[0]))));
+            blocks.AddRange(map.mapKeyPosManager.MapBlocks.Select(b => ("key point", (BaseMapContrl)b, b.BlockInfo?.Key)));
+            blocks.AddRange(map.nextMapPointManager.MapBlocks.Select(b => ("way out", (BaseMapContrl)b, (b.BlockInfo?.ExInfo as MapBlockNextMapPointExInfo)?.PointName)));
+            foreach (var (kind, block, name) in blocks)
+            {
+                if (block == null || !block.gameObject.activeInHierarchy)
+                    continue;
+                var cell = block.mapPos;
+                var at = cam.WorldToScreenPoint(map.bgTilemap.GetCellCenterWorld(cell));
+                if (at.x < 0 || at.y < 0 || at.x > Screen.width || at.y > Screen.height)
+                    continue;
+                yield return string.Format(System.Globalization.CultureInfo.InvariantCulture, "   {0}{1}  cell ({2},{3})  tap {4:0} {5:0}",
+                    kind, string.IsNullOrEmpty(name) ? "" : " " + name, cell.x, cell.y, at.x, at.y);
+            }
         }
 
         static void Block<TInfo, TContrl>(GameObject go) where TInfo : Component where TContrl : Component
@@ -88,6 +130,9 @@ namespace Start
             var map = new GameObject("Map");
             map.SetActive(false);
             var manager = map.AddComponent<MapManager>();
+            // The scene's map (the first of the game data) until the map load sets the player's:
+            // the fog reads its config when a function-open notice comes before that.
+            manager.mapKey = DataStorage.GetDataId(DataStorage.GetObjects<MapConfigInfo>().OrderBy(c => c.MapID).First());
             var behaviour = map.AddComponent<MapBehaviour>();
             var reader = map.AddComponent<TilemapReader>();
             var center = map.AddComponent<XYtileCenter>();
@@ -113,7 +158,7 @@ namespace Start
             manager.mapKeyPosManager = Child<MapKeyPosManager>(map, "KeyPoints");
             manager.mapNormalManager = Child<MapNormalManager>(map, "NormalPoints");
             manager.adventureEventPointManager = Child<AdventureEventPointManager>(map, "AdventurePoints");
-            Prefabs.Fill(manager.adventureEventPointManager);
+            manager.adventureEventPointManager.AdventureEventPointObj = Prefabs.Load("AdventureEventPoint");
             manager.demonizationPosManager = Child<DemonizationPosManager>(map, "DemonizationPoints");
             manager.demonizationPosManager.CollectObj = center.CollectObj;
             manager.demonizationPosManager.MonsterObj = center.MonsterObj;
@@ -139,8 +184,17 @@ namespace Start
             behaviour.SpecAreaTilmaps = new Tilemap[0];
             behaviour.CityAreaTilmaps = new Tilemap[0];
             Prefabs.Fill(fog);
+            // The main camera looks at the map from a virtual camera that follows the camera
+            // target, which rides on the player (a dialog moves it to another target and back).
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
+            camera.AddComponent<Camera>().orthographic = true;
+            camera.AddComponent<Cinemachine.CinemachineBrain>();
+            var vcam = new GameObject("CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
+            vcam.m_Lens.OrthographicSize = 5;
+            var target = new GameObject("CameraTarget").AddComponent<CameraTargetContrl>();
+            target.transform.SetParent(player.transform, false);
+            target.CameraMachine = vcam;
+            vcam.Follow = target.transform;
             map.SetActive(true);
             return map;
         }

@@ -53,6 +53,12 @@ namespace Start
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
+            // The server list: its entry is an asset of its own, a button with the server view.
+            Prefabs.RegisterComponent<SelectServerPanel>(v =>
+            {
+                v.ServerItem = Prefabs.CreateAsset("ServerItem", typeof(ServerItem));
+                v.ServerItem.AddComponent<Button>();
+            });
             // The city map: a marker per place of the painted big map, its MapPointConfig naming the
             // place's WorldMapConfig record; the town lies 300 units east of the forest post.
             Prefabs.Register("Panel_CityMap", go =>
@@ -129,6 +135,14 @@ namespace Start
                 }
             });
             // The flower meeting's talk: the speaker's name plate.
+            // A flower meeting card: its character's parts (name, portrait, share unlocked, rest
+            // countdown, info and enter buttons) are shown with ShowObj; an empty card shows UnShowObj.
+            Prefabs.RegisterComponent<FlowerMeetingItem>(v =>
+            {
+                foreach (var part in new Component[] { v.NameTxt, v.SubTxt, v.UnLockTxt, v.RoleIcon, v.CdObj.transform, v.InfoBtn, v.EnterBtn })
+                    part.transform.SetParent(v.ShowObj.transform, false);
+                v.CdTxt.transform.SetParent(v.CdObj.transform, false);
+            });
             Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
             // The sect's quests: the quest type entry (a button) with its list of quest buttons
             // (each with its label), and a condition's toggle with its label.
@@ -292,6 +306,10 @@ namespace Start
                     pockets[i].gameObject.AddComponent<BoxCollider2D>();
                 }
                 bag.exBagBtns = pockets;
+                // The page tabs (main, quest items, ...) are one group: a tab tapped turns the others off.
+                var tabs = go.AddComponent<ToggleGroup>();
+                foreach (var tab in bag.toggleList)
+                    tab.group = tabs;
             }
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>
@@ -300,6 +318,16 @@ namespace Start
                 foreach (var icon in v.Icons_Player) icon.transform.SetParent(v.IconRect_Player.transform, false);
                 v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
                 for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
+            });
+            // The level-up attributes (HP, attack, defence, speed): a column of previous values and
+            // a column of new values, one row each.
+            Prefabs.RegisterComponent<AttributeObj>(v =>
+            {
+                foreach (var column in new[] { "Last", "New" })
+                {
+                    var col = Child(v.EleAttrGroup.transform, column);
+                    for (int i = 0; i < 4; i++) Child(col.transform, $"{column}_{i}").AddComponent<Text>();
+                }
             });
             // The element attribute group: a column of value texts and a column of bonus texts, one row per element.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObj>(v =>
@@ -317,7 +345,7 @@ namespace Start
             });
             // An item's tip: its buttons by child order under Gp_Btns (use, check, discard) and
             // the type labels under Pos_TypeImgs1.
-            // The role panel: its tabs (five and the settings toggle; a helper's two) by child order,
+            // The role panel: its tabs (five and the settings toggle, one group; a helper's two, another) by child order,
             // each with its normal icon at child 1 and highlight at child 2; one page a tab under PageGp.
             Prefabs.Register(ZalreRenPanel.RoleInfoPanel.Name, go =>
             {
@@ -326,9 +354,14 @@ namespace Start
                 // Each tab group sits in a bar of its own, which the character lists show and hide.
                 p.MyInfoBtnsGp.SetParent(Child(go.transform, "MyInfoBar").transform, false);
                 p.ApcInfoBtnsGp.SetParent(Child(go.transform, "ApcInfoBar").transform, false);
+                var myTabs = p.MyInfoBtnsGp.gameObject.AddComponent<ToggleGroup>();
+                var apcTabs = p.ApcInfoBtnsGp.gameObject.AddComponent<ToggleGroup>();
                 for (int i = 0; i < 5; i++) Tab(Child(p.MyInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 for (int i = 0; i < 2; i++) Tab(Child(p.ApcInfoBtnsGp, "tab_" + i).AddComponent<Toggle>().transform);
                 Tab(p.SettingBtn.transform);
+                foreach (var t in p.MyInfoBtnsGp.GetComponentsInChildren<Toggle>(true)) t.group = myTabs;
+                p.SettingBtn.group = myTabs;
+                foreach (var t in p.ApcInfoBtnsGp.GetComponentsInChildren<Toggle>(true)) t.group = apcTabs;
                 foreach (var type in new[] { typeof(ZalreRenPanel.RoleInfoPage.InfoPage), typeof(ZalreRenPanel.RoleInfoPage.LvPageView),
                     typeof(ZalreRenPanel.RoleInfoPage.EleAttrInfoPage), typeof(ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage),
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
@@ -396,8 +429,15 @@ namespace Start
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
             // The buy/sell count dialog shows the item's tip (its buttons hidden).
             Prefabs.RegisterComponent<ZalreRenPanel.SelectBuyCountPanel>(v => TipButtons(v.view));
-            // The mailbox: its list entry prefab carries the mail item view.
-            Prefabs.Register("Panel_Mail", go => Prefabs.Fill(Filled<MailPanel>(go).mailItem.AddComponent<MailItem>()));
+            // The mailbox: its list entry prefab carries the mail item view; the open mail's parts
+            // sit in its detail pane (hidden with no mail chosen).
+            Prefabs.Register("Panel_Mail", go =>
+            {
+                var mail = Filled<MailPanel>(go);
+                Prefabs.Fill(mail.mailItem.AddComponent<MailItem>());
+                foreach (var c in new Component[] { mail.addressee, mail.date, mail.content, mail.btnDel, mail.btnReceive, mail.mailRewardList })
+                    c.transform.SetParent(mail.infoPanel.transform, false);
+            });
             // The shop's bag: an empty grid cell holds its frame and its lock image (child 1), as
             // the bag's; its item cell carries the shop bag item view.
             Prefabs.RegisterComponent<ShopBagPanel>(bag =>
@@ -406,9 +446,25 @@ namespace Start
                     Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
                 Prefabs.Fill(bag.itemGrid.AddComponent<ShopBagItem>());
             });
-            // A shop's goods and sold entries carry their views.
+            // The quest's task bag and the city's donation bag, built as the shop's bag; their item
+            // cell is a button with the pick view, named apart (ObjectPool caches a template by its name).
+            Prefabs.RegisterComponent<TaskBagPanel>(bag => PickBag(bag, "TaskBagItem"));
+            Prefabs.RegisterComponent<ProsperousBagPanel>(bag => PickBag(bag, "ProsperousBagItem"));
+            static void PickBag(PickBagPanel bag, string item)
+            {
+                foreach (var name in new[] { "frame", "lock" })
+                    Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
+                bag.itemGrid.name = item;
+                bag.itemGrid.AddComponent<Button>();
+                Prefabs.Fill(bag.itemGrid.AddComponent<PickBagItem>());
+            }
+            // A shop's goods and sold entries carry their views; its goods are placed on a grid
+            // of 4x5 background cells (the last row hidden where the shop also buys).
             Prefabs.RegisterComponent<ZalreRenPanel.ShopPanel>(v =>
             {
+                v.BgGrids.gameObject.AddComponent<GridLayoutGroup>().constraintCount = 4;
+                for (int i = 0; i < 20; i++)
+                    Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
                 Prefabs.Fill(v.ShopItem.AddComponent<ShopItemView>());
                 Prefabs.Fill(v.SoldItem.AddComponent<SoldItemView>());
             });
@@ -474,9 +530,14 @@ namespace Start
             {
                 var p = Filled<ParticularHandBookPanel>(go);
                 Prefabs.Fill(p.HandBookItem.AddComponent<HandBookItem>());
+                // A sub-type tab: its normal look at child 0, its selected look at child 1, an icon each.
                 foreach (var tab in p.toggleLists)
-                    foreach (var look in new[] { "normal", "selected" })
-                        Child(Child(tab.transform, look).transform, "icon").AddComponent<Image>();
+                    foreach (var (look, i) in new[] { ("normal", 0), ("selected", 1) })
+                    {
+                        var part = Child(tab.transform, look);
+                        part.transform.SetSiblingIndex(i);
+                        Child(part.transform, "icon").AddComponent<Image>();
+                    }
             });
             // A city's prosperity: its building, sudden-event and particulars entries carry their views.
             Prefabs.Register("Panel_Prosperous", go =>
@@ -517,15 +578,15 @@ namespace Start
                     Prefabs.Fill(skill.AddComponent<SkillView>());
                 }
             });
-            // The activity calendar: a day heading per weekday (its label at child 0, its date at
-            // child 1) and a highlight per weekday; the list entry, the week row (its day cells made
+            // The activity calendar: a day heading per weekday, Monday first (its label at child 0,
+            // its date at child 1) and a highlight per weekday; the list entry, the week row (its day cells made
             // on display) and its day cell carry their views.
             Prefabs.RegisterComponent<ActivityValendarPanel>(v =>
             {
                 for (int i = 0; i < 7; i++)
                 {
                     var day = Child(v.weekTxtObj.transform, "day_" + i);
-                    Child(day.transform, "week").AddComponent<Text>();
+                    Child(day.transform, "week").AddComponent<Text>().text = "周" + "一二三四五六日"[i];
                     Child(day.transform, "date").AddComponent<Text>();
                     Child(v.highLightRoot.transform, "highLight_" + i);
                 }

@@ -76,7 +76,9 @@ namespace Tests.Game
         public void ToolsFromTheBagGoIntoTheirSlotsOnTheMainPanel()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("bob", q => GameSession.Give(q, ("futou_01", 1), ("yugan_01", 1)));
+            // The axe comes from the grocer's store (the rod's way in play is the fishing job's).
+            var p = game.AtTheGrocer("bob", q => GameSession.Give(q, ("moneny", 120), ("yugan_01", 1)));
+            game.Buy(p, "杂货铺", "futou_01");
 
             // An empty tool slot says so and opens the bag.
             game.Click("Panel_MainUI/toolBtns_0");
@@ -165,7 +167,7 @@ namespace Tests.Game
             game.Click(LockedWarehouseSlot());
             Assert.True(game.WaitFor("是否花费500"), game.Screen);
             game.Click("Panel_ConfirmTips/okBtn");
-            Assert.True(game.WaitFor("NotEnoughGold"), game.Screen);
+            Assert.True(game.WaitFor("金币不足"), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Equal(20, p.Data.WarehouseGrid);
         }

@@ -8,7 +8,8 @@ namespace Tests.Game
     public sealed partial class GameSession
     {
         /// <summary>
-        /// Clicks the talk panel's option whose label holds the text.
+        /// Clicks the talk panel's option whose label holds the text, among the buttons the screen
+        /// shows (a button off every canvas is not drawn).
         /// </summary>
         public void ClickOption(string text)
         {
@@ -18,13 +19,21 @@ namespace Tests.Game
         }
 
         static Button Option(string text) => UnityEngine.Object.FindObjectsOfType<Button>()
-            .FirstOrDefault(b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn") && b.GetComponentsInChildren<Text>().Any(t => (t.text ?? "").Contains(text)));
+            .FirstOrDefault(b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn") && b.GetComponentsInChildren<Text>().Any(t => (t.text ?? "").Contains(text))
+                && ConsoleScreen.Panels().Any(p => p.Clickables.Contains(ConsoleScreen.PathOf(b.gameObject))));
 
         /// <summary>
         /// A player past the story's first talks (its node the walk to the forest) enters the map
         /// and talks to the smith, whose talk lists the town's services.
         /// </summary>
-        public GameServer.PlayerState AtTheSmith(string user, Action<GameServer.PlayerState> setUp = null)
+        public GameServer.PlayerState AtTheSmith(string user, Action<GameServer.PlayerState> setUp = null) => At("张铁匠", "要打兵器？", user, setUp);
+
+        /// <summary>
+        /// The same player talks to the grocer, whose talk offers his general store.
+        /// </summary>
+        public GameServer.PlayerState AtTheGrocer(string user, Action<GameServer.PlayerState> setUp = null) => At("李掌柜", "客官，要点什么？", user, setUp);
+
+        GameServer.PlayerState At(string npc, string line, string user, Action<GameServer.PlayerState> setUp)
         {
             var p = CreatedPlayer(user);
             lock (Host.World.Lock)
@@ -34,7 +43,7 @@ namespace Tests.Game
             }
             EnterMap(user);
             TalkThrough();
-            TalkTo("张铁匠", "要打兵器？");
+            TalkTo(npc, line);
             return p;
         }
 

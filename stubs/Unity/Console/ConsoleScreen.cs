@@ -201,7 +201,11 @@ namespace UnityEngine
             return texts.Count > 0 ? "\"" + string.Join(" / ", texts) + "\"" : g.name;
         }
 
-        /// <summary>The screen as text: each panel with its lines.</summary>
+        /// <summary>What the screen shows outside the panels (the world the cameras see), as lines under them; set by the
+        /// program that builds the scenes.</summary>
+        public static Func<IEnumerable<string>> SceneLines { get; set; }
+
+        /// <summary>The screen as text: each panel with its lines, then the scene's lines.</summary>
         public static string Render()
         {
             var sb = new StringBuilder();
@@ -213,6 +217,7 @@ namespace UnityEngine
                 sb.AppendLine($"== {p.Name}{(p.Type.Length > 0 ? " <" + p.Type + ">" : "")}  {p.Path}");
                 foreach (var l in p.Lines) sb.AppendLine("   " + l);
             }
+            foreach (var l in SceneLines?.Invoke() ?? Enumerable.Empty<string>()) sb.AppendLine(l);
             return sb.ToString();
         }
         public static void Print() => Out.Write(Render());
@@ -344,6 +349,7 @@ namespace UnityEngine
   tree [path] | treeall [path]   object hierarchy (active / all)
   find <name>                paths of objects with that name
   log on|off                 show or hide Debug.Log output
+  sdk logout|switch          the sign-in SDK's user center: sign out / switch account (the SDK reports it to the game)
   help | quit";
 
         /// <summary>Commands that the game's start and the plug-ins' stand-ins add: name → help line and what runs with the rest of the line.</summary>
@@ -411,6 +417,9 @@ namespace UnityEngine
                     foreach (var g in GameObject.SceneObjects().Where(g => g.name == Unquote(rest)))
                         Out.WriteLine($"{PathOf(g)}{(g.activeInHierarchy ? "" : " (inactive)")}");
                     break;
+                case "sdk":
+                    if (rest != "logout" && rest != "switch") { Out.WriteLine("sdk needs logout or switch"); break; }
+                    Out.WriteLine((rest == "logout" ? SignInSdk.Logout(out error) : SignInSdk.SwitchAccount(out error)) ? $"sdk {rest}" : "sdk failed: " + error); break;
                 case "log":
                     Debug.unityLogger.logEnabled = rest != "off"; Out.WriteLine($"log {(Debug.unityLogger.logEnabled ? "on" : "off")}"); break;
                 default:
