@@ -17,6 +17,7 @@ namespace DG.Tweening
     {
         public static Ease defaultEaseType = Ease.OutQuad;
         public static bool defaultAutoKill = true;
+        public static bool useSafeMode = true;
 
         static readonly List<Tween> running = new List<Tween>();
         static GameObject host;
