@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GameServer;
 
 namespace Tests.Game
@@ -56,6 +57,40 @@ namespace Tests.Game
             if (!RunUntil(() => IsVisible("Panel_MainUI") && MapManager.Instance != null && !MapManager.Instance.IsInit, 30))
                 throw new InvalidOperationException("the map did not open\n" + Screen);
             return p;
+        }
+
+        /// <summary>
+        /// A player with a created role (set up on the server before login) on the map, past the
+        /// story's opening line.
+        /// </summary>
+        public PlayerState EnterPastThePrologue(string user, Action<PlayerState> setUp = null)
+        {
+            var p = CreatedPlayer(user);
+            lock (Host.World.Lock)
+                setUp?.Invoke(p);
+            EnterMap(user);
+            if (!WaitFor("你背着行囊来到了青石镇外。"))
+                throw new InvalidOperationException("no prologue\n" + Screen);
+            TalkThrough();
+            return p;
+        }
+
+        /// <summary>
+        /// Takes the coin purse from the well's crevice (its 古井 event): 30 coins, once.
+        /// </summary>
+        public void TakeTheWellsPurse(PlayerState p)
+        {
+            var well = MapManager.Instance.mapNormalManager.MapBlocks.First(b => b.BlockInfo.ExInfo?.Event.Any(e => e.Name == "古井") == true);
+            TapCell(well.mapPos);
+            UnityEngine.UI.Button look = null;
+            if (!RunUntil(() => (look = well.GetComponentsInChildren<UnityEngine.UI.Button>().FirstOrDefault(b => b.isActiveAndEnabled && b.GetComponentInChildren<UnityEngine.UI.Text>()?.text == "古井")) != null, 15))
+                throw new InvalidOperationException("no well event\n" + Screen);
+            Click(UnityEngine.ConsoleScreen.PathOf(look.gameObject));
+            if (!WaitFor("井底似乎有什么在闪光。"))
+                throw new InvalidOperationException("no well talk\n" + Screen);
+            TalkThrough();
+            if (!RunUntil(() => { lock (Host.World.Lock) return p.CountItem("ItemConfig.moneny") >= 30; }))
+                throw new InvalidOperationException("no purse\n" + Screen);
         }
     }
 }

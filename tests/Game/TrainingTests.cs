@@ -10,18 +10,6 @@ namespace Tests.Game
     [Collection("PlayerLoop")]
     public class TrainingTests
     {
-        /// <summary>A player with a created role on the map, past the story's opening line.</summary>
-        static GameServer.PlayerState Enter(GameSession game, System.Action<GameServer.PlayerState> setUp = null)
-        {
-            var player = game.CreatedPlayer("bob");
-            lock (game.Host.World.Lock)
-                setUp?.Invoke(player);
-            game.EnterMap("bob");
-            Assert.True(game.WaitFor("你背着行囊来到了青石镇外。"), game.Screen);
-            game.TalkThrough();
-            return player;
-        }
-
         static void Talk(GameSession game, string option)
         {
             game.TalkTo("驿丞", "青石城驿站，车马往来。");
@@ -32,7 +20,7 @@ namespace Tests.Game
         public void TrainingAtTheTimberPileCountsTheDaysTraining()
         {
             using var game = new GameSession();
-            var player = Enter(game);
+            var player = game.EnterPastThePrologue("bob");
 
             Talk(game, "木桩练功");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
@@ -47,7 +35,7 @@ namespace Tests.Game
         public void TheDaysTrainingDoneTheTeacherSendsThePlayerToRest()
         {
             using var game = new GameSession();
-            var player = Enter(game, p => p.Data.TimberPileCount = 3);
+            var player = game.EnterPastThePrologue("bob", p => p.Data.TimberPileCount = 3);
 
             Talk(game, "木桩练功");
 
@@ -61,15 +49,9 @@ namespace Tests.Game
             using var game = new GameSession();
             // The guard's hits are random: the hero comes with the strength of pills taken so
             // that no roll can turn the bout.
-            var player = Enter(game, GameSession.Strengthen);
+            var player = game.EnterPastThePrologue("bob", GameSession.Strengthen);
             // The arena fee is paid in coins: the purse in the well's crevice.
-            var well = MapManager.Instance.mapNormalManager.MapBlocks.First(b => b.BlockInfo.ExInfo?.Event.Any(e => e.Name == "古井") == true);
-            game.TapCell(well.mapPos);
-            UnityEngine.UI.Button look = null;
-            Assert.True(game.RunUntil(() => (look = well.GetComponentsInChildren<UnityEngine.UI.Button>().FirstOrDefault(b => b.isActiveAndEnabled && b.GetComponentInChildren<UnityEngine.UI.Text>()?.text == "古井")) != null, 15), game.Screen);
-            game.Click(UnityEngine.ConsoleScreen.PathOf(look.gameObject));
-            Assert.True(game.WaitFor("井底似乎有什么在闪光。"), game.Screen);
-            game.TalkThrough();
+            game.TakeTheWellsPurse(player);
             Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.moneny") == 30), game.Screen);
 
             Talk(game, "擂台比武");
@@ -89,7 +71,7 @@ namespace Tests.Game
         public void TheArenaFeeUnpaidTheBoutIsRefused()
         {
             using var game = new GameSession();
-            var player = Enter(game);
+            var player = game.EnterPastThePrologue("bob");
 
             Talk(game, "擂台比武");
 

@@ -1,0 +1,50 @@
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Job 16, the dialog fight triggers: the post officer's hunt (DialogFight1: the map monster's
+    /// zone for the hero's level) and the sect senior's rank trial (DialogSectStatusUpFight: the
+    /// next rank's fight).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class FightTriggerTests
+    {
+        [Fact]
+        public void ThePostOfficersHuntFightsTheWolvesOfTheHerosLevel()
+        {
+            using var game = new GameSession();
+            var player = game.EnterPastThePrologue("hunter");
+
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("追猎狼群");
+            Assert.True(game.WaitFor("你循着狼嚎追进了松林。"), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.Equal("ZoneConfig.Wolf_01", player.Fight.FbId);
+        }
+
+        [Fact]
+        public void TheSectSeniorsTrialFightsTheNextRanksOpponent()
+        {
+            using var game = new GameSession();
+            // The senior stands on the map once the first main quest is done.
+            var player = game.EnterPastThePrologue("disciple", p =>
+                p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_01", IsGet = true, IsGetReward = true }));
+            game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+            game.ClickOption("拜入青云");
+            Assert.True(game.WaitFor("想入我青云门？先让我看看你的本事。"), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.WaitFor("从今日起你便是青云门外门弟子"), game.Screen);
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.CurSect == "SectConfig.QingYun"), game.Screen);
+
+            game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+            game.ClickOption("晋升试炼");
+
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.Equal("ZoneConfig.Wolf_02", player.Fight.FbId);
+        }
+    }
+}
