@@ -424,6 +424,18 @@ namespace Start
                 Prefabs.Fill(v.ShopItem.AddComponent<CityShopItemView>());
                 Prefabs.Fill(v.BuyOutItem.AddComponent<CityShopBuyOutView>());
             });
+            // The sect's shops: their goods entries carry their views and are named apart from
+            // the NPC shop's (as the city shop's).
+            Prefabs.RegisterComponent<ZalreRenPanel.SectShop>(v =>
+            {
+                v.ShopItem.name = "SectShopItem";
+                Prefabs.Fill(v.ShopItem.AddComponent<SectShopItem>());
+            });
+            Prefabs.RegisterComponent<ZalreRenPanel.SectSkillShop>(v =>
+            {
+                v.ShopItem.name = "SectSkillShopItem";
+                Prefabs.Fill(v.ShopItem.AddComponent<SectSkillShopItem>());
+            });
             // The role's attribute list on the skill settings page: eight rows (name, bonus).
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObjNew>(v =>
             {

@@ -1,0 +1,39 @@
+using System.Linq;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// Job 27, the sect's shops: the sect senior's talk opens the sect shop and the sect skill
+    /// shop (DialogSectShop, DialogSectSkillShop).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class SectShopTests
+    {
+        [Fact]
+        public void TheSectSeniorOpensTheSectShopAndTheSkillShop()
+        {
+            using var game = new GameSession();
+            var player = game.EnterPastThePrologue("disciple", p =>
+                p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_01", IsGet = true, IsGetReward = true }));
+            game.TakeTheWellsPurse(player);
+
+            // The sect shop: a healing pill for the purse's 30 coins.
+            game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+            game.ClickOption("门派商店");
+            SectShopItem pill = null;
+            Assert.True(game.RunUntil(() => (pill = UnityEngine.Object.FindObjectsOfType<SectShopItem>().FirstOrDefault(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig.yao_hp_01")) != null), game.Screen);
+            game.Click(UnityEngine.ConsoleScreen.PathOf(pill.BuyBtn.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.CountItem("ItemConfig.yao_hp_01") == 1; }), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(0, player.CountItem("ItemConfig.moneny"));
+            game.Click("Panel_SectShop/closeBtn");
+
+            // The skill shop (opened after the sect shop) lays out its own entry: the sect's sword art.
+            game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+            game.ClickOption("藏经阁");
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SectSkillShopItem>().Any(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig.gongfa_jian_01")), game.Screen);
+        }
+    }
+}
