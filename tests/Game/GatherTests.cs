@@ -107,10 +107,27 @@ namespace Tests.Game
         public void FishingWithARodLandsAFish()
         {
             using var game = new GameSession();
-            var p = game.CreatedPlayer("angler");
-            lock (game.Host.World.Lock)
-                (p.Data.ToolItems ??= new ZalreRen.Models.EquipModels.ToolItems()).ToolItem0 = GameServer.Loot.Item("ItemConfig.yugan_01", 1);
-            game.EnterMap("angler");
+            var p = game.EnterPastThePrologue("angler");
+            // The rod is sold in the general store (30 coins: the well's purse); its tip puts it
+            // into its tool slot.
+            game.TakeTheWellsPurse(p);
+            // The shopkeeper's first talk is the story's (the letter for the smith).
+            game.TalkTo("李掌柜", "少侠面生得很。");
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.xinfeng_01") == 1; }), game.Screen);
+            game.RunUntil(() => false, 1);
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.OpenShop("杂货铺");
+            game.Click(ConsoleScreen.PathOf(Object.FindObjectsOfType<ShopItemView>().First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig.yugan_01").gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.yugan_01") == 1; }), game.Screen);
+            game.Click("Panel_Shop/closeBtn");
+            game.OpenBag();
+            game.TapItem("yugan_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.ToolItems?.ToolItem3?.Item == "ItemConfig.yugan_01"), game.Screen);
+            game.Click("Panel_Bag/closeBtn");
             var point = Point("Yu_01");
             var left = Left(game, p, point);
 
