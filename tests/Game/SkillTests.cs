@@ -52,7 +52,9 @@ namespace Tests.Game
         public void AStudyBeyondThePurseIsRefused()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("bob", p => GameSession.Give(p, ("gongfa_jian_01", 1), ("moneny", 10)));
+            // The book (200) from the grocer's store leaves 10 of the study's 50.
+            var player = game.AtTheGrocer("bob", p => GameSession.Give(p, ("moneny", 210)));
+            game.Buy(player, "杂货铺", "gongfa_jian_01");
             game.OpenRolePage("SettingBtn", "SkillInfoPage");
             game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/NewSkillBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Study + "/StudyBtn")), game.Screen);
