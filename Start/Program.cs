@@ -51,6 +51,9 @@ namespace Start
             PanelPrefabs.Register();
             MapScene.Register();
             RegisterScenes();
+            // A developer opens a panel that has no opener in the game (the GM panel, Panel_GM) from the editor.
+            ConsoleScreen.AddCommand("show", "show <panel>               shows a panel by its name (UIManager.Instance.Show), as from the editor",
+                name => UIManager.Instance.Show(name));
 
             // The subsystems start (DataManager provides itself) before any UI root looks for
             // them, as in the game, where the UI roots come with the later scenes.
@@ -94,7 +97,10 @@ namespace Start
             var pool = new GameObject("ObjectPool");
             pool.transform.SetParent(app.transform);
             pool.AddComponent<ObjectPool>();
-            app.AddComponent<GSdk>();
+            // The SDK bridge: the native SDK sends its callbacks to the object by its name.
+            var sdk = new GameObject(SignInSdk.BridgeObject);
+            sdk.transform.SetParent(app.transform);
+            sdk.AddComponent<GSdk>();
             app.SetActive(true);
             return app;
         }

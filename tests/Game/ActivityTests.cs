@@ -22,6 +22,13 @@ namespace Tests.Game
             Assert.True(game.WaitFor("擂台比武", 10), game.Screen);
             Assert.Contains("擂台比武 / 不限", game.Screen);
             Assert.Contains("擂台比武 / 全天", game.Screen);
+            // The contest (no task condition) is opened by default: its open point comes back in a function-open
+            // notice, whose help check finds the point's function and the notice goes on to the panels.
+            var point = (int)ZalreRen.Models.CoreModels.FunctionOpenType.ActivityGroupID_1;
+            Assert.True(game.RunUntil(() => global::Rexes.FuncOpenPointChanged.Value?.Exists(p => p.U == point) == true, 10), game.Screen);
+            // Each day heading carries its weekday, Monday to Sunday.
+            Assert.Contains("周一", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_0/week").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Contains("周日", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_6/week").GetComponent<UnityEngine.UI.Text>().text);
         }
     }
 }

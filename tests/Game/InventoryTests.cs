@@ -24,6 +24,13 @@ namespace Tests.Game
             Assert.Contains("\"500\"  GameMapSceneCanvas/PopUI/Panel_Bag/DiamondTx", game.Screen);
             Assert.Equal("5", GameSession.BagCount("cao_01"));
             Assert.Equal("3", GameSession.BagCount("yao_hp_01"));
+
+            // The quest items' tab, then the first tab again: the main page is back (the tabs are one group).
+            game.Click("Panel_Bag/toggleList_1");
+            Assert.False(GameSession.IsVisible("Panel_Bag/ItemLayer"), game.Screen);
+            game.Click("Panel_Bag/toggleList_0");
+            Assert.True(GameSession.IsVisible("Panel_Bag/ItemLayer/itemGrid[1]/txNum"), game.Screen);
+            Assert.Contains("[ ] toggleList_1", game.Screen);
         }
 
         [Fact]
@@ -99,7 +106,7 @@ namespace Tests.Game
             game.OpenBag();
             game.TapItem("lihe_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
-            Assert.True(game.WaitFor("NotEnoughBagSpace"), game.Screen);
+            Assert.True(game.WaitFor("背包空间不足"), game.Screen);
             Assert.Equal("2", GameSession.BagCount("lihe_01"));
             Assert.Null(GameSession.BagView("cao_01"));
         }
@@ -108,7 +115,7 @@ namespace Tests.Game
         public void DiscardingAnItemTakesTheWholeStackOutOfTheBag()
         {
             using var game = new GameSession();
-            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3), ("xin_01", 1)));
+            game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3), ("xin_01", 1), ("xinfeng_01", 1)));
             game.OpenBag();
 
             // Job 24: the tip's discard button throws the whole stack away; the tip closes.
@@ -125,6 +132,11 @@ namespace Tests.Game
             game.Click("Panel_Bag/toggleList_1");
             Assert.True(game.RunUntil(() => GameSession.BagView("xin_01") != null), game.Screen);
             game.TapItem("xin_01");
+            Assert.False(GameSession.IsVisible("Panel_ItemTip/view/Gp_Btns/disBtn"), game.Screen);
+            // Nor the grocer's letter for the smith (the first main quest's task item).
+            game.Click("Panel_ItemTip/closeBtn");
+            game.TapItem("xinfeng_01");
+            Assert.Contains("掌柜的书信", game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ItemTip/view/Gp_Btns/disBtn"), game.Screen);
         }
 
@@ -144,12 +156,57 @@ namespace Tests.Game
             Assert.True(game.WaitFor("你有附件未收取，无法一键删除"), game.Screen);
             Assert.Equal(2, p.Mailbox.Count);
 
-            game.Click("Panel_Mail/btnReceive");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Mail/btnDel")), game.Screen);
+            game.Click("Panel_Mail/infoPanel/btnReceive");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Mail/infoPanel/btnDel")), game.Screen);
             Assert.Equal(GameServer.PlayerState.RewardTaken, first.mailRewardState);
-            game.Click("Panel_Mail/btnDel");
+            game.Click("Panel_Mail/infoPanel/btnDel");
             Assert.True(game.RunUntil(() => !game.Screen.Contains("\"初入江湖\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
             Assert.DoesNotContain(first, p.Mailbox);
+
+            // The notice, shown next, is deleted too: with no mail left the detail pane shows none.
+            Assert.True(game.WaitFor("各城商铺每日进货有限"), game.Screen);
+            game.Click("Panel_Mail/infoPanel/btnDel");
+            Assert.True(game.RunUntil(() => p.Mailbox.Count == 0 && GameSession.IsVisible("Panel_Mail/nonePanel")), game.Screen);
+            Assert.DoesNotContain("各城商铺每日进货有限", game.Screen);
+            Assert.DoesNotContain("江湖告示", game.Screen);
+        }
+
+        /// <summary>
+        /// Job 22: a 回春丹 given to a hero at full HP asks for one pill (the single target's count
+        /// is at least one, as the whole team's); the server refuses it with its tip.
+        /// </summary>
+        [Fact]
+        public void APotionForAHeroAtFullHpAsksForOnePillAndIsRefusedWithTheTip()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("yao_hp_01", 3)));
+            game.TalkThrough();
+            game.OpenBag();
+            game.TapItem("yao_hp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/SureBtn")), game.Screen);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
+            game.Click("Panel_PlayerTeam/SureBtn");
+            // The server takes no pill from a hero at full HP, and the player reads why (its code's text).
+            Assert.True(game.WaitFor("该角色不能服用此药"), game.Screen);
+            Assert.Equal(3, p.CountItem("ItemConfig.yao_hp_01"));
+        }
+
+        /// <summary>
+        /// A refusal shows its code's text: every status code the server stand-in answers with has
+        /// its GameStatusCodeInfo record (TipMgr.ShowErrorCode shows the code's name without one).
+        /// </summary>
+        [Fact]
+        public void EveryStatusCodeTheServerAnswersHasItsText()
+        {
+            using var game = new GameSession();
+            var dir = System.IO.Path.Combine(GameSession.FindRepo(), "stubs", "GameServer");
+            var codes = System.IO.Directory.GetFiles(dir, "*.cs", System.IO.SearchOption.AllDirectories)
+                .Where(f => !f.Contains(System.IO.Path.DirectorySeparatorChar + "obj" + System.IO.Path.DirectorySeparatorChar))
+                .SelectMany(f => System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(f), @"GameStatusCode\.(\w+)").Select(m => m.Groups[1].Value))
+                .Distinct().ToList();
+            Assert.NotEmpty(codes);
+            Assert.All(codes, c => Assert.False(string.IsNullOrEmpty(ZalreRen.Helpers.EnumDataHelper.GetDataByEnumValue<ZalreRen.Models.CoreModels.GameStatusCodeInfo>(System.Enum.Parse<ZalreRen.Models.CoreModels.GameStatusCode>(c))?.Desc), c));
         }
 
         [Fact]
@@ -169,6 +226,52 @@ namespace Tests.Game
             game.Click(GameSession.ShopItem("jian_02"));
             Assert.True(game.WaitFor("货币不足"), game.Screen);
         }
+
+        [Fact]
+        public void TheGrocerSellsOneHerbForOneAndShowsNoCountForUnlimitedGoods()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("bob");
+            lock (game.Host.World.Lock)
+            {
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+                GameSession.Give(p, ("moneny", 300));
+            }
+            var log = new System.Collections.Generic.List<string>();
+            UnityEngine.Application.LogCallback record = (text, _, _) => { lock (log) log.Add(text); };
+            UnityEngine.Application.logMessageReceived += record;
+            try
+            {
+                game.EnterMap("bob");
+                game.TalkThrough();
+                game.TalkTo("李掌柜", "客官，要点什么？");
+                game.OpenShop("杂货铺");
+
+                // Job 27: one wine herb bought is one in the bag (its function opens, no herb more).
+                game.Click(ShopItem("lingjiu_cao_01"));
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+                game.Click("Panel_SelectBuyCount/SureBtn");
+                Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.lingjiu_cao_01") > 0), game.Screen);
+                game.RunUntil(() => false, 1);
+                Assert.Equal(1, p.CountItem("ItemConfig.lingjiu_cao_01"));
+
+                // The pills have no limit: bought, they show no count (not x-1).
+                game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
+                game.Click(ShopItem("yao_hp_01"));
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+                game.Click("Panel_SelectBuyCount/SureBtn");
+                Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.yao_hp_01") == 1), game.Screen);
+                game.RunUntil(() => false, 1);
+                Assert.DoesNotContain("x-1", game.Screen);
+                Assert.Contains("x9", game.Screen);
+                // Each good has its place on the shop's grid.
+                lock (log) Assert.DoesNotContain(log, l => l.Contains("商店空间不足"));
+            }
+            finally { UnityEngine.Application.logMessageReceived -= record; }
+        }
+
+        static string ShopItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
+            .First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig." + item).gameObject);
 
         /// <summary>
         /// The shop's goods entry is pooled by its template's name: once UIManager has disposed

@@ -42,6 +42,12 @@ namespace Tests.Game
             Assert.True(fought.BlockInfo.CheckDead());
             Assert.False(other.BlockInfo.CheckDead());
             Assert.True(other.gameObject.activeInHierarchy);
+            // The camera follows the player, so the wolf is in view and its dead state runs: it is
+            // no longer shown; the other stays shown.
+            Assert.True(game.RunUntil(() => !fought.IconGp.activeSelf, 10), game.Screen);
+            Assert.True(other.IconGp.activeSelf);
+            // The fight's end leaves nothing broken behind (its portraits' loops end with the fight scene).
+            Assert.Empty(game.Exceptions);
         }
 
         [Fact]
@@ -56,7 +62,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => MapManager.Instance != null && !MapManager.Instance.IsInit, 30), game.Screen);
             game.TapCell(MapManager.Instance.monsterPosManager.MapBlocks.First().mapPos);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
-            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            // A new hero may win or lose (the hit rolls are random): either way the fight ends.
+            Assert.True(game.AttackUntil(() => !GameSession.IsVisible("Panel_Fight") || ConsoleScreen.ScreenContains("你在比试中落败")), game.Screen);
         }
     }
 }

@@ -30,6 +30,18 @@ namespace Tests.Game
             // The main panel shows the new role's HP (hundredths rounded up), full.
             var hp = (player.MainRole.CurHp + 99) / 100;
             Assert.True(hp > 0 && game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/hpTx", out _)?.GetComponent<UnityEngine.UI.Text>().text == $"{hp}/{hp}", 10), game.Screen);
+            // The stamina cap is the stored one and the role's (its level's PsMax), as every later login shows it.
+            var stamina = $"{player.Data.Stamina.Value}/{player.Data.Stamina.MaxValue + player.MainRole.AllAttr.PsMax}";
+            Assert.True(player.MainRole.AllAttr.PsMax > 0 && game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/strongTx", out _)?.GetComponent<UnityEngine.UI.Text>().text == stamina, 10), game.Screen);
+        }
+
+        /// <summary>Job 6 on logging in again: the main panel's clock shows the game time the server kept.</summary>
+        [Fact]
+        public void TheClockShowsTheKeptGameTimeAfterLoggingIn()
+        {
+            using var game = new GameSession();
+            game.EnterMap("ck1", q => q.Data.CurrentAP = 12 * ZalreRen.Helpers.ActionPointHelper.Hour);
+            Assert.True(game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/timeTx", out _)?.GetComponent<UnityEngine.UI.Text>().text == "时间:1月1日12时", 10), game.Screen);
         }
 
         /// <summary>Job 3, the checks before sending: no destiny chosen, then an empty name, each show the code's tip and create nothing.</summary>
@@ -51,12 +63,26 @@ namespace Tests.Game
             Assert.False(game.Player("dave").Data.IsCharacterActive);
         }
 
-        /// <summary>Job 2: after sign-in the announcement button shows the login server's announcements.</summary>
+        /// <summary>Job 2: before sign-in the announcement button opens an empty panel, which closes; after sign-in it
+        /// shows the login server's announcements.</summary>
         [Fact]
         public void AnnouncementsShowTheLoginServersText()
         {
             using var game = new GameSession();
             Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+            var errors = new System.Collections.Generic.List<string>();
+            Application.LogCallback record = (text, _, type) => { if (type == LogType.Exception) lock (errors) errors.Add(text); };
+            Application.logMessageReceived += record;
+            try
+            {
+                game.Click("gongGaoBtn");
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_LoginGongGao/closeBtn")), game.Screen);
+                lock (errors) Assert.Empty(errors);
+            }
+            finally { Application.logMessageReceived -= record; }
+            game.Click("Panel_LoginGongGao/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_LoginGongGao")), game.Screen);
+
             game.Type("inputName", "erin");
             game.Click("loginBtn");
             Assert.True(game.WaitFor("Test Server 1"), game.Screen);
@@ -67,7 +93,7 @@ namespace Tests.Game
             Assert.Contains(game.Host.World.Announcements, a => screen.Contains(a.Text));
         }
 
-        /// <summary>Job 4: the SDK's logout callback (sent by the native SDK to the GSdk object; none off a device)
+        /// <summary>Job 4: the SDK's logout callback (sent by the sign-in SDK to the GSdk object, here from its user center)
         /// shows "游戏已登出" on the map; its button closes the connection and returns to login, where another
         /// account signs in and reaches the map.</summary>
         [Fact]
@@ -75,7 +101,8 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             game.EnterMap("lo1");
-            Object.FindObjectOfType<GSdk>().SendMessage("OnLogoutSucess", "");
+            // The SDK's user center signs the user out (the console's way to it).
+            Assert.Equal("sdk logout", ConsoleScreen.ExecuteToString("sdk logout").Trim());
             Assert.True(game.WaitFor("游戏已登出"), game.Screen);
             game.Click("Panel_ConfirmTips2/okBtn");
             Assert.True(game.RunUntil(() => SceneManager.GetActiveScene().name == "LoginScene" && GameSession.IsVisible("loginBtn")), game.Screen);

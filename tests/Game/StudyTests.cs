@@ -13,7 +13,7 @@ namespace Tests.Game
     {
         /// <summary>
         /// Job 45: the well's 参悟 event opens the study at 观瀑石; more herbs than the bag holds
-        /// shows the code's tip; two herbs start the study; once its wait is over the study
+        /// show their row's wait (a minute reads 1分0秒) and, on starting, the code's tip; two herbs start the study; once its wait is over the study
         /// reopened shows its end and the reward is given.
         /// </summary>
         [Fact]
@@ -28,6 +28,8 @@ namespace Tests.Game
             OpenStudy(game);
             Assert.Contains("\"观瀑石\"", game.Screen);
             Set(game, "Panel_StudyAchievement/StartView/NumSlider", "8");
+            // Eight herbs fall in the place's second row, which waits a minute.
+            Assert.Contains("\"1分0秒\"", game.Screen);
             game.Click("Panel_StudyAchievement/StartView/SureBtn");
             Assert.True(game.WaitFor("青灵草不足"), game.Screen);
 
@@ -47,20 +49,21 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 46: the grocer studies recipes (研习配方) once the function is open (it opens on getting
-        /// his herb, set up on the server before login). An herb he cannot study shows the code's
-        /// tip; three of his herbs (a certain success) are handed in, and once the study is over
-        /// its result teaches the recipe.
+        /// Job 46: the grocer studies recipes (研习配方) once the function is open: it opens on getting
+        /// his herb in play (given on the server, as a gathering gives it by chance). An herb he cannot
+        /// study shows the code's tip; three of his herbs (a certain success) are handed in, and once
+        /// the study is over its result teaches the recipe.
         /// </summary>
         [Fact]
         public void StudyingWithAnNpcTeachesTheRecipe()
         {
             using var game = new GameSession();
             var p = game.CreatedPlayer("canwu");
-            GameSession.Give(p, ("cao_02", 3), ("cao_01", 2), ("moneny", 50));
-            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
+            GameSession.Give(p, ("cao_01", 2), ("moneny", 50));
             game.EnterMap("canwu");
             game.TalkThrough();
+            lock (game.Host.World.Lock)
+                p.ChangeBag(c => p.AddItem("ItemConfig.cao_02", 3, c));
             // The grocer's first talk gives the main quest; the next one offers his services.
             var grocer = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == "李掌柜");
             game.TapCell(grocer.mapPos);
@@ -114,6 +117,8 @@ namespace Tests.Game
                 Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
                 Assert.True(p.MainRole.LvExp > exp, "no experience");
             }
+            // The herb cost shows the herb gone (the server sends the meditated role again).
+            Assert.True(game.RunUntil(() => game.Screen.Contains(">0</color>/1")), game.Screen);
 
             game.Click("Panel_SectMeditation/StartBtn");
             Assert.True(game.WaitFor("消耗不足"), game.Screen);

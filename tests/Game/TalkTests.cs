@@ -37,5 +37,50 @@ namespace Tests.Game
                 Assert.Equal(1, p.CountItem("ItemConfig.xinfeng_01"));
             }
         }
+
+        /// <summary>
+        /// Logged in again where the last walk ended, on the grocer (who gave the first main quest): the map's first
+        /// screen shows the characters' names, and a tap on the grocer opens his talk at once (the story node that waits
+        /// for the quest takes no tap).
+        /// </summary>
+        [Fact]
+        public void AfterLoggingInAgainTheNamesShowAndTheGrocerTalksAtOnce()
+        {
+            using var game = new GameSession();
+            game.EnterMap("returner");
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "少侠面生得很。能帮我把这封信带给铁匠老张吗？");
+            game.TalkThrough();
+
+            game.LogInAgain("returner");
+            game.TalkThrough();
+            Assert.Contains(game.Screen.Split('\n'), l => l.Contains("\"李掌柜\"") && l.Contains("NameTxt"));
+            var grocer = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == "李掌柜");
+            Assert.Equal(grocer.mapPos, MapManager.Instance.Player.GetComponent<PlayerContrl>().mapPos);
+            game.TapCell(grocer.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10), game.Screen);
+        }
+
+        /// <summary>
+        /// An adventure event the server triggers in play sets its marker at the well; logged in again, the map opens
+        /// with its main panel, and a tap on the marker plays the event's talk, which ends the event and gives its coins.
+        /// </summary>
+        [Fact]
+        public void AnAdventureEventsMarkerPlaysItsTalkAfterLoggingInAgain()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("adventurer");
+            game.TalkThrough();
+            lock (game.Host.World.Lock)
+                GameServer.Features.Story.Trigger(p, "AdventureEventConfig.LostChild");
+            var well = MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Well").mapPos;
+            Assert.True(game.RunUntil(() => MapManager.Instance.adventureEventPointManager.GetAdventureEventByPos(well) != null, 10), game.Screen);
+
+            game.LogInAgain("adventurer");
+            game.TapCell(well);
+            Assert.True(game.WaitFor("呜呜……我找不到娘了。", 20), game.Screen);
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.CurrAdventureEvent.Count == 0 && p.CountItem("ItemConfig.moneny") == 30; }, 10), game.Screen);
+        }
     }
 }
