@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Random: a seedable generator (seed 0 by default, so runs repeat).
+// Stand-in for Unity's UnityEngine.Random: one generator seeded 0, so runs repeat.
 using System;
 
 namespace UnityEngine
@@ -6,8 +6,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random(0);
-        static int seedValue, calls;
-        static double Next() { calls++; return rng.NextDouble(); }
+        static double Next() => rng.NextDouble();
 
         /// <summary>Float in [min, max] (both inclusive, as Unity).</summary>
         public static float Range(float min, float max) => min + (float)Next() * (max - min);
