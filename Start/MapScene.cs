@@ -42,6 +42,12 @@ namespace Start
                 ai.defaultState = go.AddComponent<MapMonsterDefaultState>();
                 foreach (var state in new[] { typeof(MapMonsterStandbyState), typeof(MapMonsterPatrolState), typeof(MapMonsterPursuitState), typeof(MapMonsterRunOutState), typeof(MapMonsterFightCdState), typeof(MapMonsterDeadCdState) })
                     go.AddComponent(state);
+                // The ambush area round the monster (its back trigger: the cells next to it), entered by the player's collider.
+                var contrl = go.GetComponent<MonsterMapBlockContrl>();
+                contrl.AssCollider.gameObject.AddComponent<MonsterBackTrigger>().Contrl = contrl;
+                var area = contrl.AssCollider.gameObject.AddComponent<BoxCollider2D>();
+                area.isTrigger = true;
+                area.size = new Vector2(2, 2);
             });
             Prefabs.Register("MapNormal", go =>
             {
@@ -166,8 +172,11 @@ namespace Start
             manager.GlobalLight = Child<Light2D>(map, "GlobalLight");
             manager.sizePoints = new Transform[0];
 
-            var player = new GameObject("Player");
+            var player = new GameObject("Player") { tag = "Player" };
             player.transform.SetParent(map.transform);
+            // The player's body for the map's triggers (a monster's back trigger).
+            player.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            player.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
             var playerContrl = player.AddComponent<PlayerContrl>();
             playerContrl.characterSpine = Child<PlayerCharacterSpine>(player, "Spine");
             Prefabs.Fill(playerContrl.characterSpine);

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests.Game
@@ -5,7 +6,8 @@ namespace Tests.Game
     /// <summary>
     /// Job 16, the dialog fight triggers: the post officer's hunt (DialogFight1: the map monster's
     /// zone for the hero's level) and the sect senior's rank trial (DialogSectStatusUpFight: the
-    /// next rank's fight).
+    /// next rank's fight); and the ambush button (AssBtn) behind a map wolf with the dagger in
+    /// the assassination slot.
     /// </summary>
     [Collection("PlayerLoop")]
     public class FightTriggerTests
@@ -45,6 +47,42 @@ namespace Tests.Game
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.Equal("ZoneConfig.Wolf_02", player.Fight.FbId);
+        }
+
+        [Fact]
+        public void TheLettersDaggerAmbushesAWolfFromBehind()
+        {
+            using var game = new GameSession();
+            var player = game.EnterPastThePrologue("assassin");
+            // The first main quest's reward (the letter taken to the smith and answered) is the dagger.
+            game.TalkTo("李掌柜", "少侠面生得很。");
+            game.TalkThrough();
+            game.TalkTo("张铁匠", "要打兵器？");
+            game.ClickOption("初到青石");
+            Assert.True(game.WaitFor("老李的信？"), game.Screen);
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.ClickOption("初到青石");
+            Assert.True(game.WaitFor("信送到了？"), game.Screen);
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.CountItem("ItemConfig.bishou_01") == 1; }), game.Screen);
+
+            // Job 23: the dagger goes into the assassination slot, which shows the ambush switch.
+            game.OpenBag();
+            game.TapItem("bishou_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("bishou_01") == null), game.Screen);
+            game.Click("Panel_Bag/closeBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/AssSwitch")), game.Screen);
+            game.Click("Panel_MainUI/AssSwitch");
+
+            // Behind a wolf (the cell away from where it faces) its back trigger shows the ambush button.
+            var wolf = MapManager.Instance.monsterPosManager.MapBlocks.First();
+            game.TapCell(wolf.mapPos - wolf.Dir);
+            Assert.True(game.RunUntil(() => wolf.AssBtn.gameObject.activeInHierarchy), game.Screen);
+            game.Click(UnityEngine.ConsoleScreen.PathOf(wolf.AssBtn.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.Equal("ZoneConfig.Wolf_01", player.Fight.FbId);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// The player loop. Each Step() is one frame of FrameDelta seconds (unscaled; Time.deltaTime = FrameDelta * Time.timeScale):
-    /// posted actions (async continuations, asset-load completions) → Start for new behaviours → FixedUpdate → Update →
+    /// posted actions (async continuations, asset-load completions) → Start for new behaviours → FixedUpdate → 2D triggers → Update →
     /// Invoke/timers → coroutines → LateUpdate → end-of-frame coroutines → queued Destroy.
     /// </summary>
     public static partial class Engine
@@ -101,6 +101,7 @@ namespace UnityEngine
 
                 var snapshot = behaviours.ToArray();
                 CallAll(snapshot, "FixedUpdate");
+                Collider2D.Step();
                 CallAll(snapshot, "Update");
                 RunTimers();
                 RunCoroutines(frame, false);

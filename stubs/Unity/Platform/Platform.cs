@@ -1,7 +1,9 @@
 // Stand-in for Unity's Android bridge (AndroidJavaObject/AndroidJavaClass), UnityEngine.Networking.UnityWebRequest, 2D physics
 // colliders and the URP 2D light. There is no Android runtime: Java calls log "not available" and return defaults (no fake results).
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -36,22 +38,59 @@ namespace UnityEngine
         public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
     }
 
-    // ---- 2D physics (no simulation: triggers never fire by themselves) ----
+    // ---- 2D physics (no forces or contacts: only trigger enter/exit between box and circle colliders) ----
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
         public Bounds bounds => new Bounds(transform.position + (Vector3)offset, Vector3.zero);
         public virtual bool OverlapPoint(Vector2 point) => false;
+        /// <summary>Half the width and height of the box round the shape (none for a polygon: it takes no part in triggers).</summary>
+        internal virtual Vector2 HalfSize => Vector2.zero;
+
+        static readonly List<Collider2D> all = new List<Collider2D>();
+        static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        internal override void OnAdded() => all.Add(this);
+
+        /// <summary>
+        /// The physics step after FixedUpdate: two active colliders, at least one a trigger and one on a Rigidbody2D, whose boxes
+        /// have come to overlap get OnTriggerEnter2D (each object with the other's collider), and OnTriggerExit2D once they no
+        /// longer do or one of them is gone or disabled.
+        /// </summary>
+        internal static void Step()
+        {
+            all.RemoveAll(c => !IsAlive(c));
+            var live = all.Where(c => c.isActiveAndEnabled && c.HalfSize != Vector2.zero).ToList();
+            var now = new HashSet<(Collider2D, Collider2D)>();
+            foreach (var a in live)
+                foreach (var b in live)
+                {
+                    if (a.GetInstanceID() >= b.GetInstanceID() || !(a.isTrigger || b.isTrigger) || (a.GetComponentInParent<Rigidbody2D>() == null && b.GetComponentInParent<Rigidbody2D>() == null)) continue;
+                    Vector2 d = (a.transform.position + (Vector3)a.offset) - (b.transform.position + (Vector3)b.offset), reach = a.HalfSize + b.HalfSize;
+                    if (Mathf.Abs(d.x) < reach.x && Mathf.Abs(d.y) < reach.y) now.Add((a, b));
+                }
+            foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToList()) Send("OnTriggerEnter2D", a, b);
+            foreach (var (a, b) in touching.Where(p => !now.Contains(p)).ToList()) Send("OnTriggerExit2D", a, b);
+            touching.Clear();
+            touching.UnionWith(now);
+        }
+
+        static void Send(string message, Collider2D a, Collider2D b)
+        {
+            if (IsAlive(a) && IsAlive(b)) a.SendMessage(message, b, SendMessageOptions.DontRequireReceiver);
+            if (IsAlive(a) && IsAlive(b)) b.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
+        }
     }
     public sealed class BoxCollider2D : Collider2D
     {
         public Vector2 size { get; set; } = Vector2.one;
+        internal override Vector2 HalfSize => size / 2;
         public override bool OverlapPoint(Vector2 p) { var c = (Vector2)transform.position + offset; return Mathf.Abs(p.x - c.x) <= size.x / 2 && Mathf.Abs(p.y - c.y) <= size.y / 2; }
     }
     public sealed class CircleCollider2D : Collider2D
     {
         public float radius { get; set; } = 0.5f;
+        internal override Vector2 HalfSize => new Vector2(radius, radius);
         public override bool OverlapPoint(Vector2 p) => (p - ((Vector2)transform.position + offset)).magnitude <= radius;
     }
     public sealed class PolygonCollider2D : Collider2D
