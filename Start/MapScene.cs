@@ -48,6 +48,10 @@ namespace Start
                 var area = contrl.AssCollider.gameObject.AddComponent<BoxCollider2D>();
                 area.isTrigger = true;
                 area.size = new Vector2(2, 2);
+                // The ambush button is drawn on the monster's own canvas.
+                var canvas = new GameObject("canvas").AddComponent<Canvas>();
+                canvas.transform.SetParent(go.transform, false);
+                contrl.AssBtn.transform.SetParent(canvas.transform, false);
             });
             Prefabs.Register("MapNormal", go =>
             {

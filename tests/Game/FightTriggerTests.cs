@@ -76,13 +76,15 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/AssSwitch")), game.Screen);
             game.Click("Panel_MainUI/AssSwitch");
 
-            // Behind a wolf (the cell away from where it faces) its back trigger shows the ambush button.
+            // Next to a wolf (which stands and looks nowhere) its back trigger shows the ambush button,
+            // whose fight starts at the dagger's tactics level (1: the second tier).
             var wolf = MapManager.Instance.monsterPosManager.MapBlocks.First();
-            game.TapCell(wolf.mapPos - wolf.Dir);
+            game.TapCell(wolf.mapPos + UnityEngine.Vector3Int.up);
             Assert.True(game.RunUntil(() => wolf.AssBtn.gameObject.activeInHierarchy), game.Screen);
             game.Click(UnityEngine.ConsoleScreen.PathOf(wolf.AssBtn.gameObject));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.Equal("ZoneConfig.Wolf_01", player.Fight.FbId);
+            Assert.Equal(2, GameSession.Data.Fight.TacticsLv);
         }
     }
 }
