@@ -95,14 +95,14 @@ namespace Tests.Game
         public void TheHerosBreakToLevelTwoOffersADestinySkill()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("bob", p => { });
+            var player = game.EnterMap("bob", p => p.MainRole.LvExp = 100);
             OpenRole(game);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
 
-            // The first level needs no experience and no material.
+            // The first level needs its experience (100) and no material.
             game.Click("Panel_RoleLvUp/SureBtn");
             Assert.True(game.WaitFor("突破之际，你心有所感。"), game.Screen);
             game.Click("Panel_BreakLvEvent/Btn");
