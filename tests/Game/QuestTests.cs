@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using ZalreRen.Models.CoreModels;
 
 namespace Tests.Game
 {
@@ -35,21 +36,27 @@ namespace Tests.Game
             game.TalkTo("李掌柜", "客官，要点什么？");
             game.ClickOption("初到青石");
             Assert.True(game.WaitFor("信送到了？", 10), game.Screen);
-            // As a player reads the line, the hand-in's answer comes back before the next tap.
-            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Any(q => q.Quest == "QuestConfig.Main_01" && q.IsGetReward); }, 10), game.Screen);
-            game.RunUntil(() => false, 0.3);
-            bool reward = false, next = false;
-            for (int i = 0; i < 20 && GameSession.IsVisible("Panel_Talk"); i++)
+            // As a player reads a line, the server's answer comes back before the next tap: the client
+            // logs the quest passed (QuestPass) where the hand-in's answer sets the next line, and the
+            // quest started (QuestStart) where the next quest's answer comes back.
+            bool Logged(ServerStateLogType type, string quest)
             {
-                game.Click("Panel_Talk/ClickMask");
-                game.RunUntil(() =>
-                {
-                    reward |= ConsoleScreen.ScreenContains("铜钱x50");
-                    next |= ConsoleScreen.ScreenContains("青灵草，三株便好。");
-                    return !GameSession.IsVisible("Panel_Talk");
-                }, 0.5);
+                lock (game.Host.World.Lock)
+                    return game.Host.World.StateLogs.Any(l => l.Log.logType == (int)type && l.Log.appendStr == quest);
             }
-            Assert.True(next, game.Screen);
+            bool reward = false;
+            Assert.True(game.RunUntil(() =>
+            {
+                reward |= ConsoleScreen.ScreenContains("铜钱x50");
+                return Logged(ServerStateLogType.QuestPass, "QuestConfig.Main_01");
+            }, 10), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.WaitFor("青灵草，三株便好。", 10), game.Screen);
+            // The server gives Main_02 when asked: the talk stays on its line (a refusal closes it).
+            Assert.True(game.RunUntil(() => Logged(ServerStateLogType.QuestStart, "QuestConfig.Main_02") || !GameSession.IsVisible("Panel_Talk"), 10), game.Screen);
+            Assert.True(ConsoleScreen.ScreenContains("青灵草，三株便好。"), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Talk"), 10), game.Screen);
             Assert.True(reward || game.WaitFor("铜钱x50", 10), game.Screen);
             Assert.True(game.WaitFor("采集青灵草", 10), game.Screen);
             lock (game.Host.World.Lock)
