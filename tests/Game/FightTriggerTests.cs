@@ -44,7 +44,7 @@ namespace Tests.Game
             game.ClickOption("晋升试炼");
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
-            Assert.Equal("ZoneConfig.Wolf_02", player.Fight.FbId);
+            Assert.Equal("ZoneConfig.QingYun_Trial", player.Fight.FbId);
         }
     }
 }
