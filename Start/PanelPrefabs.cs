@@ -77,6 +77,16 @@ namespace Start
                 Prefabs.Fill(map);
             });
             Prefabs.Register<MapTipsPanel>("Panel_MapTips");
+            // The result tips close by their mask alone (maskBtn runs the caller's action, e.g. the
+            // lost fight's cleanup): the panel has no close button or outer mask of its own.
+            Prefabs.Register("Panel_PlayerTips", go =>
+            {
+                var tips = go.AddComponent<PlayerTipsPanel>();
+                Prefabs.Fill(tips);
+                Object.DestroyImmediate(tips.closeBtn.gameObject);
+                Object.DestroyImmediate(tips.maskLayer.gameObject);
+                tips.closeBtn = tips.maskLayer = null;
+            });
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
             // and count (child 1), a weekly reward tier per week config, the submit button's

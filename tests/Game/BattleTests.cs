@@ -98,7 +98,11 @@ namespace Tests.Game
 
             // Should a bite miss, the hero's turn comes: the hero attacks on.
             Assert.True(game.AttackUntil(() => ConsoleScreen.ScreenContains("你在比试中落败"), 120), game.Screen);
+            // The tips close by their mask alone, which ends the fight scene (a close button
+            // that skipped its action left Panel_Fight on the screen).
+            Assert.False(GameSession.IsVisible("Panel_PlayerTips/closeBtn"), game.Screen);
             game.Click("Panel_PlayerTips/maskBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Fight"), 10), game.Screen);
 
             // The server took the loss: no first win, the party wakes healed.
             Assert.True(game.RunUntil(() => player.Fight == null, 120), game.Screen);
