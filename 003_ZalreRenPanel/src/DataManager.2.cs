@@ -683,6 +683,7 @@ public partial class DataManager : RexSubSystem
             Listeners += ((PlayerDataCache)dataCache).QuestUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 Task.UpdateQuest(a.Quest);
+                Task.UpdateQuestTrace();
                 Rexes.QuestUpdate.Invoke(new Future<EmptyResult>());
             });
 

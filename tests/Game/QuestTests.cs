@@ -109,6 +109,8 @@ namespace Tests.Game
             Assert.True(game.WaitFor("少见得很", 10), game.Screen);
             game.TalkThrough();
             Assert.True(game.RunUntil(() => GameSession.Data.Task.GetQuestData("QuestConfig.Side_Herb")?.GetIsCompleted() == true, 10), game.Screen);
+            // The quest taken in the talk is on the main panel's tracker.
+            Assert.Contains(GameSession.Data.GetQuestTraceList(), q => q.Quest == "QuestConfig.Side_Herb");
 
             // Handing it in opens the task bag; one herb of the two picked is refused (the quest's UnFinish talk).
             HandInHerbs(game, fewer: true);
@@ -126,6 +128,8 @@ namespace Tests.Game
                 Assert.Equal(80, p.Money);
                 Assert.Contains(p.Data.Quests, q => q.Quest == "QuestConfig.Side_Herb" && q.IsGetReward);
             }
+            // The rewarded quest leaves the tracker.
+            Assert.True(game.RunUntil(() => !GameSession.Data.GetQuestTraceList().Any(q => q.Quest == "QuestConfig.Side_Herb"), 10), game.Screen);
         }
 
         /// <summary>
