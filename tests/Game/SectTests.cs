@@ -28,6 +28,9 @@ namespace Tests.Game
         {
             game.ClickOption("拜入青云");
             Assert.True(game.WaitFor("想入我青云门？", 10), game.Screen);
+            // As a player reads the line, the trial's answer (the ticket) comes back before the
+            // next tap: the talk's own check of the hero's attributes is only its first guess.
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.SectTestTickets.Contains("SectConfig.QingYun"), 10), game.Screen);
             game.Click("Panel_Talk/ClickMask");
             Assert.True(game.WaitFor("从今日起你便是青云门外门弟子", 10), game.Screen);
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.MainRole.CurSect == "SectConfig.QingYun"; }, 10), game.Screen);
@@ -111,6 +114,9 @@ namespace Tests.Game
             // ticket) lets the hero in (DialogJoinSect).
             game.ClickOption("拜入青云");
             Assert.True(game.WaitFor("想入我青云门？", 10), game.Screen);
+            // As a player reads the line, the trial's answer (the ticket) comes back before the
+            // next tap: the talk's own check of the hero's attributes is only its first guess.
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.SectTestTickets.Contains("SectConfig.QingYun"), 10), game.Screen);
             game.Click("Panel_Talk/ClickMask");
             Assert.True(game.WaitFor("从今日起你便是青云门外门弟子", 10), game.Screen);
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.MainRole.CurSect == "SectConfig.QingYun"; }, 10), game.Screen);
