@@ -14,7 +14,7 @@ namespace Tests.Game
         /// <summary>
         /// Job 45: the well's 参悟 event opens the study at 观瀑石; more herbs than the bag holds
         /// show their row's wait (a minute reads 1分0秒) and, on starting, the code's tip; two herbs start the study; once its wait is over the study
-        /// reopened shows its end and the reward is given.
+        /// reopened shows its end and the reward is given, and the place opened again offers a new study.
         /// </summary>
         [Fact]
         public void StudyingAtAPlaceTakesTheHerbsAndGivesTheRewardAfterTheWait()
@@ -45,7 +45,13 @@ namespace Tests.Game
             game.RunUntil(() => !GameSession.IsVisible("Panel_StudyAchievement"), 5);
             OpenStudy(game);
             Assert.True(game.WaitFor("本次参悟完成: 获得"), game.Screen);
-            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.StudyAchievementItems.Single().IsSucess; }), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.StudyAchievementItems.Count == 0; }), game.Screen);
+
+            // The place is studied again: reopened, it offers a new study.
+            game.Click("Panel_StudyAchievement/closeBtn");
+            game.RunUntil(() => !GameSession.IsVisible("Panel_StudyAchievement"), 5);
+            OpenStudy(game);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_StudyAchievement/StartView/SureBtn")), game.Screen);
         }
 
         /// <summary>

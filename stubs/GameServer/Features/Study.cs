@@ -57,7 +57,8 @@ namespace GameServer.Features
                 return new StartStudyAchievementResult { StudyAchievementItems = p.Data.StudyAchievementItems.ToList() };
             });
 
-            // The study's rewards once its wait is over (once).
+            // The study's rewards once its wait is over; the claimed study is dropped, so the client
+            // (which reads a kept record as running or ended) offers the place's study again.
             server.On<GetStudyAchievementReward>((s, r) =>
             {
                 var p = s.Player;
@@ -68,7 +69,7 @@ namespace GameServer.Features
                 if (DateTime.UtcNow < item.StartTime.AddSeconds(item.WaitTime))
                     throw Loot.Error(GameStatusCode.TimeIsNotUp, "Still studying");
                 Loot.Give(p, item.Reward);
-                item.IsSucess = true;
+                p.Data.StudyAchievementItems.Remove(item);
                 return new GetStudyAchievementRewardResult { StudyAchievementItems = p.Data.StudyAchievementItems.ToList() };
             });
 
