@@ -5,7 +5,7 @@ namespace Tests.Game
     /// <summary>
     /// Job 16, the dialog fight triggers: the post officer's hunt (DialogFight1: the map monster's
     /// zone for the hero's level) and the sect senior's rank trial (DialogSectStatusUpFight: the
-    /// next rank's fight).
+    /// next rank's fight, once the rank-up's check passes).
     /// </summary>
     [Collection("PlayerLoop")]
     public class FightTriggerTests
@@ -29,9 +29,14 @@ namespace Tests.Game
         public void TheSectSeniorsTrialFightsTheNextRanksOpponent()
         {
             using var game = new GameSession();
-            // The senior stands on the map once the first main quest is done.
+            // The senior stands on the map once the first main quest is done; the hero is strong
+            // enough for the next rank (Atk 30), which the client reads from the attributes the
+            // login brings.
             var player = game.EnterPastThePrologue("disciple", p =>
-                p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_01", IsGet = true, IsGetReward = true }));
+            {
+                p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_01", IsGet = true, IsGetReward = true });
+                GameSession.Strengthen(p);
+            });
             game.TalkTo("青云门师兄", "青云门下，有何贵干？");
             game.ClickOption("拜入青云");
             Assert.True(game.WaitFor("想入我青云门？先让我看看你的本事。"), game.Screen);
@@ -41,7 +46,10 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.CurSect == "SectConfig.QingYun"), game.Screen);
 
             game.TalkTo("青云门师兄", "青云门下，有何贵干？");
-            game.ClickOption("晋升试炼");
+            game.ClickOption("请求晋升");
+            Assert.True(game.WaitFor("想晋升？让我看看你的修为。"), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.WaitFor("修为够了。过了青云试炼这一关，便可晋升。"), game.Screen);
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.Equal("ZoneConfig.QingYun_Trial", player.Fight.FbId);

@@ -10,13 +10,19 @@ namespace Tests.Game
     [Collection("PlayerLoop")]
     public class SectTests
     {
-        static GameServer.PlayerState AtTheUsher(GameSession game, string user)
+        static GameServer.PlayerState AtTheUsher(GameSession game, string user, int atk = 0)
         {
             var p = game.CreatedPlayer(user);
             lock (game.Host.World.Lock)
             {
                 p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_01", IsGetReward = true });
                 p.Data.CurrMainNode = "MainNodeConfig.3";
+                // The hero's attack set by pills taken (0: as created).
+                if (atk > 0)
+                {
+                    p.MainRole.DrugAddAttr.Atk += atk - p.MainRole.AllAttr.Atk;
+                    p.MainRole.NeedReCalcAllAttr();
+                }
             }
             game.EnterMap(user);
             game.TalkThrough();
@@ -69,14 +75,14 @@ namespace Tests.Game
         /// <summary>
         /// A member's salary (DialogGetSectStatusReward: sent when the talk closes) is paid once a
         /// game month, from the joining month on; a second one in that month pays nothing. The
-        /// rank-up's check (DialogSectStatusUpLimit) turns the hero away while the next rank's
-        /// attribute limit (Atk 30) is not met, before any trial fight.
+        /// rank-up's check (DialogSectStatusUpLimit) turns a hero of Atk 20 away while the next
+        /// rank's attribute limit (Atk 30) is not met, before any trial fight.
         /// </summary>
         [Fact]
         public void TheSalaryIsPaidOnceAMonthAndTheRankUpNeedsTheLimits()
         {
             using var game = new GameSession();
-            var p = AtTheUsher(game, "member");
+            var p = AtTheUsher(game, "member", 20);
             Join(game, p);
 
             for (int i = 0; i < 2; i++)

@@ -69,14 +69,16 @@ namespace GameServer.Features
                     p.Data.OnBattleRoles.Insert(0, role.Info);
                 p.OfferedDestinySkills.Clear();
                 // The created role replaces the client's draft of it (look included); its record has no
-                // computed attributes, so its base record (max HP, stamina) follows.
+                // computed attributes, so they follow (CharacterAttrAllNotify).
                 p.Push(new CharactersUpsertNotify { Characters = new List<PlayerCharacterItem> { role } });
-                p.Push(new CharactersUpsertInfoNotify { roleBaseInfos = new List<LoginRoleBaseInfo> { role.GetPlayerAttrInfo() } });
+                p.Push(new CharacterAttrAllNotify { roleAllAttrs = new List<CharacterAttrChanged> { role.GetPlayerAttrAll() } });
                 return new CreateCharacterResult { IsCharacterActive = true, PlayerName = name };
             });
 
-            // Base records (HP, level, look) of the asked roles, pushed as CharactersUpsertInfoNotify;
-            // an empty list means the whole party. As the first request after GameLogin it also
+            // Base records (HP, level, look) of the asked roles, pushed as CharactersUpsertInfoNotify,
+            // then their computed attributes (CharacterAttrAllNotify: the login record and the base
+            // records carry none, and the client reads them, e.g. the sect's rank-up limits); an
+            // empty list means the whole party. As the first request after GameLogin it also
             // brings the player's city records (CitysUpsertNotify), dispatch office and game clock
             // (ActionPointNotify), which the login record lacks.
             server.On<GenCharactersInfo>((s, r) =>
@@ -88,6 +90,7 @@ namespace GameServer.Features
                 Pastimes.PushDates(p, r.Characters);
                 var roles = Asked(p, r.Characters);
                 s.Push(new CharactersUpsertInfoNotify { roleBaseInfos = roles.Select(o => o.GetPlayerAttrInfo()).ToList() });
+                s.Push(new CharacterAttrAllNotify { roleAllAttrs = roles.Select(o => o.GetPlayerAttrAll()).ToList() });
                 return new GenCharactersInfoResult();
             });
 
