@@ -10,13 +10,19 @@ namespace Tests.Game
     [Collection("PlayerLoop")]
     public class SectTests
     {
-        static GameServer.PlayerState AtTheUsher(GameSession game, string user)
+        static GameServer.PlayerState AtTheUsher(GameSession game, string user, int atk = 0)
         {
             var p = game.CreatedPlayer(user);
             lock (game.Host.World.Lock)
             {
                 p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_01", IsGetReward = true });
                 p.Data.CurrMainNode = "MainNodeConfig.3";
+                // The hero's attack set by pills taken (0: as created).
+                if (atk > 0)
+                {
+                    p.MainRole.DrugAddAttr.Atk += atk - p.MainRole.AllAttr.Atk;
+                    p.MainRole.NeedReCalcAllAttr();
+                }
             }
             game.EnterMap(user);
             game.TalkThrough();
@@ -28,6 +34,9 @@ namespace Tests.Game
         {
             game.ClickOption("拜入青云");
             Assert.True(game.WaitFor("想入我青云门？", 10), game.Screen);
+            // As a player reads the line, the trial's answer (the ticket) comes back before the
+            // next tap: the talk's own check of the hero's attributes is only its first guess.
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.SectTestTickets.Contains("SectConfig.QingYun"), 10), game.Screen);
             game.Click("Panel_Talk/ClickMask");
             Assert.True(game.WaitFor("从今日起你便是青云门外门弟子", 10), game.Screen);
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.MainRole.CurSect == "SectConfig.QingYun"; }, 10), game.Screen);
@@ -69,14 +78,14 @@ namespace Tests.Game
         /// <summary>
         /// A member's salary (DialogGetSectStatusReward: sent when the talk closes) is paid once a
         /// game month, from the joining month on; a second one in that month pays nothing. The
-        /// rank-up's check (DialogSectStatusUpLimit) turns the hero away while the next rank's
-        /// attribute limit (Atk 30) is not met, before any trial fight.
+        /// rank-up's check (DialogSectStatusUpLimit) turns a hero of Atk 20 away while the next
+        /// rank's attribute limit (Atk 30) is not met, before any trial fight.
         /// </summary>
         [Fact]
         public void TheSalaryIsPaidOnceAMonthAndTheRankUpNeedsTheLimits()
         {
             using var game = new GameSession();
-            var p = AtTheUsher(game, "member");
+            var p = AtTheUsher(game, "member", 20);
             Join(game, p);
 
             for (int i = 0; i < 2; i++)
@@ -111,6 +120,9 @@ namespace Tests.Game
             // ticket) lets the hero in (DialogJoinSect).
             game.ClickOption("拜入青云");
             Assert.True(game.WaitFor("想入我青云门？", 10), game.Screen);
+            // As a player reads the line, the trial's answer (the ticket) comes back before the
+            // next tap: the talk's own check of the hero's attributes is only its first guess.
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.SectTestTickets.Contains("SectConfig.QingYun"), 10), game.Screen);
             game.Click("Panel_Talk/ClickMask");
             Assert.True(game.WaitFor("从今日起你便是青云门外门弟子", 10), game.Screen);
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.MainRole.CurSect == "SectConfig.QingYun"; }, 10), game.Screen);
