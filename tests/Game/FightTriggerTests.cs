@@ -6,8 +6,8 @@ namespace Tests.Game
     /// <summary>
     /// Job 16, the dialog fight triggers: the post officer's hunt (DialogFight1: the map monster's
     /// zone for the hero's level) and the sect senior's rank trial (DialogSectStatusUpFight: the
-    /// next rank's fight, once the rank-up's check passes); and the ambush button (AssBtn) behind a
-    /// map wolf with the dagger in the assassination slot.
+    /// next rank's fight, once the rank-up's check passes; won, its WinDialog asks for the rank);
+    /// and the ambush button (AssBtn) behind a map wolf with the dagger in the assassination slot.
     /// </summary>
     [Collection("PlayerLoop")]
     public class FightTriggerTests
@@ -55,6 +55,15 @@ namespace Tests.Game
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.Equal("ZoneConfig.QingYun_Trial", player.Fight.FbId);
+
+            // The trial won, its WinDialog shows and asks the server for the rank.
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            Assert.True(game.WaitFor("你已有资格晋升。"), game.Screen);
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.MainRole.CurSectStatus == "SectStatusConfig.QingYun_2"; }), game.Screen);
+            // The risen hero's record comes with its attributes.
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.CurSectStatus == "SectStatusConfig.QingYun_2"), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.AllAttr.Atk >= 30), game.Screen);
         }
 
         [Fact]

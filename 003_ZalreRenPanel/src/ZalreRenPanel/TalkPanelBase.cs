@@ -131,7 +131,8 @@ namespace ZalreRenPanel
                 return;
             }
             nextDialog = null;
-
+            // A talk left open (a trial fight starts from its line) takes the new dialog's text.
+            changeTxt = "";
 
             currDialog = openParam.dialogBase;
             TextEndCallback = null;

@@ -77,7 +77,7 @@ namespace GameServer.Features
                 if (pass)
                 {
                     main.CurSectStatus = DataStorage.GetDataId(next);
-                    p.Push(new CharacterUpsertNotify { Character = main });
+                    p.PushRole(main);
                 }
                 return new GetSectStatusUpResult { IsPass = pass };
             });
