@@ -104,8 +104,19 @@ namespace Tests.Game
             // The SDK's user center signs the user out (the console's way to it).
             Assert.Equal("sdk logout", ConsoleScreen.ExecuteToString("sdk logout").Trim());
             Assert.True(game.WaitFor("游戏已登出"), game.Screen);
-            game.Click("Panel_ConfirmTips2/okBtn");
-            Assert.True(game.RunUntil(() => SceneManager.GetActiveScene().name == "LoginScene" && GameSession.IsVisible("loginBtn")), game.Screen);
+            // The closed connection's wait panel is shown before the scene changes: no queued action fails (QueuedAction logs to
+            // the error stream).
+            var errors = new System.IO.StringWriter();
+            var stderr = System.Console.Error;
+            System.Console.SetError(errors);
+            try
+            {
+                game.Click("Panel_ConfirmTips2/okBtn");
+                Assert.True(game.RunUntil(() => SceneManager.GetActiveScene().name == "LoginScene" && GameSession.IsVisible("loginBtn")), game.Screen);
+            }
+            finally { System.Console.SetError(stderr); }
+            Assert.DoesNotContain("Exception", errors.ToString());
+            Assert.Empty(game.Exceptions);
 
             game.EnterMap("lo2");
             Assert.Equal("GameMapScene", SceneManager.GetActiveScene().name);

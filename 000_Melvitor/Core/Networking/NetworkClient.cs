@@ -293,7 +293,9 @@ namespace Melvitor.Networking
                 }
                 var connection = new NetworkConnection(tcp, _compressed, _key);
                 connection.MessageReceived += (c, m) => OnMessageReceived(m);
-                connection.Closed += (c, local) => QueuedAction.Do(() => OnConnectionClosed(c, local));
+                // A close on purpose (Close, on the main thread) is reported at once, so the caller's settings after Close
+                // stand; a lost connection is reported on the main thread.
+                connection.Closed += (c, local) => { if (local) OnConnectionClosed(c, local); else QueuedAction.Do(() => OnConnectionClosed(c, local)); };
                 QueuedAction.Do(() =>
                 {
                     if (version != _connectVersion)

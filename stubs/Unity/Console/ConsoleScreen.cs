@@ -243,17 +243,21 @@ namespace UnityEngine
                     if (cg.enabled && !cg.blocksRaycasts) { error = $"'{PathOf(go)}' does not take clicks (CanvasGroup on {t.name})"; return false; }
             var sel = target.GetComponent<Selectable>();
             if (sel != null && !sel.IsInteractable()) { error = $"'{PathOf(target)}' is not interactable"; return false; }
-            var es = EventSystem.current;
-            var data = new PointerEventData(es) { button = PointerEventData.InputButton.Left, eligibleForClick = true, clickCount = 1, clickTime = Time.unscaledTime };
-            data.pointerCurrentRaycast = new RaycastResult { gameObject = go };
-            data.pointerPressRaycast = data.pointerCurrentRaycast;
-            ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerEnterHandler);
-            var down = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
-            data.pointerPress = target; data.rawPointerPress = go; data.pointerClick = target;
-            if (target.GetComponent<Selectable>() != null) es.SetSelectedGameObject(target, data);
-            ExecuteEvents.Execute(down ?? target, data, ExecuteEvents.pointerUpHandler);
-            ExecuteEvents.Execute(target, data, ExecuteEvents.pointerClickHandler);
-            ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerExitHandler);
+            // The touch is handled in a frame's Update, as the EventSystem does.
+            Engine.Step(() =>
+            {
+                var es = EventSystem.current;
+                var data = new PointerEventData(es) { button = PointerEventData.InputButton.Left, eligibleForClick = true, clickCount = 1, clickTime = Time.unscaledTime };
+                data.pointerCurrentRaycast = new RaycastResult { gameObject = go };
+                data.pointerPressRaycast = data.pointerCurrentRaycast;
+                ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerEnterHandler);
+                var down = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
+                data.pointerPress = target; data.rawPointerPress = go; data.pointerClick = target;
+                if (target.GetComponent<Selectable>() != null) es.SetSelectedGameObject(target, data);
+                ExecuteEvents.Execute(down ?? target, data, ExecuteEvents.pointerUpHandler);
+                ExecuteEvents.Execute(target, data, ExecuteEvents.pointerClickHandler);
+                ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerExitHandler);
+            });
             return true;
         }
 

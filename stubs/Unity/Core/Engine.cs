@@ -37,6 +37,7 @@ namespace UnityEngine
         static readonly LoopSyncContext syncContext = new LoopSyncContext();
         static int mainThreadId = -1;
         static bool inStep;
+        static Action input;
 
         sealed class Timer
         {
@@ -64,6 +65,10 @@ namespace UnityEngine
             timers.RemoveAll(t => t.target == (object)b && t.method != null && (name == null || t.name == name));
         internal static bool IsInvoking(MonoBehaviour b, string name) =>
             timers.Any(t => t.target == (object)b && t.method != null && (name == null || t.name == name));
+
+        /// <summary>Advances one frame whose Update phase handles the given input, as Unity's EventSystem handles a touch in its
+        /// Update (so the frame's LateUpdate follows it before the next frame starts). From inside a frame the input runs at once.</summary>
+        public static void Step(Action input) { if (inStep) input(); else { Engine.input = input; Step(); } }
 
         /// <summary>Advances one frame.</summary>
         public static void Step()
@@ -103,6 +108,7 @@ namespace UnityEngine
                 CallAll(snapshot, "FixedUpdate");
                 Collider2D.Step();
                 CallAll(snapshot, "Update");
+                var frameInput = input; input = null; if (frameInput != null) Safe(frameInput);
                 RunTimers();
                 RunCoroutines(frame, false);
                 CallAll(behaviours.ToArray(), "LateUpdate");
