@@ -90,7 +90,7 @@ namespace Start
         /// What the phone shows of the map, for the console screen: the player's cell and the cells
         /// of the characters, monsters, drops and points the main camera has in view, each with the
         /// screen position of the cell's centre (the camera's WorldToScreenPoint, which a tap there
-        /// turns back into the cell with ScreenToWorldPoint).
+        /// turns back into the cell with ScreenToWorldPoint), and under a cell its shown buttons.
         /// </summary>
         static IEnumerable<string> MapView()
         {
@@ -118,6 +118,9 @@ namespace Start
                     continue;
                 yield return string.Format(System.Globalization.CultureInfo.InvariantCulture, "   {0}{1}  cell ({2},{3})  tap {4:0} {5:0}",
                     kind, string.IsNullOrEmpty(name) ? "" : " " + name, cell.x, cell.y, at.x, at.y);
+                // The point's buttons beside its canvas (a point's event buttons in btnGp), with the path `click` takes.
+                foreach (var b in block.GetComponentsInChildren<UnityEngine.UI.Button>().Where(b => b.isActiveAndEnabled && b.GetComponentInParent<Canvas>() == null))
+                    yield return $"      [button] \"{string.Join(" / ", b.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text))}\"  {ConsoleScreen.PathOf(b.gameObject)}";
             }
         }
 
