@@ -67,7 +67,7 @@ namespace UnityEngine
             timers.Any(t => t.target == (object)b && t.method != null && (name == null || t.name == name));
 
         /// <summary>Advances one frame whose Update phase handles the given input, as Unity's EventSystem handles a touch in its
-        /// Update (so the frame's LateUpdate follows it before the next frame starts). From inside a frame the input runs at once.</summary>
+        /// Update, first of the frame's Updates (so the frame's Update and LateUpdate follow it before the next frame starts). From inside a frame the input runs at once.</summary>
         public static void Step(Action input) { if (inStep) input(); else { Engine.input = input; Step(); } }
 
         /// <summary>Advances one frame.</summary>
@@ -107,8 +107,8 @@ namespace UnityEngine
                 var snapshot = behaviours.ToArray();
                 CallAll(snapshot, "FixedUpdate");
                 Collider2D.Step();
-                CallAll(snapshot, "Update");
                 var frameInput = input; input = null; if (frameInput != null) Safe(frameInput);
+                CallAll(snapshot, "Update");
                 RunTimers();
                 RunCoroutines(frame, false);
                 CallAll(behaviours.ToArray(), "LateUpdate");
