@@ -62,6 +62,25 @@ namespace Tests.Game
         }
 
         /// <summary>
+        /// Job 19, then 10: the settings' second talk speed holds in the next talk (the talk panel
+        /// has the two speeds the settings pick from).
+        /// </summary>
+        [Fact]
+        public void TheSecondTalkSpeedOfTheSettingsHoldsInTheNextTalk()
+        {
+            using var game = new GameSession();
+            game.EnterMap("hastener");
+            game.TalkThrough();
+            game.Click("SetitngBnt");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Setting/SpeedBtn2")), game.Screen);
+            game.Click("Panel_Setting/SpeedBtn2");
+            game.Click("Panel_Setting/closeBtn");
+
+            game.TalkTo("李掌柜", "少侠面生得很。");
+            Assert.Contains("2倍速", game.Screen);
+        }
+
+        /// <summary>
         /// An adventure event the server triggers in play sets its marker at the well; logged in again, the map opens
         /// with its main panel, and a tap on the marker plays the event's talk, which ends the event and gives its coins.
         /// </summary>
