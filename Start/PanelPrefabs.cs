@@ -24,6 +24,13 @@ namespace Start
             {
                 var main = go.AddComponent<MainPanel>();
                 Prefabs.Fill(main);
+                // Five tool buttons, one per tool slot (ToolItem0 to ToolItem4, as ShowItemTips reads them).
+                while (main.toolBtns.Count < 5)
+                {
+                    var tool = Child(main.toolBtns[0].transform.parent, "toolBtns_" + main.toolBtns.Count).AddComponent<Button>();
+                    Prefabs.AddStandardChildren(tool);
+                    main.toolBtns.Add(tool);
+                }
                 var cell = main.MainPlayerTeamCell.AddComponent<MainPlayerTeamCell>();
                 Prefabs.Fill(cell);
                 var shadow = new GameObject("MapNameTipSubTxt", typeof(RectTransform));

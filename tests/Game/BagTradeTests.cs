@@ -100,11 +100,14 @@ namespace Tests.Game
                 Assert.Equal("ItemConfig.yugan_01", p.Data.ToolItems.ToolItem3?.Item);
             }
 
-            // The second slot's button now shows the axe's tip.
+            // The second slot's button now shows the axe's tip, the fourth's the rod's.
             game.Click("Panel_Bag/closeBtn");
             game.RunUntil(() => !GameSession.IsVisible("Panel_ItemTip") && !GameSession.IsVisible("Panel_Bag"), 3);
             game.Click("Panel_MainUI/toolBtns_1");
             Assert.True(game.WaitFor("樵夫斧"), game.Screen);
+            game.Click("Panel_ItemTip/closeBtn");
+            game.Click("Panel_MainUI/toolBtns_3");
+            Assert.True(game.WaitFor("青竹鱼竿"), game.Screen);
         }
 
         [Fact]
