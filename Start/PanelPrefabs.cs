@@ -670,6 +670,9 @@ namespace Start
             });
             // A material loop's background effects: five for a main loop, five for the others.
             Prefabs.RegisterComponent<MaterialLoopCell>(v => { while (v.effectList.Count < 10) v.effectList.Add(Child(v.transform, "effect_" + v.effectList.Count)); });
+            // The furnace's effects (a put, a loop's big and small bursts, a refine) are blank art.
+            foreach (var effect in new[] { "LZ_HB", "LZ_DZTX", "LZ_XZ", "LZ_HCTX" })
+                Prefabs.Register(effect, go => { });
             Prefabs.RegisterComponent<CanwuSelectView>(v =>
             {
                 for (int i = 0; i < 16; i++)
