@@ -136,9 +136,9 @@ public class MapTipsPanel : BasePanel
     }
 
     /// <summary>
-    /// Runs when the confirm dialog is accepted. It recomputes the fee from distance and Gold,
-    /// without the station discount or the commodity surcharge, and checks it against the held
-    /// count.
+    /// Runs when the confirm dialog is accepted. It recomputes the fee from distance, Gold and the
+    /// station discount (the fee shown), without the commodity surcharge, and checks it against the
+    /// held count.
     /// </summary>
     private void ConfirmClick(string indexStr)
     {
@@ -161,7 +161,7 @@ public class MapTipsPanel : BasePanel
             //单次跳转金额
             Cost *= item.Count * 0.1;
         }
-        Cost = Math.Floor(Cost);
+        Cost = Math.Floor(Cost * GetDiscount(config) * 0.01f);
         if (Cost > nNum)
         {
             TipMgr.ShowMsg("金币不足");
@@ -263,14 +263,26 @@ public class MapTipsPanel : BasePanel
         Vector3 y = openParams.MapTargetPos;
         //单次跳转金额
         double Cost = Math.Round((double)Vector3.Distance(x, y));
+        int discount = GetDiscount(config);
         foreach (PlayerInventoryItem item in config.Gold)
         {
             PlayerInventoryItem playerInventory = new PlayerInventoryItem();
-            playerInventory.Count = (int)(Cost * item.Count * 0.1);
+            playerInventory.Count = (int)Math.Floor(Cost * (item.Count * 0.1) * discount * 0.01f);
             playerInventory.Item = item.Item;
             itemCost.Add(playerInventory);
         }
 
         return itemCost;
+    }
+
+    /// <summary>
+    /// The discount (a percentage) of the city's courier station at the player's station level.
+    /// </summary>
+    private int GetDiscount(BigMapInfo config)
+    {
+        PlayerCityItem cityDataCache =
+            ((PlayerDataCache)Get<DataManager>().dataCache).Data.Citys.Where(o => o.Info == config.City)
+            .FirstOrDefault();
+        return DataStorage.GetObjects<CourierStation>().Where(o => o.City == config.City&&o.Level==cityDataCache.CourierStationLv).FirstOrDefault().Discount;
     }
 }

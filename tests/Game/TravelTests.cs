@@ -36,11 +36,12 @@ namespace Tests.Game
             Assert.True(game.WaitFor("本次传送将花费29文", 10), game.Screen);
         }
 
+        /// <summary>The fare checked and charged is the fare shown (29, with the station's discount).</summary>
         [Fact]
         public void TheCourierStationTakesThePlayerToTheForestForItsFare()
         {
             using var game = new GameSession();
-            var p = Traveller(game, "traveller", true, 100);
+            var p = Traveller(game, "traveller", true, 29);
             var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
             var forest = MapManager.Instance.mapKeyPosManager.MapBlocks.First(b => b.BlockInfo.Key == "Pos_Forest").mapPos;
             OpenForestPost(game);
@@ -50,7 +51,7 @@ namespace Tests.Game
             game.Click("Panel_ConfirmTips/okBtn");
 
             Assert.True(game.RunUntil(() => !MapManager.Instance.IsInit && player.mapPos == forest && GameSession.Data.PlayerMoveEvent == null, 15), game.Screen);
-            lock (game.Host.World.Lock) Assert.Equal(70, p.Money);
+            lock (game.Host.World.Lock) Assert.Equal(0, p.Money);
             // The city map and the place's tips closed as the player left (UIManager.CloseAll).
             Assert.False(GameSession.IsVisible("Panel_CityMap"), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_MapTips"), game.Screen);
