@@ -103,6 +103,21 @@ namespace Tests.Game
             Assert.Empty(MapManager.Instance.dropPointManager.MapBlocks);
         }
 
+        /// <summary>Bare hands at the fish pool catch nothing, and the player is told so.</summary>
+        [Fact]
+        public void BareHandsAtTheFishPoolAreToldTheyCatchNothing()
+        {
+            using var game = new GameSession();
+            var p = game.EnterPastThePrologue("wader");
+            var point = Point("Yu_01");
+            var left = Left(game, p, point);
+
+            Choose(game, point, 0);
+
+            Assert.True(game.WaitFor("空手在此一无所获。", 10), game.Screen);
+            Assert.Equal(left, Left(game, p, point));
+        }
+
         [Fact]
         public void FishingWithARodLandsAFish()
         {

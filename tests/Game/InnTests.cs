@@ -28,7 +28,9 @@ namespace Tests.Game
             int stamina;
             lock (game.Host.World.Lock) stamina = p.Data.Stamina.Value;
 
-            game.Click("GameMapSceneCanvas/PopUI/Panel_Talk/OptionGp/OptionBtn(Clone)");
+            // The three rooms show their names and fees (MsgConfig.sleephoteltext1..3).
+            Assert.True(game.WaitFor("上等客房(50铜钱)", 10) && game.WaitFor("天字号房(120铜钱)", 1), game.Screen);
+            game.ClickOption("普通客房(20铜钱)");
 
             Assert.True(game.WaitFor("精神充沛", 10), game.Screen);
             lock (game.Host.World.Lock)
