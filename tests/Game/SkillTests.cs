@@ -318,6 +318,11 @@ namespace Tests.Game
 
             game.Click("Panel_RoutineBagSkillTip/okBtn");
             Assert.True(game.RunUntil(() => routine.UseSkillEqItem == ""), game.Screen);
+
+            // Taken off, it can be fitted again (issue 26: the button kept 卸下).
+            Assert.True(game.RunUntil(() => UnityEngine.ConsoleScreen.Find("Panel_RoutineBagSkillTip/okBtn", out _).GetComponentInChildren<UnityEngine.UI.Text>().text == "装备"), game.Screen);
+            game.Click("Panel_RoutineBagSkillTip/okBtn");
+            Assert.True(game.RunUntil(() => routine.UseSkillEqItem == "ItemConfig.gongfa_jian_01"), game.Screen);
         }
     }
 }

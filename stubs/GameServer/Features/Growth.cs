@@ -375,7 +375,8 @@ namespace GameServer.Features
             {
                 var p = s.Player;
                 var routine = p.Data.RoutineBag.FirstOrDefault(o => o.Skilld == r.Skill) ?? throw Loot.Error(GameStatusCode.InventoryItemInvalid, "No routine " + r.Skill);
-                routine.UserId = "";
+                // The routine stays its owner's (UserId, as when it was learned): the tip offers to
+                // fit it again only to the hero it belongs to.
                 routine.UseSkillEqItem = "";
                 p.Push(new UpdateSkillRoutineNotify { RoutineBag = p.Data.RoutineBag.ToList() });
                 return new UnwieldRoutineSkillResult { RoutineSkillData = routine };
