@@ -137,10 +137,16 @@ namespace Tests.Game
             }
             // The rewarded quest leaves the tracker.
             Assert.True(game.RunUntil(() => !GameSession.Data.GetQuestTraceList().Any(q => q.Quest == "QuestConfig.Side_Herb"), 10), game.Screen);
+
+            // A daily quest: the grocer does not offer it again on the game day of its reward.
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn")), 10), game.Screen);
+            Assert.DoesNotContain(Object.FindObjectsOfType<Button>(), b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn") && b.GetComponentsInChildren<Text>().Any(t => t.text.Contains("紫心草")));
         }
 
         /// <summary>
-        /// At the grocer, the quest's hand-in option opens the task bag; the herbs are tapped, their
+        /// At the grocer, the quest's hand-in option (its line read) opens the task bag; the herbs are tapped, their
         /// count chosen (one less when fewer) and handed in.
         /// </summary>
         static void HandInHerbs(GameSession game, bool fewer)
@@ -148,6 +154,10 @@ namespace Tests.Game
             game.RunUntil(() => !GameSession.IsVisible("Panel_Talk"), 5);
             game.TalkTo("李掌柜", "客官，要点什么？");
             game.ClickOption("紫心草");
+            // The hand-in's own line shows before the bag opens.
+            Assert.True(game.WaitFor("紫心草寻到了？给我看看。", 10), game.Screen);
+            Assert.False(game.RunUntil(() => GameSession.IsVisible("Panel_TaskBag"), 1), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
             PickBagItem herb = null;
             Assert.True(game.RunUntil(() => (herb = UnityEngine.Object.FindObjectsOfType<PickBagItem>().FirstOrDefault(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig.cao_02")) != null, 10), game.Screen);
             game.RunUntil(() => false, 0.3);

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
+using ZalreRen.Helpers;
 using ZalreRen.Models;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
@@ -162,7 +163,7 @@ namespace GameServer.Features
 
         /// <summary>
         /// Whether the quest's preconditions hold and it is not under way (or done, for quests
-        /// that do not repeat).
+        /// that do not repeat, and on this game day for daily quests).
         /// </summary>
         public static bool CanTake(PlayerState p, string key)
         {
@@ -170,7 +171,7 @@ namespace GameServer.Features
             if (info == null)
                 return false;
             var had = p.Data.Quests.FirstOrDefault(o => o.Quest == key);
-            if (had != null && (!had.IsGetReward || info.Type == QuestType.Main))
+            if (had != null && (!had.IsGetReward || info.Type == QuestType.Main || (info.Type == QuestType.Daily && p.Cache.GetKeyData("DailyDone:" + key) == GameDay(p))))
                 return false;
             return PreconditionsHold(p, info.PreConditionItems, info.PreConditionExclusiveItems, info.PreConditionQuests,
                 info.PreConditionExclusiveQuests, info.PreConditionNegativeQuests, info.PreConditionLv, info.PreConditionTime);
@@ -201,6 +202,11 @@ namespace GameServer.Features
                 return false;
             return true;
         }
+
+        /// <summary>
+        /// The game clock's day, counted from 1 (0 is a key value never set).
+        /// </summary>
+        static int GameDay(PlayerState p) => p.Data.CurrentAP / Math.Max(1, ActionPointHelper.Day) + 1;
 
         static bool InApTime(PlayerState p, DuringApTime t)
         {
@@ -258,6 +264,8 @@ namespace GameServer.Features
 
             q.IsGetReward = true;
             q.IsTrace = false;
+            if (info.Type == QuestType.Daily)
+                p.Cache.SetKeyData("DailyDone:" + q.Quest, GameDay(p));
             switch (info.Type)
             {
                 case QuestType.Sect:
