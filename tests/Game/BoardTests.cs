@@ -24,9 +24,14 @@ namespace Tests.Game
             var info = Object.FindObjectOfType<CommunityBoardInfoView>();
             var quest = info.DisplayedData.Quest;
             Assert.Contains(info.TitleTxt.text, game.Screen);
+            // The target shows its count once (收集木料x4).
+            Assert.DoesNotMatch(@"\d+x\d+", info.TaskTargetTxt.text);
 
+            // 放弃 on a quest not taken is refused: it stays on the board, and is then taken.
+            game.Click("InfoView/AbortBtn");
             game.Click("InfoView/GetBtn");
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Any(q => q.Quest == quest); }, 10), game.Screen);
+            lock (game.Host.World.Lock) Assert.Contains(p.Data.CommunityBoardQuest, b => b.Quest == quest && b.IsGet);
             Assert.True(game.RunUntil(() => info.IsGetImage.activeInHierarchy, 10), game.Screen);
 
             game.Click("InfoView/AbortBtn");

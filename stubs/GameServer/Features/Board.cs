@@ -52,11 +52,13 @@ namespace GameServer.Features
                 return new RefreshCommunityBoradQuestResult { CommunityBoradQuestNum = p.Data.CommunityBoradQuestNum, CommunityBoardQuest = p.Data.CommunityBoardQuest.ToList() };
             });
 
-            // A taken board quest given up: it leaves the log and the board.
+            // A taken board quest given up: it leaves the log and the board (one not taken stays).
             server.On<AbortCommunityBoradQuest>((s, r) =>
             {
                 var p = s.Player;
                 var entry = p.Data.CommunityBoardQuest.FirstOrDefault(o => o.Quest == r.Quest) ?? throw Loot.Error(GameStatusCode.DataNotFound, "Not on the board: " + r.Quest);
+                if (!entry.IsGet)
+                    throw Loot.Error(GameStatusCode.DataNotFound, "Not taken: " + r.Quest);
                 p.Data.Quests.RemoveAll(q => q.Quest == r.Quest && !q.IsGetReward);
                 p.Data.CommunityBoardQuest.Remove(entry);
                 p.Push(new QuestsUpdateNotify { Quests = p.Data.Quests.ToList() });
