@@ -41,21 +41,23 @@ namespace Tests.Game
 
         /// <summary>
         /// The bounty lobby has no opener for a player in the code: it is opened by its GM code ("悬赏测试"),
-        /// its only opener, for the city the code names. The city's posted bounty is set up on the server.
+        /// its only opener, for the city the code names. The city's bounties are posted by the server.
         /// </summary>
         [Fact]
         public void ABountyPostedInTheCityIsTakenFromTheLobby()
         {
             using var game = new GameSession();
-            var p = game.EnterMap("lobby", q => q.EnsureCity("CityConfig.Citry_01").Quests.Add(new ZalreRen.Models.QuestModels.PlayerBountyQuest { Quest = "QuestConfig.Bounty_01", City = "CityConfig.Citry_01" }));
+            var p = game.EnterMap("lobby");
             ZalreRen.ClientHelper.GmHelper.OnGmCode("悬赏测试");
-            Assert.True(game.WaitFor("任务描述:悬赏：狼牙", 10), game.Screen);
+            Assert.True(game.WaitFor("任务描述:悬赏：", 10), game.Screen);
+            var bounty = Object.FindObjectOfType<BountyQuestInfoView>().DisplayedData.Quest;
+            var quest = bounty.Quest;
 
             game.Click("Panel_BountyQuestLobby/InfoView/Btn");
-            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Any(q => q.Quest == "QuestConfig.Bounty_01"); }, 10), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Any(q => q.Quest == quest); }, 10), game.Screen);
             // The taken bounty is traced on the main panel.
-            Assert.True(game.WaitFor("收集狼牙", 10), game.Screen);
-            lock (game.Host.World.Lock) Assert.True(p.Data.Citys.Single(c => c.Info == "CityConfig.Citry_01").Quests.Single().IsGet);
+            Assert.True(game.WaitFor(bounty.GetQuestObject().Items[0].Conditions[0].Desc, 10), game.Screen);
+            lock (game.Host.World.Lock) Assert.True(p.Data.Citys.Single(c => c.Info == "CityConfig.Citry_01").Quests.Single(b => b.Quest == quest).IsGet);
         }
     }
 }

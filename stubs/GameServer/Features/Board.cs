@@ -46,7 +46,7 @@ namespace GameServer.Features
                     throw Loot.Error(GameStatusCode.ExinfError, "Taken quests stay");
                 if (p.Data.CommunityBoradQuestRefreshCount <= 0)
                     throw Loot.ErrorTip(p, GameStatusCode.ExinfError, "No rerolls left today");
-                var pick = Draw(p, 1).FirstOrDefault() ?? throw Loot.Error(GameStatusCode.DataNotFound, "No other quest to offer");
+                var pick = Draw(p, 1, p.Data.CommunityBoardQuest).FirstOrDefault() ?? throw Loot.Error(GameStatusCode.DataNotFound, "No other quest to offer");
                 p.Data.CommunityBoradQuestRefreshCount--;
                 p.Data.CommunityBoardQuest[p.Data.CommunityBoardQuest.IndexOf(old)] = pick;
                 return new RefreshCommunityBoradQuestResult { CommunityBoradQuestNum = p.Data.CommunityBoradQuestNum, CommunityBoardQuest = p.Data.CommunityBoardQuest.ToList() };
@@ -105,21 +105,33 @@ namespace GameServer.Features
             var missing = Math.Min(max - p.Data.CommunityBoardQuest.Count, p.Data.CommunityBoradQuestNum);
             if (missing <= 0)
                 return;
-            var picks = Draw(p, missing);
+            var picks = Draw(p, missing, p.Data.CommunityBoardQuest);
             p.Data.CommunityBoardQuest.AddRange(picks);
             p.Data.CommunityBoradQuestNum -= picks.Count;
         }
 
         /// <summary>
-        /// Bounty quests the player could take and that are not on the board, drawn at random.
+        /// A city's posted bounties (the bounty lobby's) topped up to the board's size, drawn as
+        /// the board's are.
         /// </summary>
-        static List<PlayerBountyQuest> Draw(PlayerState p, int count)
+        public static void Post(PlayerState p, PlayerCityItem city)
+        {
+            var missing = Math.Max(1, GameConfigInfo.Default.CommunityBoardMaxNum) - city.Quests.Count;
+            if (missing > 0)
+                city.Quests.AddRange(Draw(p, missing, city.Quests).Select(b => { b.City = city.Info; return b; }));
+        }
+
+        /// <summary>
+        /// Bounty quests the player could take and that are not posted (on the board or in the
+        /// city), drawn at random.
+        /// </summary>
+        static List<PlayerBountyQuest> Draw(PlayerState p, int count, List<PlayerBountyQuest> posted)
         {
             var levels = GameConfigInfo.Default.CommunityBoardLvList;
             var pool = DataStorage.GetObjects<QuestInfo>()
                 .Where(q => q.Type == QuestType.Bounty && (levels.Count == 0 || levels.Contains((q.ExInfo as BountyQuestExInfo)?.Lv ?? 0)))
                 .Select(DataStorage.GetDataId)
-                .Where(k => k != null && !p.Data.CommunityBoardQuest.Any(b => b.Quest == k) && Quests.CanTake(p, k))
+                .Where(k => k != null && !posted.Any(b => b.Quest == k) && Quests.CanTake(p, k))
                 .OrderBy(_ => Rng.Next()).Take(count).ToList();
             return pool.Select(k => new PlayerBountyQuest { Quest = k, StartTime = p.Data.CurrentAP }).ToList();
         }

@@ -137,12 +137,13 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// Every city of the game data, as the player knows it, pushed as one CitysUpsertNotify.
+        /// Every city of the game data, as the player knows it (its bounties posted), pushed as one
+        /// CitysUpsertNotify.
         /// </summary>
         public static void PushAll(PlayerState p)
         {
             foreach (var key in AllCityKeys())
-                City(p, key);
+                Board.Post(p, City(p, key));
             p.Push(new CitysUpsertNotify { Citys = p.Data.Citys.ToList() });
         }
 

@@ -276,6 +276,9 @@ namespace GameServer.Features
                 case QuestType.Bounty:
                     p.Data.CommunityBoradWeekFinishCount++;
                     p.Data.CommunityBoardQuest.RemoveAll(b => b.Quest == q.Quest);
+                    foreach (var city in p.Data.Citys)
+                        if (city.Quests.RemoveAll(b => b.Quest == q.Quest) > 0)
+                            p.Push(new CityUpsertNotify { City = city });
                     break;
             }
             p.Push(new QuestUpsertNotify { Quest = q });
