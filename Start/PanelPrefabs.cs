@@ -144,6 +144,12 @@ namespace Start
                     tool.DragShowImg = drag;
                 }
             });
+            // The logbook fight's end: its reward cell is an asset of its own, a button with the item view.
+            Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookFightEndPanel>(v =>
+            {
+                v.ItemPrefab = Prefabs.CreateAsset("FightEndItemView", typeof(FightEndItemView));
+                v.ItemPrefab.AddComponent<Button>();
+            });
             // The flower meeting's talk: the speaker's name plate.
             // A flower meeting card: its character's parts (name, portrait, share unlocked, rest
             // countdown, info and enter buttons) are shown with ShowObj; an empty card shows UnShowObj.

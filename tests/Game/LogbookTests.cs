@@ -1,7 +1,9 @@
 using System.Linq;
+using Melvitor;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using ZalreRen.Models.MonsterModel;
 
 namespace Tests.Game
 {
@@ -23,6 +25,8 @@ namespace Tests.Game
 
             UIManager.Instance.Show(ZalreRenPanel.MonsterLogbookPanel.Name);
             Assert.True(game.WaitFor("去定位", 10), game.Screen);
+            // The count of today's entries and the time to the next day's (the game config's refresh time).
+            Assert.True(game.WaitFor("后新魔物出现)", 10), game.Screen);
             var place = Object.FindObjectsOfType<MonsterLogbookPosItem>().First(o => o.isActiveAndEnabled && o.DisplayedData != null);
             var entry = place.DisplayedData;
             game.Click(ConsoleScreen.PathOf(place.ClickMask.gameObject));
@@ -43,6 +47,26 @@ namespace Tests.Game
             lock (game.Host.World.Lock) Assert.Equal(0, p.CountItem("ItemConfig.luopan_01"));
             var name = DataStorageName(entry);
             Assert.True(game.WaitFor(name, 10), game.Screen);
+        }
+
+        /// <summary>
+        /// The logbook's forest wolf stands on the map (its logbook place, a zone of the logbook's type):
+        /// a won fight there ends on the logbook's fight-end panel, whose close leaves the fight.
+        /// </summary>
+        [Fact]
+        public void AFightAtTheLogbooksPlaceEndsOnTheLogbooksPanel()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("wolfer");
+            game.EnterMap("wolfer", GameSession.Strengthen);
+            game.TalkThrough();
+            var place = DataStorage.GetObject<MonsterLogbookInfo>("MonsterLogbookConfig.Wolf_01").PosList[0];
+            var wolf = MapManager.Instance.monsterPosManager.MapBlocks.First(b => b.BlockInfo.LocationIndex == place.Index);
+            game.TapCell(wolf.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntil(() => GameSession.IsVisible(ZalreRenPanel.MonsterLogbookFightEndPanel.Name)), game.Screen);
+            game.Click(ZalreRenPanel.MonsterLogbookFightEndPanel.Name + "/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Fight")), game.Screen);
         }
 
         static string DataStorageName(ZalreRen.Models.MonsterModel.PlayerMonsterLogbookItem entry) => entry.GetInfoObject().PosList[entry.PosIndex].PosName;
