@@ -624,7 +624,7 @@ namespace Start
             // The study result's line prefab carries its line view.
             Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
             // Study with an NPC: the study card prefab carries its view; the item picker's page holds
-            // its 16 cells (a toggle each).
+            // its 16 cells (a toggle each, its long-press tip's views filled as the prefab holds them).
             Prefabs.RegisterComponent<ZalreRenPanel.CanwuPanel>(v => Prefabs.Fill(v.CanwuItemPrefab.AddComponent<CanwuItemView>()));
             // The study's info and result parts, and the result panel's success and failure parts,
             // sit under their canvas groups (one shows at a time).
@@ -668,6 +668,7 @@ namespace Start
                     var cell = Child(v.itemLayer, "cell_" + i);
                     Prefabs.AddStandardChildren(cell.AddComponent<Toggle>());
                     Prefabs.Fill(cell.AddComponent<CanwuSelectViewItem>());
+                    FillNested(cell);
                 }
             });
         }

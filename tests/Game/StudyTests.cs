@@ -57,8 +57,8 @@ namespace Tests.Game
         /// <summary>
         /// Job 46: the grocer studies recipes (研习配方) once the function is open: it opens on getting
         /// his herb in play (given on the server, as a gathering gives it by chance). An herb he cannot
-        /// study shows the code's tip; three of his herbs (a certain success) are handed in, and once
-        /// the study is over its result teaches the recipe.
+        /// study shows the code's tip (the study's cells wake without faults); three of his herbs (a certain
+        /// success) are handed in, and once the study is over its result teaches the recipe, named by its own product.
         /// </summary>
         [Fact]
         public void StudyingWithAnNpcTeachesTheRecipe()
@@ -79,6 +79,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("研习配方", 10), game.Screen);
             game.Click(OptionPath(game, "研习配方"));
             Assert.True(game.WaitFor("李掌柜-可研习物品"), game.Screen);
+            Assert.Empty(game.Exceptions);
 
             HandIn(game, "cao_01");
             Assert.True(game.WaitFor("李掌柜对此物无从研习。"), game.Screen);
@@ -89,6 +90,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Canwu/InfoView/ResultCg/ResultBtn"), 15), game.Screen);
             game.Click("Panel_Canwu/InfoView/ResultCg/ResultBtn");
             Assert.True(game.WaitFor("研习有成，习得清瘴丸的配方。"), game.Screen);
+            Assert.True(game.WaitFor("解锁新配方-清瘴丸"), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Contains(p.Data.Recipes, r => r.RecipeId == "RecipeConfig.JieDuWan");
         }
