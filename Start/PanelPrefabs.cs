@@ -658,6 +658,14 @@ namespace Start
                 for (int i = 0; i < 5; i++) Prefabs.AddStandardChildren(Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>());
                 for (int i = 0; i < 20; i++) Child(p.refineView.reward.SlotLayer, "slot_" + i);
                 TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
+                // The reward preview, the refine button and the put count sit in the parts that slide out
+                // and hide when the furnace closes; its bag's cell is named apart from the skill slot's
+                // bag's (ObjectPool caches a cell by its name).
+                var v = p.refineView;
+                v.reward.transform.SetParent(v.RewardPreviewObj, false);
+                v.CompoundBtn.transform.SetParent(v.CompoundObj, false);
+                v.putCount.transform.SetParent(v.putCountObj, false);
+                v.bagView.bagItemPrefab.name = "RefineItemCell";
             });
             // A material loop's background effects: five for a main loop, five for the others.
             Prefabs.RegisterComponent<MaterialLoopCell>(v => { while (v.effectList.Count < 10) v.effectList.Add(Child(v.transform, "effect_" + v.effectList.Count)); });

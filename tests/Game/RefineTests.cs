@@ -9,7 +9,9 @@ namespace Tests.Game
         /// <summary>
         /// The hero knows 回春丹 and the forge is open (it opens on getting 灵草; both set up on the
         /// server before login). Calabash, forge, the recipe marked a favourite, its refine button; herbs put in the main
-        /// loop from the furnace's bag; refining uses them and gives the pill and recipe experience.
+        /// loop from the furnace's bag; refining uses the one herb put in (once) and gives the pill and recipe
+        /// experience; the closed furnace shows no refine button. The hero's sword art then loads the pill in
+        /// its item slot from the slot's own bag (its cells pooled apart from the furnace's).
         /// </summary>
         [Fact]
         public void RefiningAPillUsesTheHerbsAndGivesThePill()
@@ -18,6 +20,7 @@ namespace Tests.Game
             var p = game.CreatedPlayer("refiner");
             GameSession.Give(p, ("cao_01", 8));
             GameServer.Features.Refine.LearnRecipe(p, "RecipeConfig.HuiChunDan");
+            p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = GameSession.Learned(p, "gongfa_jian_01") });
             (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
             game.EnterMap("refiner");
             game.TalkThrough();
@@ -34,20 +37,33 @@ namespace Tests.Game
             const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.HuiChun_Main/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(loop)), game.Screen);
             game.Click(loop);
-            const string herbs = "Panel_Recipe/refineView/bagView/itemLayer/bagItemPrefab/btn";
+            const string herbs = "Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(herbs)), game.Screen);
             game.Click(herbs);
             game.Click("Panel_Recipe/refineView/bagView/PutBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Recipe/refineView/CompoundBtn")), game.Screen);
-            game.Click("Panel_Recipe/refineView/CompoundBtn");
+            const string refine = "Panel_Recipe/refineView/CompoundObj/CompoundBtn";
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(refine)), game.Screen);
+            game.Click(refine);
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RefineResult")), game.Screen);
             Assert.True(game.WaitFor("【回春丹】获得经验+"), game.Screen);
             lock (game.Host.World.Lock)
             {
                 Assert.Equal(1, p.CountItem("ItemConfig.dan_hp_02"));
-                Assert.True(p.CountItem("ItemConfig.cao_01") < 8);
+                Assert.Equal(7, p.CountItem("ItemConfig.cao_01"));
             }
+            game.Click("Panel_RefineResult/CompoundBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_RefineResult")), game.Screen);
+            Assert.True(game.RunUntil(() => !UnityEngine.Object.FindObjectOfType<RefineViewPanel>().CompoundBtn.gameObject.activeInHierarchy), game.Screen);
+
+            game.Click("Panel_Recipe/closeBtn");
+            game.Click("Panel_Calabash/closeBtn");
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_4", "SkillSettingPage");
+            game.Click("Panel_RoleInfo/PageGp/SkillSettingPage/RoleSkills_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_0/btn")), game.Screen);
+            game.Click("Panel_SkillTip/skills_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn")), game.Screen);
+            Assert.Empty(game.Exceptions);
         }
     }
 }

@@ -49,7 +49,7 @@ namespace Tests.Game
             var cell = "Panel_Recipe/refineView/cellLayer/" + loop + "/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(cell)), game.Screen);
             game.Click(cell);
-            const string herbs = "Panel_Recipe/refineView/bagView/itemLayer/bagItemPrefab/btn";
+            const string herbs = "Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(herbs)), game.Screen);
             game.Click(herbs);
             game.Click("Panel_Recipe/refineView/bagView/PutBtn");

@@ -15,9 +15,9 @@ namespace GameServer.Features
     {
         public static void Register(Server server)
         {
-            // A refine: the recipe must be known; the materials put in (all the loops' items) are
-            // used up; their total quality picks the product, the talent points and the recipe
-            // experience (RecipeInfo's reward tiers).
+            // A refine: the recipe must be known; the materials put in (ItemList, all the loops' items
+            // summed; LoopDatas names the same items loop by loop) are used up; their total quality
+            // picks the product, the talent points and the recipe experience (RecipeInfo's reward tiers).
             server.On<GetRefineItem>((s, r) =>
             {
                 var p = s.Player;
@@ -25,7 +25,6 @@ namespace GameServer.Features
                 if (!p.Cache.ContainsRecipes(r.Recipe))
                     throw Loot.Error(GameStatusCode.RecipeIdError, "Recipe not known: " + r.Recipe);
                 var materials = (r.ItemList ?? new List<PlayerInventoryItem>())
-                    .Concat((r.LoopDatas ?? new List<LoopData>()).SelectMany(l => l.ItemList ?? new List<PlayerInventoryItem>()))
                     .Where(i => i != null && i.Count > 0).ToList();
                 if (materials.Count == 0)
                     throw Loot.Error(GameStatusCode.RefineMaterialNotenough, "Nothing put in");
