@@ -143,6 +143,26 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !game.Screen.Contains("[slider] 1 (0..1)  FightSceneCanvas/PopUI/Panel_Fight/EnemyList_1/HpBar")), game.Screen);
         }
 
+        /// <summary>Job 39: a pill from the sword art's item slot (the fight bag's drug row) is used up: the won fight
+        /// takes it from the slot (the slot kept its 3 pills through fights and logins).</summary>
+        [Fact]
+        public void APillFromTheSkillsSlotIsUsedUp()
+        {
+            using var game = new GameSession();
+            var player = ArmedHero(game);
+            GameSession.Data.Fight.OnChallengeFb(Zone);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
+            game.Click("Panel_Fight/DrugBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"3\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/DrugItems_0/num")), game.Screen);
+            game.Click("Panel_Fight/ItemBag/DrugItems_0/btn");
+            game.Click("Panel_Fight/ItemBag/UseBtn");
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+
+            Assert.True(game.RunUntil(() => player.Fight == null), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(2, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillSlotProperties>().Items.Single().Items[0].Count);
+        }
+
         /// <summary>A hurt hero (a third of its HP) with pills in the bag, set up on the server before login.</summary>
         static PlayerState HurtHeroWithPills(GameSession game, int pills) => game.EnterMap("bob", p =>
         {

@@ -132,6 +132,9 @@ namespace GameServer.Features
             }
             if (hpChanges.Count > 0)
                 p.Push(new HpChangedNotify { hpChangeds = hpChanges });
+            // Every unit carries the whole list of pills used from the skills' slots.
+            foreach (var drug in info.UnitData?.LastOrDefault()?.UseSkillDrugData ?? new List<UseSkillDrugData>())
+                Growth.UseSlotItems(p, drug.RoleId, drug.itemId, drug.Count);
 
             var rewards = new List<RewardInfo>();
             if (r.IsWin)

@@ -422,5 +422,30 @@ namespace GameServer.Features
             if (changes.Count > 0)
                 p.Push(new SkillsExpChangedNotify { allRoleSkills = new List<RoleSkillsExpChanged> { new RoleSkillsExpChanged { RoleId = c.Info, skills = changes } } });
         }
+
+        /// <summary>
+        /// Job 39: pills used in a fight from the skills' drug slots (condType 2, the fight bag's
+        /// drug row), the named role's first: an emptied pill leaves its slot, each changed skill
+        /// is pushed as UpdateSkillLoadItemNotify.
+        /// </summary>
+        public static void UseSlotItems(PlayerState p, string roleId, string item, int count)
+        {
+            foreach (var c in p.PartyRoles().OrderBy(o => o.Info != roleId))
+                foreach (var gongfa in c.Skills)
+                {
+                    var slots = gongfa.GetPropertiesExInfo<SkillSlotProperties>()?.Items.Where(o => o.GetSkillIdObject()?.condType == 2).ToList();
+                    var left = count;
+                    foreach (var stack in slots?.SelectMany(o => o.Items).Where(o => o.Item == item) ?? Enumerable.Empty<PlayerInventoryItem>())
+                    {
+                        var n = Math.Min(count, stack.Count);
+                        stack.Count -= n;
+                        count -= n;
+                    }
+                    if (count == left)
+                        continue;
+                    slots.ForEach(o => o.Items.RemoveAll(i => i.Count <= 0));
+                    p.Push(new UpdateSkillLoadItemNotify { roleId = c.Info, Gongfa = gongfa, GongfaId = gongfa.Item });
+                }
+        }
     }
 }
