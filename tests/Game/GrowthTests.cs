@@ -47,6 +47,19 @@ namespace Tests.Game
             Assert.True(ConsoleScreenToggleText() == "休息");
         }
 
+        /// <summary>A login with the hero resting and the companion fighting (as the fight toggles leave them) opens the map
+        /// with the hero's look: the resting hero's record was not sent with the party's, and the map's player had none.</summary>
+        [Fact]
+        public void ALoginWithTheHeroRestingOpensTheMap()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("bob");
+            game.EnterMap("bob", p => { p.JoinParty(ALan); p.Data.OnBattleRoles = new System.Collections.Generic.List<string> { ALan }; });
+
+            Assert.True(game.RunUntil(() => MapManager.Instance.Player.GetComponent<PlayerContrl>().playerCharacterSpine.DisplayedData?.RoleShapeAvatar != null, 10), string.Join("\n", game.Exceptions));
+            Assert.Empty(game.Exceptions);
+        }
+
         /// <summary>The companion's level page, from the role button.</summary>
         static void OpenLevelPage(GameSession game)
         {

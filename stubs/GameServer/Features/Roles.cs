@@ -75,7 +75,8 @@ namespace GameServer.Features
                 return new CreateCharacterResult { IsCharacterActive = true, PlayerName = name };
             });
 
-            // Base records (HP, level, look) of the asked roles, pushed as CharactersUpsertInfoNotify,
+            // Base records (HP, level, look) of the asked roles and of the main role, which the
+            // map's player wears even while it rests out of the party, pushed as CharactersUpsertInfoNotify,
             // then their computed attributes (CharacterAttrAllNotify: the login record and the base
             // records carry none, and the client reads them, e.g. the sect's rank-up limits); an
             // empty list means the whole party. As the first request after GameLogin it also
@@ -88,7 +89,7 @@ namespace GameServer.Features
                 Cities.PushAll(p);
                 OnHook.PushOffice(p);
                 Pastimes.PushDates(p, r.Characters);
-                var roles = Asked(p, r.Characters);
+                var roles = Asked(p, r.Characters).Union(new[] { p.MainRole }).ToList();
                 s.Push(new CharactersUpsertInfoNotify { roleBaseInfos = roles.Select(o => o.GetPlayerAttrInfo()).ToList() });
                 s.Push(new CharacterAttrAllNotify { roleAllAttrs = roles.Select(o => o.GetPlayerAttrAll()).ToList() });
                 return new GenCharactersInfoResult();
