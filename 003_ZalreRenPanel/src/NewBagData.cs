@@ -87,6 +87,7 @@ public class NewBagData
             Rexes.UiBagAddItemResult.Value = items;
         }
 
+        Rexes.ItemCountUpdate.Value = 1;
         return items;
     }
     //添加的时候 获得添加的道具数量
@@ -134,6 +135,7 @@ public class NewBagData
             Rexes.UiBagUpdateItemResult.Value = items;
         }
 
+        Rexes.ItemCountUpdate.Value = 1;
         return items;
     }
 
@@ -162,6 +164,7 @@ public class NewBagData
             // Sends the ids that were requested, including ids that were not found.
             Rexes.UiBagRemoveItemResult.Value = itemIds;
         }
+        Rexes.ItemCountUpdate.Value = 1;
         return arrItems;
     }
 

@@ -55,6 +55,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => p.CountItem(entry.Info.Item.Item) == 1), game.Screen);
             Assert.Equal(400 - entry.Cost[0].Count, p.Money);
             Assert.True(game.WaitFor("x" + (entry.Count - 1)), game.Screen);
+            // The main panel's money follows the bag's (Rexes.ItemCountUpdate).
+            Assert.True(game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/DiamondTx", out _).GetComponent<UnityEngine.UI.Text>().text == p.Money.ToString(), 5), game.Screen);
 
             // The herbs the shop wants: one goes for its price (the count chosen from none).
             var wanted = shop.BuyoutShopItemList.First(o => o.Info.Item.Item == "ItemConfig.cao_01");
