@@ -88,13 +88,15 @@ namespace GameServer
                 c.CurHp = MaxHp(c);
             if (type == GameOverType.Stamin)
             {
-                Data.Stamina.Value = Math.Max(Data.Stamina.Value, Data.Stamina.MaxValue / 2);
+                Data.Stamina.Value = Math.Max(Data.Stamina.Value, MaxStamina / 2);
                 PushStamina();
             }
             var hotel = DataStorage.GetObject<HotelInfo>(Data.DeadBackPos);
             if (hotel?.BackPos?.Map != null && DataStorage.GetObject<MapConfigInfo>(hotel.BackPos.Map) != null)
                 Data.CurrentMap = hotel.BackPos.Map;
             Push(new GameOverNotify { Type = type, Characters = PartyCharacters().ToList() });
+            // The records carry no computed attributes, which the client reads its stamina cap from.
+            Push(new CharacterAttrAllNotify { roleAllAttrs = PartyCharacters().Select(c => c.GetPlayerAttrAll()).ToList() });
         }
 
         /// <summary>

@@ -315,9 +315,15 @@ namespace GameServer
             PushStamina();
         }
 
+        /// <summary>
+        /// The stamina cap as the client reckons it (DataManager.MaxStamina): the stored maximum
+        /// and each party member's PsMax.
+        /// </summary>
+        public int MaxStamina => Data.Stamina.MaxValue + Data.PlayerCharacters.Sum(id => FindRole(id)?.AllAttr.PsMax ?? 0);
+
         public void GainStamina(int value)
         {
-            Data.Stamina.Value = Math.Clamp(Data.Stamina.Value + value, 0, Math.Max(Data.Stamina.MaxValue, Data.Stamina.Value));
+            Data.Stamina.Value = Math.Clamp(Data.Stamina.Value + value, 0, Math.Max(MaxStamina, Data.Stamina.Value));
             PushStamina();
         }
 

@@ -22,8 +22,13 @@ namespace Tests.Game
         public void ARoomAtTheInnRestoresStaminaForItsFee()
         {
             using var game = new GameSession();
-            lock (game.Host.World.Lock) GameSession.Give(game.CreatedPlayer("sleeper"), ("moneny", 100));
-            var p = game.EnterMap("sleeper");
+            var p = game.CreatedPlayer("sleeper");
+            lock (game.Host.World.Lock)
+            {
+                GameSession.Give(p, ("moneny", 100));
+                p.Data.Stamina.Value = 90;
+            }
+            game.EnterMap("sleeper");
             TalkToTheWaiter(game);
             int stamina;
             lock (game.Host.World.Lock) stamina = p.Data.Stamina.Value;
@@ -34,7 +39,8 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
             {
                 Assert.Equal(80, p.Money);
-                Assert.True(p.Data.Stamina.Value > stamina);
+                // The room's 30 above the stored maximum (100): the cap adds the role's PsMax.
+                Assert.Equal(stamina + 30, p.Data.Stamina.Value);
             }
         }
 

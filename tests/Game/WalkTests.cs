@@ -71,5 +71,26 @@ namespace Tests.Game
             game.RunUntil(() => false, 1);
             Assert.Equal(start, player.mapPos);
         }
+
+        /// <summary>
+        /// A walk that uses the last stamina up knocks the player out: the player wakes with half
+        /// the stamina cap, the cap the client reckons (the stored maximum and the role's PsMax).
+        /// </summary>
+        [Fact]
+        public void AWalkThatUsesTheLastStaminaUpWakesThePlayerWithHalfTheCap()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("spent");
+            lock (game.Host.World.Lock) p.Data.Stamina.Value = 1;
+            game.EnterMap("spent");
+            var player = EnterAndCloseTalk(game);
+
+            // Ten steps cost one stamina (StaminaCostInfo Move).
+            game.TapCell(player.mapPos + new Vector3Int(6, 0, 0));
+            game.RunUntil(() => false, 5);
+            game.TapCell(player.mapPos + new Vector3Int(-6, 0, 0));
+
+            Assert.True(game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/strongTx", out _).GetComponent<UnityEngine.UI.Text>().text == "100/200", 20), game.Screen);
+        }
     }
 }
