@@ -63,6 +63,9 @@ namespace Tests.Game
             {
                 Assert.Equal(50, p.Money);
                 Assert.Equal(0, p.CountItem("ItemConfig.xinfeng_01"));
+                // The reward's 心得 (exp_zj) is the main role's experience, not a bag item.
+                Assert.Equal(40, p.MainRole.LvExp);
+                Assert.Equal(0, p.CountItem("ItemConfig.exp_zj"));
                 Assert.Contains(p.Data.Quests, q => q.Quest == "QuestConfig.Main_01" && q.IsGetReward);
                 Assert.Contains(p.Data.Quests, q => q.Quest == "QuestConfig.Main_02");
             }

@@ -177,8 +177,8 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// Fight rewards into the bag; experience items become the fighters' experience. What
-        /// does not fit in the bag is left out (the fight is over either way).
+        /// Fight rewards into the bag (experience items become experience, Loot.Give). What does
+        /// not fit in the bag is left out (the fight is over either way).
         /// </summary>
         static void GiveFightRewards(PlayerState p, List<RewardInfo> rewards)
         {
@@ -186,11 +186,6 @@ namespace GameServer.Features
             {
                 foreach (var item in Loot.Items(reward))
                 {
-                    if (item.Item == "ItemConfig.exp" || item.Item == "ItemConfig.exp_zj")
-                    {
-                        p.GiveExp(item.Item == "ItemConfig.exp_zj" ? new[] { p.MainRole } : p.PartyRoles(), item.Count);
-                        continue;
-                    }
                     try { Loot.Give(p, new[] { Loot.Item(item.Item, item.Count) }); }
                     catch (GameError) { }
                 }

@@ -19,6 +19,7 @@ namespace GameServer
     {
         public const string Money = "ItemConfig.moneny";
         public const string TalentPoint = "ItemConfig.talentPoint";
+        public const string Exp = "ItemConfig.exp", MainRoleExp = "ItemConfig.exp_zj";
 
         /// <summary>
         /// A refusal with a game status code (the client's future fails with it).
@@ -60,20 +61,26 @@ namespace GameServer
         /// <summary>
         /// Gives the items through the bag (PlayerState.AddItems: stacks, then free grid places;
         /// all or nothing, a full bag is refused NotEnoughBagSpace) and pushes the change; quests
-        /// that count items got move on.
+        /// that count items got move on. Experience items become experience once the rest is in:
+        /// 灵气 (exp) the fighting party's, 心得 (exp_zj) the main role's.
         /// </summary>
         public static void Give(PlayerState player, IEnumerable<PlayerInventoryItem> items, bool tip = true)
         {
-            var list = items?.Where(i => i != null && !string.IsNullOrEmpty(i.Item) && i.Count > 0).ToList() ?? new List<PlayerInventoryItem>();
-            if (list.Count == 0)
-                return;
-            player.ChangeBag(ch =>
+            var all = items?.Where(i => i != null && !string.IsNullOrEmpty(i.Item) && i.Count > 0).ToList() ?? new List<PlayerInventoryItem>();
+            var exp = all.Where(i => i.Item == Exp || i.Item == MainRoleExp).ToList();
+            var list = all.Except(exp).ToList();
+            if (list.Count > 0)
             {
-                player.AddItems(list, ch);
-                if (!tip)
-                    ch.Gained.Clear();
-            });
-            Quests.OnItemsGot(player, list);
+                player.ChangeBag(ch =>
+                {
+                    player.AddItems(list, ch);
+                    if (!tip)
+                        ch.Gained.Clear();
+                });
+                Quests.OnItemsGot(player, list);
+            }
+            foreach (var e in exp)
+                player.GiveExp(e.Item == MainRoleExp ? new[] { player.MainRole } : player.PartyRoles(), e.Count);
         }
 
         public static void Give(PlayerState player, string item, int count, bool tip = true)
