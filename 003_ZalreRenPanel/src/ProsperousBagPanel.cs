@@ -27,6 +27,12 @@ public class ProsperousBagPanel : PickBagPanel
     protected override int InitCount() => 1;
 
     /// <summary>
+    /// Only an item of some donation value (DonateCardinalNum, what GetDonateValue counts) is
+    /// picked; any other only shows its tip.
+    /// </summary>
+    protected override bool CanPick(PlayerInventoryItem item) => item.GetItemObject()?.DonateCardinalNum > 0;
+
+    /// <summary>
     /// The prosperity the picked items add.
     /// </summary>
     int Worth()

@@ -117,16 +117,19 @@ namespace Tests.Game
         public void ItemsDonatedFromTheProsperityPanelRaiseTheCitysProsperity()
         {
             using var game = new GameSession();
-            var p = AtTheStationMaster(game, "patron", q => GameSession.Give(q, ("cao_01", 5)));
+            var p = AtTheStationMaster(game, "patron", q => GameSession.Give(q, ("cao_01", 5), ("yao_hp_01", 1)));
             game.ClickOption("城中繁荣");
             Assert.True(game.WaitFor("0/500"), game.Screen);
 
             // Job 31: the panel's donate button opens the donation bag; five herbs (each worth 10 in
-            // the data) are picked and donated.
+            // the data) are picked and donated. The pill (no DonateCardinalNum) only shows its tip.
             game.Click("Panel_Prosperous/donateBtn");
             PickBagItem herbs = null;
             Assert.True(game.RunUntil(() => (herbs = Object.FindObjectsOfType<PickBagItem>().FirstOrDefault(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig.cao_01")) != null), game.Screen);
             game.RunUntil(() => false, 0.3);
+            Tap<PickBagItem>(game, v => v.getItemVO()?.Item == "ItemConfig.yao_hp_01");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_ItemTip"), 5) && !GameSession.IsVisible("Panel_SelectCount"), game.Screen);
+            UIManager.Instance.Hide("Panel_ItemTip");
             game.Click(ConsoleScreen.PathOf(herbs.gameObject));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectCount")), game.Screen);
             game.Click("Panel_SelectCount/MaxBtn");
@@ -138,6 +141,7 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
             {
                 Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
+                Assert.Equal(1, p.CountItem("ItemConfig.yao_hp_01"));
                 Assert.Equal(50, p.Data.Citys.First(c => c.Info == City).Exp);
             }
         }

@@ -64,7 +64,7 @@ namespace GameServer.Features
                 return new BuyOutCityShopItemResult { ShopData = shop };
             });
 
-            // A donation with gold (GoledValue coins) and/or items (worth ItemValue) raises the
+            // A donation with gold (GoledValue coins) and/or items (their worth, ItemWorth) raises the
             // city's prosperity (Exp; levels from CityLvInfo). A donation of neither upgrades the
             // courier station (cost and experience from CourierStation).
             server.On<CityDonate>((s, r) =>
@@ -92,6 +92,7 @@ namespace GameServer.Features
                 else
                 {
                     var value = Math.Max(0, r.GoledValue);
+                    var itemWorth = ItemWorth(p, city, items, value);
                     p.ChangeBag(c =>
                     {
                         p.PayMoney(value, c);
@@ -104,7 +105,7 @@ namespace GameServer.Features
                                 p.TakeItems(i.Item, i.Count, c);
                         }
                     });
-                    var worth = value + Math.Max(0, r.ItemValue);
+                    var worth = value + itemWorth;
                     city.Exp += worth;
                     city.TodayProsperous += worth;
                     upgraded = LevelUp(city);
@@ -112,6 +113,34 @@ namespace GameServer.Features
                 p.Push(new CityUpsertNotify { City = city });
                 return new CityDonateResult { Item = city, IsUpgrade = upgraded };
             });
+        }
+
+        /// <summary>
+        /// The prosperity the donated items add, as the client's ProsperousData.GetDonateValue
+        /// reckons it (the client's ItemValue is not taken on trust): each one its item's
+        /// DonateCardinalNum at the odds of the day's elements (BullOdds or BadOdds where more of
+        /// its types are the day's favoured or disfavoured ones, else 100) and of the prosperity
+        /// tier reached (ItemOdds). An item of no donation value is refused.
+        /// </summary>
+        static int ItemWorth(PlayerState p, PlayerCityItem city, List<ItemOperatorAgr> items, int gold)
+        {
+            var day = DateTime.Now.DayOfWeek;
+            var five = DataStorage.GetObjects<CityFiveElementsInfo>().FirstOrDefault(o => o.City == city.Info && o.Week == "周" + "日一二三四五六"[(int)day]);
+            var weekend = day == DayOfWeek.Saturday || day == DayOfWeek.Sunday;
+            var tiers = DataStorage.GetObjects<CityMaterialNeedInfo>().Where(o => o.City == city.Info && o.IsWeek == weekend).ToList();
+            var worth = 0.0;
+            foreach (var i in items)
+            {
+                var info = Loot.ItemInfo(i.Item);
+                if (info.DonateCardinalNum <= 0)
+                    throw p.Refuse(GameStatusCode.ItemError, i.Item + " is worth nothing to the city");
+                var types = info.GetItemTypeList();
+                int bull = types.Sum(t => five?.BullItemTypes.Count(o => o == t) ?? 0), bad = types.Sum(t => five?.BadItemTypes.Count(o => o == t) ?? 0);
+                var odds = bull > bad ? five.BullOdds : bull < bad ? five.BadOdds : 100;
+                for (var n = 0; n < i.Count; n++)
+                    worth += Math.Round(info.DonateCardinalNum * odds * (tiers.LastOrDefault(o => o.ProsperousNum <= worth + gold + city.TodayProsperous)?.ItemOdds ?? 0) * 0.0001, 0);
+            }
+            return (int)worth;
         }
 
         /// <summary>
