@@ -586,8 +586,9 @@ namespace Start
             Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
             // Named as its pool key, apart from RewardListView's (ObjectPool caches a template by its name).
             Prefabs.RegisterComponent<RewardListViewEx>(v => { v.RewardObj.name = "RewardObjEx"; Prefabs.Fill(v.RewardObj.AddComponent<ItemViewEx>()); });
-            // The breakthrough: a material slot's prefab carries its view; the material bag's cell its selection view.
+            // The breakthrough and its tip: a material slot's prefab carries its view; the material bag's cell its selection view.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpTipPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
             // The breakthrough's destiny choice: two skill toggles (with their skill views) in the toggle group.
             Prefabs.RegisterComponent<ZalreRenPanel.BreakSkillSelectPanel>(v =>

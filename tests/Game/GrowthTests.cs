@@ -140,6 +140,25 @@ namespace Tests.Game
             Assert.Equal(1, player.GetCharacter(ALan).Lv);
         }
 
+        /// <summary>Job 34: at level 2 without its experience the level button opens the tip of the next break's materials
+        /// (a 五行丹 among the rare ones, 2 wolf fangs).</summary>
+        [Fact]
+        public void TheLevelTipListsTheNextBreaksMaterials()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("bob");
+            game.EnterMap("bob", p => p.MainRole.Lv = 2);
+            OpenRole(game);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
+
+            Assert.True(game.WaitFor("突破炼气中期需要以下1个材料", 10), game.Screen);
+            Assert.Contains("[button] \"1\"  GameMapSceneCanvas/PopUI/Panel_RoleLvUpTip/SpecCostItemGp/LvUpItemBtnPref(Clone)", game.Screen);
+            Assert.Contains("[button] \"2\"  GameMapSceneCanvas/PopUI/Panel_RoleLvUpTip/CostItemGp/LvUpItemBtnPref(Clone)", game.Screen);
+            Assert.Empty(game.Exceptions);
+        }
+
         static string ShownName() =>
             UnityEngine.ConsoleScreen.Find("Panel_RoleInfo/PageGp/InfoPage/NameTxt")?.GetComponent<UnityEngine.UI.Text>().text;
 
