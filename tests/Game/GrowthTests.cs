@@ -125,6 +125,9 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => player.MainRole.CurBreakEvent == null), game.Screen);
             Assert.Equal(2, player.MainRole.Lv);
             Assert.Contains(player.MainRole.LvSpecBreakItem, o => o.Lv == 2 && o.BreakSkill == "SkillConfig.Destiny_Break_02");
+            // The hero's attributes follow the pick: 金身's 防御+10 in place of the preselected 百炼's 攻击+12.
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.AllAttr.Def == player.MainRole.AllAttr.Def
+                && GameSession.Data.dataCache.Data.Charater.AllAttr.Atk == player.MainRole.AllAttr.Atk, 10), game.Screen);
         }
 
         [Fact]

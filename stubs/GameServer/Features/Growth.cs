@@ -128,7 +128,8 @@ namespace GameServer.Features
                     c.LvSpecBreakItem.Add(item = new PlayerCharacterLvItem { Lv = r.Lv });
                 item.BreakSkill = r.Destiny;
                 c.CurBreakEvent = null;
-                c.NeedReCalcBaseAttr();
+                // The role with the picked skill's attributes in place of the default's.
+                p.PushRole(c);
                 return new SelectRoleDestinyResult { Lv = r.Lv, BreakSkill = r.Destiny, CurBreakEvent = null };
             });
 
