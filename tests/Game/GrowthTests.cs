@@ -125,6 +125,9 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => player.MainRole.CurBreakEvent == null), game.Screen);
             Assert.Equal(2, player.MainRole.Lv);
             Assert.Contains(player.MainRole.LvSpecBreakItem, o => o.Lv == 2 && o.BreakSkill == "SkillConfig.Destiny_Break_02");
+            // The hero's attributes follow the pick: 金身's 防御+10 in place of the preselected 百炼's 攻击+12.
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.AllAttr.Def == player.MainRole.AllAttr.Def
+                && GameSession.Data.dataCache.Data.Charater.AllAttr.Atk == player.MainRole.AllAttr.Atk, 10), game.Screen);
         }
 
         [Fact]
@@ -138,6 +141,25 @@ namespace Tests.Game
 
             Assert.True(game.WaitFor("需要:"), game.Screen);
             Assert.Equal(1, player.GetCharacter(ALan).Lv);
+        }
+
+        /// <summary>Job 34: at level 2 without its experience the level button opens the tip of the next break's materials
+        /// (a 五行丹 among the rare ones, 2 wolf fangs).</summary>
+        [Fact]
+        public void TheLevelTipListsTheNextBreaksMaterials()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("bob");
+            game.EnterMap("bob", p => p.MainRole.Lv = 2);
+            OpenRole(game);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
+
+            Assert.True(game.WaitFor("突破炼气中期需要以下1个材料", 10), game.Screen);
+            Assert.Contains("[button] \"1\"  GameMapSceneCanvas/PopUI/Panel_RoleLvUpTip/SpecCostItemGp/LvUpItemBtnPref(Clone)", game.Screen);
+            Assert.Contains("[button] \"2\"  GameMapSceneCanvas/PopUI/Panel_RoleLvUpTip/CostItemGp/LvUpItemBtnPref(Clone)", game.Screen);
+            Assert.Empty(game.Exceptions);
         }
 
         static string ShownName() =>
