@@ -122,6 +122,9 @@ namespace Start
                 }
                 v.CellQuestItemManager.CellQuestItemViewPrefab = Prefabs.CreateAsset("CellQuestItemView", typeof(CellQuestItemView));
                 v.CellQuestItemManager.PoolNode.gameObject.SetActive(false);
+                // The menu tabs are one group: a tab tapped turns the others off.
+                var tabs = v.gameObject.AddComponent<ToggleGroup>();
+                foreach (var tab in v.MenuToggles) tab.group = tabs;
             });
             // The monster logbook: three places under ItemLayer, each with its place view.
             Prefabs.RegisterComponent<ZalreRenPanel.MonsterLogbookPanel>(v =>
@@ -276,14 +279,19 @@ namespace Start
             // cells of each footprint carry the item view.
             Prefabs.Register("Panel_Bag", go => BagParts(Filled<BagPanel>(go)));
             // The warehouse: twenty slots under itemLayer (each a slot view), three page toggles
-            // under toggleGroup with their labels, and the bag beside it built as the bag is.
+            // under toggleGroup with their labels (one group, the first page on), and the bag beside it built as the bag is.
             Prefabs.Register(DalbeTix.WarehousePanel.Name, go =>
             {
                 var w = Filled<DalbeTix.WarehousePanel>(go);
                 for (int i = 0; i < 20; i++)
                     Prefabs.Fill(Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>());
+                var pages = w.toggleGroup.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { w.oneBtn, w.twoBtn, w.threeBtn })
+                {
                     page.transform.SetParent(w.toggleGroup, false);
+                    page.group = pages;
+                }
+                w.oneBtn.isOn = true;
                 BagParts(w.bagPanel);
             });
             static void BagParts(BagPanel bag)
@@ -382,6 +390,13 @@ namespace Start
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
                     Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
                 FillNested(go);
+                // The level-up list's and the skill change page's type tabs are one group each.
+                foreach (var list in new[] { go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true).toggleList,
+                    go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true).toggleList })
+                {
+                    var group = list[0].transform.parent.gameObject.AddComponent<ToggleGroup>();
+                    foreach (var t in list) t.group = group;
+                }
                 // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a
                 // toggle with its look and the skill's view).
                 var skills = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoPage>(true);

@@ -119,6 +119,8 @@ namespace Tests.Game
             game.Click("Panel_GM/closeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Warehouse") && GameSession.BagView("cao_01") != null), game.Screen);
             game.RunUntil(() => false, 0.3);
+            // Its page tabs are one group, the first page on.
+            Assert.Contains("[x] oneBtn", game.Screen);
 
             // A new player's slots are all locked: a locked slot offers the first pack, 20 for 200.
             game.Click(LockedWarehouseSlot());
@@ -164,6 +166,7 @@ namespace Tests.Game
             // The next pack costs 500: the bag cannot pay, the server's tip says so.
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectCount"), 3);
             game.Click("Panel_Warehouse/toggleGroup/twoBtn");
+            Assert.Contains("[ ] oneBtn", game.Screen);
             game.Click(LockedWarehouseSlot());
             Assert.True(game.WaitFor("是否花费500"), game.Screen);
             game.Click("Panel_ConfirmTips/okBtn");

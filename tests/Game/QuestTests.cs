@@ -85,6 +85,13 @@ namespace Tests.Game
             Assert.Contains("\"初到青石\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/TitleTxt", game.Screen);
             Assert.Contains("把书信交给张铁匠</color>\"  GameMapSceneCanvas/PopUI/Panel_QuestII/QuestInfoPanel/", game.Screen);
 
+            // The menu tabs are one group: the second turns the first off, the first tapped again is on.
+            game.Click("Panel_QuestII/MenuToggles_1");
+            Assert.Contains("[ ] MenuToggles_0", game.Screen);
+            game.Click("Panel_QuestII/MenuToggles_0");
+            Assert.Contains("[x] MenuToggles_0", game.Screen);
+            Assert.Contains("[ ] MenuToggles_1", game.Screen);
+
             // The next quest, not yet taken, shows its own title and the hint of its quest menu
             // record (UnActiveDesc), none of the taken quest's conditions.
             var herb = Object.FindObjectsOfType<Button>().First(b => b.isActiveAndEnabled && ConsoleScreen.PathOf(b.gameObject).Contains("Panel_QuestII/MenuListViews")

@@ -77,6 +77,30 @@ namespace Tests.Game
             Assert.True(game.WaitFor("修为:初窥"), game.Screen);
         }
 
+        /// <summary>
+        /// Jobs 37 and 38: the level-up list's type tabs are one group: back on the sword arts from
+        /// the heart methods, the reroll is the sword art's. The skill slots' change page's tabs too.
+        /// </summary>
+        [Fact]
+        public void TheSkillTypeTabsAreOneGroup()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p => { SwordArtEquipped(p); GameSession.Learned(p, "xinfa_01"); });
+            OpenHeartMethods(game);
+            game.Click(LvUp + "/ScrollView/toggleList_0");
+            Assert.Contains("[ ] toggleList_2", game.Screen);
+            game.Click(LvUp + "/WordSkillRemakeBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
+            Assert.Contains("《青云剑诀》", game.Screen);
+
+            game.Click(Remake + "/closeBtn");
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
+            game.Click(Slots + "/RoleSkills_2");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots + "/changePage/toggleList_0")), game.Screen);
+            game.Click(Slots + "/changePage/toggleList_0");
+            Assert.Contains("[ ] toggleList_1  GameMapSceneCanvas/PopUI/" + Slots + "/changePage/toggleList_1", game.Screen);
+        }
+
         /// <summary>Job 37: a heart method's next level for its herbs.</summary>
         [Fact]
         public void AHeartMethodRisesALevelForItsHerbs()
