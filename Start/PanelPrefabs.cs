@@ -450,6 +450,9 @@ namespace Start
             // The select bags' cells carry their item view.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            // An item's tip: its effect rows lie in the effect group, each holding its effect text and button.
+            Prefabs.RegisterComponent<ZalreRenPanel.Tips.ItemTipView>(EffectRows);
+            Prefabs.RegisterComponent<ZalreRenPanel.Tips.EquipItemTipView>(EffectRows);
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
             // The buy/sell count dialog shows the item's tip (its buttons hidden).
@@ -714,6 +717,16 @@ namespace Start
             var c = go.AddComponent<T>();
             Prefabs.Fill(c);
             return c;
+        }
+
+        static void EffectRows(ZalreRenPanel.Tips.ItemTipView view)
+        {
+            for (int i = 0; i < view.Gp_AttrObjs.Count; i++)
+            {
+                view.Gp_AttrObjs[i].transform.SetParent(view.Gp_Effect.transform, false);
+                if (i < view.Txts_Effect.Length) view.Txts_Effect[i].transform.SetParent(view.Gp_AttrObjs[i].transform, false);
+                if (i < view.EffectBtns.Length) view.EffectBtns[i].transform.SetParent(view.Gp_AttrObjs[i].transform, false);
+            }
         }
 
         static void TipButtons(ZalreRenPanel.Tips.ItemTipView view)

@@ -93,6 +93,22 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void AnItemsTipShowsNoEffectOfTheItemBefore()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p => GameSession.Give(p, ("bag_01", 1), ("cao_01", 5)));
+            game.OpenBag();
+
+            // Job 22: the pouch's tip shows its effect; the herb's tip next has none.
+            game.TapItem("bag_01");
+            Assert.Contains("\"扩容\"", game.Screen);
+            game.Click("Panel_ItemTip/closeBtn");
+            game.TapItem("cao_01");
+            Assert.Contains("\"青灵草\"", game.Screen);
+            Assert.DoesNotContain("扩容", game.Screen);
+        }
+
+        [Fact]
         public void AGiftBoxInAFullBagStaysWithTheServersTip()
         {
             using var game = new GameSession();
