@@ -43,10 +43,11 @@ public class GlobalData
     public InventoryGridRect ChangeColRow(float x, float y, float SizeX, float SizeY,
         InventoryGridConfigInfo bagSize)
     {
-        // Changes a local position into a grid cell, using 75 units per cell with the origin at
-        // the bag's centre. For example, with Width 10, x=0 gives column 5.
-        float R = Mathf.Floor((x / 75f) + (bagSize.Width / 2f));
-        float C = Mathf.Abs(Mathf.Ceil((y / 75) - (bagSize.Height / 2f)));
+        // Changes an item's local position (its centre, as ChangePos gives it) into its top-left
+        // cell, using 75 units per cell with the origin at the bag's centre. For example, with
+        // Width 10, x=0 gives column 5 for an item one cell wide and column 4 for one two wide.
+        float R = Mathf.Floor((x / 75f) - (SizeX - 1) / 2f + (bagSize.Width / 2f));
+        float C = Mathf.Abs(Mathf.Ceil((y / 75) + (SizeY - 1) / 2f - (bagSize.Height / 2f)));
 
         return new InventoryGridRect() {U = (int)R, V = (int)C};
     }

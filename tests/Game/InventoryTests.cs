@@ -157,6 +157,20 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void APouchBesideOtherItemsOpensItsTipAndIsDiscarded()
+        {
+            using var game = new GameSession();
+            // The pouch (two cells square) in the first cells, four items beside it, the last below its right.
+            game.EnterMap("bob", p => GameSession.Give(p, ("bag_01", 1), ("yao_hp_01", 1), ("cao_01", 1), ("lingjiu_cao_01", 1), ("tuduowan_01", 1)));
+            game.OpenBag();
+
+            // Jobs 22 and 24: a tap on the pouch opens its tip, whose discard throws it away.
+            game.TapItem("bag_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("bag_01") == null), game.Screen);
+        }
+
+        [Fact]
         public void AMailIsReadItsRewardsTakenAndItIsDeleted()
         {
             using var game = new GameSession();
