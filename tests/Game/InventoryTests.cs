@@ -255,6 +255,11 @@ namespace Tests.Game
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
             game.Click(GameSession.ShopItem("jian_02"));
             Assert.True(game.WaitFor("货币不足"), game.Screen);
+            // Once for the tap: the tips queued show half a second apart, each for three seconds.
+            int most = 0;
+            var end = UnityEngine.Time.time + 2;
+            game.RunUntil(() => { most = System.Math.Max(most, UnityEngine.ConsoleScreen.VisibleTexts().Count(t => t == "货币不足")); return UnityEngine.Time.time > end; }, 20);
+            Assert.Equal(1, most);
         }
 
         [Fact]

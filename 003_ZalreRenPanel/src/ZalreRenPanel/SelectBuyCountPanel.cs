@@ -77,6 +77,10 @@ namespace ZalreRenPanel
             curParam = openParam.selectCountParam as SelectBuyCountParam;
             selectParam = openParam.selectCountParam;
             base.Open(openParam);
+            // A maxLimit of 0 means the player cannot afford even one: warned once an opening (the
+            // display is drawn again whenever the slider's range moves its value).
+            if (curParam.maxLimit == 0)
+                TipMgr.ShowMsg("货币不足");
             // The item tip starts visible each time the panel opens.
             isShow = true;
             ShowItemTips();
@@ -99,16 +103,6 @@ namespace ZalreRenPanel
             }
             CostObjGp.SetIsSell(curParam.IsSell);
             CostObjGp.SetData(costitems);
-
-            // A maxLimit of 0 means the player cannot afford even one. The costs are still drawn
-            // before the warning appears.
-            if (curParam.maxLimit == 0)
-            {
-                TipMgr.ShowMsg("货币不足");
-                return;
-            }
-
-
         }
     }
 }

@@ -50,7 +50,8 @@ namespace ZalreRenPanel
             Listeners += DownBtn.AsRexListener().Subscribe(_ => { CountSlider.value -= 1; });
             Listeners += MaxBtn.AsRexListener().Subscribe(_ => { CountSlider.value = curParam.maxLimit; });
             // The slider value is rounded to an int. SetCount ignores values outside the min and
-            // max limits.
+            // max limits. The slider's listener is not among Listeners: the last opening's goes first.
+            CountSlider.onValueChanged.RemoveAllListeners();
             CountSlider.onValueChanged.AddListener((count) => { SetCount(Mathf.RoundToInt(count)); });
         }
 
