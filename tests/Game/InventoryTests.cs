@@ -93,6 +93,22 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void AnItemsTipShowsNoEffectOfTheItemBefore()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p => GameSession.Give(p, ("bag_01", 1), ("cao_01", 5)));
+            game.OpenBag();
+
+            // Job 22: the pouch's tip shows its effect; the herb's tip next has none.
+            game.TapItem("bag_01");
+            Assert.Contains("\"扩容\"", game.Screen);
+            game.Click("Panel_ItemTip/closeBtn");
+            game.TapItem("cao_01");
+            Assert.Contains("\"青灵草\"", game.Screen);
+            Assert.DoesNotContain("扩容", game.Screen);
+        }
+
+        [Fact]
         public void AGiftBoxInAFullBagStaysWithTheServersTip()
         {
             using var game = new GameSession();
@@ -138,6 +154,20 @@ namespace Tests.Game
             game.TapItem("xinfeng_01");
             Assert.Contains("掌柜的书信", game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ItemTip/view/Gp_Btns/disBtn"), game.Screen);
+        }
+
+        [Fact]
+        public void APouchBesideOtherItemsOpensItsTipAndIsDiscarded()
+        {
+            using var game = new GameSession();
+            // The pouch (two cells square) in the first cells, four items beside it, the last below its right.
+            game.EnterMap("bob", p => GameSession.Give(p, ("bag_01", 1), ("yao_hp_01", 1), ("cao_01", 1), ("lingjiu_cao_01", 1), ("tuduowan_01", 1)));
+            game.OpenBag();
+
+            // Jobs 22 and 24: a tap on the pouch opens its tip, whose discard throws it away.
+            game.TapItem("bag_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("bag_01") == null), game.Screen);
         }
 
         [Fact]
@@ -225,6 +255,11 @@ namespace Tests.Game
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
             game.Click(GameSession.ShopItem("jian_02"));
             Assert.True(game.WaitFor("货币不足"), game.Screen);
+            // Once for the tap: the tips queued show half a second apart, each for three seconds.
+            int most = 0;
+            var end = UnityEngine.Time.time + 2;
+            game.RunUntil(() => { most = System.Math.Max(most, UnityEngine.ConsoleScreen.VisibleTexts().Count(t => t == "货币不足")); return UnityEngine.Time.time > end; }, 20);
+            Assert.Equal(1, most);
         }
 
         [Fact]
