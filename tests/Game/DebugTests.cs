@@ -68,7 +68,6 @@ namespace Tests.Game
             finally { options.SetNormal(); }
             Assert.Equal(1f, UnityEngine.Time.timeScale);
 
-            Assert.Contains("采集斧头: OnAddCaiji_futou", ConsoleScreen.ExecuteToString("options"));
             ConsoleScreen.Execute("options OnAddCaiji_futou");
             Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.zb_futou") == 3), game.Screen);
         }

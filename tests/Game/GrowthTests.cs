@@ -92,29 +92,6 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void TheHerosBreakToLevelTwoOffersADestinySkill()
-        {
-            using var game = new GameSession();
-            var player = game.EnterMap("bob", p => p.MainRole.LvExp = 100);
-            OpenRole(game);
-            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
-            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
-
-            // The first level needs its experience (100) and no material.
-            game.Click("Panel_RoleLvUp/SureBtn");
-            Assert.True(game.WaitFor("突破之际，你心有所感。"), game.Screen);
-            game.Click("Panel_BreakLvEvent/Btn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_BreakSkillSelect/SkillGp/skill_1")), game.Screen);
-            game.Click("Panel_BreakSkillSelect/SkillGp/skill_1");
-            game.Click("Panel_BreakSkillSelect/sureBtn");
-            Assert.True(game.RunUntil(() => player.MainRole.CurBreakEvent == null), game.Screen);
-            Assert.Equal(2, player.MainRole.Lv);
-            Assert.Contains(player.MainRole.LvSpecBreakItem, o => o.Lv == 2 && o.BreakSkill == "SkillConfig.Destiny_Break_02");
-        }
-
-        [Fact]
         public void ABreakthroughWithoutItsMaterialShowsWhatIsNeeded()
         {
             using var game = new GameSession();

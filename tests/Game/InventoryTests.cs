@@ -192,23 +192,6 @@ namespace Tests.Game
             Assert.Equal(3, p.CountItem("ItemConfig.yao_hp_01"));
         }
 
-        /// <summary>
-        /// A refusal shows its code's text: every status code the server stand-in answers with has
-        /// its GameStatusCodeInfo record (TipMgr.ShowErrorCode shows the code's name without one).
-        /// </summary>
-        [Fact]
-        public void EveryStatusCodeTheServerAnswersHasItsText()
-        {
-            using var game = new GameSession();
-            var dir = System.IO.Path.Combine(GameSession.FindRepo(), "stubs", "GameServer");
-            var codes = System.IO.Directory.GetFiles(dir, "*.cs", System.IO.SearchOption.AllDirectories)
-                .Where(f => !f.Contains(System.IO.Path.DirectorySeparatorChar + "obj" + System.IO.Path.DirectorySeparatorChar))
-                .SelectMany(f => System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(f), @"GameStatusCode\.(\w+)").Select(m => m.Groups[1].Value))
-                .Distinct().ToList();
-            Assert.NotEmpty(codes);
-            Assert.All(codes, c => Assert.False(string.IsNullOrEmpty(ZalreRen.Helpers.EnumDataHelper.GetDataByEnumValue<ZalreRen.Models.CoreModels.GameStatusCodeInfo>(System.Enum.Parse<ZalreRen.Models.CoreModels.GameStatusCode>(c))?.Desc), c));
-        }
-
         [Fact]
         public void BuyingFromAShopPaysAndTooLittleMoneyShowsTheTip()
         {

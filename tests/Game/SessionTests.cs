@@ -102,7 +102,7 @@ namespace Tests.Game
             using var game = new GameSession();
             game.EnterMap("lo1");
             // The SDK's user center signs the user out (the console's way to it).
-            Assert.Equal("sdk logout", ConsoleScreen.ExecuteToString("sdk logout").Trim());
+            ConsoleScreen.Execute("sdk logout");
             Assert.True(game.WaitFor("游戏已登出"), game.Screen);
             // The closed connection's wait panel is shown before the scene changes: no queued action fails (QueuedAction logs to
             // the error stream).

@@ -103,8 +103,7 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             var p = game.CreatedPlayer("meditator");
-            // A hero of the second level (the first level's record asks no experience, so
-            // meditation has nothing to fill there).
+            // A hero of the second level.
             p.MainRole.Lv = 2;
             GameSession.Give(p, ("cao_01", 1));
             game.EnterMap("meditator");
@@ -129,12 +128,11 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 47: a new hero (its first level asks no experience, so the meditation gives none)
-        /// meditates too: the herb is spent and the cost shows it (the server sends the meditated
-        /// role again, which redraws the panel).
+        /// Job 47: a new hero meditates too: the herb is spent and the cost shows it (the server
+        /// sends the meditated role again, which redraws the panel).
         /// </summary>
         [Fact]
-        public void AMeditationThatGivesNoExperienceShowsTheHerbSpent()
+        public void ANewHerosMeditationShowsTheHerbSpent()
         {
             using var game = new GameSession();
             var p = game.CreatedPlayer("sitter");

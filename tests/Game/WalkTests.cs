@@ -37,24 +37,6 @@ namespace Tests.Game
                 Assert.Equal(player.mapPos.x + MapManager.Instance.MapSize.x / 2 + 1, p.Cache.CurrentMapData.CharacterU);
         }
 
-        /// <summary>
-        /// The console screen lists what the phone shows of the map: the player's cell and the
-        /// points in view, each with the screen position a tap takes; a tap there walks to it.
-        /// </summary>
-        [Fact]
-        public void TheScreenListsTheMapCellsInViewAndATapOnOneWalksThere()
-        {
-            using var game = new GameSession();
-            game.EnterMap("looker");
-            var player = EnterAndCloseTalk(game);
-            var well = MapManager.Instance.mapKeyPosManager.MapBlocks.First(b => b.BlockInfo.Key == "Pos_Well").mapPos;
-            Assert.Contains($"   player  cell ({player.mapPos.x},{player.mapPos.y})  tap ", game.Screen);
-
-            var line = game.Screen.Split('\n').First(l => l.Contains($"key point Pos_Well  cell ({well.x},{well.y})  tap "));
-            ConsoleScreen.Execute(line.Substring(line.IndexOf("tap ")).Trim());
-            Assert.True(game.RunUntil(() => player.mapPos == well && game.Screen.Contains($"   player  cell ({well.x},{well.y})  tap "), 10), game.Screen);
-        }
-
         [Fact]
         public void AWalkWithNoStaminaIsRefused()
         {

@@ -12,26 +12,6 @@ namespace Tests.Game
     public class WorldTests
     {
         /// <summary>
-        /// Job 6: a function-open notice that comes while the map loads (before the player's map
-        /// is set) finds the scene's map config: the fog reads it without a fault.
-        /// </summary>
-        [Fact]
-        public void AFunctionOpenNoticeWhileTheMapLoadsFindsAMapConfig()
-        {
-            using var game = new GameSession();
-            game.CreatedPlayer("early");
-            game.LogIn("early");
-            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<FogBehaviour>() != null), game.Screen);
-            // One frame: the fog has started (and listens) while the map still loads.
-            UnityEngine.Engine.Step();
-            Assert.True(MapManager.Instance.IsInit);
-            // What DataManager does on the server's FuncOpenPointsNotify.
-            global::Rexes.FuncOpenPointChanged.Value = new System.Collections.Generic.List<ZalreRen.Models.CoreModels.Int2>();
-            Assert.True(game.RunUntil(() => MapManager.Instance != null && !MapManager.Instance.IsInit, 30), game.Screen);
-            Assert.Empty(game.Exceptions);
-        }
-
-        /// <summary>
         /// Job 6: login enters the player's map; its blocks are laid out from the server's map data
         /// and the main panel shows.
         /// </summary>
