@@ -1170,7 +1170,7 @@ public class FightScene : BasePanel
         #endregion
 
         #region 被动技能
-        // Opening passives play through PlayActionEffect, then the speed bar starts. Each call
+        // Opening passives play through PlaySkill, then the speed bar starts. Each call
         // site passes its own id range to OnCarryOutPassiveSkill.
         Status = BattleStatus.PlaySkill;
         NextStatus = BattleStatus.RunFor;
@@ -1459,7 +1459,7 @@ public class FightScene : BasePanel
                 pos += addSpeed * dt * GetSpeedRota(Speed);
                 head.SetPos(pos);
                 // An ally at the end starts the player's turn. Its turn-start passives play first,
-                // then CarryOutSelectSkill opens the skill panel.
+                // then SelectSkillAndTarget opens the skill panel.
                 if (pos.y <= endPos.y && !head.DisplayedData.IsEnemy)
                 {
                     MyselfActCount++;

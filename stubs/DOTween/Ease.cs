@@ -8,7 +8,8 @@ namespace DG.Tweening
     {
         public static float Evaluate(Ease ease, float t)
         {
-            if (t <= 0) return 0; if (t >= 1) return 1;
+            if (t <= 0) return 0;
+            if (t >= 1) return 1;
             return ease == Ease.OutQuad ? 1 - (1 - t) * (1 - t) : t;   // Flash without a flash count runs linearly
         }
     }

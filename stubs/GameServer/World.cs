@@ -88,9 +88,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Reads the app version, the server list and the announcements from a settings file (the
-        /// data node text form): { "AppVersion": "0.1", "Servers": [ { "Id": "1", "Name": "...",
-        /// "Ip": "127.0.0.1", "Port": 7001 } ], "Announcements": [ { "Id": 1, "Text": "..." } ] }.
+        /// Reads the app version (if any), the server list and the announcements from a settings file
+        /// (the data node text form): { "Servers": [ { "Id": "1", "Name": "...", "Ip": "127.0.0.1",
+        /// "Port": 7001 } ], "Announcements": [ { "Id": 1, "Text": "..." } ] }.
         /// </summary>
         public void LoadSettings(string path)
         {

@@ -213,7 +213,8 @@ namespace GameServer.Features
         /// <summary>
         /// Uses count of a bag item: a reward item opens its reward, a potion heals (or gives
         /// experience to) the chosen role or the party, a recipe scroll teaches its recipe, a
-        /// routine book puts its routine into the routine bag (job 40); anything else usable is spent (its use dialog runs on the client).
+        /// routine book puts its routine into the routine bag (job 40); anything else usable is
+        /// spent (its use dialog runs on the client).
         /// </summary>
         static UseInventoryItemResult Use(PlayerState p, UseInventoryItem r)
         {
@@ -286,7 +287,7 @@ namespace GameServer.Features
             if (routine != null && !string.IsNullOrEmpty(routine.RoutineSkill))
             {
                 if (p.Data.RoutineBag.Any(o => o.Skilld == routine.RoutineSkill))
-                    throw p.Refuse(GameStatusCode.ReuseSkillRoutineInventory, "Routine already known: " + routine.RoutineSkill);
+                    throw p.Refuse(GameStatusCode.ExinfError, "Routine already known: " + routine.RoutineSkill);
                 p.ChangeBag(c => p.TakeFromStack(item, 1, c));
                 // The hero's, fitted to no martial skill yet (the routine tip offers only a hero's own).
                 p.Data.RoutineBag.Add(new ZalreRen.Models.BattleModels.PlayerRoutineInfo { Skilld = routine.RoutineSkill, UserId = p.Data.Charater.Info, UseSkillEqItem = "" });
