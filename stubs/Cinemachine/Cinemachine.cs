@@ -1,6 +1,6 @@
 // Stand-in for the Cinemachine plug-in (namespace Cinemachine): virtual cameras and impulse sources. The brain puts its
 // camera where the active virtual camera stands: over its Follow target (at the lens's distance behind it), with the
-// lens's size; impulses only count.
+// lens's size; impulses shake nothing.
 using UnityEngine;
 
 namespace Cinemachine
@@ -8,26 +8,20 @@ namespace Cinemachine
     [System.Serializable]
     public struct LensSettings
     {
-        public float FieldOfView, OrthographicSize, NearClipPlane, FarClipPlane, Dutch;
-        public bool Orthographic;
-        public static LensSettings Default => new LensSettings { FieldOfView = 40, OrthographicSize = 10, NearClipPlane = 0.1f, FarClipPlane = 5000 };
+        public float OrthographicSize;
+        public static LensSettings Default => new LensSettings { OrthographicSize = 10 };
     }
 
     public abstract class CinemachineVirtualCameraBase : MonoBehaviour
     {
-        public int m_Priority = 10;
-        public int Priority { get => m_Priority; set => m_Priority = value; }
         public abstract Transform Follow { get; set; }
-        public abstract Transform LookAt { get; set; }
     }
 
     public class CinemachineVirtualCamera : CinemachineVirtualCameraBase
     {
         public LensSettings m_Lens = LensSettings.Default;
-        public Transform m_Follow, m_LookAt;
+        public Transform m_Follow;
         public override Transform Follow { get => m_Follow; set => m_Follow = value; }
-        public override Transform LookAt { get => m_LookAt; set => m_LookAt = value; }
-        public T GetCinemachineComponent<T>() where T : Component => GetComponentInChildren<T>();
         /// <summary>How far behind its target (along -z) the camera keeps.</summary>
         public float m_CameraDistance = 10f;
 
@@ -58,12 +52,8 @@ namespace Cinemachine
 
     public class CinemachineImpulseSource : MonoBehaviour
     {
-        /// <summary>Counts the impulses asked for (no camera shakes).</summary>
-        public int ImpulseCount { get; private set; }
-        public void GenerateImpulse() => ImpulseCount++;
-        public void GenerateImpulse(float force) => ImpulseCount++;
-        public void GenerateImpulse(Vector3 velocity) => ImpulseCount++;
-        public void GenerateImpulseAt(Vector3 position, Vector3 velocity) => ImpulseCount++;
+        /// <summary>No camera shakes.</summary>
+        public void GenerateImpulse() { }
     }
 
     public class CinemachineCollisionImpulseSource : CinemachineImpulseSource { }

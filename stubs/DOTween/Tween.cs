@@ -9,7 +9,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
     public enum ScrambleMode { None, All, Uppercase, Lowercase, Numerals, Custom }
 
@@ -109,9 +109,7 @@ namespace DG.Tweening
     {
         internal Action capture;             // reads the start value when the tween starts
         internal Action<float> apply;        // writes the value for an eased position
-        internal Action onIncrementalLoop;
         internal override void Startup() => capture?.Invoke();
-        internal override void OnLoop() { if (loopType == LoopType.Incremental) onIncrementalLoop?.Invoke(); }
         internal override void ApplyNormalized(float eased, float linear)
         {
             // Safe mode: a setter that throws (its objects destroyed) kills the tween with a warning.
@@ -172,6 +170,5 @@ namespace DG.Tweening
     public sealed class DOTweenComponent : MonoBehaviour
     {
         void Update() => DOTween.UpdateAll(false);
-        void LateUpdate() { }
     }
 }

@@ -333,12 +333,6 @@ namespace GameServer
             TakeItems(MoneyItem, amount, changes);
         }
 
-        public void GainMoney(int amount, BagChanges changes)
-        {
-            if (amount > 0)
-                AddItem(MoneyItem, amount, changes);
-        }
-
         /// <summary>
         /// Adds to a currency (Node, Gold, Diamond, Talent); a negative amount beyond the balance
         /// is refused.

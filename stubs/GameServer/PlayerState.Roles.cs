@@ -68,11 +68,6 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Every character the player has: the main role, then the companions.
-        /// </summary>
-        public IEnumerable<PlayerCharacterItem> AllRoles() => new[] { MainRole }.Concat(Companions.Values);
-
-        /// <summary>
         /// Adds a companion built from its CharacterInfo; null when there is no such character.
         /// </summary>
         public PlayerCharacterItem AddCompanion(string roleId)

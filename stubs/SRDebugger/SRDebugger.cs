@@ -15,15 +15,10 @@ namespace SRDebugger
     public class NumberRangeAttribute : Attribute { public readonly double Min, Max; public NumberRangeAttribute(double min, double max) { Min = min; Max = max; } }
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Method)]
     public class SortAttribute : Attribute { public readonly int SortPriority; public SortAttribute(int priority) { SortPriority = priority; } }
-    public enum DefaultTabs { SystemInformation = 0, Options = 1, Console = 2, Profiler = 3, BugReporter = 4 }
 
     public interface IDebugService
     {
         void AddOptionContainer(object container);
-        void RemoveOptionContainer(object container);
-        void ShowDebugPanel(bool requireEntryCode = true);
-        void HideDebugPanel();
-        bool IsDebugPanelVisible { get; }
     }
 
     internal sealed class DebugService : IDebugService
@@ -48,10 +43,6 @@ namespace SRDebugger
             else UnityEngine.ConsoleScreen.Out.WriteLine($"no option '{name}' (options lists them)");
         }
         public void AddOptionContainer(object container) { if (container != null && !containers.Contains(container)) containers.Add(container); }
-        public void RemoveOptionContainer(object container) => containers.Remove(container);
-        public void ShowDebugPanel(bool requireEntryCode = true) => UnityEngine.Debug.Log("[SRDebugger] no debug panel in the stand-in player");
-        public void HideDebugPanel() { }
-        public bool IsDebugPanelVisible => false;
     }
 }
 
@@ -63,6 +54,4 @@ public static class SRDebug
     public static SRDebugger.IDebugService Instance => service;
     /// <summary>The option containers added so far (stand-in helper for tests and the console).</summary>
     public static IReadOnlyList<object> Containers => service.containers;
-    public static bool IsInitialized => true;
-    public static void Init() { }
 }

@@ -166,7 +166,6 @@ namespace Spine
             return e;
         }
         public TrackEntry GetCurrent(int trackIndex) => trackIndex < tracks.Count ? tracks[trackIndex] : null;
-        public void ClearTracks() { for (int i = 0; i < tracks.Count; i++) ClearTrack(i); }
         public void ClearTrack(int trackIndex)
         {
             if (trackIndex >= tracks.Count) return;

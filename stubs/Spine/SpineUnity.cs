@@ -46,7 +46,6 @@ namespace Spine.Unity
             valid = true;
             OnRebuild?.Invoke(this);
         }
-        public virtual void ClearState() { skeleton?.SetToSetupPose(); }
         public virtual void LateUpdate() { OnMeshAndMaterialsUpdated?.Invoke(this); }
         public void Awake() { Initialize(false); }
     }
@@ -73,7 +72,6 @@ namespace Spine.Unity
             state = new AnimationState(SkeletonDataAsset.GetAnimationStateData());
             if (!string.IsNullOrEmpty(_animationName)) state.SetAnimation(0, _animationName, loop);
         }
-        public override void ClearState() { base.ClearState(); state?.ClearTracks(); }
         public void Update() => Update(Time.deltaTime);
         public void Update(float deltaTime)
         {

@@ -95,26 +95,6 @@ namespace GameServer
         public static void Take(PlayerState player, string item, int count) => Take(player, new[] { Item(item, count) });
 
         /// <summary>
-        /// Takes items of a kind (ExId) from any stacks, as the client's CheckCostExId counts them.
-        /// </summary>
-        public static void TakeExId(PlayerState player, string exId, int count)
-        {
-            if (CountExId(player, exId) < count)
-                throw Error(GameStatusCode.ItemNotEnought, "Not enough " + exId);
-            player.ChangeBag(ch =>
-            {
-                var left = count;
-                foreach (var stack in player.Data.InventoryItems.Where(o => Config<InventoryItemInfo>(o.Item)?.ExId == exId).OrderBy(o => o.Count).ToList())
-                {
-                    if (left <= 0) break;
-                    var n = Math.Min(left, stack.Count);
-                    player.TakeFromStack(stack, n, ch);
-                    left -= n;
-                }
-            });
-        }
-
-        /// <summary>
         /// Takes count from one stack (by its NumRid); the stack goes when emptied.
         /// </summary>
         public static void TakeFrom(PlayerState player, PlayerInventoryItem stack, int count)

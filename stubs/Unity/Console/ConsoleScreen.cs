@@ -222,8 +222,6 @@ namespace UnityEngine
         }
         public static void Print() => Out.Write(Render());
 
-        /// <summary>All visible texts on the screen (every panel), for tests.</summary>
-        public static List<string> VisibleTexts() => Panels().SelectMany(p => p.Texts).ToList();
         public static bool ScreenContains(string text) => Panels().Any(p => p.Texts.Any(t => t.Contains(text)) || p.Name.Contains(text));
 
         // ---------- input ----------
@@ -428,15 +426,6 @@ namespace UnityEngine
                     break;
             }
             return true;
-        }
-
-        /// <summary>Runs a command and returns what it printed.</summary>
-        public static string ExecuteToString(string line)
-        {
-            var old = Out; var sw = new StringWriter();
-            Out = sw;
-            try { Execute(line); } finally { Out = old; }
-            return sw.ToString();
         }
 
         static string Unquote(string s) { s = s.Trim(); return s.Length >= 2 && s[0] == '"' && s[^1] == '"' ? s.Substring(1, s.Length - 2) : s; }

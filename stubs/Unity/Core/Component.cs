@@ -33,10 +33,8 @@ namespace UnityEngine
         public T GetComponentInParent<T>() => gameObjectRef.GetComponentInParent<T>();
         public T GetComponentInParent<T>(bool includeInactive) => gameObjectRef.GetComponentInParent<T>(includeInactive);
         public Component GetComponentInParent(Type t) => gameObjectRef.GetComponentInParent(t);
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObjectRef.GetComponentsInParent<T>(includeInactive);
         public bool CompareTag(string t) => gameObjectRef.CompareTag(t);
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObjectRef.SendMessage(methodName, value, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObjectRef.BroadcastMessage(methodName, value, options);
 
         internal void DestroyNow(bool fromGameObject = false)
         {

@@ -7,12 +7,9 @@ namespace UnityEngine
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 rawPosition { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -31,7 +28,6 @@ namespace UnityEngine
         public static void ReleaseKey(KeyCode key) { held.Remove(key); upFrame[key] = Time.frameCount + 1; }
 
         public static bool GetKeyDown(KeyCode key) => downFrame.TryGetValue(key, out var f) && f == Time.frameCount;
-        public static bool GetKeyUp(KeyCode key) => upFrame.TryGetValue(key, out var f) && f == Time.frameCount;
         public static bool GetKey(KeyCode key)
         {
             if (upFrame.TryGetValue(key, out var f) && f <= Time.frameCount) held.Remove(key);
@@ -39,7 +35,6 @@ namespace UnityEngine
         }
         public static bool GetKeyDown(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyDown(k);
         public static bool GetKey(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKey(k);
-        public static bool GetKeyUp(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyUp(k);
         static int tapFrame = -1;
         static Vector3 pointer;
         /// <summary>A tap at a screen position: the left button goes down and up during the next frame, the mouse stays there.</summary>
@@ -49,21 +44,11 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => button == 0 && tapFrame == Time.frameCount;
         public static bool GetMouseButtonDown(int button) => button == 0 && tapFrame == Time.frameCount;
         public static bool GetMouseButtonUp(int button) => button == 0 && tapFrame == Time.frameCount;
-        public static bool GetButton(string name) => false;
-        public static bool GetButtonDown(string name) => false;
-        public static bool GetButtonUp(string name) => false;
         public static float GetAxis(string name) => 0f;
-        public static float GetAxisRaw(string name) => 0f;
         public static Vector3 mousePosition => pointer;
-        public static Vector2 mouseScrollDelta => Vector2.zero;
         public static int touchCount => 0;
         public static Touch[] touches => Array.Empty<Touch>();
         public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
-        public static bool touchSupported => false;
-        public static bool multiTouchEnabled { get; set; }
-        public static bool anyKey => held.Count > 0;
-        public static bool anyKeyDown { get { foreach (var f in downFrame.Values) if (f == Time.frameCount) return true; return false; } }
-        public static string inputString => "";
     }
 
     public enum KeyCode

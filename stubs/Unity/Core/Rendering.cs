@@ -6,7 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
@@ -37,8 +36,6 @@ namespace UnityEngine
         public void SetAlpha(float a) => color.a = a;
     }
 
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public sealed class Camera : Behaviour
     {
         static readonly List<Camera> cameras = new List<Camera>();
@@ -47,24 +44,14 @@ namespace UnityEngine
         /// <summary>The first enabled camera tagged MainCamera (tag the camera's object "MainCamera").</summary>
         public static Camera main { get { foreach (var c in cameras) if (c && c.isActiveAndEnabledOrAsset() && c.CompareTag("MainCamera")) return c; return null; } }
         public static Camera current => main;
-        public static Camera[] allCameras => cameras.FindAll(c => c).ToArray();
-        public static int allCamerasCount => allCameras.Length;
         bool isActiveAndEnabledOrAsset() => enabled && gameObject.LiveInHierarchy;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public Rect pixelRect => new Rect(0, 0, pixelWidth, pixelHeight);
         public int pixelWidth => Screen.width;
         public int pixelHeight => Screen.height;
-        public float aspect => (float)Screen.width / Screen.height;
 
         float UnitsPerPixel => orthographic ? 2f * orthographicSize / pixelHeight : 2f * MathF.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * 10f / pixelHeight;
         /// <summary>Orthographic-style mapping around the camera position (perspective treated as if at distance 10).</summary>
@@ -76,48 +63,24 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 s) =>
             transform.TransformPoint(new Vector3((s.x - pixelWidth / 2f) * UnitsPerPixel, (s.y - pixelHeight / 2f) * UnitsPerPixel, s.z));
         public Vector3 WorldToViewportPoint(Vector3 p) { var s = WorldToScreenPoint(p); return new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z); }
-        public Vector3 ViewportToWorldPoint(Vector3 v) => ScreenToWorldPoint(new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z));
-        public Vector3 ScreenToViewportPoint(Vector3 s) => new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z);
-        public Vector3 ViewportToScreenPoint(Vector3 v) => new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
-        public Ray ScreenPointToRay(Vector3 s) => new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, nearClipPlane)), transform.forward);
         public void Render() { }
-    }
-
-    public struct Ray
-    {
-        public Vector3 origin { get; set; }
-        Vector3 dir;
-        public Vector3 direction { get => dir; set => dir = value.normalized; }
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
-        public Vector3 GetPoint(float distance) => origin + dir * distance;
     }
 
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
         public Material material { get; set; }
-        public Material sharedMaterial { get => material; set => material = value; }
         public Material[] materials { get; set; } = Array.Empty<Material>();
-        public Material[] sharedMaterials { get => materials; set => materials = value; }
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
         public Bounds bounds => new Bounds(transform.position, Vector3.zero);
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
     }
-
-    public enum SpriteDrawMode { Simple, Sliced, Tiled }
-    public enum SpriteMaskInteraction { None, VisibleInsideMask, VisibleOutsideMask }
 
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
         public Vector2 size { get; set; } = Vector2.one;
-        public SpriteDrawMode drawMode { get; set; }
-        public SpriteMaskInteraction maskInteraction { get; set; }
     }
 
     public sealed class MeshRenderer : Renderer { }

@@ -36,20 +36,10 @@ namespace UnityEngine.EventSystems
     public interface ICancelHandler : IEventSystemHandler { }
     public interface IMoveHandler : IEventSystemHandler { }
 
-    public abstract class AbstractEventData
+    public class BaseEventData
     {
-    }
-
-    public class BaseEventData : AbstractEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { currentInputModule = null; this.eventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
         readonly EventSystem eventSystem;
-        public BaseInputModule currentInputModule { get; }
-    }
-
-    public class AxisEventData : BaseEventData
-    {
-        public AxisEventData(EventSystem es) : base(es) { }
     }
 
     public struct RaycastResult
@@ -61,10 +51,8 @@ namespace UnityEngine.EventSystems
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public GameObject lastPress { get; private set; }
         public GameObject rawPointerPress { get; set; }
-        GameObject press;
-        public GameObject pointerPress { get => press; set { if (press != value) { lastPress = press; press = value; } } }
+        public GameObject pointerPress { get; set; }
         public GameObject pointerClick { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
@@ -76,8 +64,6 @@ namespace UnityEngine.EventSystems
         public InputButton button { get; set; }
         public Camera pressEventCamera => null;
     }
-
-    public abstract class BaseInputModule : UIBehaviour { }
 
     public class EventSystem : UIBehaviour
     {

@@ -16,26 +16,14 @@ namespace UnityEngine
         static void Log(string cls, string what) => Debug.LogWarning($"[Android] not available in the stand-in player: {cls}.{what}");
         public void Call(string methodName, params object[] args) => Log(className, methodName);
         public T Call<T>(string methodName, params object[] args) { Log(className, methodName); return default; }
-        public void CallStatic(string methodName, params object[] args) => Log(className, methodName);
-        public T CallStatic<T>(string methodName, params object[] args) { Log(className, methodName); return default; }
         /// <summary>An object field: a stand-in object whose calls log in turn; other types give default.</summary>
-        public T Get<T>(string fieldName) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + fieldName) : default;
         public T GetStatic<T>(string fieldName) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + fieldName) : default;
-        public void Set<T>(string fieldName, T val) => Log(className, fieldName);
-        public void SetStatic<T>(string fieldName, T val) => Log(className, fieldName);
-        public IntPtr GetRawObject() => IntPtr.Zero;
         public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className) { }
-    }
-
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterface;
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
     }
 
     // ---- 2D physics (no forces or contacts: only trigger enter/exit between box and circle colliders) ----
@@ -96,7 +84,6 @@ namespace UnityEngine
     public sealed class PolygonCollider2D : Collider2D
     {
         public Vector2[] points { get; set; } = Array.Empty<Vector2>();
-        public int pathCount => 1;
         public Vector2[] GetPath(int index) => points;
         public void SetPath(int index, Vector2[] path) => points = path;
         /// <summary>Point-in-polygon test in the collider's local space.</summary>
@@ -113,11 +100,6 @@ namespace UnityEngine
     public sealed class Rigidbody2D : Component
     {
         public RigidbodyType2D bodyType { get; set; }
-        public Vector2 velocity { get; set; }
-        public float gravityScale { get; set; } = 1;
-        public bool simulated { get; set; } = true;
-        public Vector2 position { get => transform.position; set => transform.position = value; }
-        public void MovePosition(Vector2 p) => transform.position = p;
     }
 }
 
@@ -143,16 +125,12 @@ namespace UnityEngine.Networking
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
         public string url { get; set; }
-        public string method { get; set; } = "GET";
         public DownloadHandler downloadHandler { get; set; } = new DownloadHandlerBuffer();
         public string error { get; private set; }
         public long responseCode { get; private set; }
         public bool isDone { get; private set; }
         public float downloadProgress => isDone ? 1f : 0f;
-        public ulong downloadedBytes => (ulong)(downloadHandler?.data?.Length ?? 0);
         public Result result { get; private set; } = Result.InProgress;
-        public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
         public int timeout { get; set; }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
@@ -186,7 +164,6 @@ namespace UnityEngine.Networking
             return op;
         }
         void Fail(Result r, string message, long code) { result = r; error = message; responseCode = code; }
-        public void Abort() { }
         public void Dispose() { }
     }
 }
@@ -196,15 +173,9 @@ namespace UnityEngine.Experimental.Rendering.Universal
     /// <summary>URP 2D light: values only.</summary>
     public class Light2D : Behaviour
     {
-        public enum LightType { Parametric, Freeform, Sprite, Point, Global }
-        public LightType lightType { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1;
         public float pointLightInnerRadius { get; set; }
         public float pointLightOuterRadius { get; set; } = 1;
-        public float pointLightInnerAngle { get; set; } = 360;
-        public float pointLightOuterAngle { get; set; } = 360;
-        public float falloffIntensity { get; set; } = 0.5f;
-        public float volumeOpacity { get; set; }
     }
 }
