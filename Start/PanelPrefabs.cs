@@ -295,6 +295,14 @@ namespace Start
                     cell.AddComponent<Image>();
                     cell.transform.SetParent(bag.itemGridEmpty.transform, false);
                 }
+                // The empty cells lie on the background's grid area (its frame aside), 75 units a cell,
+                // where the items are placed (GlobalData.ChangePos).
+                var grid = bag.gridLayer.rectTransform;
+                grid.SetParent(bag.BgImage.transform, false);
+                grid.anchorMin = Vector2.zero;
+                grid.anchorMax = Vector2.one;
+                grid.sizeDelta = new Vector2(-105, -176.5f);
+                bag.gridLayer.gameObject.AddComponent<GridLayoutGroup>().cellSize = new Vector2(75, 75);
                 // One extension slot image per extension button (four).
                 while (bag.exUnlockImgs.Count < 4)
                 {
@@ -302,7 +310,8 @@ namespace Start
                     img.transform.SetParent(go.transform, false);
                     bag.exUnlockImgs.Add(img.AddComponent<Image>());
                 }
-                // Item cells and the four pockets (the areas a pouch is dropped on) carry 2D colliders.
+                // Item cells and the four pockets (the areas a pouch is dropped on, in a column left of the
+                // background) carry 2D colliders.
                 foreach (var view in new[] { bag.itemGrid, bag.itemGridR2, bag.itemGridR3, bag.itemGridC2, bag.itemGridC3, bag.itemGrid4, bag.itemGrid6 })
                 {
                     Prefabs.Fill(view.AddComponent<BagItenView>());
@@ -313,6 +322,7 @@ namespace Start
                 {
                     pockets[i] = i < bag.exBagBtns.Length ? bag.exBagBtns[i] : Child(go.transform, "exBagBtns_" + i).AddComponent<ExBagBtn>();
                     pockets[i].ExBtnIndex = i;
+                    pockets[i].transform.localPosition = new Vector3(-300, 112.5f - 75 * i, 0);
                     pockets[i].gameObject.AddComponent<BoxCollider2D>();
                 }
                 bag.exBagBtns = pockets;

@@ -239,7 +239,8 @@ namespace UnityEngine
             for (var t = go.transform; t != null; t = t.parent)
                 foreach (var cg in t.GetComponents<CanvasGroup>())
                     if (cg.enabled && !cg.blocksRaycasts) { error = $"'{PathOf(go)}' does not take clicks (CanvasGroup on {t.name})"; return false; }
-            var sel = target.GetComponent<Selectable>();
+            // Looking does not add (GetComponent would put a Selectable on a prefab object, which the listing then hides).
+            var sel = target.GetComponents<Selectable>().FirstOrDefault();
             if (sel != null && !sel.IsInteractable()) { error = $"'{PathOf(target)}' is not interactable"; return false; }
             // The touch is handled in a frame's Update, as the EventSystem does.
             Engine.Step(() =>
@@ -251,7 +252,7 @@ namespace UnityEngine
                 ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerEnterHandler);
                 var down = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
                 data.pointerPress = target; data.rawPointerPress = go; data.pointerClick = target;
-                if (target.GetComponent<Selectable>() != null) es.SetSelectedGameObject(target, data);
+                if (sel != null) es.SetSelectedGameObject(target, data);
                 ExecuteEvents.Execute(down ?? target, data, ExecuteEvents.pointerUpHandler);
                 ExecuteEvents.Execute(target, data, ExecuteEvents.pointerClickHandler);
                 ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerExitHandler);
@@ -259,9 +260,18 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Drags the object at path onto the object at target as a finger does: a press on it (mid-screen), the pointer
-        /// moved a screen's width away (drag events), and where both carry 2D colliders the target's OnTriggerEnter2D with the dragged
-        /// object's collider, as 2D physics reports their overlap; then the release and OnTriggerExit2D.</summary>
+        /// <summary>The canvases' layout size: a canvas is scaled from it to the screen (as the game's canvas scaler does, its
+        /// drag code reads the pointer against 1280×720), centred on it.</summary>
+        public static Vector2 CanvasReference { get; set; } = new Vector2(1280, 720);
+        static Vector3 ScreenPointOfUI(GameObject g)
+        {
+            var w = g.transform.position;
+            return new Vector3(Screen.width / 2f + w.x * Screen.width / CanvasReference.x, Screen.height / 2f + w.y * Screen.height / CanvasReference.y, 0f);
+        }
+
+        /// <summary>Drags the object at path onto the object at target as a finger does: a press on it, the pointer moved to where
+        /// the target shows (drag events), and where both carry 2D colliders the target's OnTriggerEnter2D with the dragged object's
+        /// collider, as 2D physics reports their overlap; then the release and OnTriggerExit2D.</summary>
         public static bool Drag(string path, string targetPath, out string error)
         {
             var go = Find(path, out error);
@@ -270,13 +280,13 @@ namespace UnityEngine
             if (!IsVisible(go)) { error = $"'{PathOf(go)}' is not shown"; return false; }
             var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
             data.pointerCurrentRaycast = data.pointerPressRaycast = new RaycastResult { gameObject = go };
-            var start = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-            Input.MovePointer(start);
+            Input.MovePointer(ScreenPointOfUI(go));
             var dragged = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? go;
-            Input.MovePointer(start + new Vector3(Screen.width, 0f, 0f));
+            Input.MovePointer(ScreenPointOfUI(target));
             ExecuteEvents.Execute(dragged, data, ExecuteEvents.dragHandler);
-            var collider = dragged.GetComponent<Collider2D>();
-            bool overlap = collider != null && target.GetComponent<Collider2D>() != null;
+            // Looking does not add: GetComponent would take a collider to be on a prefab object.
+            var collider = dragged.GetComponents<Collider2D>().FirstOrDefault();
+            bool overlap = collider != null && target.GetComponents<Collider2D>().Any();
             if (overlap) target.SendMessage("OnTriggerEnter2D", collider, SendMessageOptions.DontRequireReceiver);
             ExecuteEvents.Execute(dragged, data, ExecuteEvents.pointerUpHandler);
             if (overlap) target.SendMessage("OnTriggerExit2D", collider, SendMessageOptions.DontRequireReceiver);
@@ -303,7 +313,7 @@ namespace UnityEngine
         {
             var go = Find(path, out error);
             if (go == null) return false;
-            var sel = go.GetComponent<Selectable>();
+            var sel = go.GetComponents<Selectable>().FirstOrDefault();
             if (sel == null || !IsVisible(go)) { error = $"no control shown at '{PathOf(go)}'"; return false; }
             if (!sel.IsInteractable()) { error = $"'{PathOf(go)}' is not interactable"; return false; }
             var ci = System.Globalization.CultureInfo.InvariantCulture;
@@ -378,7 +388,10 @@ namespace UnityEngine
                 case "help": case "?": Out.WriteLine(Help); foreach (var c in added.Values) Out.WriteLine("  " + c.Help); break;
                 case "screen": case "s": Print(); break;
                 case "click": case "c":
-                    Out.WriteLine(Click(Unquote(rest), out error) ? $"clicked {rest}" : "click failed: " + error); break;
+                {
+                    var clicked = Find(Unquote(rest));
+                    Out.WriteLine(Click(Unquote(rest), out error) ? $"clicked {rest}{Moved(clicked, Unquote(rest))}" : "click failed: " + error); break;
+                }
                 case "type": case "t":
                 {
                     var (p, text) = SplitPathAndText(rest);
@@ -396,7 +409,8 @@ namespace UnityEngine
                 case "drag":
                 {
                     var (p, target) = SplitPathAndText(rest);
-                    Out.WriteLine(Drag(p, target, out error) ? $"dragged {p} onto {target}" : "drag failed: " + error); break;
+                    var dragged = Find(p);
+                    Out.WriteLine(Drag(p, target, out error) ? $"dragged {p} onto {target}{Moved(dragged, p)}" : "drag failed: " + error); break;
                 }
                 case "tap":
                 {
@@ -426,6 +440,13 @@ namespace UnityEngine
                     break;
             }
             return true;
+        }
+
+        /// <summary>The object's new path when it no longer stands at path (a tap may move it among its siblings).</summary>
+        static string Moved(GameObject g, string path)
+        {
+            var now = g ? PathOf(g) : null;
+            return now == null || now == path.Trim('/') || now.EndsWith("/" + path.Trim('/')) ? "" : $" (now {now})";
         }
 
         static string Unquote(string s) { s = s.Trim(); return s.Length >= 2 && s[0] == '"' && s[^1] == '"' ? s.Substring(1, s.Length - 2) : s; }

@@ -33,6 +33,7 @@ namespace UnityEngine
             if (p != null && p.IsChildOf(this)) { Debug.LogError("Cannot make a transform a child of itself or its descendant."); return; }
             Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
             var oldScene = root.gameObject.sceneData;
+            var oldParent = parentRef;
             parentRef?.children.Remove(this);
             parentRef = p;
             if (p != null)
@@ -48,8 +49,18 @@ namespace UnityEngine
                 localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
             }
             Lifecycle.Refresh(gameObject);
+            ChildrenChanged(oldParent);
+            ChildrenChanged(p);
         }
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
+
+        /// <summary>Unity's OnTransformChildrenChanged message to the behaviours of a transform that gained or lost a child.</summary>
+        static void ChildrenChanged(Transform t)
+        {
+            if (t == null) return;
+            foreach (var mb in t.gameObject.GetComponents<MonoBehaviour>())
+                if (mb.awoken) Messages.Call(mb, "OnTransformChildrenChanged");
+        }
 
         internal void DetachFromParent() { parentRef?.children.Remove(this); parentRef = null; }
 

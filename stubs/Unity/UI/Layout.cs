@@ -63,6 +63,8 @@ namespace UnityEngine.UI
         protected void SetDirty() => LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
         protected override void OnEnable() => SetDirty();
         protected override void OnRectTransformDimensionsChange() { }
+        /// <summary>A child added or taken away is laid out again (as Unity's group does).</summary>
+        protected virtual void OnTransformChildrenChanged() => SetDirty();
 
         /// <summary>Places a child with its top-left corner at (x, -y) from the group's top-left, sized w × h.</summary>
         protected void Place(RectTransform child, float x, float y, float w, float h)
