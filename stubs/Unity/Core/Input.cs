@@ -47,7 +47,6 @@ namespace UnityEngine
         public static float GetAxis(string name) => 0f;
         public static Vector3 mousePosition => pointer;
         public static int touchCount => 0;
-        public static Touch[] touches => Array.Empty<Touch>();
         public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
     }
 
