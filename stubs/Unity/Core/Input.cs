@@ -25,7 +25,6 @@ namespace UnityEngine
             held.Add(key);
             if (!hold) upFrame[key] = Time.frameCount + 2;
         }
-        public static void ReleaseKey(KeyCode key) { held.Remove(key); upFrame[key] = Time.frameCount + 1; }
 
         public static bool GetKeyDown(KeyCode key) => downFrame.TryGetValue(key, out var f) && f == Time.frameCount;
         public static bool GetKey(KeyCode key)

@@ -60,7 +60,6 @@ namespace UnityEngine.Tilemaps
         public override Vector3 cellSize { get => layoutGrid == this ? base.cellSize : layoutGrid.cellSize; set => base.cellSize = value; }
         public Color color { get; set; } = Color.white;
         public BoundsInt cellBounds => new BoundsInt(boundsOrigin, boundsSize);
-        public Vector3Int origin { get => boundsOrigin; set => boundsOrigin = value; }
         public Vector3Int size { get => boundsSize; set => boundsSize = value; }
 
         public TileBase GetTile(Vector3Int position) => tiles.TryGetValue(position, out var t) ? t : null;
