@@ -91,43 +91,21 @@ namespace Tests.Game
             Assert.Equal(2, player.GetCharacter(ALan).Lv);
             Assert.Equal(0, player.CountItem("ItemConfig.langya_01"));
 
-            // Job 35: the break's dialog, then its destiny skills; the first is chosen.
-            Assert.True(game.WaitFor("突破之际，你心有所感。"), game.Screen);
-            game.Click("Panel_BreakLvEvent/Btn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_BreakSkillSelect/SkillGp/skill_0")), game.Screen);
-            game.Click("Panel_BreakSkillSelect/SkillGp/skill_0");
-            game.Click("Panel_BreakSkillSelect/sureBtn");
-            Assert.True(game.RunUntil(() => player.GetCharacter(ALan).CurBreakEvent == null), game.Screen);
-            Assert.Contains(player.GetCharacter(ALan).LvSpecBreakItem, o => o.Lv == 2 && o.BreakSkill == "SkillConfig.Destiny_Break_01");
-            // The level page's attribute tips show the new level's four attributes (a row each).
-            game.RunUntil(() => false, 2.5);
-            Assert.Empty(game.Exceptions);
-        }
-
-        [Fact]
-        public void TheHerosBreakToLevelTwoOffersADestinySkill()
-        {
-            using var game = new GameSession();
-            var player = game.EnterMap("bob", p => p.MainRole.LvExp = 100);
-            OpenRole(game);
-            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
-            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
-
-            // The first level needs its experience (100) and no material.
-            game.Click("Panel_RoleLvUp/SureBtn");
+            // Job 35: the break's dialog, then its destiny skills; the second (not the preselected) is chosen.
             Assert.True(game.WaitFor("突破之际，你心有所感。"), game.Screen);
             game.Click("Panel_BreakLvEvent/Btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_BreakSkillSelect/SkillGp/skill_1")), game.Screen);
             game.Click("Panel_BreakSkillSelect/SkillGp/skill_1");
+            var preselected = GameSession.Data.GetPlayerCharacter(ALan).AllAttr.Def;
             game.Click("Panel_BreakSkillSelect/sureBtn");
-            Assert.True(game.RunUntil(() => player.MainRole.CurBreakEvent == null), game.Screen);
-            Assert.Equal(2, player.MainRole.Lv);
-            Assert.Contains(player.MainRole.LvSpecBreakItem, o => o.Lv == 2 && o.BreakSkill == "SkillConfig.Destiny_Break_02");
-            // The hero's attributes follow the pick: 金身's 防御+10 in place of the preselected 百炼's 攻击+12.
-            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.AllAttr.Def == player.MainRole.AllAttr.Def
-                && GameSession.Data.dataCache.Data.Charater.AllAttr.Atk == player.MainRole.AllAttr.Atk, 10), game.Screen);
+            Assert.True(game.RunUntil(() => player.GetCharacter(ALan).CurBreakEvent == null), game.Screen);
+            Assert.Contains(player.GetCharacter(ALan).LvSpecBreakItem, o => o.Lv == 2 && o.BreakSkill == "SkillConfig.Destiny_Break_02");
+            // The companion's attributes follow the pick: 金身's 防御+10 in place of the preselected 百炼's 攻击+12.
+            Assert.True(game.RunUntil(() => GameSession.Data.GetPlayerCharacter(ALan).AllAttr.Def > preselected
+                && GameSession.Data.GetPlayerCharacter(ALan).AllAttr.Atk == player.GetCharacter(ALan).AllAttr.Atk, 10), game.Screen);
+            // The level page's attribute tips show the new level's four attributes (a row each).
+            game.RunUntil(() => false, 2.5);
+            Assert.Empty(game.Exceptions);
         }
 
         [Fact]

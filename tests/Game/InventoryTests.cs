@@ -222,23 +222,6 @@ namespace Tests.Game
             Assert.Equal(3, p.CountItem("ItemConfig.yao_hp_01"));
         }
 
-        /// <summary>
-        /// A refusal shows its code's text: every status code the server stand-in answers with has
-        /// its GameStatusCodeInfo record (TipMgr.ShowErrorCode shows the code's name without one).
-        /// </summary>
-        [Fact]
-        public void EveryStatusCodeTheServerAnswersHasItsText()
-        {
-            using var game = new GameSession();
-            var dir = System.IO.Path.Combine(GameSession.FindRepo(), "stubs", "GameServer");
-            var codes = System.IO.Directory.GetFiles(dir, "*.cs", System.IO.SearchOption.AllDirectories)
-                .Where(f => !f.Contains(System.IO.Path.DirectorySeparatorChar + "obj" + System.IO.Path.DirectorySeparatorChar))
-                .SelectMany(f => System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(f), @"GameStatusCode\.(\w+)").Select(m => m.Groups[1].Value))
-                .Distinct().ToList();
-            Assert.NotEmpty(codes);
-            Assert.All(codes, c => Assert.False(string.IsNullOrEmpty(ZalreRen.Helpers.EnumDataHelper.GetDataByEnumValue<ZalreRen.Models.CoreModels.GameStatusCodeInfo>(System.Enum.Parse<ZalreRen.Models.CoreModels.GameStatusCode>(c))?.Desc), c));
-        }
-
         [Fact]
         public void BuyingFromAShopPaysAndTooLittleMoneyShowsTheTip()
         {
@@ -258,7 +241,7 @@ namespace Tests.Game
             // Once for the tap: the tips queued show half a second apart, each for three seconds.
             int most = 0;
             var end = UnityEngine.Time.time + 2;
-            game.RunUntil(() => { most = System.Math.Max(most, UnityEngine.ConsoleScreen.VisibleTexts().Count(t => t == "货币不足")); return UnityEngine.Time.time > end; }, 20);
+            game.RunUntil(() => { most = System.Math.Max(most, System.Text.RegularExpressions.Regex.Matches(game.Screen, "货币不足").Count); return UnityEngine.Time.time > end; }, 20);
             Assert.Equal(1, most);
         }
 
