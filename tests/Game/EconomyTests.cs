@@ -240,9 +240,22 @@ namespace Tests.Game
             }
             Assert.True(game.WaitFor("游戏结束"), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
+            var tips = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.EleAttributeTips>();
+            var shown = Enumerable.Range(0, 5).ToDictionary(i => tips.AttrNameTxts[i].text, i => tips.AttrAddTxts[i].text);
             game.Click("Panel_TakingDrugs/attributebtn");
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_wuxing_01") == 1), game.Screen);
             Assert.NotNull(p.MainRole.DrugAddAttr);
+            // The result showed each root's gain as the role takes it (in hundredths, as the roots show), and the
+            // element page shows the risen roots.
+            for (var type = ZalreRen.Models.AttributeModel.AttrTypes.EleGold; type <= ZalreRen.Models.AttributeModel.AttrTypes.EleSoil; type++)
+            {
+                int gain;
+                lock (game.Host.World.Lock) gain = p.MainRole.DrugAddAttr.GetValue(type);
+                Assert.Equal("+" + gain / 100f, shown[ZalreRen.Helpers.CharacterAttrHelper.GetAttrInfo(type).Name]);
+            }
+            int soil;
+            lock (game.Host.World.Lock) soil = p.MainRole.AllAttr.EleSoil;
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"" + soil / 100f + "/")), game.Screen);
         }
 
         [Fact]

@@ -31,8 +31,8 @@ namespace ZalreRenPanel
                     AttrObjs[i].SetActive(true);
                     AttrNameTxts[i].text = CharacterAttrHelper.GetAttrInfo(attr.Type)?.Name ?? attr.Type.ToString();
                     int current = characterItem != null ? characterItem.AllAttr.GetValue(attr.Type) : 0;
-                    AttrValueTxts[i].text = CharacterAttrHelper.GetAttributeShow(new AttrItem { Type = attr.Type, Value = current }, false);
-                    AttrAddTxts[i].text = "+" + CharacterAttrHelper.GetAttributeShow(attr, false);
+                    AttrValueTxts[i].text = CharacterAttrHelper.GetAttributeShow(new AttrItem { Type = attr.Type, Value = current });
+                    AttrAddTxts[i].text = "+" + CharacterAttrHelper.GetAttributeShow(attr);
                 }
                 else
                 {

@@ -502,8 +502,7 @@ namespace ZalreRenPanel
         private void GameEndConfirm()
         {
             var data = DataStorage.GetObject<TakingDrugsInfo>(drugItem.GetTakingDrugsQuality().ToString());
-            var attrList = data.GetTakingElementAttr(O_Count, OO_Count, X_Count, addMatrix);
-            data.GetDrugMaxLimitByRole(attrList, characterItem);
+            var attrList = data.GetDrugMaxLimitByRole(data.GetTakingElementAttr(O_Count, OO_Count, X_Count, addMatrix), characterItem);
             var str = "";
             for (int i = 0; i < attrList.Count; i++)
             {

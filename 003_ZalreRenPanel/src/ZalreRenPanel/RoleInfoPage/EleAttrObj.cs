@@ -64,7 +64,7 @@ namespace ZalreRenPanel.RoleInfoPage
 
         static string GetValueText(AttrTypes type, int value)
         {
-            return CharacterAttrHelper.GetAttributeShow(new AttrItem { Type = type, Value = value }, false);
+            return CharacterAttrHelper.GetAttributeShow(new AttrItem { Type = type, Value = value });
         }
 
         /// <summary>
