@@ -140,6 +140,31 @@ namespace Tests.Game
         }
 
         /// <summary>
+        /// The wolf quest hands itself in once its wolves are beaten, and once only (issue 26.9: its completion came as
+        /// two notifies, and the client handed it in on each: the second was refused).
+        /// </summary>
+        [Fact]
+        public void TheWolfQuestIsHandedInOnceWhenItsWolvesAreBeaten()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("wolfhunter");
+            var p = game.EnterMap("wolfhunter", q =>
+            {
+                GameSession.Strengthen(q);
+                q.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_03", IsGet = true });
+            });
+            game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10);
+            game.TalkThrough();
+            game.TapCell(MapManager.Instance.monsterPosManager.MapBlocks[0].mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Exists(q => q.Quest == "QuestConfig.Main_03" && q.IsGetReward); }, 20), game.Screen);
+            game.RunUntil(() => false, 1);
+            lock (game.Host.World.Lock)
+                Assert.Single(game.Host.World.StateLogs, l => l.Log.logType == (int)ServerStateLogType.QuestPass && l.Log.appendStr == "QuestConfig.Main_03");
+        }
+
+        /// <summary>
         /// At the grocer, the quest's hand-in option opens the task bag; the herbs are tapped, their
         /// count chosen (one less when fewer) and handed in.
         /// </summary>

@@ -224,9 +224,10 @@ namespace GameServer.Features
             q.EnsureProgressValid();
             p.Data.Quests.Add(q);
             Recheck(p, q, false);
-            p.Push(new QuestUpsertNotify { Quest = q });
             if (q.GetIsCompleted())
                 p.Push(new QuestFinishNotify { Quest = q });
+            else
+                p.Push(new QuestUpsertNotify { Quest = q });
             AfterChange(p);
             return q;
         }
@@ -352,9 +353,12 @@ namespace GameServer.Features
             q.EnsureProgressValid();
             if (!push)
                 return;
-            p.Push(new QuestUpsertNotify { Quest = q });
+            // A completed quest comes as its finish alone: the client takes either notify in and
+            // hands a quest that hands itself in over on each (SubmissionAuto).
             if (q.GetIsCompleted())
                 p.Push(new QuestFinishNotify { Quest = q });
+            else
+                p.Push(new QuestUpsertNotify { Quest = q });
         }
 
         /// <summary>
