@@ -234,12 +234,14 @@ namespace Start
                 }
             });
             // The story recap: its tags are toggles of one group (the tag grid's) with their views; a page row carries its view.
+            // The tag template lies outside the panel, as a prefab of its own (the pool's clones keep their template's
+            // state, so a hidden template would give hidden tags).
             Prefabs.RegisterComponent<RetrospectPanel>(v =>
             {
                 v.TagItemGrid.gameObject.AddComponent<ToggleGroup>();
                 v.RetrospectTagItem.AddComponent<Toggle>();
                 Prefabs.Fill(v.RetrospectTagItem.AddComponent<EasyToggle>());
-                Filled<RetrospectTagItem>(v.RetrospectTagItem);
+                Filled<RetrospectTagItem>(v.RetrospectTagItem).transform.SetParent(null);
                 Filled<RetrospectInfoItem>(v.RetrospectInfoItem);
             });
             // The fight settings: each choice row is one group.
@@ -258,8 +260,8 @@ namespace Start
                 Filled<TalkRecordItem>(v.talkRecordItem);
                 v.scrollRect.verticalScrollbar = Child(v.scrollRect.transform, "Scrollbar Vertical").AddComponent<Scrollbar>();
             });
-            // A questionnaire row carries its question view.
-            Prefabs.RegisterComponent<SendSuggestPanel>(v => Prefabs.Fill(v.FeedBackItem.AddComponent<FeedBackItem>()));
+            // A questionnaire row carries its question view; the row lies outside the panel, as the recap's.
+            Prefabs.RegisterComponent<SendSuggestPanel>(v => Filled<FeedBackItem>(v.FeedBackItem).transform.SetParent(null));
             // The waiting panel shown while the connection is lost has no class of its own.
             Prefabs.Register<BasePanel>("Panel_Wait");
             // The red dot that marks buttons with news.

@@ -21,6 +21,8 @@ namespace Tests.Game
             game.Click("feedBackBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Suggest + "/SendBtn")), game.Screen);
             Assert.Contains("您对战斗玩法是否满意？", game.Screen);
+            // Only the questions' rows show, not the row template (issue 26.10).
+            Assert.DoesNotContain(Suggest + "/FeedBackItem/", game.Screen);
 
             game.Click(Suggest + "/SendBtn");
             Assert.True(game.WaitFor("请您填完选项！"), game.Screen);

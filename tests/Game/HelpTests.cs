@@ -74,6 +74,8 @@ namespace Tests.Game
 
             options.ShowTestRetrospect();
             Assert.True(game.WaitFor("青石镇往事"), game.Screen);
+            // Only the story's tag shows, not the tag template (issue 26.10).
+            Assert.DoesNotContain(Recap + "/RetrospectTagItem\n", game.Screen);
             Assert.Contains("\"初到青石\"  " + Recap + "/InfoPageGrid/RetrospectInfoItem(Clone)/describe", game.Screen);
         }
     }
