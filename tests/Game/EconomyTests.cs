@@ -307,6 +307,24 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void TheGourdShowsTheWineBrewedSinceItWasLastOpened()
+        {
+            using var game = new GameSession();
+            // The herb opens the gourd's wine; the gourd has brewed for ten minutes (0.6 a minute).
+            game.EnterMap("brewed", q =>
+            {
+                var got = new GameServer.BagChanges();
+                q.AddItem("ItemConfig.lingjiu_cao_01", 1, got);
+                q.Flush(got);
+                _ = q.AnimaWineSlots;
+                q.Data.LastFetchTime = q.World.Now.AddMinutes(-10);
+            });
+            // Job 44: opening the gourd asks for its wine, which the gourd's page shows.
+            game.Click("CalabashBtn");
+            Assert.True(game.WaitFor("存储上限:6/1000", 10), game.Screen);
+        }
+
+        [Fact]
         public void AFoundHandbookEntryGivesItsRewardOnce()
         {
             using var game = new GameSession();

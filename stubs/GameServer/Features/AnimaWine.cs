@@ -43,7 +43,8 @@ namespace GameServer.Features
             });
 
             // The gourd brought up to now; herbs that ran out leave their slots
-            // (RemoveAnimaWineEffectNotify).
+            // (RemoveAnimaWineEffectNotify). The client reads no reply here, only a notify, so the
+            // brewed store goes out in one either way.
             server.On<UpdateAnimaWineData>((s, r) =>
             {
                 var p = s.Player;
@@ -52,6 +53,8 @@ namespace GameServer.Features
                 var result = Data(p);
                 if (spent)
                     p.Push(new RemoveAnimaWineEffectNotify { AnimaWine = result.AnimaWine, AccelerateEffects = result.AccelerateEffects });
+                else
+                    p.Push(new AddAnimaWineEffectNotify { AnimaWine = result.AnimaWine, AccelerateEffects = result.AccelerateEffects });
                 return result;
             });
 
