@@ -37,7 +37,9 @@ namespace GameServer
                 AdventureEvents = d.AdventureEvents.ToList(),
                 AdventureEventStaminaLog = d.AdventureEventStaminaLog,
                 CurrAdventureEvent = d.CurrAdventureEvent.ToList(),
-                quests = d.Quests.ToList(),
+                // No quests: the client files the login record's quests before any map is loaded,
+                // and a walk-to quest needs the map (TaskData.UpdateQuest); the map asks for them
+                // all once it is in (GenQuests).
                 openPointDatas = d.m_functionOpenMgr?.m_openPointDatas.ToList() ?? new System.Collections.Generic.List<ZalreRen.Models.CoreModels.Int2>(),
                 succeedOpen = d.m_functionOpenMgr?.m_succeedOpen.ToList() ?? new System.Collections.Generic.List<string>(),
                 redPointDatas = d.m_redPointMgr?.m_redPointDatas.ToList() ?? new System.Collections.Generic.List<ZalreRen.Models.CoreModels.Int2>(),

@@ -204,5 +204,23 @@ namespace Tests.Game
             Assert.True(game.WaitFor(fewer ? "1/2" : "2/2", 10), game.Screen);
             game.Click("Panel_TaskBag/sureBtn");
         }
+
+        /// <summary>The grocer's walk-to quest (古井), taken and not finished, lets the player onto the map at the next login,
+        /// and a walk to the well after it finishes the quest and gives its reward.</summary>
+        [Fact]
+        public void AWalkToQuestUnderWayAtLoginIsFinishedAtItsPlace()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheGrocer("walker");
+            game.ClickOption("古井");
+            Assert.True(game.WaitFor("镇边那口古井夜里总有响动", 10), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Any(q => q.Quest == "QuestConfig.Side_Well"); }, 10), game.Screen);
+
+            game.LogInAgain("walker");
+            game.TalkThrough();
+            game.TapCell(MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Well").mapPos);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Single(q => q.Quest == "QuestConfig.Side_Well").IsGetReward && p.CountItem("ItemConfig.moneny") == 20; }, 20), game.Screen);
+        }
     }
 }
