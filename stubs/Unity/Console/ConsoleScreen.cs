@@ -262,7 +262,7 @@ namespace UnityEngine
 
         /// <summary>The canvases' layout size: a canvas is scaled from it to the screen (as the game's canvas scaler does, its
         /// drag code reads the pointer against 1280×720), centred on it.</summary>
-        public static Vector2 CanvasReference { get; set; } = new Vector2(1280, 720);
+        static readonly Vector2 CanvasReference = new Vector2(1280, 720);
         static Vector3 ScreenPointOfUI(GameObject g)
         {
             var w = g.transform.position;
