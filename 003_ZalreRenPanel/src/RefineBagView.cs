@@ -587,7 +587,7 @@ public class RefineBagView : ViewBehaviour<MaterialLoopData>
             {
                 
                 Data.RefineSendCd = false;
-                var item = Data.NewBag.GetItemByNumRid(NumRid);
+                var item = Data.NewBag.GetItemByNumRid(NumRid, Count);
                 Data.PutRefineMaterial(Loop, item);
                 if (OnPutUpdate != null)
                 {

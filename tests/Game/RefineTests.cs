@@ -9,7 +9,8 @@ namespace Tests.Game
         /// <summary>
         /// The hero knows 回春丹 and the forge is open (it opens on getting 灵草; both set up on the
         /// server before login). Calabash, forge, the recipe marked a favourite, its refine button; herbs put in the main
-        /// loop from the furnace's bag; refining uses the one herb put in (once) and gives the pill and recipe
+        /// loop from the furnace's bag, one at a time (the stack shows what is left: a second herb goes in) and
+        /// the last one taken back out of the loop; refining uses the one herb put in (once) and gives the pill and recipe
         /// experience; the closed furnace shows no refine button. The hero's sword art then loads the pill in
         /// its item slot from the slot's own bag (its cells pooled apart from the furnace's).
         /// </summary>
@@ -41,6 +42,15 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible(herbs)), game.Screen);
             game.Click(herbs);
             game.Click("Panel_Recipe/refineView/bagView/PutBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"7\"  GameMapSceneCanvas/PopUI/Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/item/txNum")), game.Screen);
+            // The put's effect plays a moment before the next tap.
+            game.RunUntil(() => false, 1);
+            game.Click(herbs);
+            game.Click("Panel_Recipe/refineView/bagView/PutBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"可放入次数:8\"")), game.Screen);
+            game.RunUntil(() => false, 1);
+            game.Click("Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.HuiChun_Main/removeBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"可放入次数:9\"")), game.Screen);
             const string refine = "Panel_Recipe/refineView/CompoundObj/CompoundBtn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(refine)), game.Screen);
             game.Click(refine);
