@@ -57,8 +57,8 @@ namespace Tests.Game
         /// <summary>
         /// Job 46: the grocer studies recipes (研习配方) once the function is open: it opens on getting
         /// his herb in play (given on the server, as a gathering gives it by chance). An herb he cannot
-        /// study shows the code's tip (the study's cells wake without faults); three of his herbs (a certain
-        /// success) are handed in, and once the study is over its result teaches the recipe, named by its own product.
+        /// study shows the code's tip (the study's cells wake without faults); his herb's stack of three is picked
+        /// and one herb is handed in, as the preview counts it (the roll set to succeed), and once the study is over its result teaches the recipe, named by its own product.
         /// </summary>
         [Fact]
         public void StudyingWithAnNpcTeachesTheRecipe()
@@ -85,8 +85,10 @@ namespace Tests.Game
             Assert.True(game.WaitFor("李掌柜对此物无从研习。"), game.Screen);
             game.Click("Panel_Canwu/InfoView/InfoCg/ClearBtn");
 
+            GameServer.Features.Study.Rng = new SureRoll();
             HandIn(game, "cao_02");
-            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.cao_02") == 0; }), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.cao_02") == 2; }), game.Screen);
+            GameServer.Features.Study.Rng = new System.Random();
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Canwu/InfoView/ResultCg/ResultBtn"), 15), game.Screen);
             game.Click("Panel_Canwu/InfoView/ResultCg/ResultBtn");
             Assert.True(game.WaitFor("研习有成，习得清瘴丸的配方。"), game.Screen);
@@ -150,6 +152,12 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
                 Assert.Equal(2, p.CountItem("ItemConfig.cao_01"));
             Assert.True(game.WaitFor(">2</color>/1", 5), game.Screen);
+        }
+
+        /// <summary>A roll that always succeeds.</summary>
+        class SureRoll : System.Random
+        {
+            public override int Next(int maxValue) => 0;
         }
 
         /// <summary>Puts the bag's stack of the item in the grocer's study and starts it.</summary>

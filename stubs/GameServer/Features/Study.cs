@@ -13,7 +13,8 @@ namespace GameServer.Features
 {
     public static class Study
     {
-        static readonly Random Rng = new Random();
+        /// <summary>The NPC study's roll (a test may set it).</summary>
+        public static Random Rng = new Random();
 
         public static void Register(Server server)
         {
@@ -73,9 +74,10 @@ namespace GameServer.Features
                 return new GetStudyAchievementRewardResult { StudyAchievementItems = p.Data.StudyAchievementItems.ToList() };
             });
 
-            // Job 46: items handed to an NPC to study; each of its kind takes its time and adds its
-            // chance; the NPC keeps the study (CharacterUpsertNotify of the NPC); a success teaches
-            // the recipe studied (CanwuItemInfo.RewardItem names a recipe).
+            // Job 46: items handed to an NPC to study; each record handed in (a picked bag stack) is
+            // one item, which takes its time and adds its chance as the client's preview reckons
+            // them (CanwuInfoView.UpdateInfoState); the NPC keeps the study (CharacterUpsertNotify
+            // of the NPC); a success teaches the recipe studied (CanwuItemInfo.RewardItem names a recipe).
             server.On<StartCanwu>((s, r) =>
             {
                 var p = s.Player;
@@ -93,12 +95,13 @@ namespace GameServer.Features
                 if (infos.Any(i => i.CityLvLimit > 0 && (city?.Lv ?? 0) < i.CityLvLimit))
                     throw Loot.Error(GameStatusCode.WouldNotCanwu, "City level too low");
                 var cost = infos.Where(i => i.Cost != null && i.Cost.Count > 0).Select(i => i.Cost).ToList();
-                if (!Loot.Has(p, items.Select(i => Loot.Item(i.Item, i.Count))) || !Loot.Has(p, cost))
+                var handed = items.Select(i => Loot.Item(i.Item, 1)).ToList();
+                if (!Loot.Has(p, handed) || !Loot.Has(p, cost))
                     throw Loot.Error(GameStatusCode.NotEnoughCanwuCost, "Cannot pay the study");
-                Loot.Take(p, items.Select(i => Loot.Item(i.Item, i.Count)));
+                Loot.Take(p, handed);
                 Loot.Take(p, cost);
-                var seconds = infos.Zip(items, (i, it) => (double)(i.AddTime?.Time ?? 0) * it.Count).Sum();
-                var chance = Math.Min(100, infos.Zip(items, (i, it) => i.Per * it.Count).Sum());
+                var seconds = infos.Sum(i => (double)(i.AddTime?.Time ?? 0));
+                var chance = infos.Skip(1).Aggregate((double)infos[0].Per, (c, i) => c * (10000 + i.Per) / 10000);
                 var config = GameConfigInfo.Default;
                 ex.CanwuResult = new CanwuResultInfo
                 {
@@ -106,7 +109,7 @@ namespace GameServer.Features
                     StartTime = DateTime.UtcNow,
                     EndTime = DateTime.UtcNow.AddSeconds(seconds > 0 ? seconds : config.CanwuUnitTime),
                     IsSucess = Rng.Next(100) < chance,
-                    SelectItems = items.Select(i => Loot.Item(i.Item, i.Count)).ToList(),
+                    SelectItems = handed,
                     MsgList = config.CanwuIngMsg.ToList(),
                 };
                 p.Push(new CharacterUpsertNotify { Character = npc });
