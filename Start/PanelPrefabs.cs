@@ -17,6 +17,8 @@ namespace Start
 
         public static void Register()
         {
+            // A list's entry template that the code clones lies outside its panel, as a prefab of its own
+            // (SetParent(null) below); inside, it would show as a live entry beside its clones.
             Prefabs.Register<LoginUI>("Panel_Login");
             // The main panel: the team cell template carries its cell view, the map name its shadow
             // text (child 0), the stamina help its row of three texts (child 0 of child 0).
@@ -189,6 +191,7 @@ namespace Start
                 Prefabs.Fill(item);
                 for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
                 for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
+                item.transform.SetParent(null);
             });
             // The team panel of a one-person potion: its member cell is a prefab of its own (a
             // cell inside the panel would wake and hear the count before it has its potion).
@@ -200,6 +203,7 @@ namespace Start
             });
             Prefabs.Register<LoadScenePanel>("UI/loading/LoadingPanel");
             Prefabs.Register<GmPanel>("Panel_GM");
+            Prefabs.RegisterComponent<GmPanel>(v => v.prefas.transform.SetParent(null));
             // The feedback panel's page toggles (questionnaire, bug report) are the children of ToggleBtnsGp, one group.
             Prefabs.RegisterComponent<FeedBackPanel>(v =>
             {
@@ -235,6 +239,8 @@ namespace Start
                 var sub = type.HelpSubList.HelpSubItem.AddComponent<Button>();
                 Prefabs.AddStandardChildren(sub);
                 Child(sub.transform, "new");
+                sub.transform.SetParent(null);
+                type.transform.SetParent(null);
             });
             // The guide: a tip prefab (an asset of its own) per side, in GuideTipType order, its layout group by side.
             Prefabs.RegisterComponent<ZalreRenPanel.GuidePanel>(v =>
@@ -289,6 +295,7 @@ namespace Start
                 var talk = go.AddComponent<ZalreRenPanel.TalkPanel>();
                 Prefabs.Fill(talk);
                 talk.Speeds = new[] { 1, 2 };
+                talk.OptionBtn.transform.SetParent(null);
                 foreach (var title in new[] { talk.Title, talk.Title_R })
                     new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(title.transform, false);
             });
@@ -341,7 +348,9 @@ namespace Start
                 {
                     Prefabs.Fill(view.AddComponent<BagItenView>());
                     view.AddComponent<BoxCollider2D>();
+                    view.transform.SetParent(null);
                 }
+                bag.itemGridEmpty.transform.SetParent(null);
                 var pockets = new ExBagBtn[4];
                 for (int i = 0; i < pockets.Length; i++)
                 {
@@ -424,6 +433,7 @@ namespace Start
                     var group = list[0].transform.parent.gameObject.AddComponent<ToggleGroup>();
                     foreach (var t in list) t.group = group;
                 }
+                go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true).Cell.transform.SetParent(null);
                 // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a
                 // toggle with its look and the skill's view).
                 var skills = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoPage>(true);
@@ -466,6 +476,7 @@ namespace Start
                 var item = v.RoutineBagItem.AddComponent<RoutineBagItemView>();
                 Prefabs.Fill(item);
                 item.IconImg.gameObject.AddComponent<ImageGray>();
+                item.transform.SetParent(null);
             });
             Prefabs.RegisterComponent<ZalreRenPanel.RoutineBagSkillTip>(v => v.okBtn.gameObject.AddComponent<ImageGray>());
             // The word skill reroll: its word skill entry carries its view (with its lock).
@@ -489,7 +500,7 @@ namespace Start
             Prefabs.Register("Panel_Mail", go =>
             {
                 var mail = Filled<MailPanel>(go);
-                Prefabs.Fill(mail.mailItem.AddComponent<MailItem>());
+                Filled<MailItem>(mail.mailItem).transform.SetParent(null);
                 foreach (var c in new Component[] { mail.addressee, mail.date, mail.content, mail.btnDel, mail.btnReceive, mail.mailRewardList })
                     c.transform.SetParent(mail.infoPanel.transform, false);
             });
@@ -499,7 +510,8 @@ namespace Start
             {
                 foreach (var name in new[] { "frame", "lock" })
                     Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
-                Prefabs.Fill(bag.itemGrid.AddComponent<ShopBagItem>());
+                Filled<ShopBagItem>(bag.itemGrid).transform.SetParent(null);
+                bag.itemGridEmpty.transform.SetParent(null);
             });
             // The quest's task bag and the city's donation bag, built as the shop's bag; their item
             // cell is a button with the pick view, named apart (ObjectPool caches a template by its name).
@@ -511,7 +523,8 @@ namespace Start
                     Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
                 bag.itemGrid.name = item;
                 bag.itemGrid.AddComponent<Button>();
-                Prefabs.Fill(bag.itemGrid.AddComponent<PickBagItem>());
+                Filled<PickBagItem>(bag.itemGrid).transform.SetParent(null);
+                bag.itemGridEmpty.transform.SetParent(null);
             }
             // A shop's goods and sold entries carry their views; its goods are placed on a grid
             // of 4x5 background cells (the last row hidden where the shop also buys).
@@ -520,8 +533,8 @@ namespace Start
                 v.BgGrids.gameObject.AddComponent<GridLayoutGroup>().constraintCount = 4;
                 for (int i = 0; i < 20; i++)
                     Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
-                Prefabs.Fill(v.ShopItem.AddComponent<ShopItemView>());
-                Prefabs.Fill(v.SoldItem.AddComponent<SoldItemView>());
+                Filled<ShopItemView>(v.ShopItem).transform.SetParent(null);
+                Filled<SoldItemView>(v.SoldItem).transform.SetParent(null);
             });
             // The city shop: a 4x4 grid of background cells the goods are placed on; its goods
             // and buy-out entries carry their views; its goods entry is named apart from the
@@ -591,12 +604,12 @@ namespace Start
                 var content = Child(v.transform, "content");
                 content.AddComponent<HorizontalLayoutGroup>();
                 v.gameObject.AddComponent<ScrollRect>().content = content.GetComponent<RectTransform>();
-                Prefabs.Fill(v.Preb.AddComponent<HandBookParentCellView>());
+                Filled<HandBookParentCellView>(v.Preb).transform.SetParent(null);
             });
             Prefabs.Register("Panel_ParticularHandBook", go =>
             {
                 var p = Filled<ParticularHandBookPanel>(go);
-                Prefabs.Fill(p.HandBookItem.AddComponent<HandBookItem>());
+                Filled<HandBookItem>(p.HandBookItem).transform.SetParent(null);
                 // A sub-type tab: its normal look at child 0, its selected look at child 1, an icon each.
                 foreach (var tab in p.toggleLists)
                     foreach (var (look, i) in new[] { ("normal", 0), ("selected", 1) })
@@ -628,9 +641,9 @@ namespace Start
                 field.placeholder = give.Placeholder;
             });
             // A reward list's entry prefab carries the item view.
-            Prefabs.RegisterComponent<RewardListView>(v => Prefabs.Fill(v.RewardObj.AddComponent<ItemView>()));
+            Prefabs.RegisterComponent<RewardListView>(v => Filled<ItemView>(v.RewardObj).transform.SetParent(null));
             // Named as its pool key, apart from RewardListView's (ObjectPool caches a template by its name).
-            Prefabs.RegisterComponent<RewardListViewEx>(v => { v.RewardObj.name = "RewardObjEx"; Prefabs.Fill(v.RewardObj.AddComponent<ItemViewEx>()); });
+            Prefabs.RegisterComponent<RewardListViewEx>(v => { v.RewardObj.name = "RewardObjEx"; Filled<ItemViewEx>(v.RewardObj).transform.SetParent(null); });
             // The breakthrough and its tip: a material slot's prefab carries its view; the material bag's cell its selection view.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
             Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpTipPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
@@ -660,12 +673,15 @@ namespace Start
                 }
                 Prefabs.Fill(v.ActivityItem.AddComponent<ActivityItem>());
                 v.ActivityItem.AddComponent<Button>();
+                v.ActivityItem.transform.SetParent(null);
                 var row = v.WeekItemContent.AddComponent<WeekItemContent>();
                 Prefabs.Fill(row);
                 foreach (var cell in row.weekContentItem) Object.DestroyImmediate(cell.gameObject);
                 row.weekContentItem.Clear();
                 Prefabs.Fill(row.WeekContentItem.AddComponent<WeekContentItem>());
                 row.WeekContentItem.AddComponent<Button>();
+                row.WeekContentItem.transform.SetParent(null);
+                row.transform.SetParent(null);
             });
             // The study result's line prefab carries its line view.
             Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));

@@ -22,6 +22,9 @@ namespace Tests.Game
             Assert.True(game.WaitFor("擂台比武", 10), game.Screen);
             Assert.Contains("擂台比武 / 不限", game.Screen);
             Assert.Contains("擂台比武 / 全天", game.Screen);
+            // Only the contest's rows and cells show, not the templates (issue 31.1).
+            foreach (var template in new[] { "ActivityItem", "WeekItemContent", "WeekItemContent(Clone)/WeekContentItem", "RewardList/RewardObj" })
+                Assert.False(GameSession.IsVisible("Panel_ActivityValendar/" + template), game.Screen);
             // The contest (no task condition) is opened by default: its open point comes back in a function-open
             // notice, whose help check finds the point's function and the notice goes on to the panels.
             var point = (int)ZalreRen.Models.CoreModels.FunctionOpenType.ActivityGroupID_1;

@@ -16,6 +16,9 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 600), ("cao_01", 2)));
             game.OpenBag();
+            // Only the items show, not the item templates (issue 31.1).
+            foreach (var template in new[] { "itemGridEmpty", "itemGrid", "itemGridR2", "itemGridR3", "itemGridC2", "itemGridC3", "itemGrid4", "itemGrid6" })
+                Assert.False(GameSession.IsVisible("Panel_Bag/" + template), game.Screen);
 
             // Job 21: the second pocket's button asks to pay 500 and buys it.
             game.Click("Panel_Bag/bagBtn2");
@@ -199,6 +202,8 @@ namespace Tests.Game
             game.TalkThrough();
             game.TalkTo("李掌柜", "客官，要点什么？");
             game.OpenShop("杂货铺");
+            // Only the goods and the bag's items show, not their templates (issue 31.1).
+            Assert.False(GameSession.IsVisible("Panel_Shop/ShopItem") || GameSession.IsVisible("Panel_Shop/SoldItem") || GameSession.IsVisible("Panel_ShopBag/itemGrid"), game.Screen);
 
             // Job 28: tapping a bag item in the shop sells the chosen count: five herbs at 5 each.
             game.Click(ShopBagItem("cao_01"));

@@ -15,6 +15,8 @@ namespace Tests.Game
         {
             ConsoleScreen.Execute("show Panel_GM");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_GM/send")), game.Screen);
+            // Only the commands' buttons show, not the button template (issue 31.1).
+            Assert.False(GameSession.IsVisible("Panel_GM/prefas"), game.Screen);
         }
 
         /// <summary>The command line "id:num,..." adds the items to the bag (short ids and full keys).</summary>

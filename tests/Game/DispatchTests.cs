@@ -29,6 +29,8 @@ namespace Tests.Game
             var p = game.AtTheSmith("boss", p => p.Data.OnHookDispatch = Office());
             game.ClickOption("帮工派遣");
             Assert.True(game.WaitFor("采药", 10), game.Screen);
+            // Only the orders show, not the order template (issue 31.1).
+            Assert.False(GameSession.IsVisible("Panel_OnHookDispatch/OnHookItem"), game.Screen);
             int stamina;
             lock (game.Host.World.Lock) stamina = p.Data.Stamina.Value;
 

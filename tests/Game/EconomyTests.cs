@@ -341,6 +341,8 @@ namespace Tests.Game
             game.Click("GameMapSceneCanvas/PopUI/Panel_HandBook/HandBookParentList/content/Preb(Clone)/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_ParticularHandBook/GetReward")), game.Screen);
             Assert.Contains("采集图鉴/青灵草", game.Screen);
+            // Only the kinds and entries show, not their templates (issue 31.1).
+            Assert.False(GameSession.IsVisible("HandBookParentList/Preb") || GameSession.IsVisible("Panel_ParticularHandBook/HandBookItem"), game.Screen);
             game.Click("Panel_ParticularHandBook/GetReward");
             Assert.True(game.RunUntil(() => p.Money == 50), game.Screen);
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_ParticularHandBook/GetReward")), game.Screen);

@@ -32,6 +32,8 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/Btn");
             Assert.True(game.WaitFor("点击地图上的格子，角色会走到那里。"), game.Screen);
             Assert.True(game.WaitFor("1/2"), game.Screen);
+            // Only the group and its entry show, not their templates (issue 31.1).
+            Assert.False(GameSession.IsVisible(Help + "/HelpTypeItem") || GameSession.IsVisible("HelpTypeItem(Clone)/HelpSubList/HelpSubItem"), game.Screen);
 
             game.Click(Help + "/downBtn");
             Assert.True(game.WaitFor("每走一步消耗体力，体力不足时无法行走，可在客栈休息恢复。"), game.Screen);

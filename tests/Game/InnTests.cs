@@ -35,6 +35,8 @@ namespace Tests.Game
 
             // The three rooms show their names and fees (MsgConfig.sleephoteltext1..3).
             Assert.True(game.WaitFor("上等客房(50铜钱)", 10) && game.WaitFor("天字号房(120铜钱)", 1), game.Screen);
+            // Only the options show, not the option template (issue 31.1).
+            Assert.False(GameSession.IsVisible("Panel_Talk/OptionBtn"), game.Screen);
             game.ClickOption("普通客房(20铜钱)");
 
             Assert.True(game.WaitFor("精神充沛", 10), game.Screen);

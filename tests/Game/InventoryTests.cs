@@ -179,6 +179,8 @@ namespace Tests.Game
             game.Click("MailBtn");
             Assert.True(game.WaitFor("少侠初入江湖，略备薄礼，望笑纳。"), game.Screen);
             Assert.True(game.WaitFor("江湖告示"), game.Screen);
+            // Only the mails and their rewards show, not the row templates (issue 31.1).
+            Assert.False(GameSession.IsVisible("Panel_Mail/mailItem") || GameSession.IsVisible("Panel_Mail/infoPanel/mailRewardList/RewardObj"), game.Screen);
             var first = p.Mailbox[0];
 
             // Job 57: all mails cannot go while gifts wait; the tip says so and nothing is sent.

@@ -41,6 +41,8 @@ namespace Tests.Game
             // The empty heart slot offers the learned heart methods.
             game.Click(Slots + "/RoleSkills_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots + "/changePage/Scroller/Container/Cell/ChangeBtn")), game.Screen);
+            // Only the learned methods' cells show, not the cell template (issue 31.1).
+            Assert.False(GameSession.IsVisible(Slots + "/changePage/Cell"), game.Screen);
             game.Click(Slots + "/changePage/Scroller/Container/Cell/ChangeBtn");
 
             Assert.True(game.RunUntil(() => hero.XinFaSkills.Any(s => s.Pos == 4 && s.EquipItem.Item == "ItemConfig.xinfa_01")), game.Screen);
@@ -332,6 +334,8 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/ViewBtns_1");
             game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/RoutineInfoV/ViewBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoutineList/ActiveGp/RoutineBagItem(Clone)")), game.Screen);
+            // Only the routines show, not the entry template, which threw when tapped (issue 31.1).
+            Assert.False(GameSession.IsVisible("Panel_RoutineList/RoutineBagItem"), game.Screen);
             game.Click("Panel_RoutineList/ActiveGp/RoutineBagItem(Clone)");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoutineBagSkillTip/okBtn")), game.Screen);
             Assert.Contains("连环三式", game.Screen);
