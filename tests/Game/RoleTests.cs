@@ -21,6 +21,10 @@ namespace Tests.Game
             Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/InfoPage/NameTxt", screen);
             foreach (var attr in new[] { "生命", "攻击", "防御", "速度" })
                 Assert.Contains($"\"{attr}\"", screen);
+
+            // The detail button lists the other attributes in their order.
+            game.Click("Panel_RoleInfo/PageGp/InfoPage/infoBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"命中\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/InfoPage/infoPageTips/AttrView/")), game.Screen);
         }
 
         static string Text(string path) => UnityEngine.ConsoleScreen.Find(path, out _)?.GetComponent<UnityEngine.UI.Text>()?.text;
