@@ -200,7 +200,7 @@ public class PlayerTeamHPPanel : BasePanel
 
     void OnClickCancel()
     {
-
+        Close();
     }
     void SetCount(int count)
     {

@@ -373,6 +373,14 @@ namespace Tests.Game
             game.Click("Panel_PlayerTeam/SureBtn");
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.yao_exp_01") == 2 && !GameSession.IsVisible("Panel_PlayerTeam")), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.BagCount("yao_exp_01") == "2"), game.Screen);
+
+            // Its cancel closes it, nothing taken.
+            game.TapItem("yao_exp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/CancelBtn")), game.Screen);
+            game.Click("Panel_PlayerTeam/CancelBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_PlayerTeam")), game.Screen);
+            Assert.Equal(2, p.CountItem("ItemConfig.yao_exp_01"));
         }
     }
 }
