@@ -295,13 +295,18 @@ namespace Start
             // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
             // cells of each footprint carry the item view.
             Prefabs.Register("Panel_Bag", go => BagParts(Filled<BagPanel>(go)));
-            // The warehouse: twenty slots under itemLayer (each a slot view), three page toggles
-            // under toggleGroup with their labels (one group, the first page on), and the bag beside it built as the bag is.
+            // The warehouse: twenty slots under itemLayer (each a slot view, its icon, quality and count
+            // inside its itemObj), three page toggles under toggleGroup with their labels (one group,
+            // the first page on), and the bag beside it built as the bag is.
             Prefabs.Register(DalbeTix.WarehousePanel.Name, go =>
             {
                 var w = Filled<DalbeTix.WarehousePanel>(go);
                 for (int i = 0; i < 20; i++)
-                    Prefabs.Fill(Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>());
+                {
+                    var slot = Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>();
+                    Prefabs.Fill(slot);
+                    foreach (var part in new Component[] { slot.icon, slot.quality, slot.numTx }) part.transform.SetParent(slot.itemObj, false);
+                }
                 var pages = w.toggleGroup.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { w.oneBtn, w.twoBtn, w.threeBtn })
                 {

@@ -170,6 +170,8 @@ namespace Tests.Game
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectCount"), 3);
             game.Click("Panel_Warehouse/toggleGroup/twoBtn");
             Assert.Contains("[ ] oneBtn", game.Screen);
+            // The second page's empty slots show no count of the first's.
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<WarehouseItem>(), w => w.isActiveAndEnabled && w.numTx.gameObject.activeInHierarchy);
             game.Click(LockedWarehouseSlot());
             Assert.True(game.WaitFor("是否花费500"), game.Screen);
             game.Click("Panel_ConfirmTips/okBtn");
