@@ -429,6 +429,11 @@ namespace Start
                     var group = list[0].transform.parent.gameObject.AddComponent<ToggleGroup>();
                     foreach (var t in list) t.group = group;
                 }
+                // Their empty-list text lies inside the empty-list object.
+                var upList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true);
+                var changeList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true);
+                upList.NullTx.transform.SetParent(upList.NullObj, false);
+                changeList.NullTx.transform.SetParent(changeList.NullObj, false);
                 // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a
                 // toggle with its look and the skill's view).
                 var skills = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoPage>(true);
@@ -436,8 +441,9 @@ namespace Start
                 skills.SkillToggle.AddComponent<Toggle>();
                 Prefabs.Fill(skills.SkillToggle.AddComponent<EasyToggle>());
                 Prefabs.Fill(skills.SkillToggle.AddComponent<ZalreRenPanel.RoleInfoPage.SkillToggle>());
-                // The skill settings: four martial skill slots (0-3) and a heart method slot (4).
+                // The skill settings: four martial skill slots (0-3) and a heart method slot (4), one group.
                 var slots = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillSettingPage>(true);
+                var slotGroup = slots.gameObject.AddComponent<ToggleGroup>();
                 for (int i = slots.RoleSkills.Count; i < 5; i++)
                 {
                     slots.RoleSkills.Add(Child(slots.transform, "RoleSkills_" + i).AddComponent<Toggle>());
@@ -448,6 +454,7 @@ namespace Start
                     slots.ChangeSkillImgs.Add(Child(slots.transform, "ChangeSkillImgs_" + i).AddComponent<Button>());
                     Prefabs.AddStandardChildren(slots.ChangeSkillImgs[i]);
                 }
+                foreach (var t in slots.RoleSkills) t.group = slotGroup;
                 // The pages start hidden; the panel shows the chosen one.
                 for (int i = 0; i < p.PageGp.childCount; i++) p.PageGp.GetChild(i).gameObject.SetActive(false);
             });

@@ -79,7 +79,8 @@ namespace Tests.Game
 
         /// <summary>
         /// Jobs 37 and 38: the level-up list's type tabs are one group: back on the sword arts from
-        /// the heart methods, the reroll is the sword art's. The skill slots' change page's tabs too.
+        /// the heart methods, the reroll is the sword art's. The skill slots' change page's tabs too,
+        /// and the skill slots (jobs 32, 36). A listed skill hides the empty-list text.
         /// </summary>
         [Fact]
         public void TheSkillTypeTabsAreOneGroup()
@@ -89,6 +90,7 @@ namespace Tests.Game
             OpenHeartMethods(game);
             game.Click(LvUp + "/ScrollView/toggleList_0");
             Assert.Contains("[ ] toggleList_2", game.Screen);
+            Assert.DoesNotContain("也许在什么什么地方", game.Screen);
             game.Click(LvUp + "/WordSkillRemakeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
             Assert.Contains("《青云剑诀》", game.Screen);
@@ -97,8 +99,10 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
             game.Click(Slots + "/RoleSkills_2");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots + "/changePage/toggleList_0")), game.Screen);
+            Assert.Contains("[ ] RoleSkills_0", game.Screen);
             game.Click(Slots + "/changePage/toggleList_0");
             Assert.Contains("[ ] toggleList_1  GameMapSceneCanvas/PopUI/" + Slots + "/changePage/toggleList_1", game.Screen);
+            Assert.DoesNotContain("也许在什么什么地方", game.Screen);
         }
 
         /// <summary>Job 37: a heart method's next level for its herbs.</summary>
