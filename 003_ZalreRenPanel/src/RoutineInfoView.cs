@@ -33,6 +33,8 @@ public class RoutineInfoView : RexBehaviour
 			{
 				UIManager.Instance.Show(RoutineBagPanel.Name, new OpenParam { characterItem = curCharacter, item = curItem });
 			});
+		// A routine fitted or taken off (the server's routine bag) shows at once.
+		Listeners += Rexes.RoutineSkillDataUpdate.AsRexListener().Subscribe(_ => UpdateDisplay());
 	}
 
 	public void UpdateDisplay()

@@ -310,6 +310,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
         }
 
+        static string RoutineView() => UnityEngine.ConsoleScreen.Find("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/RoutineInfoV/DescTxt", out _).GetComponent<UnityEngine.UI.Text>().text;
+
         /// <summary>Job 40: the routine book from the grocer's store, used from the bag, puts the routine into the
         /// routine bag; the routine is fitted to the sword art from the skill page's routine list, then taken off.</summary>
         [Fact]
@@ -343,9 +345,12 @@ namespace Tests.Game
             game.Click("Panel_RoutineBagSkillTip/okBtn");
             Assert.True(game.RunUntil(() => routine.UseSkillEqItem == "ItemConfig.gongfa_jian_01"), game.Screen);
             Assert.True(game.WaitFor("卸下"), game.Screen);
+            // The sword art's routine view shows it at once, and drops it once taken off.
+            Assert.True(game.RunUntil(() => RoutineView().Contains("连环三式")), game.Screen);
 
             game.Click("Panel_RoutineBagSkillTip/okBtn");
             Assert.True(game.RunUntil(() => routine.UseSkillEqItem == ""), game.Screen);
+            Assert.True(game.RunUntil(() => RoutineView() == ""), game.Screen);
 
             // Taken off, it can be fitted again (issue 26: the button kept 卸下).
             Assert.True(game.RunUntil(() => UnityEngine.ConsoleScreen.Find("Panel_RoutineBagSkillTip/okBtn", out _).GetComponentInChildren<UnityEngine.UI.Text>().text == "装备"), game.Screen);
