@@ -302,13 +302,18 @@ namespace Start
             // The bag: an empty grid cell holds its frame and its lock image (child 1); the item
             // cells of each footprint carry the item view.
             Prefabs.Register("Panel_Bag", go => BagParts(Filled<BagPanel>(go)));
-            // The warehouse: twenty slots under itemLayer (each a slot view), three page toggles
-            // under toggleGroup with their labels (one group, the first page on), and the bag beside it built as the bag is.
+            // The warehouse: twenty slots under itemLayer (each a slot view, its icon, quality and count
+            // inside its itemObj), three page toggles under toggleGroup with their labels (one group,
+            // the first page on), and the bag beside it built as the bag is.
             Prefabs.Register(DalbeTix.WarehousePanel.Name, go =>
             {
                 var w = Filled<DalbeTix.WarehousePanel>(go);
                 for (int i = 0; i < 20; i++)
-                    Prefabs.Fill(Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>());
+                {
+                    var slot = Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>();
+                    Prefabs.Fill(slot);
+                    foreach (var part in new Component[] { slot.icon, slot.quality, slot.numTx }) part.transform.SetParent(slot.itemObj, false);
+                }
                 var pages = w.toggleGroup.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { w.oneBtn, w.twoBtn, w.threeBtn })
                 {
@@ -433,7 +438,12 @@ namespace Start
                     var group = list[0].transform.parent.gameObject.AddComponent<ToggleGroup>();
                     foreach (var t in list) t.group = group;
                 }
-                go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true).Cell.transform.SetParent(null);
+                // Their empty-list text lies inside the empty-list object.
+                var upList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true);
+                var changeList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true);
+                upList.NullTx.transform.SetParent(upList.NullObj, false);
+                changeList.NullTx.transform.SetParent(changeList.NullObj, false);
+                changeList.Cell.transform.SetParent(null);
                 // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a
                 // toggle with its look and the skill's view).
                 var skills = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoPage>(true);
@@ -441,8 +451,9 @@ namespace Start
                 skills.SkillToggle.AddComponent<Toggle>();
                 Prefabs.Fill(skills.SkillToggle.AddComponent<EasyToggle>());
                 Prefabs.Fill(skills.SkillToggle.AddComponent<ZalreRenPanel.RoleInfoPage.SkillToggle>());
-                // The skill settings: four martial skill slots (0-3) and a heart method slot (4).
+                // The skill settings: four martial skill slots (0-3) and a heart method slot (4), one group.
                 var slots = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillSettingPage>(true);
+                var slotGroup = slots.gameObject.AddComponent<ToggleGroup>();
                 for (int i = slots.RoleSkills.Count; i < 5; i++)
                 {
                     slots.RoleSkills.Add(Child(slots.transform, "RoleSkills_" + i).AddComponent<Toggle>());
@@ -453,6 +464,7 @@ namespace Start
                     slots.ChangeSkillImgs.Add(Child(slots.transform, "ChangeSkillImgs_" + i).AddComponent<Button>());
                     Prefabs.AddStandardChildren(slots.ChangeSkillImgs[i]);
                 }
+                foreach (var t in slots.RoleSkills) t.group = slotGroup;
                 // The pages start hidden; the panel shows the chosen one.
                 for (int i = 0; i < p.PageGp.childCount; i++) p.PageGp.GetChild(i).gameObject.SetActive(false);
             });

@@ -81,7 +81,8 @@ namespace Tests.Game
 
         /// <summary>
         /// Jobs 37 and 38: the level-up list's type tabs are one group: back on the sword arts from
-        /// the heart methods, the reroll is the sword art's. The skill slots' change page's tabs too.
+        /// the heart methods, the reroll is the sword art's. The skill slots' change page's tabs too,
+        /// and the skill slots (jobs 32, 36). A listed skill hides the empty-list text.
         /// </summary>
         [Fact]
         public void TheSkillTypeTabsAreOneGroup()
@@ -91,6 +92,7 @@ namespace Tests.Game
             OpenHeartMethods(game);
             game.Click(LvUp + "/ScrollView/toggleList_0");
             Assert.Contains("[ ] toggleList_2", game.Screen);
+            Assert.DoesNotContain("也许在什么什么地方", game.Screen);
             game.Click(LvUp + "/WordSkillRemakeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
             Assert.Contains("《青云剑诀》", game.Screen);
@@ -99,8 +101,10 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
             game.Click(Slots + "/RoleSkills_2");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots + "/changePage/toggleList_0")), game.Screen);
+            Assert.Contains("[ ] RoleSkills_0", game.Screen);
             game.Click(Slots + "/changePage/toggleList_0");
             Assert.Contains("[ ] toggleList_1  GameMapSceneCanvas/PopUI/" + Slots + "/changePage/toggleList_1", game.Screen);
+            Assert.DoesNotContain("也许在什么什么地方", game.Screen);
         }
 
         /// <summary>Job 37: a heart method's next level for its herbs.</summary>
@@ -308,6 +312,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
         }
 
+        static string RoutineView() => UnityEngine.ConsoleScreen.Find("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/RoutineInfoV/DescTxt", out _).GetComponent<UnityEngine.UI.Text>().text;
+
         /// <summary>Job 40: the routine book from the grocer's store, used from the bag, puts the routine into the
         /// routine bag; the routine is fitted to the sword art from the skill page's routine list, then taken off.</summary>
         [Fact]
@@ -343,9 +349,12 @@ namespace Tests.Game
             game.Click("Panel_RoutineBagSkillTip/okBtn");
             Assert.True(game.RunUntil(() => routine.UseSkillEqItem == "ItemConfig.gongfa_jian_01"), game.Screen);
             Assert.True(game.WaitFor("卸下"), game.Screen);
+            // The sword art's routine view shows it at once, and drops it once taken off.
+            Assert.True(game.RunUntil(() => RoutineView().Contains("连环三式")), game.Screen);
 
             game.Click("Panel_RoutineBagSkillTip/okBtn");
             Assert.True(game.RunUntil(() => routine.UseSkillEqItem == ""), game.Screen);
+            Assert.True(game.RunUntil(() => RoutineView() == ""), game.Screen);
 
             // Taken off, it can be fitted again (issue 26: the button kept 卸下).
             Assert.True(game.RunUntil(() => UnityEngine.ConsoleScreen.Find("Panel_RoutineBagSkillTip/okBtn", out _).GetComponentInChildren<UnityEngine.UI.Text>().text == "装备"), game.Screen);
