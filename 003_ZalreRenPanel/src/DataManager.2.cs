@@ -27,9 +27,11 @@ using ZalreRen.Models.ZoneModel;
 
 public partial class DataManager : RexSubSystem
 {
+    bool _noticeHandlersAdded;
+
     /// <summary>
     /// Registers the provider and subscribes every server notice handler; all handlers are attached
-    /// only once the system-started signal reports true.
+    /// once, when the system-started signal first reports true.
     /// </summary>
     protected override void OnSystemStart()
     {
@@ -75,6 +77,11 @@ public partial class DataManager : RexSubSystem
                                 });
                         });
                 });
+
+            // A login again in the same game sets the signal again: the handlers below, added at the
+            // first login, stay and read the same cache; only the startup requests above run again.
+            if (_noticeHandlersAdded) return;
+            _noticeHandlersAdded = true;
 
             // A daily reset replaces today's stamina and free remake counts, then tells listeners
             // to refresh.

@@ -95,7 +95,7 @@ namespace Tests.Game
 
         /// <summary>Job 4: the SDK's logout callback (sent by the sign-in SDK to the GSdk object, here from its user center)
         /// shows "游戏已登出" on the map; its button closes the connection and returns to login, where another
-        /// account signs in and reaches the map.</summary>
+        /// account signs in and reaches the map, where each server notice is handled once.</summary>
         [Fact]
         public void LogoutReturnsToLoginAndAnotherAccountSignsIn()
         {
@@ -121,6 +121,11 @@ namespace Tests.Game
             game.EnterMap("lo2");
             Assert.Equal("GameMapScene", SceneManager.GetActiveScene().name);
             Assert.Equal(game.Player("lo2").Id, Melvitor.Rex.Mapping.RexMapper.Global.Get<ZalreRen.System.NetworkSubSystem>().playerId);
+            // The second login handles each server notice once, as the first: the well's purse shows one gain notice.
+            game.TalkThrough();
+            game.TakeTheWellsPurse(game.Player("lo2"));
+            ConsoleScreen.Wait(0.8f);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(game.Screen, "\"铜钱x30\""));
         }
 
         /// <summary>A lost connection (the game server goes down) shows the waiting panel; the game keeps reconnecting,
