@@ -331,7 +331,8 @@ namespace GameServer
 
         /// <summary>
         /// Moves the game clock on; pushes ActionPointNotify, then shows or hides the map things
-        /// whose time conditions changed and regrows materials.
+        /// whose time conditions changed, regrows materials and pushes the quests that can now be
+        /// taken (a new day's daily quests, quests of a time span).
         /// </summary>
         public void AdvanceTime(int ap)
         {
@@ -341,6 +342,7 @@ namespace GameServer
             Push(new ActionPointNotify { CurrentAP = Data.CurrentAP });
             RefreshMapBlocks();
             RegrowMaterials(true);
+            Features.Quests.PushCan(this);
         }
     }
 }

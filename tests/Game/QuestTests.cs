@@ -116,6 +116,8 @@ namespace Tests.Game
             {
                 p.Data.CurrMainNode = "MainNodeConfig.3";
                 GameSession.Give(p, ("cao_02", 2));
+                // Late on the first game day: a night at the inn brings the next.
+                p.Data.CurrentAP = 22 * ZalreRen.Helpers.ActionPointHelper.Hour;
             }
             game.EnterMap("herbalist");
             game.TalkThrough();
@@ -153,6 +155,15 @@ namespace Tests.Game
             game.TalkTo("李掌柜", "客官，要点什么？");
             Assert.True(game.RunUntil(() => Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn")), 10), game.Screen);
             Assert.DoesNotContain(Object.FindObjectsOfType<Button>(), b => b.isActiveAndEnabled && b.name.StartsWith("OptionBtn") && b.GetComponentsInChildren<Text>().Any(t => t.text.Contains("紫心草")));
+
+            // On the next game day he offers it again, in the same session.
+            game.TalkThrough();
+            game.TalkTo("店小二", "客官住店还是打尖？");
+            game.ClickOption("普通客房(20铜钱)");
+            Assert.True(game.WaitFor("精神充沛", 10), game.Screen);
+            game.TalkThrough();
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.ClickOption("紫心草");
         }
 
         /// <summary>
