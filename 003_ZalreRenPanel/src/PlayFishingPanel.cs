@@ -76,11 +76,11 @@ public class PlayFishingPanel : BasePanel
                 isSuccess = true;
                 hooked_anim.speed = 1;
                 hooked_anim.Play("HookedIdle");
-            });
+            }).SetId(this);
             DOVirtual.DelayedCall(time + UnityEngine.Random.Range(2, 3), () =>
             {
-                // A finish click clears isShowFinishButton, so the timeout only resets the view
-                // when the player has not finished.
+                // A finish click kills this cast's timers (their id is the panel), so a timeout
+                // only ends the cast it was started for.
                 if (isShowFinishButton)
                 {
                     hooked_anim.speed = 0;
@@ -90,8 +90,18 @@ public class PlayFishingPanel : BasePanel
                     TipMgr.ShowMsg("钓鱼超时");
                     isSuccess = false;
                 }
-            });
+            }).SetId(this);
         }
+    }
+
+    /// <summary>
+    /// Fishing holds the map's taps (CollectContrl.OnCollect sets IsOnCollect) until the panel
+    /// closes.
+    /// </summary>
+    public override void Close()
+    {
+        base.Close();
+        Data.Map.currMapManager.IsOnCollect = false;
     }
 
     /// <summary>
@@ -119,6 +129,7 @@ public class PlayFishingPanel : BasePanel
         {
             hooked_anim.speed = 0;
             isShowFinishButton = false;
+            DOTween.Kill(this);
             DOVirtual.DelayedCall(0.3f, () =>
             {
                 // On server success, the demonization count and block state are replaced with the

@@ -144,7 +144,10 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.ToolItems?.ToolItem3?.Item == "ItemConfig.yugan_01"), game.Screen);
             game.Click("Panel_Bag/closeBtn");
             var point = Point("Yu_01");
-            var left = Left(game, p, point);
+            // Two fish left: the panel's button reads 退出 after the second catch.
+            const int left = 2;
+            lock (game.Host.World.Lock)
+                ((ZalreRen.Models.MapModels.MapBlockMaterialExInfo)p.Cache.CurrentMapData.FindBlock(point.BlockInfo.LocationType, point.LocationIndex).ExInfo).Count = left;
 
             // Bare hands catch nothing here; the rod is the second action.
             Choose(game, point, 1);
@@ -158,6 +161,22 @@ namespace Tests.Game
             Assert.True(game.WaitFor("钓鱼成功", 10), game.Screen);
             Assert.Equal(left - 1, Left(game, p, point));
             lock (game.Host.World.Lock) Assert.True(p.CountItem("ItemConfig.yu_01") > 0);
+
+            // A cast right after the catch runs its own course: the first cast's timeout (four
+            // seconds after it) does not end it (issue 32.9).
+            game.Click("Panel_Fishing/fishBtn");
+            Assert.True(game.RunUntil(() => panel.hooked_anim.speed > 0, 5), game.Screen);
+            Assert.True(GameSession.IsVisible("Panel_Fishing/finishButton"), game.Screen);
+            game.Click("Panel_Fishing/finishButton");
+            Assert.True(game.WaitFor("退出", 10), game.Screen);
+            Assert.Equal(0, Left(game, p, point));
+            // Once the panel is left, a tap on the map walks again.
+            game.Click("Panel_Fishing/fishBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Fishing"), 5), game.Screen);
+            var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
+            var to = player.mapPos + new Vector3Int(0, -2, 0);
+            game.TapCell(to);
+            Assert.True(game.RunUntil(() => player.mapPos == to, 10), game.Screen);
             // The main panel drew the tool slots (the empty ones come as empty items) without a fault.
             Assert.Empty(game.Exceptions);
         }
