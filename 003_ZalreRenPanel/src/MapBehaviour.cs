@@ -153,7 +153,8 @@ public class MapBehaviour : RexBehaviour
     /// <summary>
     /// A move event reloads the target map (the current one when it names none): MapManager puts
     /// the player on the target point while the map is built. Once the map is shown the event is
-    /// cleared and its finish dialog, if any, is opened.
+    /// cleared, the player's new cell is reported as a walk's end reports it (no request names the
+    /// point, so the server keeps the old cell otherwise) and its finish dialog, if any, is opened.
     /// </summary>
     void OnPlayerMoveEvent(DataManager data, MoveToEvent move)
     {
@@ -161,6 +162,8 @@ public class MapBehaviour : RexBehaviour
         {
             _loadingMove = null;
             data.PlayerMoveEvent = null;
+            Rexes.PathFindStart.Invoke(new Future<EmptyResult>());
+            MapManager.Player.GetComponent<PlayerContrl>().DataUpdate();
             var dialog = move.GetFinishDialogObject();
             if (dialog != null)
             {
