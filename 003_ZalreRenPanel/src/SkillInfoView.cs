@@ -430,7 +430,10 @@ public class SkillInfoView : ViewBehaviour<PlayerInventoryItem>
 
 	void ShowSkillInfo()
 	{
-		// Already on the basic tab: nothing to change.
+		// The routine tab button shows only when the routine bag holds at least one routine.
+		ViewBtns[1].gameObject.SetActive(Get<DataManager>().dataCache.Data.RoutineBag.Count > 0);
+
+		// Already on the basic tab: nothing else to change.
 		if(SkillInfoGp.interactable && !RoutineInfoGp.interactable)
 		{
 			return;
@@ -449,9 +452,6 @@ public class SkillInfoView : ViewBehaviour<PlayerInventoryItem>
 		ViewBtns[0].interactable = false;
 		ViewBtns[1].interactable = true;
 		ObjBtns[1].SetActive(false);
-
-		// The routine tab button shows only when the routine bag holds at least one routine.
-		ViewBtns[1].gameObject.SetActive(Get<DataManager>().dataCache.Data.RoutineBag.Count > 0);
 	}
 
 	void ShowRoutineInfo()

@@ -326,6 +326,9 @@ namespace Tests.Game
                 GameSession.Give(p, ("moneny", 160));
             });
             game.Buy(player, "杂货铺", "taolu_01");
+            // The skill page opened before any routine is got: its routine tab button shows later all the same (it stayed hidden).
+            game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            game.Click("Panel_RoleInfo/closeBtn");
             game.OpenBag();
             game.TapItem("taolu_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
