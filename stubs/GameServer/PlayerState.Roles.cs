@@ -68,17 +68,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Adds a companion built from its CharacterInfo; null when there is no such character.
+        /// Adds a companion built from its CharacterInfo (one who left comes back with her record);
+        /// null when there is no such character.
         /// </summary>
         public PlayerCharacterItem AddCompanion(string roleId)
         {
-            if (FindRole(roleId) is PlayerCharacterItem have)
-                return have;
-            if (DataStorage.GetObject<CharacterInfo>(roleId) == null)
-                return null;
-            var role = new PlayerCharacterItem { Info = roleId };
-            role.Init(Cache);
-            Companions[roleId] = role;
+            var role = FindRole(roleId);
+            if (role == null)
+            {
+                if (DataStorage.GetObject<CharacterInfo>(roleId) == null)
+                    return null;
+                role = new PlayerCharacterItem { Info = roleId };
+                role.Init(Cache);
+                Companions[roleId] = role;
+            }
             if (!Data.PlayerCharacters.Contains(roleId))
                 Data.PlayerCharacters.Add(roleId);
             return role;

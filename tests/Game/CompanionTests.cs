@@ -16,6 +16,20 @@ namespace Tests.Game
         static string[] TeamStrip() => UnityEngine.Object.FindObjectOfType<MainPanel>().PlayerTeambg
             .GetComponentsInChildren<MainPlayerTeamCell>(true).Select(c => c.DisplayedData?.Info).ToArray();
 
+        static void JoinHer(GameSession game, UnityEngine.Vector3Int at)
+        {
+            game.TapCell(at);
+            Assert.True(game.WaitFor("找我有事？", 10), game.Screen);
+            game.ClickOption("结伴同行");
+            Assert.True(game.WaitFor("你也是来除狼的？不如结伴而行。", 10), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            Assert.True(game.WaitFor("阿澜加入了队伍。", 10), game.Screen);
+        }
+
+        /// <summary>
+        /// Issue 32.4: her record comes with its attributes (the main panel's HP and stamina cap
+        /// count her as the server does), and one who left joins the party list again.
+        /// </summary>
         [Fact]
         public void ALansTalkTakesHerIntoTheTeamAndHerFarewellLetsHerGo()
         {
@@ -28,17 +42,19 @@ namespace Tests.Game
 
             var alan = MapManager.Instance.npcPosManager.MapBlocks.FirstOrDefault(b => b.NameTxt.text == "阿澜");
             Assert.True(alan != null, string.Join(";", MapManager.Instance.npcPosManager.MapBlocks.Select(b => b.NameTxt.text + "/" + b.gameObject.activeSelf + "/" + b.BlockInfo?.ExInfo?.Npc)));
-            game.TapCell(alan.mapPos);
-            Assert.True(game.WaitFor("找我有事？", 10), game.Screen);
-            game.ClickOption("结伴同行");
-            Assert.True(game.WaitFor("你也是来除狼的？不如结伴而行。", 10), game.Screen);
-            game.Click("Panel_Talk/ClickMask");
-            Assert.True(game.WaitFor("阿澜加入了队伍。", 10), game.Screen);
+            JoinHer(game, alan.mapPos);
             Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.OnBattleRoles.Contains(ALan), 10), game.Screen);
+            int maxStamina;
             lock (game.Host.World.Lock)
+            {
                 Assert.Contains(ALan, p.Data.PlayerCharacters);
+                maxStamina = p.MaxStamina;
+            }
             // The main panel's team strip is redrawn with her (the push follows the reply).
             Assert.True(game.RunUntil(() => TeamStrip().Contains(ALan), 10), string.Join(";", TeamStrip()));
+            var main = UnityEngine.Object.FindObjectOfType<MainPanel>();
+            Assert.True(game.RunUntil(() => main.hpTx.text.Split('/')[0] == main.hpTx.text.Split('/')[1]
+                && main.strongTx.text.EndsWith("/" + maxStamina), 10), main.hpTx.text + " " + main.strongTx.text + " " + maxStamina);
             game.TalkThrough();
 
             // Her talk offers her farewell.
@@ -53,6 +69,11 @@ namespace Tests.Game
                 Assert.DoesNotContain(ALan, p.Data.PlayerCharacters);
                 Assert.DoesNotContain(ALan, p.Data.OnBattleRoles);
             }
+            game.TalkThrough();
+
+            // She joins again, into the party the role page lists.
+            JoinHer(game, alan.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.PlayerCharacters.Contains(ALan), 10), game.Screen);
         }
     }
 }

@@ -99,7 +99,11 @@ namespace GameServer.Features
                         p.Data.OnBattleRoles.Add(id);
                 }
                 if (joined.Count > 0)
+                {
                     s.PushAfterReply(new CharactersUpsertNotify { Characters = joined });
+                    // The records carry no computed attributes (as PlayerState.PushRole sends them).
+                    s.PushAfterReply(new CharacterAttrAllNotify { roleAllAttrs = joined.Select(c => c.GetPlayerAttrAll()).ToList() });
+                }
                 return new JoinInCharactersResult { Characters = p.Data.PlayerCharacters.ToList(), OnBattleRoles = p.Data.OnBattleRoles.ToList() };
             });
 
