@@ -80,7 +80,12 @@ namespace Tests.Game
         public void UsingAGiftBoxOpensItIntoTheBag()
         {
             using var game = new GameSession();
-            game.EnterMap("bob", p => GameSession.Give(p, ("moneny", 500), ("lihe_01", 2)));
+            // Issue 32.5: the herb quest under way counts the box's herbs.
+            var p = game.EnterMap("bob", q =>
+            {
+                GameSession.Give(q, ("moneny", 500), ("lihe_01", 2));
+                q.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_02", IsGet = true });
+            });
             game.OpenBag();
 
             // Job 22: tap the gift box, its tip offers "use"; the box opens into its rewards.
@@ -90,6 +95,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.BagCount("cao_01") == "5" && GameSession.BagCount("lihe_01") == ""
                 && game.Screen.Contains("\"600\"  GameMapSceneCanvas/PopUI/Panel_Bag/DiamondTx")), game.Screen);
             Assert.Equal("2", GameSession.BagCount("yao_hp_01"));
+            lock (game.Host.World.Lock)
+                Assert.True(p.Data.Quests.Single(q => q.Quest == "QuestConfig.Main_02").GetIsCompleted());
         }
 
         [Fact]

@@ -239,6 +239,7 @@ namespace GameServer.Features
                     p.TakeFromStack(item, count, c);
                     p.AddItems(reward, c);
                 });
+                Quests.OnItemsGot(p, reward);
                 return new UseInventoryItemResult { Item = used };
             }
 
