@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests.Game
@@ -67,6 +68,13 @@ namespace Tests.Game
             game.Click("QuestTypeListPanel/SectQuestTypeItem(Clone)");
             var info = UnityEngine.Object.FindObjectOfType<SectQuestInfoView>();
             Assert.True(game.RunUntil(() => !string.IsNullOrEmpty(info.DisplayedData), 10), game.Screen);
+            // Issue 32.6: the herb quest (采药), picked from its kind's list (the tap above closed
+            // it), shows its condition.
+            game.Click("QuestTypeListPanel/SectQuestTypeItem(Clone)");
+            var herbs = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>()
+                .First(b => b.GetComponentInParent<SectQuestSubList>() != null && b.GetComponentInChildren<UnityEngine.UI.Text>().text == "采药");
+            game.Click(UnityEngine.ConsoleScreen.PathOf(herbs.gameObject));
+            Assert.True(game.WaitFor("为丹房采药: 0/5", 10), game.Screen);
             var quest = info.DisplayedData;
             lock (game.Host.World.Lock) Assert.Contains(quest, p.Data.SectHasQuests);
             Assert.Contains(info.TitleTxt.text, game.Screen);
