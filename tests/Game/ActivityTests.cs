@@ -22,6 +22,8 @@ namespace Tests.Game
             Assert.True(game.WaitFor("擂台比武", 10), game.Screen);
             Assert.Contains("擂台比武 / 不限", game.Screen);
             Assert.Contains("擂台比武 / 全天", game.Screen);
+            // Each cell names the contest's reward (issue 31.8).
+            Assert.Contains("奖励:回春丹x1", game.Screen);
             // The contest (no task condition) is opened by default: its open point comes back in a function-open
             // notice, whose help check finds the point's function and the notice goes on to the panels.
             var point = (int)ZalreRen.Models.CoreModels.FunctionOpenType.ActivityGroupID_1;
