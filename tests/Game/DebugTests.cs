@@ -136,7 +136,7 @@ namespace Tests.Game
         }
 
         /// <summary>GM key buttons open their panels: the feedback panel (on its first page), the talk records
-        /// (the prologue's lines), the partner test talk (阿澜 joins); the pill key (no button) opens the
+        /// (the prologue's lines), the help page of its group (the axe's), the partner test talk (阿澜 joins); the pill key (no button) opens the
         /// pill panel for the test pill in the bag.</summary>
         [Fact]
         public void GmKeysOpenTheirPanels()
@@ -150,7 +150,7 @@ namespace Tests.Game
             game.Click(ButtonPath(game, "繁荣"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Prosperous") && ConsoleScreen.ScreenContains("测试驿站") && ConsoleScreen.ScreenContains("0/500"), 10), game.Screen);
             UIManager.Instance.Hide("Panel_Prosperous");
-            foreach (var (key, panel, shown) in new[] { ("建议", "Panel_FeedBack", "sendSuggestPanel"), ("对话缓存测试", "Panel_TalkRecords", "你背着行囊来到了青石镇外。"), ("添加伙伴测试", "Panel_Talk", "测试：阿澜加入了队伍。") })
+            foreach (var (key, panel, shown) in new[] { ("建议", "Panel_FeedBack", "sendSuggestPanel"), ("对话缓存测试", "Panel_TalkRecords", "你背着行囊来到了青石镇外。"), ("帮助", "Panel_MainHelp", "装备斧头即可砍柴采集木材。"), ("添加伙伴测试", "Panel_Talk", "测试：阿澜加入了队伍。") })
             {
                 game.Click(ButtonPath(game, key));
                 Assert.True(game.RunUntil(() => GameSession.IsVisible(panel) && ConsoleScreen.ScreenContains(shown), 10), key + "\n" + game.Screen);

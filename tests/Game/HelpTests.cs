@@ -37,7 +37,8 @@ namespace Tests.Game
             Assert.True(game.WaitFor("每走一步消耗体力，体力不足时无法行走，可在客栈休息恢复。"), game.Screen);
             Assert.True(game.WaitFor("2/2"), game.Screen);
 
-            game.Click(Help + "/ItemTypeGrids/HelpTypeItem(Clone)/HelpSubList/ButtonList/HelpSubItem(Clone)");
+            // The first category's entry (the axe's category, locked, follows it).
+            game.Click("GameMapSceneCanvas/PopUI/" + Help + "/ItemTypeGrids/HelpTypeItem(Clone)/HelpSubList/ButtonList/HelpSubItem(Clone)");
             Assert.True(game.WaitFor("1/2"), game.Screen);
             Assert.True(game.RunUntil(() => ServerPoint(game, player, FunctionOpenType.HelpManualGroupID_1) == 2), game.Screen);
         }
