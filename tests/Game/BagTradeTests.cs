@@ -193,36 +193,45 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
             {
                 p.Data.CurrMainNode = "MainNodeConfig.3";
-                GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 20));
+                GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 20), ("yugan_01", 1));
             }
             game.EnterMap("bob");
             game.TalkThrough();
             game.TalkTo("李掌柜", "客官，要点什么？");
             game.OpenShop("杂货铺");
 
-            // Job 28: tapping a bag item in the shop sells the chosen count: five herbs at 5 each.
+            // Job 28: the rod, bought here for 30, sells for half of it as the store's other goods do (issue 31.10).
+            game.Click(ShopBagItem("yugan_01"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.yugan_01") == 0; }), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(15, p.CountItem("ItemConfig.moneny"));
+
+            // Tapping a bag item in the shop sells the chosen count: five herbs at 5 each.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
             game.Click(ShopBagItem("cao_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
             game.Click("Panel_SelectBuyCount/MaxBtn");
             game.Click("Panel_SelectBuyCount/SureBtn");
-            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SoldItemView>().Any(v => v.isActiveAndEnabled)), game.Screen);
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SoldItemView>().Any(v => v.isActiveAndEnabled && v.DisplayedData?.Item == "ItemConfig.cao_01")), game.Screen);
             lock (game.Host.World.Lock)
             {
                 Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
-                Assert.Equal(25, p.CountItem("ItemConfig.moneny"));
+                Assert.Equal(40, p.CountItem("ItemConfig.moneny"));
             }
 
-            // Job 29: the sold herbs are bought back at twice the price: two for 20.
+            // Job 29: the sold herbs are bought back at twice the price: four for 40.
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
             game.Click(SoldItem("cao_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
             game.Click("Panel_SelectBuyCount/MaxBtn");
             game.Click("Panel_SelectBuyCount/SureBtn");
-            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.cao_01") == 2; }), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.cao_01") == 4; }), game.Screen);
             lock (game.Host.World.Lock)
-                Assert.Equal(5, p.CountItem("ItemConfig.moneny"));
+                Assert.Equal(0, p.CountItem("ItemConfig.moneny"));
 
-            // The other three cost more than the 5 left: the dialog offers none and refuses to buy nothing.
+            // The last one costs more than the nothing left: the dialog offers none and refuses to buy nothing.
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
             game.Click(SoldItem("cao_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
@@ -230,7 +239,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("当前选择数量为0"), game.Screen);
             game.Click("Panel_SelectBuyCount/CancelBtn");
 
-            // The city's shops take 300 a day, 25 of it spent: of twenty pills at 20 only thirteen sell, with the tip.
+            // The city's shops take 300 a day, 40 of it spent: of twenty pills at 20 only thirteen sell, with the tip.
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
             game.Click(ShopBagItem("yao_hp_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
