@@ -126,8 +126,16 @@ namespace Tests.Game
             Assert.True(game.WaitFor("少见得很", 10), game.Screen);
             game.TalkThrough();
             Assert.True(game.RunUntil(() => GameSession.Data.Task.GetQuestData("QuestConfig.Side_Herb")?.GetIsCompleted() == true, 10), game.Screen);
-            // The quest taken in the talk is on the main panel's tracker.
+            // The quest taken in the talk is on the main panel's tracker, and in the quest log's second tab
+            // under its chapter (issue 33.4).
             Assert.Contains(GameSession.Data.GetQuestTraceList(), q => q.Quest == "QuestConfig.Side_Herb");
+            game.Click("TaskBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_QuestII/MenuToggles_1")), game.Screen);
+            game.Click("Panel_QuestII/MenuToggles_1");
+            Assert.True(game.WaitFor("江湖琐事", 10), game.Screen);
+            game.Click(ConsoleScreen.PathOf(Object.FindObjectsOfType<CellMainMenuItemView>().First(v => v.isActiveAndEnabled && v.TitleTxt.text == "江湖琐事").Btn.gameObject));
+            Assert.True(game.RunUntil(() => game.Screen.Contains("紫心草\"  GameMapSceneCanvas/PopUI/Panel_QuestII/MenuListViews_1/"), 10), game.Screen);
+            game.Click("Panel_QuestII/closeBtn");
 
             // Handing it in opens the task bag; one herb of the two picked is refused (the quest's UnFinish talk).
             HandInHerbs(game, fewer: true);
