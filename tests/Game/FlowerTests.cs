@@ -100,6 +100,8 @@ namespace Tests.Game
                 Assert.Equal(25, ex.Favorability);
                 Assert.Contains(DateCharacterInfoType.Story, ex.UnLockInfo);
                 Assert.Equal(0, p.CountItem(Jiu));
+                // The drinking's reward (issue 33.5).
+                Assert.Equal(1, p.CountItem("ItemConfig.cao_02"));
             }
         }
 

@@ -52,11 +52,14 @@ namespace GameServer.Features
                 return new RoleFlowerDrinkAddResult();
             });
 
-            // The meeting's end: affection and what the player learned about the character.
+            // The meeting's end: affection and what the player learned about the character; a
+            // drinking meeting (something drunk since it started) ends with the drink's reward.
             server.On<RoleFlowerAdd>((s, r) =>
             {
                 var p = s.Player;
                 var (c, ex, info) = Date(p, r.Character);
+                if (ex.DrinkNum > 0)
+                    Loot.Give(p, info.DrinkReward);
                 ex.Favorability = Math.Max(0, ex.Favorability + r.AddNum);
                 foreach (var u in r.UnLockInfo ?? new List<DateCharacterInfoType>())
                     if (!ex.UnLockInfo.Contains(u))
