@@ -283,12 +283,13 @@ namespace Start
             // The red dot that marks buttons with news.
             Prefabs.Register("RedPoint", go => go.AddComponent<Image>());
             // The talk panel's name plates of the speakers, and its two speeds (the settings page's
-            // SpeedBtn1 and SpeedBtn2 pick index 0 or 1).
+            // SpeedBtn1 and SpeedBtn2 pick index 0 or 1); a line types out at AWordTime a character, over the speed.
             Prefabs.Register(ZalreRenPanel.TalkPanel.Name, go =>
             {
                 var talk = go.AddComponent<ZalreRenPanel.TalkPanel>();
                 Prefabs.Fill(talk);
                 talk.Speeds = new[] { 1, 2 };
+                talk.AWordTime = 0.05f;
                 foreach (var title in new[] { talk.Title, talk.Title_R })
                     new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(title.transform, false);
             });

@@ -51,7 +51,8 @@ namespace Tests.Game
             game.ClickOption("请求晋升");
             Assert.True(game.WaitFor("想晋升？让我看看你的修为。"), game.Screen);
             game.Click("Panel_Talk/ClickMask");
-            Assert.True(game.WaitFor("修为够了。过了青云试炼这一关，便可晋升。"), game.Screen);
+            // The line (in the talk records) starts the trial as it types.
+            Assert.True(game.RunUntil(() => GameSession.Data.talkRecordDataList.Exists(i => i.Text == "修为够了。过了青云试炼这一关，便可晋升。")), game.Screen);
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.Equal("ZoneConfig.QingYun_Trial", player.Fight.FbId);

@@ -52,6 +52,8 @@ namespace Tests.Game
         /// </summary>
         public void TalkTo(string npc, string line)
         {
+            // As a player, not before the last talk's option buttons have gone (0.6 s after the option tapped).
+            RunUntil(() => false, 0.6);
             var block = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == npc);
             TapCell(block.mapPos);
             if (!WaitFor(line, 30))

@@ -83,6 +83,11 @@ namespace Tests.Game
 
         public void Click(string path)
         {
+            // A talk is tapped on as a player does, once its line has typed out (a tap while it types
+            // only completes the line).
+            var talk = ConsoleScreen.Find(path)?.GetComponentInParent<ZalreRenPanel.TalkPanelBase>();
+            if (talk != null)
+                RunUntil(() => (bool)typeof(ZalreRenPanel.TalkPanelBase).GetField("IsTextEnd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(talk), 10);
             if (!ConsoleScreen.Click(path, out var error))
                 throw new InvalidOperationException($"click {path}: {error}\n{ConsoleScreen.Render()}");
             Engine.Step();

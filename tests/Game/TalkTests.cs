@@ -19,7 +19,7 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             var p = game.EnterMap("talker");
-            Assert.Contains("你背着行囊来到了青石镇外。", game.Screen);
+            Assert.True(game.WaitFor("你背着行囊来到了青石镇外。"), game.Screen);
             var node = p.Data.CurrMainNode;
             game.TalkThrough();
             lock (game.Host.World.Lock)
@@ -62,8 +62,8 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 19, then 10: the settings' second talk speed holds in the next talk (the talk panel
-        /// has the two speeds the settings pick from).
+        /// Job 19, then 10: a line types out; the settings' second talk speed holds in the next talk
+        /// (the talk panel has the two speeds the settings pick from) and types twice as fast.
         /// </summary>
         [Fact]
         public void TheSecondTalkSpeedOfTheSettingsHoldsInTheNextTalk()
@@ -71,13 +71,25 @@ namespace Tests.Game
             using var game = new GameSession();
             game.EnterMap("hastener");
             game.TalkThrough();
+            // The game time a character of the line takes, from its first two shown to the whole line.
+            double TimeACharacter(string npc, string line)
+            {
+                game.TalkTo(npc, line.Substring(0, 2));
+                var start = UnityEngine.Time.timeAsDouble;
+                Assert.True(game.WaitFor(line, 10), game.Screen);
+                return (UnityEngine.Time.timeAsDouble - start) / (line.Length - 2);
+            }
+            var once = TimeACharacter("李掌柜", "少侠面生得很。能帮我把这封信带给铁匠老张吗？");
+            Assert.True(once > 0.02, once.ToString());
+            game.TalkThrough();
             game.Click("SetitngBnt");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Setting/SpeedBtn2")), game.Screen);
             game.Click("Panel_Setting/SpeedBtn2");
             game.Click("Panel_Setting/closeBtn");
 
-            game.TalkTo("李掌柜", "少侠面生得很。");
+            var twice = TimeACharacter("张铁匠", "叮叮当当……要打兵器？");
             Assert.Contains("2倍速", game.Screen);
+            Assert.True(twice < once * 0.75, once + " " + twice);
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace Tests.Game
 
             // The win's dialog reports the bout; the arena's next opponent is recorded and its
             // bout begins.
-            Assert.True(game.WaitFor("好！下一位！"), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.Data.talkRecordDataList.Exists(i => i.Text == "好！下一位！")), game.Screen);
             Assert.True(game.RunUntil(() => player.Data.Citys.Exists(c => c.Info == "CityConfig.Citry_01" && c.EventsRecorded == 2)), game.Screen);
             Assert.True(game.RunUntil(() => player.Fight != null && GameSession.IsVisible("Panel_Fight")), game.Screen);
         }
