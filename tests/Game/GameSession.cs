@@ -85,7 +85,7 @@ namespace Tests.Game
         {
             // A talk is tapped on as a player does, once its line has typed out (a tap while it types
             // only completes the line).
-            var talk = ConsoleScreen.Find(path)?.GetComponentInParent<ZalreRenPanel.TalkPanelBase>();
+            var talk = path.EndsWith("ClickMask") ? ConsoleScreen.Find(path)?.GetComponentInParent<ZalreRenPanel.TalkPanelBase>() : null;
             if (talk != null)
                 RunUntil(() => (bool)typeof(ZalreRenPanel.TalkPanelBase).GetField("IsTextEnd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(talk), 10);
             if (!ConsoleScreen.Click(path, out var error))
