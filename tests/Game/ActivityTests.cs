@@ -25,6 +25,8 @@ namespace Tests.Game
             // Only the contest's rows and cells show, not the templates (issue 31.1).
             foreach (var template in new[] { "ActivityItem", "WeekItemContent", "WeekItemContent(Clone)/WeekContentItem", "RewardList/RewardObj" })
                 Assert.False(GameSession.IsVisible("Panel_ActivityValendar/" + template), game.Screen);
+            // Each cell names the contest's reward (issue 31.8).
+            Assert.Contains("奖励:回春丹x1", game.Screen);
             // The contest (no task condition) is opened by default: its open point comes back in a function-open
             // notice, whose help check finds the point's function and the notice goes on to the panels.
             var point = (int)ZalreRen.Models.CoreModels.FunctionOpenType.ActivityGroupID_1;
