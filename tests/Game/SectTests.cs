@@ -45,8 +45,8 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// A member's sect quests (DialogSectQuestLobby: the month's draw, SendGetSectQuestHas):
-        /// the chosen one is taken with the play button.
+        /// A member's sect quests (DialogSectQuestLobby: the month's draw, SendGetSectQuestHas),
+        /// after logging in again: the chosen one is taken with the play button.
         /// </summary>
         [Fact]
         public void AMemberTakesASectQuest()
@@ -54,6 +54,9 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = AtTheUsher(game, "acolyte");
             Join(game, p);
+            // The sect and its quests are still known after logging in again.
+            game.LogInAgain("acolyte");
+            game.TalkThrough();
             // The quest log seen and closed first: its reward entry (ItemViewEx) is a pooled
             // template named apart from the sect quest's (ItemView), whose rewards still show.
             game.Click("TaskBtn");
