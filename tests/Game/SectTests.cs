@@ -54,9 +54,13 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = AtTheUsher(game, "acolyte");
             Join(game, p);
-            // The sect and its quests are still known after logging in again.
+            // The sect's quests are still known after logging in again (the sect comes with the
+            // role page's records).
             game.LogInAgain("acolyte");
             game.TalkThrough();
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            game.Click("Panel_RoleInfo/closeBtn");
             // The quest log seen and closed first: its reward entry (ItemViewEx) is a pooled
             // template named apart from the sect quest's (ItemView), whose rewards still show.
             game.Click("TaskBtn");
