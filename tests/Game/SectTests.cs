@@ -45,8 +45,8 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// A member's sect quests (DialogSectQuestLobby: the month's draw, SendGetSectQuestHas):
-        /// the chosen one is taken with the play button.
+        /// A member's sect quests (DialogSectQuestLobby: the month's draw, SendGetSectQuestHas),
+        /// after logging in again: the chosen one is taken with the play button.
         /// </summary>
         [Fact]
         public void AMemberTakesASectQuest()
@@ -54,6 +54,13 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = AtTheUsher(game, "acolyte");
             Join(game, p);
+            // The sect's quests are still known after logging in again (the sect comes with the
+            // role page's records).
+            game.LogInAgain("acolyte");
+            game.TalkThrough();
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            game.Click("Panel_RoleInfo/closeBtn");
             // The quest log seen and closed first: its reward entry (ItemViewEx) is a pooled
             // template named apart from the sect quest's (ItemView), whose rewards still show.
             game.Click("TaskBtn");
