@@ -51,7 +51,8 @@ namespace Tests.Game
 
         /// <summary>
         /// The logbook's forest wolf stands on the map (its logbook place, a zone of the logbook's type):
-        /// a won fight there ends on the logbook's fight-end panel, whose close leaves the fight.
+        /// a won fight there ends on the logbook's fight-end panel, whose close leaves the fight, with
+        /// nothing thrown.
         /// </summary>
         [Fact]
         public void AFightAtTheLogbooksPlaceEndsOnTheLogbooksPanel()
@@ -65,8 +66,11 @@ namespace Tests.Game
             game.TapCell(wolf.mapPos);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.True(game.AttackUntil(() => GameSession.IsVisible(ZalreRenPanel.MonsterLogbookFightEndPanel.Name)), game.Screen);
+            // The killing blow's hit animation ends after the fight's units were cleared.
+            game.RunUntil(() => false, 1);
             game.Click(ZalreRenPanel.MonsterLogbookFightEndPanel.Name + "/closeBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.Empty(game.Exceptions);
         }
 
         static string DataStorageName(ZalreRen.Models.MonsterModel.PlayerMonsterLogbookItem entry) => entry.GetInfoObject().PosList[entry.PosIndex].PosName;

@@ -300,7 +300,7 @@ namespace ZalreRenFight.Unit
                     RoleLayerObj.localPosition = roleLayerPos;
                 }
                 //回收
-                if (DisplayedData.IsDeath)
+                if (DisplayedData != null && DisplayedData.IsDeath)
                 {
                     gameObject.SetActive(false);
                 }
