@@ -164,19 +164,20 @@ namespace Tests.Game
         }
 
         /// <summary>A hurt hero (a third of its HP) with pills in the bag, set up on the server before login.</summary>
-        static PlayerState HurtHeroWithPills(GameSession game, int pills) => game.EnterMap("bob", p =>
+        static PlayerState HurtHeroWithPills(GameSession game, int pills, string pill = "dan_hp_02") => game.EnterMap("bob", p =>
         {
             GameSession.Strengthen(p);
             foreach (var c in p.PartyCharacters())
                 c.CurHp = p.MaxHp(c) / 3;
-            GameSession.Give(p, ("dan_hp_02", pills));
+            GameSession.Give(p, (pill, pills));
         });
 
+        /// <summary>The shop's 回春丹, whose battle skill heals 100.</summary>
         [Fact]
         public void APillFromTheFightBagHealsTheHero()
         {
             using var game = new GameSession();
-            var player = HurtHeroWithPills(game, 3);
+            var player = HurtHeroWithPills(game, 3, "yao_hp_01");
             GameSession.Data.Fight.OnChallengeFb(Zone);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
             var hp = GameSession.HeroHpBar();
@@ -185,13 +186,13 @@ namespace Tests.Game
             game.Click("Panel_Fight/DrugBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"3\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/BagItems_0/num")), game.Screen);
             game.Click("Panel_Fight/ItemBag/BagItems_0/btn");
-            Assert.True(game.WaitFor("回复气血:战斗中恢复200点气血"), game.Screen);
+            Assert.True(game.WaitFor("回复气血:恢复100点气血"), game.Screen);
             game.Click("Panel_Fight/ItemBag/UseBtn");
 
             // The hero's HP rises, the action point is spent and the server takes the pill.
             Assert.True(game.RunUntil(() => GameSession.HeroHpBar() > hp), game.Screen);
             Assert.Contains("\"x1\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt", game.Screen);
-            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.dan_hp_02") == 2), game.Screen);
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.yao_hp_01") == 2), game.Screen);
             // Opened again, the fight bag shows the pills left.
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
             game.Click("Panel_Fight/DrugBtn");
