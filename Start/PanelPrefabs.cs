@@ -49,6 +49,9 @@ namespace Start
             Prefabs.Register("Panel_Fight", go =>
             {
                 var fight = FilledWithArrays(go.AddComponent<FightScene>(), 5);
+                // The attack and skill buttons lie in the skill group, shown on the hero's turn.
+                foreach (var b in System.Linq.Enumerable.Append(fight.SkillBtns, fight.AtkBtn))
+                    b.transform.SetParent(fight.SkillGroup.transform, false);
                 // The item bag's grid: 4x4 cells (4x3 under the drug row).
                 for (int i = fight.ItemBag.BagItems.Count; i < 16; i++)
                 {

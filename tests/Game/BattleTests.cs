@@ -28,7 +28,7 @@ namespace Tests.Game
             game.TapCell(MapManager.Instance.monsterPosManager.MapBlocks.First().mapPos);
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
-            Assert.True(GameSession.IsVisible("Panel_Fight/AtkBtn/btn"), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/SkillGroup/AtkBtn/btn")), game.Screen);
             Assert.Equal(Zone, player.Fight.FbId);
             // The fight's cost (5) comes on top of the walk's steps.
             Assert.True(stamina - player.Data.Stamina.Value >= 5, $"{stamina} -> {player.Data.Stamina.Value}");
@@ -72,13 +72,13 @@ namespace Tests.Game
             Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
 
             // The basic attack asks for a target first, then each tap attacks it.
-            game.Click("Panel_Fight/AtkBtn/btn");
+            game.Click("Panel_Fight/SkillGroup/AtkBtn/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
             game.Click("Panel_Fight/EnemyAims_1/btn");
             Assert.True(game.RunUntil(() =>
             {
-                if (GameSession.IsVisible("Panel_Fight/AtkBtn/btn"))
-                    game.Click("Panel_Fight/AtkBtn/btn");
+                if (GameSession.IsVisible("Panel_Fight/SkillGroup/AtkBtn/btn"))
+                    game.Click("Panel_Fight/SkillGroup/AtkBtn/btn");
                 return !GameSession.IsVisible("Panel_Fight");
             }, 60), game.Screen);
 
@@ -135,7 +135,7 @@ namespace Tests.Game
             Assert.Contains("\"x2\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt", game.Screen);
 
             // The sword art asks for its target; the strike costs its 2 action points and wounds the wolf.
-            game.Click("Panel_Fight/SkillBtns_0/btn");
+            game.Click("Panel_Fight/SkillGroup/SkillBtns_0/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
             game.Click("Panel_Fight/EnemyAims_1/btn");
 

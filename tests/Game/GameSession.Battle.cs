@@ -23,7 +23,7 @@ namespace Tests.Game
                 return false;
             if (done())
                 return true;
-            Click("Panel_Fight/AtkBtn/btn");
+            Click("Panel_Fight/SkillGroup/AtkBtn/btn");
             string aim = null;
             bool AimShown()
             {
@@ -37,8 +37,8 @@ namespace Tests.Game
                 Click(aim);
             return RunUntil(() =>
             {
-                if (IsVisible("Panel_Fight/AtkBtn/btn"))
-                    Click("Panel_Fight/AtkBtn/btn");
+                if (IsVisible("Panel_Fight/SkillGroup/AtkBtn/btn"))
+                    Click("Panel_Fight/SkillGroup/AtkBtn/btn");
                 return done();
             }, seconds);
         }

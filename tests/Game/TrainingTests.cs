@@ -44,7 +44,7 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void AnArenaWinReportsTheBoutAndTheNextOpponentSteps()
+        public void AnArenaWinReportsTheBoutAndTheNextOpponentStepsUpToTheLast()
         {
             using var game = new GameSession();
             // The guard's hits are random: the hero comes with the strength of pills taken so
@@ -61,10 +61,29 @@ namespace Tests.Game
             Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
 
             // The win's dialog reports the bout; the arena's next opponent is recorded and its
-            // bout begins.
+            // bout begins (its fee 20, the first win's 50 taken).
             Assert.True(game.WaitFor("好！下一位！"), game.Screen);
             Assert.True(game.RunUntil(() => player.Data.Citys.Exists(c => c.Info == "CityConfig.Citry_01" && c.EventsRecorded == 2)), game.Screen);
             Assert.True(game.RunUntil(() => player.Fight != null && GameSession.IsVisible("Panel_Fight")), game.Screen);
+            // Until the hero's turn the attack button is hidden with the skill group (a tap threw:
+            // no hero chosen yet).
+            Assert.False(GameSession.IsVisible("AtkBtn/btn"), game.Screen);
+            Assert.Equal(50, player.CountItem("ItemConfig.moneny"));
+
+            // The last opponent beaten, the arena ends: no bout follows and no fee is taken.
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            Assert.True(game.RunUntil(() => player.Data.Citys.Exists(c => c.Info == "CityConfig.Citry_01" && c.IsGetChallengeReward)), game.Screen);
+            game.RunUntil(() => false, 5);
+            Assert.Null(player.Fight);
+            Assert.Equal(100, player.CountItem("ItemConfig.moneny"));
+
+            // The week's reward (the last opponent's 80) is taken once from the post officer.
+            game.Click("Panel_Talk/ClickMask");
+            Talk(game, "擂台奖励");
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.moneny") == 180), game.Screen);
+            Talk(game, "擂台奖励");
+            Assert.True(game.WaitFor("未能领取"), game.Screen);
+            Assert.Equal(180, player.CountItem("ItemConfig.moneny"));
         }
 
         [Fact]

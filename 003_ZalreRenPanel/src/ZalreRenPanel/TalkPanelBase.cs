@@ -1490,7 +1490,7 @@ namespace ZalreRenPanel
             if(city.GetCityChallengeInfo() == null || city.GetCityChallengeInfo().Contest == null) {
                 return;
             }
-            if (city.GetCityChallengeInfo() != null || !city.IsCityChallengeMaxRecorded()) {
+            if (city.IsChallengeContinue) {
                 var cityChallengeInfo = Melvitor.DataStorage.GetObjects<CityChallengeInfo>().Where(o => o.City == dialogChallenWinResult.City && city.EventsRecorded == o.Recorded)
                                    .FirstOrDefault();
                 if (Data.NewBag.CheckCostExId(cityChallengeInfo.Gold)) {
