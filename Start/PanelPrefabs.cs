@@ -130,6 +130,9 @@ namespace Start
                     cell.gameObject.SetActive(false);
                 }
                 v.CellQuestItemManager.CellQuestItemViewPrefab = Prefabs.CreateAsset("CellQuestItemView", typeof(CellQuestItemView));
+                // A quest row's texts lie inside the canvas groups that show them in its state.
+                var row = v.CellQuestItemManager.CellQuestItemViewPrefab.GetComponent<CellQuestItemView>();
+                foreach (var (txt, cg) in new[] { (row.NormalTxt, row.NormalShowCg), (row.LockTxt, row.LockShowCg), (row.CanRewardTxt, row.CanRewardShow), (row.FinishTxt, row.FinishShowCg) }) txt.transform.SetParent(cg.transform, false);
                 v.CellQuestItemManager.PoolNode.gameObject.SetActive(false);
                 // The menu tabs are one group: a tab tapped turns the others off.
                 var tabs = v.gameObject.AddComponent<ToggleGroup>();

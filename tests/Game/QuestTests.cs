@@ -136,7 +136,8 @@ namespace Tests.Game
             game.Click("Panel_QuestII/MenuToggles_1");
             Assert.True(game.WaitFor("江湖琐事", 10), game.Screen);
             game.Click(ConsoleScreen.PathOf(Object.FindObjectsOfType<CellMainMenuItemView>().First(v => v.isActiveAndEnabled && v.TitleTxt.text == "江湖琐事").Btn.gameObject));
-            Assert.True(game.RunUntil(() => game.Screen.Contains("紫心草\"  GameMapSceneCanvas/PopUI/Panel_QuestII/MenuListViews_1/"), 10), game.Screen);
+            // Its row, done, shows its title alone: the "? ? ? ?" of the normal state is hidden with that state's group.
+            Assert.True(game.RunUntil(() => game.Screen.Contains("[button] \"紫心草\"  GameMapSceneCanvas/PopUI/Panel_QuestII/MenuListViews_1/"), 10), game.Screen);
             game.Click("Panel_QuestII/closeBtn");
 
             // Handing it in opens the task bag; one herb of the two picked is refused (the quest's UnFinish talk).
