@@ -35,6 +35,8 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyDown(k);
         public static bool GetKey(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKey(k);
         static int tapFrame = -1;
+        // A reset game starts its frames at 0 again: a tap or key marked for a frame of the last game is dropped.
+        static Input() => Engine.Resetting += () => { tapFrame = -1; downFrame.Clear(); held.Clear(); upFrame.Clear(); };
         static Vector3 pointer;
         /// <summary>A tap at a screen position: the left button goes down and up during the next frame, the mouse stays there.</summary>
         public static void Tap(Vector2 screenPosition) { pointer = new Vector3(screenPosition.x, screenPosition.y, 0f); tapFrame = Time.frameCount + 1; }
