@@ -54,13 +54,9 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = AtTheUsher(game, "acolyte");
             Join(game, p);
-            // The sect's quests are still known after logging in again (the sect comes with the
-            // role page's records).
+            // The sect and its quests are still known after logging in again.
             game.LogInAgain("acolyte");
             game.TalkThrough();
-            game.Click("RoleBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
-            game.Click("Panel_RoleInfo/closeBtn");
             // The quest log seen and closed first: its reward entry (ItemViewEx) is a pooled
             // template named apart from the sect quest's (ItemView), whose rewards still show.
             game.Click("TaskBtn");

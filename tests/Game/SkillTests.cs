@@ -193,7 +193,7 @@ namespace Tests.Game
         static void OpenReroll(GameSession game)
         {
             game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
-            Assert.True(game.WaitFor("《青云剑诀》"), game.Screen);
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"青云剑\"  GameMapSceneCanvas/PopUI/" + LvUp + "/NameTxt")), game.Screen);
             game.Click(LvUp + "/WordSkillRemakeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
         }

@@ -81,8 +81,9 @@ namespace GameServer.Features
             // records carry none, and the client reads them, e.g. the sect's rank-up limits); an
             // empty list means the whole party. As the first request after GameLogin it also
             // brings the player's city records (CitysUpsertNotify), dispatch office and game clock
-            // (ActionPointNotify) and the sect's quests on offer (SectHasQuestsRefreshNotify), which
-            // the login record lacks.
+            // (ActionPointNotify), the main role's full record (its sect: CharactersUpsertNotify, before
+            // the attributes that fill it) and the sect's quests on offer (SectHasQuestsRefreshNotify),
+            // which the login record lacks.
             server.On<GenCharactersInfo>((s, r) =>
             {
                 var p = s.Player;
@@ -91,6 +92,7 @@ namespace GameServer.Features
                 OnHook.PushOffice(p);
                 Pastimes.PushDates(p, r.Characters);
                 var roles = Asked(p, r.Characters).Union(new[] { p.MainRole }).ToList();
+                s.Push(new CharactersUpsertNotify { Characters = new List<PlayerCharacterItem> { p.MainRole } });
                 p.Push(new ZalreRen.Models.SectModels.SectHasQuestsRefreshNotify { SectHasQuests = p.Data.SectHasQuests.ToList() });
                 s.Push(new CharactersUpsertInfoNotify { roleBaseInfos = roles.Select(o => o.GetPlayerAttrInfo()).ToList() });
                 s.Push(new CharacterAttrAllNotify { roleAllAttrs = roles.Select(o => o.GetPlayerAttrAll()).ToList() });
