@@ -131,7 +131,7 @@ namespace Tests.Game
             var player = ArmedHero(game);
             GameSession.Data.Fight.OnChallengeFb(Zone);
             Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
-            Assert.Contains("\"2\"  FightSceneCanvas/PopUI/Panel_Fight/SkillBtns_0/PointTx", game.Screen);
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"2\"  FightSceneCanvas/PopUI/Panel_Fight/SkillGroup/SkillBtns_0/PointTx")), game.Screen);
             Assert.Contains("\"x2\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt", game.Screen);
 
             // The sword art asks for its target; the strike costs its 2 action points and wounds the wolf.
