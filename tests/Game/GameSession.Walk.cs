@@ -21,6 +21,16 @@ namespace Tests.Game
             }
         }
 
+        /// <summary>
+        /// Waits until the server keeps the player on this cell of the current map (its cells are
+        /// counted from the map's corner, one based).
+        /// </summary>
+        public bool ServerKeeps(GameServer.PlayerState p, Vector3Int cell)
+        {
+            var size = MapManager.Instance.MapSize;
+            return RunUntil(() => { lock (Host.World.Lock) return p.Cache.CurrentMapData.CharacterU == cell.x + size.x / 2 + 1 && p.Cache.CurrentMapData.CharacterV == cell.y + size.y / 2 + 1; }, 5);
+        }
+
         public void TapCell(Vector3Int cell)
         {
             var world = MapManager.Instance.bgTilemap.GetCellCenterWorld(cell);

@@ -53,8 +53,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !MapManager.Instance.IsInit && player.mapPos == forest && GameSession.Data.PlayerMoveEvent == null, 15), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal(0, p.Money);
             // The server keeps the place the trip put the player on, for the next login (issue 32.10).
-            var size = MapManager.Instance.MapSize;
-            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Cache.CurrentMapData.CharacterU == forest.x + size.x / 2 + 1 && p.Cache.CurrentMapData.CharacterV == forest.y + size.y / 2 + 1; }, 5), game.Screen);
+            Assert.True(game.ServerKeeps(p, forest), game.Screen);
             // The city map and the place's tips closed as the player left (UIManager.CloseAll).
             Assert.False(GameSession.IsVisible("Panel_CityMap"), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_MapTips"), game.Screen);

@@ -57,8 +57,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("松林深处", 5), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal("MapConfig.QingShi_02", p.Data.CurrentMap);
             // The server keeps the entry point as the player's place there (issue 32.10).
-            var size = MapManager.Instance.MapSize;
-            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Cache.CurrentMapData.CharacterU == player.mapPos.x + size.x / 2 + 1 && p.Cache.CurrentMapData.CharacterV == player.mapPos.y + size.y / 2 + 1; }, 5), game.Screen);
+            Assert.True(game.ServerKeeps(p, player.mapPos), game.Screen);
 
             game.TapCell(MapManager.Instance.nextMapPointManager.MapBlocks.Single().mapPos);
 
