@@ -61,8 +61,9 @@ namespace Tests.Game
         public static float HeroHpBar() => ConsoleScreen.Find("Panel_Fight/UnitList_0/HpBar", out _).GetComponent<UnityEngine.UI.Slider>().value;
 
         /// <summary>
-        /// The party comes with the strength of pills taken (more HP and attack, at full HP): the
-        /// battle's hit and damage rolls are random, and no roll of a weak opponent can turn it.
+        /// The party comes with the strength of pills taken (more HP, attack and aim, at full HP): the
+        /// battle's hit and damage rolls are random, and no roll of a weak opponent can turn it (an
+        /// aim past certain makes the hero's chosen target sure to be hit).
         /// </summary>
         public static void Strengthen(PlayerState p)
         {
@@ -70,6 +71,7 @@ namespace Tests.Game
             {
                 c.DrugAddAttr.Hp += 600;
                 c.DrugAddAttr.Atk += 60;
+                c.DrugAddAttr.HitRate += 10000;
                 c.NeedReCalcAllAttr();
                 c.CurHp = p.MaxHp(c);
             }
