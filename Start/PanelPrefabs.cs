@@ -555,6 +555,8 @@ namespace Start
                 Filled<ShopItemView>(v.ShopItem).transform.SetParent(null);
                 Filled<SoldItemView>(v.SoldItem).transform.SetParent(null);
             });
+            // The city shops' info (the shop's SoldBtn and HelpBtn): its row carries its view.
+            Prefabs.RegisterComponent<ZalreRenPanel.ShopCityInfoPanel>(v => Filled<ShopCityInfoItem>(v.ShopCityInfoItemObj).transform.SetParent(null));
             // The city shop: a 4x4 grid of background cells the goods are placed on; its goods
             // and buy-out entries carry their views; its goods entry is named apart from the
             // NPC shop's (ObjectPool caches an entry by its name; the NPC shop's is gone once closed).

@@ -291,6 +291,9 @@ namespace Tests.Game
                 game.RunUntil(() => false, 1);
                 Assert.DoesNotContain("x-1", game.Screen);
                 Assert.Contains("x9", game.Screen);
+                // The sold button shows the city shops' info, a row for the grocer's city.
+                game.Click("Panel_Shop/SoldBtn");
+                Assert.True(game.WaitFor("每日增长"), game.Screen);
                 // Each good has its place on the shop's grid.
                 lock (log) Assert.DoesNotContain(log, l => l.Contains("商店空间不足"));
             }
