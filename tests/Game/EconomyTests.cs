@@ -72,6 +72,16 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.cao_01") == 3), game.Screen);
             Assert.Equal(money + wanted.Cost[0].Count, p.Money);
 
+            // The wood the shop wants is held in no number: 道具不足 once, though the slider, left at 1, falls to 0.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyOutCount"), 3);
+            Tap<CityShopBuyOutView>(game, v => v.DisplayedData?.Info.Item.Item == "ItemConfig.mu_01");
+            Assert.True(game.WaitFor("道具不足"), game.Screen);
+            int most = 0;
+            var end = Time.time + 2;
+            game.RunUntil(() => { most = System.Math.Max(most, System.Text.RegularExpressions.Regex.Matches(game.Screen, "道具不足").Count); return Time.time > end; }, 20);
+            Assert.Equal(1, most);
+            game.Click("Panel_SelectBuyOutCount/CancelBtn");
+
             // What is left (under 270) buys none of the goods.
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyOutCount"), 3);
             Tap<CityShopItemView>(game, v => v.DisplayedData?.Info.Item.Item == entry.Info.Item.Item);

@@ -22,6 +22,10 @@ namespace ZalreRenPanel
             // curParam.
             curParam = openParam.selectCountParam as SelectBuyOutCountParam;
             base.Open(openParam);
+            // A maxLimit of 0 means there aren't enough items for a single exchange: warned once an
+            // opening (the display is drawn again whenever the slider's range moves its value).
+            if (curParam.maxLimit == 0)
+                TipMgr.ShowMsg("道具不足");
         }
         public override void UpdateDisplay()
         {
@@ -41,16 +45,6 @@ namespace ZalreRenPanel
                 });
             }
             RewardListGp.SetData(Reward);
-
-            // A maxLimit of 0 means there aren't enough items for a single exchange. The warning
-            // comes after the list is drawn.
-            if (curParam.maxLimit == 0)
-            {
-                TipMgr.ShowMsg("道具不足");
-                return;
-            }
-
-
         }
     }
 }
