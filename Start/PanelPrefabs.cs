@@ -511,7 +511,13 @@ namespace Start
             Prefabs.RegisterComponent<ZalreRenPanel.Tips.ItemTipView>(EffectRows);
             Prefabs.RegisterComponent<ZalreRenPanel.Tips.EquipItemTipView>(EffectRows);
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
-            Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.EquipItemTipPanel>(go).view));
+            // The equipment tip's attribute row carries its view (as the role page's tip's).
+            Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go =>
+            {
+                var view = Filled<ZalreRenPanel.EquipItemTipPanel>(go).view;
+                TipButtons(view);
+                Filled<ZalreRenPanel.RoleInfoPage.EquipAttrObj>(view.EquipAttrObj);
+            });
             // The buy/sell count dialog shows the item's tip (its buttons hidden).
             Prefabs.RegisterComponent<ZalreRenPanel.SelectBuyCountPanel>(v => TipButtons(v.view));
             // The mailbox: its list entry prefab carries the mail item view; the open mail's parts

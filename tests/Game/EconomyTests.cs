@@ -190,6 +190,13 @@ namespace Tests.Game
             // The sword (150) and the robe (100) come from the smith's shop.
             var p = game.AtTheSmith("knight", q => GameSession.Give(q, ("moneny", 250)));
             game.Buy(p, "铁匠铺", "jian_01", "yi_01");
+            // The sword's tip in the bag lists its attributes; the role page's tip shown after it wears the sword below.
+            game.OpenBag();
+            game.TapItem("jian_01", "Panel_EquipItemTip");
+            Assert.True(game.WaitFor("攻击: 0.1", 5), game.Screen);
+            Assert.Empty(game.Exceptions);
+            game.Click("Panel_EquipItemTip/closeBtn");
+            game.Click("Panel_Bag/closeBtn");
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
