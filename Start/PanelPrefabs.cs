@@ -437,6 +437,16 @@ namespace Start
                 var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
                     Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
+                // Its role details (infoBtn opens them) start hidden; their two tabs (attributes, details) are buttons under BtnsGp,
+                // and each tab's parts lie in its page.
+                var details = info.infoPageTips;
+                for (int i = 0; i < 2; i++) Tab(Child(details.BtnsGp, "tab_" + i).AddComponent<Button>().transform);
+                details.attriPageInfo.transform.SetParent(details.attriPage, false);
+                details.AttrView.SetParent(details.attriPage, false);
+                foreach (var texts in new[] { details.eventTxts, details.eventTxtsValue, details.prestigeTxts, details.prestigeTxtsValue })
+                    foreach (var t in texts) t.transform.SetParent(details.detailPage, false);
+                details.toolRoot.SetParent(details.detailPage, false);
+                details.gameObject.SetActive(false);
                 FillNested(go);
                 // The level-up list's and the skill change page's type tabs are one group each.
                 foreach (var list in new[] { go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true).toggleList,

@@ -22,10 +22,20 @@ namespace Tests.Game
             foreach (var attr in new[] { "生命", "攻击", "防御", "速度" })
                 Assert.Contains($"\"{attr}\"", screen);
 
-            // The detail button lists the other attributes in their order.
+            // The detail button, whose role details are hidden till then, lists the other attributes in their order.
+            Assert.False(GameSession.IsVisible(Details));
             game.Click("Panel_RoleInfo/PageGp/InfoPage/infoBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"命中\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/InfoPage/infoPageTips/AttrView/")), game.Screen);
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"命中\"  GameMapSceneCanvas/PopUI/" + Details + "attriPage/AttrView/")), game.Screen);
+            // Their details tab shows the traits in place of the attributes, and the attributes tab the attributes again.
+            game.Click(Details + "BtnsGp/tab_1");
+            Assert.True(game.WaitFor("体质", 5), game.Screen);
+            Assert.DoesNotContain("\"命中\"", game.Screen);
+            game.Click(Details + "BtnsGp/tab_0");
+            Assert.True(game.WaitFor("命中", 5), game.Screen);
+            Assert.DoesNotContain("\"体质\"", game.Screen);
         }
+
+        const string Details = "Panel_RoleInfo/PageGp/InfoPage/infoPageTips/";
 
         static string Text(string path) => UnityEngine.ConsoleScreen.Find(path, out _)?.GetComponent<UnityEngine.UI.Text>()?.text;
 
