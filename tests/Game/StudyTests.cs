@@ -81,12 +81,12 @@ namespace Tests.Game
             Assert.True(game.WaitFor("李掌柜-可研习物品"), game.Screen);
             Assert.Empty(game.Exceptions);
 
-            HandIn(game, "cao_01");
+            HandIn(game, "cao_01", "李掌柜对此物无从研习。");
             Assert.True(game.WaitFor("李掌柜对此物无从研习。"), game.Screen);
             game.Click("Panel_Canwu/InfoView/InfoCg/ClearBtn");
 
             GameServer.Features.Study.Rng = new SureRoll();
-            HandIn(game, "cao_02");
+            HandIn(game, "cao_02", "李掌柜对此物了然于胸。");
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.cao_02") == 2; }), game.Screen);
             GameServer.Features.Study.Rng = new System.Random();
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Canwu/InfoView/ResultCg/ResultBtn"), 15), game.Screen);
@@ -95,6 +95,9 @@ namespace Tests.Game
             Assert.True(game.WaitFor("解锁新配方-清瘴丸"), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Contains(p.Data.Recipes, r => r.RecipeId == "RecipeConfig.JieDuWan");
+            // The herb he has studied is refused with its notice (issue 36.10).
+            game.Click("Panel_CanwuResult/closeBtn");
+            HandIn(game, "cao_02", "李掌柜已研习过此物。");
         }
 
         /// <summary>
@@ -160,8 +163,8 @@ namespace Tests.Game
             public override int Next(int maxValue) => 0;
         }
 
-        /// <summary>Puts the bag's stack of the item in the grocer's study and starts it.</summary>
-        static void HandIn(GameSession game, string item)
+        /// <summary>Puts the bag's stack of the item in the grocer's study, sees its tip (the chance or the refusal) and starts it.</summary>
+        static void HandIn(GameSession game, string item, string tip)
         {
             game.Click("Panel_Canwu/InfoView/canwuSelectItems_0/Btn");
             Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CanwuSelectViewItem>().Any(c => c.isActiveAndEnabled && c.DisplayedData?.Item == "ItemConfig." + item)), game.Screen);
@@ -169,6 +172,7 @@ namespace Tests.Game
             game.Click(ConsoleScreen.PathOf(cell.gameObject));
             game.Click("Panel_Canwu/InfoView/SelectView/PutBtn");
             game.Click("Panel_Canwu/InfoView/SelectView/SureBtn");
+            Assert.True(game.WaitFor(tip), game.Screen);
             game.Click("Panel_Canwu/InfoView/InfoCg/SureBtn");
         }
 
