@@ -197,6 +197,8 @@ namespace Start
                 Prefabs.Fill(item);
                 for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
                 for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
+                // The time and its label show with the time group (the order being worked, or the wait for a new one).
+                foreach (var c in new Component[] { item.time, item.timeDesc }) c.transform.SetParent(item.timeGrid, false);
                 item.transform.SetParent(null);
             });
             // The team panel of a one-person potion: its member cell is a prefab of its own (a

@@ -31,6 +31,8 @@ namespace Tests.Game
             Assert.True(game.WaitFor("采药", 10), game.Screen);
             // Only the orders show, not the order template (issue 31.1).
             Assert.False(GameSession.IsVisible("Panel_OnHookDispatch/OnHookItem"), game.Screen);
+            // No order is worked yet: none shows a time left, until one is taken (issue 36.8).
+            Assert.DoesNotContain("剩余时长", game.Screen);
             int stamina;
             lock (game.Host.World.Lock) stamina = p.Data.Stamina.Value;
 
@@ -39,6 +41,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_OnHookTips"), 10), game.Screen);
             game.Click("Panel_OnHookTips/defaultBtn");
             Assert.True(game.WaitFor("接受订单", 10), game.Screen);
+            Assert.True(game.RunUntil(() => ConsoleScreen.IsVisible(Order("采药").time.gameObject), 10), game.Screen);
             lock (game.Host.World.Lock)
             {
                 Assert.Equal(1, p.Data.OnHookDispatch.CellIndex);
