@@ -692,6 +692,11 @@ namespace Start
                     Child(day.transform, "date").AddComponent<Text>();
                     Child(v.highLightRoot.transform, "highLight_" + i);
                 }
+                // The description's and the reward's texts and close buttons lie inside their popups, which open hidden.
+                foreach (var c in new Component[] { v.descTitle, v.descTime, v.taskCondition, v.desc, v.closeDesc }) c.transform.SetParent(v.DescModel.transform, false);
+                foreach (var c in new Component[] { v.rewardDesc, v.closeRewardDesc }) c.transform.SetParent(v.RewardDescModel.transform, false);
+                v.DescModel.SetActive(false);
+                v.RewardDescModel.SetActive(false);
                 Prefabs.Fill(v.ActivityItem.AddComponent<ActivityItem>());
                 v.ActivityItem.AddComponent<Button>();
                 v.ActivityItem.transform.SetParent(null);

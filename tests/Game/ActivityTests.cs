@@ -34,6 +34,16 @@ namespace Tests.Game
             // Each day heading carries its weekday, Monday to Sunday.
             Assert.Contains("周一", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_0/week").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Contains("周日", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_6/week").GetComponent<UnityEngine.UI.Text>().text);
+            // The description and the reward popups open hidden, and close with their texts and close buttons (issue 36.7).
+            var calendar = UnityEngine.Object.FindObjectOfType<ActivityValendarPanel>();
+            foreach (var (open, text, close) in new[] { ("activityItemGrids/ActivityItem(Clone)", calendar.desc, calendar.closeDesc), ("activityWeekItemGrids/WeekItemContent(Clone)/WeekContentItem(Clone)[1]/rewardBtn", calendar.rewardDesc, calendar.closeRewardDesc) })
+            {
+                Assert.False(UnityEngine.ConsoleScreen.IsVisible(close.gameObject), game.Screen);
+                game.Click("Panel_ActivityValendar/" + open);
+                Assert.True(game.RunUntil(() => UnityEngine.ConsoleScreen.IsVisible(text.gameObject), 10), game.Screen);
+                game.Click(UnityEngine.ConsoleScreen.PathOf(close.gameObject));
+                Assert.False(UnityEngine.ConsoleScreen.IsVisible(text.gameObject) || UnityEngine.ConsoleScreen.IsVisible(close.gameObject), game.Screen);
+            }
         }
     }
 }
