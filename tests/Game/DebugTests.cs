@@ -19,17 +19,20 @@ namespace Tests.Game
             Assert.False(GameSession.IsVisible("Panel_GM/prefas"), game.Screen);
         }
 
-        /// <summary>The command line "id:num,..." adds the items to the bag (short ids and full keys).</summary>
+        /// <summary>The command line "id:num,..." adds the items to the bag (short ids and full keys); the second test elixir
+        /// it gives opens the pill panel from the pill key's button (issue 36.11).</summary>
         [Fact]
         public void GmCommandLineAddsItems()
         {
             using var game = new GameSession();
             game.EnterMap("gm1");
             OpenGm(game);
-            game.Type("Panel_GM/input", "cao_01:3,ItemConfig.mu_01:2");
+            game.Type("Panel_GM/input", "cao_01:3,ItemConfig.mu_01:2,wuxingyao_testGame1:1");
             game.Click("Panel_GM/send");
             Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.cao_01") == 3), game.Screen);
             Assert.Equal(2, GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.mu_01"));
+            game.Click(ButtonPath(game, "吃药界面"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs"), 10), game.Screen);
         }
 
         /// <summary>"fight:&lt;zone&gt;" asks the server for the fight (it admits it and takes the stamina); the
