@@ -197,6 +197,8 @@ namespace Start
                 Prefabs.Fill(item);
                 for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
                 for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
+                // The time and its label show with the time group (the order being worked, or the wait for a new one).
+                foreach (var c in new Component[] { item.time, item.timeDesc }) c.transform.SetParent(item.timeGrid, false);
                 item.transform.SetParent(null);
             });
             // The team panel of a one-person potion: its member cell is a prefab of its own (a
@@ -708,6 +710,11 @@ namespace Start
                     Child(day.transform, "date").AddComponent<Text>();
                     Child(v.highLightRoot.transform, "highLight_" + i);
                 }
+                // The description's and the reward's texts and close buttons lie inside their popups, which open hidden.
+                foreach (var c in new Component[] { v.descTitle, v.descTime, v.taskCondition, v.desc, v.closeDesc }) c.transform.SetParent(v.DescModel.transform, false);
+                foreach (var c in new Component[] { v.rewardDesc, v.closeRewardDesc }) c.transform.SetParent(v.RewardDescModel.transform, false);
+                v.DescModel.SetActive(false);
+                v.RewardDescModel.SetActive(false);
                 Prefabs.Fill(v.ActivityItem.AddComponent<ActivityItem>());
                 v.ActivityItem.AddComponent<Button>();
                 v.ActivityItem.transform.SetParent(null);
