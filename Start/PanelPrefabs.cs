@@ -61,6 +61,11 @@ namespace Start
                     Prefabs.Fill(cell);
                     fight.ItemBag.BagItems.Add(cell);
                 }
+                // A cell's icon, count and cost lie in its item group, the picked item's name, cost and use
+                // button in the info group: each is hidden with its group (an empty cell, no item picked).
+                foreach (var cell in System.Linq.Enumerable.Concat(fight.ItemBag.DrugItems, fight.ItemBag.BagItems))
+                    foreach (var part in new Component[] { cell.icon, cell.num, cell.ApTx }) part.transform.SetParent(cell.ItemGroup, false);
+                foreach (var part in new Component[] { fight.ItemBag.itemName, fight.ItemBag.ApTx, fight.ItemBag.UseBtn }) part.transform.SetParent(fight.ItemBag.InfoGroup, false);
                 // The speed bars run from their start down to their end (heads move to lower y).
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });
@@ -498,6 +503,8 @@ namespace Start
                 item.transform.SetParent(null);
             });
             Prefabs.RegisterComponent<ZalreRenPanel.RoutineBagSkillTip>(v => v.okBtn.gameObject.AddComponent<ImageGray>());
+            // The skill tip's item slots lie in its slot group (hidden with it where the skill takes no items).
+            Prefabs.RegisterComponent<ZalreRenPanel.SkillTip>(v => { foreach (var s in v.skills) s.transform.SetParent(v.skillGroup, false); });
             // The word skill reroll: its word skill entry carries its view (with its lock).
             Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Prefabs.Fill(v.RemakeWordSkillViewObj.AddComponent<RemakeWordSkillView>()));
             // A skill's view: its word skill entry carries the word skill's view.

@@ -145,6 +145,8 @@ public class ItemTipBag : ViewBehaviour<List<PlayerInventoryItem>>
     public override void SetData(List<PlayerInventoryItem> displayedData)
     {
 
+        // A slot's bag starts afresh: no cell or pick kept from the slot shown before.
+        ResetView();
         Init();
 
         // 显示装备属性

@@ -153,9 +153,9 @@ namespace Tests.Game
             GameSession.Data.Fight.OnChallengeFb(Zone);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
             game.Click("Panel_Fight/DrugBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"3\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/DrugItems_0/num")), game.Screen);
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"3\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/DrugItems_0/ItemGroup/num")), game.Screen);
             game.Click("Panel_Fight/ItemBag/DrugItems_0/btn");
-            game.Click("Panel_Fight/ItemBag/UseBtn");
+            game.Click("Panel_Fight/ItemBag/InfoGroup/UseBtn");
             Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
 
             Assert.True(game.RunUntil(() => player.Fight == null), game.Screen);
@@ -184,10 +184,10 @@ namespace Tests.Game
 
             // The bag shows the pill (3, costing 1 action point) and, once picked, what it does.
             game.Click("Panel_Fight/DrugBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"3\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/BagItems_0/num")), game.Screen);
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"3\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/BagItems_0/ItemGroup/num")), game.Screen);
             game.Click("Panel_Fight/ItemBag/BagItems_0/btn");
             Assert.True(game.WaitFor("回复气血:恢复100点气血"), game.Screen);
-            game.Click("Panel_Fight/ItemBag/UseBtn");
+            game.Click("Panel_Fight/ItemBag/InfoGroup/UseBtn");
 
             // The hero's HP rises, the action point is spent and the server takes the pill.
             Assert.True(game.RunUntil(() => GameSession.HeroHpBar() > hp), game.Screen);
@@ -196,7 +196,26 @@ namespace Tests.Game
             // Opened again, the fight bag shows the pills left.
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
             game.Click("Panel_Fight/DrugBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"2\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/BagItems_0/num")), game.Screen);
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"2\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/BagItems_0/ItemGroup/num")), game.Screen);
+        }
+
+        /// <summary>The last 回春丹 used, the fight bag opened again shows no count on the emptied cell and no 使用 before a
+        /// pick (a tap on it threw).</summary>
+        [Fact]
+        public void TheLastPillUsedLeavesTheFightBagEmpty()
+        {
+            using var game = new GameSession();
+            var player = HurtHeroWithPills(game, 1, "yao_hp_01");
+            GameSession.Data.Fight.OnChallengeFb(Zone);
+            game.UseFirstBagItem();
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.yao_hp_01") == 0), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
+            game.Click("Panel_Fight/DrugBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/ItemBag")), game.Screen);
+
+            var bag = Object.FindObjectOfType<FightItemBag>();
+            Assert.False(ConsoleScreen.IsVisible(bag.BagItems[0].num.gameObject), game.Screen);
+            Assert.False(ConsoleScreen.IsVisible(bag.UseBtn.gameObject), game.Screen);
         }
 
         [Fact]

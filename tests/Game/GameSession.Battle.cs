@@ -51,10 +51,10 @@ namespace Tests.Game
             if (!RunUntil(() => IsVisible("Panel_Fight/DrugBtn")))
                 throw new InvalidOperationException("no hero turn\n" + Screen);
             Click("Panel_Fight/DrugBtn");
-            if (!RunUntil(() => IsVisible("Panel_Fight/ItemBag/BagItems_0/num")))
+            if (!RunUntil(() => IsVisible("Panel_Fight/ItemBag/BagItems_0/ItemGroup/num")))
                 throw new InvalidOperationException("the fight bag shows no item\n" + Screen);
             Click("Panel_Fight/ItemBag/BagItems_0/btn");
-            Click("Panel_Fight/ItemBag/UseBtn");
+            Click("Panel_Fight/ItemBag/InfoGroup/UseBtn");
         }
 
         /// <summary>The hero's HP bar in the fight (0..1).</summary>

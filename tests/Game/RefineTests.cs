@@ -70,8 +70,8 @@ namespace Tests.Game
             game.Click("Panel_Calabash/closeBtn");
             game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_4", "SkillSettingPage");
             game.Click("Panel_RoleInfo/PageGp/SkillSettingPage/RoleSkills_1");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_0/btn")), game.Screen);
-            game.Click("Panel_SkillTip/skills_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skillGroup/skills_0/btn")), game.Screen);
+            game.Click("Panel_SkillTip/skillGroup/skills_0/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn")), game.Screen);
             Assert.Empty(game.Exceptions);
         }

@@ -69,6 +69,20 @@ namespace Tests.Game
             Assert.Equal(1, player.CountItem("ItemConfig.gongfa_jian_01"));
         }
 
+        /// <summary>Job 36: the learned sword art's skill icon on the skill page opens its tip to look at: no item
+        /// slot shows there (one shown beside its hidden group threw when tapped).</summary>
+        [Fact]
+        public void ASkillIconsTipShowsNoItemSlots()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p => GameSession.Learned(p, "gongfa_jian_01"));
+            game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            game.Click("SkillInfoPage/SkillInfo/skillItemList/skillItems_0");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip")), game.Screen);
+
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.SkillTip>().skills, s => UnityEngine.ConsoleScreen.IsVisible(s.gameObject));
+        }
+
         const string LvUp = "Panel_RoleInfo/PageGp/SkillUpLvInfoPage";
 
         /// <summary>Opens the level-up page's heart method tab (tab 2 of its list).</summary>
@@ -296,17 +310,20 @@ namespace Tests.Game
             game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_4", "SkillSettingPage");
             // The equipped sword art's tip shows its two item slots.
             game.Click(Slots + "/RoleSkills_1");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_1/btn")), game.Screen);
-            game.Click("Panel_SkillTip/skills_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skillGroup/skills_1/btn")), game.Screen);
+            game.Click("Panel_SkillTip/skillGroup/skills_0/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn")), game.Screen);
             game.Click("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn");
             game.Click("Panel_SkillTip/TipBag/PutBtn");
 
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_0/num")), game.Screen);
-            Assert.Contains("\"3\"  GameMapSceneCanvas/PopUI/Panel_SkillTip/skills_0/num", game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skillGroup/skills_0/num")), game.Screen);
+            Assert.Contains("\"3\"  GameMapSceneCanvas/PopUI/Panel_SkillTip/skillGroup/skills_0/num", game.Screen);
             Assert.Equal(0, player.CountItem("ItemConfig.dan_hp_02"));
             var slot = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillSlotProperties>().Items.Single();
             Assert.Equal("ItemConfig.dan_hp_02", slot.Items[0].Item);
+            // The next slot's bag lists no stack already put (the put one stayed listed and picked).
+            game.Click("Panel_SkillTip/skillGroup/skills_1/btn");
+            Assert.DoesNotContain("Panel_SkillTip/TipBag/itemLayer/", game.Screen);
 
             game.Click("Panel_SkillTip/okBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
