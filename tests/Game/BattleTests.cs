@@ -205,10 +205,10 @@ namespace Tests.Game
         public void TheLastPillUsedLeavesTheFightBagEmpty()
         {
             using var game = new GameSession();
-            var player = HurtHeroWithPills(game, 1, "yao_hp_01");
+            HurtHeroWithPills(game, 1, "yao_hp_01");
             GameSession.Data.Fight.OnChallengeFb(Zone);
             game.UseFirstBagItem();
-            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.yao_hp_01") == 0), game.Screen);
+            Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.yao_hp_01") == 0), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
             game.Click("Panel_Fight/DrugBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/ItemBag")), game.Screen);
