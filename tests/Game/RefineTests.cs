@@ -75,5 +75,45 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn")), game.Screen);
             Assert.Empty(game.Exceptions);
         }
+
+        /// <summary>
+        /// Issue 37 point 5: 清瘴丸's main loop takes as many 紫心草 as its cell shows (three; a fourth is
+        /// refused with the loop's tip), and the second one reaches the top reward tier (two pills),
+        /// whose quality slots fit the reward view: each put counts down and nothing is thrown.
+        /// </summary>
+        [Fact]
+        public void ALoopTakesThreeHerbsAndItsTopTierShowsTwoPills()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("refiner2");
+            GameSession.Give(p, ("cao_02", 4));
+            GameServer.Features.Refine.LearnRecipe(p, "RecipeConfig.JieDuWan");
+            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
+            game.EnterMap("refiner2");
+            game.TalkThrough();
+            game.Click("CalabashBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/forgeBtn")), game.Screen);
+            game.Click("Panel_Calabash/forgeBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"清瘴丸\"  GameMapSceneCanvas/PopUI/Panel_Recipe/RecipeList/recipeScroll/compoundPanel/titleTx")), game.Screen);
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
+            const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.JieDu_Main/btn";
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(loop)), game.Screen);
+            game.Click(loop);
+            const string herbs = "Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/btn";
+            for (int left = 9; left >= 7; left--)
+            {
+                Assert.True(game.RunUntil(() => GameSession.IsVisible(herbs)), game.Screen);
+                game.Click(herbs);
+                game.Click("Panel_Recipe/refineView/bagView/PutBtn");
+                Assert.True(game.RunUntil(() => game.Screen.Contains("\"可放入次数:" + left + "\"")), game.Screen);
+                if (left == 8)
+                    Assert.Contains("\"2\"  GameMapSceneCanvas/PopUI/Panel_Recipe/refineView/RewardPreviewObj/reward/NumTx", game.Screen);
+                game.RunUntil(() => false, 1);
+            }
+            game.Click(herbs);
+            game.Click("Panel_Recipe/refineView/bagView/PutBtn");
+            Assert.True(game.WaitFor("该素材环放入次数已达上限"), game.Screen);
+            Assert.Empty(game.Exceptions);
+        }
     }
 }
