@@ -303,6 +303,8 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         SetLoginBaseMap(gameLoginResult.loginBaseMap, cache);
         init();
         UserId = uid;
+        // The last login's characters (another user's after an account switch) are not this one's.
+        roleData.Clear();
         SetPlayerData(cache);
     }
 

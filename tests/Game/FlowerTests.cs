@@ -129,6 +129,25 @@ namespace Tests.Game
             }
         }
 
+        /// <summary>
+        /// Issue 37 point 6 (jobs 4, 53): after the SDK's account switch the next user's first meeting
+        /// greets him as new and offers no drink: the last user's record of her is not kept.
+        /// </summary>
+        [Fact]
+        public void AfterAnAccountSwitchTheNextUserMeetsHerAsNew()
+        {
+            using var game = new GameSession();
+            game.AtTheSmith("regular", KnowsHerWell);
+            OpenHerMeeting(game, "公子又来了。今日想做些什么？");
+            UnityEngine.ConsoleScreen.Execute("sdk switch");
+            Assert.True(game.WaitFor("游戏已登出"), game.Screen);
+            game.Click("Panel_ConfirmTips2/okBtn");
+            Assert.True(game.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "LoginScene"), game.Screen);
+            game.AtTheSmith("newcomer");
+            OpenHerMeeting(game, "公子请坐。今日想做些什么？");
+            Assert.DoesNotContain("桂花酿", game.Screen);
+        }
+
         const string Lady = "DateConfig.HuaNiang";
 
         static void KnowsHerWell(GameServer.PlayerState p)
