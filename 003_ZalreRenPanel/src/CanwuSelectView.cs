@@ -62,8 +62,8 @@ public class CanwuSelectView:Melvitor.UnityRex.ViewBehaviour
     }
 
     /// <summary>
-    /// Called on every Show and undone by Hide through Listeners.Dispose, so each show has one set
-    /// of subscriptions.
+    /// Called on every Show and undone by Hide through Listeners.Dispose; Show disposes the earlier
+    /// set first (a slot tapped while the picker shows opens it again), so each show has one set.
     /// </summary>
     void AddListener()
     {
@@ -115,6 +115,7 @@ public class CanwuSelectView:Melvitor.UnityRex.ViewBehaviour
 
     public void Show()
     {
+        Listeners?.Dispose();
         this.AddListener();
         canvasGroup.alpha = 1;
         canvasGroup.interactable = true;

@@ -85,10 +85,33 @@ namespace Tests.Game
             Assert.True(game.WaitFor("李掌柜对此物无从研习。"), game.Screen);
             game.Click("Panel_Canwu/InfoView/InfoCg/ClearBtn");
 
+            // Issue 37 point 7: a slot tapped while the picker shows opens it again; the pick put
+            // back, it lists each stack once.
+            game.Click("Panel_Canwu/InfoView/canwuSelectItems_0/Btn");
+            int Stacks() => Object.FindObjectsOfType<CanwuSelectViewItem>().Count(c => c.isActiveAndEnabled && c.DisplayedData != null);
+            var stacks = 0;
+            Assert.True(game.RunUntil(() => (stacks = Stacks()) > 0), game.Screen);
+            game.Click(ConsoleScreen.PathOf(Object.FindObjectsOfType<CanwuSelectViewItem>().First(c => c.isActiveAndEnabled && c.DisplayedData?.Item == "ItemConfig.cao_01").gameObject));
+            game.Click("Panel_Canwu/InfoView/SelectView/PutBtn");
+            game.Click("Panel_Canwu/InfoView/canwuSelectItems_1/Btn");
+            game.Click("Panel_Canwu/InfoView/InfoCg/ClearBtn");
+            game.RunUntil(() => false, 0.5);
+            Assert.Equal(stacks, Stacks());
+            game.Click("Panel_Canwu/InfoView/SelectView/SureBtn");
+
             GameServer.Features.Study.Rng = new SureRoll();
             HandIn(game, "cao_02");
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.CountItem("ItemConfig.cao_02") == 2; }), game.Screen);
             GameServer.Features.Study.Rng = new System.Random();
+            // The study waits the minute its preview shows (the herb's 1分, game minutes); the test
+            // does not wait it: the server's study then ends and the grocer's record goes out again.
+            Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen, "预计剩余时间: 5\\d秒")), game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                var npc = p.GetOrMakeCharacter("NpcConfig.LiZhangGui");
+                ((ZalreRen.Models.CoreModels.PlayerNpcItem)npc.ExInfo).CanwuResult.EndTime = System.DateTime.UtcNow;
+                p.Push(new ZalreRen.Models.CoreModels.CharacterUpsertNotify { Character = npc });
+            }
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Canwu/InfoView/ResultCg/ResultBtn"), 15), game.Screen);
             game.Click("Panel_Canwu/InfoView/ResultCg/ResultBtn");
             Assert.True(game.WaitFor("研习有成，习得清瘴丸的配方。"), game.Screen);

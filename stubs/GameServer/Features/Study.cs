@@ -100,14 +100,15 @@ namespace GameServer.Features
                     throw Loot.Error(GameStatusCode.NotEnoughCanwuCost, "Cannot pay the study");
                 Loot.Take(p, handed);
                 Loot.Take(p, cost);
-                var seconds = infos.Sum(i => (double)(i.AddTime?.Time ?? 0));
+                // The preview shows the time in game minutes (ActionPointHelper.GetMin): the wait is as many minutes.
+                var minutes = infos.Sum(i => (double)(i.AddTime?.Time ?? 0)) / ZalreRen.Helpers.ActionPointHelper.Min;
                 var chance = infos.Skip(1).Aggregate((double)infos[0].Per, (c, i) => c * (10000 + i.Per) / 10000);
                 var config = GameConfigInfo.Default;
                 ex.CanwuResult = new CanwuResultInfo
                 {
                     RewardItem = infos.OrderByDescending(i => i.Per).First().RewardItem,
                     StartTime = DateTime.UtcNow,
-                    EndTime = DateTime.UtcNow.AddSeconds(seconds > 0 ? seconds : config.CanwuUnitTime),
+                    EndTime = minutes > 0 ? DateTime.UtcNow.AddMinutes(minutes) : DateTime.UtcNow.AddSeconds(config.CanwuUnitTime),
                     IsSucess = Rng.Next(100) < chance,
                     SelectItems = handed,
                     MsgList = config.CanwuIngMsg.ToList(),
