@@ -73,6 +73,25 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
+        /// <summary>
+        /// A fight lost there (the hero comes with 1 HP) closes the logbook's panel at once, and the
+        /// fight is left all the same.
+        /// </summary>
+        [Fact]
+        public void AFightLostAtTheLogbooksPlaceIsLeft()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("wolfbait");
+            game.EnterMap("wolfbait", p => { foreach (var c in p.PartyCharacters()) c.CurHp = 1; });
+            game.TalkThrough();
+            var place = DataStorage.GetObject<MonsterLogbookInfo>("MonsterLogbookConfig.Wolf_01").PosList[0];
+            var wolf = MapManager.Instance.monsterPosManager.MapBlocks.First(b => b.BlockInfo.LocationIndex == place.Index);
+            game.TapCell(wolf.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntilTheFightEnds(120), game.Screen);
+            Assert.True(game.WaitFor("你在客栈醒来，伤势已无大碍。"), game.Screen);
+        }
+
         static string DataStorageName(ZalreRen.Models.MonsterModel.PlayerMonsterLogbookItem entry) => entry.GetInfoObject().PosList[entry.PosIndex].PosName;
     }
 }

@@ -35,15 +35,15 @@ namespace ZalreRenPanel
         public override void Open(OpenParam openParam = null)
         {
             base.Open(openParam);
-            // A missing parameter or a lost fight closes the panel at once, and Close then runs no
-            // callback because currParams is unchanged.
+            currParams = openParam?.FightEnd;
+            // A missing parameter or a lost fight closes the panel at once; Close then runs the
+            // fight's callback, if there is one.
             if (openParam == null || openParam.FightEnd == null || !openParam.FightEnd.IsWin)
             {
                 Close();
                 return;
             }
 
-            currParams = openParam.FightEnd;
             PlayerInventoryItem specItem = null;
             string specItemInfo = GameConfigInfo.Default.MonsterLogbookSpecitem;
             // Null when the rewards hold no special item; the filter below then keeps every
