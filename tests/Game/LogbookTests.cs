@@ -52,13 +52,13 @@ namespace Tests.Game
         /// <summary>
         /// The logbook's forest wolf stands on the map (its logbook place, a zone of the logbook's type):
         /// a won fight there ends on the logbook's fight-end panel, whose close leaves the fight, with
-        /// nothing thrown.
+        /// nothing thrown; the reward's notice shows once, and the map's next notice shows.
         /// </summary>
         [Fact]
         public void AFightAtTheLogbooksPlaceEndsOnTheLogbooksPanel()
         {
             using var game = new GameSession();
-            game.CreatedPlayer("wolfer");
+            var p = game.CreatedPlayer("wolfer");
             game.EnterMap("wolfer", GameSession.Strengthen);
             game.TalkThrough();
             var place = DataStorage.GetObject<MonsterLogbookInfo>("MonsterLogbookConfig.Wolf_01").PosList[0];
@@ -66,11 +66,17 @@ namespace Tests.Game
             game.TapCell(wolf.mapPos);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.True(game.AttackUntil(() => GameSession.IsVisible(ZalreRenPanel.MonsterLogbookFightEndPanel.Name)), game.Screen);
+            // The reward's notice shows once in the fight: the fight keeps its own notice panel, not the map's.
+            Assert.True(game.WaitFor("铜钱x20", 5), game.Screen);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(game.Screen, "\"铜钱x20\"  FightSceneCanvas/"));
             // The killing blow's hit animation ends after the fight's units were cleared.
             game.RunUntil(() => false, 1);
             game.Click(ZalreRenPanel.MonsterLogbookFightEndPanel.Name + "/closeBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.Empty(game.Exceptions);
+            // The map's notice panel is still the map's: the next gain on the map shows its notice.
+            game.TakeTheWellsPurse(p);
+            Assert.True(game.WaitFor("铜钱x30", 10), game.Screen);
         }
 
         /// <summary>
