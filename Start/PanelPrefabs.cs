@@ -35,6 +35,7 @@ namespace Start
                 }
                 var cell = main.MainPlayerTeamCell.AddComponent<MainPlayerTeamCell>();
                 Prefabs.Fill(cell);
+                cell.transform.SetParent(null);
                 var shadow = new GameObject("MapNameTipSubTxt", typeof(RectTransform));
                 shadow.AddComponent<Text>();
                 shadow.transform.SetParent(main.MapNameTipTxt.transform, false);
@@ -64,6 +65,35 @@ namespace Start
                 // The speed bars run from their start down to their end (heads move to lower y).
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
             });
+            // The fight's buff icons, bar slots, floating texts and monster info rows lie outside the fight panel.
+            Prefabs.RegisterComponent<ZalreRenFight.Unit.UnitProp>(v => Apart(v.BuffPrefs));
+            Prefabs.RegisterComponent<ZalreRenFight.Unit.EnemyUnitProp>(v => Apart(v.BuffPrefs, v.BarSlotObj));
+            Prefabs.RegisterComponent<ActSlider>(v => Apart(v.SlotObj));
+            Prefabs.RegisterComponent<FloatingTextManage>(v => Apart(v.FtxPrefab, v.ApFtxPrefab, v.ImgFtxPrefab, v.SkillFtxPrefab));
+            Prefabs.RegisterComponent<FightMonsterInfo>(v => Apart(v.HBInventoryItem, v.HBMonsterItem, v.MonsterSkillItem, v.MonsterResistanceItem));
+            // Other lists' entry templates, outside their panels as well.
+            Prefabs.RegisterComponent<ZalreRenPanel.BountyQuestSubmissionPanel>(v => Apart(v.Prefab));
+            Prefabs.RegisterComponent<ZalreRenPanel.CommunityBoardSubmissionPanel>(v => Apart(v.Prefab));
+            Prefabs.RegisterComponent<ZalreRenPanel.CharacterAttrPanel>(v => Apart(v.AttrPrefs));
+            Prefabs.RegisterComponent<ZalreRenPanel.SkillTypeTipsPanel>(v => Apart(v.TipsPrefs));
+            Prefabs.RegisterComponent<ZalreRenPanel.SectBiographyPanel>(v => Apart(v.SectBiographyItem));
+            Prefabs.RegisterComponent<ZalreRenPanel.SkillInfoTipView>(v => Apart(v.SkillTipPrefab, v.XinFaInfoPrefab));
+            Prefabs.RegisterComponent<MsgTipsPanel>(v => Apart(v.cell));
+            Prefabs.RegisterComponent<TalentPanel>(v => Apart(v.TalentMain, v.TalentOther, v.dirPrefab, v.linePrefab));
+            Prefabs.RegisterComponent<RoleCreateShapeSelectView>(v => Apart(v.ShapeItemView));
+            Prefabs.RegisterComponent<QuestInfoPanel>(v => Apart(v.QuestConditionToggle));
+            Prefabs.RegisterComponent<QuestTypeListPanel>(v => Apart(v.QuestTypeItem));
+            Prefabs.RegisterComponent<QuestSubList>(v => Apart(v.Button));
+            Prefabs.RegisterComponent<QuestIIInfoPanel>(v => Apart(v.QuestConditionToggle));
+            Prefabs.RegisterComponent<ZalreRen.CompoundPanel>(v => Apart(v.getRecipeCell, v.recipeCostItemCell));
+            Prefabs.RegisterComponent<ZalreRen.RecipeScrollManager>(v => Apart(v.Cell));
+            Prefabs.RegisterComponent<LoopEffectInfoView>(v => Apart(v.InfoPrefs));
+            Prefabs.RegisterComponent<RefineRewardView>(v => Apart(v.effectCellPrefab));
+            Prefabs.RegisterComponent<AttributeTipPanel>(v => Apart(v.HBAttrObj));
+            Prefabs.RegisterComponent<RelevanceChildTipPanel>(v => Apart(v.RelevanceChildItem));
+            Prefabs.RegisterComponent<ParticularGPOnePanel>(v => Apart(v.HBInventoryItem));
+            Prefabs.RegisterComponent<ParticularGPTwoPanel>(v => Apart(v.HBInventoryItem, v.HBMonsterItem, v.MonsterSkillItem, v.MonsterResistanceItem));
+            Prefabs.RegisterComponent<ParticularGPThreePanel>(v => Apart(v.HBGatherItem));
             Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
             // The server list: its entry is an asset of its own, a button with the server view.
             Prefabs.RegisterComponent<SelectServerPanel>(v =>
@@ -177,7 +207,11 @@ namespace Start
                     part.transform.SetParent(v.ShowObj.transform, false);
                 v.CdTxt.transform.SetParent(v.CdObj.transform, false);
             });
-            Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v => Child(v.Title.transform, "Text").AddComponent<Text>());
+            Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v =>
+            {
+                Child(v.Title.transform, "Text").AddComponent<Text>();
+                v.OptionBtn.transform.SetParent(null);
+            });
             // The sect's quests: the quest type entry (a button) with its list of quest buttons
             // (each with its label), and a condition's toggle with its label.
             Prefabs.RegisterComponent<ZalreRenPanel.SectQuestPanel>(v =>
@@ -188,6 +222,7 @@ namespace Start
                 Prefabs.Fill(type.QuestSubList);
                 Prefabs.AddStandardChildren(type.QuestSubList.Button.AddComponent<Button>());
                 Prefabs.AddStandardChildren(v.QuestInfoPanel.QuestConditionToggle.AddComponent<Toggle>());
+                Apart(type.QuestSubList.Button, type, v.QuestInfoPanel.QuestConditionToggle);
             });
             // The dispatch office: its order entry carries the order view, with three reward slots
             // (each an icon at child 0) and five level stars.
@@ -270,7 +305,7 @@ namespace Start
                 v.RetrospectTagItem.AddComponent<Toggle>();
                 Prefabs.Fill(v.RetrospectTagItem.AddComponent<EasyToggle>());
                 Filled<RetrospectTagItem>(v.RetrospectTagItem).transform.SetParent(null);
-                Filled<RetrospectInfoItem>(v.RetrospectInfoItem);
+                Filled<RetrospectInfoItem>(v.RetrospectInfoItem).transform.SetParent(null);
             });
             // The fight settings: each choice row is one group.
             Prefabs.RegisterComponent<FightSettingPanel>(v =>
@@ -285,7 +320,7 @@ namespace Start
             // A talk record row carries its view; the record list has its vertical scrollbar.
             Prefabs.RegisterComponent<TalkRecordsPanel>(v =>
             {
-                Filled<TalkRecordItem>(v.talkRecordItem);
+                Filled<TalkRecordItem>(v.talkRecordItem).transform.SetParent(null);
                 v.scrollRect.verticalScrollbar = Child(v.scrollRect.transform, "Scrollbar Vertical").AddComponent<Scrollbar>();
             });
             // A questionnaire row carries its question view; the row lies outside the panel, as the recap's.
@@ -438,6 +473,10 @@ namespace Start
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
                     Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
                 FillNested(go);
+                var up = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage>(true);
+                var ele = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
+                Apart(up.XinFaInfoPrefab.CellPrefab, up.SkillTipPrefab, up.XinFaInfoPrefab, ele.EleAttrInfoSkillItem, info.infoPageTips.AttrPrefs, info.infoPageTips.infoToolObj);
+                foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) Apart(tip.SkillTipPrefab, tip.XinFaInfoPrefab);
                 // The level-up list's and the skill change page's type tabs are one group each.
                 foreach (var list in new[] { go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true).toggleList,
                     go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true).toggleList })
@@ -450,7 +489,7 @@ namespace Start
                 var changeList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true);
                 upList.NullTx.transform.SetParent(upList.NullObj, false);
                 changeList.NullTx.transform.SetParent(changeList.NullObj, false);
-                changeList.Cell.transform.SetParent(null);
+                Apart(changeList.Cell, upList.Cell);
                 // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a
                 // toggle with its look and the skill's view).
                 var skills = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoPage>(true);
@@ -458,6 +497,7 @@ namespace Start
                 skills.SkillToggle.AddComponent<Toggle>();
                 Prefabs.Fill(skills.SkillToggle.AddComponent<EasyToggle>());
                 Prefabs.Fill(skills.SkillToggle.AddComponent<ZalreRenPanel.RoleInfoPage.SkillToggle>());
+                skills.SkillToggle.transform.SetParent(null);
                 // The skill settings: four martial skill slots (0-3) and a heart method slot (4), one group.
                 var slots = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillSettingPage>(true);
                 var slotGroup = slots.gameObject.AddComponent<ToggleGroup>();
@@ -481,6 +521,7 @@ namespace Start
             {
                 var study = Filled<ZalreRenPanel.StudySkillPanel>(go);
                 FillNested(go);
+                Apart(study.bagView.Cell, study.SkillTipPrefab, study.XinFaInfoPrefab);
                 foreach (var ele in study.NeedEles)
                 {
                     ele.AddComponent<Image>();
@@ -488,7 +529,7 @@ namespace Start
                 }
             });
             // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons).
-            Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); });
+            Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); Apart(v.bagItemPrefab); });
             // The routine list's entry carries its view (its icon greys); the routine's tip greys its wear button.
             Prefabs.RegisterComponent<RoutineBagPanel>(v =>
             {
@@ -499,14 +540,14 @@ namespace Start
             });
             Prefabs.RegisterComponent<ZalreRenPanel.RoutineBagSkillTip>(v => v.okBtn.gameObject.AddComponent<ImageGray>());
             // The word skill reroll: its word skill entry carries its view (with its lock).
-            Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Prefabs.Fill(v.RemakeWordSkillViewObj.AddComponent<RemakeWordSkillView>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Filled<RemakeWordSkillView>(v.RemakeWordSkillViewObj).transform.SetParent(null));
             // A skill's view: its word skill entry carries the word skill's view.
-            Prefabs.RegisterComponent<SkillInfoView>(v => { if (v.WordSkillViewPreb != null) Prefabs.Fill(v.WordSkillViewPreb.AddComponent<WordSkillView>()); });
+            Prefabs.RegisterComponent<SkillInfoView>(v => { if (v.WordSkillViewPreb != null) Filled<WordSkillView>(v.WordSkillViewPreb).transform.SetParent(null); });
             // A character list's entry carries its toggle (with the portrait).
-            Prefabs.RegisterComponent<CharacterListToggle>(v => Prefabs.Fill(v.CharacterToggle.AddComponent<CharacterToggle>()));
+            Prefabs.RegisterComponent<CharacterListToggle>(v => Filled<CharacterToggle>(v.CharacterToggle).transform.SetParent(null));
             // The select bags' cells carry their item view.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Apart(Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab), v.effectInfoPrefab));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab).transform.SetParent(null));
             // An item's tip: its effect rows lie in the effect group, each holding its effect text and button.
             Prefabs.RegisterComponent<ZalreRenPanel.Tips.ItemTipView>(EffectRows);
             Prefabs.RegisterComponent<ZalreRenPanel.Tips.EquipItemTipView>(EffectRows);
@@ -564,20 +605,20 @@ namespace Start
                 v.BgGrids.gameObject.AddComponent<GridLayoutGroup>().constraintCount = 4;
                 for (int i = 0; i < 16; i++)
                     Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
-                Prefabs.Fill(v.ShopItem.AddComponent<CityShopItemView>());
-                Prefabs.Fill(v.BuyOutItem.AddComponent<CityShopBuyOutView>());
+                Filled<CityShopItemView>(v.ShopItem).transform.SetParent(null);
+                Filled<CityShopBuyOutView>(v.BuyOutItem).transform.SetParent(null);
             });
             // The sect's shops: their goods entries carry their views and are named apart from
             // the NPC shop's (as the city shop's).
             Prefabs.RegisterComponent<ZalreRenPanel.SectShop>(v =>
             {
                 v.ShopItem.name = "SectShopItem";
-                Prefabs.Fill(v.ShopItem.AddComponent<SectShopItem>());
+                Filled<SectShopItem>(v.ShopItem).transform.SetParent(null);
             });
             Prefabs.RegisterComponent<ZalreRenPanel.SectSkillShop>(v =>
             {
                 v.ShopItem.name = "SectSkillShopItem";
-                Prefabs.Fill(v.ShopItem.AddComponent<SectSkillShopItem>());
+                Filled<SectSkillShopItem>(v.ShopItem).transform.SetParent(null);
             });
             // The role's attribute list on the skill settings page: eight rows (name, bonus).
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.AttrInfoObjNew>(v =>
@@ -590,7 +631,7 @@ namespace Start
             // (wear, take off) under Gp_Btns.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
             {
-                Prefabs.Fill(v.EquipBagItem.AddComponent<ZalreRenPanel.RoleInfoPage.EquipBagItemView>());
+                Filled<ZalreRenPanel.RoleInfoPage.EquipBagItemView>(v.EquipBagItem).transform.SetParent(null);
                 foreach (var c in v.selectTip.GetComponentsInChildren<MonoBehaviour>(true))
                     Prefabs.Fill(c);
                 Prefabs.Fill(v.selectTip.EquipAttrObj.AddComponent<ZalreRenPanel.RoleInfoPage.EquipAttrObj>());
@@ -642,12 +683,10 @@ namespace Start
             Prefabs.Register("Panel_Prosperous", go =>
             {
                 var v = Filled<ProsperousPanel>(go);
-                Prefabs.Fill(v.ArchitectureItem.AddComponent<ArchitectureItem>());
-                Prefabs.Fill(v.EmergencyItem.AddComponent<EmergencyItem>());
-                Prefabs.Fill(v.ParticularsItem.AddComponent<ParticularsItem>());
+                Apart(Filled<ArchitectureItem>(v.ArchitectureItem), Filled<EmergencyItem>(v.EmergencyItem), Filled<ParticularsItem>(v.ParticularsItem));
             });
             // A cost list's entry prefab carries the cost view.
-            Prefabs.RegisterComponent<CostItemList>(v => Prefabs.Fill(v.CostObj.AddComponent<CostItemView>()));
+            Prefabs.RegisterComponent<CostItemList>(v => Filled<CostItemView>(v.CostObj).transform.SetParent(null));
             // The give dialog's count is typed into an input field whose text and placeholder are
             // the panel's input and Placeholder texts.
             Prefabs.Register("Panel_Give", go =>
@@ -664,9 +703,9 @@ namespace Start
             // Named as its pool key, apart from RewardListView's (ObjectPool caches a template by its name).
             Prefabs.RegisterComponent<RewardListViewEx>(v => { v.RewardObj.name = "RewardObjEx"; Filled<ItemViewEx>(v.RewardObj).transform.SetParent(null); });
             // The breakthrough and its tip: a material slot's prefab carries its view; the material bag's cell its selection view.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpTipPanel>(v => Prefabs.Fill(v.LvUpItemBtnPref.AddComponent<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>()));
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Prefabs.Fill(v.bagItemPrefab.AddComponent<ZalreRenPanel.RoleInfoPage.ItemSelectView>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Filled<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>(v.LvUpItemBtnPref).transform.SetParent(null));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpTipPanel>(v => Filled<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>(v.LvUpItemBtnPref).transform.SetParent(null));
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab).transform.SetParent(null));
             // The breakthrough's destiny choice: two skill toggles (with their skill views) in the toggle group.
             Prefabs.RegisterComponent<ZalreRenPanel.BreakSkillSelectPanel>(v =>
             {
@@ -703,10 +742,10 @@ namespace Start
                 row.transform.SetParent(null);
             });
             // The study result's line prefab carries its line view.
-            Prefabs.RegisterComponent<StudyAchievementEndView>(v => Prefabs.Fill(v.StudyAchievementTextItemPrefab.AddComponent<StudyAchievementTextItem>()));
+            Prefabs.RegisterComponent<StudyAchievementEndView>(v => Filled<StudyAchievementTextItem>(v.StudyAchievementTextItemPrefab).transform.SetParent(null));
             // Study with an NPC: the study card prefab carries its view; the item picker's page holds
             // its 16 cells (a toggle each, its long-press tip's views filled as the prefab holds them).
-            Prefabs.RegisterComponent<ZalreRenPanel.CanwuPanel>(v => Prefabs.Fill(v.CanwuItemPrefab.AddComponent<CanwuItemView>()));
+            Prefabs.RegisterComponent<ZalreRenPanel.CanwuPanel>(v => Filled<CanwuItemView>(v.CanwuItemPrefab).transform.SetParent(null));
             // The study's info and result parts, and the result panel's success and failure parts,
             // sit under their canvas groups (one shows at a time).
             Prefabs.RegisterComponent<CanwuInfoView>(v =>
@@ -723,7 +762,7 @@ namespace Start
             Prefabs.RegisterComponent<SectMeditationPaopaoView>(v =>
             {
                 Prefabs.AddStandardChildren(v.MeditationPaopaoObj.AddComponent<Button>());
-                Prefabs.Fill(v.MeditationPaopaoObj.AddComponent<MeditationPaopao>());
+                Filled<MeditationPaopao>(v.MeditationPaopaoObj).transform.SetParent(null);
             });
             // The recipe panel's views nest deeper than the default fill (the compound view, the
             // furnace's bag and reward views and their cells).
@@ -747,6 +786,7 @@ namespace Start
                 v.CompoundBtn.transform.SetParent(v.CompoundObj, false);
                 v.putCount.transform.SetParent(v.putCountObj, false);
                 v.bagView.bagItemPrefab.name = "RefineItemCell";
+                Apart(v.bagView.bagItemPrefab, v.bagView.effectInfoPrefab, v.MainLoopPrefab, v.StarLoopPrefab, v.OtherLoopPrefab, v.LinePrefab, v.dirPrefab);
             });
             // A material loop's background effects: five for a main loop, five for the others.
             Prefabs.RegisterComponent<MaterialLoopCell>(v => { while (v.effectList.Count < 10) v.effectList.Add(Child(v.transform, "effect_" + v.effectList.Count)); });
@@ -761,6 +801,7 @@ namespace Start
                     Prefabs.AddStandardChildren(cell.AddComponent<Toggle>());
                     Prefabs.Fill(cell.AddComponent<CanwuSelectViewItem>());
                     FillNested(cell);
+                    foreach (var tip in cell.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) Apart(tip.SkillTipPrefab, tip.XinFaInfoPrefab);
                 }
             });
         }
@@ -785,6 +826,13 @@ namespace Start
                 foreach (var c in go.GetComponentsInChildren<MonoBehaviour>(true))
                     if (c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
                         Prefabs.Fill(c);
+        }
+
+        /// <summary>Entry templates the code clones lie outside their panel, as prefabs of their own.</summary>
+        static void Apart(params Object[] templates)
+        {
+            foreach (var t in templates)
+                (t is GameObject go ? go.transform : (t as Component)?.transform)?.SetParent(null);
         }
 
         static T Filled<T>(GameObject go) where T : Component

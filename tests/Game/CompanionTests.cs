@@ -39,6 +39,8 @@ namespace Tests.Game
                 p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_03", IsGet = true });
             game.EnterMap("leader");
             game.TalkThrough();
+            // Only the party's cells show on the main panel, not the cell template (issue 36.1).
+            Assert.False(GameSession.IsVisible("Panel_MainUI/MainPlayerTeamCell"), game.Screen);
 
             var alan = MapManager.Instance.npcPosManager.MapBlocks.FirstOrDefault(b => b.NameTxt.text == "阿澜");
             Assert.True(alan != null, string.Join(";", MapManager.Instance.npcPosManager.MapBlocks.Select(b => b.NameTxt.text + "/" + b.gameObject.activeSelf + "/" + b.BlockInfo?.ExInfo?.Npc)));

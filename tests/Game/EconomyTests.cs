@@ -45,6 +45,8 @@ namespace Tests.Game
             game.ClickOption("黑市");
             Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CityShopItemView>().Any(v => v.isActiveAndEnabled && v.DisplayedData != null)), game.Screen);
             game.RunUntil(() => false, 0.3);
+            // Only the goods show, not the goods and buy-out templates (issue 36.1).
+            Assert.False(GameSession.IsVisible("Panel_CityShop/CityShopItem") || GameSession.IsVisible("Panel_CityShop/BuyOutItem"), game.Screen);
             var shop = p.Data.Citys.First(c => c.Info == City).CityMarket.ShopList.First(s => s.Info == BlackMarket);
 
             // The first goods (an elixir of 270 to 330) for one.
@@ -226,6 +228,8 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)/NumTxt")), game.Screen);
+            // Only the elixirs show, not the cell template (issue 36.1).
+            Assert.False(GameSession.IsVisible("EleAttrInfoPage/Bag/bagItemPrefab"), game.Screen);
             // The bag slides in and the role's pages refresh (a choice made before is cleared).
             game.RunUntil(() => false, 1);
             game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");

@@ -50,6 +50,8 @@ namespace Tests.Game
             Assert.True(game.WaitFor("花娘", 10), game.Screen);
             game.Click("meetingItems_0/ShowObj/EnterBtn");
             game.ClickOption("陪她说说话");
+            // Only the options showed, not the option template (issue 36.1).
+            Assert.False(GameSession.IsVisible("Panel_FlowerMeetingTalk/OptionBtn"), game.Screen);
             // Each round shows the game talk again; the click after the third plays the on-end talk.
             for (int i = 0; i < 3; i++)
             {

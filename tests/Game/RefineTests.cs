@@ -40,6 +40,9 @@ namespace Tests.Game
             game.Click(loop);
             const string herbs = "Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(herbs)), game.Screen);
+            // Only the loops and herbs show, not their templates (issue 36.1).
+            foreach (var template in new[] { "MainLoopPrefab", "StarLoopPrefab", "OtherLoopPrefab", "bagView/RefineItemCell" })
+                Assert.False(GameSession.IsVisible("Panel_Recipe/refineView/" + template), game.Screen);
             game.Click(herbs);
             game.Click("Panel_Recipe/refineView/bagView/PutBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"7\"  GameMapSceneCanvas/PopUI/Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/item/txNum")), game.Screen);

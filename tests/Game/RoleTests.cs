@@ -17,6 +17,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // The info page shows the hero's name and base attributes.
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage/AttrInfo/attrTitleTxt_3")), game.Screen);
+            // Only the heroes show in the character lists, not their entry template, whose tap turned the hero's off (issue 36.1).
+            Assert.False(GameSession.IsVisible("MyCharacterListToggle/CharacterToggle") || GameSession.IsVisible("ApcCharacterListToggle/CharacterToggle"), game.Screen);
             var screen = game.Screen;
             Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/InfoPage/NameTxt", screen);
             foreach (var attr in new[] { "生命", "攻击", "防御", "速度" })
@@ -25,6 +27,7 @@ namespace Tests.Game
             // The detail button lists the other attributes in their order.
             game.Click("Panel_RoleInfo/PageGp/InfoPage/infoBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"命中\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/InfoPage/infoPageTips/AttrView/")), game.Screen);
+            Assert.False(GameSession.IsVisible("infoPageTips/AttrPrefs") || GameSession.IsVisible("infoPageTips/infoToolObj"), game.Screen);
         }
 
         static string Text(string path) => UnityEngine.ConsoleScreen.Find(path, out _)?.GetComponent<UnityEngine.UI.Text>()?.text;

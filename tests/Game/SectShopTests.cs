@@ -27,12 +27,16 @@ namespace Tests.Game
             BuyThePill(game);
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.CountItem("ItemConfig.yao_hp_01") == 1; }), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal(0, player.CountItem("ItemConfig.moneny"));
+            // Only the goods and their prices show, not the goods and price templates (issue 36.1).
+            Assert.False(GameSession.IsVisible("Panel_SectShop/SectShopItem"), game.Screen);
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<CostItemView>(), v => v.isActiveAndEnabled && v.name == "CostObj");
             game.Click("Panel_SectShop/closeBtn");
 
             // The skill shop (opened after the sect shop) lays out its own entry: the sect's sword art.
             game.TalkTo("青云门师兄", "青云门下，有何贵干？");
             game.ClickOption("藏经阁");
             Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SectSkillShopItem>().Any(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig.gongfa_jian_01")), game.Screen);
+            Assert.False(GameSession.IsVisible("Panel_SectSkillShop/SectSkillShopItem"), game.Screen);
         }
 
         /// <summary>The sect shop is open to the sect's disciples only: the server refuses anyone else.</summary>

@@ -78,6 +78,9 @@ namespace Tests.Game
                 .First(b => b.GetComponentInParent<SectQuestSubList>() != null && b.GetComponentInChildren<UnityEngine.UI.Text>().text == "采药");
             game.Click(UnityEngine.ConsoleScreen.PathOf(herbs.gameObject));
             Assert.True(game.WaitFor("为丹房采药: 0/5", 10), game.Screen);
+            // Only the kinds, quests and conditions show, not their templates (issue 36.1).
+            foreach (var template in new[] { "QuestTypeListPanel/SectQuestTypeItem", "SectQuestTypeItem(Clone)/QuestSubList/Button", "QuestInfoPanel/QuestConditionToggle" })
+                Assert.False(GameSession.IsVisible(template), game.Screen);
             var quest = info.DisplayedData;
             lock (game.Host.World.Lock) Assert.Contains(quest, p.Data.SectHasQuests);
             Assert.Contains(info.TitleTxt.text, game.Screen);

@@ -23,6 +23,8 @@ namespace Tests.Game
             game.Buy(player, "杂货铺", "xinfa_01");
             var hero = player.MainRole;
             game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            // Only the learned skills show, not the skill entry template, shown alone before any is learned (issue 36.1).
+            Assert.False(GameSession.IsVisible("SkillInfoPage/SkillToggle"), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/NewSkillBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Study + "/StudyBtn")), game.Screen);
             Assert.Contains("《吐纳心法》", game.Screen);
@@ -31,6 +33,7 @@ namespace Tests.Game
 
             // The book is read (its price paid) and the list has nothing left to learn.
             Assert.True(game.WaitFor("没有可学习的招式与心法"), game.Screen);
+            Assert.False(GameSession.IsVisible(Study + "/bagView/Cell"), game.Screen);
             Assert.Contains(hero.Skills, s => s.Item == "ItemConfig.xinfa_01");
             Assert.Equal(50, player.CountItem("ItemConfig.moneny"));
             Assert.Equal(0, player.CountItem("ItemConfig.xinfa_01"));
@@ -90,12 +93,15 @@ namespace Tests.Game
             using var game = new GameSession();
             game.EnterMap("bob", p => { SwordArtEquipped(p); GameSession.Learned(p, "xinfa_01"); });
             OpenHeartMethods(game);
+            // Only the skills show, not the level-up list's cell template (issue 36.1).
+            Assert.False(GameSession.IsVisible(LvUp + "/ScrollView/Cell"), game.Screen);
             game.Click(LvUp + "/ScrollView/toggleList_0");
             Assert.Contains("[ ] toggleList_2", game.Screen);
             Assert.DoesNotContain("也许在什么什么地方", game.Screen);
             game.Click(LvUp + "/WordSkillRemakeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
             Assert.Contains("《青云剑诀》", game.Screen);
+            Assert.False(GameSession.IsVisible(Remake + "/RemakeWordSkillViewObj"), game.Screen);
 
             game.Click(Remake + "/closeBtn");
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
@@ -299,6 +305,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skills_1/btn")), game.Screen);
             game.Click("Panel_SkillTip/skills_0/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn")), game.Screen);
+            // Only the pills show, not the cell template (issue 36.1).
+            Assert.False(GameSession.IsVisible("Panel_SkillTip/TipBag/bagItemPrefab"), game.Screen);
             game.Click("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn");
             game.Click("Panel_SkillTip/TipBag/PutBtn");
 

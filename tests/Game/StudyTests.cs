@@ -80,6 +80,8 @@ namespace Tests.Game
             game.Click(OptionPath(game, "研习配方"));
             Assert.True(game.WaitFor("李掌柜-可研习物品"), game.Screen);
             Assert.Empty(game.Exceptions);
+            // Only the studied items show, not the card template (issue 36.1).
+            Assert.False(GameSession.IsVisible("Panel_Canwu/CanwuItemPrefab"), game.Screen);
 
             HandIn(game, "cao_01");
             Assert.True(game.WaitFor("李掌柜对此物无从研习。"), game.Screen);
