@@ -17,6 +17,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // The info page shows the hero's name and base attributes.
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage/AttrInfo/attrTitleTxt_3")), game.Screen);
+            // Only the heroes show in the character lists, not their entry template, whose tap turned the hero's off (issue 36.1).
+            Assert.False(GameSession.IsVisible("MyCharacterListToggle/CharacterToggle") || GameSession.IsVisible("ApcCharacterListToggle/CharacterToggle"), game.Screen);
             var screen = game.Screen;
             Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/InfoPage/NameTxt", screen);
             foreach (var attr in new[] { "生命", "攻击", "防御", "速度" })
@@ -26,6 +28,7 @@ namespace Tests.Game
             Assert.False(GameSession.IsVisible(Details));
             game.Click("Panel_RoleInfo/PageGp/InfoPage/infoBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"命中\"  GameMapSceneCanvas/PopUI/" + Details + "attriPage/AttrView/")), game.Screen);
+            Assert.False(GameSession.IsVisible("infoPageTips/AttrPrefs") || GameSession.IsVisible("infoPageTips/infoToolObj"), game.Screen);
             // Their details tab shows the traits in place of the attributes, and the attributes tab the attributes again.
             game.Click(Details + "BtnsGp/tab_1");
             Assert.True(game.WaitFor("体质", 5), game.Screen);
