@@ -556,8 +556,12 @@ namespace Start
                 item.transform.SetParent(null);
             });
             Prefabs.RegisterComponent<ZalreRenPanel.RoutineBagSkillTip>(v => v.okBtn.gameObject.AddComponent<ImageGray>());
-            // The skill tip's item slots lie in its slot group (hidden with it where the skill takes no items).
-            Prefabs.RegisterComponent<ZalreRenPanel.SkillTip>(v => { foreach (var s in v.skills) s.transform.SetParent(v.skillGroup, false); });
+            // The skill tip's item slots lie in its slot group, and its OK and cancel in its button group (hidden with them where the skill takes no items).
+            Prefabs.RegisterComponent<ZalreRenPanel.SkillTip>(v =>
+            {
+                foreach (var s in v.skills) s.transform.SetParent(v.skillGroup, false);
+                foreach (var b in new[] { v.okBtn, v.cancelBtn }) b.transform.SetParent(v.btnGroup, false);
+            });
             // The word skill reroll: its word skill entry carries its view (with its lock).
             Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Filled<RemakeWordSkillView>(v.RemakeWordSkillViewObj).transform.SetParent(null));
             // A skill's view: its word skill entry carries the word skill's view.

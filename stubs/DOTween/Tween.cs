@@ -82,7 +82,8 @@ namespace DG.Tweening
         internal static void Safe(TweenCallback cb)
         {
             if (cb == null) return;
-            try { cb(); } catch (Exception e) { Debug.LogException(e); }
+            // Safe mode: an error inside a callback is caught and logged as a warning, as DOTween does.
+            try { cb(); } catch (Exception e) { if (DOTween.useSafeMode) Debug.LogWarning("DOTween safe mode: an error inside a tween callback was caught (" + e.Message + ")"); else Debug.LogException(e); }
         }
 
         // ---- control (DOTween's TweenExtensions) ----

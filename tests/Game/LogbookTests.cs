@@ -96,6 +96,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.True(game.AttackUntilTheFightEnds(120), game.Screen);
             Assert.True(game.WaitFor("你在客栈醒来，伤势已无大碍。"), game.Screen);
+            Assert.Empty(game.Exceptions);
         }
 
         static string DataStorageName(ZalreRen.Models.MonsterModel.PlayerMonsterLogbookItem entry) => entry.GetInfoObject().PosList[entry.PosIndex].PosName;

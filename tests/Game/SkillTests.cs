@@ -83,7 +83,9 @@ namespace Tests.Game
             game.Click("SkillInfoPage/SkillInfo/skillItemList/skillItems_0");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip")), game.Screen);
 
-            Assert.DoesNotContain(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.SkillTip>().skills, s => UnityEngine.ConsoleScreen.IsVisible(s.gameObject));
+            var tip = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.SkillTip>();
+            Assert.DoesNotContain(tip.skills, s => UnityEngine.ConsoleScreen.IsVisible(s.gameObject));
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(tip.okBtn.gameObject) || UnityEngine.ConsoleScreen.IsVisible(tip.cancelBtn.gameObject), game.Screen);
         }
 
         const string LvUp = "Panel_RoleInfo/PageGp/SkillUpLvInfoPage";
@@ -333,7 +335,7 @@ namespace Tests.Game
             game.Click("Panel_SkillTip/skillGroup/skills_1/btn");
             Assert.DoesNotContain("Panel_SkillTip/TipBag/itemLayer/", game.Screen);
 
-            game.Click("Panel_SkillTip/okBtn");
+            game.Click("Panel_SkillTip/btnGroup/okBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
         }
 
