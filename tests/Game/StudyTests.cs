@@ -86,6 +86,7 @@ namespace Tests.Game
             HandIn(game, "cao_01", "李掌柜对此物无从研习。");
             Assert.True(game.WaitFor("李掌柜对此物无从研习。"), game.Screen);
             game.Click("Panel_Canwu/InfoView/InfoCg/ClearBtn");
+            Assert.True(game.WaitFor("请放入要研习的物品。"), game.Screen);
 
             // Issue 37 point 7: a slot tapped while the picker shows opens it again; the pick put
             // back, it lists each stack once.
