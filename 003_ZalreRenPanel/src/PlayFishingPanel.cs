@@ -124,11 +124,12 @@ public class PlayFishingPanel : BasePanel
     void OnClickFinish()
     {
         // A click before the bite has no effect, because isSuccess becomes true only in the bite
-        // callback.
+        // callback (a catch or a timeout clears it).
         if (isSuccess)
         {
             hooked_anim.speed = 0;
             isShowFinishButton = false;
+            isSuccess = false;
             DOTween.Kill(this);
             DOVirtual.DelayedCall(0.3f, () =>
             {

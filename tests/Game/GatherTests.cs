@@ -165,6 +165,9 @@ namespace Tests.Game
             // A cast right after the catch runs its own course: the first cast's timeout (four
             // seconds after it) does not end it (issue 32.9).
             game.Click("Panel_Fishing/fishBtn");
+            // A click before its bite lands nothing: the first catch does not leave the bite set
+            // (issue 37.3).
+            game.Click("Panel_Fishing/finishButton");
             Assert.True(game.RunUntil(() => panel.hooked_anim.speed > 0, 5), game.Screen);
             Assert.True(GameSession.IsVisible("Panel_Fishing/finishButton"), game.Screen);
             game.Click("Panel_Fishing/finishButton");
