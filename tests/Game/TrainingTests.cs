@@ -31,16 +31,30 @@ namespace Tests.Game
             Assert.Equal(1, player.Data.TimberPileCount);
         }
 
+        static int Today => (int)(System.DateTime.UtcNow - System.DateTime.UnixEpoch).TotalDays;
+
         [Fact]
         public void TheDaysTrainingDoneTheTeacherSendsThePlayerToRest()
         {
             using var game = new GameSession();
-            var player = game.EnterPastThePrologue("bob", p => p.Data.TimberPileCount = 3);
+            var player = game.EnterPastThePrologue("bob", p => { p.Data.TimberPileCount = 3; p.Cache.SetKeyData("TimberPileDay", Today); });
 
             Talk(game, "木桩练功");
 
             Assert.True(game.WaitFor("今日已练够了，歇歇吧。"), game.Screen);
             Assert.Null(player.Fight);
+        }
+
+        /// <summary>Yesterday's training done, the timber pile is open again (issue 37.10).</summary>
+        [Fact]
+        public void TheNextDayThePlayerTrainsAgain()
+        {
+            using var game = new GameSession();
+            var player = game.EnterPastThePrologue("bob", p => { p.Data.TimberPileCount = 3; p.Cache.SetKeyData("TimberPileDay", Today - 1); });
+
+            Talk(game, "木桩练功");
+
+            Assert.True(game.RunUntil(() => player.Fight?.FbId == "ZoneConfig.TimberPile_01"), game.Screen);
         }
 
         [Fact]

@@ -156,7 +156,10 @@ namespace GameServer.Features
                 GiveFightRewards(p, rewards);
 
                 if (zone.ZoneType == ZoneTypeEnum.TimberPile)
+                {
+                    NewDay(p);
                     p.Data.TimberPileCount++;
+                }
                 PutMonsterToRest(p, info.MapMonster ?? fight.MapMonster);
                 Pastimes.OnMonsterBeaten(p, Monsters(zone, r.MonsterInfoId).Select(m => m.key));
                 foreach (var monster in Monsters(zone, r.MonsterInfoId))
@@ -194,6 +197,19 @@ namespace GameServer.Features
                 }
                 foreach (var c in reward.Reward.OfType<RewardInfoCurrencyItem>().Select(o => o.CurrencyItem).Where(c => c != null))
                     Loot.AddCurrency(p, c.Type, c.Value);
+            }
+        }
+
+        /// <summary>
+        /// The timber-pile count is daily (sent at login, GetTimberPileCount).
+        /// </summary>
+        public static void NewDay(PlayerState p)
+        {
+            var today = (int)(DateTime.UtcNow - DateTime.UnixEpoch).TotalDays;
+            if (p.Cache.GetKeyData("TimberPileDay") != today)
+            {
+                p.Cache.SetKeyData("TimberPileDay", today);
+                p.Data.TimberPileCount = 0;
             }
         }
 

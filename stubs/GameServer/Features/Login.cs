@@ -121,6 +121,7 @@ namespace GameServer.Features
                 player.LastLogin = world.Now;
                 // A new player starts on the first map of the game data.
                 player.EnsureWorldStart();
+                Battle.NewDay(player);
                 return new GameLoginResult
                 {
                     ServerTime = world.Now,
