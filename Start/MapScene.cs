@@ -271,6 +271,18 @@ namespace Start
             data.normalDataList = Row(config.MapNormalLocation?.Count ?? 0, i => "");
             data.keyDataList = Row(config.MapKeyLocations?.Count ?? 0, i => config.MapKeyLocations[i].Key);
             data.nextMapDataList = Row(config.MapNextMapPointLocations?.Count ?? 0, i => "");
+            // A city's area is painted on the cells around the key points that its places of the
+            // big map (WorldMapConfig) move to on this map; a cell of no area is the town's.
+            var id = DataStorage.GetDataId(config);
+            data.cityAreaMapDataList = (config.CityArea ?? new List<ZalreRen.Models.MapModels.CityAreaInfo>()).Select(a => new TileMapData
+            {
+                TilemapName = a.City,
+                tileInfoList = DataStorage.GetObjects<ZalreRen.Models.CityModel.BigMapInfo>()
+                    .Where(b => b.City == a.City && b.MoveTo?.TargetMap == id)
+                    .SelectMany(b => data.keyDataList.Where(k => k.id == b.MoveTo.TargetPos?.Key))
+                    .SelectMany(k => new BoundsInt(k.ipos.x - 1, k.ipos.y - 1, 0, 3, 3, 1).allPositionsWithin)
+                    .Select(p => new TileInfo { tile = tile, ipos = p, pos = p }).ToList(),
+            }).ToList();
             var materials = config.MaterialLocations ?? new List<ZalreRen.Models.MapModels.MapMaterialLocation>();
             data.collectAreaDataList = materials.Select((m, k) => new CollectAreaInfo
             {

@@ -41,7 +41,7 @@ namespace Tests.Game
         public void TheCourierStationTakesThePlayerToTheForestForItsFare()
         {
             using var game = new GameSession();
-            var p = Traveller(game, "traveller", true, 29);
+            var p = Traveller(game, "traveller", true, 58);
             var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
             var forest = MapManager.Instance.mapKeyPosManager.MapBlocks.First(b => b.BlockInfo.Key == "Pos_Forest").mapPos;
             OpenForestPost(game);
@@ -51,12 +51,26 @@ namespace Tests.Game
             game.Click("Panel_ConfirmTips/okBtn");
 
             Assert.True(game.RunUntil(() => !MapManager.Instance.IsInit && player.mapPos == forest && GameSession.Data.PlayerMoveEvent == null, 15), game.Screen);
-            lock (game.Host.World.Lock) Assert.Equal(0, p.Money);
+            lock (game.Host.World.Lock) Assert.Equal(29, p.Money);
             // The server keeps the place the trip put the player on, for the next login (issue 32.10).
             Assert.True(game.ServerKeeps(p, forest), game.Screen);
             // The city map and the place's tips closed as the player left (UIManager.CloseAll).
             Assert.False(GameSession.IsVisible("Panel_CityMap"), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_MapTips"), game.Screen);
+
+            // From the forest post the town is a trip of its own fare (issue 37.4: both places were
+            // one city's, and the map started every trip at the town).
+            var gate = MapManager.Instance.mapKeyPosManager.MapBlocks.First(b => b.BlockInfo.Key == "Pos_Gate").mapPos;
+            game.Click("Panel_MainUI/DirImgBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_CityMap/QingShi_Town/btn"), 10), game.Screen);
+            game.RunUntil(() => false, 0.3);
+            game.Click("Panel_CityMap/QingShi_Town/btn");
+            Assert.True(game.WaitFor("本次传送将花费29文", 10), game.Screen);
+            game.Click("Panel_MapTips/transferBtn");
+            Assert.True(game.WaitFor("前往青石城", 10), game.Screen);
+            game.Click("Panel_ConfirmTips/okBtn");
+            Assert.True(game.RunUntil(() => !MapManager.Instance.IsInit && player.mapPos == gate && GameSession.Data.PlayerMoveEvent == null, 15), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(0, p.Money);
         }
 
         [Fact]
