@@ -68,7 +68,7 @@ namespace Tests.Game
             game.TakeTheWellsPurse(player);
             Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.moneny") == 30), game.Screen);
 
-            Talk(game, "擂台比武");
+            EnterTheArena(game);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.Equal("ZoneConfig.Arena_01", player.Fight.FbId);
             Assert.Equal(20, player.CountItem("ItemConfig.moneny"));
@@ -91,13 +91,55 @@ namespace Tests.Game
             Assert.Null(player.Fight);
             Assert.Equal(100, player.CountItem("ItemConfig.moneny"));
 
-            // The week's reward (the last opponent's 80) is taken once from the post officer.
+            // The ladder done, the arena is closed for the day: no bout, no fee (issue 37.9).
             game.Click("Panel_Talk/ClickMask");
+            EnterTheArena(game);
+            Assert.True(game.WaitFor("今日擂台已毕，明日再来。"), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+            game.RunUntil(() => false, 2);
+            Assert.Null(player.Fight);
+            Assert.Equal(100, player.CountItem("ItemConfig.moneny"));
+
+            // The week's reward (80) is taken once from the post officer.
             Talk(game, "擂台奖励");
             Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.moneny") == 180), game.Screen);
             Talk(game, "擂台奖励");
             Assert.True(game.WaitFor("未能领取"), game.Screen);
             Assert.Equal(180, player.CountItem("ItemConfig.moneny"));
+        }
+
+        /// <summary>The arena's entry talk: its line, then its first bout.</summary>
+        static void EnterTheArena(GameSession game)
+        {
+            Talk(game, "擂台比武");
+            Assert.True(game.WaitFor("擂台比武，报名费十文。"), game.Screen);
+            game.Click("Panel_Talk/ClickMask");
+        }
+
+        /// <summary>A ladder done in a week whose reward was had pays no second one (issue 37.9).</summary>
+        [Fact]
+        public void TheArenasRewardIsTheWeeks()
+        {
+            using var game = new GameSession();
+            var week = System.DateTime.UtcNow.Date.AddDays(-(((int)System.DateTime.UtcNow.DayOfWeek + 6) % 7));
+            var player = game.EnterPastThePrologue("bob", p =>
+            {
+                GameSession.Strengthen(p);
+                GameSession.Give(p, ("moneny", 30));
+                p.Cache.SetKeyData("ArenaRewardWeek", (int)(week - System.DateTime.UnixEpoch).TotalDays);
+            });
+
+            EnterTheArena(game);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            Assert.True(game.RunUntil(() => player.Fight != null && GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            Assert.True(game.RunUntil(() => player.Data.Citys.Exists(c => c.Info == "CityConfig.Citry_01" && !c.IsChallengeContinue && c.ArenaLv == 2)), game.Screen);
+            game.RunUntil(() => false, 2);
+            game.TalkThrough();
+
+            Talk(game, "擂台奖励");
+            Assert.True(game.WaitFor("未能领取"), game.Screen);
         }
 
         [Fact]
@@ -106,7 +148,7 @@ namespace Tests.Game
             using var game = new GameSession();
             var player = game.EnterPastThePrologue("bob");
 
-            Talk(game, "擂台比武");
+            EnterTheArena(game);
 
             Assert.True(game.WaitFor("消耗不足"), game.Screen);
             Assert.Null(player.Fight);

@@ -61,8 +61,8 @@ namespace GameServer.Features
             server.On<OnGetChallengeReward>((s, r) => Finish(s.Player, r));
 
             // Job 17: a city arena bout reported by the arena dialogs. A win moves to the next
-            // opponent (or, past the last, up an arena level with the weekly reward earned); a
-            // loss starts the ladder again.
+            // opponent (or, past the last, up an arena level with the week's reward earned, once a
+            // week); a loss starts the ladder again. Either ends the day's run (NewDay).
             server.On<ChallengeChallenges>((s, r) =>
             {
                 var p = s.Player;
@@ -78,7 +78,12 @@ namespace GameServer.Features
                     }
                     else
                     {
-                        city.IsGetChallengeReward = true;
+                        var week = (int)(DateTime.UtcNow.Date.AddDays(-(((int)DateTime.UtcNow.DayOfWeek + 6) % 7)) - DateTime.UnixEpoch).TotalDays;
+                        if (p.Cache.GetKeyData("ArenaRewardWeek") != week)
+                        {
+                            p.Cache.SetKeyData("ArenaRewardWeek", week);
+                            city.IsGetChallengeReward = true;
+                        }
                         city.IsChallengeContinue = false;
                         if (!city.IsCityChallengeMaxLevel())
                         {
@@ -201,7 +206,9 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// The timber-pile count is daily (sent at login, GetTimberPileCount).
+        /// The timber-pile count is daily (sent at login, GetTimberPileCount), and so is the arena's
+        /// run: each day it opens again (IsChallengeContinue, which its entry ShowDialogPlayChallenge
+        /// reads) at the first opponent of its level.
         /// </summary>
         public static void NewDay(PlayerState p)
         {
@@ -210,6 +217,15 @@ namespace GameServer.Features
             {
                 p.Cache.SetKeyData("TimberPileDay", today);
                 p.Data.TimberPileCount = 0;
+            }
+            if (p.Cache.GetKeyData("ArenaDay") != today)
+            {
+                p.Cache.SetKeyData("ArenaDay", today);
+                foreach (var city in p.Data.Citys.Where(c => c.GetCityChallengeInfo() != null))
+                {
+                    city.IsChallengeContinue = true;
+                    city.EventsRecorded = FirstRecord(city.Info, city.ArenaLv);
+                }
             }
         }
 
