@@ -61,8 +61,8 @@ namespace GameServer.Features
             server.On<OnGetChallengeReward>((s, r) => Finish(s.Player, r));
 
             // Job 17: a city arena bout reported by the arena dialogs. A win moves to the next
-            // opponent (or, past the last, up an arena level with the weekly reward earned); a
-            // loss starts the ladder again.
+            // opponent (or, past the last, up an arena level with the week's reward earned, once a
+            // week); a loss starts the ladder again. Either ends the day's run (NewDay).
             server.On<ChallengeChallenges>((s, r) =>
             {
                 var p = s.Player;
@@ -78,7 +78,12 @@ namespace GameServer.Features
                     }
                     else
                     {
-                        city.IsGetChallengeReward = true;
+                        var week = (int)(DateTime.UtcNow.Date.AddDays(-(((int)DateTime.UtcNow.DayOfWeek + 6) % 7)) - DateTime.UnixEpoch).TotalDays;
+                        if (p.Cache.GetKeyData("ArenaRewardWeek") != week)
+                        {
+                            p.Cache.SetKeyData("ArenaRewardWeek", week);
+                            city.IsGetChallengeReward = true;
+                        }
                         city.IsChallengeContinue = false;
                         if (!city.IsCityChallengeMaxLevel())
                         {
@@ -156,7 +161,10 @@ namespace GameServer.Features
                 GiveFightRewards(p, rewards);
 
                 if (zone.ZoneType == ZoneTypeEnum.TimberPile)
+                {
+                    NewDay(p);
                     p.Data.TimberPileCount++;
+                }
                 PutMonsterToRest(p, info.MapMonster ?? fight.MapMonster);
                 Pastimes.OnMonsterBeaten(p, Monsters(zone, r.MonsterInfoId).Select(m => m.key));
                 foreach (var monster in Monsters(zone, r.MonsterInfoId))
@@ -194,6 +202,30 @@ namespace GameServer.Features
                 }
                 foreach (var c in reward.Reward.OfType<RewardInfoCurrencyItem>().Select(o => o.CurrencyItem).Where(c => c != null))
                     Loot.AddCurrency(p, c.Type, c.Value);
+            }
+        }
+
+        /// <summary>
+        /// The timber-pile count is daily (sent at login, GetTimberPileCount), and so is the arena's
+        /// run: each day it opens again (IsChallengeContinue, which its entry ShowDialogPlayChallenge
+        /// reads) at the first opponent of its level.
+        /// </summary>
+        public static void NewDay(PlayerState p)
+        {
+            var today = (int)(DateTime.UtcNow - DateTime.UnixEpoch).TotalDays;
+            if (p.Cache.GetKeyData("TimberPileDay") != today)
+            {
+                p.Cache.SetKeyData("TimberPileDay", today);
+                p.Data.TimberPileCount = 0;
+            }
+            if (p.Cache.GetKeyData("ArenaDay") != today)
+            {
+                p.Cache.SetKeyData("ArenaDay", today);
+                foreach (var city in p.Data.Citys.Where(c => c.GetCityChallengeInfo() != null))
+                {
+                    city.IsChallengeContinue = true;
+                    city.EventsRecorded = FirstRecord(city.Info, city.ArenaLv);
+                }
             }
         }
 
