@@ -663,6 +663,10 @@ namespace Start
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
             {
                 Filled<ZalreRenPanel.RoleInfoPage.EquipBagItemView>(v.EquipBagItem).transform.SetParent(null);
+                // The list shows through its canvas group once a slot is tapped (Show), hidden till then.
+                var group = v.gameObject.AddComponent<CanvasGroup>();
+                group.alpha = 0;
+                group.interactable = group.blocksRaycasts = false;
                 foreach (var c in v.selectTip.GetComponentsInChildren<MonoBehaviour>(true))
                     Prefabs.Fill(c);
                 Prefabs.Fill(v.selectTip.EquipAttrObj.AddComponent<ZalreRenPanel.RoleInfoPage.EquipAttrObj>());

@@ -213,6 +213,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Settings + "EquipModel/infoEquipItems_0")), game.Screen);
+            // The equipment list and its tip wait for a slot to be tapped.
+            Assert.False(GameSession.IsVisible(EquipPage + "selectTip/Gp_Btns/useBtn"), game.Screen);
 
             // Job 41: the sword into the weapon slot, the robe into the clothes slot.
             PickEquip(game, 0, "铁剑");
