@@ -80,15 +80,24 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// A fight lost there (the hero comes with 1 HP) closes the logbook's panel at once, and the
-        /// fight is left all the same.
+        /// A fight lost there closes the logbook's panel at once, and the fight is left all the same.
         /// </summary>
         [Fact]
         public void AFightLostAtTheLogbooksPlaceIsLeft()
         {
             using var game = new GameSession();
             game.CreatedPlayer("wolfbait");
-            game.EnterMap("wolfbait", p => { foreach (var c in p.PartyCharacters()) c.CurHp = 1; });
+            // The hero comes with 1 HP, no attack and no dodge: the wolf wins whoever strikes first.
+            game.EnterMap("wolfbait", p =>
+            {
+                foreach (var c in p.PartyCharacters())
+                {
+                    c.DrugAddAttr.Atk -= 1000;
+                    c.DrugAddAttr.MissRate -= 10000;
+                    c.NeedReCalcAllAttr();
+                    c.CurHp = 1;
+                }
+            });
             game.TalkThrough();
             var place = DataStorage.GetObject<MonsterLogbookInfo>("MonsterLogbookConfig.Wolf_01").PosList[0];
             var wolf = MapManager.Instance.monsterPosManager.MapBlocks.First(b => b.BlockInfo.LocationIndex == place.Index);
