@@ -78,7 +78,7 @@ namespace GameServer.Features
                     }
                     else
                     {
-                        var week = (int)(DateTime.UtcNow.Date.AddDays(-(((int)DateTime.UtcNow.DayOfWeek + 6) % 7)) - DateTime.UnixEpoch).TotalDays;
+                        var week = Board.Week();
                         if (p.Cache.GetKeyData("ArenaRewardWeek") != week)
                         {
                             p.Cache.SetKeyData("ArenaRewardWeek", week);

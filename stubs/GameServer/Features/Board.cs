@@ -153,13 +153,18 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// Weeks start on Monday (UTC), as the client's weekly reward timer counts.
+        /// This week's number: weeks start on Monday (UTC), as the client's weekly reward timer counts.
         /// </summary>
-        static void NewWeek(PlayerState p)
+        internal static int Week()
         {
             var now = DateTime.UtcNow.Date;
             var monday = now.AddDays(-(((int)now.DayOfWeek + 6) % 7));
-            var week = (int)(monday - DateTime.UnixEpoch).TotalDays;
+            return (int)(monday - DateTime.UnixEpoch).TotalDays;
+        }
+
+        static void NewWeek(PlayerState p)
+        {
+            var week = Week();
             if (p.Cache.GetKeyData("BoardWeek") == week)
                 return;
             p.Cache.SetKeyData("BoardWeek", week);

@@ -74,11 +74,13 @@ namespace UnityEngine
         public static T FindObjectOfType<T>(bool includeInactive) where T : Object => (T)FindObjectOfType(typeof(T), includeInactive);
         public static Object FindObjectOfType(Type type) => FindObjectOfType(type, false);
         public static Object FindObjectOfType(Type type, bool includeInactive) => FindAll(type, includeInactive).FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object => NewestFirst(typeof(T), false).Cast<T>().ToArray();
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => NewestFirst(typeof(T), includeInactive).Cast<T>().ToArray();
+        public static Object[] FindObjectsOfType(Type type) => NewestFirst(type, false).ToArray();
+
         // Unity sorts these by instance ID, and an object made at run time (as every object here is) gets a
         // lower (negative) ID than those made before it: the newest comes first.
-        public static T[] FindObjectsOfType<T>() where T : Object => FindAll(typeof(T), false).OrderByDescending(o => o.instanceId).Cast<T>().ToArray();
-        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => FindAll(typeof(T), includeInactive).OrderByDescending(o => o.instanceId).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => FindAll(type, false).OrderByDescending(o => o.instanceId).ToArray();
+        static IEnumerable<Object> NewestFirst(Type type, bool includeInactive) => FindAll(type, includeInactive).OrderByDescending(o => o.instanceId);
 
         static IEnumerable<Object> FindAll(Type type, bool includeInactive)
         {
