@@ -26,10 +26,7 @@ namespace Tests.Game
             game.EnterMap("refiner");
             game.TalkThrough();
 
-            game.Click("CalabashBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/forgeBtn")), game.Screen);
-            game.Click("Panel_Calabash/forgeBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"回春丹\"  GameMapSceneCanvas/PopUI/Panel_Recipe/RecipeList/recipeScroll/compoundPanel/titleTx")), game.Screen);
+            OpenTheRecipes(game, "回春丹");
             // The recipe marked a favourite (collectBtn).
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/collectBtn");
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.RecipesCollect.Contains("RecipeConfig.HuiChunDan"); }), game.Screen);
@@ -94,10 +91,7 @@ namespace Tests.Game
             (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
             game.EnterMap("refiner2");
             game.TalkThrough();
-            game.Click("CalabashBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/forgeBtn")), game.Screen);
-            game.Click("Panel_Calabash/forgeBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"清瘴丸\"  GameMapSceneCanvas/PopUI/Panel_Recipe/RecipeList/recipeScroll/compoundPanel/titleTx")), game.Screen);
+            OpenTheRecipes(game, "清瘴丸");
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
             const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.JieDu_Main/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(loop)), game.Screen);
@@ -117,6 +111,15 @@ namespace Tests.Game
             game.Click("Panel_Recipe/refineView/bagView/PutBtn");
             Assert.True(game.WaitFor("该素材环放入次数已达上限"), game.Screen);
             Assert.Empty(game.Exceptions);
+        }
+
+        /// <summary>The calabash's furnace opened on its recipe list, the named recipe shown.</summary>
+        static void OpenTheRecipes(GameSession game, string recipe)
+        {
+            game.Click("CalabashBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/forgeBtn")), game.Screen);
+            game.Click("Panel_Calabash/forgeBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains($"\"{recipe}\"  GameMapSceneCanvas/PopUI/Panel_Recipe/RecipeList/recipeScroll/compoundPanel/titleTx")), game.Screen);
         }
     }
 }
