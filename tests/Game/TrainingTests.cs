@@ -121,12 +121,11 @@ namespace Tests.Game
         public void TheArenasRewardIsTheWeeks()
         {
             using var game = new GameSession();
-            var week = System.DateTime.UtcNow.Date.AddDays(-(((int)System.DateTime.UtcNow.DayOfWeek + 6) % 7));
             var player = game.EnterPastThePrologue("bob", p =>
             {
                 GameSession.Strengthen(p);
                 GameSession.Give(p, ("moneny", 30));
-                p.Cache.SetKeyData("ArenaRewardWeek", (int)(week - System.DateTime.UnixEpoch).TotalDays);
+                p.Cache.SetKeyData("ArenaRewardWeek", GameServer.Features.Board.Week());
             });
 
             EnterTheArena(game);

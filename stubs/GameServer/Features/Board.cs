@@ -155,7 +155,7 @@ namespace GameServer.Features
         /// <summary>
         /// This week's number: weeks start on Monday (UTC), as the client's weekly reward timer counts.
         /// </summary>
-        internal static int Week()
+        public static int Week()
         {
             var now = DateTime.UtcNow.Date;
             var monday = now.AddDays(-(((int)now.DayOfWeek + 6) % 7));
