@@ -82,7 +82,7 @@ namespace Start
             Prefabs.RegisterComponent<ZalreRenPanel.CharacterAttrPanel>(v => Apart(v.AttrPrefs));
             Prefabs.RegisterComponent<ZalreRenPanel.SkillTypeTipsPanel>(v => Apart(v.TipsPrefs));
             Prefabs.RegisterComponent<ZalreRenPanel.SectBiographyPanel>(v => Apart(v.SectBiographyItem));
-            Prefabs.RegisterComponent<ZalreRenPanel.SkillInfoTipView>(v => Apart(v.SkillTipPrefab, v.XinFaInfoPrefab));
+            Prefabs.RegisterComponent<ZalreRenPanel.SkillInfoTipView>(SkillTipParts);
             Prefabs.RegisterComponent<MsgTipsPanel>(v => Apart(v.cell));
             Prefabs.RegisterComponent<TalentPanel>(v => Apart(v.TalentMain, v.TalentOther, v.dirPrefab, v.linePrefab));
             Prefabs.RegisterComponent<RoleCreateShapeSelectView>(v => Apart(v.ShapeItemView));
@@ -493,7 +493,7 @@ namespace Start
                 var up = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage>(true);
                 var ele = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
                 Apart(up.XinFaInfoPrefab.CellPrefab, up.SkillTipPrefab, up.XinFaInfoPrefab, ele.EleAttrInfoSkillItem, info.infoPageTips.AttrPrefs, info.infoPageTips.infoToolObj);
-                foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) Apart(tip.SkillTipPrefab, tip.XinFaInfoPrefab);
+                foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) SkillTipParts(tip);
                 // The level-up list's and the skill change page's type tabs are one group each.
                 foreach (var list in new[] { go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true).toggleList,
                     go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true).toggleList })
@@ -575,12 +575,12 @@ namespace Start
             Prefabs.RegisterComponent<ZalreRenPanel.Tips.ItemTipView>(EffectRows);
             Prefabs.RegisterComponent<ZalreRenPanel.Tips.EquipItemTipView>(EffectRows);
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
-            // The equipment tip's attribute row carries its view (as the role page's tip's).
+            // The equipment tip's attribute row template carries its view and lies outside (as the role page's tip's).
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go =>
             {
                 var view = Filled<ZalreRenPanel.EquipItemTipPanel>(go).view;
                 TipButtons(view);
-                Filled<ZalreRenPanel.RoleInfoPage.EquipAttrObj>(view.EquipAttrObj);
+                Filled<ZalreRenPanel.RoleInfoPage.EquipAttrObj>(view.EquipAttrObj).transform.SetParent(null);
             });
             // The buy/sell count dialog shows the item's tip (its buttons hidden).
             Prefabs.RegisterComponent<ZalreRenPanel.SelectBuyCountPanel>(v => TipButtons(v.view));
@@ -657,7 +657,7 @@ namespace Start
                 while (v.AttrTxts.Count < 8) v.AttrTxts.Add(Child(v.transform, "AttrTxts_" + v.AttrTxts.Count).AddComponent<Text>());
                 while (v.AddAttrTxts.Count < 8) v.AddAttrTxts.Add(Child(v.transform, "AddAttrTxts_" + v.AddAttrTxts.Count).AddComponent<Text>());
             });
-            // A role's equipment list: its entry and the tip's attribute row carry their views,
+            // A role's equipment list: its entry and the tip's attribute row template carry their views (outside the list),
             // the list's tip its views (deeper than the prefab fill goes) and its two buttons
             // (wear, take off) under Gp_Btns.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
@@ -669,7 +669,7 @@ namespace Start
                 group.interactable = group.blocksRaycasts = false;
                 foreach (var c in v.selectTip.GetComponentsInChildren<MonoBehaviour>(true))
                     Prefabs.Fill(c);
-                Prefabs.Fill(v.selectTip.EquipAttrObj.AddComponent<ZalreRenPanel.RoleInfoPage.EquipAttrObj>());
+                Filled<ZalreRenPanel.RoleInfoPage.EquipAttrObj>(v.selectTip.EquipAttrObj).transform.SetParent(null);
                 foreach (var name in new[] { "useBtn", "disBtn" })
                 {
                     var btn = Child(v.selectTip.Gp_Btns.transform, name).AddComponent<Button>();
@@ -841,7 +841,13 @@ namespace Start
                     Prefabs.AddStandardChildren(cell.AddComponent<Toggle>());
                     Prefabs.Fill(cell.AddComponent<CanwuSelectViewItem>());
                     FillNested(cell);
-                    foreach (var tip in cell.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) Apart(tip.SkillTipPrefab, tip.XinFaInfoPrefab);
+                    foreach (var tip in cell.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) SkillTipParts(tip);
+                    // The hold tip shows only while the cell is held; its item view has the tip's buttons (hidden there),
+                    // its equipment view's attribute row template lies outside.
+                    var holdTip = cell.GetComponent<CanwuSelectViewItem>().Tip;
+                    TipButtons(holdTip.ItemTipView);
+                    Apart(holdTip.EquipTipView.EquipAttrObj);
+                    holdTip.gameObject.SetActive(false);
                 }
             });
         }
@@ -866,6 +872,22 @@ namespace Start
                 foreach (var c in go.GetComponentsInChildren<MonoBehaviour>(true))
                     if (c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
                         Prefabs.Fill(c);
+        }
+
+        /// <summary>
+        /// A skill info tip: its templates lie outside it; its item slots lie in their group and its page toggles
+        /// (each with its label) in theirs, hidden with them. A tip nested deeper than filled at once has them once filled.
+        /// </summary>
+        static void SkillTipParts(ZalreRenPanel.SkillInfoTipView v)
+        {
+            Apart(v.SkillTipPrefab, v.XinFaInfoPrefab);
+            if (v.LoadItemObj == null || v.EffectToggleObj == null) return;
+            foreach (var slot in v.ItemLoads) slot.transform.SetParent(v.LoadItemObj, false);
+            for (int i = 0; i < v.EffectToggles.Count; i++)
+            {
+                v.EffectToggles[i].transform.SetParent(v.EffectToggleObj, false);
+                if (i < v.EffectToggleTxs.Count) v.EffectToggleTxs[i].transform.SetParent(v.EffectToggles[i].transform, false);
+            }
         }
 
         /// <summary>Entry templates the code clones lie outside their panel, as prefabs of their own.</summary>

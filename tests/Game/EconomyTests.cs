@@ -207,6 +207,8 @@ namespace Tests.Game
             game.TapItem("jian_01", "Panel_EquipItemTip");
             Assert.True(game.WaitFor("攻击: 0.1", 5), game.Screen);
             Assert.Empty(game.Exceptions);
+            // Its attribute rows are clones; their template shows no empty row beside them (issue 40.4), nor in the role page's tip.
+            Assert.False(GameSession.IsVisible("Panel_EquipItemTip/view/EquipAttrObj"), game.Screen);
             game.Click("Panel_EquipItemTip/closeBtn");
             game.Click("Panel_Bag/closeBtn");
             game.Click("RoleBtn");
@@ -218,6 +220,8 @@ namespace Tests.Game
 
             // Job 41: the sword into the weapon slot, the robe into the clothes slot.
             PickEquip(game, 0, "铁剑");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(EquipPage + "selectTip/AttrGp/EquipAttrObj(Clone)")), game.Screen);
+            Assert.False(GameSession.IsVisible(EquipPage + "selectTip/EquipAttrObj"), game.Screen);
             game.Click(EquipPage + "selectTip/Gp_Btns/useBtn");
             Assert.True(game.RunUntil(() => p.MainRole.Equips.Any(e => e.Item == "ItemConfig.jian_01") && p.CountItem("ItemConfig.jian_01") == 0), game.Screen);
             game.Click(EquipPage + "Mask");

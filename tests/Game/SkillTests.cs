@@ -73,7 +73,8 @@ namespace Tests.Game
         }
 
         /// <summary>Job 36: the learned sword art's skill icon on the skill page opens its tip to look at: no item
-        /// slot shows there (one shown beside its hidden group threw when tapped).</summary>
+        /// slot shows there (one shown beside its hidden group threw when tapped), nor in its skill view, nor that view's
+        /// page toggles beside their hidden group (issue 40.1).</summary>
         [Fact]
         public void ASkillIconsTipShowsNoItemSlots()
         {
@@ -86,6 +87,9 @@ namespace Tests.Game
             var tip = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.SkillTip>();
             Assert.DoesNotContain(tip.skills, s => UnityEngine.ConsoleScreen.IsVisible(s.gameObject));
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(tip.okBtn.gameObject) || UnityEngine.ConsoleScreen.IsVisible(tip.cancelBtn.gameObject), game.Screen);
+            Assert.DoesNotContain(tip.skillView.ItemLoads, s => UnityEngine.ConsoleScreen.IsVisible(s.gameObject));
+            Assert.DoesNotContain(tip.skillView.EffectToggles, t => UnityEngine.ConsoleScreen.IsVisible(t.gameObject));
+            Assert.DoesNotContain("详⏎情", game.Screen);
         }
 
         const string LvUp = "Panel_RoleInfo/PageGp/SkillUpLvInfoPage";

@@ -94,6 +94,15 @@ namespace Tests.Game
             int Stacks() => Object.FindObjectsOfType<CanwuSelectViewItem>().Count(c => c.isActiveAndEnabled && c.DisplayedData != null);
             var stacks = 0;
             Assert.True(game.RunUntil(() => (stacks = Stacks()) > 0), game.Screen);
+            // A cell shows its tip only while held (issue 40.2): none before, the herb's during a hold, none after.
+            Assert.DoesNotContain(Object.FindObjectsOfType<CanwuSelectViewItem>(), c => ConsoleScreen.IsVisible(c.Tip.gameObject));
+            var held = Object.FindObjectsOfType<CanwuSelectViewItem>().First(c => c.isActiveAndEnabled && c.DisplayedData?.Item == "ItemConfig.cao_01");
+            var press = new UnityEngine.EventSystems.PointerEventData(null);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(held.gameObject, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
+            Assert.True(game.RunUntil(() => ConsoleScreen.IsVisible(held.Tip.ItemTipView.gameObject), 3), game.Screen);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(held.gameObject, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+            Assert.False(ConsoleScreen.IsVisible(held.Tip.gameObject), game.Screen);
+            Assert.True(game.Exceptions.Count == 0, string.Join("\n", game.Exceptions));
             game.Click(ConsoleScreen.PathOf(Object.FindObjectsOfType<CanwuSelectViewItem>().First(c => c.isActiveAndEnabled && c.DisplayedData?.Item == "ItemConfig.cao_01").gameObject));
             game.Click("Panel_Canwu/InfoView/SelectView/PutBtn");
             game.Click("Panel_Canwu/InfoView/canwuSelectItems_1/Btn");
