@@ -253,6 +253,7 @@ public class NewBagData
     {
         if (m_itemsDict != null)
             m_itemsDict.Clear();
+        isGetAllItems = false;
     }
     #region 背包格子相关
     //最大格子数

@@ -128,6 +128,23 @@ namespace Tests.Game
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(game.Screen, "\"铜钱x30\""));
         }
 
+        /// <summary>Job 4: the bag read before a logout is read again from the server after the same user logs in again, each
+        /// time (issue 41.1).</summary>
+        [Fact]
+        public void TheBagShowsItsItemsAfterLoggingInAgain()
+        {
+            using var game = new GameSession();
+            game.EnterMap("lo3", p => GameSession.Give(p, ("yao_hp_01", 2)));
+            for (int login = 0; login < 3; login++)
+            {
+                if (login > 0)
+                    game.LogInAgain("lo3");
+                game.OpenBag();
+                Assert.Equal("2", GameSession.BagCount("yao_hp_01"));
+                UIManager.Instance.Hide("Panel_Bag");
+            }
+        }
+
         /// <summary>A lost connection (the game server goes down) shows the waiting panel; the game keeps reconnecting,
         /// and once the server is back it signs in again by itself and the panel goes.</summary>
         [Fact]
