@@ -20,12 +20,13 @@ namespace Tests.Game
         }
 
         /// <summary>The command line "id:num,..." adds the items to the bag (short ids and full keys); the second test elixir
-        /// it gives opens the pill panel from the pill key's button (issue 36.11).</summary>
+        /// it gives opens the pill panel from the pill key's button (issue 36.11), whose game played out ends with its result and
+        /// the elixir taken (issue 41.2).</summary>
         [Fact]
         public void GmCommandLineAddsItems()
         {
             using var game = new GameSession();
-            game.EnterMap("gm1");
+            var player = game.EnterMap("gm1");
             OpenGm(game);
             game.Type("Panel_GM/input", "cao_01:3,ItemConfig.mu_01:2,wuxingyao_testGame1:1");
             game.Click("Panel_GM/send");
@@ -33,6 +34,17 @@ namespace Tests.Game
             Assert.Equal(2, GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.mu_01"));
             game.Click(ButtonPath(game, "吃药界面"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs"), 10), game.Screen);
+            Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            Assert.True(game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            for (int round = 0; round < 10; round++)
+            {
+                ConsoleScreen.Frames(12);
+                game.Click("Panel_TakingDrugs/btns_0");
+            }
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
+            game.Click("Panel_TakingDrugs/attributebtn");
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.wuxingyao_testGame1") == 0), game.Screen);
+            Assert.Empty(game.Exceptions);
         }
 
         /// <summary>"fight:&lt;zone&gt;" asks the server for the fight (it admits it and takes the stamina); the

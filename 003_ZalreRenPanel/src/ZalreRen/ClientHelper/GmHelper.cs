@@ -672,7 +672,7 @@ namespace ZalreRen.ClientHelper
                 return;
 
             // The first role in the battle lineup is the one that takes the item.
-            UIManager.Instance.Show(ZalreRenPanel.TakingDrugsPanel.Name, new OpenParam() { RoleId = onBattleRoleId[0], item = item });
+            UIManager.Instance.Show(ZalreRenPanel.TakingDrugsPanel.Name, new OpenParam() { RoleId = onBattleRoleId[0], item = item, characterItem = dataManager.GetPlayerCharacter(onBattleRoleId[0]) });
         }
 
         static void TestJT()
