@@ -83,7 +83,8 @@ namespace Start
             Prefabs.RegisterComponent<ZalreRenPanel.SkillTypeTipsPanel>(v => Apart(v.TipsPrefs));
             Prefabs.RegisterComponent<ZalreRenPanel.SectBiographyPanel>(v => Apart(v.SectBiographyItem));
             Prefabs.RegisterComponent<ZalreRenPanel.SkillInfoTipView>(v => Apart(v.SkillTipPrefab, v.XinFaInfoPrefab));
-            Prefabs.RegisterComponent<MsgTipsPanel>(v => Apart(v.cell));
+            // The notices' panel drops its listeners on opening (MsgTipsPanel.Open): it has no close button or mask.
+            Prefabs.RegisterComponent<MsgTipsPanel>(v => { Apart(v.cell); NoClose(v); });
             Prefabs.RegisterComponent<TalentPanel>(v => Apart(v.TalentMain, v.TalentOther, v.dirPrefab, v.linePrefab));
             Prefabs.RegisterComponent<RoleCreateShapeSelectView>(v => Apart(v.ShapeItemView));
             Prefabs.RegisterComponent<QuestInfoPanel>(v => Apart(v.QuestConditionToggle));
@@ -130,9 +131,7 @@ namespace Start
             {
                 var tips = go.AddComponent<PlayerTipsPanel>();
                 Prefabs.Fill(tips);
-                Object.DestroyImmediate(tips.closeBtn.gameObject);
-                Object.DestroyImmediate(tips.maskLayer.gameObject);
-                tips.closeBtn = tips.maskLayer = null;
+                NoClose(tips);
             });
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
@@ -490,7 +489,13 @@ namespace Start
                 details.toolRoot.SetParent(details.detailPage, false);
                 details.gameObject.SetActive(false);
                 FillNested(go);
+                // The level page's special break (its destiny skill and attribute material) lies in its break part, hidden at other levels.
+                var lv = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.LvPageView>(true);
+                foreach (var c in new Component[] { lv.DestinyTxt, lv.BreakSkillBtn, lv.AttrMaterial }) c.transform.SetParent(lv.BreakInfo.transform, false);
                 var up = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage>(true);
+                // The skill level-up page: the chosen skill's details lie in its view beside the list, hidden with no skill chosen.
+                foreach (Transform t in up.transform)
+                    if (t != up.ScrollView.transform && t != up.SkillView.transform) t.SetParent(up.SkillView.transform, false);
                 var ele = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
                 Apart(up.XinFaInfoPrefab.CellPrefab, up.SkillTipPrefab, up.XinFaInfoPrefab, ele.EleAttrInfoSkillItem, info.infoPageTips.AttrPrefs, info.infoPageTips.infoToolObj);
                 foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) Apart(tip.SkillTipPrefab, tip.XinFaInfoPrefab);
@@ -738,8 +743,13 @@ namespace Start
             // Named as its pool key, apart from RewardListView's (ObjectPool caches a template by its name).
             Prefabs.RegisterComponent<RewardListViewEx>(v => { v.RewardObj.name = "RewardObjEx"; Filled<ItemViewEx>(v.RewardObj).transform.SetParent(null); });
             // The breakthrough and its tip: a material slot's prefab carries its view; the material bag's cell its selection view.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => Filled<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>(v.LvUpItemBtnPref).transform.SetParent(null));
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpTipPanel>(v => Filled<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>(v.LvUpItemBtnPref).transform.SetParent(null));
+            // The rare material's slot (the tip's text and slots) lies in the special break's part, hidden for other breaks.
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpPanel>(v => { Filled<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>(v.LvUpItemBtnPref).transform.SetParent(null); v.SpecCostItem.transform.SetParent(v.SpecModel.transform, false); });
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpTipPanel>(v =>
+            {
+                Filled<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>(v.LvUpItemBtnPref).transform.SetParent(null);
+                foreach (var c in new Component[] { v.SpecTipTxt, v.SpecCostItemGp }) c.transform.SetParent(v.SpecModel.transform, false);
+            });
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab).transform.SetParent(null));
             // The breakthrough's destiny choice: two skill toggles (with their skill views) in the toggle group.
             Prefabs.RegisterComponent<ZalreRenPanel.BreakSkillSelectPanel>(v =>
@@ -873,6 +883,14 @@ namespace Start
         {
             foreach (var t in templates)
                 (t is GameObject go ? go.transform : (t as Component)?.transform)?.SetParent(null);
+        }
+
+        /// <summary>A panel that closes in its own way has no close button or outer mask.</summary>
+        static void NoClose(BasePanel panel)
+        {
+            Object.DestroyImmediate(panel.closeBtn.gameObject);
+            Object.DestroyImmediate(panel.maskLayer.gameObject);
+            panel.closeBtn = panel.maskLayer = null;
         }
 
         static T Filled<T>(GameObject go) where T : Component

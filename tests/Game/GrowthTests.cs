@@ -114,6 +114,9 @@ namespace Tests.Game
             using var game = new GameSession();
             var player = game.EnterMap("bob", p => p.JoinParty(ALan).LvExp = 100);
             OpenLevelPage(game);
+            // The companion's first break is not special: neither the level page's destiny skill and attribute material
+            // nor the rare material's slot show (they lie in the special break's parts).
+            Assert.DoesNotMatch("BreakSkillBtn|AttrMaterial|SpecCostItem", game.Screen);
 
             game.Click("Panel_RoleLvUp/SureBtn");
 
@@ -135,7 +138,7 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
 
             Assert.True(game.WaitFor("突破炼气中期需要以下1个材料", 10), game.Screen);
-            Assert.Contains("[button] \"1\"  GameMapSceneCanvas/PopUI/Panel_RoleLvUpTip/SpecCostItemGp/LvUpItemBtnPref(Clone)", game.Screen);
+            Assert.Contains("[button] \"1\"  GameMapSceneCanvas/PopUI/Panel_RoleLvUpTip/SpecModel/SpecCostItemGp/LvUpItemBtnPref(Clone)", game.Screen);
             Assert.Contains("[button] \"2\"  GameMapSceneCanvas/PopUI/Panel_RoleLvUpTip/CostItemGp/LvUpItemBtnPref(Clone)", game.Screen);
             Assert.Empty(game.Exceptions);
         }

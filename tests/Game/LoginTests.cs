@@ -15,6 +15,8 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+            // The notices' panel shows no close button or mask (it drops their listeners on opening).
+            Assert.DoesNotContain("Panel_MsgTips/", game.Screen);
 
             game.Type("inputName", "alice");
             game.Click("loginBtn");

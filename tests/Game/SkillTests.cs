@@ -98,6 +98,17 @@ namespace Tests.Game
             Assert.True(game.WaitFor("修为:初窥"), game.Screen);
         }
 
+        /// <summary>Job 37: with no skill to level up, the level-up page shows none of a skill's details (they lie in its skill view).</summary>
+        [Fact]
+        public void TheLevelUpPageWithoutSkillsShowsNoSkillDetails()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob");
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            Assert.True(game.WaitFor("您暂时没有招式秘籍可以学习"), game.Screen);
+            Assert.DoesNotMatch("SkillUpLvInfoPage/(SkillView/)?(LvUpBtn|XinfaLvUpBtn|AddPerSlider|MaxTipBtn)", game.Screen);
+        }
+
         /// <summary>
         /// Jobs 37 and 38: the level-up list's type tabs are one group: back on the sword arts from
         /// the heart methods, the reroll is the sword art's. The skill slots' change page's tabs too,
@@ -114,7 +125,7 @@ namespace Tests.Game
             game.Click(LvUp + "/ScrollView/toggleList_0");
             Assert.Contains("[ ] toggleList_2", game.Screen);
             Assert.DoesNotContain("也许在什么什么地方", game.Screen);
-            game.Click(LvUp + "/WordSkillRemakeBtn");
+            game.Click(LvUp + "/SkillView/WordSkillRemakeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
             Assert.Contains("《青云剑诀》", game.Screen);
             Assert.False(GameSession.IsVisible(Remake + "/RemakeWordSkillViewObj"), game.Screen);
@@ -137,7 +148,7 @@ namespace Tests.Game
             var player = game.EnterMap("bob", p => { GameSession.Learned(p, "xinfa_01"); GameSession.Give(p, ("cao_02", 3)); });
             OpenHeartMethods(game);
 
-            game.Click(LvUp + "/XinfaLvUpBtn");
+            game.Click(LvUp + "/SkillView/XinfaLvUpBtn");
 
             Assert.True(game.WaitFor("修为:小成"), game.Screen);
             Assert.Equal(2, player.CountItem("ItemConfig.cao_02"));
@@ -151,7 +162,7 @@ namespace Tests.Game
             var player = game.EnterMap("bob", p => GameSession.Learned(p, "xinfa_01"));
             OpenHeartMethods(game);
 
-            game.Click(LvUp + "/XinfaLvUpBtn");
+            game.Click(LvUp + "/SkillView/XinfaLvUpBtn");
 
             Assert.True(game.WaitFor("道具不足"), game.Screen);
             Assert.Contains("修为:初窥", game.Screen);
@@ -170,9 +181,9 @@ namespace Tests.Game
         {
             if (!GameSession.IsVisible("Panel_RoleInfo"))
                 game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible(LvUp + "/LvUpBtn")), game.Screen);
-            Assert.True(UnityEngine.ConsoleScreen.Set(LvUp + "/AddPerSlider", points.ToString(), out var error), error);
-            game.Click(LvUp + "/LvUpBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(LvUp + "/SkillView/LvUpBtn")), game.Screen);
+            Assert.True(UnityEngine.ConsoleScreen.Set(LvUp + "/SkillView/AddPerSlider", points.ToString(), out var error), error);
+            game.Click(LvUp + "/SkillView/LvUpBtn");
         }
 
         /// <summary>Job 37: the equipped sword art trained for its herbs: a level at once, the next after its training time.</summary>
@@ -215,8 +226,8 @@ namespace Tests.Game
         static void OpenReroll(GameSession game)
         {
             game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"青云剑\"  GameMapSceneCanvas/PopUI/" + LvUp + "/NameTxt")), game.Screen);
-            game.Click(LvUp + "/WordSkillRemakeBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"青云剑\"  GameMapSceneCanvas/PopUI/" + LvUp + "/SkillView/NameTxt")), game.Screen);
+            game.Click(LvUp + "/SkillView/WordSkillRemakeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
         }
 
