@@ -99,7 +99,15 @@ namespace Start
             Prefabs.RegisterComponent<ParticularGPOnePanel>(v => Apart(v.HBInventoryItem));
             Prefabs.RegisterComponent<ParticularGPTwoPanel>(v => Apart(v.HBInventoryItem, v.HBMonsterItem, v.MonsterSkillItem, v.MonsterResistanceItem));
             Prefabs.RegisterComponent<ParticularGPThreePanel>(v => Apart(v.HBGatherItem));
-            Prefabs.Register<PlayFishingPanel>("Panel_Fishing");
+            // The fishing panel is left by its cast button alone ("退出" once nothing is left to catch): it
+            // has no close button or outer mask of its own, as the result tips.
+            Prefabs.Register("Panel_Fishing", go =>
+            {
+                var fishing = Filled<PlayFishingPanel>(go);
+                Object.DestroyImmediate(fishing.closeBtn.gameObject);
+                Object.DestroyImmediate(fishing.maskLayer.gameObject);
+                fishing.closeBtn = fishing.maskLayer = null;
+            });
             // The server list: its entry is an asset of its own, a button with the server view.
             Prefabs.RegisterComponent<SelectServerPanel>(v =>
             {

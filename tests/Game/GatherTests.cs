@@ -152,6 +152,8 @@ namespace Tests.Game
             // Bare hands catch nothing here; the rod is the second action.
             Choose(game, point, 1);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fishing/fishBtn"), 15), game.Screen);
+            // The panel is left by its cast button alone: no close button or mask that does nothing (issue 40.6).
+            Assert.False(GameSession.IsVisible("Panel_Fishing/closeBtn") || GameSession.IsVisible("Panel_Fishing/maskLayer"), game.Screen);
             game.Click("Panel_Fishing/fishBtn");
             // A fish bites after two seconds and stays on the hook for two more.
             var panel = Object.FindObjectOfType<PlayFishingPanel>();
