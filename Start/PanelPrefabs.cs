@@ -69,6 +69,8 @@ namespace Start
                 foreach (var part in new Component[] { fight.ItemBag.itemName, fight.ItemBag.ApTx, fight.ItemBag.UseBtn }) part.transform.SetParent(fight.ItemBag.InfoGroup, false);
                 // The speed bars run from their start down to their end (heads move to lower y).
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
+                // The skill effect the fight clones for each strike lies outside the panel.
+                Apart(fight.skillEffectPrefab);
             });
             // The fight's buff icons, bar slots, floating texts and monster info rows lie outside the fight panel.
             Prefabs.RegisterComponent<ZalreRenFight.Unit.UnitProp>(v => Apart(v.BuffPrefs));
@@ -241,12 +243,17 @@ namespace Start
             // (each an icon at child 0) and five level stars.
             Prefabs.Register("Panel_OnHookDispatch", go =>
             {
-                var item = Filled<OnHookDispatchPanel>(go).OnHookItem.AddComponent<OnHookItem>();
+                var dispatch = Filled<OnHookDispatchPanel>(go);
+                var item = dispatch.OnHookItem.AddComponent<OnHookItem>();
                 Prefabs.Fill(item);
                 for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
                 for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
                 // The time and its label show with the time group (the order being worked, or the wait for a new one).
                 foreach (var c in new Component[] { item.time, item.timeDesc }) c.transform.SetParent(item.timeGrid, false);
+                // An order's time shows with its time text (hidden while the stock is full).
+                item.time1.transform.SetParent(item.timeTxt.transform, false);
+                // The explanation's close button lies in the explanation.
+                dispatch.closeExplainBtn.transform.SetParent(dispatch.descModel.transform, false);
                 item.transform.SetParent(null);
             });
             // The team panel of a one-person potion: its member cell is a prefab of its own (a
@@ -297,6 +304,12 @@ namespace Start
                 Child(sub.transform, "new");
                 sub.transform.SetParent(null);
                 type.transform.SetParent(null);
+            });
+            // The help pop-up's page buttons lie in the objects it shows at either end of the pages.
+            Prefabs.RegisterComponent<MainHelpPanel>(v =>
+            {
+                v.downBtn.transform.SetParent(v.downObj.transform, false);
+                v.upBtn.transform.SetParent(v.upObj.transform, false);
             });
             // The guide: a tip prefab (an asset of its own) per side, in GuideTipType order, its layout group by side.
             Prefabs.RegisterComponent<ZalreRenPanel.GuidePanel>(v =>
@@ -570,10 +583,23 @@ namespace Start
                 foreach (var s in v.skills) s.transform.SetParent(v.skillGroup, false);
                 foreach (var b in new[] { v.okBtn, v.cancelBtn }) b.transform.SetParent(v.btnGroup, false);
             });
-            // The word skill reroll: its word skill entry carries its view (with its lock).
-            Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v => Filled<RemakeWordSkillView>(v.RemakeWordSkillViewObj).transform.SetParent(null));
-            // A skill's view: its word skill entry carries the word skill's view.
-            Prefabs.RegisterComponent<SkillInfoView>(v => { if (v.WordSkillViewPreb != null) Filled<WordSkillView>(v.WordSkillViewPreb).transform.SetParent(null); });
+            // The word skill reroll: its word skill entry carries its view (with its lock); the lock's
+            // explanation and its close button lie in the explanation's tip.
+            Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v =>
+            {
+                Filled<RemakeWordSkillView>(v.RemakeWordSkillViewObj).transform.SetParent(null);
+                foreach (var c in new Component[] { v.TipCloseBtn, v.DescTipTxt }) c.transform.SetParent(v.DescTipObj.transform, false);
+            });
+            // A skill's view: its word skill entry carries the word skill's view; the skill's info and its
+            // routines lie in their canvas groups, one shown at a time (ViewBtns).
+            Prefabs.RegisterComponent<SkillInfoView>(v =>
+            {
+                if (v.WordSkillViewPreb != null) Filled<WordSkillView>(v.WordSkillViewPreb).transform.SetParent(null);
+                foreach (var c in System.Linq.Enumerable.Concat(new Component[] { v.DescTxt, v.skillItemList, v.LvUpGp, v.WaitLvUpGp, v.LvUpMax, v.LvUpBtn, v.SpeedUpBtn,
+                    v.WaitSlider, v.TotalPerSlider, v.AddPerSlider, v.CurrPerTxt, v.TotalPerTxt, v.WordSkillParent, v.WordSkillRemakeBtn }, v.costItems))
+                    c.transform.SetParent(v.SkillInfoGp.transform, false);
+                v.RoutineInfoV.transform.SetParent(v.RoutineInfoGp.transform, false);
+            });
             // A character list's entry carries its toggle (with the portrait).
             Prefabs.RegisterComponent<CharacterListToggle>(v => Filled<CharacterToggle>(v.CharacterToggle).transform.SetParent(null));
             // The select bags' cells carry their item view.
@@ -727,6 +753,14 @@ namespace Start
             {
                 var v = Filled<ProsperousPanel>(go);
                 Apart(Filled<ArchitectureItem>(v.ArchitectureItem), Filled<EmergencyItem>(v.EmergencyItem), Filled<ParticularsItem>(v.ParticularsItem));
+                // Each tip holds its text and close button (the particulars also their list) and opens hidden.
+                foreach (var (tip, parts) in new[] { (v.ArchitectureTips, new Component[] { v.ArchitectureTipsDesc, v.ArchitectureTipsCloseBtn }),
+                    (v.EmergencyTips, new Component[] { v.EmergencyTipsDesc, v.EmergencyTipsCloseBtn }),
+                    (v.ParticularsTipsModel, new Component[] { v.ParticularsTipsDesc, v.ParticularsItemGrids, v.particularsCloseBtn }) })
+                {
+                    foreach (var c in parts) c.transform.SetParent(tip, false);
+                    tip.gameObject.SetActive(false);
+                }
             });
             // A cost list's entry prefab carries the cost view.
             Prefabs.RegisterComponent<CostItemList>(v => Filled<CostItemView>(v.CostObj).transform.SetParent(null));

@@ -33,6 +33,10 @@ namespace Tests.Game
             Assert.False(GameSession.IsVisible("Panel_OnHookDispatch/OnHookItem"), game.Screen);
             // No order is worked yet: none shows a time left, until one is taken (issue 36.8).
             Assert.DoesNotContain("剩余时长", game.Screen);
+            // The explanation's close button shows with the explanation (it showed without, issue 40.5).
+            Assert.False(GameSession.IsVisible("closeExplainBtn"), game.Screen);
+            game.Click("Panel_OnHookDispatch/explainBtn");
+            game.Click("Panel_OnHookDispatch/descModel/closeExplainBtn");
             int stamina;
             lock (game.Host.World.Lock) stamina = p.Data.Stamina.Value;
 
@@ -47,6 +51,9 @@ namespace Tests.Game
                 Assert.Equal(1, p.Data.OnHookDispatch.CellIndex);
                 Assert.Equal(stamina - 5, p.Data.Stamina.Value);
             }
+            // The stock-full slot shows no order's time (it kept a previous order's, issue 40.5).
+            var full = Object.FindObjectsOfType<OnHookItem>().First(o => ConsoleScreen.IsVisible(o.iconTxt.gameObject) && o.iconTxt.text == "订单库存已达上限");
+            Assert.False(ConsoleScreen.IsVisible(full.time1.gameObject), game.Screen);
 
             // A second order while the first runs is refused on the client.
             game.Click(ConsoleScreen.PathOf(Order("砍柴").accBtn.gameObject));

@@ -123,6 +123,13 @@ namespace Tests.Game
             Assert.True(game.WaitFor("青石城"), game.Screen);
             Assert.True(game.RunUntil(() => Object.FindObjectsOfType<ArchitectureItem>().Any(a => a.isActiveAndEnabled && a.DisplayedData?.ArchitectureName == "驿站")), game.Screen);
             Assert.True(game.WaitFor("120/500"), game.Screen);
+            // The building's tip opens on a tap and closes with its text; no tip's close button shows
+            // before (they showed from the start, and the text stayed, issue 40.5).
+            Assert.False(GameSession.IsVisible("ArchitectureTipsCloseBtn") || GameSession.IsVisible("EmergencyTipsCloseBtn") || GameSession.IsVisible("particularsCloseBtn"), game.Screen);
+            Tap<ArchitectureItem>(game, a => a.DisplayedData?.ArchitectureName == "驿站");
+            Assert.True(GameSession.IsVisible("ArchitectureTipsDesc"), game.Screen);
+            game.Click("Panel_Prosperous/ArchitectureTips/ArchitectureTipsCloseBtn");
+            Assert.False(GameSession.IsVisible("ArchitectureTipsDesc"), game.Screen);
         }
 
         [Fact]

@@ -43,6 +43,13 @@ namespace Tests.Game
             game.Click("GameMapSceneCanvas/PopUI/" + Help + "/ItemTypeGrids/HelpTypeItem(Clone)/HelpSubList/ButtonList/HelpSubItem(Clone)");
             Assert.True(game.WaitFor("1/2"), game.Screen);
             Assert.True(game.RunUntil(() => ServerPoint(game, player, FunctionOpenType.HelpManualGroupID_1) == 2), game.Screen);
+
+            // A group's pop-up (the GM's, of the axe's one page) offers no page button at its ends (both showed at
+            // "1/1", and a tap threw, issue 40.5).
+            ZalreRen.ClientHelper.GmHelper.OnGmCode("帮助");
+            Assert.True(game.WaitFor("1/1"), game.Screen);
+            var pop = UnityEngine.Object.FindObjectOfType<MainHelpPanel>();
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(pop.downBtn.gameObject) || UnityEngine.ConsoleScreen.IsVisible(pop.upBtn.gameObject), game.Screen);
         }
 
         /// <summary>The story recap (opened by its only opener, the debugger's 史记测试 option) lists a story once one of

@@ -80,7 +80,7 @@ namespace Tests.Game
             using var game = new GameSession();
             game.EnterMap("bob", p => GameSession.Learned(p, "gongfa_jian_01"));
             game.OpenRolePage("SettingBtn", "SkillInfoPage");
-            game.Click("SkillInfoPage/SkillInfo/skillItemList/skillItems_0");
+            game.Click("SkillInfoPage/SkillInfo/SkillInfoGp/skillItemList/skillItems_0");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip")), game.Screen);
 
             var tip = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.SkillTip>();
@@ -228,6 +228,13 @@ namespace Tests.Game
             var player = game.EnterMap("bob", p => GameSession.Learned(p, "gongfa_jian_01"));
             OpenReroll(game);
             Assert.Contains("今日免费:3/3", game.Screen);
+            // The lock's explanation shows through its tip button alone (its text and close button showed
+            // from the start, issue 40.5).
+            Assert.DoesNotContain("时可锁定词条", game.Screen);
+            game.Click(Remake + "/TipBtn");
+            Assert.True(game.WaitFor("时可锁定词条"), game.Screen);
+            game.Click(Remake + "/DescTipObj/TipCloseBtn");
+            Assert.DoesNotContain("时可锁定词条", game.Screen);
 
             game.Click(Remake + "/RemakeBtn");
 
@@ -339,7 +346,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
         }
 
-        static string RoutineView() => UnityEngine.ConsoleScreen.Find("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/RoutineInfoV/DescTxt", out _).GetComponent<UnityEngine.UI.Text>().text;
+        const string SkillInfo = "Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo";
+        static string RoutineView() => UnityEngine.ConsoleScreen.Find(SkillInfo + "/RoutineInfoGp/RoutineInfoV/DescTxt", out _).GetComponent<UnityEngine.UI.Text>().text;
 
         /// <summary>Job 40: the routine book from the grocer's store, used from the bag, puts the routine into the
         /// routine bag; the routine is fitted to the sword art from the skill page's routine list, then taken off.</summary>
@@ -366,9 +374,14 @@ namespace Tests.Game
             game.Click("Panel_Bag/closeBtn");
             game.RunUntil(() => !GameSession.IsVisible("Panel_Bag"), 3);
             game.OpenRolePage("SettingBtn", "SkillInfoPage");
-            // The sword art's routine tab lists the routines; its button opens the routine list.
-            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/ViewBtns_1");
-            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo/RoutineInfoV/ViewBtn");
+            // The sword art's routine tab lists the routines; its button opens the routine list. One tab's
+            // parts show at a time (both showed at once, issue 40.5).
+            var view = UnityEngine.Object.FindObjectOfType<SkillInfoView>();
+            Assert.True(game.RunUntil(() => UnityEngine.ConsoleScreen.IsVisible(view.LvUpBtn.gameObject)), game.Screen);
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(view.RoutineInfoV.ViewBtn.gameObject), game.Screen);
+            game.Click(SkillInfo + "/ViewBtns_1");
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(view.LvUpBtn.gameObject), game.Screen);
+            game.Click(SkillInfo + "/RoutineInfoGp/RoutineInfoV/ViewBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoutineList/ActiveGp/RoutineBagItem(Clone)")), game.Screen);
             // Only the routines show, not the entry template, which threw when tapped (issue 31.1).
             Assert.False(GameSession.IsVisible("Panel_RoutineList/RoutineBagItem"), game.Screen);
