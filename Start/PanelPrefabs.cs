@@ -104,13 +104,7 @@ namespace Start
             Prefabs.RegisterComponent<ParticularGPThreePanel>(v => Apart(v.HBGatherItem));
             // The fishing panel is left by its cast button alone ("退出" once nothing is left to catch): it
             // has no close button or outer mask of its own, as the result tips.
-            Prefabs.Register("Panel_Fishing", go =>
-            {
-                var fishing = Filled<PlayFishingPanel>(go);
-                Object.DestroyImmediate(fishing.closeBtn.gameObject);
-                Object.DestroyImmediate(fishing.maskLayer.gameObject);
-                fishing.closeBtn = fishing.maskLayer = null;
-            });
+            Prefabs.Register("Panel_Fishing", go => NoClose(Filled<PlayFishingPanel>(go)));
             // The server list: its entry is an asset of its own, a button with the server view.
             Prefabs.RegisterComponent<SelectServerPanel>(v =>
             {
