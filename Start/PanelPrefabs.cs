@@ -77,8 +77,14 @@ namespace Start
             Prefabs.RegisterComponent<FloatingTextManage>(v => Apart(v.FtxPrefab, v.ApFtxPrefab, v.ImgFtxPrefab, v.SkillFtxPrefab));
             Prefabs.RegisterComponent<FightMonsterInfo>(v => Apart(v.HBInventoryItem, v.HBMonsterItem, v.MonsterSkillItem, v.MonsterResistanceItem));
             // Other lists' entry templates, outside their panels as well.
-            Prefabs.RegisterComponent<ZalreRenPanel.BountyQuestSubmissionPanel>(v => Apart(v.Prefab));
-            Prefabs.RegisterComponent<ZalreRenPanel.CommunityBoardSubmissionPanel>(v => Apart(v.Prefab));
+            // The hand-in lists' entry carries its view (title and hand-in button); the board's list has
+            // its background's two places (normal, and moved aside while the task bag is open).
+            Prefabs.RegisterComponent<ZalreRenPanel.BountyQuestSubmissionPanel>(v => Apart(Filled<BountyQuestSubmissionObjView>(v.Prefab)));
+            Prefabs.RegisterComponent<ZalreRenPanel.CommunityBoardSubmissionPanel>(v =>
+            {
+                Apart(Filled<BountyQuestSubmissionObjView>(v.Prefab));
+                v.posList = new[] { Vector2.zero, new Vector2(-480, 0) };
+            });
             Prefabs.RegisterComponent<ZalreRenPanel.CharacterAttrPanel>(v => Apart(v.AttrPrefs));
             Prefabs.RegisterComponent<ZalreRenPanel.SkillTypeTipsPanel>(v => Apart(v.TipsPrefs));
             Prefabs.RegisterComponent<ZalreRenPanel.SectBiographyPanel>(v => Apart(v.SectBiographyItem));

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -58,6 +59,65 @@ namespace Tests.Game
             // The taken bounty is traced on the main panel.
             Assert.True(game.WaitFor(bounty.GetQuestObject().Items[0].Conditions[0].Desc, 10), game.Screen);
             lock (game.Host.World.Lock) Assert.True(p.Data.Citys.Single(c => c.Info == "CityConfig.Citry_01").Quests.Single(b => b.Quest == quest).IsGet);
+        }
+
+        /// <summary>
+        /// Issue 40.3: the board's bounties that ask for items, taken with the items held, are listed by the
+        /// board's hand-in panel (SumbitBtn) and by the lobby's (RewardBtn, the board's city is the lobby's),
+        /// and each hands one in through the task bag.
+        /// </summary>
+        [Fact]
+        public void TakenBountiesAreHandedInAtTheBoardAndInTheLobby()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheSmith("collector", p => GameSession.Give(p, ("langya_01", 2), ("mu_01", 4), ("yu_01", 2)));
+            game.ClickOption("告示栏");
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CommunityBoardQuestItem>().Count(o => o.isActiveAndEnabled && o.TitleTxt.text.StartsWith("悬赏：")) == 3, 10), game.Screen);
+            var taken = new List<string>();
+            foreach (var slot in Object.FindObjectsOfType<CommunityBoardQuestItem>().Where(o => o.isActiveAndEnabled && o.DisplayedData.GetQuestObject().Items[0].Conditions[0] is ZalreRen.Models.QuestModels.ConditionHaveItem).ToList())
+            {
+                taken.Add(slot.DisplayedData.Quest);
+                game.Click(ConsoleScreen.PathOf(slot.gameObject));
+                game.Click("InfoView/GetBtn");
+                Assert.True(game.RunUntil(() => GameSession.Data.Task.GetQuestData(taken.Last())?.GetIsCompleted() == true, 10), game.Screen);
+            }
+
+            game.Click("Panel_CommunityBoard/SumbitBtn");
+            HandIn(game, p, taken, "Panel_CommunityBoard/SumbitBtn");
+            game.Click("Panel_CommunityBoardSubmission/closeBtn");
+            game.Click("Panel_CommunityBoard/closeBtn");
+
+            ZalreRen.ClientHelper.GmHelper.OnGmCode("悬赏测试");
+            Assert.True(game.WaitFor("任务描述:悬赏：", 10), game.Screen);
+            game.Click("Panel_BountyQuestLobby/RewardBtn");
+            HandIn(game, p, taken, "Panel_BountyQuestLobby/RewardBtn");
+            Assert.Empty(game.Exceptions);
+        }
+
+        /// <summary>
+        /// The open hand-in list shows each held bounty with its held items counted; the first is handed in from
+        /// the task bag and leaves the list.
+        /// </summary>
+        static void HandIn(GameSession game, GameServer.PlayerState p, List<string> held, string opener)
+        {
+            List<BountyQuestSubmissionObjView> Shown() => Object.FindObjectsOfType<BountyQuestSubmissionObjView>().Where(o => o.isActiveAndEnabled).ToList();
+            Assert.True(game.RunUntil(() => Shown().Count == held.Count, 10), opener + "\n" + game.Screen);
+            // Each title counts the items held (all of them) against the items asked for: 悬赏：狼牙(2/2).
+            Assert.All(Shown(), o => Assert.Matches(@"^悬赏：.*\((\d)/\1\)</Color>$", o.TitleTxt.text));
+            var quest = held[0];
+            var entry = Shown().Single(o => o.DisplayedData.Quest == quest);
+            game.Click(ConsoleScreen.PathOf(entry.SubmissionBtn.gameObject));
+            var item = ((ZalreRen.Models.QuestModels.SubmissionTakeItems)entry.DisplayedData.GetQuestObject().QuestSubmission).TargetItem.Item;
+            PickBagItem pick = null;
+            Assert.True(game.RunUntil(() => (pick = Object.FindObjectsOfType<PickBagItem>().FirstOrDefault(v => v.isActiveAndEnabled && v.getItemVO()?.Item == item)) != null, 10), game.Screen);
+            game.RunUntil(() => false, 0.3);
+            game.Click(ConsoleScreen.PathOf(pick.gameObject));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectCount")), game.Screen);
+            game.Click("Panel_SelectCount/SureBtn");
+            game.Click("Panel_TaskBag/sureBtn");
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Any(q => q.Quest == quest && q.IsGetReward); }, 10), game.Screen);
+            held.RemoveAt(0);
+            Assert.True(game.RunUntil(() => Shown().Count == held.Count, 10), game.Screen);
         }
     }
 }

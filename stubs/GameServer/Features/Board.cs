@@ -6,6 +6,7 @@ using Melvitor;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.QuestModels;
+using ZalreRen.Models.ViewModels;
 
 namespace GameServer.Features
 {
@@ -133,8 +134,14 @@ namespace GameServer.Features
                 .Select(DataStorage.GetDataId)
                 .Where(k => k != null && !posted.Any(b => b.Quest == k) && Quests.CanTake(p, k))
                 .OrderBy(_ => Rng.Next()).Take(count).ToList();
-            return pool.Select(k => new PlayerBountyQuest { Quest = k, StartTime = p.Data.CurrentAP }).ToList();
+            return pool.Select(k => new PlayerBountyQuest { Quest = k, StartTime = p.Data.CurrentAP, City = City }).ToList();
         }
+
+        /// <summary>
+        /// The city whose board it is: the data's board talk (DialogShowCityQuest) names it. A city's
+        /// posted bounties (<see cref="Post"/>) take their own city instead.
+        /// </summary>
+        static string City => DataStorage.GetObjects<DialogShowCityQuest>().Select(d => d.City).FirstOrDefault();
 
         /// <summary>
         /// A new day brings a fresh stock and rerolls (kept in the player's key values).

@@ -34,8 +34,8 @@ namespace GameServer.Features
             server.On<GetQuest>((s, r) =>
             {
                 var p = s.Player;
-                Take(p, r.Quest);
-                // A quest from the community board stays there as taken.
+                // A quest from the community board belongs to the board's city, and stays there as taken.
+                Take(p, r.Quest, p.Data.CommunityBoardQuest.FirstOrDefault(b => b.Quest == r.Quest)?.City);
                 foreach (var b in p.Data.CommunityBoardQuest.Where(b => b.Quest == r.Quest))
                     b.IsGet = true;
                 return new GetQuestResult();
