@@ -390,9 +390,10 @@ public partial class DataManager : RexSubSystem
 
     public void SetPlayerData(ZalreRen.ClientPlayerDataCache data)
     {
-        // The bag is cleared before the cache is replaced so items from a previous player do not
-        // stay mixed in.
+        // The bag and the warehouse are cleared before the cache is replaced so items from a
+        // previous player do not stay mixed in.
         NewBag.ResetItemList();
+        _bagWarehouse = new BagWarehouse();
         dataCache = data;
         NewBag.MaxInventorySlot = data.Data.MaxInventorySlot;
         NewBag.InventoryExtensionMax = data.Data.InventoryExtensionMax;
@@ -410,9 +411,10 @@ public partial class DataManager : RexSubSystem
 
         _talents.Clear();
         _talents.AddRange(dataCache.Data.Talents);
+        m_isGetTalentAllData = false;
         Task.Init(this);
 
-        // Recipe ids are added without clearing, so a second call repeats earlier entries.
+        _recipes.Clear();
         for (int j = 0; j < dataCache.Data.Recipes.Count; j++)
         {
             _recipes.Add(dataCache.Data.Recipes[j].RecipeId);

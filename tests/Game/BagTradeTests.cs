@@ -181,6 +181,17 @@ namespace Tests.Game
             Assert.True(game.WaitFor("金币不足"), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Equal(20, p.Data.WarehouseGrid);
+
+            // Another account signed in (job 4) finds its own warehouse: no pack bought, nothing stored, no money.
+            game.Click("Panel_Warehouse/closeBtn");
+            game.LogInAgain("bob2");
+            DebugTests.OpenGm(game);
+            game.Click(DebugTests.ButtonPath(game, "仓库"));
+            game.Click("Panel_GM/closeBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Warehouse/MoneyTx")), game.Screen);
+            game.RunUntil(() => false, 0.5);
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<WarehouseItem>(), w => w.isActiveAndEnabled && (w.DisplayedData != null || w.GridBg[0].gameObject.activeSelf));
+            Assert.Contains("\"0\"  GameMapSceneCanvas/PopUI/Panel_Warehouse/MoneyTx", game.Screen);
         }
 
         static string LockedWarehouseSlot() => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<WarehouseItem>()

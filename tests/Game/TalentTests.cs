@@ -37,6 +37,25 @@ namespace Tests.Game
                 Assert.Contains(p.Data.Recipes, r => r.RecipeId == "RecipeConfig.HuiChunDan");
             }
             Assert.Contains("\"0\"  GameMapSceneCanvas/PopUI/Panel_Talent/spNum", game.Screen);
+
+            // Logged in again (job 4), the tree shows the lit talents and the recipe list the taught recipe.
+            game.Click("Panel_Talent/closeBtn");
+            game.LogInAgain("talent");
+            game.Click("TalentBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/spNum") && GameSession.Data.ContainsTalent("TalentConfig.Refine_01")), game.Screen);
+            Assert.Contains(GameSession.Data.dataCache.Data.Recipes, r => r.RecipeId == "RecipeConfig.HuiChunDan");
+
+            // Another account lighting the alchemy talent is taught the recipe too, as the first was.
+            game.Click("Panel_Talent/closeBtn");
+            lock (game.Host.World.Lock)
+                GameSession.Give(game.CreatedPlayer("talent2"), ("talentPoint", 2));
+            game.LogInAgain("talent2");
+            game.Click("TalentBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/spNum")), game.Screen);
+            Assert.False(GameSession.Data.ContainsTalent("TalentConfig.Refine_01"));
+            Unlock(game, "TalentConfig.Root_01");
+            Unlock(game, "TalentConfig.Refine_01");
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Recipes.Exists(r => r.RecipeId == "RecipeConfig.HuiChunDan")), game.Screen);
         }
 
         /// <summary>Taps the talent's cell on the tree and its tip's learn button.</summary>
