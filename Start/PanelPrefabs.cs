@@ -549,6 +549,14 @@ namespace Start
                     ele.AddComponent<Image>();
                     Child(ele.transform, "icon").AddComponent<Image>();
                 }
+                // The chosen book's info lies in its info part (hidden with none chosen), its types and their tip button in
+                // the types part, its elements needed in theirs, its costs in the cost part: each hidden with its part.
+                foreach (var c in new Component[] { study.Icon, study.QImg, study.QBg, study.quality, study.EqNameTxt, study.EqTypeTxt, study.DescTxt,
+                    study.TypeObj.transform, study.NeedEleObj, study.InfoTxt, study.AttrTransform, study.EffectTransform, study.EqDescTxt })
+                    c.transform.SetParent(study.infoOgj.transform, false);
+                foreach (var c in System.Linq.Enumerable.Append<Component>(study.Types, study.TpTipBtn)) c.transform.SetParent(study.TypeObj.transform, false);
+                foreach (var ele in study.NeedEles) ele.transform.SetParent(study.NeedEleObj, false);
+                foreach (var c in study.costItems) c.transform.SetParent(study.costObj, false);
             });
             // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons).
             Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); Apart(v.bagItemPrefab); });

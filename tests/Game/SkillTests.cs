@@ -28,11 +28,15 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/NewSkillBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Study + "/StudyBtn")), game.Screen);
             Assert.Contains("《吐纳心法》", game.Screen);
+            // A heart method has no skill types: their tip button (which does nothing for it) hides with them (issue 40.5).
+            var study = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.StudySkillPanel>();
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(study.TpTipBtn.gameObject), game.Screen);
 
             game.Click(Study + "/StudyBtn");
 
-            // The book is read (its price paid) and the list has nothing left to learn.
+            // The book is read (its price paid) and the list has nothing left to learn: none of the book's info or cost stays.
             Assert.True(game.WaitFor("没有可学习的招式与心法"), game.Screen);
+            Assert.DoesNotMatch("Panel_NewStudySkill/.*(EqNameTxt|EqDescTxt|InfoTxt|costItems)", game.Screen);
             Assert.False(GameSession.IsVisible(Study + "/bagView/Cell"), game.Screen);
             Assert.Contains(hero.Skills, s => s.Item == "ItemConfig.xinfa_01");
             Assert.Equal(50, player.CountItem("ItemConfig.moneny"));
