@@ -499,6 +499,15 @@ namespace Start
                 var ele = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
                 Apart(up.XinFaInfoPrefab.CellPrefab, up.SkillTipPrefab, up.XinFaInfoPrefab, ele.EleAttrInfoSkillItem, info.infoPageTips.AttrPrefs, info.infoPageTips.infoToolObj);
                 foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) SkillTipParts(tip);
+                // The skill change page has a type tab (with its up and down labels) per page, four (slot 3's page is 3).
+                var change = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true);
+                for (int i = change.toggleList.Count; i < 4; i++)
+                {
+                    change.toggleList.Add(Child(change.toggleList[0].transform.parent, "toggleList_" + i).AddComponent<Toggle>());
+                    Prefabs.AddStandardChildren(change.toggleList[i]);
+                    change.toggleUpTxObjList.Add(Child(change.transform, "toggleUpTxObjList_" + i));
+                    change.toggleDownObjTxList.Add(Child(change.transform, "toggleDownObjTxList_" + i));
+                }
                 // The level-up list's and the skill change page's type tabs are one group each.
                 foreach (var list in new[] { go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true).toggleList,
                     go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true).toggleList })

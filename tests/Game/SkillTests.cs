@@ -146,6 +146,10 @@ namespace Tests.Game
             game.Click(Slots + "/changePage/toggleList_0");
             Assert.Contains("[ ] toggleList_1  GameMapSceneCanvas/PopUI/" + Slots + "/changePage/toggleList_1", game.Screen);
             Assert.DoesNotContain("也许在什么什么地方", game.Screen);
+            // Slot 3's page is the change page's fourth tab (with three tabs its tap threw, issue 40.5).
+            game.Click(Slots + "/RoleSkills_3");
+            Assert.Contains("[x] toggleList_3  GameMapSceneCanvas/PopUI/" + Slots + "/changePage/toggleList_3", game.Screen);
+            Assert.DoesNotContain(game.Exceptions, e => e.Contains("SkillInfoChangePage"));
         }
 
         /// <summary>Job 37: a heart method's next level for its herbs.</summary>
