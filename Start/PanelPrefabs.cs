@@ -478,6 +478,10 @@ namespace Start
                 var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
                     Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
+                // Its skill and equipment tabs are one group, the skill tab on as its skills start shown (the tab shows and hides them).
+                var infoTabs = Child(info.transform, "Group").AddComponent<ToggleGroup>();
+                info.SkillToggle.isOn = true;
+                info.SkillToggle.group = info.EquipToggle.group = infoTabs;
                 // Its role details (infoBtn opens them) start hidden; their two tabs (attributes, details) are buttons under BtnsGp,
                 // and each tab's parts lie in its page.
                 var details = info.infoPageTips;

@@ -23,6 +23,11 @@ namespace Tests.Game
             Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/InfoPage/NameTxt", screen);
             foreach (var attr in new[] { "生命", "攻击", "防御", "速度" })
                 Assert.Contains($"\"{attr}\"", screen);
+            // Its skill and equipment tabs are one group: the skill tab is on with the skills shown, the equipment tab hides them (issue 40.5).
+            Assert.Contains("[x] SkillToggle", screen);
+            game.Click("Panel_RoleInfo/PageGp/InfoPage/EquipToggle");
+            Assert.Contains("[ ] SkillToggle", game.Screen);
+            Assert.False(GameSession.IsVisible("InfoPage/SkillModel/infoSkillItems_0"), game.Screen);
 
             // The detail button, whose role details are hidden till then, lists the other attributes in their order.
             Assert.False(GameSession.IsVisible(Details));
