@@ -650,6 +650,8 @@ namespace Start
                     Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
                 Filled<ShopItemView>(v.ShopItem).transform.SetParent(null);
                 Filled<SoldItemView>(v.SoldItem).transform.SetParent(null);
+                // The city's sell-back reward and limit lie in the selling part, hidden where the shop buys nothing.
+                foreach (var c in new Component[] { v.SoldRewardImg, v.SoldRewardLimitTxt }) c.transform.SetParent(v.SoldInfoObj.transform, false);
             });
             // The city shops' info (the shop's SoldBtn and HelpBtn): its row carries its view.
             Prefabs.RegisterComponent<ZalreRenPanel.ShopCityInfoPanel>(v => Filled<ShopCityInfoItem>(v.ShopCityInfoItemObj).transform.SetParent(null));

@@ -255,6 +255,13 @@ namespace Tests.Game
             Assert.True(game.WaitFor("商店库存不足"), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Equal(7, p.CountItem("ItemConfig.yao_hp_01"));
+
+            // The smith's shop buys nothing: the city's sell-back limit (300) read at the grocer's hides with its part (issue 40.5).
+            if (GameSession.IsVisible("Panel_SelectBuyCount")) game.Click("Panel_SelectBuyCount/CancelBtn");
+            game.Click("Panel_Shop/closeBtn");
+            game.TalkTo("张铁匠", "要打兵器？");
+            game.OpenShop("铁匠铺");
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.ShopPanel>().SoldRewardLimitTxt.gameObject), game.Screen);
         }
 
         static string ShopBagItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopBagItem>()
