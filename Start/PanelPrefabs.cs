@@ -851,6 +851,13 @@ namespace Start
                 for (int i = 0; i < 5; i++) Prefabs.AddStandardChildren(Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>());
                 for (int i = 0; i < 20; i++) Child(p.refineView.reward.SlotLayer, "slot_" + i);
                 TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
+                // The tabs lie in their bar, and the compound view's item info and its needed materials and recipes in
+                // the parts that slide out: each hidden while the furnace is open.
+                foreach (var b in p.btnList) b.transform.SetParent(p.BtnObj, false);
+                var cp = p.RecipeList.recipeScroll.compoundPanel;
+                foreach (var c in System.Linq.Enumerable.Concat(cp.typeImgs, new Component[] { cp.realmTx, cp.realmImg, cp.titleTx, cp.collectBtn, cp.viewItem, cp.elementBar }))
+                    c.transform.SetParent(cp.infoOjb, false);
+                foreach (var c in new Component[] { cp.itemTips, cp.NeedItemsLayer, cp.recipeTips, cp.RecipesLayer }) c.transform.SetParent(cp.NeedItemObj, false);
                 // The reward preview, the refine button and the put count sit in the parts that slide out
                 // and hide when the furnace closes; its bag's cell is named apart from the skill slot's
                 // bag's (ObjectPool caches a cell by its name).

@@ -28,12 +28,15 @@ namespace Tests.Game
 
             OpenTheRecipes(game, "回春丹");
             // The recipe marked a favourite (collectBtn).
-            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/collectBtn");
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/infoOjb/collectBtn");
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.RecipesCollect.Contains("RecipeConfig.HuiChunDan"); }), game.Screen);
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
 
             const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.HuiChun_Main/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(loop)), game.Screen);
+            // With the furnace open, the tabs and the compound view's parts are gone with the parts that slide out (issue 40.5).
+            game.RunUntil(() => false, 0.5);
+            Assert.DoesNotMatch("Panel_Recipe/(BtnObj/)?btnList_|compoundPanel/", game.Screen);
             game.Click(loop);
             const string herbs = "Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(herbs)), game.Screen);
@@ -119,7 +122,7 @@ namespace Tests.Game
             game.Click("CalabashBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/forgeBtn")), game.Screen);
             game.Click("Panel_Calabash/forgeBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains($"\"{recipe}\"  GameMapSceneCanvas/PopUI/Panel_Recipe/RecipeList/recipeScroll/compoundPanel/titleTx")), game.Screen);
+            Assert.True(game.RunUntil(() => game.Screen.Contains($"\"{recipe}\"  GameMapSceneCanvas/PopUI/Panel_Recipe/RecipeList/recipeScroll/compoundPanel/infoOjb/titleTx")), game.Screen);
         }
     }
 }
