@@ -709,6 +709,9 @@ namespace Start
             Prefabs.Register("Panel_TakingDrugs", go =>
             {
                 FilledWithArrays(go.AddComponent(typeof(ZalreRenPanel.ShopPanel).Assembly.GetType("ZalreRenPanel.TakingDrugsPanel")), 5);
+                // The result tip's OK and the skill tip's mask lie in their tips, each hidden with its tip.
+                go.transform.Find("attributebtn").SetParent(go.GetComponentInChildren<ZalreRenPanel.EleAttributeTips>(true).transform, false);
+                go.transform.Find("ElesSkillTipsMaskBtn").SetParent(go.GetComponentInChildren<ElesSkillTips>(true).transform, false);
             });
             // The anima wine bag: six slots under its item layer (an internal view class); the
             // ingredient's tip has the tip's buttons.

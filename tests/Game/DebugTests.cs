@@ -42,7 +42,7 @@ namespace Tests.Game
                 game.Click("Panel_TakingDrugs/btns_0");
             }
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
-            game.Click("Panel_TakingDrugs/attributebtn");
+            game.Click("Panel_TakingDrugs/eleAttributeTips/attributebtn");
             Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.wuxingyao_testGame1") == 0), game.Screen);
             Assert.Empty(game.Exceptions);
         }

@@ -262,6 +262,8 @@ namespace Tests.Game
             // After the count-down (its figure goes as the wheel starts), each tap on the turning wheel is one of its ten rounds; a tap
             // within the cool-down is refused.
             Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            // The result tip's OK (which takes the elixir and closes) and the skill tip's mask show only with their tips (issue 40.5).
+            Assert.DoesNotMatch("Panel_TakingDrugs/(.*/)?(attributebtn|ElesSkillTipsMaskBtn)", game.Screen);
             Assert.True(game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
             game.Click("Panel_TakingDrugs/btns_0");
             game.Click("Panel_TakingDrugs/btns_0");
@@ -275,7 +277,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
             var tips = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.EleAttributeTips>();
             var shown = Enumerable.Range(0, 5).ToDictionary(i => tips.AttrNameTxts[i].text, i => tips.AttrAddTxts[i].text);
-            game.Click("Panel_TakingDrugs/attributebtn");
+            game.Click("Panel_TakingDrugs/eleAttributeTips/attributebtn");
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_wuxing_01") == 1), game.Screen);
             Assert.NotNull(p.MainRole.DrugAddAttr);
             // The result showed each root's gain as the role takes it (in hundredths, as the roots show), and the
