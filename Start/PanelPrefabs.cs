@@ -343,6 +343,10 @@ namespace Start
                 Prefabs.Fill(talk);
                 talk.Speeds = new[] { 1, 2 };
                 talk.OptionBtn.transform.SetParent(null);
+                // The line lies in the talk's frame (Root), hidden under a narration's black screen and a treasure map's picture;
+                // the narration's text in its black screen, hidden in a talk.
+                talk.TextView.transform.SetParent(talk.Root.transform, false);
+                talk.BlackDialogTxt.transform.SetParent(talk.BlackDialog.transform, false);
                 talk.AWordTime = 0.05f;
                 foreach (var title in new[] { talk.Title, talk.Title_R })
                     new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(title.transform, false);

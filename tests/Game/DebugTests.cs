@@ -145,8 +145,17 @@ namespace Tests.Game
             Shows(o.ShowTestDialogSectStatusUp, "测试：门派晋升。");
             Shows(o.ShowTestDialogQuitSect, "测试：退出门派。");
             Shows(o.ShowTestOtherSectWork, "测试：别派的差事。");
-            Shows(o.ShowPicDialogTest, "测试：一张藏宝图。");
-            Shows(o.ShowBlackDialogTest, "测试：夜色渐深。");
+            // The narration and the treasure map each hide the talk's frame with its line (issue 40.5): the narration shows its
+            // text on the black screen, not the last talk's line; the map its picture alone, neither its line nor the narration's text.
+            o.ShowBlackDialogTest();
+            Assert.True(game.WaitFor("测试：夜色渐深。", 10), game.Screen);
+            Assert.DoesNotMatch("Panel_Talk/(Root/)?TextView", game.Screen);
+            Shows(() => { }, "测试：夜色渐深。");
+            o.ShowPicDialogTest();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talk/pic"), 10), game.Screen);
+            game.RunUntil(() => false, 1);
+            Assert.DoesNotMatch("测试：一张藏宝图。|测试：夜色渐深。", game.Screen);
+            Shows(() => { }, "Panel_Talk");
             Shows(o.ShowTestDialogTestOpenProsperous, "Panel_Prosperous");
             Shows(o.ShowTestDialogTestOpenYiZhan, "不足");
             Shows(o.ShowTestRetrospect, "Panel_Retrospect");
