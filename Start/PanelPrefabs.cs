@@ -364,6 +364,10 @@ namespace Start
                 Prefabs.Fill(talk);
                 talk.Speeds = new[] { 1, 2 };
                 talk.OptionBtn.transform.SetParent(null);
+                // The line lies in the talk's frame (Root), hidden under a narration's black screen and a treasure map's picture;
+                // the narration's text in its black screen, hidden in a talk.
+                talk.TextView.transform.SetParent(talk.Root.transform, false);
+                talk.BlackDialogTxt.transform.SetParent(talk.BlackDialog.transform, false);
                 talk.AWordTime = 0.05f;
                 foreach (var title in new[] { talk.Title, talk.Title_R })
                     new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(title.transform, false);
@@ -499,6 +503,10 @@ namespace Start
                 var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
                     Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
+                // Its skill and equipment tabs are one group, the skill tab on as its skills start shown (the tab shows and hides them).
+                var infoTabs = Child(info.transform, "Group").AddComponent<ToggleGroup>();
+                info.SkillToggle.isOn = true;
+                info.SkillToggle.group = info.EquipToggle.group = infoTabs;
                 // Its role details (infoBtn opens them) start hidden; their two tabs (attributes, details) are buttons under BtnsGp,
                 // and each tab's parts lie in its page.
                 var details = info.infoPageTips;
@@ -520,6 +528,15 @@ namespace Start
                 var ele = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
                 Apart(up.XinFaInfoPrefab.CellPrefab, up.SkillTipPrefab, up.XinFaInfoPrefab, ele.EleAttrInfoSkillItem, info.infoPageTips.AttrPrefs, info.infoPageTips.infoToolObj);
                 foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) SkillTipParts(tip);
+                // The skill change page has a type tab (with its up and down labels) per page, four (slot 3's page is 3).
+                var change = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true);
+                for (int i = change.toggleList.Count; i < 4; i++)
+                {
+                    change.toggleList.Add(Child(change.toggleList[0].transform.parent, "toggleList_" + i).AddComponent<Toggle>());
+                    Prefabs.AddStandardChildren(change.toggleList[i]);
+                    change.toggleUpTxObjList.Add(Child(change.transform, "toggleUpTxObjList_" + i));
+                    change.toggleDownObjTxList.Add(Child(change.transform, "toggleDownObjTxList_" + i));
+                }
                 // The level-up list's and the skill change page's type tabs are one group each.
                 foreach (var list in new[] { go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true).toggleList,
                     go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true).toggleList })
@@ -570,6 +587,14 @@ namespace Start
                     ele.AddComponent<Image>();
                     Child(ele.transform, "icon").AddComponent<Image>();
                 }
+                // The chosen book's info lies in its info part (hidden with none chosen), its types and their tip button in
+                // the types part, its elements needed in theirs, its costs in the cost part: each hidden with its part.
+                foreach (var c in new Component[] { study.Icon, study.QImg, study.QBg, study.quality, study.EqNameTxt, study.EqTypeTxt, study.DescTxt,
+                    study.TypeObj.transform, study.NeedEleObj, study.InfoTxt, study.AttrTransform, study.EffectTransform, study.EqDescTxt })
+                    c.transform.SetParent(study.infoOgj.transform, false);
+                foreach (var c in System.Linq.Enumerable.Append<Component>(study.Types, study.TpTipBtn)) c.transform.SetParent(study.TypeObj.transform, false);
+                foreach (var ele in study.NeedEles) ele.transform.SetParent(study.NeedEleObj, false);
+                foreach (var c in study.costItems) c.transform.SetParent(study.costObj, false);
             });
             // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons).
             Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); Apart(v.bagItemPrefab); });
@@ -663,6 +688,8 @@ namespace Start
                     Child(v.BgGrids, "bg_" + i).transform.localPosition = new Vector3(i % 4 * 72, -(i / 4) * 72, 0);
                 Filled<ShopItemView>(v.ShopItem).transform.SetParent(null);
                 Filled<SoldItemView>(v.SoldItem).transform.SetParent(null);
+                // The city's sell-back reward and limit lie in the selling part, hidden where the shop buys nothing.
+                foreach (var c in new Component[] { v.SoldRewardImg, v.SoldRewardLimitTxt }) c.transform.SetParent(v.SoldInfoObj.transform, false);
             });
             // The city shops' info (the shop's SoldBtn and HelpBtn): its row carries its view.
             Prefabs.RegisterComponent<ZalreRenPanel.ShopCityInfoPanel>(v => Filled<ShopCityInfoItem>(v.ShopCityInfoItemObj).transform.SetParent(null));
@@ -720,6 +747,9 @@ namespace Start
             Prefabs.Register("Panel_TakingDrugs", go =>
             {
                 FilledWithArrays(go.AddComponent(typeof(ZalreRenPanel.ShopPanel).Assembly.GetType("ZalreRenPanel.TakingDrugsPanel")), 5);
+                // The result tip's OK and the skill tip's mask lie in their tips, each hidden with its tip.
+                go.transform.Find("attributebtn").SetParent(go.GetComponentInChildren<ZalreRenPanel.EleAttributeTips>(true).transform, false);
+                go.transform.Find("ElesSkillTipsMaskBtn").SetParent(go.GetComponentInChildren<ElesSkillTips>(true).transform, false);
             });
             // The anima wine bag: six slots under its item layer (an internal view class); the
             // ingredient's tip has the tip's buttons.
@@ -870,6 +900,13 @@ namespace Start
                 for (int i = 0; i < 5; i++) Prefabs.AddStandardChildren(Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>());
                 for (int i = 0; i < 20; i++) Child(p.refineView.reward.SlotLayer, "slot_" + i);
                 TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
+                // The tabs lie in their bar, and the compound view's item info and its needed materials and recipes in
+                // the parts that slide out: each hidden while the furnace is open.
+                foreach (var b in p.btnList) b.transform.SetParent(p.BtnObj, false);
+                var cp = p.RecipeList.recipeScroll.compoundPanel;
+                foreach (var c in System.Linq.Enumerable.Concat(cp.typeImgs, new Component[] { cp.realmTx, cp.realmImg, cp.titleTx, cp.collectBtn, cp.viewItem, cp.elementBar }))
+                    c.transform.SetParent(cp.infoOjb, false);
+                foreach (var c in new Component[] { cp.itemTips, cp.NeedItemsLayer, cp.recipeTips, cp.RecipesLayer }) c.transform.SetParent(cp.NeedItemObj, false);
                 // The reward preview, the refine button and the put count sit in the parts that slide out
                 // and hide when the furnace closes; its bag's cell is named apart from the skill slot's
                 // bag's (ObjectPool caches a cell by its name).
