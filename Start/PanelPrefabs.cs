@@ -621,13 +621,19 @@ namespace Start
                 foreach (var c in new Component[] { v.TipCloseBtn, v.DescTipTxt }) c.transform.SetParent(v.DescTipObj.transform, false);
             });
             // A skill's view: its word skill entry carries the word skill's view; the skill's info and its
-            // routines lie in their canvas groups, one shown at a time (ViewBtns).
+            // routines lie in their canvas groups, one shown at a time (two tabs: ViewBtns, ObjBtns); the
+            // level-up button lies in its level-up group, the speed-up button and wait bar in the wait group.
             Prefabs.RegisterComponent<SkillInfoView>(v =>
             {
                 if (v.WordSkillViewPreb != null) Filled<WordSkillView>(v.WordSkillViewPreb).transform.SetParent(null);
-                foreach (var c in System.Linq.Enumerable.Concat(new Component[] { v.DescTxt, v.skillItemList, v.LvUpGp, v.WaitLvUpGp, v.LvUpMax, v.LvUpBtn, v.SpeedUpBtn,
-                    v.WaitSlider, v.TotalPerSlider, v.AddPerSlider, v.CurrPerTxt, v.TotalPerTxt, v.WordSkillParent, v.WordSkillRemakeBtn }, v.costItems))
+                foreach (var c in System.Linq.Enumerable.Concat(new Component[] { v.DescTxt, v.skillItemList, v.LvUpGp, v.WaitLvUpGp, v.LvUpMax,
+                    v.TotalPerSlider, v.AddPerSlider, v.CurrPerTxt, v.TotalPerTxt, v.WordSkillParent, v.WordSkillRemakeBtn }, v.costItems))
                     c.transform.SetParent(v.SkillInfoGp.transform, false);
+                v.LvUpBtn.transform.SetParent(v.LvUpGp.transform, false);
+                foreach (var c in new Component[] { v.SpeedUpBtn, v.WaitSlider }) c.transform.SetParent(v.WaitLvUpGp.transform, false);
+                Object.DestroyImmediate(v.ViewBtns[2].gameObject);
+                Object.DestroyImmediate(v.ObjBtns[2]);
+                (v.ViewBtns, v.ObjBtns) = (v.ViewBtns[..2], v.ObjBtns[..2]);
                 v.RoutineInfoV.transform.SetParent(v.RoutineInfoGp.transform, false);
             });
             // A character list's entry carries its toggle (with the portrait).

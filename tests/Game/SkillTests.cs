@@ -401,6 +401,9 @@ namespace Tests.Game
             // parts show at a time (both showed at once, issue 40.5).
             var view = UnityEngine.Object.FindObjectOfType<SkillInfoView>();
             Assert.True(game.RunUntil(() => UnityEngine.ConsoleScreen.IsVisible(view.LvUpBtn.gameObject)), game.Screen);
+            // Ready to level up: the wait group's speed-up button and bar hide with it; the view has its two tabs only (issue 40.5).
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(view.SpeedUpBtn.gameObject) || UnityEngine.ConsoleScreen.IsVisible(view.WaitSlider.gameObject), game.Screen);
+            Assert.DoesNotContain(SkillInfo + "/ViewBtns_2", game.Screen);
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(view.RoutineInfoV.ViewBtn.gameObject), game.Screen);
             game.Click(SkillInfo + "/ViewBtns_1");
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(view.LvUpBtn.gameObject), game.Screen);
