@@ -29,8 +29,9 @@ namespace Tests.Game
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/SkillGroup/AtkBtn/btn")), game.Screen);
-            // The skill effect the fight clones lies outside it (it showed inside, issue 40.5).
+            // The skill effect the fight clones lies outside it, the field tip's close button in its closed tip (both showed, issue 40.5).
             Assert.False(GameSession.IsVisible("Panel_Fight/skillEffectPrefab"), game.Screen);
+            Assert.DoesNotContain("DomanialCloseBtn", game.Screen);
             Assert.Equal(Zone, player.Fight.FbId);
             // The fight's cost (5) comes on top of the walk's steps.
             Assert.True(stamina - player.Data.Stamina.Value >= 5, $"{stamina} -> {player.Data.Stamina.Value}");
