@@ -306,11 +306,13 @@ namespace Start
                 sub.transform.SetParent(null);
                 type.transform.SetParent(null);
             });
-            // The help pop-up's page buttons lie in the objects it shows at either end of the pages.
+            // The help pop-up's page buttons lie in the objects it shows at either end of the pages, its
+            // texts in the text root it shows once the picture has grown.
             Prefabs.RegisterComponent<MainHelpPanel>(v =>
             {
                 v.downBtn.transform.SetParent(v.downObj.transform, false);
                 v.upBtn.transform.SetParent(v.upObj.transform, false);
+                foreach (var t in new[] { v.title, v.desc, v.num }) t.transform.SetParent(v.root.transform, false);
             });
             // The guide: a tip prefab (an asset of its own) per side, in GuideTipType order, its layout group by side.
             Prefabs.RegisterComponent<ZalreRenPanel.GuidePanel>(v =>

@@ -44,9 +44,11 @@ namespace Tests.Game
             Assert.True(game.WaitFor("1/2"), game.Screen);
             Assert.True(game.RunUntil(() => ServerPoint(game, player, FunctionOpenType.HelpManualGroupID_1) == 2), game.Screen);
 
-            // A group's pop-up (the GM's, of the axe's one page) offers no page button at its ends (both showed at
-            // "1/1", and a tap threw, issue 40.5).
+            // A group's pop-up (the GM's, of the axe's one page) shows its texts once its picture has grown (they showed
+            // at once), and offers no page button at its ends (both showed at "1/1", and a tap threw, issue 40.5).
             ZalreRen.ClientHelper.GmHelper.OnGmCode("帮助");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainHelp")), game.Screen);
+            Assert.DoesNotContain("1/1", game.Screen);
             Assert.True(game.WaitFor("1/1"), game.Screen);
             var pop = UnityEngine.Object.FindObjectOfType<MainHelpPanel>();
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(pop.downBtn.gameObject) || UnityEngine.ConsoleScreen.IsVisible(pop.upBtn.gameObject), game.Screen);
