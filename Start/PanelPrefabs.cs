@@ -533,24 +533,23 @@ namespace Start
                 Apart(up.XinFaInfoPrefab.CellPrefab, up.SkillTipPrefab, up.XinFaInfoPrefab, ele.EleAttrInfoSkillItem, info.infoPageTips.AttrPrefs, info.infoPageTips.infoToolObj);
                 foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) SkillTipParts(tip);
                 // The skill change page has a type tab (with its up and down labels) per page, four (slot 3's page is 3).
-                var change = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true);
-                for (int i = change.toggleList.Count; i < 4; i++)
+                var changeList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true);
+                for (int i = changeList.toggleList.Count; i < 4; i++)
                 {
-                    change.toggleList.Add(Child(change.toggleList[0].transform.parent, "toggleList_" + i).AddComponent<Toggle>());
-                    Prefabs.AddStandardChildren(change.toggleList[i]);
-                    change.toggleUpTxObjList.Add(Child(change.transform, "toggleUpTxObjList_" + i));
-                    change.toggleDownObjTxList.Add(Child(change.transform, "toggleDownObjTxList_" + i));
+                    changeList.toggleList.Add(Child(changeList.toggleList[0].transform.parent, "toggleList_" + i).AddComponent<Toggle>());
+                    Prefabs.AddStandardChildren(changeList.toggleList[i]);
+                    changeList.toggleUpTxObjList.Add(Child(changeList.transform, "toggleUpTxObjList_" + i));
+                    changeList.toggleDownObjTxList.Add(Child(changeList.transform, "toggleDownObjTxList_" + i));
                 }
                 // The level-up list's and the skill change page's type tabs are one group each.
                 foreach (var list in new[] { go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true).toggleList,
-                    go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true).toggleList })
+                    changeList.toggleList })
                 {
                     var group = list[0].transform.parent.gameObject.AddComponent<ToggleGroup>();
                     foreach (var t in list) t.group = group;
                 }
                 // Their empty-list text lies inside the empty-list object.
                 var upList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true);
-                var changeList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillInfoChangePage>(true);
                 upList.NullTx.transform.SetParent(upList.NullObj, false);
                 changeList.NullTx.transform.SetParent(changeList.NullObj, false);
                 Apart(changeList.Cell, upList.Cell);
@@ -938,12 +937,12 @@ namespace Start
                 {
                     var cell = Child(v.itemLayer, "cell_" + i);
                     Prefabs.AddStandardChildren(cell.AddComponent<Toggle>());
-                    Prefabs.Fill(cell.AddComponent<CanwuSelectViewItem>());
+                    var item = Filled<CanwuSelectViewItem>(cell);
                     FillNested(cell);
                     foreach (var tip in cell.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) SkillTipParts(tip);
                     // The hold tip shows only while the cell is held; its item view has the tip's buttons (hidden there),
                     // its equipment view's attribute row template lies outside.
-                    var holdTip = cell.GetComponent<CanwuSelectViewItem>().Tip;
+                    var holdTip = item.Tip;
                     TipButtons(holdTip.ItemTipView);
                     Apart(holdTip.EquipTipView.EquipAttrObj);
                     holdTip.gameObject.SetActive(false);
