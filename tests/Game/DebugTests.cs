@@ -150,7 +150,9 @@ namespace Tests.Game
             o.ShowBlackDialogTest();
             Assert.True(game.WaitFor("测试：夜色渐深。", 10), game.Screen);
             Assert.DoesNotMatch("Panel_Talk/(Root/)?TextView", game.Screen);
-            Shows(() => { }, "测试：夜色渐深。");
+            // A tap on the black screen closes the narration and gives the map back (issue 44.6).
+            game.Click("Panel_Talk/BlackDialog");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !MapManager.Instance.IsOnTalk, 5), game.Screen);
             o.ShowPicDialogTest();
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talk/pic"), 10), game.Screen);
             game.RunUntil(() => false, 1);
