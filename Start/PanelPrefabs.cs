@@ -67,7 +67,8 @@ namespace Start
                 foreach (var cell in System.Linq.Enumerable.Concat(fight.ItemBag.DrugItems, fight.ItemBag.BagItems))
                     foreach (var part in new Component[] { cell.icon, cell.num, cell.ApTx }) part.transform.SetParent(cell.ItemGroup, false);
                 foreach (var part in new Component[] { fight.ItemBag.itemName, fight.ItemBag.ApTx, fight.ItemBag.UseBtn }) part.transform.SetParent(fight.ItemBag.InfoGroup, false);
-                // The field's tip (DomanialObj, opened by the field button) holds its text and close button.
+                // The field button holds its icon and index text; the field's tip (DomanialObj, opened by the field button) holds its text and close button.
+                foreach (var part in new Component[] { fight.DomanialIcon, fight.DomanialTx }) part.transform.SetParent(fight.DomanialBtn.transform, false);
                 foreach (var part in new Component[] { fight.DomanialTip, fight.DomanialCloseBtn }) part.transform.SetParent(fight.DomanialObj, false);
                 // The speed bars run from their start down to their end (heads move to lower y).
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);

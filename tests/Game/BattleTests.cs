@@ -32,6 +32,9 @@ namespace Tests.Game
             // The skill effect the fight clones lies outside it, the field tip's close button in its closed tip (both showed, issue 40.5).
             Assert.False(GameSession.IsVisible("Panel_Fight/skillEffectPrefab"), game.Screen);
             Assert.DoesNotContain("DomanialCloseBtn", game.Screen);
+            // The field's icon and index text lie in its button, hidden in a fight with no field (both showed, issue 44.3).
+            var fight = Object.FindObjectOfType<FightScene>();
+            Assert.False(ConsoleScreen.IsVisible(fight.DomanialIcon.gameObject) || ConsoleScreen.IsVisible(fight.DomanialTx.gameObject), game.Screen);
             Assert.Equal(Zone, player.Fight.FbId);
             // The fight's cost (5) comes on top of the walk's steps.
             Assert.True(stamina - player.Data.Stamina.Value >= 5, $"{stamina} -> {player.Data.Stamina.Value}");
