@@ -278,8 +278,13 @@ namespace Start
             });
             // The settings panel: its page tabs (general, fight) are the children of ToggleBtnsGp, one group,
             // each with its highlight label at child 1's child 0; each choice row of the fight page is one group.
+            // The general page's parts lie in settingObj, the fight page's in fightSettinObj (the pages ShowPage switches).
             Prefabs.RegisterComponent<SettingPanel>(v =>
             {
+                foreach (var c in new Component[] { v.SpeedBtn1, v.SpeedBtn2, v.Speed1.transform, v.Speed2.transform, v.bugBtn, v.feedBackBtn, v.AutoBtn,
+                    v.AutoBtn1.transform, v.Cscbtn, v.SpeedBtnTxt, v.nameTxt, v.accountTxt, v.RoleIcon }) c.transform.SetParent(v.settingObj.transform, false);
+                foreach (var c in System.Linq.Enumerable.Concat(new Component[] { v.ComboTitle, v.SelectTitle }, System.Linq.Enumerable.Concat(v.ComboToggleList, v.SelectToggleList)))
+                    c.transform.SetParent(v.fightSettinObj.transform, false);
                 var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { "SettingToggle", "FightToggle" })
                 {

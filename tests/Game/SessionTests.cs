@@ -175,12 +175,17 @@ namespace Tests.Game
             var player = game.EnterMap("st1");
             game.Click("SetitngBnt");
             Assert.True(game.WaitFor("用户ID:" + player.Id), game.Screen);
-            Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_Setting/nameTxt", game.Screen);
+            Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_Setting/settingObj/nameTxt", game.Screen);
+            // Each page shows alone: the fight toggles (all off before the fight page is shown) lie in the fight page,
+            // the general page's parts in the general page (both showed at once, issue 44.2).
+            var settings = UnityEngine.Object.FindObjectOfType<SettingPanel>();
+            Assert.False(ConsoleScreen.IsVisible(settings.ComboToggleList[0].gameObject), game.Screen);
 
             game.Click(Setting + "/ToggleBtnsGp/FightToggle");
             Assert.True(game.WaitFor("连击操作设置"), game.Screen);
-            game.Click(Setting + "/ComboToggleList_1");
-            game.Click(Setting + "/SelectToggleList_2");
+            Assert.False(ConsoleScreen.IsVisible(settings.nameTxt.gameObject), game.Screen);
+            game.Click(Setting + "/fightSettinObj/ComboToggleList_1");
+            game.Click(Setting + "/fightSettinObj/SelectToggleList_2");
             game.Click(Setting + "/closeBtn");
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.Data.FightSetting?.Combo == 1 && player.Data.FightSetting.Select == 2; }), game.Screen);
 
@@ -189,8 +194,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Setting + "/ToggleBtnsGp/FightToggle")), game.Screen);
             game.Click(Setting + "/ToggleBtnsGp/FightToggle");
             static bool IsOn(string path) => ConsoleScreen.Find(path)?.GetComponent<UnityEngine.UI.Toggle>().isOn == true;
-            Assert.True(game.RunUntil(() => IsOn(Setting + "/ComboToggleList_1") && IsOn(Setting + "/SelectToggleList_2")), game.Screen);
-            Assert.False(IsOn(Setting + "/ComboToggleList_0") || IsOn(Setting + "/SelectToggleList_0"));
+            Assert.True(game.RunUntil(() => IsOn(Setting + "/fightSettinObj/ComboToggleList_1") && IsOn(Setting + "/fightSettinObj/SelectToggleList_2")), game.Screen);
+            Assert.False(IsOn(Setting + "/fightSettinObj/ComboToggleList_0") || IsOn(Setting + "/fightSettinObj/SelectToggleList_0"));
         }
 
         /// <summary>Job 19 in a fight: the fight panel's settings button shows the fight settings; the choices picked

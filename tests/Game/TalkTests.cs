@@ -83,8 +83,8 @@ namespace Tests.Game
             Assert.True(once > 0.02, once.ToString());
             game.TalkThrough();
             game.Click("SetitngBnt");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Setting/SpeedBtn2")), game.Screen);
-            game.Click("Panel_Setting/SpeedBtn2");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Setting/settingObj/SpeedBtn2")), game.Screen);
+            game.Click("Panel_Setting/settingObj/SpeedBtn2");
             game.Click("Panel_Setting/closeBtn");
 
             var twice = TimeACharacter("张铁匠", "叮叮当当……要打兵器？");
