@@ -67,7 +67,8 @@ namespace Start
                 foreach (var cell in System.Linq.Enumerable.Concat(fight.ItemBag.DrugItems, fight.ItemBag.BagItems))
                     foreach (var part in new Component[] { cell.icon, cell.num, cell.ApTx }) part.transform.SetParent(cell.ItemGroup, false);
                 foreach (var part in new Component[] { fight.ItemBag.itemName, fight.ItemBag.ApTx, fight.ItemBag.UseBtn }) part.transform.SetParent(fight.ItemBag.InfoGroup, false);
-                // The field's tip (DomanialObj, opened by the field button) holds its text and close button.
+                // The field button holds its icon and index text; the field's tip (DomanialObj, opened by the field button) holds its text and close button.
+                foreach (var part in new Component[] { fight.DomanialIcon, fight.DomanialTx }) part.transform.SetParent(fight.DomanialBtn.transform, false);
                 foreach (var part in new Component[] { fight.DomanialTip, fight.DomanialCloseBtn }) part.transform.SetParent(fight.DomanialObj, false);
                 // The speed bars run from their start down to their end (heads move to lower y).
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
@@ -277,8 +278,13 @@ namespace Start
             });
             // The settings panel: its page tabs (general, fight) are the children of ToggleBtnsGp, one group,
             // each with its highlight label at child 1's child 0; each choice row of the fight page is one group.
+            // The general page's parts lie in settingObj, the fight page's in fightSettinObj (the pages ShowPage switches).
             Prefabs.RegisterComponent<SettingPanel>(v =>
             {
+                foreach (var c in new Component[] { v.SpeedBtn1, v.SpeedBtn2, v.Speed1.transform, v.Speed2.transform, v.bugBtn, v.feedBackBtn, v.AutoBtn,
+                    v.AutoBtn1.transform, v.Cscbtn, v.SpeedBtnTxt, v.nameTxt, v.accountTxt, v.RoleIcon }) c.transform.SetParent(v.settingObj.transform, false);
+                foreach (var c in System.Linq.Enumerable.Concat(new Component[] { v.ComboTitle, v.SelectTitle }, System.Linq.Enumerable.Concat(v.ComboToggleList, v.SelectToggleList)))
+                    c.transform.SetParent(v.fightSettinObj.transform, false);
                 var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { "SettingToggle", "FightToggle" })
                 {
