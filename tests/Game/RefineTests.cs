@@ -7,8 +7,8 @@ namespace Tests.Game
     public class RefineTests
     {
         /// <summary>
-        /// The hero knows 回春丹 and the forge is open (it opens on getting 灵草; both set up on the
-        /// server before login). Calabash, forge, the recipe marked a favourite, its refine button; herbs put in the main
+        /// The forge opens on getting 灵草 (a 紫心草 from the GM panel, in play) and teaches its first recipe, 回春丹
+        /// (issue 45.2: a new role had none, and the forge threw on its empty list). Calabash, forge, the recipe marked a favourite, its refine button; herbs put in the main
         /// loop from the furnace's bag, one at a time (the stack shows what is left: a second herb goes in) and
         /// the last one taken back out of the loop; refining uses the one herb put in (once) and gives the pill and recipe
         /// experience; the closed furnace shows no refine button. The hero's sword art then loads the pill in
@@ -20,11 +20,14 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = game.CreatedPlayer("refiner");
             GameSession.Give(p, ("cao_01", 8));
-            GameServer.Features.Refine.LearnRecipe(p, "RecipeConfig.HuiChunDan");
             p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = GameSession.Learned(p, "gongfa_jian_01") });
-            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
             game.EnterMap("refiner");
             game.TalkThrough();
+            DebugTests.OpenGm(game);
+            game.Type("Panel_GM/input", "cao_02:1");
+            game.Click("Panel_GM/send");
+            Assert.True(game.RunUntil(() => GameSession.Data.functionOpenMgr.GetOpenPointState(ZalreRen.Models.CoreModels.FunctionOpenType.ForgeFunc)), game.Screen);
+            game.Click("Panel_GM/closeBtn");
 
             OpenTheRecipes(game, "回春丹");
             // The recipe marked a favourite (collectBtn).

@@ -139,7 +139,8 @@ namespace ZalreRen
             // that InitData just filled.
             toggleList[toggleInex].SetIsOnWithoutNotify(true);
 
-            // Throws when the player has no recipes, because _dataList[0] does not exist.
+            // The forge opens with its first recipe (its FuncOpenInfo's RecipeId), so _dataList[0]
+            // exists.
             Data.EnterRefine(_dataList[0].config.Id);
             Scroller.Delegate = this;
             Scroller.ReloadData();
