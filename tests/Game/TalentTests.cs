@@ -21,6 +21,15 @@ namespace Tests.Game
             game.Click("TalentBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/spNum")), game.Screen);
 
+            // Issue 45.4: before the root talent, its two talents' tips say why they cannot be learnt (no learn button).
+            foreach (var locked in new[] { "TalentConfig.Refine_01", "TalentConfig.Skill_01" })
+            {
+                Tap(game, locked);
+                Assert.True(game.RunUntil(() => game.Screen.Contains("\"习得悟性后可习得\"  GameMapSceneCanvas/PopUI/Panel_Talent/tipsPanel/lockTips"), 5), game.Screen);
+                Assert.False(GameSession.IsVisible("Panel_Talent/tipsPanel/okBtn"), game.Screen);
+                game.Click("Panel_Talent/tipsPanel/closeBtn");
+            }
+
             Unlock(game, "TalentConfig.Root_01");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"1\"  GameMapSceneCanvas/PopUI/Panel_Talent/spNum")), game.Screen);
             lock (game.Host.World.Lock)
@@ -28,6 +37,10 @@ namespace Tests.Game
 
             Unlock(game, "TalentConfig.Skill_01");
             Assert.True(game.WaitFor("天赋点不足"), game.Screen);
+            // Its realm limit (a whole realm, 炼气) is met by the hero at 炼气初期, as its text says.
+            var realm = UnityEngine.ConsoleScreen.Find("Panel_MainUI/RealmTx", out _).GetComponent<UnityEngine.UI.Text>().text;
+            Assert.Equal("炼气初期", realm);
+            Assert.Contains(realm, Melvitor.DataStorage.GetObject<ZalreRen.Models.TalentModels.TalentInfo>("TalentConfig.Skill_01").RealmLimitDesc);
 
             Unlock(game, "TalentConfig.Refine_01");
             Assert.True(game.RunUntil(() => GameSession.Data.ContainsTalent("TalentConfig.Refine_01")), game.Screen);
@@ -61,10 +74,16 @@ namespace Tests.Game
         /// <summary>Taps the talent's cell on the tree and its tip's learn button.</summary>
         static void Unlock(GameSession game, string talent)
         {
-            var cell = UnityEngine.Object.FindObjectsOfType<TalentItem>().First(t => t.isActiveAndEnabled && t.DisplayedData?.Id == talent);
-            game.Click(UnityEngine.ConsoleScreen.PathOf(cell.btn.gameObject));
+            Tap(game, talent);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/tipsPanel/okBtn"), 5), game.Screen);
             game.Click("Panel_Talent/tipsPanel/okBtn");
+        }
+
+        /// <summary>Taps the talent's cell on the tree (its tip opens).</summary>
+        static void Tap(GameSession game, string talent)
+        {
+            var cell = UnityEngine.Object.FindObjectsOfType<TalentItem>().First(t => t.isActiveAndEnabled && t.DisplayedData?.Id == talent);
+            game.Click(UnityEngine.ConsoleScreen.PathOf(cell.btn.gameObject));
         }
     }
 }
