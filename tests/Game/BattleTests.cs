@@ -114,7 +114,7 @@ namespace Tests.Game
         }
 
         /// <summary>The sword art learned and equipped in skill slot 1 (as the server's equip leaves it) with 3 pills loaded into
-        /// its item slot (as job 39 leaves them), set up on the server before login.</summary>
+        /// its item slot and 3 of the shop's 回春丹 into its second (as job 39 leaves them), set up on the server before login.</summary>
         static PlayerState ArmedHero(GameSession game) => game.EnterMap("bob", p =>
         {
             GameSession.Strengthen(p);
@@ -124,6 +124,7 @@ namespace Tests.Game
             sword.AddProperties(new ZalreRen.Models.RefineEffectModel.EffectInfo { ExInfo = new ZalreRen.Models.RefineEffectModel.SkillSlotProperties(), IsAffix = false }, false);
             var slot = new ZalreRen.Models.RefineEffectModel.SkillSlot { SkillId = "SkillConfig.Jian_01" };
             slot.Items.Add(Loot.Item("ItemConfig.dan_hp_02", 3));
+            slot.Items.Add(Loot.Item("ItemConfig.yao_hp_01", 3));
             sword.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillSlotProperties>().Items.Add(slot);
         });
 
@@ -147,13 +148,20 @@ namespace Tests.Game
         }
 
         /// <summary>Job 39: a pill from the sword art's item slot (the fight bag's drug row) is used up: the won fight
-        /// takes it from the slot (the slot kept its 3 pills through fights and logins).</summary>
+        /// takes it from the slot (the slot kept its 3 pills through fights and logins). The art with the pills in its
+        /// slot strikes the wolf first (the shop's 回春丹 healed the hero before the strike, which then took the hero
+        /// for its target, issue 45.3).</summary>
         [Fact]
         public void APillFromTheSkillsSlotIsUsedUp()
         {
             using var game = new GameSession();
             var player = ArmedHero(game);
             GameSession.Data.Fight.OnChallengeFb(Zone);
+            Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
+            game.Click("Panel_Fight/SkillGroup/SkillBtns_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
+            game.Click("Panel_Fight/EnemyAims_1/btn");
+            Assert.True(game.RunUntil(() => !game.Screen.Contains("[slider] 1 (0..1)  FightSceneCanvas/PopUI/Panel_Fight/EnemyList_1/HpBar"), 5), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/DrugBtn")), game.Screen);
             game.Click("Panel_Fight/DrugBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"3\"  FightSceneCanvas/PopUI/Panel_Fight/ItemBag/DrugItems_0/ItemGroup/num")), game.Screen);
