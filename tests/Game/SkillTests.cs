@@ -97,6 +97,8 @@ namespace Tests.Game
         }
 
         const string LvUp = "Panel_RoleInfo/PageGp/SkillUpLvInfoPage";
+        static ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage LvUpPage() => UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage>();
+        static bool Shown(UnityEngine.Component c) => UnityEngine.ConsoleScreen.IsVisible(c.gameObject);
 
         /// <summary>Opens the level-up page's heart method tab (tab 2 of its list).</summary>
         static void OpenHeartMethods(GameSession game)
@@ -114,7 +116,7 @@ namespace Tests.Game
             game.EnterMap("bob");
             game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
             Assert.True(game.WaitFor("您暂时没有招式秘籍可以学习"), game.Screen);
-            Assert.DoesNotMatch("SkillUpLvInfoPage/(SkillView/)?(LvUpBtn|XinfaLvUpBtn|AddPerSlider|MaxTipBtn)", game.Screen);
+            Assert.DoesNotMatch("SkillUpLvInfoPage/(SkillView/.*)?(LvUpBtn|XinfaLvUpBtn|AddPerSlider|MaxTipBtn)", game.Screen);
         }
 
         /// <summary>
@@ -159,8 +161,11 @@ namespace Tests.Game
             using var game = new GameSession();
             var player = game.EnterMap("bob", p => { GameSession.Learned(p, "xinfa_01"); GameSession.Give(p, ("cao_02", 3)); });
             OpenHeartMethods(game);
+            // None of a sword art's level-up states shows beside the heart method's button (issue 44.1).
+            var page = LvUpPage();
+            Assert.False(Shown(page.LvUpBtn) || Shown(page.AddPerSlider) || Shown(page.MaxTipBtn) || Shown(page.WaitBtn), game.Screen);
 
-            game.Click(LvUp + "/SkillView/XinfaLvUpBtn");
+            game.Click(LvUp + "/SkillView/XinfaObj/XinFaUpObj/XinfaLvUpBtn");
 
             Assert.True(game.WaitFor("修为:小成"), game.Screen);
             Assert.Equal(2, player.CountItem("ItemConfig.cao_02"));
@@ -174,7 +179,7 @@ namespace Tests.Game
             var player = game.EnterMap("bob", p => GameSession.Learned(p, "xinfa_01"));
             OpenHeartMethods(game);
 
-            game.Click(LvUp + "/SkillView/XinfaLvUpBtn");
+            game.Click(LvUp + "/SkillView/XinfaObj/XinFaUpObj/XinfaLvUpBtn");
 
             Assert.True(game.WaitFor("道具不足"), game.Screen);
             Assert.Contains("修为:初窥", game.Screen);
@@ -193,9 +198,9 @@ namespace Tests.Game
         {
             if (!GameSession.IsVisible("Panel_RoleInfo"))
                 game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible(LvUp + "/SkillView/LvUpBtn")), game.Screen);
-            Assert.True(UnityEngine.ConsoleScreen.Set(LvUp + "/SkillView/AddPerSlider", points.ToString(), out var error), error);
-            game.Click(LvUp + "/SkillView/LvUpBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(LvUp + "/SkillView/SkillObj/UpLvObj/LvUpBtn")), game.Screen);
+            Assert.True(UnityEngine.ConsoleScreen.Set(LvUp + "/SkillView/SkillObj/UpLvObj/AddPerSlider", points.ToString(), out var error), error);
+            game.Click(LvUp + "/SkillView/SkillObj/UpLvObj/LvUpBtn");
         }
 
         /// <summary>Job 37: the equipped sword art trained for its herbs: a level at once, the next after its training time.</summary>
@@ -210,10 +215,18 @@ namespace Tests.Game
             Assert.True(game.WaitFor("领悟：《青云剑诀》 二重"), game.Screen);
             Assert.True(game.WaitFor("修为:二重"), game.Screen);
             Assert.Equal(10, player.CountItem("ItemConfig.cao_01"));
+            // Each level-up state's parts show alone, and not the heart method's button (all showed at once, issue 44.1):
+            // ready to level up,
+            var page = LvUpPage();
+            Assert.True(game.RunUntil(() => Shown(page.LvUpBtn)), game.Screen);
+            Assert.False(Shown(page.MaxTipBtn) || Shown(page.WaitBtn) || Shown(page.WaitSlider) || Shown(page.XinfaLvUpBtn), game.Screen);
 
-            // The second level trains 3 points for 3 seconds.
+            // The second level trains 3 points for 3 seconds: waiting,
             Train(game, 3);
+            Assert.True(game.RunUntil(() => Shown(page.WaitBtn) && Shown(page.WaitSlider) && !Shown(page.LvUpBtn) && !Shown(page.MaxTipBtn)), game.Screen);
             Assert.True(game.WaitFor("修为:三重"), game.Screen);
+            // and at the top level.
+            Assert.True(game.RunUntil(() => Shown(page.MaxTipBtn) && !Shown(page.LvUpBtn) && !Shown(page.WaitBtn)), game.Screen);
             Assert.Equal(1, player.CountItem("ItemConfig.cao_01"));
             Assert.Equal(3, sword.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.Count);
         }
