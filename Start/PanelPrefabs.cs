@@ -529,14 +529,14 @@ namespace Start
                 // The skill level-up page: the chosen skill's details lie in its view beside the list, hidden with no skill chosen.
                 foreach (Transform t in up.transform)
                     if (t != up.ScrollView.transform && t != up.SkillView.transform) t.SetParent(up.SkillView.transform, false);
-                // A sword art's part (SkillObj) holds its three level-up states, switched as wholes: the max state its tip button,
-                // the level-up state the slider, costs and button, the wait state the speed-up button and bar. A heart method's
-                // part (XinfaObj) holds its max and level-up states, the latter its button and costs.
+                // A sword art's part (SkillObj) holds its reroll button and its three level-up states, switched as wholes: the
+                // max state its tip button, the level-up state the slider, costs and button, the wait state the speed-up button
+                // and bar. A heart method's part (XinfaObj) holds its max and level-up states, the latter its button and costs.
                 foreach (var c in new Component[] { up.MaxTipBtn, up.MaxTip }) c.transform.SetParent(up.UpmaxObj.transform, false);
                 foreach (var c in System.Linq.Enumerable.Concat(new Component[] { up.TotalPerSlider, up.AddPerSlider, up.LvUpBtn, up.TotalPerTxt,
                     up.CurrPerTxt, up.LvName }, up.costItems)) c.transform.SetParent(up.UpLvObj.transform, false);
                 foreach (var c in new Component[] { up.WaitBtn, up.WaitTip, up.WaitSlider }) c.transform.SetParent(up.UpWaitObj.transform, false);
-                foreach (var c in new Component[] { up.UpmaxObj, up.UpLvObj, up.UpWaitObj }) c.transform.SetParent(up.SkillObj, false);
+                foreach (var c in new Component[] { up.UpmaxObj, up.UpLvObj, up.UpWaitObj, up.WordSkillRemakeBtn }) c.transform.SetParent(up.SkillObj, false);
                 foreach (var c in System.Linq.Enumerable.Concat(new Component[] { up.XinfaLvUpBtn, up.BreakTip }, up.XinfacostItems))
                     c.transform.SetParent(up.XinFaUpObj, false);
                 foreach (var c in new Component[] { up.XinFaMaxObj, up.XinFaUpObj }) c.transform.SetParent(up.XinfaObj, false);

@@ -132,10 +132,12 @@ namespace Tests.Game
             OpenHeartMethods(game);
             // Only the skills show, not the level-up list's cell template (issue 36.1).
             Assert.False(GameSession.IsVisible(LvUp + "/ScrollView/Cell"), game.Screen);
+            // The reroll, a sword art's (its panel reads the sword art's levels), lies in the sword art's part (issue 44.5).
+            Assert.False(Shown(LvUpPage().WordSkillRemakeBtn), game.Screen);
             game.Click(LvUp + "/ScrollView/toggleList_0");
             Assert.Contains("[ ] toggleList_2", game.Screen);
             Assert.DoesNotContain("也许在什么什么地方", game.Screen);
-            game.Click(LvUp + "/SkillView/WordSkillRemakeBtn");
+            game.Click(LvUp + "/SkillView/SkillObj/WordSkillRemakeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
             Assert.Contains("《青云剑诀》", game.Screen);
             Assert.False(GameSession.IsVisible(Remake + "/RemakeWordSkillViewObj"), game.Screen);
@@ -250,9 +252,10 @@ namespace Tests.Game
         /// <summary>Opens the sword art's word skill reroll from the level-up page.</summary>
         static void OpenReroll(GameSession game)
         {
-            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            if (!GameSession.IsVisible("Panel_RoleInfo"))
+                game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"青云剑\"  GameMapSceneCanvas/PopUI/" + LvUp + "/SkillView/NameTxt")), game.Screen);
-            game.Click(LvUp + "/SkillView/WordSkillRemakeBtn");
+            game.Click(LvUp + "/SkillView/SkillObj/WordSkillRemakeBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
         }
 
@@ -262,6 +265,12 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             var player = game.EnterMap("bob", p => GameSession.Learned(p, "gongfa_jian_01"));
+            // The empty heart method list tapped and left first: the reroll button shows again with the sword art (it
+            // stayed hidden, issue 44.5).
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            game.Click(LvUp + "/ScrollView/toggleList_2");
+            Assert.True(game.WaitFor("您暂时没有心法可以学习"), game.Screen);
+            game.Click(LvUp + "/ScrollView/toggleList_0");
             OpenReroll(game);
             Assert.Contains("今日免费:3/3", game.Screen);
             // The lock's explanation shows through its tip button alone (its text and close button showed

@@ -487,7 +487,6 @@ namespace ZalreRenPanel.RoleInfoPage
                 SetModelActive(UpLvObj, false);
                 SetModelActive(UpWaitObj, false);
                 SetModelActive(MaxLvObj, false);
-                WordSkillRemakeBtn.gameObject.SetActive(false);
                 XinfaObj.gameObject.SetActive(false);
                 SkillObj.gameObject.SetActive(false);
                 RecycleSkillDesc();
