@@ -64,34 +64,47 @@ namespace Tests.Game
         /// <summary>
         /// Issue 40.3: the board's bounties that ask for items, taken with the items held, are listed by the
         /// board's hand-in panel (SumbitBtn) and by the lobby's (RewardBtn, the board's city is the lobby's),
-        /// and each hands one in through the task bag.
+        /// and each hands one in through the task bag. Each list is opened first in a game of its own: both
+        /// entry templates are named Prefab, and the pool clones the first one it was handed by that name.
         /// </summary>
         [Fact]
         public void TakenBountiesAreHandedInAtTheBoardAndInTheLobby()
         {
-            using var game = new GameSession();
-            var p = game.AtTheSmith("collector", p => GameSession.Give(p, ("langya_01", 2), ("mu_01", 4), ("yu_01", 2)));
-            game.ClickOption("告示栏");
-            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CommunityBoardQuestItem>().Count(o => o.isActiveAndEnabled && o.TitleTxt.text.StartsWith("悬赏：")) == 3, 10), game.Screen);
-            var taken = new List<string>();
-            foreach (var slot in Object.FindObjectsOfType<CommunityBoardQuestItem>().Where(o => o.isActiveAndEnabled && o.DisplayedData.GetQuestObject().Items[0].Conditions[0] is ZalreRen.Models.QuestModels.ConditionHaveItem).ToList())
+            foreach (var opener in new[] { "Panel_BountyQuestLobby/RewardBtn", "Panel_CommunityBoard/SumbitBtn" })
             {
-                taken.Add(slot.DisplayedData.Quest);
-                game.Click(ConsoleScreen.PathOf(slot.gameObject));
-                game.Click("InfoView/GetBtn");
-                Assert.True(game.RunUntil(() => GameSession.Data.Task.GetQuestData(taken.Last())?.GetIsCompleted() == true, 10), game.Screen);
+                using var game = new GameSession();
+                var p = game.AtTheSmith("collector", p => GameSession.Give(p, ("langya_01", 2), ("mu_01", 4), ("yu_01", 2)));
+                game.ClickOption("告示栏");
+                Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CommunityBoardQuestItem>().Count(o => o.isActiveAndEnabled && o.TitleTxt.text.StartsWith("悬赏：")) == 3, 10), game.Screen);
+                // The board draws three of the four bounties: the wolf hunt (悬赏：清剿), if drawn, is swapped (RefreshBtn) for
+                // the one left out, so that all three item bounties are taken.
+                var hunt = Object.FindObjectsOfType<CommunityBoardQuestItem>().FirstOrDefault(o => o.isActiveAndEnabled && o.DisplayedData.Quest == "QuestConfig.Bounty_02");
+                if (hunt != null)
+                {
+                    game.Click(ConsoleScreen.PathOf(hunt.gameObject));
+                    game.Click("InfoView/RefreshBtn");
+                }
+                List<CommunityBoardQuestItem> Asking() => Object.FindObjectsOfType<CommunityBoardQuestItem>().Where(o => o.isActiveAndEnabled && o.DisplayedData.GetQuestObject().Items[0].Conditions[0] is ZalreRen.Models.QuestModels.ConditionHaveItem).ToList();
+                Assert.True(game.RunUntil(() => Asking().Count == 3, 10), game.Screen);
+                var taken = new List<string>();
+                foreach (var slot in Asking())
+                {
+                    taken.Add(slot.DisplayedData.Quest);
+                    game.Click(ConsoleScreen.PathOf(slot.gameObject));
+                    game.Click("InfoView/GetBtn");
+                    Assert.True(game.RunUntil(() => GameSession.Data.Task.GetQuestData(taken.Last())?.GetIsCompleted() == true, 10), game.Screen);
+                }
+
+                if (opener.StartsWith("Panel_BountyQuestLobby"))
+                {
+                    game.Click("Panel_CommunityBoard/closeBtn");
+                    ZalreRen.ClientHelper.GmHelper.OnGmCode("悬赏测试");
+                    Assert.True(game.WaitFor("任务描述:悬赏：", 10), game.Screen);
+                }
+                game.Click(opener);
+                HandIn(game, p, taken, opener);
+                Assert.Empty(game.Exceptions);
             }
-
-            game.Click("Panel_CommunityBoard/SumbitBtn");
-            HandIn(game, p, taken, "Panel_CommunityBoard/SumbitBtn");
-            game.Click("Panel_CommunityBoardSubmission/closeBtn");
-            game.Click("Panel_CommunityBoard/closeBtn");
-
-            ZalreRen.ClientHelper.GmHelper.OnGmCode("悬赏测试");
-            Assert.True(game.WaitFor("任务描述:悬赏：", 10), game.Screen);
-            game.Click("Panel_BountyQuestLobby/RewardBtn");
-            HandIn(game, p, taken, "Panel_BountyQuestLobby/RewardBtn");
-            Assert.Empty(game.Exceptions);
         }
 
         /// <summary>
