@@ -303,8 +303,10 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         SetLoginBaseMap(gameLoginResult.loginBaseMap, cache);
         init();
         UserId = uid;
-        // The last login's characters (another user's after an account switch) are not this one's.
+        // The last login's characters and talk records (another user's after an account switch)
+        // are not this one's.
         roleData.Clear();
+        talkRecordDataList.Clear();
         SetPlayerData(cache);
     }
 
@@ -336,6 +338,8 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         playerData.AdventureEventStaminaLog = loginBaseAttr.AdventureEventStaminaLog;
         playerData.CurrAdventureEvent = loginBaseAttr.CurrAdventureEvent;
         playerData.Quests = loginBaseAttr.quests;
+        functionOpenMgr = new FunctionOpenMgr();
+        redPointMgr = new RedPointMgr();
         functionOpenMgr.AddPoints(loginBaseAttr.openPointDatas);
         functionOpenMgr.AddFuncIds(loginBaseAttr.succeedOpen);
         redPointMgr.AddPoints(loginBaseAttr.redPointDatas);

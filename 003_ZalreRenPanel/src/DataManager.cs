@@ -390,10 +390,12 @@ public partial class DataManager : RexSubSystem
 
     public void SetPlayerData(ZalreRen.ClientPlayerDataCache data)
     {
-        // The bag and the warehouse are cleared before the cache is replaced so items from a
-        // previous player do not stay mixed in.
+        // The bag, the warehouse and the mailbox are cleared before the cache is replaced so items
+        // and mails from a previous player do not stay mixed in.
         NewBag.ResetItemList();
         _bagWarehouse = new BagWarehouse();
+        _mailBag = new MailBagData();
+        m_isGetMailAllData = false;
         dataCache = data;
         NewBag.MaxInventorySlot = data.Data.MaxInventorySlot;
         NewBag.InventoryExtensionMax = data.Data.InventoryExtensionMax;

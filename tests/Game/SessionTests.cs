@@ -95,12 +95,33 @@ namespace Tests.Game
 
         /// <summary>Job 4: the SDK's logout callback (sent by the sign-in SDK to the GSdk object, here from its user center)
         /// shows "游戏已登出" on the map; its button closes the connection and returns to login, where another
-        /// account signs in and reaches the map, where each server notice is handled once.</summary>
+        /// account signs in and reaches the map, where each server notice is handled once, and where it finds its own
+        /// talk records (job 10), questionnaire (job 59), mail (job 57) and locked forge (job 48), not the last
+        /// account's (issue 45.1).</summary>
         [Fact]
         public void LogoutReturnsToLoginAndAnotherAccountSignsIn()
         {
+            const string Suggest = "Panel_FeedBack/sendSuggestPanel";
             using var game = new GameSession();
+            // The first account has the forge open (a 紫心草 got), talks through its opening, answers the questionnaire,
+            // takes its reward by mail and reads its mail.
+            var first = game.CreatedPlayer("lo1");
+            (first.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(first.Cache, "cao_02");
             game.EnterMap("lo1");
+            game.TalkThrough();
+            game.Click("feedBackBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Suggest + "/SendBtn")), game.Screen);
+            foreach (var row in new[] { "FeedBackItem(Clone)", "FeedBackItem(Clone)[1]", "FeedBackItem(Clone)[2]" })
+                game.Click("GameMapSceneCanvas/PopUI/" + Suggest + "/ItemGrids/" + row + "/ToggleBtnList_0");
+            game.Type(Suggest + "/inputName", "希望增加更多门派");
+            game.Click(Suggest + "/SendBtn");
+            Assert.True(game.WaitFor("提交成功"), game.Screen);
+            game.Click(Suggest + "/rewardBtn");
+            Assert.True(game.WaitFor("奖励已发放至邮件"), game.Screen);
+            game.Click("Panel_FeedBack/closeBtn");
+            game.Click("MailBtn");
+            Assert.True(game.WaitFor("问卷奖励"), game.Screen);
+            game.Click("Panel_Mail/closeBtn");
             // The SDK's user center signs the user out (the console's way to it).
             ConsoleScreen.Execute("sdk logout");
             Assert.True(game.WaitFor("游戏已登出"), game.Screen);
@@ -121,15 +142,33 @@ namespace Tests.Game
             game.EnterMap("lo2");
             Assert.Equal("GameMapScene", SceneManager.GetActiveScene().name);
             Assert.Equal(game.Player("lo2").Id, Melvitor.Rex.Mapping.RexMapper.Global.Get<ZalreRen.System.NetworkSubSystem>().playerId);
+            // Its talk records hold its own opening line only.
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talk/RecordBtn")), game.Screen);
+            game.Click("Panel_Talk/RecordBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TalkRecords/closeBtn")), game.Screen);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(game.Screen, @"Panel_TalkRecords/itemGrid/talkRecordItem\(Clone\)(\[\d+\])?/Txt_Title"));
+            game.Click("Panel_TalkRecords/closeBtn");
             // The second login handles each server notice once, as the first: the well's purse shows one gain notice.
             game.TalkThrough();
             game.TakeTheWellsPurse(game.Player("lo2"));
             ConsoleScreen.Wait(0.8f);
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(game.Screen, "\"铜钱x30\""));
+            // Its questionnaire is not answered (the button goes once the reward is taken), its mail is its own, with the
+            // gifts to take, and its forge is locked.
+            Assert.True(GameSession.IsVisible("feedBackBtn"), game.Screen);
+            game.Click("MailBtn");
+            // The list fills one mail a frame.
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Mail/infoPanel/btnReceive") && game.Screen.Contains("\"江湖告示\"")), game.Screen);
+            game.RunUntil(() => false, 0.5);
+            Assert.DoesNotContain("问卷奖励", game.Screen);
+            game.Click("Panel_Mail/closeBtn");
+            game.Click("CalabashBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/forgeBtn")), game.Screen);
+            Assert.True(GameSession.IsVisible("Panel_Calabash/forgeBtnSuo"), game.Screen);
         }
 
-        /// <summary>Job 4: the bag read before a logout is read again from the server after the same user logs in again, each
-        /// time (issue 41.1).</summary>
+        /// <summary>Job 4: the bag (issue 41.1) and the mailbox (job 57, issue 45.1) read before a logout are read again from
+        /// the server after the same user logs in again, each time.</summary>
         [Fact]
         public void TheBagShowsItsItemsAfterLoggingInAgain()
         {
@@ -142,6 +181,9 @@ namespace Tests.Game
                 game.OpenBag();
                 Assert.Equal("2", GameSession.BagCount("yao_hp_01"));
                 UIManager.Instance.Hide("Panel_Bag");
+                game.Click("MailBtn");
+                Assert.True(game.WaitFor("初入江湖"), game.Screen);
+                game.Click("Panel_Mail/closeBtn");
             }
         }
 
