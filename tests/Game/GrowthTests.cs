@@ -105,6 +105,10 @@ namespace Tests.Game
                 && GameSession.Data.GetPlayerCharacter(ALan).AllAttr.Atk == player.GetCharacter(ALan).AllAttr.Atk, 10), game.Screen);
             // The level page's attribute tips show the new level's four attributes (a row each).
             game.RunUntil(() => false, 2.5);
+            // Job 34: the level page has its tier's button (炼气); short of the tier's last level it keeps the current level shown.
+            Assert.Contains("[button] \"炼气\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_0", game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_0");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn") && game.Screen.Contains("\"0/250\"")), game.Screen);
             Assert.Empty(game.Exceptions);
         }
 
