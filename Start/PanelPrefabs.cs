@@ -525,10 +525,13 @@ namespace Start
                 // The level page's special break (its destiny skill and attribute material) lies in its break part, hidden at other levels.
                 var lv = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.LvPageView>(true);
                 foreach (var c in new Component[] { lv.DestinyTxt, lv.BreakSkillBtn, lv.AttrMaterial }) c.transform.SetParent(lv.BreakInfo.transform, false);
-                // Its tier buttons, one a realm tier of the level data (炼气, levels 1 to 3): a button with its label, child 1 its special-break mark.
-                var tier = Child(lv.LvBtnGp, "LvBtn_0").AddComponent<Button>();
-                Prefabs.AddStandardChildren(tier);
-                Child(tier.transform, "SpecMark");
+                // Its tier buttons, one a realm tier of the level data (the page fills the last first: 筑基 from level 4, 炼气 levels 1 to 3): a button with its label, child 1 its special-break mark.
+                for (int i = 0; i < 2; i++)
+                {
+                    var tier = Child(lv.LvBtnGp, "LvBtn_" + i).AddComponent<Button>();
+                    Prefabs.AddStandardChildren(tier);
+                    Child(tier.transform, "SpecMark");
+                }
                 var up = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage>(true);
                 // The skill level-up page: the chosen skill's details lie in its view beside the list, hidden with no skill chosen.
                 foreach (Transform t in up.transform)

@@ -89,13 +89,13 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.zb_futou") == 3), game.Screen);
         }
 
-        /// <summary>SROptions' item options (hero at the second level, whose record has a break cost and, as a
+        /// <summary>SROptions' item options (hero at the third level, whose record has a break cost and, as a
         /// special break, a rare material) bring their items into the bag; "测试战斗" asks for its zone.</summary>
         [Fact]
         public void DebuggerItemOptionsAddTheirItems()
         {
             using var game = new GameSession();
-            lock (game.Host.World.Lock) game.CreatedPlayer("sr2").MainRole.Lv = 2;
+            lock (game.Host.World.Lock) game.CreatedPlayer("sr2").MainRole.Lv = 3;
             var player = game.EnterMap("sr2");
             var options = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<SROptions>(SRDebug.Containers));
             options.AddItemMainPlayerLvUp();

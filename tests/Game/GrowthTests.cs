@@ -99,7 +99,7 @@ namespace Tests.Game
             var preselected = GameSession.Data.GetPlayerCharacter(ALan).AllAttr.Def;
             game.Click("Panel_BreakSkillSelect/sureBtn");
             Assert.True(game.RunUntil(() => player.GetCharacter(ALan).CurBreakEvent == null), game.Screen);
-            Assert.Contains(player.GetCharacter(ALan).LvSpecBreakItem, o => o.Lv == 2 && o.BreakSkill == "SkillConfig.Destiny_Break_02");
+            Assert.Contains(player.GetCharacter(ALan).LvSpecBreakItem, o => o.Lv == 1 && o.BreakSkill == "SkillConfig.Destiny_Break_02");
             // The companion's attributes follow the pick: 金身's 防御+10 in place of the preselected 百炼's 攻击+12.
             Assert.True(game.RunUntil(() => GameSession.Data.GetPlayerCharacter(ALan).AllAttr.Def > preselected
                 && GameSession.Data.GetPlayerCharacter(ALan).AllAttr.Atk == player.GetCharacter(ALan).AllAttr.Atk, 10), game.Screen);
@@ -128,22 +128,60 @@ namespace Tests.Game
             Assert.Equal(1, player.GetCharacter(ALan).Lv);
         }
 
-        /// <summary>Job 34: at level 2 without its experience the level button opens the tip of the next break's materials
+        /// <summary>Job 34: at level 3 without its experience the level button opens the tip of the next break's materials
         /// (a 五行丹 among the rare ones, 2 wolf fangs).</summary>
         [Fact]
         public void TheLevelTipListsTheNextBreaksMaterials()
         {
             using var game = new GameSession();
             game.CreatedPlayer("bob");
-            game.EnterMap("bob", p => p.MainRole.Lv = 2);
+            game.EnterMap("bob", p => p.MainRole.Lv = 3);
             OpenRole(game);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
 
-            Assert.True(game.WaitFor("突破炼气中期需要以下1个材料", 10), game.Screen);
+            Assert.True(game.WaitFor("突破炼气后期需要以下1个材料", 10), game.Screen);
             Assert.Contains("[button] \"1\"  GameMapSceneCanvas/PopUI/Panel_RoleLvUpTip/SpecModel/SpecCostItemGp/LvUpItemBtnPref(Clone)", game.Screen);
             Assert.Contains("[button] \"2\"  GameMapSceneCanvas/PopUI/Panel_RoleLvUpTip/CostItemGp/LvUpItemBtnPref(Clone)", game.Screen);
+            Assert.Empty(game.Exceptions);
+        }
+
+        /// <summary>Jobs 34, 35: the hero's special break (炼气后期 to 筑基初期, 2 wolf fangs and a 五行丹) is read again
+        /// from its tier: the 炼气 button bears the special-break mark, picking it shows the break's destiny skill (百炼),
+        /// and its skill button opens the skill's tip.</summary>
+        [Fact]
+        public void APassedSpecialBreakIsReadAgainFromItsTier()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("bob");
+            var player = game.EnterMap("bob", p => { p.MainRole.Lv = 3; p.MainRole.LvExp = 500; GameSession.Give(p, ("langya_01", 2), ("dan_wuxing_01", 1)); });
+            OpenRole(game);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
+            // The two fangs, then the 五行丹 in the rare material's slot.
+            game.Click("Panel_RoleLvUp/CostItemGp/LvUpItemBtnPref(Clone)");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/Bag/itemLayer/bagItemPrefab(Clone)[1]")), game.Screen);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_RoleLvUp/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click("Panel_RoleLvUp/Bag/itemLayer/bagItemPrefab(Clone)[1]");
+            game.Click("Panel_RoleLvUp/SpecModel/SpecCostItem");
+            Assert.True(game.WaitFor("天材地宝"), game.Screen);
+            game.Click("Panel_RoleLvUp/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click("Panel_RoleLvUp/SureBtn");
+            Assert.True(game.RunUntil(() => player.MainRole.Lv == 4 && GameSession.Data.dataCache.Data.Charater.Lv == 4), game.Screen);
+            Assert.Equal(0, player.CountItem("ItemConfig.dan_wuxing_01"));
+
+            // The level page, refreshed after the break's effect: the 炼气 tier bears its special-break mark.
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"筑基初期\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/LvPageView/LvNameTxt"), 5), game.Screen);
+            Assert.Contains("[button] \"炼气\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_1", game.Screen);
+            Assert.True(GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_1/SpecMark"), game.Screen);
+            // Picking it shows the passed break: its destiny skill, whose button opens the skill's tip.
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_1");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"百炼\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/LvPageView/BreakInfo/DestinyTxt")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/BreakInfo/BreakSkillBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip")), game.Screen);
             Assert.Empty(game.Exceptions);
         }
 

@@ -98,14 +98,15 @@ namespace GameServer.Features
                 c.LvExp -= lvInfo.LvExp;
                 c.Lv = next.Lv;
                 c.ReBreakLv.Add(c.Lv);
-                c.LvSpecBreakItem.RemoveAll(o => o.Lv == c.Lv);
-                c.LvSpecBreakItem.Add(new PlayerCharacterLvItem { Lv = c.Lv, BreakSkill = lvInfo.DefaultBreakSkill, AttrMaterial = attrMaterial });
+                // The break's record stands at the level broken from, whose data holds the break (the level page reads it there).
+                c.LvSpecBreakItem.RemoveAll(o => o.Lv == lvInfo.Lv);
+                c.LvSpecBreakItem.Add(new PlayerCharacterLvItem { Lv = lvInfo.Lv, BreakSkill = lvInfo.DefaultBreakSkill, AttrMaterial = attrMaterial });
                 // A break may offer destiny skills to pick from (SelectRoleDestiny).
                 var pool = lvInfo.EventPool.Where(e => e.Skills.Count > 0).ToList();
                 if (pool.Count > 0)
                 {
                     var e = RewardRolls.Pick(pool, o => o.Weight);
-                    c.CurBreakEvent = new PlayerBreakSkillEvent { Lv = c.Lv, Dialog = e.Dialog, Skills = e.Skills.Select(o => o.Skill).Where(o => o != null).ToList() };
+                    c.CurBreakEvent = new PlayerBreakSkillEvent { Lv = lvInfo.Lv, Dialog = e.Dialog, Skills = e.Skills.Select(o => o.Skill).Where(o => o != null).ToList() };
                 }
                 c.NeedReCalcBaseAttr();
                 c.CurHp = p.MaxHp(c);
