@@ -531,6 +531,8 @@ namespace Start
                 // The level page's special break (its destiny skill and attribute material) lies in its break part, hidden at other levels.
                 var lv = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.LvPageView>(true);
                 foreach (var c in new Component[] { lv.DestinyTxt, lv.BreakSkillBtn, lv.AttrMaterial }) c.transform.SetParent(lv.BreakInfo.transform, false);
+                // A companion's exp bag button lies in its part (RightBtnPar), hidden on the hero's page.
+                lv.RightBtn.transform.SetParent(lv.RightBtnPar.transform, false);
                 // Its tier buttons, one a realm tier of the level data (the page fills the last first: 筑基 from level 4, 炼气 levels 1 to 3): a button with its label, child 1 its special-break mark.
                 for (int i = 0; i < 2; i++)
                 {
@@ -572,9 +574,9 @@ namespace Start
                     var group = list[0].transform.parent.gameObject.AddComponent<ToggleGroup>();
                     foreach (var t in list) t.group = group;
                 }
-                // Their empty-list text lies inside the empty-list object.
+                // Their empty-list texts lie inside the empty-list object.
                 var upList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true);
-                upList.NullTx.transform.SetParent(upList.NullObj, false);
+                foreach (var c in new Component[] { upList.NullTx, upList.NullSkillTx }) c.transform.SetParent(upList.NullObj, false);
                 changeList.NullTx.transform.SetParent(changeList.NullObj, false);
                 Apart(changeList.Cell, upList.Cell);
                 // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a

@@ -68,6 +68,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => ShownName() == "阿澜"), game.Screen);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
+            Assert.Contains("[button] RightBtn ", game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
         }
@@ -159,6 +160,8 @@ namespace Tests.Game
             OpenRole(game);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
+            // The hero's page has no companion's exp bag button.
+            Assert.DoesNotContain("[button] RightBtn ", game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
             // The two fangs, then the 五行丹 in the rare material's slot.

@@ -222,6 +222,8 @@ namespace Tests.Game
             var page = LvUpPage();
             Assert.True(game.RunUntil(() => Shown(page.LvUpBtn)), game.Screen);
             Assert.False(Shown(page.MaxTipBtn) || Shown(page.WaitBtn) || Shown(page.WaitSlider) || Shown(page.XinfaLvUpBtn), game.Screen);
+            // The list holds the sword art, so its empty-list text does not show.
+            Assert.DoesNotContain("您暂时没有招式秘籍可以学习", game.Screen);
 
             // The second level trains 3 points for 3 seconds: waiting,
             Train(game, 3);
