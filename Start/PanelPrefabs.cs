@@ -53,8 +53,7 @@ namespace Start
             {
                 var fight = FilledWithArrays(go.AddComponent<FightScene>(), 5);
                 // The attack and skill buttons lie in the skill group, shown on the hero's turn.
-                foreach (var b in System.Linq.Enumerable.Append(fight.SkillBtns, fight.AtkBtn))
-                    b.transform.SetParent(fight.SkillGroup.transform, false);
+                Into(fight.SkillGroup.transform, System.Linq.Enumerable.Append(fight.SkillBtns, fight.AtkBtn));
                 // The item bag's grid: 4x4 cells (4x3 under the drug row).
                 for (int i = fight.ItemBag.BagItems.Count; i < 16; i++)
                 {
@@ -65,11 +64,11 @@ namespace Start
                 // A cell's icon, count and cost lie in its item group, the picked item's name, cost and use
                 // button in the info group: each is hidden with its group (an empty cell, no item picked).
                 foreach (var cell in System.Linq.Enumerable.Concat(fight.ItemBag.DrugItems, fight.ItemBag.BagItems))
-                    foreach (var part in new Component[] { cell.icon, cell.num, cell.ApTx }) part.transform.SetParent(cell.ItemGroup, false);
-                foreach (var part in new Component[] { fight.ItemBag.itemName, fight.ItemBag.ApTx, fight.ItemBag.UseBtn }) part.transform.SetParent(fight.ItemBag.InfoGroup, false);
+                    Into(cell.ItemGroup, cell.icon, cell.num, cell.ApTx);
+                Into(fight.ItemBag.InfoGroup, fight.ItemBag.itemName, fight.ItemBag.ApTx, fight.ItemBag.UseBtn);
                 // The field button holds its icon and index text; the field's tip (DomanialObj, opened by the field button) holds its text and close button.
-                foreach (var part in new Component[] { fight.DomanialIcon, fight.DomanialTx }) part.transform.SetParent(fight.DomanialBtn.transform, false);
-                foreach (var part in new Component[] { fight.DomanialTip, fight.DomanialCloseBtn }) part.transform.SetParent(fight.DomanialObj, false);
+                Into(fight.DomanialBtn, fight.DomanialIcon, fight.DomanialTx);
+                Into(fight.DomanialObj, fight.DomanialTip, fight.DomanialCloseBtn);
                 // The speed bars run from their start down to their end (heads move to lower y).
                 fight.EndPos.anchoredPosition = fight.enemyEndPos.anchoredPosition = new Vector2(0, -500);
                 // The skill effect the fight clones for each strike lies outside the panel.
@@ -220,8 +219,7 @@ namespace Start
             // countdown, info and enter buttons) are shown with ShowObj; an empty card shows UnShowObj.
             Prefabs.RegisterComponent<FlowerMeetingItem>(v =>
             {
-                foreach (var part in new Component[] { v.NameTxt, v.SubTxt, v.UnLockTxt, v.RoleIcon, v.CdObj.transform, v.InfoBtn, v.EnterBtn })
-                    part.transform.SetParent(v.ShowObj.transform, false);
+                Into(v.ShowObj.transform, v.NameTxt, v.SubTxt, v.UnLockTxt, v.RoleIcon, v.CdObj.transform, v.InfoBtn, v.EnterBtn);
                 v.CdTxt.transform.SetParent(v.CdObj.transform, false);
             });
             Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v =>
@@ -251,7 +249,7 @@ namespace Start
                 for (int i = 0; i < 3; i++) Child(Child(item.imageGrid.transform, "reward_" + i).transform, "icon").AddComponent<Image>();
                 for (int i = 0; i < 5; i++) Child(item.grid, "star_" + i);
                 // The time and its label show with the time group (the order being worked, or the wait for a new one).
-                foreach (var c in new Component[] { item.time, item.timeDesc }) c.transform.SetParent(item.timeGrid, false);
+                Into(item.timeGrid, item.time, item.timeDesc);
                 // An order's time shows with its time text (hidden while the stock is full).
                 item.time1.transform.SetParent(item.timeTxt.transform, false);
                 // The explanation's close button lies in the explanation.
@@ -281,10 +279,10 @@ namespace Start
             // The general page's parts lie in settingObj, the fight page's in fightSettinObj (the pages ShowPage switches).
             Prefabs.RegisterComponent<SettingPanel>(v =>
             {
-                foreach (var c in new Component[] { v.SpeedBtn1, v.SpeedBtn2, v.Speed1.transform, v.Speed2.transform, v.bugBtn, v.feedBackBtn, v.AutoBtn,
-                    v.AutoBtn1.transform, v.Cscbtn, v.SpeedBtnTxt, v.nameTxt, v.accountTxt, v.RoleIcon }) c.transform.SetParent(v.settingObj.transform, false);
-                foreach (var c in System.Linq.Enumerable.Concat(new Component[] { v.ComboTitle, v.SelectTitle }, System.Linq.Enumerable.Concat(v.ComboToggleList, v.SelectToggleList)))
-                    c.transform.SetParent(v.fightSettinObj.transform, false);
+                Into(v.settingObj.transform, v.SpeedBtn1, v.SpeedBtn2, v.Speed1.transform, v.Speed2.transform, v.bugBtn, v.feedBackBtn, v.AutoBtn,
+                    v.AutoBtn1.transform, v.Cscbtn, v.SpeedBtnTxt, v.nameTxt, v.accountTxt, v.RoleIcon);
+                Into(v.fightSettinObj.transform, v.ComboTitle, v.SelectTitle);
+                Into(v.fightSettinObj.transform, System.Linq.Enumerable.Concat(v.ComboToggleList, v.SelectToggleList));
                 var group = v.ToggleBtnsGp.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { "SettingToggle", "FightToggle" })
                 {
@@ -318,7 +316,7 @@ namespace Start
             {
                 v.downBtn.transform.SetParent(v.downObj.transform, false);
                 v.upBtn.transform.SetParent(v.upObj.transform, false);
-                foreach (var t in new[] { v.title, v.desc, v.num }) t.transform.SetParent(v.root.transform, false);
+                Into(v.root.transform, v.title, v.desc, v.num);
             });
             // The guide: a tip prefab (an asset of its own) per side, in GuideTipType order, its layout group by side.
             Prefabs.RegisterComponent<ZalreRenPanel.GuidePanel>(v =>
@@ -395,7 +393,7 @@ namespace Start
                 {
                     var slot = Child(w.itemLayer, "slot_" + i).AddComponent<WarehouseItem>();
                     Prefabs.Fill(slot);
-                    foreach (var part in new Component[] { slot.icon, slot.quality, slot.numTx }) part.transform.SetParent(slot.itemObj, false);
+                    Into(slot.itemObj, slot.icon, slot.quality, slot.numTx);
                 }
                 var pages = w.toggleGroup.gameObject.AddComponent<ToggleGroup>();
                 foreach (var page in new[] { w.oneBtn, w.twoBtn, w.threeBtn })
@@ -456,8 +454,8 @@ namespace Start
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>
             {
-                foreach (var icon in v.Icons) icon.transform.SetParent(v.IconRect.transform, false);
-                foreach (var icon in v.Icons_Player) icon.transform.SetParent(v.IconRect_Player.transform, false);
+                Into(v.IconRect.transform, v.Icons);
+                Into(v.IconRect_Player.transform, v.Icons_Player);
                 v.HeightByTypes = new float[System.Enum.GetValues(typeof(ShapeIconViewType)).Length];
                 for (int i = 0; i < v.HeightByTypes.Length; i++) v.HeightByTypes[i] = 1000;
             });
@@ -524,13 +522,13 @@ namespace Start
                 details.attriPageInfo.transform.SetParent(details.attriPage, false);
                 details.AttrView.SetParent(details.attriPage, false);
                 foreach (var texts in new[] { details.eventTxts, details.eventTxtsValue, details.prestigeTxts, details.prestigeTxtsValue })
-                    foreach (var t in texts) t.transform.SetParent(details.detailPage, false);
+                    Into(details.detailPage, texts);
                 details.toolRoot.SetParent(details.detailPage, false);
                 details.gameObject.SetActive(false);
                 FillNested(go);
                 // The level page's special break (its destiny skill and attribute material) lies in its break part, hidden at other levels.
                 var lv = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.LvPageView>(true);
-                foreach (var c in new Component[] { lv.DestinyTxt, lv.BreakSkillBtn, lv.AttrMaterial }) c.transform.SetParent(lv.BreakInfo.transform, false);
+                Into(lv.BreakInfo.transform, lv.DestinyTxt, lv.BreakSkillBtn, lv.AttrMaterial);
                 // A companion's exp bag button lies in its part (RightBtnPar), hidden on the hero's page.
                 lv.RightBtn.transform.SetParent(lv.RightBtnPar.transform, false);
                 // Its tier buttons, one a realm tier of the level data (the page fills the last first: 筑基 from level 4, 炼气 levels 1 to 3): a button with its label, child 1 its special-break mark.
@@ -547,14 +545,14 @@ namespace Start
                 // A sword art's part (SkillObj) holds its reroll button and its three level-up states, switched as wholes: the
                 // max state its tip button, the level-up state the slider, costs and button, the wait state the speed-up button
                 // and bar. A heart method's part (XinfaObj) holds its max and level-up states, the latter its button and costs.
-                foreach (var c in new Component[] { up.MaxTipBtn, up.MaxTip }) c.transform.SetParent(up.UpmaxObj.transform, false);
-                foreach (var c in System.Linq.Enumerable.Concat(new Component[] { up.TotalPerSlider, up.AddPerSlider, up.LvUpBtn, up.TotalPerTxt,
-                    up.CurrPerTxt, up.LvName }, up.costItems)) c.transform.SetParent(up.UpLvObj.transform, false);
-                foreach (var c in new Component[] { up.WaitBtn, up.WaitTip, up.WaitSlider }) c.transform.SetParent(up.UpWaitObj.transform, false);
-                foreach (var c in new Component[] { up.UpmaxObj, up.UpLvObj, up.UpWaitObj, up.WordSkillRemakeBtn }) c.transform.SetParent(up.SkillObj, false);
-                foreach (var c in System.Linq.Enumerable.Concat(new Component[] { up.XinfaLvUpBtn, up.BreakTip }, up.XinfacostItems))
-                    c.transform.SetParent(up.XinFaUpObj, false);
-                foreach (var c in new Component[] { up.XinFaMaxObj, up.XinFaUpObj }) c.transform.SetParent(up.XinfaObj, false);
+                Into(up.UpmaxObj.transform, up.MaxTipBtn, up.MaxTip);
+                Into(up.UpLvObj.transform, up.TotalPerSlider, up.AddPerSlider, up.LvUpBtn, up.TotalPerTxt, up.CurrPerTxt, up.LvName);
+                Into(up.UpLvObj.transform, up.costItems);
+                Into(up.UpWaitObj.transform, up.WaitBtn, up.WaitTip, up.WaitSlider);
+                Into(up.SkillObj, up.UpmaxObj, up.UpLvObj, up.UpWaitObj, up.WordSkillRemakeBtn);
+                Into(up.XinFaUpObj, up.XinfaLvUpBtn, up.BreakTip);
+                Into(up.XinFaUpObj, up.XinfacostItems);
+                Into(up.XinfaObj, up.XinFaMaxObj, up.XinFaUpObj);
                 var ele = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
                 Apart(up.XinFaInfoPrefab.CellPrefab, up.SkillTipPrefab, up.XinFaInfoPrefab, ele.EleAttrInfoSkillItem, info.infoPageTips.AttrPrefs, info.infoPageTips.infoToolObj);
                 foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) SkillTipParts(tip);
@@ -576,7 +574,7 @@ namespace Start
                 }
                 // Their empty-list texts lie inside the empty-list object.
                 var upList = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoScrollView>(true);
-                foreach (var c in new Component[] { upList.NullTx, upList.NullSkillTx }) c.transform.SetParent(upList.NullObj, false);
+                Into(upList.NullObj, upList.NullTx, upList.NullSkillTx);
                 changeList.NullTx.transform.SetParent(changeList.NullObj, false);
                 Apart(changeList.Cell, upList.Cell);
                 // The skill page's type tabs (icons at children 1 and 2) and its skill entry (a
@@ -618,12 +616,11 @@ namespace Start
                 }
                 // The chosen book's info lies in its info part (hidden with none chosen), its types and their tip button in
                 // the types part, its elements needed in theirs, its costs in the cost part: each hidden with its part.
-                foreach (var c in new Component[] { study.Icon, study.QImg, study.QBg, study.quality, study.EqNameTxt, study.EqTypeTxt, study.DescTxt,
-                    study.TypeObj.transform, study.NeedEleObj, study.InfoTxt, study.AttrTransform, study.EffectTransform, study.EqDescTxt })
-                    c.transform.SetParent(study.infoOgj.transform, false);
-                foreach (var c in System.Linq.Enumerable.Append<Component>(study.Types, study.TpTipBtn)) c.transform.SetParent(study.TypeObj.transform, false);
+                Into(study.infoOgj.transform, study.Icon, study.QImg, study.QBg, study.quality, study.EqNameTxt, study.EqTypeTxt, study.DescTxt,
+                    study.TypeObj.transform, study.NeedEleObj, study.InfoTxt, study.AttrTransform, study.EffectTransform, study.EqDescTxt);
+                Into(study.TypeObj.transform, System.Linq.Enumerable.Append<Component>(study.Types, study.TpTipBtn));
                 foreach (var ele in study.NeedEles) ele.transform.SetParent(study.NeedEleObj, false);
-                foreach (var c in study.costItems) c.transform.SetParent(study.costObj, false);
+                Into(study.costObj, study.costItems);
             });
             // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons).
             Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); Apart(v.bagItemPrefab); });
@@ -639,15 +636,15 @@ namespace Start
             // The skill tip's item slots lie in its slot group, and its OK and cancel in its button group (hidden with them where the skill takes no items).
             Prefabs.RegisterComponent<ZalreRenPanel.SkillTip>(v =>
             {
-                foreach (var s in v.skills) s.transform.SetParent(v.skillGroup, false);
-                foreach (var b in new[] { v.okBtn, v.cancelBtn }) b.transform.SetParent(v.btnGroup, false);
+                Into(v.skillGroup, v.skills);
+                Into(v.btnGroup, v.okBtn, v.cancelBtn);
             });
             // The word skill reroll: its word skill entry carries its view (with its lock); the lock's
             // explanation and its close button lie in the explanation's tip.
             Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v =>
             {
                 Filled<RemakeWordSkillView>(v.RemakeWordSkillViewObj).transform.SetParent(null);
-                foreach (var c in new Component[] { v.TipCloseBtn, v.DescTipTxt }) c.transform.SetParent(v.DescTipObj.transform, false);
+                Into(v.DescTipObj.transform, v.TipCloseBtn, v.DescTipTxt);
             });
             // A skill's view: its word skill entry carries the word skill's view; the skill's info and its
             // routines lie in their canvas groups, one shown at a time (two tabs: ViewBtns, ObjBtns); the
@@ -655,11 +652,11 @@ namespace Start
             Prefabs.RegisterComponent<SkillInfoView>(v =>
             {
                 if (v.WordSkillViewPreb != null) Filled<WordSkillView>(v.WordSkillViewPreb).transform.SetParent(null);
-                foreach (var c in System.Linq.Enumerable.Concat(new Component[] { v.DescTxt, v.skillItemList, v.LvUpGp, v.WaitLvUpGp, v.LvUpMax,
-                    v.TotalPerSlider, v.AddPerSlider, v.CurrPerTxt, v.TotalPerTxt, v.WordSkillParent, v.WordSkillRemakeBtn }, v.costItems))
-                    c.transform.SetParent(v.SkillInfoGp.transform, false);
+                Into(v.SkillInfoGp.transform, v.DescTxt, v.skillItemList, v.LvUpGp, v.WaitLvUpGp, v.LvUpMax,
+                    v.TotalPerSlider, v.AddPerSlider, v.CurrPerTxt, v.TotalPerTxt, v.WordSkillParent, v.WordSkillRemakeBtn);
+                Into(v.SkillInfoGp.transform, v.costItems);
                 v.LvUpBtn.transform.SetParent(v.LvUpGp.transform, false);
-                foreach (var c in new Component[] { v.SpeedUpBtn, v.WaitSlider }) c.transform.SetParent(v.WaitLvUpGp.transform, false);
+                Into(v.WaitLvUpGp.transform, v.SpeedUpBtn, v.WaitSlider);
                 Object.DestroyImmediate(v.ViewBtns[2].gameObject);
                 Object.DestroyImmediate(v.ObjBtns[2]);
                 (v.ViewBtns, v.ObjBtns) = (v.ViewBtns[..2], v.ObjBtns[..2]);
@@ -689,8 +686,7 @@ namespace Start
             {
                 var mail = Filled<MailPanel>(go);
                 Filled<MailItem>(mail.mailItem).transform.SetParent(null);
-                foreach (var c in new Component[] { mail.addressee, mail.date, mail.content, mail.btnDel, mail.btnReceive, mail.mailRewardList })
-                    c.transform.SetParent(mail.infoPanel.transform, false);
+                Into(mail.infoPanel.transform, mail.addressee, mail.date, mail.content, mail.btnDel, mail.btnReceive, mail.mailRewardList);
             });
             // The shop's bag: an empty grid cell holds its frame and its lock image (child 1), as
             // the bag's; its item cell carries the shop bag item view.
@@ -724,7 +720,7 @@ namespace Start
                 Filled<ShopItemView>(v.ShopItem).transform.SetParent(null);
                 Filled<SoldItemView>(v.SoldItem).transform.SetParent(null);
                 // The city's sell-back reward and limit lie in the selling part, hidden where the shop buys nothing.
-                foreach (var c in new Component[] { v.SoldRewardImg, v.SoldRewardLimitTxt }) c.transform.SetParent(v.SoldInfoObj.transform, false);
+                Into(v.SoldInfoObj.transform, v.SoldRewardImg, v.SoldRewardLimitTxt);
             });
             // The city shops' info (the shop's SoldBtn and HelpBtn): its row carries its view.
             Prefabs.RegisterComponent<ZalreRenPanel.ShopCityInfoPanel>(v => Filled<ShopCityInfoItem>(v.ShopCityInfoItemObj).transform.SetParent(null));
@@ -828,7 +824,7 @@ namespace Start
                     (v.EmergencyTips, new Component[] { v.EmergencyTipsDesc, v.EmergencyTipsCloseBtn }),
                     (v.ParticularsTipsModel, new Component[] { v.ParticularsTipsDesc, v.ParticularsItemGrids, v.particularsCloseBtn }) })
                 {
-                    foreach (var c in parts) c.transform.SetParent(tip, false);
+                    Into(tip, parts);
                     tip.gameObject.SetActive(false);
                 }
             });
@@ -855,7 +851,7 @@ namespace Start
             Prefabs.RegisterComponent<ZalreRenPanel.RoleLvUpTipPanel>(v =>
             {
                 Filled<ZalreRenPanel.RoleInfoPage.LvUpItemBtn>(v.LvUpItemBtnPref).transform.SetParent(null);
-                foreach (var c in new Component[] { v.SpecTipTxt, v.SpecCostItemGp }) c.transform.SetParent(v.SpecModel.transform, false);
+                Into(v.SpecModel.transform, v.SpecTipTxt, v.SpecCostItemGp);
             });
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.LvUpSelectBag>(v => Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab).transform.SetParent(null));
             // The breakthrough's destiny choice: two skill toggles (with their skill views) in the toggle group.
@@ -882,8 +878,8 @@ namespace Start
                     Child(v.highLightRoot.transform, "highLight_" + i);
                 }
                 // The description's and the reward's texts and close buttons lie inside their popups, which open hidden.
-                foreach (var c in new Component[] { v.descTitle, v.descTime, v.taskCondition, v.desc, v.closeDesc }) c.transform.SetParent(v.DescModel.transform, false);
-                foreach (var c in new Component[] { v.rewardDesc, v.closeRewardDesc }) c.transform.SetParent(v.RewardDescModel.transform, false);
+                Into(v.DescModel.transform, v.descTitle, v.descTime, v.taskCondition, v.desc, v.closeDesc);
+                Into(v.RewardDescModel.transform, v.rewardDesc, v.closeRewardDesc);
                 v.DescModel.SetActive(false);
                 v.RewardDescModel.SetActive(false);
                 Prefabs.Fill(v.ActivityItem.AddComponent<ActivityItem>());
@@ -907,13 +903,13 @@ namespace Start
             // sit under their canvas groups (one shows at a time).
             Prefabs.RegisterComponent<CanwuInfoView>(v =>
             {
-                foreach (var c in new Component[] { v.TitleTxt, v.costItem, v.CostTimeTxt, v.InfoDescTxt, v.ClearBtn, v.SureBtn, v.PerTxt }) c.transform.SetParent(v.InfoCg.transform, false);
-                foreach (var c in new Component[] { v.ResultTxt, v.ResultTimeTxt, v.WaitSlider, v.ResultBtn }) c.transform.SetParent(v.ResultCg.transform, false);
+                Into(v.InfoCg.transform, v.TitleTxt, v.costItem, v.CostTimeTxt, v.InfoDescTxt, v.ClearBtn, v.SureBtn, v.PerTxt);
+                Into(v.ResultCg.transform, v.ResultTxt, v.ResultTimeTxt, v.WaitSlider, v.ResultBtn);
             });
             Prefabs.RegisterComponent<ZalreRenPanel.CanwuResultPanel>(v =>
             {
                 v.NameTxt.transform.SetParent(v.SucessCg.transform, false);
-                foreach (var c in v.CanwuResultItems) c.transform.SetParent(v.LostCg.transform, false);
+                Into(v.LostCg.transform, v.CanwuResultItems);
             });
             // Sect meditation: the bubble prefab is a button carrying its bubble view.
             Prefabs.RegisterComponent<SectMeditationPaopaoView>(v =>
@@ -937,11 +933,11 @@ namespace Start
                 TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
                 // The tabs lie in their bar, and the compound view's item info and its needed materials and recipes in
                 // the parts that slide out: each hidden while the furnace is open.
-                foreach (var b in p.btnList) b.transform.SetParent(p.BtnObj, false);
+                Into(p.BtnObj, p.btnList);
                 var cp = p.RecipeList.recipeScroll.compoundPanel;
-                foreach (var c in System.Linq.Enumerable.Concat(cp.typeImgs, new Component[] { cp.realmTx, cp.realmImg, cp.titleTx, cp.collectBtn, cp.viewItem, cp.elementBar }))
-                    c.transform.SetParent(cp.infoOjb, false);
-                foreach (var c in new Component[] { cp.itemTips, cp.NeedItemsLayer, cp.recipeTips, cp.RecipesLayer }) c.transform.SetParent(cp.NeedItemObj, false);
+                Into(cp.infoOjb, cp.typeImgs);
+                Into(cp.infoOjb, cp.realmTx, cp.realmImg, cp.titleTx, cp.collectBtn, cp.viewItem, cp.elementBar);
+                Into(cp.NeedItemObj, cp.itemTips, cp.NeedItemsLayer, cp.recipeTips, cp.RecipesLayer);
                 // The reward preview, the refine button and the put count sit in the parts that slide out
                 // and hide when the furnace closes; its bag's cell is named apart from the skill slot's
                 // bag's (ObjectPool caches a cell by its name).
@@ -1006,7 +1002,7 @@ namespace Start
         {
             Apart(v.SkillTipPrefab, v.XinFaInfoPrefab);
             if (v.LoadItemObj == null || v.EffectToggleObj == null) return;
-            foreach (var slot in v.ItemLoads) slot.transform.SetParent(v.LoadItemObj, false);
+            Into(v.LoadItemObj, v.ItemLoads);
             for (int i = 0; i < v.EffectToggles.Count; i++)
             {
                 v.EffectToggles[i].transform.SetParent(v.EffectToggleObj, false);
@@ -1019,6 +1015,14 @@ namespace Start
         {
             foreach (var t in templates)
                 (t is GameObject go ? go.transform : (t as Component)?.transform)?.SetParent(null);
+        }
+
+        /// <summary>The parts lie in their group (the object that shows or hides them), keeping their layout.</summary>
+        static void Into(Component group, params Component[] parts) => Into(group, (System.Collections.Generic.IEnumerable<Component>)parts);
+
+        static void Into(Component group, System.Collections.Generic.IEnumerable<Component> parts)
+        {
+            foreach (var part in parts) part.transform.SetParent(group.transform, false);
         }
 
         /// <summary>A panel that closes in its own way has no close button or outer mask.</summary>
