@@ -667,9 +667,11 @@ namespace Start
             // The select bags' cells carry their item view.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Apart(Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab), v.effectInfoPrefab));
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab).transform.SetParent(null));
-            // An item's tip: its effect rows lie in the effect group, each holding its effect text and button.
+            // An item's tip: its effect rows lie in the effect group, each holding its effect text and button (and the
+            // equipment tip's effect name), the effect's description in its popup; the equipment tip's skill tip close
+            // button lies in its skill tip.
             Prefabs.RegisterComponent<ZalreRenPanel.Tips.ItemTipView>(EffectRows);
-            Prefabs.RegisterComponent<ZalreRenPanel.Tips.EquipItemTipView>(EffectRows);
+            Prefabs.RegisterComponent<ZalreRenPanel.Tips.EquipItemTipView>(v => { EffectRows(v); Into(v.skillView, v.skillTipClose); });
             Prefabs.Register(ZalreRenPanel.ItemTipPanel.Name, go => TipButtons(Filled<ZalreRenPanel.ItemTipPanel>(go).view));
             // The equipment tip's attribute row template carries its view and lies outside (as the role page's tip's).
             Prefabs.Register(ZalreRenPanel.EquipItemTipPanel.Name, go =>
@@ -1047,7 +1049,9 @@ namespace Start
                 view.Gp_AttrObjs[i].transform.SetParent(view.Gp_Effect.transform, false);
                 if (i < view.Txts_Effect.Length) view.Txts_Effect[i].transform.SetParent(view.Gp_AttrObjs[i].transform, false);
                 if (i < view.EffectBtns.Length) view.EffectBtns[i].transform.SetParent(view.Gp_AttrObjs[i].transform, false);
+                if (view is ZalreRenPanel.Tips.EquipItemTipView eq && i < eq.itemEffectObjs.Count) eq.itemEffectObjs[i].transform.SetParent(view.Gp_AttrObjs[i].transform, false);
             }
+            Into(view.PropertiesTips, view.PropertiesTx);
         }
 
         static void TipButtons(ZalreRenPanel.Tips.ItemTipView view)

@@ -216,6 +216,7 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
             // Its attribute rows are clones; their template shows no empty row beside them (issue 40.4), nor in the role page's tip.
             Assert.False(GameSession.IsVisible("Panel_EquipItemTip/view/EquipAttrObj"), game.Screen);
+            AssertEffectNamesInTheirRowsAndNoSkillTipClose(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.EquipItemTipPanel>().view);
             game.Click("Panel_EquipItemTip/closeBtn");
             game.Click("Panel_Bag/closeBtn");
             game.Click("RoleBtn");
@@ -229,6 +230,7 @@ namespace Tests.Game
             PickEquip(game, 0, "铁剑");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(EquipPage + "selectTip/AttrGp/EquipAttrObj(Clone)")), game.Screen);
             Assert.False(GameSession.IsVisible(EquipPage + "selectTip/EquipAttrObj"), game.Screen);
+            AssertEffectNamesInTheirRowsAndNoSkillTipClose(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.EquipPage>().selectTip);
             game.Click(EquipPage + "selectTip/Gp_Btns/useBtn");
             Assert.True(game.RunUntil(() => p.MainRole.Equips.Any(e => e.Item == "ItemConfig.jian_01") && p.CountItem("ItemConfig.jian_01") == 0), game.Screen);
             game.Click(EquipPage + "Mask");
@@ -243,6 +245,15 @@ namespace Tests.Game
             game.Click(EquipPage + "selectTip/Gp_Btns/disBtn");
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.jian_01") == 1 && !p.MainRole.Equips.Any(e => e.Item == "ItemConfig.jian_01")), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.Equips.Count == 1), game.Screen);
+        }
+
+        /// <summary>An equipment tip's effect names show with their rows only (the sword's one), and its skill tip's close button
+        /// only with its skill tip (issue 49.1).</summary>
+        static void AssertEffectNamesInTheirRowsAndNoSkillTipClose(ZalreRenPanel.Tips.EquipItemTipView tip)
+        {
+            for (int i = 0; i < tip.itemEffectObjs.Count; i++)
+                Assert.Equal(i == 0, UnityEngine.ConsoleScreen.IsVisible(tip.itemEffectObjs[i].gameObject));
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(tip.skillTipClose.gameObject));
         }
 
         [Fact]

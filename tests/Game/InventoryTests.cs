@@ -106,9 +106,12 @@ namespace Tests.Game
             game.EnterMap("bob", p => GameSession.Give(p, ("bag_01", 1), ("cao_01", 5)));
             game.OpenBag();
 
-            // Job 22: the pouch's tip shows its effect; the herb's tip next has none.
+            // Job 22: the pouch's tip shows its effect; the herb's tip next has none. The effect's description
+            // shows while it is pressed, not after the release.
             game.TapItem("bag_01");
             Assert.Contains("\"扩容\"", game.Screen);
+            game.Click("Panel_ItemTip/view/Gp_Effect/Gp_AttrObjs_0/EffectBtns_0");
+            Assert.DoesNotContain("背包扩容8格", game.Screen);
             game.Click("Panel_ItemTip/closeBtn");
             game.TapItem("cao_01");
             Assert.Contains("\"青灵草\"", game.Screen);
