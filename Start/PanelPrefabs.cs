@@ -26,13 +26,15 @@ namespace Start
             {
                 var main = go.AddComponent<MainPanel>();
                 Prefabs.Fill(main);
-                // Five tool buttons, one per tool slot (ToolItem0 to ToolItem4, as ShowItemTips reads them).
+                // Five tool buttons, one per tool slot (ToolItem0 to ToolItem4, as ShowItemTips reads them), in the
+                // tool bar (toolbg) that toolBtn shows and hides.
                 while (main.toolBtns.Count < 5)
                 {
                     var tool = Child(main.toolBtns[0].transform.parent, "toolBtns_" + main.toolBtns.Count).AddComponent<Button>();
                     Prefabs.AddStandardChildren(tool);
                     main.toolBtns.Add(tool);
                 }
+                Into(main.toolbg, main.toolBtns);
                 var cell = main.MainPlayerTeamCell.AddComponent<MainPlayerTeamCell>();
                 Prefabs.Fill(cell);
                 cell.transform.SetParent(null);

@@ -83,8 +83,10 @@ namespace Tests.Game
             var p = game.AtTheGrocer("bob", q => GameSession.Give(q, ("moneny", 120), ("yugan_01", 1)));
             game.Buy(p, "杂货铺", "futou_01");
 
-            // An empty tool slot says so and opens the bag.
-            game.Click("Panel_MainUI/toolBtns_0");
+            // The tool slots lie in the tool bar, shown by the tool button; an empty slot says so and opens the bag.
+            Assert.False(GameSession.IsVisible("toolBtns_0"), game.Screen);
+            game.Click("Panel_MainUI/toolBtn");
+            game.Click("Panel_MainUI/toolbg/toolBtns_0");
             Assert.True(game.WaitFor("未装备工具"), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Bag") && GameSession.BagView("futou_01") != null), game.Screen);
             game.RunUntil(() => false, 0.3);
@@ -106,10 +108,10 @@ namespace Tests.Game
             // The second slot's button now shows the axe's tip, the fourth's the rod's.
             game.Click("Panel_Bag/closeBtn");
             game.RunUntil(() => !GameSession.IsVisible("Panel_ItemTip") && !GameSession.IsVisible("Panel_Bag"), 3);
-            game.Click("Panel_MainUI/toolBtns_1");
+            game.Click("Panel_MainUI/toolbg/toolBtns_1");
             Assert.True(game.WaitFor("樵夫斧"), game.Screen);
             game.Click("Panel_ItemTip/closeBtn");
-            game.Click("Panel_MainUI/toolBtns_3");
+            game.Click("Panel_MainUI/toolbg/toolBtns_3");
             Assert.True(game.WaitFor("青竹鱼竿"), game.Screen);
         }
 
