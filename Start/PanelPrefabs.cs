@@ -641,6 +641,8 @@ namespace Start
                 Into(v.skillGroup, v.skills);
                 Into(v.btnGroup, v.okBtn, v.cancelBtn);
             });
+            // The confirm tip's cancel label lies in its cancel button, hidden with it where the tip offers no cancel.
+            Prefabs.RegisterComponent<ConfirmTipsPanel>(v => Into(v.cancelBtn, v.cancelTx));
             // The word skill reroll: its word skill entry carries its view (with its lock); the lock's
             // explanation and its close button lie in the explanation's tip.
             Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v =>

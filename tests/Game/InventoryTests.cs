@@ -196,6 +196,8 @@ namespace Tests.Game
             // Job 57: all mails cannot go while gifts wait; the tip says so and nothing is sent.
             game.Click("Panel_Mail/oneKeyDel");
             Assert.True(game.WaitFor("你有附件未收取，无法一键删除"), game.Screen);
+            // It offers no cancel: its label is hidden with its cancel button.
+            Assert.DoesNotContain("\"取消\"", game.Screen);
             Assert.Equal(2, p.Mailbox.Count);
 
             game.Click("Panel_Mail/infoPanel/btnReceive");
