@@ -147,8 +147,9 @@ namespace Start
             });
             Prefabs.Register<OnHookTips>("Panel_OnHookTips");
             // The community board: four quest slots under ItemLayer, a reward slot's icon (child 0)
-            // and count (child 1), a weekly reward tier per week config, the submit button's
-            // red dot (child 1).
+            // and count (child 1), a weekly reward tier per week config with its reward list in the
+            // preview that a tap toggles, the info pane's parts in the group it shows (InfoGp, or
+            // EmptyInfoGp with the empty text), the submit button's red dot (child 1).
             Prefabs.RegisterComponent<ZalreRenPanel.CommunityBoardPanel>(v =>
             {
                 for (int i = 0; i < 4; i++)
@@ -162,7 +163,17 @@ namespace Start
                     Child(obj.transform, "icon").AddComponent<Image>();
                     Child(obj.transform, "count").AddComponent<Text>();
                 }
-                for (int i = 0; i < 2; i++) Prefabs.Fill(Child(v.WeekRewardModel.ItemLayer, "week_" + i).AddComponent<CommunityBoardWeekRewardItem>());
+                for (int i = 0; i < 2; i++)
+                {
+                    var week = Child(v.WeekRewardModel.ItemLayer, "week_" + i).AddComponent<CommunityBoardWeekRewardItem>();
+                    Prefabs.Fill(week);
+                    Into(week.RewardView.transform, week.ListView);
+                }
+                var info = v.InfoView;
+                Into(info.EmptyInfoGp, info.EmptyTxt);
+                Into(info.InfoGp, info.TitleTxt, info.IconImg, info.DescTxt, info.AbortBtn, info.RefreshBtn, info.RefreshTxt);
+                Into(info.InfoGp, System.Linq.Enumerable.Select(System.Linq.Enumerable.Concat(info.PointObjs, info.RewardObjs), o => o.transform));
+                Into(info.InfoGp, info.TaskTargetTxt, info.GetBtn, info.IsGetImage.transform);
                 while (v.SumbitBtn.transform.childCount < 2) Child(v.SumbitBtn.transform, "red_" + v.SumbitBtn.transform.childCount);
             });
             // The quest log: its three menu lists show the menu groups 1 to 3; their cell template lies hidden

@@ -27,17 +27,37 @@ namespace Tests.Game
             Assert.Contains(info.TitleTxt.text, game.Screen);
             // The target shows its count once (收集木料x4).
             Assert.DoesNotMatch(@"\d+x\d+", info.TaskTargetTxt.text);
+            // Issue 49.6: the empty pane's text shows only in the empty group; a weekly tier's rewards show in its
+            // preview, which a tap on the tier shows.
+            Assert.False(ConsoleScreen.IsVisible(info.EmptyTxt.gameObject), game.Screen);
+            var tier = Object.FindObjectsOfType<CommunityBoardWeekRewardItem>().First(o => o.isActiveAndEnabled);
+            Assert.False(ConsoleScreen.IsVisible(tier.ListView.gameObject), game.Screen);
+            game.Click(ConsoleScreen.PathOf(tier.Btn.gameObject));
+            Assert.True(ConsoleScreen.IsVisible(tier.ListView.gameObject), game.Screen);
 
             // 放弃 on a quest not taken is refused: it stays on the board, and is then taken.
-            game.Click("InfoView/AbortBtn");
-            game.Click("InfoView/GetBtn");
+            game.Click(ConsoleScreen.PathOf(info.AbortBtn.gameObject));
+            game.Click(ConsoleScreen.PathOf(info.GetBtn.gameObject));
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Any(q => q.Quest == quest); }, 10), game.Screen);
             lock (game.Host.World.Lock) Assert.Contains(p.Data.CommunityBoardQuest, b => b.Quest == quest && b.IsGet);
             Assert.True(game.RunUntil(() => info.IsGetImage.activeInHierarchy, 10), game.Screen);
 
-            game.Click("InfoView/AbortBtn");
+            game.Click(ConsoleScreen.PathOf(info.AbortBtn.gameObject));
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return !p.Data.Quests.Any(q => q.Quest == quest); }, 10), game.Screen);
             lock (game.Host.World.Lock) Assert.DoesNotContain(p.Data.CommunityBoardQuest, b => b.Quest == quest);
+
+            // The others taken and given up too, the day's board is empty: its info pane shows the empty group, not the
+            // last bounty's title and buttons.
+            while (game.RunUntil(() => info.DisplayedData?.Quest != quest, 10) && info.DisplayedData != null)
+            {
+                quest = info.DisplayedData.Quest;
+                game.Click(ConsoleScreen.PathOf(info.GetBtn.gameObject));
+                Assert.True(game.RunUntil(() => info.IsGetImage.activeInHierarchy, 10), game.Screen);
+                game.Click(ConsoleScreen.PathOf(info.AbortBtn.gameObject));
+            }
+            Assert.Null(info.DisplayedData);
+            Assert.False(ConsoleScreen.IsVisible(info.TitleTxt.gameObject), game.Screen);
+            Assert.False(ConsoleScreen.IsVisible(info.AbortBtn.gameObject), game.Screen);
         }
 
         /// <summary>
@@ -82,7 +102,7 @@ namespace Tests.Game
                 if (hunt != null)
                 {
                     game.Click(ConsoleScreen.PathOf(hunt.gameObject));
-                    game.Click("InfoView/RefreshBtn");
+                    game.Click("InfoGp/RefreshBtn");
                 }
                 List<CommunityBoardQuestItem> Asking() => Object.FindObjectsOfType<CommunityBoardQuestItem>().Where(o => o.isActiveAndEnabled && o.DisplayedData.GetQuestObject().Items[0].Conditions[0] is ZalreRen.Models.QuestModels.ConditionHaveItem).ToList();
                 Assert.True(game.RunUntil(() => Asking().Count == 3, 10), game.Screen);
@@ -91,7 +111,7 @@ namespace Tests.Game
                 {
                     taken.Add(slot.DisplayedData.Quest);
                     game.Click(ConsoleScreen.PathOf(slot.gameObject));
-                    game.Click("InfoView/GetBtn");
+                    game.Click("InfoGp/GetBtn");
                     Assert.True(game.RunUntil(() => GameSession.Data.Task.GetQuestData(taken.Last())?.GetIsCompleted() == true, 10), game.Screen);
                 }
 
