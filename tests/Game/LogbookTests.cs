@@ -1,7 +1,6 @@
 using System.Linq;
 using Melvitor;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 using ZalreRen.Models.MonsterModel;
 
@@ -9,8 +8,8 @@ namespace Tests.Game
 {
     /// <summary>
     /// Issue 8, job 55: the monster logbook and its compass. Nothing in the first commit opens the
-    /// logbook: the test shows it as its opener would. Dragging an element icon onto the compass
-    /// is the event system's drag (begin and end at the compass).
+    /// logbook: the test shows it as its opener would. An element icon is dragged onto the compass
+    /// as a finger drags it (the console's drag, issue 49.9).
     /// </summary>
     [Collection("PlayerLoop")]
     public class LogbookTests
@@ -35,9 +34,7 @@ namespace Tests.Game
             // The water icon (the wolves' element) dropped on the compass locates the monster.
             var compass = Object.FindObjectOfType<MonsterLogbookCompassView>();
             var water = Object.FindObjectsOfType<MonsterLogbookCompassToolObj>().First(o => o.EleType == 2);
-            var drop = new PointerEventData(EventSystem.current) { position = compass.transform.position };
-            water.OnBeginDrag(drop);
-            water.OnEndDrag(drop);
+            Assert.True(ConsoleScreen.Drag(ConsoleScreen.PathOf(water.gameObject), ConsoleScreen.PathOf(compass.gameObject), out var error), error);
             Assert.True(compass.DisplayedData.IsActive, game.Screen);
 
             // Closing the compass keeps the location on the server (SetMonsterLogbookActive),

@@ -270,8 +270,8 @@ namespace UnityEngine
         }
 
         /// <summary>Drags the object at path onto the object at target as a finger does: a press on it, the pointer moved to where
-        /// the target shows (drag events), and where both carry 2D colliders the target's OnTriggerEnter2D with the dragged object's
-        /// collider, as 2D physics reports their overlap; then the release and OnTriggerExit2D.</summary>
+        /// the target shows (begin-drag and drag events), and where both carry 2D colliders the target's OnTriggerEnter2D with the
+        /// dragged object's collider, as 2D physics reports their overlap; then the release, the end of the drag and OnTriggerExit2D.</summary>
         public static bool Drag(string path, string targetPath, out string error)
         {
             var go = Find(path, out error);
@@ -283,12 +283,14 @@ namespace UnityEngine
             Input.MovePointer(ScreenPointOfUI(go));
             var dragged = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? go;
             Input.MovePointer(ScreenPointOfUI(target));
+            ExecuteEvents.Execute(dragged, data, ExecuteEvents.beginDragHandler);
             ExecuteEvents.Execute(dragged, data, ExecuteEvents.dragHandler);
             // Looking does not add: GetComponent would take a collider to be on a prefab object.
             var collider = dragged.GetComponents<Collider2D>().FirstOrDefault();
             bool overlap = collider != null && target.GetComponents<Collider2D>().Any();
             if (overlap) target.SendMessage("OnTriggerEnter2D", collider, SendMessageOptions.DontRequireReceiver);
             ExecuteEvents.Execute(dragged, data, ExecuteEvents.pointerUpHandler);
+            ExecuteEvents.Execute(dragged, data, ExecuteEvents.endDragHandler);
             if (overlap) target.SendMessage("OnTriggerExit2D", collider, SendMessageOptions.DontRequireReceiver);
             return true;
         }

@@ -24,9 +24,9 @@ namespace UnityEngine.EventSystems
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IInitializePotentialDragHandler : IEventSystemHandler { }
-    public interface IBeginDragHandler : IEventSystemHandler { }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
     public interface IDropHandler : IEventSystemHandler { }
     public interface IScrollHandler : IEventSystemHandler { }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
@@ -129,6 +129,7 @@ namespace UnityEngine.EventSystems
         public virtual void OnDeselect(BaseEventData d) => Execute(EventTriggerType.Deselect, d);
         public virtual void OnUpdateSelected(BaseEventData d) => Execute(EventTriggerType.UpdateSelected, d);
         public virtual void OnBeginDrag(PointerEventData d) => Execute(EventTriggerType.BeginDrag, d);
+        public virtual void OnEndDrag(PointerEventData d) => Execute(EventTriggerType.EndDrag, d);
     }
 
     public static class ExecuteEvents
@@ -140,7 +141,9 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerDownHandler> pointerDownHandler => (h, d) => h.OnPointerDown(D<PointerEventData>(d));
         public static EventFunction<IPointerUpHandler> pointerUpHandler => (h, d) => h.OnPointerUp(D<PointerEventData>(d));
         public static EventFunction<IPointerClickHandler> pointerClickHandler => (h, d) => h.OnPointerClick(D<PointerEventData>(d));
+        public static EventFunction<IBeginDragHandler> beginDragHandler => (h, d) => h.OnBeginDrag(D<PointerEventData>(d));
         public static EventFunction<IDragHandler> dragHandler => (h, d) => h.OnDrag(D<PointerEventData>(d));
+        public static EventFunction<IEndDragHandler> endDragHandler => (h, d) => h.OnEndDrag(D<PointerEventData>(d));
         public static EventFunction<ISelectHandler> selectHandler => (h, d) => h.OnSelect(d);
         public static EventFunction<IDeselectHandler> deselectHandler => (h, d) => h.OnDeselect(d);
 

@@ -224,6 +224,7 @@ namespace UnityEngine.UI
             m_Value = v;
             if (send) m_OnValueChanged.Invoke(v);
         }
+        public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
     }
 
@@ -269,7 +270,9 @@ namespace UnityEngine.UI
             m_OnValueChanged.Invoke(v);
         }
         public virtual void StopMovement() => velocity = Vector2.zero;
+        public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
+        public virtual void OnEndDrag(PointerEventData eventData) { }
         public virtual void CalculateLayoutInputHorizontal() { }
         public virtual void CalculateLayoutInputVertical() { }
         public virtual float minWidth => -1;
