@@ -36,6 +36,10 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/leaveTraffic") && !MapManager.Instance.IsInit && player.mapPos == well, 15), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal(ZalreRen.Models.CoreModels.TrafficType.Ship, p.Data.Traffics.Type);
 
+            // Issue 48: after a login while riding, leaving still returns to the landing.
+            game.LogInAgain("sailor");
+            player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/leaveTraffic") && !MapManager.Instance.IsInit, 15), game.Screen);
             game.Click("Panel_MainUI/leaveTraffic");
 
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_MainUI/leaveTraffic") && player.mapPos == landing, 10), game.Screen);

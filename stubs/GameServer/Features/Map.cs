@@ -48,11 +48,16 @@ namespace GameServer.Features
                 t.Y = r.Y;
                 t.Type = r.Type;
                 // Riding shows on the main role as its "vehicle outside the scene" attribute (the
-                // main panel offers to leave the vehicle while it is set); leaving clears it.
+                // main panel offers to leave the vehicle while it is set) and as the append attribute
+                // of kind 2 (after a login the client asks for the vehicle's place only while it is
+                // set); leaving clears both.
                 var role = s.Player.MainRole;
-                role.BuffAppendAttr.RemoveAll(a => a.U == (int)ZalreRen.Models.AttributeModel.AttrTypes.OutsideScene);
+                role.BuffAppendAttr.RemoveAll(a => a.U == (int)ZalreRen.Models.AttributeModel.AttrTypes.OutsideScene || a.U == (int)AppendAttrType.TrafficShip);
                 if (r.Type != TrafficType.OutsideScene)
+                {
                     role.BuffAppendAttr.Add(new Int2 { U = (int)ZalreRen.Models.AttributeModel.AttrTypes.OutsideScene, V = (int)r.Type });
+                    role.BuffAppendAttr.Add(new Int2 { U = (int)AppendAttrType.TrafficShip, V = (int)r.Type });
+                }
                 s.Player.Push(new CharacterAttrAllNotify { roleAllAttrs = new List<CharacterAttrChanged> { role.GetPlayerAttrAll() } });
                 return new SetTrafficPosResult { X = t.X, Y = t.Y };
             });
