@@ -68,12 +68,13 @@ namespace Tests.Game
 
         /// <summary>SROptions: registered with the debugger at start; the speed options set the game speed;
         /// "采集斧头", called from the options page (the console's "options"), asks the server for three test
-        /// axes, which arrive in the bag.</summary>
+        /// axes, which arrive in the bag; "测试团灭" ends the game as a lost fight, the party's attributes with its
+        /// records, so the stamina cap stays (issue 48).</summary>
         [Fact]
         public void DebuggerOptionsSetTheSpeedAndAddTheAxes()
         {
             using var game = new GameSession();
-            game.EnterMap("sr1");
+            var p = game.EnterMap("sr1");
             var options = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<SROptions>(SRDebug.Containers));
             try
             {
@@ -87,6 +88,12 @@ namespace Tests.Game
 
             ConsoleScreen.Execute("options OnAddCaiji_futou");
             Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.zb_futou") == 3), game.Screen);
+
+            var hero = GameSession.Data.dataCache.Data.Charater;
+            int max;
+            lock (game.Host.World.Lock) max = p.MaxStamina;
+            ConsoleScreen.Execute("options OnGameOver");
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater != hero && GameSession.Data.MaxStamina == max, 10), GameSession.Data.MaxStamina + " for " + max);
         }
 
         /// <summary>SROptions' item options (hero at the third level, whose record has a break cost and, as a

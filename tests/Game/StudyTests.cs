@@ -171,7 +171,8 @@ namespace Tests.Game
 
         /// <summary>
         /// Job 47: a new hero meditates too: the herb is spent and the cost shows it (the server
-        /// sends the meditated role again, which redraws the panel).
+        /// sends the meditated role again, which redraws the panel); its attributes come with it, so
+        /// the stamina cap stays (issue 48).
         /// </summary>
         [Fact]
         public void ANewHerosMeditationShowsTheHerbSpent()
@@ -190,6 +191,9 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
                 Assert.Equal(2, p.CountItem("ItemConfig.cao_01"));
             Assert.True(game.WaitFor(">2</color>/1", 5), game.Screen);
+            int max;
+            lock (game.Host.World.Lock) max = p.MaxStamina;
+            Assert.True(game.RunUntil(() => GameSession.Data.MaxStamina == max, 5), GameSession.Data.MaxStamina + " for " + max);
         }
 
         /// <summary>A roll that always succeeds.</summary>

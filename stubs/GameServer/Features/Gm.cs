@@ -58,14 +58,11 @@ namespace GameServer.Features
                 return null;
             });
 
-            // A defeat as a lost fight would end: the party back at full health, GameOverNotify.
+            // A defeat as a lost fight ends it: the party back at full health, GameOverNotify and the
+            // party's attributes.
             server.On<GmGameOver>((s, r) =>
             {
-                var p = s.Player;
-                var party = p.PartyRoles();
-                foreach (var role in party)
-                    role.CurHp = role.AllAttr.Hp;
-                p.Push(new GameOverNotify { Type = GameOverType.Fight, Characters = party.ToList() });
+                s.Player.GameOver(GameOverType.Fight);
                 return null;
             });
         }

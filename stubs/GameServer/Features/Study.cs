@@ -160,8 +160,8 @@ namespace GameServer.Features
                 Loot.Take(p, cost);
                 p.GiveExp(new[] { c }, Math.Clamp(r.AddExp, 0, Math.Max(0, cap)));
                 p.Data.MeditationDaliyLog.Add(r.Character);
-                // The meditated role's record goes out again (the panel redraws it with its cost).
-                p.Push(new CharacterUpsertNotify { Character = c });
+                // The meditated role's record and attributes go out again (the panel redraws it with its cost).
+                p.PushRole(c);
                 return new MeditationCompleteResult();
             });
 
