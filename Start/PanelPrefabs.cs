@@ -107,7 +107,7 @@ namespace Start
             Prefabs.RegisterComponent<RefineRewardView>(v => Apart(v.effectCellPrefab));
             Prefabs.RegisterComponent<AttributeTipPanel>(v => Apart(v.HBAttrObj));
             Prefabs.RegisterComponent<RelevanceChildTipPanel>(v => Apart(v.RelevanceChildItem));
-            Prefabs.RegisterComponent<ParticularGPOnePanel>(v => Apart(v.HBInventoryItem));
+            Prefabs.RegisterComponent<ParticularGPOnePanel>(v => Apart(Filled<HBInventoryItem>(v.HBInventoryItem)));
             Prefabs.RegisterComponent<ParticularGPTwoPanel>(v => Apart(v.HBInventoryItem, v.HBMonsterItem, v.MonsterSkillItem, v.MonsterResistanceItem));
             Prefabs.RegisterComponent<ParticularGPThreePanel>(v => Apart(v.HBGatherItem));
             // The fishing panel is left by its cast button alone ("退出" once nothing is left to catch): it
@@ -805,6 +805,9 @@ namespace Start
             {
                 var p = Filled<ParticularHandBookPanel>(go);
                 Filled<HandBookItem>(p.HandBookItem).transform.SetParent(null);
+                // The relevance tip's tabs carry their labels' view.
+                foreach (var tab in p.relevanceTipPanel.toggleLists)
+                    Filled<RelevanceTipObj>(tab.gameObject);
                 // A sub-type tab: its normal look at child 0, its selected look at child 1, an icon each.
                 foreach (var tab in p.toggleLists)
                     foreach (var (look, i) in new[] { ("normal", 0), ("selected", 1) })

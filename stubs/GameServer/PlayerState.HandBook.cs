@@ -9,8 +9,9 @@ namespace GameServer
     public partial class PlayerState
     {
         /// <summary>
-        /// The handbook: found entries by kind (their tags, as the client reads them), and in
-        /// NewTag the tags whose reward waits.
+        /// The handbook: found entries by kind (their tags, as the client reads them), in
+        /// NewTag the tags whose reward waits, and in Temporary the found entries' tags and item
+        /// ids (the entry shows its details, which the client's panels look up by either).
         /// </summary>
         public PlayerHandBook HandBook
         {
@@ -65,6 +66,7 @@ namespace GameServer
                 if (key == null || list.Contains(key))
                     continue;
                 list.Add(key);
+                book.Temporary.AddRange(new[] { key, info.Inventory }.Distinct());
                 book.CollectAmount++;
                 if (!book.NewTag.Contains(key))
                     book.NewTag.Add(key);

@@ -382,11 +382,20 @@ namespace Tests.Game
             game.Click("Panel_ParticularHandBook/GetReward");
             Assert.True(game.RunUntil(() => p.Money == 50), game.Screen);
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_ParticularHandBook/GetReward")), game.Screen);
+            // Issue 48.5: the found herb's detail pane draws it (the host lists a found entry in
+            // Temporary), and its relevance tip shows the herb's kind, not its cover.
+            Assert.Contains("山野间常见的草药，可入药。", game.Screen);
+            game.Click("Panel_ParticularHandBook/relevanceBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("relevanceTipPanel/toggleLists_0") && !GameSession.IsVisible("relevanceTipPanel/UnLock")), game.Screen);
 
             // The wood is not found yet: its page stays covered and offers nothing.
             game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
             Assert.True(game.RunUntil(() => game.Screen.Contains("采集图鉴/松木") && GameSession.IsVisible("Panel_ParticularHandBook/unLock")), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ParticularHandBook/GetReward"));
+            // GM 图鉴测试 opens every entry: the wood's pane lists its recipe's items (issue 48.5).
+            ZalreRen.ClientHelper.GmHelper.OnGmCode("图鉴测试");
+            game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("质地坚实的松木。") && game.Screen.Contains("InventoryItemGrids/HBInventoryItem(Clone)")), game.Screen);
             // Each entry names its sub-type (TypeSmall, also its tab's icon): the book draws without a fault.
             Assert.Empty(game.Exceptions);
         }
