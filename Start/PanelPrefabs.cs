@@ -805,6 +805,10 @@ namespace Start
             {
                 var p = Filled<ParticularHandBookPanel>(go);
                 Filled<HandBookItem>(p.HandBookItem).transform.SetParent(null);
+                // Each kind's detail pane lies in the group the page shows for that kind.
+                Into(p.GP_1, p.particularGPOnePanel);
+                Into(p.GP_2, p.particularGPTwoPanel);
+                Into(p.GP_3, p.particularGPThreePanel);
                 // The relevance tip's tabs carry their labels' view.
                 foreach (var tab in p.relevanceTipPanel.toggleLists)
                     Filled<RelevanceTipObj>(tab.gameObject);

@@ -387,6 +387,8 @@ namespace Tests.Game
             Assert.Contains("山野间常见的草药，可入药。", game.Screen);
             game.Click("Panel_ParticularHandBook/relevanceBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("relevanceTipPanel/toggleLists_0") && !GameSession.IsVisible("relevanceTipPanel/UnLock")), game.Screen);
+            // Issue 49.5: the monster and pill panes lie in their groups, hidden on a herb's page.
+            Assert.False(GameSession.IsVisible("particularGPTwoPanel/switchBtn") || GameSession.IsVisible("particularGPThreePanel"), game.Screen);
 
             // The wood is not found yet: its page stays covered and offers nothing.
             game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
