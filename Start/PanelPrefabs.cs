@@ -109,7 +109,7 @@ namespace Start
             Prefabs.RegisterComponent<RefineRewardView>(v => Apart(v.effectCellPrefab));
             Prefabs.RegisterComponent<AttributeTipPanel>(v => Apart(v.HBAttrObj));
             Prefabs.RegisterComponent<RelevanceChildTipPanel>(v => Apart(v.RelevanceChildItem));
-            Prefabs.RegisterComponent<ParticularGPOnePanel>(v => Apart(v.HBInventoryItem));
+            Prefabs.RegisterComponent<ParticularGPOnePanel>(v => Apart(Filled<HBInventoryItem>(v.HBInventoryItem)));
             Prefabs.RegisterComponent<ParticularGPTwoPanel>(v => Apart(v.HBInventoryItem, v.HBMonsterItem, v.MonsterSkillItem, v.MonsterResistanceItem));
             Prefabs.RegisterComponent<ParticularGPThreePanel>(v => Apart(v.HBGatherItem));
             // The fishing panel is left by its cast button alone ("退出" once nothing is left to catch): it
@@ -822,6 +822,13 @@ namespace Start
             {
                 var p = Filled<ParticularHandBookPanel>(go);
                 Filled<HandBookItem>(p.HandBookItem).transform.SetParent(null);
+                // Each kind's detail pane lies in the group the page shows for that kind.
+                Into(p.GP_1, p.particularGPOnePanel);
+                Into(p.GP_2, p.particularGPTwoPanel);
+                Into(p.GP_3, p.particularGPThreePanel);
+                // The relevance tip's tabs carry their labels' view.
+                foreach (var tab in p.relevanceTipPanel.toggleLists)
+                    Filled<RelevanceTipObj>(tab.gameObject);
                 // A sub-type tab: its normal look at child 0, its selected look at child 1, an icon each.
                 foreach (var tab in p.toggleLists)
                     foreach (var (look, i) in new[] { ("normal", 0), ("selected", 1) })
