@@ -188,6 +188,21 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
+        /// <summary>Job 34: the break to 筑基 takes two wolf fangs, and from 炼气后期 the map's wolves are the den's
+        /// (Wolf_02): its win drops a fang or a hide beside the pass's hide, as the first wolves' does.</summary>
+        [Fact]
+        public void TheWolfDenAtTheBreaksLevelDropsItsFang()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { p.MainRole.Lv = 3; GameSession.Strengthen(p); });
+            Assert.Equal("ZoneConfig.Wolf_02", player.ZoneForLv("MapMonsterConfig.Wolf_01"));
+            GameSession.Data.Fight.OnChallengeFb("ZoneConfig.Wolf_02");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntilTheFightEnds(120), game.Screen);
+            Assert.True(game.RunUntil(() => player.Fight == null), game.Screen);
+            Assert.Equal(2, player.CountItem("ItemConfig.langya_01") + player.CountItem("ItemConfig.langpi_01"));
+        }
+
         static string ShownName() =>
             UnityEngine.ConsoleScreen.Find("Panel_RoleInfo/PageGp/InfoPage/NameTxt")?.GetComponent<UnityEngine.UI.Text>().text;
 
