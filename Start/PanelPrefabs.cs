@@ -529,8 +529,9 @@ namespace Start
                 // The level page's special break (its destiny skill and attribute material) lies in its break part, hidden at other levels.
                 var lv = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.LvPageView>(true);
                 Into(lv.BreakInfo.transform, lv.DestinyTxt, lv.BreakSkillBtn, lv.AttrMaterial);
-                // A companion's exp bag button lies in its part (RightBtnPar), hidden on the hero's page.
+                // A companion's exp bag button lies in its part (RightBtnPar), hidden on the hero's page; the attribute tips' close button in the tips.
                 lv.RightBtn.transform.SetParent(lv.RightBtnPar.transform, false);
+                Into(lv.attributeTips, lv.attributebtn);
                 // Its tier buttons, one a realm tier of the level data (the page fills the last first: 筑基 from level 4, 炼气 levels 1 to 3): a button with its label, child 1 its special-break mark.
                 for (int i = 0; i < 2; i++)
                 {
@@ -553,6 +554,11 @@ namespace Start
                 Into(up.XinFaUpObj, up.XinfaLvUpBtn, up.BreakTip);
                 Into(up.XinFaUpObj, up.XinfacostItems);
                 Into(up.XinfaObj, up.XinFaMaxObj, up.XinFaUpObj);
+                // The skill settings page's tips (description, left tip, attribute tip) each hold their close button.
+                var set = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.SkillSettingPage>(true);
+                Into(set.DescModel, set.TipBtns[0]);
+                Into(set.LeftTip, set.TipBtns[1]);
+                Into(set.AttrTip, set.TipBtns[2]);
                 var ele = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
                 Apart(up.XinFaInfoPrefab.CellPrefab, up.SkillTipPrefab, up.XinFaInfoPrefab, ele.EleAttrInfoSkillItem, info.infoPageTips.AttrPrefs, info.infoPageTips.infoToolObj);
                 foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) SkillTipParts(tip);
@@ -648,14 +654,13 @@ namespace Start
             });
             // A skill's view: its word skill entry carries the word skill's view; the skill's info and its
             // routines lie in their canvas groups, one shown at a time (two tabs: ViewBtns, ObjBtns); the
-            // level-up button lies in its level-up group, the speed-up button and wait bar in the wait group.
+            // level-up sliders, texts, costs and button lie in its level-up group, the speed-up button and wait bar in the wait group.
             Prefabs.RegisterComponent<SkillInfoView>(v =>
             {
                 if (v.WordSkillViewPreb != null) Filled<WordSkillView>(v.WordSkillViewPreb).transform.SetParent(null);
-                Into(v.SkillInfoGp.transform, v.DescTxt, v.skillItemList, v.LvUpGp, v.WaitLvUpGp, v.LvUpMax,
-                    v.TotalPerSlider, v.AddPerSlider, v.CurrPerTxt, v.TotalPerTxt, v.WordSkillParent, v.WordSkillRemakeBtn);
-                Into(v.SkillInfoGp.transform, v.costItems);
-                v.LvUpBtn.transform.SetParent(v.LvUpGp.transform, false);
+                Into(v.SkillInfoGp.transform, v.DescTxt, v.skillItemList, v.LvUpGp, v.WaitLvUpGp, v.LvUpMax, v.WordSkillParent, v.WordSkillRemakeBtn);
+                Into(v.LvUpGp.transform, v.TotalPerSlider, v.AddPerSlider, v.CurrPerTxt, v.TotalPerTxt, v.LvUpBtn);
+                Into(v.LvUpGp.transform, v.costItems);
                 Into(v.WaitLvUpGp.transform, v.SpeedUpBtn, v.WaitSlider);
                 Object.DestroyImmediate(v.ViewBtns[2].gameObject);
                 Object.DestroyImmediate(v.ObjBtns[2]);
@@ -995,14 +1000,19 @@ namespace Start
         }
 
         /// <summary>
-        /// A skill info tip: its templates lie outside it; its item slots lie in their group and its page toggles
-        /// (each with its label) in theirs, hidden with them. A tip nested deeper than filled at once has them once filled.
+        /// A skill info tip: its templates lie outside it; its item slots lie in their group, its page toggles
+        /// (each with its label) in theirs, and its action points, element needs, types and effect title in their
+        /// parts, hidden with them. A tip nested deeper than filled at once has them once filled.
         /// </summary>
         static void SkillTipParts(ZalreRenPanel.SkillInfoTipView v)
         {
             Apart(v.SkillTipPrefab, v.XinFaInfoPrefab);
             if (v.LoadItemObj == null || v.EffectToggleObj == null) return;
             Into(v.LoadItemObj, v.ItemLoads);
+            Into(v.ActPointObj, v.ActPointTx);
+            Into(v.NeedEleObj, System.Linq.Enumerable.Select(v.NeedEles, e => e.transform));
+            Into(v.TypeObj.transform, v.Types);
+            Into(v.EffectTxObj, v.EffectTx);
             for (int i = 0; i < v.EffectToggles.Count; i++)
             {
                 v.EffectToggles[i].transform.SetParent(v.EffectToggleObj, false);

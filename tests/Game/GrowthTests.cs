@@ -69,6 +69,8 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
             Assert.Contains("[button] RightBtn ", game.Screen);
+            // The attribute tips' close button hides with the tips (it showed beside them, issue 49.2).
+            Assert.False(Shown(LvPage().attributebtn), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
         }
@@ -104,8 +106,11 @@ namespace Tests.Game
             // The companion's attributes follow the pick: 金身's 防御+10 in place of the preselected 百炼's 攻击+12.
             Assert.True(game.RunUntil(() => GameSession.Data.GetPlayerCharacter(ALan).AllAttr.Def > preselected
                 && GameSession.Data.GetPlayerCharacter(ALan).AllAttr.Atk == player.GetCharacter(ALan).AllAttr.Atk, 10), game.Screen);
-            // The level page's attribute tips show the new level's four attributes (a row each).
+            // The level page's attribute tips show the new level's four attributes (a row each), closed by their button.
             game.RunUntil(() => false, 2.5);
+            Assert.True(Shown(LvPage().attributeTips), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/attributeTips/attributebtn");
+            Assert.False(Shown(LvPage().attributeTips), game.Screen);
             // Job 34: the level page has its tier's button (炼气); short of the tier's last level it keeps the current level shown.
             Assert.Contains("[button] \"炼气\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_0", game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_0");
@@ -185,8 +190,13 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"百炼\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/LvPageView/BreakInfo/DestinyTxt")), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/BreakInfo/BreakSkillBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip")), game.Screen);
+            // 百炼 has no action points: their count hides with them (its "0" showed, issue 49.2).
+            Assert.False(Shown(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.SkillTip>().skillView.ActPointTx), game.Screen);
             Assert.Empty(game.Exceptions);
         }
+
+        static ZalreRenPanel.RoleInfoPage.LvPageView LvPage() => UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.LvPageView>();
+        static bool Shown(UnityEngine.Component c) => UnityEngine.ConsoleScreen.IsVisible(c.gameObject);
 
         static string ShownName() =>
             UnityEngine.ConsoleScreen.Find("Panel_RoleInfo/PageGp/InfoPage/NameTxt")?.GetComponent<UnityEngine.UI.Text>().text;

@@ -45,6 +45,8 @@ namespace Tests.Game
             game.Click(Study + "/closeBtn");
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots)), game.Screen);
+            // The tips' close buttons hide with their hidden tips (they showed beside them, issue 49.2).
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.SkillSettingPage>().TipBtns, Shown);
             // The empty heart slot offers the learned heart methods.
             game.Click(Slots + "/RoleSkills_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots + "/changePage/Scroller/Container/Cell/ChangeBtn")), game.Screen);
@@ -233,6 +235,11 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => Shown(page.MaxTipBtn) && !Shown(page.LvUpBtn) && !Shown(page.WaitBtn)), game.Screen);
             Assert.Equal(1, player.CountItem("ItemConfig.cao_01"));
             Assert.Equal(3, sword.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.Count);
+            // The skill page's view at the top level shows its max mark, none of the level-up bars, texts and costs (issue 49.2).
+            game.Click("Panel_RoleInfo/SettingBtn");
+            var view = UnityEngine.Object.FindObjectOfType<SkillInfoView>();
+            Assert.True(game.RunUntil(() => Shown(view.LvUpMax)), game.Screen);
+            Assert.False(Shown(view.TotalPerSlider) || Shown(view.AddPerSlider) || Shown(view.CurrPerTxt) || Shown(view.TotalPerTxt) || view.costItems.Any(Shown), game.Screen);
         }
 
         /// <summary>Job 37: training beyond the herbs in the bag: the code's tip, nothing trained.</summary>
