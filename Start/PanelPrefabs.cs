@@ -318,9 +318,10 @@ namespace Start
                 v.upBtn.transform.SetParent(v.upObj.transform, false);
                 Into(v.root.transform, v.title, v.desc, v.num);
             });
-            // The guide: a tip prefab (an asset of its own) per side, in GuideTipType order, its layout group by side.
+            // The guide: a tip prefab (an asset of its own) per side, in GuideTipType order, its layout group by side; the finger's bones lie in the finger.
             Prefabs.RegisterComponent<ZalreRenPanel.GuidePanel>(v =>
             {
+                Into(v.Finger, v.FingerBones);
                 v.GuideTipObjs = new GameObject[4];
                 for (int i = 0; i < 4; i++)
                 {

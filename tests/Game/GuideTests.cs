@@ -51,6 +51,8 @@ namespace Tests.Game
             game.Click(Guide + "/HoleMask");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Bag")), game.Screen);
             Assert.True(game.WaitFor("选中土豆丸，点“使用”即可恢复气血。", 10), game.Screen);
+            // This step shows no finger, nor its bones (they showed beside it, issue 49.8).
+            Assert.False(ConsoleScreen.IsVisible(Object.FindObjectOfType<ZalreRenPanel.GuidePanel>().FingerBones.gameObject), game.Screen);
             game.Click(Guide + "/HoleMask");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible(Guide)), game.Screen);
             Assert.Equal(2, ServerPoint(game, p, FunctionOpenType.GuideGroupID_22));
