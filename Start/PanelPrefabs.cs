@@ -652,8 +652,9 @@ namespace Start
                 Into(v.skillGroup, v.skills);
                 Into(v.btnGroup, v.okBtn, v.cancelBtn);
             });
-            // The confirm tip's cancel label lies in its cancel button, hidden with it where the tip offers no cancel.
+            // The confirm tips' cancel label lies in its cancel button, hidden with it where the tip offers no cancel.
             Prefabs.RegisterComponent<ConfirmTipsPanel>(v => Into(v.cancelBtn, v.cancelTx));
+            Prefabs.RegisterComponent<ConfirmTips2Panel>(v => Into(v.cancelBtn, v.cancelTx));
             // The word skill reroll: its word skill entry carries its view (with its lock); the lock's
             // explanation and its close button lie in the explanation's tip.
             Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v =>

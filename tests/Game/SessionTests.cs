@@ -125,6 +125,8 @@ namespace Tests.Game
             // The SDK's user center signs the user out (the console's way to it).
             ConsoleScreen.Execute("sdk logout");
             Assert.True(game.WaitFor("游戏已登出"), game.Screen);
+            // It offers no cancel: its label is hidden with its cancel button.
+            Assert.DoesNotContain("\"取消\"", game.Screen);
             // The closed connection's wait panel is shown before the scene changes: no queued action fails (QueuedAction logs to
             // the error stream).
             var errors = new System.IO.StringWriter();
