@@ -98,6 +98,8 @@ namespace Start
             // The notices' panel drops its listeners on opening (MsgTipsPanel.Open): it has no close button or mask.
             Prefabs.RegisterComponent<MsgTipsPanel>(v => { Apart(v.cell); NoClose(v); });
             Prefabs.RegisterComponent<TalentPanel>(v => Apart(v.TalentMain, v.TalentOther, v.dirPrefab, v.linePrefab));
+            // A talent's cost lies on its cost plate, its preview reason on its tip plate: each hidden with its plate.
+            Prefabs.RegisterComponent<TalentItem>(v => { Into(v.SpBg, v.SpTx); Into(v.TipBg, v.TipTx); });
             Prefabs.RegisterComponent<RoleCreateShapeSelectView>(v => Apart(v.ShapeItemView));
             Prefabs.RegisterComponent<QuestInfoPanel>(v => Apart(v.QuestConditionToggle));
             Prefabs.RegisterComponent<QuestTypeListPanel>(v => Apart(v.QuestTypeItem));

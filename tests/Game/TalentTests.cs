@@ -20,6 +20,8 @@ namespace Tests.Game
             game.TalkThrough();
             game.Click("TalentBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/spNum")), game.Screen);
+            // The tree shows the costs of the talents to learn, not their tips' reasons (shown with a tip plate only).
+            Assert.DoesNotContain("习得悟性后可习得", game.Screen);
 
             // Issue 45.4: before the root talent, its two talents' tips say why they cannot be learnt (no learn button).
             foreach (var locked in new[] { "TalentConfig.Refine_01", "TalentConfig.Skill_01" })
@@ -34,6 +36,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"1\"  GameMapSceneCanvas/PopUI/Panel_Talent/spNum")), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Contains("TalentConfig.Root_01", p.Data.Talents);
+            // The lit talent shows no cost.
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(Cell("TalentConfig.Root_01").SpTx.gameObject), game.Screen);
 
             Unlock(game, "TalentConfig.Skill_01");
             Assert.True(game.WaitFor("天赋点不足"), game.Screen);
@@ -82,8 +86,11 @@ namespace Tests.Game
         /// <summary>Taps the talent's cell on the tree (its tip opens).</summary>
         static void Tap(GameSession game, string talent)
         {
-            var cell = UnityEngine.Object.FindObjectsOfType<TalentItem>().First(t => t.isActiveAndEnabled && t.DisplayedData?.Id == talent);
+            var cell = Cell(talent);
             game.Click(UnityEngine.ConsoleScreen.PathOf(cell.btn.gameObject));
         }
+
+        /// <summary>The talent's cell on the tree.</summary>
+        static TalentItem Cell(string talent) => UnityEngine.Object.FindObjectsOfType<TalentItem>().First(t => t.isActiveAndEnabled && t.DisplayedData?.Id == talent);
     }
 }
