@@ -108,6 +108,8 @@ namespace Start
             Prefabs.RegisterComponent<ZalreRen.CompoundPanel>(v => Apart(v.getRecipeCell, v.recipeCostItemCell));
             Prefabs.RegisterComponent<ZalreRen.RecipeScrollManager>(v => Apart(v.Cell));
             Prefabs.RegisterComponent<LoopEffectInfoView>(v => Apart(v.InfoPrefs));
+            // A reward's effect row: its description lies in its tip, shown while the row is held (hidden till then).
+            Prefabs.RegisterComponent<ZalreRen.EffectTextCellH>(v => { Into(v.PropertiesTips.transform, v.TipTx); v.PropertiesTips.SetActive(false); });
             Prefabs.RegisterComponent<RefineRewardView>(v => Apart(v.effectCellPrefab));
             Prefabs.RegisterComponent<AttributeTipPanel>(v => Apart(v.HBAttrObj));
             Prefabs.RegisterComponent<RelevanceChildTipPanel>(v => Apart(v.RelevanceChildItem));

@@ -54,6 +54,9 @@ namespace Tests.Game
             game.Click(herbs);
             game.Click("Panel_Recipe/refineView/bagView/PutBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"可放入次数:8\"")), game.Screen);
+            // The pill's effect shows in the reward preview; its description only while the effect is held.
+            Assert.Contains("\"回复气血\"", game.Screen);
+            Assert.DoesNotContain("战斗中恢复200点气血", game.Screen);
             game.RunUntil(() => false, 1);
             game.Click("Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.HuiChun_Main/removeBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"可放入次数:9\"")), game.Screen);
