@@ -98,6 +98,8 @@ namespace Start
             // The notices' panel drops its listeners on opening (MsgTipsPanel.Open): it has no close button or mask.
             Prefabs.RegisterComponent<MsgTipsPanel>(v => { Apart(v.cell); NoClose(v); });
             Prefabs.RegisterComponent<TalentPanel>(v => Apart(v.TalentMain, v.TalentOther, v.dirPrefab, v.linePrefab));
+            // A talent's cost lies on its cost plate, its preview reason on its tip plate: each hidden with its plate.
+            Prefabs.RegisterComponent<TalentItem>(v => { Into(v.SpBg, v.SpTx); Into(v.TipBg, v.TipTx); });
             Prefabs.RegisterComponent<RoleCreateShapeSelectView>(v => Apart(v.ShapeItemView));
             Prefabs.RegisterComponent<QuestInfoPanel>(v => Apart(v.QuestConditionToggle));
             Prefabs.RegisterComponent<QuestTypeListPanel>(v => Apart(v.QuestTypeItem));
@@ -106,6 +108,8 @@ namespace Start
             Prefabs.RegisterComponent<ZalreRen.CompoundPanel>(v => Apart(v.getRecipeCell, v.recipeCostItemCell));
             Prefabs.RegisterComponent<ZalreRen.RecipeScrollManager>(v => Apart(v.Cell));
             Prefabs.RegisterComponent<LoopEffectInfoView>(v => Apart(v.InfoPrefs));
+            // A reward's effect row: its description lies in its tip, shown while the row is held (hidden till then).
+            Prefabs.RegisterComponent<ZalreRen.EffectTextCellH>(v => { Into(v.PropertiesTips.transform, v.TipTx); v.PropertiesTips.SetActive(false); });
             Prefabs.RegisterComponent<RefineRewardView>(v => Apart(v.effectCellPrefab));
             Prefabs.RegisterComponent<AttributeTipPanel>(v => Apart(v.HBAttrObj));
             Prefabs.RegisterComponent<RelevanceChildTipPanel>(v => Apart(v.RelevanceChildItem));
@@ -659,8 +663,9 @@ namespace Start
                 Into(v.skillGroup, v.skills);
                 Into(v.btnGroup, v.okBtn, v.cancelBtn);
             });
-            // The confirm tip's cancel label lies in its cancel button, hidden with it where the tip offers no cancel.
+            // The confirm tips' cancel label lies in its cancel button, hidden with it where the tip offers no cancel.
             Prefabs.RegisterComponent<ConfirmTipsPanel>(v => Into(v.cancelBtn, v.cancelTx));
+            Prefabs.RegisterComponent<ConfirmTips2Panel>(v => Into(v.cancelBtn, v.cancelTx));
             // The word skill reroll: its word skill entry carries its view (with its lock); the lock's
             // explanation and its close button lie in the explanation's tip.
             Prefabs.RegisterComponent<ZalreRenPanel.WordSkillRemakePanel>(v =>
