@@ -265,5 +265,19 @@ namespace Tests.Game
             Assert.False(GameSession.IsVisible("Panel_Fight"));
             Assert.Null(player.Fight);
         }
+
+        [Fact]
+        public void StaminaBelowTwiceTheCostPaysForTheFight()
+        {
+            using var game = new GameSession();
+            // The fight costs 8: the client checks it against the stamina it holds when told to set
+            // the fight up (told after the cost was taken, it showed 体力不足 and started no fight).
+            var player = game.EnterMap("bob", p => p.Data.Stamina.Value = 11);
+
+            GameSession.Data.Fight.OnChallengeFb(Zone);
+
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.Equal(3, player.Data.Stamina.Value);
+        }
     }
 }

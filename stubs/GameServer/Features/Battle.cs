@@ -21,7 +21,8 @@ namespace GameServer.Features
         public static void Register(Server server)
         {
             // A fight starts: the zone must exist, the player must have its stamina and tickets.
-            // The client is told to set the fight up (onChallengeNotify).
+            // The client is told to set the fight up (onChallengeNotify) before the stamina is taken
+            // and pushed: the client checks the cost against the stamina it holds.
             server.On<OnChallenge>((s, r) =>
             {
                 var p = s.Player;
@@ -35,9 +36,9 @@ namespace GameServer.Features
                 if (!Loot.Has(p, tickets))
                     throw Loot.ErrorTip(p, GameStatusCode.ChallengeTicketNotFound, "No ticket");
                 Loot.Take(p, zone.Ticket.Where(t => t.Item != null && t.Type == ZoneTicketType.Alway).Select(t => t.Item));
-                p.SpendStamina(stamina);
                 p.Fight = new PlayerState.FightRecord { FbId = r.FbId, MapMonster = r.MapMonster, Started = DateTime.UtcNow };
                 p.Push(new onChallengeNotify { FbId = r.FbId, DemonizingSkills = r.DemonizingSkills ?? new List<string>(), TacticsLv = r.TacticsLv });
+                p.SpendStamina(stamina);
                 return new OnChallengeResult { FbId = r.FbId, DemonizingSkills = r.DemonizingSkills ?? new List<string>(), TacticsLv = r.TacticsLv };
             });
 
