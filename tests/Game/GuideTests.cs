@@ -68,5 +68,28 @@ namespace Tests.Game
             Assert.False(GameSession.IsVisible(Guide), game.Screen);
             Assert.Equal(2, GameSession.Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_22));
         }
+
+        /// <summary>The guide starts while a fight is open (as when the hero ends a fight at half HP or less with a 土豆丸 in the
+        /// bag): the fight scene reads its guide record (GuideConfig.Battle_TacticsLvUp) for the notice without a throw.</summary>
+        [Fact]
+        public void TheGuideStartedInAFightThrowsNothing()
+        {
+            using var game = new GameSession();
+            game.EnterPastThePrologue("gd2", q => GameSession.Give(q, ("tuduowan_01", 1)));
+            GameSession.Data.Fight.OnChallengeFb("ZoneConfig.Wolf_01");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+
+            // The notice's handler runs as a queued action, which logs a throw to the error stream.
+            var errors = new System.IO.StringWriter();
+            var stderr = System.Console.Error;
+            System.Console.SetError(errors);
+            try
+            {
+                GameSession.Data.Guide.CheckFristEatOnMap();
+                Assert.True(game.RunUntil(() => GameSession.Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_22) == 1), game.Screen);
+            }
+            finally { System.Console.SetError(stderr); }
+            Assert.DoesNotContain("Exception", errors.ToString());
+        }
     }
 }
