@@ -38,7 +38,8 @@ namespace Tests.Game
 
         /// <summary>
         /// A sober meeting's end steps (DialogFlowerEnd: each reports its affection with
-        /// RoleFlowerAdd): the game talk plays three rounds, then her on-end talk.
+        /// RoleFlowerAdd): the game talk plays three rounds, then her on-end talk. Then her card
+        /// rests (issue 48.6: the meeting's start is on the server's clock, as the card reckons it).
         /// </summary>
         [Fact]
         public void ASoberMeetingEndsAfterThreeRoundsWithItsAffection()
@@ -64,13 +65,15 @@ namespace Tests.Game
             // A tap on her last line ends the meeting talk.
             game.Click("Panel_FlowerMeetingTalk/ClickMask");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_FlowerMeetingTalk"), 5), game.Screen);
+            Assert.True(game.WaitFor("休息中", 10), game.Screen);
+            Assert.False(GameSession.IsVisible("meetingItems_0/ShowObj/EnterBtn"), game.Screen);
         }
 
         const string Jiu = "ItemConfig.jiu_01";
 
         /// <summary>
         /// A player she knows well (affection 15, set on the server before login: the cooldown
-        /// allows one meeting a day) brings her drink: the third meeting's drink option (named
+        /// allows one meeting in 1440 seconds) brings her drink: the third meeting's drink option (named
         /// after the drink) starts a drinking meeting, three drinks are poured, each drink sent
         /// with RoleFlowerDrinkAdd, then she is tipsy (RoleFlowerAdd: affection and her story)
         /// and says goodbye; her card shows the unlocked story. The drinks are the player's own lines
@@ -104,6 +107,27 @@ namespace Tests.Game
                 Assert.Equal(0, p.CountItem(Jiu));
                 // The drinking's reward (issue 33.5).
                 Assert.Equal(1, p.CountItem("ItemConfig.cao_02"));
+            }
+        }
+
+        /// <summary>
+        /// Issue 48.6: without her drink in the bag the drink option is refused (the server's
+        /// error and its tip): no drink is poured, the meeting does not start and rewards nothing.
+        /// </summary>
+        [Fact]
+        public void TheDrinkOptionWithoutTheDrinkIsRefused()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheSmith("dry", s => s.GetOrMakeCharacter(Lady).ExInfo = new PlayerDateCharacterItem { Favorability = 15, DrinkItem = Jiu });
+            OpenHerMeeting(game, "公子又来了。今日想做些什么？");
+            game.ClickOption("桂花酿");
+            Assert.True(game.WaitFor("道具不足", 10), game.Screen);
+            game.RunUntil(() => false, 1);
+            Assert.DoesNotContain("花娘为你斟满一杯。", game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(0, ((PlayerDateCharacterItem)p.GetOrMakeCharacter(Lady).ExInfo).CDstart);
+                Assert.Equal(0, p.CountItem("ItemConfig.cao_02"));
             }
         }
 

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
+using ZalreRen.Helpers;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.MonsterModel;
 
@@ -15,26 +16,25 @@ namespace GameServer.Features
 
         public static void Register(Server server)
         {
-            // Job 53: a meeting with a date character, once per its cooldown (game time); drinking
-            // costs the drink the character likes.
+            // Job 53: a meeting with a date character, once per its cooldown (seconds on the server's
+            // clock, as the client's card reckons it); drinking costs the drink the character likes.
+            // A refused start is an error with its tip, so the client's talk does not go on.
             server.On<RoleFlowerMeetStart>((s, r) =>
             {
                 var p = s.Player;
                 var (c, ex, info) = Date(p, r.Character);
-                var can = ex.CDstart == 0 || p.Data.CurrentAP - ex.CDstart >= info.CDTime;
-                var enough = true;
-                if (can && r.IsDrink)
+                var now = (int)TimeHelper.DateTimeToTimeStamp(DateTime.Now);
+                if (ex.CDstart != 0 && now - ex.CDstart < info.CDTime)
+                    throw Loot.ErrorTip(p, GameStatusCode.TimeIsNotUp, "She is resting");
+                if (r.IsDrink)
                 {
-                    enough = !string.IsNullOrEmpty(ex.DrinkItem) && Loot.Count(p, ex.DrinkItem) > 0;
-                    if (enough)
-                        Loot.Take(p, ex.DrinkItem, 1);
+                    if (string.IsNullOrEmpty(ex.DrinkItem) || Loot.Count(p, ex.DrinkItem) <= 0)
+                        throw Loot.ErrorTip(p, GameStatusCode.ItemNotEnought, "No drink to bring");
+                    Loot.Take(p, ex.DrinkItem, 1);
                 }
-                if (can && enough)
-                {
-                    ex.CDstart = Math.Max(1, p.Data.CurrentAP);
-                    ex.DrinkNum = 0;
-                }
-                return new RoleFlowerMeetStartResult { IsCan = can, IsEnought = enough, exItem = ex };
+                ex.CDstart = now;
+                ex.DrinkNum = 0;
+                return new RoleFlowerMeetStartResult { IsCan = true, IsEnought = true, exItem = ex };
             });
 
             // How much was drunk (a sip, a gulp, a cup).
