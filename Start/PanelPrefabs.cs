@@ -214,7 +214,6 @@ namespace Start
                 v.ItemPrefab = Prefabs.CreateAsset("FightEndItemView", typeof(FightEndItemView));
                 v.ItemPrefab.AddComponent<Button>();
             });
-            // The flower meeting's talk: the speaker's name plate.
             // A flower meeting card: its character's parts (name, portrait, share unlocked, rest
             // countdown, info and enter buttons) are shown with ShowObj; an empty card shows UnShowObj.
             Prefabs.RegisterComponent<FlowerMeetingItem>(v =>
@@ -222,10 +221,17 @@ namespace Start
                 Into(v.ShowObj.transform, v.NameTxt, v.SubTxt, v.UnLockTxt, v.RoleIcon, v.CdObj.transform, v.InfoBtn, v.EnterBtn);
                 v.CdTxt.transform.SetParent(v.CdObj.transform, false);
             });
+            // The flower meeting's talk: the speaker's name plate; the speaker's (Type1) and the
+            // narration's (Type2) text and options, the timer's text and the drink's name, each in
+            // the part that the talk shows or hides with them.
             Prefabs.RegisterComponent<ZalreRenPanel.FlowerMeetingTalkPanel>(v =>
             {
                 Child(v.Title.transform, "Text").AddComponent<Text>();
                 v.OptionBtn.transform.SetParent(null);
+                Into(v.Type1.transform, v.TextView, v.OptionGp);
+                Into(v.Type2.transform, v.TextView2, v.OptionGp2);
+                Into(v.TimerObj.transform, v.TimerTxt);
+                Into(v.DrinkItemImg, v.DrinkItemTxt);
             });
             // The sect's quests: the quest type entry (a button) with its list of quest buttons
             // (each with its label), and a condition's toggle with its label.

@@ -38,8 +38,10 @@ namespace Tests.Game
 
         /// <summary>
         /// A sober meeting's end steps (DialogFlowerEnd: each reports its affection with
-        /// RoleFlowerAdd): the game talk plays three rounds, then her on-end talk. Then her card
-        /// rests (issue 48.6: the meeting's start is on the server's clock, as the card reckons it).
+        /// RoleFlowerAdd): the game talk plays three rounds, then her on-end talk. Her lines show
+        /// in the speaker's view only, without the narration's view, the timer's text or a drink's
+        /// name (issue 49.7). Then her card rests (issue 48.6: the meeting's start is on the
+        /// server's clock, as the card reckons it).
         /// </summary>
         [Fact]
         public void ASoberMeetingEndsAfterThreeRoundsWithItsAffection()
@@ -57,6 +59,10 @@ namespace Tests.Game
             for (int i = 0; i < 3; i++)
             {
                 Assert.True(game.WaitFor("陪奴家喝一杯？", 10), game.Screen);
+                var talk = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.FlowerMeetingTalkPanel>();
+                Assert.True(UnityEngine.ConsoleScreen.IsVisible(talk.TextView.gameObject), game.Screen);
+                Assert.False(UnityEngine.ConsoleScreen.IsVisible(talk.TextView2.gameObject) || UnityEngine.ConsoleScreen.IsVisible(talk.OptionGp2.gameObject), game.Screen);
+                Assert.False(UnityEngine.ConsoleScreen.IsVisible(talk.TimerTxt.gameObject) || UnityEngine.ConsoleScreen.IsVisible(talk.DrinkItemTxt.gameObject), game.Screen);
                 game.Click("Panel_FlowerMeetingTalk/ClickMask");
                 game.RunUntil(() => !game.Screen.Contains("陪奴家喝一杯？"), 1);
             }
@@ -67,6 +73,13 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_FlowerMeetingTalk"), 5), game.Screen);
             Assert.True(game.WaitFor("休息中", 10), game.Screen);
             Assert.False(GameSession.IsVisible("meetingItems_0/ShowObj/EnterBtn"), game.Screen);
+            // A line with no speaker (the data's flower talk has none) shows in the narration's view
+            // only.
+            var lady = UnityEngine.Object.FindObjectOfType<FlowerMeetingItem>().DisplayedData;
+            UIManager.Instance.Show(ZalreRenPanel.FlowerMeetingTalkPanel.Name, new OpenParam { characterItem = lady, dialogBase = new ZalreRen.Models.ViewModels.DialogItem { Info = new ZalreRen.Models.ViewModels.DialogInfo { Text = "月色正好。" } } });
+            Assert.True(game.WaitFor("月色正好。", 10), game.Screen);
+            var narration = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.FlowerMeetingTalkPanel>();
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(narration.TextView.gameObject) || UnityEngine.ConsoleScreen.IsVisible(narration.OptionGp.gameObject), game.Screen);
         }
 
         const string Jiu = "ItemConfig.jiu_01";
