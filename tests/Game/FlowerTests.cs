@@ -38,7 +38,10 @@ namespace Tests.Game
 
         /// <summary>
         /// A sober meeting's end steps (DialogFlowerEnd: each reports its affection with
-        /// RoleFlowerAdd): the game talk plays three rounds, then her on-end talk.
+        /// RoleFlowerAdd): the game talk plays three rounds, then her on-end talk. Her lines show
+        /// in the speaker's view only, without the narration's view, the timer's text or a drink's
+        /// name (issue 49.7). Then her card rests (issue 48.6: the meeting's start is on the
+        /// server's clock, as the card reckons it).
         /// </summary>
         [Fact]
         public void ASoberMeetingEndsAfterThreeRoundsWithItsAffection()
@@ -56,6 +59,10 @@ namespace Tests.Game
             for (int i = 0; i < 3; i++)
             {
                 Assert.True(game.WaitFor("陪奴家喝一杯？", 10), game.Screen);
+                var talk = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.FlowerMeetingTalkPanel>();
+                Assert.True(UnityEngine.ConsoleScreen.IsVisible(talk.TextView.gameObject), game.Screen);
+                Assert.False(UnityEngine.ConsoleScreen.IsVisible(talk.TextView2.gameObject) || UnityEngine.ConsoleScreen.IsVisible(talk.OptionGp2.gameObject), game.Screen);
+                Assert.False(UnityEngine.ConsoleScreen.IsVisible(talk.TimerTxt.gameObject) || UnityEngine.ConsoleScreen.IsVisible(talk.DrinkItemTxt.gameObject), game.Screen);
                 game.Click("Panel_FlowerMeetingTalk/ClickMask");
                 game.RunUntil(() => !game.Screen.Contains("陪奴家喝一杯？"), 1);
             }
@@ -64,13 +71,22 @@ namespace Tests.Game
             // A tap on her last line ends the meeting talk.
             game.Click("Panel_FlowerMeetingTalk/ClickMask");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_FlowerMeetingTalk"), 5), game.Screen);
+            Assert.True(game.WaitFor("休息中", 10), game.Screen);
+            Assert.False(GameSession.IsVisible("meetingItems_0/ShowObj/EnterBtn"), game.Screen);
+            // A line with no speaker (the data's flower talk has none) shows in the narration's view
+            // only.
+            var lady = UnityEngine.Object.FindObjectOfType<FlowerMeetingItem>().DisplayedData;
+            UIManager.Instance.Show(ZalreRenPanel.FlowerMeetingTalkPanel.Name, new OpenParam { characterItem = lady, dialogBase = new ZalreRen.Models.ViewModels.DialogItem { Info = new ZalreRen.Models.ViewModels.DialogInfo { Text = "月色正好。" } } });
+            Assert.True(game.WaitFor("月色正好。", 10), game.Screen);
+            var narration = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.FlowerMeetingTalkPanel>();
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(narration.TextView.gameObject) || UnityEngine.ConsoleScreen.IsVisible(narration.OptionGp.gameObject), game.Screen);
         }
 
         const string Jiu = "ItemConfig.jiu_01";
 
         /// <summary>
         /// A player she knows well (affection 15, set on the server before login: the cooldown
-        /// allows one meeting a day) brings her drink: the third meeting's drink option (named
+        /// allows one meeting in 1440 seconds) brings her drink: the third meeting's drink option (named
         /// after the drink) starts a drinking meeting, three drinks are poured, each drink sent
         /// with RoleFlowerDrinkAdd, then she is tipsy (RoleFlowerAdd: affection and her story)
         /// and says goodbye; her card shows the unlocked story. The drinks are the player's own lines
@@ -104,6 +120,27 @@ namespace Tests.Game
                 Assert.Equal(0, p.CountItem(Jiu));
                 // The drinking's reward (issue 33.5).
                 Assert.Equal(1, p.CountItem("ItemConfig.cao_02"));
+            }
+        }
+
+        /// <summary>
+        /// Issue 48.6: without her drink in the bag the drink option is refused (the server's
+        /// error and its tip): no drink is poured, the meeting does not start and rewards nothing.
+        /// </summary>
+        [Fact]
+        public void TheDrinkOptionWithoutTheDrinkIsRefused()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheSmith("dry", s => s.GetOrMakeCharacter(Lady).ExInfo = new PlayerDateCharacterItem { Favorability = 15, DrinkItem = Jiu });
+            OpenHerMeeting(game, "公子又来了。今日想做些什么？");
+            game.ClickOption("桂花酿");
+            Assert.True(game.WaitFor("道具不足", 10), game.Screen);
+            game.RunUntil(() => false, 1);
+            Assert.DoesNotContain("花娘为你斟满一杯。", game.Screen);
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(0, ((PlayerDateCharacterItem)p.GetOrMakeCharacter(Lady).ExInfo).CDstart);
+                Assert.Equal(0, p.CountItem("ItemConfig.cao_02"));
             }
         }
 
