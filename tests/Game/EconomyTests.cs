@@ -186,6 +186,48 @@ namespace Tests.Game
             game.TalkTo("驿丞", "青石城驿站，车马往来。");
             game.ClickOption("驿站往来");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_CityMap")), game.Screen);
+            game.Click("Panel_CityMap/closeBtn");
+
+            // Issue 48.4: the station's row is read at its own level (CourierStationLv): at level 2
+            // its upgrade needs the city at level 2 (LimitLevel), and at level 3 (Exp 0) it is full.
+            DebugTests.OpenGm(game);
+            game.Type("Panel_GM/input", "moneny:50");
+            game.Click("Panel_GM/send");
+            game.Click("Panel_GM/closeBtn");
+            Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.moneny") == 100), game.Screen);
+            game.RunUntil(() => !game.Screen.Contains("金币不足"), 5);
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("扩建驿站");
+            Assert.True(game.WaitFor("升级成功"), game.Screen);
+            Assert.Equal(2, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
+            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !game.Screen.Contains("升级成功"), 5);
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("扩建驿站");
+            Assert.True(game.WaitFor("繁荣度不足"), game.Screen);
+            Assert.Equal(0, p.Money);
+        }
+
+        [Fact]
+        public void TheCourierStationOfACityAtItsTopLevelIsUpgradedToItsLast()
+        {
+            using var game = new GameSession();
+            var p = AtTheStationMaster(game, "patron", q =>
+            {
+                GameSession.Give(q, ("moneny", 300));
+                var city = q.EnsureCity(City);
+                city.Lv = 3;
+                city.CourierStationLv = 2;
+                city.CourierStationExp = 200;
+            });
+            game.ClickOption("扩建驿站");
+            Assert.True(game.WaitFor("升级成功"), game.Screen);
+            Assert.Equal(3, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
+            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !game.Screen.Contains("升级成功"), 5);
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("扩建驿站");
+            Assert.True(game.WaitFor("等级已满"), game.Screen);
+            game.RunUntil(() => false, 1);
+            Assert.Equal(3, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
         }
 
         const string Settings = "Panel_RoleInfo/PageGp/SkillSettingPage/", EquipPage = Settings + "EquipPage/";

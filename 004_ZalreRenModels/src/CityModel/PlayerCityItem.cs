@@ -119,16 +119,15 @@ namespace ZalreRen.Models.CityModel
 			}
 		}
 		/// <summary>
-		/// The lookup uses the city level Lv, not CourierStationLv. Returns null when no row
-		/// matches.
+		/// The row of the station's level CourierStationLv. Returns null when no row matches.
 		/// </summary>
 		public CourierStation GetCourierStationInfoInfo()
 		{
-			if(!CourierStationInfoDictionary.ContainsKey("lv"+Lv.ToString()))
+			if(!CourierStationInfoDictionary.ContainsKey("lv"+CourierStationLv.ToString()))
 			{
 				InitCourierStationInfoDic();
 			}
-			return CourierStationInfoDictionary.ContainsKey("lv"+Lv.ToString())?CourierStationInfoDictionary["lv"+Lv.ToString()]:null;
+			return CourierStationInfoDictionary.ContainsKey("lv"+CourierStationLv.ToString())?CourierStationInfoDictionary["lv"+CourierStationLv.ToString()]:null;
 				
 		}
 		/// <summary>
