@@ -91,8 +91,8 @@ namespace Tests.Game
 
         /// <summary>
         /// A member's salary (DialogGetSectStatusReward: sent when the talk closes) is paid once a
-        /// game month, from the joining month on; a second one in that month pays nothing. The
-        /// rank-up's check (DialogSectStatusUpLimit) turns a hero of Atk 20 away while the next
+        /// game month, from the joining month on; a second one in that month pays nothing, also
+        /// after quitting and joining again (issue 48.7). The rank-up's check (DialogSectStatusUpLimit) turns a hero of Atk 20 away while the next
         /// rank's attribute limit (Atk 30) is not met, before any trial fight.
         /// </summary>
         [Fact]
@@ -102,8 +102,17 @@ namespace Tests.Game
             var p = AtTheUsher(game, "member", 20);
             Join(game, p);
 
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 3; i++)
             {
+                if (i == 2)
+                {
+                    game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+                    game.ClickOption("退出师门");
+                    Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.MainRole.CurSect == null; }, 10), game.Screen);
+                    game.TalkThrough();
+                    game.TalkTo("青云门师兄", "青云门下，有何贵干？");
+                    Join(game, p);
+                }
                 game.TalkTo("青云门师兄", "青云门下，有何贵干？");
                 game.ClickOption("领取月例");
                 Assert.True(game.WaitFor("这是本月的月例。", 10), game.Screen);

@@ -28,7 +28,7 @@ namespace GameServer.Features
             });
 
             // Joining needs the ticket and no other sect; one starts at the lowest rank, its
-            // salary for the month waiting (SectStatusReward).
+            // salary for the month waiting (SectStatusReward) unless this month's is taken.
             server.On<JoinInSect>((s, r) =>
             {
                 var p = s.Player;
@@ -40,7 +40,8 @@ namespace GameServer.Features
                     main.CurSect = r.Sect;
                     main.CurSectStatus = Ranks(r.Sect).Select(DataStorage.GetDataId).FirstOrDefault();
                     p.Data.SectTestTickets.Remove(r.Sect);
-                    p.Data.SectStatusReward = main.GetCurSectStatusObject().MonthlySalary.ToList();
+                    if (!p.Data.KeyNum.Exists(o => o.Key == "SectSalaryMonth" && o.Value >= Month(p)))
+                        p.Data.SectStatusReward = main.GetCurSectStatusObject().MonthlySalary.ToList();
                     RefreshQuests(p, true);
                 }
                 return new JoinInSectResult { IsPass = pass, CurSectStatus = main.CurSectStatus, SectTestTickets = p.Data.SectTestTickets.ToList() };
