@@ -100,6 +100,8 @@ namespace Start
             Prefabs.RegisterComponent<TalentPanel>(v => Apart(v.TalentMain, v.TalentOther, v.dirPrefab, v.linePrefab));
             // A talent's cost lies on its cost plate, its preview reason on its tip plate: each hidden with its plate.
             Prefabs.RegisterComponent<TalentItem>(v => { Into(v.SpBg, v.SpTx); Into(v.TipBg, v.TipTx); });
+            // A talent tip's cost lies on its cost plate (hidden for a lit talent), its description on its plate (hidden for a locked one).
+            Prefabs.RegisterComponent<TalentTipsPanel>(v => { Into(v.CostImg, v.cost); Into(v.DescImg, v.desc); });
             Prefabs.RegisterComponent<RoleCreateShapeSelectView>(v => Apart(v.ShapeItemView));
             Prefabs.RegisterComponent<QuestInfoPanel>(v => Apart(v.QuestConditionToggle));
             Prefabs.RegisterComponent<QuestTypeListPanel>(v => Apart(v.QuestTypeItem));

@@ -29,6 +29,8 @@ namespace Tests.Game
                 Tap(game, locked);
                 Assert.True(game.RunUntil(() => game.Screen.Contains("\"习得悟性后可习得\"  GameMapSceneCanvas/PopUI/Panel_Talent/tipsPanel/lockTips"), 5), game.Screen);
                 Assert.False(GameSession.IsVisible("Panel_Talent/tipsPanel/okBtn"), game.Screen);
+                // Issue 49: the reason shows in place of the description (hidden with its plate).
+                Assert.False(UnityEngine.ConsoleScreen.IsVisible(Tip.desc.gameObject), game.Screen);
                 game.Click("Panel_Talent/tipsPanel/closeBtn");
             }
 
@@ -38,6 +40,12 @@ namespace Tests.Game
                 Assert.Contains("TalentConfig.Root_01", p.Data.Talents);
             // The lit talent shows no cost.
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(Cell("TalentConfig.Root_01").SpTx.gameObject), game.Screen);
+            // Issue 49: nor does its tip (the cost plate hidden with its cost), which shows its description.
+            Tap(game, "TalentConfig.Root_01");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/tipsPanel/activateImg"), 5), game.Screen);
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(Tip.cost.gameObject), game.Screen);
+            Assert.True(UnityEngine.ConsoleScreen.IsVisible(Tip.desc.gameObject), game.Screen);
+            game.Click("Panel_Talent/tipsPanel/closeBtn");
 
             Unlock(game, "TalentConfig.Skill_01");
             Assert.True(game.WaitFor("天赋点不足"), game.Screen);
@@ -89,6 +97,9 @@ namespace Tests.Game
             var cell = Cell(talent);
             game.Click(UnityEngine.ConsoleScreen.PathOf(cell.btn.gameObject));
         }
+
+        /// <summary>The talent tree's tip.</summary>
+        static TalentTipsPanel Tip => UnityEngine.Object.FindObjectOfType<TalentTipsPanel>();
 
         /// <summary>The talent's cell on the tree.</summary>
         static TalentItem Cell(string talent) => UnityEngine.Object.FindObjectsOfType<TalentItem>().First(t => t.isActiveAndEnabled && t.DisplayedData?.Id == talent);
