@@ -113,6 +113,8 @@ namespace Start
             // A reward's effect row: its description lies in its tip, shown while the row is held (hidden till then).
             Prefabs.RegisterComponent<ZalreRen.EffectTextCellH>(v => { Into(v.PropertiesTips.transform, v.TipTx); v.PropertiesTips.SetActive(false); });
             Prefabs.RegisterComponent<RefineRewardView>(v => Apart(v.effectCellPrefab));
+            // The gourd's wine boost countdown lies in its boost mark, hidden with it once the herbs have run out.
+            Prefabs.RegisterComponent<CalabashPanel>(v => Into(v.effect, v.effectValue));
             Prefabs.RegisterComponent<AttributeTipPanel>(v => Apart(v.HBAttrObj));
             Prefabs.RegisterComponent<RelevanceChildTipPanel>(v => Apart(v.RelevanceChildItem));
             Prefabs.RegisterComponent<ParticularGPOnePanel>(v => Apart(Filled<HBInventoryItem>(v.HBInventoryItem)));

@@ -351,6 +351,15 @@ namespace Tests.Game
             game.Click("Panel_AnimaWine/getBtn");
             Assert.True(game.WaitFor("饮用灵酒增加"), game.Screen);
             Assert.True(p.Data.AnimaWine.Value < 1);
+
+            // Issue 49: the gourd's boost countdown shows with its mark, and goes with it once the herb has run out.
+            lock (game.Host.World.Lock) p.AnimaWineSlots[0].EndTime = p.World.Now.AddSeconds(3);
+            game.Click("Panel_AnimaWine/closeBtn");
+            game.Click("Panel_Calabash/closeBtn");
+            game.Click("CalabashBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Calabash/effect") && game.Screen.Contains("灵气加速:0:")), game.Screen);
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Calabash/effect"), 10), game.Screen);
+            Assert.DoesNotContain("灵气加速", game.Screen);
         }
 
         [Fact]
