@@ -39,7 +39,7 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
                 Assert.Contains("TalentConfig.Root_01", p.Data.Talents);
             // The lit talent shows no cost.
-            Assert.False(UnityEngine.ConsoleScreen.IsVisible(Cell("TalentConfig.Root_01").SpTx.gameObject), game.Screen);
+            Assert.True(game.RunUntil(() => !UnityEngine.ConsoleScreen.IsVisible(Cell("TalentConfig.Root_01").SpTx.gameObject), 5), game.Screen);
             // Issue 49: nor does its tip (the cost plate hidden with its cost), which shows its description.
             Tap(game, "TalentConfig.Root_01");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/tipsPanel/activateImg"), 5), game.Screen);
