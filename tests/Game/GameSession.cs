@@ -81,6 +81,20 @@ namespace Tests.Game
         /// </summary>
         public bool WaitFor(string text, double seconds = 60) => RunUntil(() => ConsoleScreen.ScreenContains(text), seconds);
 
+        /// <summary>
+        /// Runs the action with the error stream captured (a queued action logs its throw there, not to
+        /// Exceptions) and returns what was written to it.
+        /// </summary>
+        public static string ErrorStreamWhile(Action act)
+        {
+            var errors = new StringWriter();
+            var stderr = Console.Error;
+            Console.SetError(errors);
+            try { act(); }
+            finally { Console.SetError(stderr); }
+            return errors.ToString();
+        }
+
         public void Click(string path)
         {
             // A talk is tapped on as a player does, once its line has typed out (a tap while it types

@@ -82,16 +82,12 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
 
             // The notice's handler runs as a queued action, which logs a throw to the error stream.
-            var errors = new System.IO.StringWriter();
-            var stderr = System.Console.Error;
-            System.Console.SetError(errors);
-            try
+            var errors = GameSession.ErrorStreamWhile(() =>
             {
                 GameSession.Data.Guide.CheckFristEatOnMap();
                 Assert.True(game.RunUntil(() => GameSession.Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_22) == 1), game.Screen);
-            }
-            finally { System.Console.SetError(stderr); }
-            Assert.DoesNotContain("Exception", errors.ToString());
+            });
+            Assert.DoesNotContain("Exception", errors);
         }
     }
 }

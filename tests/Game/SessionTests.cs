@@ -129,16 +129,12 @@ namespace Tests.Game
             Assert.DoesNotContain("\"取消\"", game.Screen);
             // The closed connection's wait panel is shown before the scene changes: no queued action fails (QueuedAction logs to
             // the error stream).
-            var errors = new System.IO.StringWriter();
-            var stderr = System.Console.Error;
-            System.Console.SetError(errors);
-            try
+            var errors = GameSession.ErrorStreamWhile(() =>
             {
                 game.Click("Panel_ConfirmTips2/okBtn");
                 Assert.True(game.RunUntil(() => SceneManager.GetActiveScene().name == "LoginScene" && GameSession.IsVisible("loginBtn")), game.Screen);
-            }
-            finally { System.Console.SetError(stderr); }
-            Assert.DoesNotContain("Exception", errors.ToString());
+            });
+            Assert.DoesNotContain("Exception", errors);
             Assert.Empty(game.Exceptions);
 
             game.EnterMap("lo2");
