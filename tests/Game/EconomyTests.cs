@@ -30,6 +30,15 @@ namespace Tests.Game
             return p;
         }
 
+        /// <summary>Once the last tip has gone, talks to the station master again and takes the upgrade (扩建驿站) until its tip shows.</summary>
+        static void UpgradeTheStationAgain(GameSession game, string lastTip, string tip)
+        {
+            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !game.Screen.Contains(lastTip), 5);
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("扩建驿站");
+            Assert.True(game.WaitFor(tip), game.Screen);
+        }
+
         static void Tap<T>(GameSession game, System.Func<T, bool> which) where T : Component
         {
             var view = Object.FindObjectsOfType<T>().First(v => v.gameObject.activeInHierarchy && which(v));
@@ -176,10 +185,7 @@ namespace Tests.Game
             Assert.Equal(50, p.Money);
             Assert.Equal(50, p.Data.Citys.First(c => c.Info == City).CourierStationExp);
 
-            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !game.Screen.Contains("升级成功"), 5);
-            game.TalkTo("驿丞", "青石城驿站，车马往来。");
-            game.ClickOption("扩建驿站");
-            Assert.True(game.WaitFor("金币不足"), game.Screen);
+            UpgradeTheStationAgain(game, "升级成功", "金币不足");
             Assert.Equal(50, p.Money);
 
             // The station's travel option (OpenYiZhan) opens the city map.
@@ -195,15 +201,9 @@ namespace Tests.Game
             game.Click("Panel_GM/send");
             game.Click("Panel_GM/closeBtn");
             Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.moneny") == 100), game.Screen);
-            game.RunUntil(() => !game.Screen.Contains("金币不足"), 5);
-            game.TalkTo("驿丞", "青石城驿站，车马往来。");
-            game.ClickOption("扩建驿站");
-            Assert.True(game.WaitFor("升级成功"), game.Screen);
+            UpgradeTheStationAgain(game, "金币不足", "升级成功");
             Assert.Equal(2, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
-            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !game.Screen.Contains("升级成功"), 5);
-            game.TalkTo("驿丞", "青石城驿站，车马往来。");
-            game.ClickOption("扩建驿站");
-            Assert.True(game.WaitFor("繁荣度不足"), game.Screen);
+            UpgradeTheStationAgain(game, "升级成功", "繁荣度不足");
             Assert.Equal(0, p.Money);
         }
 
@@ -222,10 +222,7 @@ namespace Tests.Game
             game.ClickOption("扩建驿站");
             Assert.True(game.WaitFor("升级成功"), game.Screen);
             Assert.Equal(3, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
-            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !game.Screen.Contains("升级成功"), 5);
-            game.TalkTo("驿丞", "青石城驿站，车马往来。");
-            game.ClickOption("扩建驿站");
-            Assert.True(game.WaitFor("等级已满"), game.Screen);
+            UpgradeTheStationAgain(game, "升级成功", "等级已满");
             game.RunUntil(() => false, 1);
             Assert.Equal(3, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
         }
