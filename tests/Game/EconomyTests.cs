@@ -178,33 +178,50 @@ namespace Tests.Game
         public void TheCourierStationIsUpgradedForItsFeeAndRefusedWithoutIt()
         {
             using var game = new GameSession();
-            var p = AtTheStationMaster(game, "donor", q => GameSession.Give(q, ("moneny", 150)));
+            var p = AtTheStationMaster(game, "donor", q =>
+            {
+                GameSession.Give(q, ("moneny", 150));
+                q.EnsureCity(City).Lv = 2;
+            });
             // Job 31: the station master's upgrade option (UpgradYiZhan) pays the station's fee (100).
             game.ClickOption("扩建驿站");
             Assert.True(game.WaitFor("升级成功"), game.Screen);
             Assert.Equal(50, p.Money);
             Assert.Equal(50, p.Data.Citys.First(c => c.Info == City).CourierStationExp);
+            TravelFromTheStation(game);
 
             UpgradeTheStationAgain(game, "升级成功", "金币不足");
             Assert.Equal(50, p.Money);
 
-            // The station's travel option (OpenYiZhan) opens the city map.
+            // Issue 48.4: the station's row is read at its own level (CourierStationLv); issue 53.1:
+            // a level needs the city at its LimitLevel, so the station of a level-2 city stops at 2.
+            GiveMoneyByGm(game, 50, 100);
+            UpgradeTheStationAgain(game, "金币不足", "升级成功");
+            Assert.Equal(2, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
+            TravelFromTheStation(game);
+            GiveMoneyByGm(game, 300, 300);
+            UpgradeTheStationAgain(game, "升级成功", "已满级");
+            Assert.Equal(300, p.Money);
+            Assert.Equal(2, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
+        }
+
+        /// <summary>The station's travel option (OpenYiZhan) opens the city map, which is closed again.</summary>
+        static void TravelFromTheStation(GameSession game)
+        {
+            game.RunUntil(() => !GameSession.IsVisible("Panel_Talk"), 5);
             game.TalkTo("驿丞", "青石城驿站，车马往来。");
             game.ClickOption("驿站往来");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_CityMap")), game.Screen);
             game.Click("Panel_CityMap/closeBtn");
+        }
 
-            // Issue 48.4: the station's row is read at its own level (CourierStationLv): at level 2
-            // its upgrade needs the city at level 2 (LimitLevel), and at level 3 (Exp 0) it is full.
+        static void GiveMoneyByGm(GameSession game, int count, int total)
+        {
             DebugTests.OpenGm(game);
-            game.Type("Panel_GM/input", "moneny:50");
+            game.Type("Panel_GM/input", "moneny:" + count);
             game.Click("Panel_GM/send");
             game.Click("Panel_GM/closeBtn");
-            Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.moneny") == 100), game.Screen);
-            UpgradeTheStationAgain(game, "金币不足", "升级成功");
-            Assert.Equal(2, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
-            UpgradeTheStationAgain(game, "升级成功", "繁荣度不足");
-            Assert.Equal(0, p.Money);
+            Assert.True(game.RunUntil(() => GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.moneny") == total), game.Screen);
         }
 
         [Fact]
@@ -222,6 +239,7 @@ namespace Tests.Game
             game.ClickOption("扩建驿站");
             Assert.True(game.WaitFor("升级成功"), game.Screen);
             Assert.Equal(3, p.Data.Citys.First(c => c.Info == City).CourierStationLv);
+            TravelFromTheStation(game);
             UpgradeTheStationAgain(game, "升级成功", "等级已满");
             game.RunUntil(() => false, 1);
             Assert.Equal(3, p.Data.Citys.First(c => c.Info == City).CourierStationLv);

@@ -66,7 +66,8 @@ namespace GameServer.Features
 
             // A donation with gold (GoledValue coins) and/or items (their worth, ItemWorth) raises the
             // city's prosperity (Exp; levels from CityLvInfo). A donation of neither upgrades the
-            // courier station (cost and experience from CourierStation).
+            // courier station (cost and experience from CourierStation) as far as the city's level
+            // allows its next level (that row's LimitLevel).
             server.On<CityDonate>((s, r) =>
             {
                 var p = s.Player;
@@ -76,8 +77,8 @@ namespace GameServer.Features
                 if (r.GoledValue <= 0 && items.Count == 0)
                 {
                     var station = city.GetCourierStationInfoInfo() ?? throw p.Refuse(GameStatusCode.DataNotFound, "No courier station in " + r.City);
-                    if (station.LimitLevel > city.Lv)
-                        throw p.Refuse(GameStatusCode.NotEnoughRoleLv, "The city's prosperity is too low");
+                    if (DataStorage.GetObjects<CourierStation>().FirstOrDefault(o => o.City == city.Info && o.Level == city.CourierStationLv + 1)?.LimitLevel > city.Lv)
+                        throw p.Refuse(GameStatusCode.MaxLv, "The city's level allows the courier station no higher");
                     if (station.Exp == 0)
                         throw p.Refuse(GameStatusCode.MaxLv, "The courier station is at its top level");
                     p.ChangeBag(c => p.Pay(station.Gold, c));
