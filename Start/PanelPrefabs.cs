@@ -35,6 +35,9 @@ namespace Start
                     main.toolBtns.Add(tool);
                 }
                 Into(main.toolbg, main.toolBtns);
+                // Each worn tool's icon (toolImg0 to toolImg4) lies in its slot's button.
+                var toolImgs = new[] { main.toolImg0, main.toolImg1, main.toolImg2, main.toolImg3, main.toolImg4 };
+                for (int i = 0; i < toolImgs.Length; i++) Into(main.toolBtns[i], toolImgs[i]);
                 var cell = main.MainPlayerTeamCell.AddComponent<MainPlayerTeamCell>();
                 Prefabs.Fill(cell);
                 cell.transform.SetParent(null);

@@ -108,6 +108,11 @@ namespace Tests.Game
             // The second slot's button now shows the axe's tip, the fourth's the rod's.
             game.Click("Panel_Bag/closeBtn");
             game.RunUntil(() => !GameSession.IsVisible("Panel_ItemTip") && !GameSession.IsVisible("Panel_Bag"), 3);
+            // Each slot shows its tool's icon, which hides with the tool bar.
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/toolbg/toolBtns_1/toolImg1") && GameSession.IsVisible("Panel_MainUI/toolbg/toolBtns_3/toolImg3")), game.Screen);
+            game.Click("Panel_MainUI/toolBtn");
+            Assert.False(GameSession.IsVisible("toolImg1") || GameSession.IsVisible("toolImg3"), game.Screen);
+            game.Click("Panel_MainUI/toolBtn");
             game.Click("Panel_MainUI/toolbg/toolBtns_1");
             Assert.True(game.WaitFor("樵夫斧"), game.Screen);
             game.Click("Panel_ItemTip/closeBtn");
