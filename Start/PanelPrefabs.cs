@@ -850,9 +850,10 @@ namespace Start
                 Into(p.GP_1, p.particularGPOnePanel);
                 Into(p.GP_2, p.particularGPTwoPanel);
                 Into(p.GP_3, p.particularGPThreePanel);
-                // The relevance tip's tabs carry their labels' view.
+                // The relevance tip's tabs carry their labels' view; its title is a fixed label (no code writes it).
                 foreach (var tab in p.relevanceTipPanel.toggleLists)
                     Filled<RelevanceTipObj>(tab.gameObject);
+                p.relevanceTipPanel.Title.text = "关联";
                 // A sub-type tab: its normal look at child 0, its selected look at child 1, an icon each.
                 foreach (var tab in p.toggleLists)
                     foreach (var (look, i) in new[] { ("normal", 0), ("selected", 1) })

@@ -446,6 +446,12 @@ namespace Tests.Game
             Assert.Contains("山野间常见的草药，可入药。", game.Screen);
             game.Click("Panel_ParticularHandBook/relevanceBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("relevanceTipPanel/toggleLists_0") && !GameSession.IsVisible("relevanceTipPanel/UnLock")), game.Screen);
+            // Issue 52.3: the tip has its title, and each tab names its item type: the herb's kind, then its
+            // recipe's two materials (given by item, so of no kind: ItemType.None).
+            const string tip = "GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/relevanceTipPanel/";
+            Assert.Contains($"\"关联\"  {tip}Title", game.Screen);
+            foreach (var (tab, name) in new[] { (0, "草"), (1, "材料"), (2, "材料") })
+                Assert.Contains($"\"{name}\"  {tip}toggleLists_{tab}", game.Screen);
             // Issue 49.5: the monster and pill panes lie in their groups, hidden on a herb's page.
             Assert.False(GameSession.IsVisible("particularGPTwoPanel/switchBtn") || GameSession.IsVisible("particularGPThreePanel"), game.Screen);
 
@@ -457,6 +463,12 @@ namespace Tests.Game
             ZalreRen.ClientHelper.GmHelper.OnGmCode("图鉴测试");
             game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
             Assert.True(game.RunUntil(() => game.Screen.Contains("质地坚实的松木。") && game.Screen.Contains("InventoryItemGrids/HBInventoryItem(Clone)")), game.Screen);
+            // Found, the wood's tip names its kind (issue 52.3).
+            lock (game.Host.World.Lock)
+                p.ChangeBag(c => p.AddItem("ItemConfig.mu_01", 1, c));
+            Assert.True(game.RunUntil(() => GameSession.Data.GetHandBookData().Gather.Contains("mu_01")), game.Screen);
+            game.Click("Panel_ParticularHandBook/relevanceBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains($"\"木头\"  {tip}toggleLists_0")), game.Screen);
             // Each entry names its sub-type (TypeSmall, also its tab's icon): the book draws without a fault.
             Assert.Empty(game.Exceptions);
         }
