@@ -5,8 +5,8 @@ namespace Tests.Game
 {
     /// <summary>
     /// Issue 8, job 11: companions join and leave through talk nodes (DialogAddCharacter,
-    /// DialogRemoveCharacter), offered in A-Lan's talk. A-Lan stands on the map while the third
-    /// main quest is open.
+    /// DialogRemoveCharacter), offered in A-Lan's talk. A-Lan stands on the map from the third main
+    /// quest on (the second handed in).
     /// </summary>
     [Collection("PlayerLoop")]
     public class CompanionTests
@@ -15,6 +15,13 @@ namespace Tests.Game
 
         static string[] TeamStrip() => UnityEngine.Object.FindObjectOfType<MainPanel>().PlayerTeambg
             .GetComponentsInChildren<MainPlayerTeamCell>(true).Select(c => c.DisplayedData?.Info).ToArray();
+
+        /// <summary>The role as the grocer leaves it on the second main quest's hand-in: the wolf quest taken.</summary>
+        static void OnTheWolfQuest(GameServer.PlayerState p)
+        {
+            p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_02", IsGet = true, IsGetReward = true });
+            p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_03", IsGet = true });
+        }
 
         static void JoinHer(GameSession game, UnityEngine.Vector3Int at)
         {
@@ -36,7 +43,7 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = game.CreatedPlayer("leader");
             lock (game.Host.World.Lock)
-                p.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_03", IsGet = true });
+                OnTheWolfQuest(p);
             game.EnterMap("leader");
             game.TalkThrough();
             // Only the party's cells show on the main panel, not the cell template (issue 36.1).
@@ -74,6 +81,31 @@ namespace Tests.Game
             game.TalkThrough();
 
             // She joins again, into the party the role page lists.
+            JoinHer(game, alan.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.PlayerCharacters.Contains(ALan), 10), game.Screen);
+        }
+
+        /// <summary>
+        /// Issue 53.3: one who beats the wolves before meeting her still finds her and takes her along (she
+        /// showed only while the wolf quest was open).
+        /// </summary>
+        [Fact]
+        public void ALanStaysOnTheMapAfterTheWolfQuest()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("latecomer");
+            var p = game.EnterMap("latecomer", q => { GameSession.Strengthen(q); OnTheWolfQuest(q); });
+            game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10);
+            game.TalkThrough();
+            game.TapCell(MapManager.Instance.monsterPosManager.MapBlocks[0].mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Exists(q => q.Quest == "QuestConfig.Main_03" && q.IsGetReward); }, 20), game.Screen);
+            game.RunUntil(() => false, 1);
+            game.TalkThrough();
+
+            var alan = MapManager.Instance.npcPosManager.MapBlocks.FirstOrDefault(b => b.NameTxt.text == "阿澜" && b.gameObject.activeSelf);
+            Assert.True(alan != null, game.Screen);
             JoinHer(game, alan.mapPos);
             Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.PlayerCharacters.Contains(ALan), 10), game.Screen);
         }
