@@ -588,6 +588,8 @@ namespace Start
                 Into(set.LeftTip, set.TipBtns[1]);
                 Into(set.AttrTip, set.TipBtns[2]);
                 var ele = go.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.EleAttrInfoPage>(true);
+                // The heart method's level cell is named apart from the skill tip's attribute cell (ObjectPool caches a template by its name).
+                up.XinFaInfoPrefab.name = "XinFaInfoCell";
                 Apart(up.XinFaInfoPrefab.CellPrefab, up.SkillTipPrefab, up.XinFaInfoPrefab, ele.EleAttrInfoSkillItem, info.infoPageTips.AttrPrefs, info.infoPageTips.infoToolObj);
                 foreach (var tip in go.GetComponentsInChildren<ZalreRenPanel.SkillInfoTipView>(true)) SkillTipParts(tip);
                 // The skill change page has a type tab (with its up and down labels) per page, four (slot 3's page is 3).

@@ -195,6 +195,33 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
+        /// <summary>Jobs 35, 37: the destiny skill's tip after the heart method's page shows its own attribute cell (it was
+        /// handed the page's recycled level cell, of the same template name, and threw, issue 52.1).</summary>
+        [Fact]
+        public void TheDestinySkillsTipShowsAfterTheHeartMethodsPage()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("bob");
+            game.EnterMap("bob", p =>
+            {
+                p.MainRole.Lv = 4;
+                p.MainRole.LvSpecBreakItem.Add(new ZalreRen.Models.CoreModels.PlayerCharacterLvItem { Lv = 3, BreakSkill = "SkillConfig.Destiny_Break_01", AttrMaterial = "ItemConfig.dan_wuxing_01" });
+                GameSession.Learned(p, "xinfa_01");
+            });
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            game.Click("Panel_RoleInfo/PageGp/SkillUpLvInfoPage/ScrollView/toggleList_2");
+            Assert.True(game.WaitFor("修为:初窥"), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/SkillUpLvInfoPage/ScrollView/toggleList_0");
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_1")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_1");
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/BreakInfo/BreakSkillBtn");
+
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip")), game.Screen);
+            Assert.Contains("+0.12", game.Screen);
+            Assert.Empty(game.Exceptions);
+        }
+
         /// <summary>Job 34: the break to 筑基 takes two wolf fangs, and from 炼气后期 the map's wolves are the den's
         /// (Wolf_02): its win drops a fang or a hide beside the pass's hide, as the first wolves' does.</summary>
         [Fact]
