@@ -1,5 +1,7 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
+using ZalreRen.Models.CoreModels;
 
 namespace Tests.Game
 {
@@ -222,6 +224,54 @@ namespace Tests.Game
                 if (line.Contains("\"" + text + "\"") && line.Contains("Panel_GM/btnLayer/"))
                     return line.Substring(line.LastIndexOf(' ') + 1);
             throw new System.InvalidOperationException("no GM button " + text + "\n" + game.Screen);
+        }
+
+        /// <summary>Issue 53.4: the GM test keys find their records. 搜索 shows its talk, then beside a map point the search
+        /// finds its line; 交通 shows its talk, then the boat carries the player to the well; 战斗引导1-3 each open their guide
+        /// fight (the server admits it) and start the groups of the key's guide checks, without a throw (a fight has no way
+        /// out but its end, so each key is pressed by a role of its own).</summary>
+        [Fact]
+        public void GmTestKeysFindTheirRecords()
+        {
+            foreach (var (key, zone, group) in new[] { ("战斗引导1", "ZoneConfig.fubenyindao01", FunctionOpenType.GuideGroupID_30), ("战斗引导2", "ZoneConfig.fubenyindao02", FunctionOpenType.GuideGroupID_41), ("战斗引导3", "ZoneConfig.fubenyindao03", FunctionOpenType.GuideGroupID_39) })
+            {
+                using var game = new GameSession();
+                var p = game.EnterMap("gm53" + key[^1]);
+                game.TalkThrough();
+                if (key == "战斗引导1")
+                {
+                    var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
+                    var point = MapManager.Instance.mapNormalManager.MapBlocks.First();
+                    game.TapCell(point.mapPos);
+                    Assert.True(game.RunUntil(() => player.mapPos == point.mapPos, 15), game.Screen);
+                    OpenGm(game);
+                    game.Click(ButtonPath(game, "搜索"));
+                    Assert.True(game.WaitFor("测试：四下搜寻一番。", 10), game.Screen);
+                    game.Click("Panel_Talk/ClickMask");
+                    Assert.True(game.WaitFor("测试：什么也没有找到。", 10), game.Screen);
+                    game.TalkThrough();
+
+                    game.Click(ButtonPath(game, "交通"));
+                    Assert.True(game.WaitFor("测试：客官要坐船吗？", 10), game.Screen);
+                    game.Click("Panel_Talk/ClickMask");
+                    var well = MapManager.Instance.mapKeyPosManager.MapBlocks.First(b => b.BlockInfo.Key == "Pos_Well").mapPos;
+                    Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/leaveTraffic") && !MapManager.Instance.IsInit && player.mapPos == well, 15), game.Screen);
+                }
+
+                OpenGm(game);
+                // The guide groups' notice is handled as a queued action, which logs a throw to the error stream.
+                var errors = GameSession.ErrorStreamWhile(() =>
+                {
+                    game.Click(ButtonPath(game, key));
+                    Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight") && GameSession.Data.Fight.CurFbId == zone
+                        && GameSession.Data.functionOpenMgr.GetOpenPointStateInt(group) == 1, 15), key + "\n" + game.Screen);
+                    lock (game.Host.World.Lock) Assert.Equal(zone, p.Fight?.FbId);
+                    // The fight's turn comes (its guide checks run on it).
+                    Assert.True(game.WaitFor("选择使用的技能", 15), key + "\n" + game.Screen);
+                });
+                Assert.DoesNotContain("Exception", errors);
+                Assert.Empty(game.Exceptions);
+            }
         }
     }
 }
