@@ -201,41 +201,6 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs"), 10), game.Screen);
         }
 
-        /// <summary>GM keys find their test records (issue 53.4): the two city-shop keys show the goods the server stocked in
-        /// their shops, 物品获得 brings its six test items into the bag, and 系统邮件's mail gives its two test items when taken.</summary>
-        [Fact]
-        public void GmTestKeysFindTheirRecords()
-        {
-            using var game = new GameSession();
-            var player = game.EnterMap("gm4");
-            game.TalkThrough();
-            OpenGm(game);
-            foreach (var (key, shop) in new[] { ("黑市商店测试", "CityShopConfig.CityShop01"), ("CityShop02", "CityShopConfig.CityShop02") })
-            {
-                game.Click(ButtonPath(game, key));
-                int stocked;
-                lock (game.Host.World.Lock)
-                    stocked = System.Linq.Enumerable.First(player.Data.Citys, c => c.Info == "CityConfig.Citry_01").CityMarket.ShopList.Find(s => s.Info == shop)?.ShopItemList.Count ?? 0;
-                Assert.True(stocked > 0 && game.RunUntil(() => System.Linq.Enumerable.Count(Object.FindObjectsOfType<CityShopItemView>(), v => v.isActiveAndEnabled && v.DisplayedData != null) == stocked, 10), key + "\n" + game.Screen);
-                game.Click("Panel_CityShop/closeBtn");
-                Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_CityShop"), 5), game.Screen);
-            }
-            var bag = GameSession.Data.NewBag;
-            game.Click(ButtonPath(game, "物品获得"));
-            Assert.True(game.RunUntil(() => System.Array.TrueForAll(ZalreRen.ClientHelper.GmHelper.itemKeys, k => bag.GetBagItemCountByItemId(k) == 1), 10), game.Screen);
-
-            game.Click(ButtonPath(game, "系统邮件"));
-            game.Click("Panel_GM/closeBtn");
-            game.Click("MailBtn");
-            const string row = "\"系统邮件\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid/";
-            Assert.True(game.RunUntil(() => game.Screen.Contains(row), 10), game.Screen);
-            var screen = game.Screen;
-            game.Click(screen.Substring(screen.IndexOf(row) + row.IndexOf("GameMap")).Split('\n')[0]);
-            Assert.True(game.WaitFor("邮件内容", 10), game.Screen);
-            game.Click("Panel_Mail/infoPanel/btnReceive");
-            Assert.True(game.RunUntil(() => bag.GetBagItemCountByItemId("ItemConfig.lzw_0_2013") == 2, 10), game.Screen);
-        }
-
         /// <summary>A server error routed to the error handlers (the game server refuses the login: the account's
         /// player was changed on the server after the sign-in) shows its message on the error panel.</summary>
         [Fact]
@@ -261,7 +226,9 @@ namespace Tests.Game
             throw new System.InvalidOperationException("no GM button " + text + "\n" + game.Screen);
         }
 
-        /// <summary>Issue 53.4: the GM test keys find their records. 搜索 shows its talk, then beside a map point the search
+        /// <summary>Issue 53.4: the GM test keys find their records. The two city-shop keys show the goods the server stocked in
+        /// their shops, 物品获得 brings its six test items into the bag, and 系统邮件's mail gives its two test items when taken;
+        /// 搜索 shows its talk, then beside a map point the search
         /// finds its line; 交通 shows its talk, then the boat carries the player to the well; 战斗引导1-3 each open their guide
         /// fight (the server admits it) and start the groups of the key's guide checks, without a throw (a fight has no way
         /// out but its end, so each key is pressed by a role of its own).</summary>
@@ -275,6 +242,32 @@ namespace Tests.Game
                 game.TalkThrough();
                 if (key == "战斗引导1")
                 {
+                    OpenGm(game);
+                    foreach (var (shopKey, shop) in new[] { ("黑市商店测试", "CityShopConfig.CityShop01"), ("CityShop02", "CityShopConfig.CityShop02") })
+                    {
+                        game.Click(ButtonPath(game, shopKey));
+                        int stocked;
+                        lock (game.Host.World.Lock)
+                            stocked = System.Linq.Enumerable.First(p.Data.Citys, c => c.Info == "CityConfig.Citry_01").CityMarket.ShopList.Find(s => s.Info == shop)?.ShopItemList.Count ?? 0;
+                        Assert.True(stocked > 0 && game.RunUntil(() => System.Linq.Enumerable.Count(Object.FindObjectsOfType<CityShopItemView>(), v => v.isActiveAndEnabled && v.DisplayedData != null) == stocked, 10), shopKey + "\n" + game.Screen);
+                        game.Click("Panel_CityShop/closeBtn");
+                        Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_CityShop"), 5), game.Screen);
+                    }
+                    var bag = GameSession.Data.NewBag;
+                    game.Click(ButtonPath(game, "物品获得"));
+                    Assert.True(game.RunUntil(() => System.Array.TrueForAll(ZalreRen.ClientHelper.GmHelper.itemKeys, k => bag.GetBagItemCountByItemId(k) == 1), 10), game.Screen);
+
+                    game.Click(ButtonPath(game, "系统邮件"));
+                    game.Click("Panel_GM/closeBtn");
+                    game.Click("MailBtn");
+                    const string row = "\"系统邮件\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid/";
+                    Assert.True(game.RunUntil(() => game.Screen.Contains(row), 10), game.Screen);
+                    var screen = game.Screen;
+                    game.Click(screen.Substring(screen.IndexOf(row) + row.IndexOf("GameMap")).Split('\n')[0]);
+                    Assert.True(game.WaitFor("邮件内容", 10), game.Screen);
+                    game.Click("Panel_Mail/infoPanel/btnReceive");
+                    Assert.True(game.RunUntil(() => bag.GetBagItemCountByItemId("ItemConfig.lzw_0_2013") == 2, 10), game.Screen);
+                    game.Click("Panel_Mail/closeBtn");
                     var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
                     var point = MapManager.Instance.mapNormalManager.MapBlocks.First();
                     game.TapCell(point.mapPos);
