@@ -145,6 +145,28 @@ namespace Tests.Game
         }
 
         /// <summary>
+        /// Issue 53.2: her drink is sold at the grocer's (杂货铺); bought there, it is what the drink
+        /// option takes to pour her first cup.
+        /// </summary>
+        [Fact]
+        public void HerDrinkBoughtAtTheGrocerStartsTheDrinkingMeeting()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheGrocer("buyer", s =>
+            {
+                s.GetOrMakeCharacter(Lady).ExInfo = new PlayerDateCharacterItem { Favorability = 15, DrinkItem = Jiu };
+                GameSession.Give(s, ("moneny", 40));
+            });
+            game.Buy(p, "杂货铺", "jiu_01");
+            game.TalkTo("张铁匠", "要打兵器？");
+            OpenHerMeeting(game, "公子又来了。今日想做些什么？");
+            game.ClickOption("桂花酿");
+            Assert.True(game.WaitFor("花娘为你斟满一杯。", 10), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Equal(0, p.CountItem(Jiu));
+        }
+
+        /// <summary>
         /// At the same meeting a plain talk passes the drink step (DialogFlowerDrink goes on to its
         /// NotDrink when the meeting was started sober): nothing is drunk and the drink stays in
         /// the bag; the rounds end as a sober meeting does.

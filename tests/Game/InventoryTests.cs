@@ -327,7 +327,7 @@ namespace Tests.Game
 
             game.TalkTo("李掌柜", "客官，要点什么？");
             game.OpenShop("杂货铺");
-            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ShopItemView>().Count(v => v.isActiveAndEnabled && v.transform.parent.name == "ItemGrids") == 10), game.Screen);
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ShopItemView>().Count(v => v.isActiveAndEnabled && v.transform.parent.name == "ItemGrids") == 11), game.Screen);
         }
     }
 }
