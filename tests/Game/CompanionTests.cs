@@ -93,15 +93,7 @@ namespace Tests.Game
         public void ALanStaysOnTheMapAfterTheWolfQuest()
         {
             using var game = new GameSession();
-            game.CreatedPlayer("latecomer");
-            var p = game.EnterMap("latecomer", q => { GameSession.Strengthen(q); OnTheWolfQuest(q); });
-            game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10);
-            game.TalkThrough();
-            game.TapCell(MapManager.Instance.monsterPosManager.MapBlocks[0].mapPos);
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
-            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
-            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Exists(q => q.Quest == "QuestConfig.Main_03" && q.IsGetReward); }, 20), game.Screen);
-            game.RunUntil(() => false, 1);
+            game.BeatTheWolfQuest("latecomer", OnTheWolfQuest);
             game.TalkThrough();
 
             var alan = MapManager.Instance.npcPosManager.MapBlocks.FirstOrDefault(b => b.NameTxt.text == "阿澜" && b.gameObject.activeSelf);

@@ -23,6 +23,23 @@ namespace Tests.Game
                 && ConsoleScreen.Panels().Any(p => p.Clickables.Contains(ConsoleScreen.PathOf(b.gameObject))));
 
         /// <summary>
+        /// A strengthened new player with the wolf quest under way (set up by the caller) beats the map's
+        /// first wolves, until the server has handed the quest in.
+        /// </summary>
+        public void BeatTheWolfQuest(string user, Action<GameServer.PlayerState> onTheQuest)
+        {
+            CreatedPlayer(user);
+            var p = EnterMap(user, q => { Strengthen(q); onTheQuest(q); });
+            RunUntil(() => IsVisible("Panel_Talk"), 10);
+            TalkThrough();
+            TapCell(MapManager.Instance.monsterPosManager.MapBlocks[0].mapPos);
+            if (!RunUntil(() => IsVisible("Panel_Fight")) || !AttackUntilTheFightEnds()
+                || !RunUntil(() => { lock (Host.World.Lock) return p.Data.Quests.Exists(q => q.Quest == "QuestConfig.Main_03" && q.IsGetReward); }, 20))
+                throw new InvalidOperationException("the wolf quest was not handed in\n" + Screen);
+            RunUntil(() => false, 1);
+        }
+
+        /// <summary>
         /// A player past the story's first talks (its node the walk to the forest) enters the map
         /// and talks to the smith, whose talk lists the town's services.
         /// </summary>

@@ -183,19 +183,7 @@ namespace Tests.Game
         public void TheWolfQuestIsHandedInOnceWhenItsWolvesAreBeaten()
         {
             using var game = new GameSession();
-            game.CreatedPlayer("wolfhunter");
-            var p = game.EnterMap("wolfhunter", q =>
-            {
-                GameSession.Strengthen(q);
-                q.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_03", IsGet = true });
-            });
-            game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10);
-            game.TalkThrough();
-            game.TapCell(MapManager.Instance.monsterPosManager.MapBlocks[0].mapPos);
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
-            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
-            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Quests.Exists(q => q.Quest == "QuestConfig.Main_03" && q.IsGetReward); }, 20), game.Screen);
-            game.RunUntil(() => false, 1);
+            game.BeatTheWolfQuest("wolfhunter", q => q.Data.Quests.Add(new ZalreRen.Models.QuestModels.PlayerQuest { Quest = "QuestConfig.Main_03", IsGet = true }));
             lock (game.Host.World.Lock)
                 Assert.Single(game.Host.World.StateLogs, l => l.Log.logType == (int)ServerStateLogType.QuestPass && l.Log.appendStr == "QuestConfig.Main_03");
         }
