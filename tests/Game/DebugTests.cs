@@ -248,8 +248,8 @@ namespace Tests.Game
                         game.Click(ButtonPath(game, shopKey));
                         int stocked;
                         lock (game.Host.World.Lock)
-                            stocked = System.Linq.Enumerable.First(p.Data.Citys, c => c.Info == "CityConfig.Citry_01").CityMarket.ShopList.Find(s => s.Info == shop)?.ShopItemList.Count ?? 0;
-                        Assert.True(stocked > 0 && game.RunUntil(() => System.Linq.Enumerable.Count(Object.FindObjectsOfType<CityShopItemView>(), v => v.isActiveAndEnabled && v.DisplayedData != null) == stocked, 10), shopKey + "\n" + game.Screen);
+                            stocked = p.Data.Citys.First(c => c.Info == "CityConfig.Citry_01").CityMarket.ShopList.Find(s => s.Info == shop)?.ShopItemList.Count ?? 0;
+                        Assert.True(stocked > 0 && game.RunUntil(() => Object.FindObjectsOfType<CityShopItemView>().Count(v => v.isActiveAndEnabled && v.DisplayedData != null) == stocked, 10), shopKey + "\n" + game.Screen);
                         game.Click("Panel_CityShop/closeBtn");
                         Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_CityShop"), 5), game.Screen);
                     }
