@@ -119,7 +119,7 @@ namespace Start
             // The gourd's wine boost countdown lies in its boost mark, hidden with it once the herbs have run out.
             Prefabs.RegisterComponent<CalabashPanel>(v => Into(v.effect, v.effectValue));
             Prefabs.RegisterComponent<AttributeTipPanel>(v => Apart(v.HBAttrObj));
-            Prefabs.RegisterComponent<RelevanceChildTipPanel>(v => Apart(v.RelevanceChildItem));
+            Prefabs.RegisterComponent<RelevanceChildTipPanel>(v => Apart(Filled<RelevanceChildItem>(v.RelevanceChildItem)));
             Prefabs.RegisterComponent<ParticularGPOnePanel>(v => Apart(Filled<HBInventoryItem>(v.HBInventoryItem)));
             Prefabs.RegisterComponent<ParticularGPTwoPanel>(v => Apart(v.HBInventoryItem, v.HBMonsterItem, v.MonsterSkillItem, v.MonsterResistanceItem));
             Prefabs.RegisterComponent<ParticularGPThreePanel>(v => Apart(v.HBGatherItem));

@@ -487,6 +487,12 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.Data.GetHandBookData().Gather.Contains("mu_01")), game.Screen);
             game.Click("Panel_ParticularHandBook/relevanceBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains($"\"木头\"  {tip}toggleLists_0")), game.Screen);
+            // Issue 56.1: its tab (the first tap after opening is let pass) lists a row naming the wood,
+            // whose button shows the wood's page, the tip closed.
+            for (int i = 0; i < 3; i++) game.Click($"{tip}toggleLists_0");
+            Assert.True(game.RunUntil(() => game.Screen.Contains($"\"松木\"  {tip}RelevanceChildTipPanel/ItemGrids/RelevanceChildItem(Clone)/Title")), game.Screen);
+            game.Click($"{tip}RelevanceChildTipPanel/ItemGrids/RelevanceChildItem(Clone)/btn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("relevanceTipPanel/toggleLists_0") && game.Screen.Contains("采集图鉴/松木")), game.Screen);
             // Each entry names its sub-type (TypeSmall, also its tab's icon): the book draws without a fault.
             Assert.Empty(game.Exceptions);
         }
