@@ -826,13 +826,14 @@ namespace Start
                 go.transform.Find("ElesSkillTipsMaskBtn").SetParent(go.GetComponentInChildren<ElesSkillTips>(true).transform, false);
             });
             // The anima wine bag: six slots under its item layer (an internal view class); the
-            // ingredient's tip has the tip's buttons.
+            // ingredient's tip has the tip's buttons and effect rows.
             Prefabs.RegisterComponent<AnimaWineBagPanel>(v =>
             {
                 var slot = typeof(AnimaWineBagPanel).Assembly.GetType("AnimaWineItemView");
                 for (int i = 0; i < 6; i++)
                     Prefabs.Fill(Child(v.itemLayer.transform, "slot_" + i).AddComponent(slot));
             });
+            Prefabs.RegisterComponent<ZalreRenPanel.AnimaWineItemTipsView>(EffectRows);
             Prefabs.Register(ZalreRenPanel.AnimaWineItemTipsPanel.Name, go => TipButtons(Filled<ZalreRenPanel.AnimaWineItemTipsPanel>(go).view));
             // The handbook: its kinds scroll in a list (its content laid out in a row, its entry
             // carries the kind's view); a kind's page has its entry view, its tabs (a normal and

@@ -395,6 +395,10 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineBag/itemLayer/slot_0/txNum")), game.Screen);
             game.Click("Panel_AnimaWineBag/itemLayer/slot_0/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn")), game.Screen);
+            // Issue 56.2: the herb's tip shows its one effect row; the effect's description goes with the release.
+            game.Click("Panel_AnimaWineItemTips/view/Gp_Effect/Gp_AttrObjs_0/EffectBtns_0");
+            Assert.DoesNotContain("\"加快灵酒酿造\"", game.Screen);
+            Assert.DoesNotContain("EffectBtns_1", game.Screen);
             game.Click("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_AnimaWineBag") && GameSession.IsVisible("Panel_AnimaWine/SlotChangeBtn01")), game.Screen);
             Assert.Equal(1, p.CountItem("ItemConfig.lingjiu_cao_01"));
