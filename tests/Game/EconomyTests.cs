@@ -324,6 +324,9 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
+            // The bag shows only through its button (issue 56.3).
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn")), game.Screen);
+            Assert.False(GameSession.IsVisible("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag"), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)/NumTxt")), game.Screen);
             // Only the elixirs show, not the cell template (issue 36.1).

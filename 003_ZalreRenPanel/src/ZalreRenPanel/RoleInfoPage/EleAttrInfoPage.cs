@@ -91,6 +91,7 @@ namespace ZalreRenPanel.RoleInfoPage
         public override void Show()
         {
             base.Show();
+            Bag.gameObject.SetActive(false);
         }
 
         public override void Hide()
