@@ -228,6 +228,8 @@ namespace Tests.Game
 
         /// <summary>Issue 53.4: the GM test keys find their records. The two city-shop keys show the goods the server stocked in
         /// their shops, 物品获得 brings its six test items into the bag, and 系统邮件's mail gives its two test items when taken;
+        /// 相机目标测试1 and 2 show their talks' two lines, the second with the camera on the talk's target (李掌柜, the gate), and the
+        /// camera is on the player again when the talk ends (issue 57.4);
         /// 搜索 shows its talk, then beside a map point the search
         /// finds its line; 交通 shows its talk, then the boat carries the player to the well; 战斗引导1-3 each open their guide
         /// fight (the server admits it) and start the groups of the key's guide checks, without a throw (a fight has no way
@@ -273,6 +275,16 @@ namespace Tests.Game
                     game.TapCell(point.mapPos);
                     Assert.True(game.RunUntil(() => player.mapPos == point.mapPos, 15), game.Screen);
                     OpenGm(game);
+                    bool Centred(string shown) => game.Screen.Split('\n').Any(l => l.Contains(shown + "  cell") && l.EndsWith("tap 1014 594"));
+                    foreach (var (cameraKey, first, line, target) in new[] { ("相机目标测试1", "测试：看看李掌柜那边。", "测试：客官里边请。", "character 李掌柜"), ("相机目标测试2", "测试：看看镇口那边。", "测试：镇口空无一人。", "key point Pos_Gate") })
+                    {
+                        game.Click(ButtonPath(game, cameraKey));
+                        Assert.True(game.WaitFor(first, 10), cameraKey + "\n" + game.Screen);
+                        game.Click("Panel_Talk/ClickMask");
+                        Assert.True(game.RunUntil(() => ConsoleScreen.ScreenContains(line) && Centred(target), 10), cameraKey + "\n" + game.Screen);
+                        game.TalkThrough();
+                        Assert.True(game.RunUntil(() => !MapManager.Instance.IsOnTalk && Centred("player"), 10), cameraKey + "\n" + game.Screen);
+                    }
                     game.Click(ButtonPath(game, "搜索"));
                     Assert.True(game.WaitFor("测试：四下搜寻一番。", 10), game.Screen);
                     game.Click("Panel_Talk/ClickMask");
