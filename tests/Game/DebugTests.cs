@@ -230,16 +230,16 @@ namespace Tests.Game
         /// their shops, 物品获得 brings its six test items into the bag, and 系统邮件's mail gives its two test items when taken;
         /// 搜索 shows its talk, then beside a map point the search
         /// finds its line; 交通 shows its talk, then the boat carries the player to the well; 战斗引导1-3 each open their guide
-        /// fight (the server admits it) and start the groups of the key's guide checks, without a throw (a fight has no way
-        /// out but its end, so each key is pressed by a role of its own).</summary>
+        /// fight (the server admits it) and start the groups of the key's guide checks, and the fight is won without a throw,
+        /// 战斗引导3's breakout talk on the way (issue 57.3; a fight has no way out but its end, so each key is pressed by a
+        /// role of its own, strengthened so that it wins).</summary>
         [Fact]
         public void GmTestKeysFindTheirRecords()
         {
             foreach (var (key, zone, group) in new[] { ("战斗引导1", "ZoneConfig.fubenyindao01", FunctionOpenType.GuideGroupID_30), ("战斗引导2", "ZoneConfig.fubenyindao02", FunctionOpenType.GuideGroupID_41), ("战斗引导3", "ZoneConfig.fubenyindao03", FunctionOpenType.GuideGroupID_39) })
             {
                 using var game = new GameSession();
-                var p = game.EnterMap("gm53" + key[^1]);
-                game.TalkThrough();
+                var p = game.EnterPastThePrologue("gm53" + key[^1], GameSession.Strengthen);
                 if (key == "战斗引导1")
                 {
                     OpenGm(game);
@@ -296,6 +296,16 @@ namespace Tests.Game
                     lock (game.Host.World.Lock) Assert.Equal(zone, p.Fight?.FbId);
                     // The fight's turn comes (its guide checks run on it).
                     Assert.True(game.WaitFor("选择使用的技能", 15), key + "\n" + game.Screen);
+                    // The third's second action opens the breakout talk, whose end marks guide group 23 done and fills the
+                    // action points; each fight is played on to its end.
+                    if (key == "战斗引导3")
+                    {
+                        Assert.True(game.AttackUntil(() => !GameSession.IsVisible("Panel_Fight/EnemyList_1/btn")) && game.WaitFor("你越战越勇，行动点已满，放手出招吧！", 15), game.Screen);
+                        game.Click("Panel_Talk/ClickMask");
+                        Assert.True(game.RunUntil(() => GameSession.Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_23) == 2
+                            && game.Screen.Contains("\"x200\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt"), 10), game.Screen);
+                    }
+                    Assert.True(game.AttackUntilTheFightEnds(), key + "\n" + game.Screen);
                 });
                 Assert.DoesNotContain("Exception", errors);
                 Assert.Empty(game.Exceptions);
