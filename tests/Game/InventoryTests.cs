@@ -100,10 +100,10 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void AnItemsTipShowsNoEffectOfTheItemBefore()
+        public void AnItemsTipShowsItsTypesAndNoEffectOfTheItemBefore()
         {
             using var game = new GameSession();
-            game.EnterMap("bob", p => GameSession.Give(p, ("bag_01", 1), ("cao_01", 5)));
+            game.EnterMap("bob", p => GameSession.Give(p, ("bag_01", 1), ("cao_01", 5), ("yu_01", 1), ("gongfa_jian_01", 1)));
             game.OpenBag();
 
             // Job 22: the pouch's tip shows its effect; the herb's tip next has none. The effect's description
@@ -116,6 +116,17 @@ namespace Tests.Game
             game.TapItem("cao_01");
             Assert.Contains("\"青灵草\"", game.Screen);
             Assert.DoesNotContain("扩容", game.Screen);
+
+            // Issue 57.2: the tip names each of the item's types: the fish is 食材 (not 木头), the
+            // sword manual both 武技 and 功法.
+            const string type = "GameMapSceneCanvas/PopUI/Panel_ItemTip/view/Pos_TypeImgs1/type_";
+            game.Click("Panel_ItemTip/closeBtn");
+            game.TapItem("yu_01");
+            Assert.Contains($"\"食材\"  {type}0/Text", game.Screen);
+            game.Click("Panel_ItemTip/closeBtn");
+            game.TapItem("gongfa_jian_01");
+            Assert.Contains($"\"武技\"  {type}0/Text", game.Screen);
+            Assert.Contains($"\"功法\"  {type}1/Text", game.Screen);
         }
 
         [Fact]
