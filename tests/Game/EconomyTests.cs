@@ -127,10 +127,12 @@ namespace Tests.Game
             using var game = new GameSession();
             AtTheStationMaster(game, "citizen", q => GameServer.Features.Cities.City(q, City).Exp = 120);
             // Job 31: the station master's prosperity option (DialogProsperous) shows the city's
-            // panel: its building, and the prosperity toward level 2 (level 1's Exp, 500).
+            // panel: its building with its next level's effect, and the prosperity toward level 2
+            // (level 1's Exp, 500).
             game.ClickOption("城中繁荣");
             Assert.True(game.WaitFor("青石城"), game.Screen);
             Assert.True(game.RunUntil(() => Object.FindObjectsOfType<ArchitectureItem>().Any(a => a.isActiveAndEnabled && a.DisplayedData?.ArchitectureName == "驿站")), game.Screen);
+            Assert.True(game.WaitFor("下级:驿站可扩建至2级，车马费九折"), game.Screen);
             Assert.True(game.WaitFor("120/500"), game.Screen);
             // The building's tip opens on a tap and closes with its text; no tip's close button shows
             // before (they showed from the start, and the text stayed, issue 40.5).
@@ -145,9 +147,13 @@ namespace Tests.Game
         public void ItemsDonatedFromTheProsperityPanelRaiseTheCitysProsperity()
         {
             using var game = new GameSession();
-            var p = AtTheStationMaster(game, "patron", q => GameSession.Give(q, ("cao_01", 5), ("yao_hp_01", 1)));
+            var p = AtTheStationMaster(game, "patron", q =>
+            {
+                GameSession.Give(q, ("cao_01", 5), ("yao_hp_01", 1));
+                GameServer.Features.Cities.City(q, City).Exp = 450;
+            });
             game.ClickOption("城中繁荣");
-            Assert.True(game.WaitFor("0/500"), game.Screen);
+            Assert.True(game.WaitFor("450/500"), game.Screen);
 
             // Job 31: the panel's donate button opens the donation bag; five herbs (each worth 10 in
             // the data) are picked and donated. The pill (no DonateCardinalNum) only shows its tip.
@@ -165,12 +171,16 @@ namespace Tests.Game
             Assert.True(game.WaitFor("+50"), game.Screen);
             game.Click("Panel_ProsperousBag/sureBtn");
 
-            Assert.True(game.WaitFor("50/500"), game.Screen);
+            // The 50 reach level 2 (toward its Exp, 1000); the panel lists the station's row of
+            // level 2 with level 3's as its next.
+            Assert.True(game.WaitFor("0/1000"), game.Screen);
+            Assert.True(game.WaitFor("当前:驿站可扩建至2级，车马费九折") && game.WaitFor("下级:驿站可扩建至3级，车马费八折"), game.Screen);
             lock (game.Host.World.Lock)
             {
                 Assert.Equal(0, p.CountItem("ItemConfig.cao_01"));
                 Assert.Equal(1, p.CountItem("ItemConfig.yao_hp_01"));
-                Assert.Equal(50, p.Data.Citys.First(c => c.Info == City).Exp);
+                Assert.Equal(2, p.Data.Citys.First(c => c.Info == City).Lv);
+                Assert.Equal(0, p.Data.Citys.First(c => c.Info == City).Exp);
             }
         }
 
