@@ -229,17 +229,17 @@ namespace Tests.Game
         /// <summary>Issue 53.4: the GM test keys find their records. The two city-shop keys show the goods the server stocked in
         /// their shops, 物品获得 brings its six test items into the bag, and 系统邮件's mail gives its two test items when taken;
         /// 相机目标测试1 and 2 show their talks' two lines, the second with the camera on the talk's target (李掌柜, the gate), and the
-        /// camera is on the player again when the talk ends; 战斗测试 opens its test fight, whose hero's turn at the key's tactics
-        /// level starts the tactics guide's group, without a throw (issue 57.4);
+        /// camera is on the player again when the talk ends (issue 57.4);
         /// 搜索 shows its talk, then beside a map point the search
         /// finds its line; 交通 shows its talk, then the boat carries the player to the well; 战斗引导1-3 each open their guide
-        /// fight (the server admits it) and start the groups of the key's guide checks, and the fight is won without a throw,
+        /// fight and 战斗测试 its test fight (issue 57.4; the server admits it) and start the groups of the key's guide checks
+        /// (战斗测试's at the tactics level it asks), and the fight is won without a throw,
         /// 战斗引导3's breakout talk on the way (issue 57.3; a fight has no way out but its end, so each key is pressed by a
         /// role of its own, strengthened so that it wins).</summary>
         [Fact]
         public void GmTestKeysFindTheirRecords()
         {
-            foreach (var (key, zone, group) in new[] { ("战斗引导1", "ZoneConfig.fubenyindao01", FunctionOpenType.GuideGroupID_30), ("战斗引导2", "ZoneConfig.fubenyindao02", FunctionOpenType.GuideGroupID_41), ("战斗引导3", "ZoneConfig.fubenyindao03", FunctionOpenType.GuideGroupID_39) })
+            foreach (var (key, zone, group) in new[] { ("战斗引导1", "ZoneConfig.fubenyindao01", FunctionOpenType.GuideGroupID_30), ("战斗引导2", "ZoneConfig.fubenyindao02", FunctionOpenType.GuideGroupID_41), ("战斗引导3", "ZoneConfig.fubenyindao03", FunctionOpenType.GuideGroupID_39), ("战斗测试", "ZoneConfig.Testfuben01", FunctionOpenType.GuideGroupID_25) })
             {
                 using var game = new GameSession();
                 var p = game.EnterPastThePrologue("gm53" + key[^1], GameSession.Strengthen);
@@ -319,20 +319,6 @@ namespace Tests.Game
                             && game.Screen.Contains("\"x200\"  FightSceneCanvas/PopUI/Panel_Fight/ActPointTxt"), 10), game.Screen);
                     }
                     Assert.True(game.AttackUntilTheFightEnds(), key + "\n" + game.Screen);
-                });
-                Assert.DoesNotContain("Exception", errors);
-                Assert.Empty(game.Exceptions);
-            }
-            using (var game = new GameSession())
-            {
-                game.EnterMap("gm57");
-                game.TalkThrough();
-                OpenGm(game);
-                var errors = GameSession.ErrorStreamWhile(() =>
-                {
-                    game.Click(ButtonPath(game, "战斗测试"));
-                    Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight") && GameSession.Data.Fight.CurFbId == "ZoneConfig.Testfuben01"
-                        && GameSession.Data.functionOpenMgr.GetOpenPointStateInt(FunctionOpenType.GuideGroupID_25) == 1, 15), game.Screen);
                 });
                 Assert.DoesNotContain("Exception", errors);
                 Assert.Empty(game.Exceptions);
