@@ -826,7 +826,7 @@ namespace Start
                 go.transform.Find("ElesSkillTipsMaskBtn").SetParent(go.GetComponentInChildren<ElesSkillTips>(true).transform, false);
             });
             // The anima wine bag: six slots under its item layer (an internal view class); the
-            // ingredient's tip has the tip's buttons and effect rows.
+            // ingredient's tip has its effect rows and its two buttons (use, discard: its view takes them by position).
             Prefabs.RegisterComponent<AnimaWineBagPanel>(v =>
             {
                 var slot = typeof(AnimaWineBagPanel).Assembly.GetType("AnimaWineItemView");
@@ -834,7 +834,7 @@ namespace Start
                     Prefabs.Fill(Child(v.itemLayer.transform, "slot_" + i).AddComponent(slot));
             });
             Prefabs.RegisterComponent<ZalreRenPanel.AnimaWineItemTipsView>(EffectRows);
-            Prefabs.Register(ZalreRenPanel.AnimaWineItemTipsPanel.Name, go => TipButtons(Filled<ZalreRenPanel.AnimaWineItemTipsPanel>(go).view));
+            Prefabs.Register(ZalreRenPanel.AnimaWineItemTipsPanel.Name, go => TipButtons(Filled<ZalreRenPanel.AnimaWineItemTipsPanel>(go).view, "useBtn", "disBtn"));
             // The handbook: its kinds scroll in a list (its content laid out in a row, its entry
             // carries the kind's view); a kind's page has its entry view, its tabs (a normal and
             // a selected look, each with its icon).
@@ -1109,9 +1109,9 @@ namespace Start
             Into(view.PropertiesTips, view.PropertiesTx);
         }
 
-        static void TipButtons(ZalreRenPanel.Tips.ItemTipView view)
+        static void TipButtons(ZalreRenPanel.Tips.ItemTipView view, params string[] names)
         {
-            foreach (var name in new[] { "useBtn", "checkBtn", "disBtn" })
+            foreach (var name in names.Length > 0 ? names : new[] { "useBtn", "checkBtn", "disBtn" })
             {
                 var btn = new GameObject(name, typeof(RectTransform)).AddComponent<Button>();
                 Prefabs.AddStandardChildren(btn);

@@ -412,6 +412,8 @@ namespace Tests.Game
             game.Click("Panel_AnimaWineItemTips/view/Gp_Effect/Gp_AttrObjs_0/EffectBtns_0");
             Assert.DoesNotContain("\"加快灵酒酿造\"", game.Screen);
             Assert.DoesNotContain("EffectBtns_1", game.Screen);
+            // Issue 60.4: the tip shows its use button alone, its discard hidden.
+            Assert.False(GameSession.IsVisible("Panel_AnimaWineItemTips/view/Gp_Btns/disBtn"), game.Screen);
             game.Click("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_AnimaWineBag") && GameSession.IsVisible("Panel_AnimaWine/SlotChangeBtn01")), game.Screen);
             Assert.Equal(1, p.CountItem("ItemConfig.lingjiu_cao_01"));
