@@ -63,6 +63,24 @@ namespace Tests.Game
             Assert.False(game.Player("dave").Data.IsCharacterActive);
         }
 
+        /// <summary>Job 3 (issue 60.2): the preview's bonus column shows the attributes of the destiny ticked, as the role page
+        /// shows them once the role is created.</summary>
+        [Fact]
+        public void TheTickedDestinysAttributesShowInThePreviewsBonus()
+        {
+            using var game = new GameSession();
+            game.LogIn("fay");
+            Assert.True(game.WaitFor("0/1"), game.Screen);
+            game.Click(GameSession.RoleCreate + "/DestinyItemViews_0/SelectedToggle");
+            Assert.True(game.WaitFor("1/1"), game.Screen);
+            var destiny = ConsoleScreen.Find(GameSession.RoleCreate + "/DestinyItemViews_0").GetComponent<RoleCreateDestinyItemView>().DisplayedData;
+            string Bonus(string part) => ConsoleScreen.Find(GameSession.RoleCreate + "/" + part + "/AddAttrTxt").GetComponent<UnityEngine.UI.Text>().text;
+            var shown = Bonus("AttrInfo") + Bonus("SubAttrInfo");
+            Assert.NotEmpty(destiny.Attr);
+            foreach (var attr in destiny.Attr)
+                Assert.Contains("+" + ZalreRen.Helpers.CharacterAttrHelper.GetAttributeShow(attr), shown);
+        }
+
         /// <summary>Job 2: before sign-in the announcement button opens an empty panel, which closes; after sign-in it
         /// shows the login server's announcements.</summary>
         [Fact]

@@ -227,6 +227,7 @@ namespace ZalreRenPanel
                 }
                 SkillTxt.text += $"{destiny.Name}:\n";
                 SkillTxt.text += $"{destiny.Desc}";
+                skillAddAttrs.AddRange(destiny.Attr);
             }
             // Descriptions may store a literal backslash-n; it is turned into a real line break
             // here.
