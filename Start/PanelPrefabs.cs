@@ -20,6 +20,9 @@ namespace Start
             // A list's entry template that the code clones lies outside its panel, as a prefab of its own
             // (SetParent(null) below); inside, it would show as a live entry beside its clones.
             Prefabs.Register<LoginUI>("Panel_Login");
+            // The login's own controls lie in its Panel (hidden once signed in), the ones that serve only after a sign-in
+            // (the server's name and choice, the enter button) in Panel2 (shown then).
+            Prefabs.RegisterComponent<LoginUI>(v => { Into(v.Panel, v.inputName, v.loginBtn); Into(v.Panel2, v.serverName, v.selectBtn, v.enterBtn); });
             // The main panel: the team cell template carries its cell view, the map name its shadow
             // text (child 0), the stamina help its row of three texts (child 0 of child 0).
             Prefabs.Register("Panel_MainUI", go =>

@@ -29,6 +29,19 @@ namespace Tests.Game
             Assert.True(game.Host.World.Accounts.ContainsKey("alice"));
         }
 
+        /// <summary>Before a sign-in the enter button (which needs the login server's connection the login button makes)
+        /// and the server's choice are not shown; once signed in they show in place of the login's own controls.</summary>
+        [Fact]
+        public void TheEnterButtonShowsOnlyOnceSignedIn()
+        {
+            using var game = new GameSession();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+            Assert.False(GameSession.IsVisible("enterBtn") || GameSession.IsVisible("selectBtn"), game.Screen);
+            game.Type("inputName", "ivy");
+            game.Click("loginBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("enterBtn") && !GameSession.IsVisible("loginBtn")), game.Screen);
+        }
+
         /// <summary>The server list shows the login server's servers; the one clicked shows on the login panel and
         /// is the one entered.</summary>
         [Fact]
@@ -43,7 +56,7 @@ namespace Tests.Game
             game.Click("selectBtn");
             Assert.True(game.WaitFor("Test Server 2"), game.Screen);
             game.Click("Panel_SelectServer/ItemGrids/ServerItem(Clone)[1]");
-            Assert.True(game.RunUntil(() => ConsoleScreen.Find("Panel_Login/serverName")?.GetComponent<UnityEngine.UI.Text>().text.StartsWith("Test Server 2") == true), game.Screen);
+            Assert.True(game.RunUntil(() => ConsoleScreen.Find("Panel_Login/Panel2/serverName")?.GetComponent<UnityEngine.UI.Text>().text.StartsWith("Test Server 2") == true), game.Screen);
             game.Click("enterBtn");
             Assert.True(game.WaitFor("Panel_RoleCreate"), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal("2", game.Host.World.LastServer["sam"]);
