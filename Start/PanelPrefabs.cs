@@ -798,8 +798,8 @@ namespace Start
                 while (v.AddAttrTxts.Count < 8) v.AddAttrTxts.Add(Child(v.transform, "AddAttrTxts_" + v.AddAttrTxts.Count).AddComponent<Text>());
             });
             // A role's equipment list: its entry and the tip's attribute row template carry their views (outside the list),
-            // the list's tip its views (deeper than the prefab fill goes) and its two buttons
-            // (wear, take off) under Gp_Btns.
+            // the list's tip its views (deeper than the prefab fill goes), its two buttons
+            // (wear, take off) under Gp_Btns and its type labels (type_N/Text, as TipButtons gives the other tips).
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
             {
                 Filled<ZalreRenPanel.RoleInfoPage.EquipBagItemView>(v.EquipBagItem).transform.SetParent(null);
@@ -815,6 +815,8 @@ namespace Start
                     var btn = Child(v.selectTip.Gp_Btns.transform, name).AddComponent<Button>();
                     Prefabs.AddStandardChildren(btn);
                 }
+                for (int i = 0; i < 3; i++)
+                    Child(Child(v.selectTip.Pos_TypeImgs1, "type_" + i).transform, "Text").AddComponent<Text>();
             });
             // The elixir game (an internal class): one ratio sector, hit image and refine button
             // per element (five).

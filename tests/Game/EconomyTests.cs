@@ -296,6 +296,8 @@ namespace Tests.Game
             // Job 41: the sword into the weapon slot, the robe into the clothes slot.
             PickEquip(game, 0, "铁剑");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(EquipPage + "selectTip/AttrGp/EquipAttrObj(Clone)")), game.Screen);
+            // The tip names the sword's type, as the bag's tip does (issue 60.3).
+            Assert.Contains($"\"武器\"  GameMapSceneCanvas/PopUI/{EquipPage}selectTip/Pos_TypeImgs1/type_0/Text", game.Screen);
             Assert.False(GameSession.IsVisible(EquipPage + "selectTip/EquipAttrObj"), game.Screen);
             AssertEffectNamesInTheirRowsAndNoSkillTipClose(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.EquipPage>().selectTip);
             game.Click(EquipPage + "selectTip/Gp_Btns/useBtn");
