@@ -705,9 +705,9 @@ namespace Start
             });
             // A character list's entry carries its toggle (with the portrait).
             Prefabs.RegisterComponent<CharacterListToggle>(v => Filled<CharacterToggle>(v.CharacterToggle).transform.SetParent(null));
-            // The select bags' cells carry their item view.
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => Apart(Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab), v.effectInfoPrefab));
-            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab).transform.SetParent(null));
+            // The select bags' cells carry their item view; the picked item's details lie in the details pane (infoLayer).
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.ExpSelectBag>(v => { Apart(Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab), v.effectInfoPrefab); Into(v.infoLayer, v.icon, v.elementBar, v.title, v.effectLayer); });
+            Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>(v => { Filled<ZalreRenPanel.RoleInfoPage.ItemSelectView>(v.bagItemPrefab).transform.SetParent(null); Into(v.infoLayer, v.icon, v.elementBar, v.title, v.effectLayer); });
             // An item's tip: its effect rows lie in the effect group, each holding its effect text and button (and the
             // equipment tip's effect name), the effect's description in its popup; the equipment tip's skill tip close
             // button lies in its skill tip.

@@ -379,6 +379,25 @@ namespace Tests.Game
             int soil;
             lock (game.Host.World.Lock) soil = p.MainRole.AllAttr.EleSoil;
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"" + soil / 100f + "/")), game.Screen);
+
+            // The last elixir taken, the bag shows no details of it again (they lie in its details pane, issue 60.5).
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
+            game.RunUntil(() => false, 1);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            Assert.True(game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            for (int round = 0; round < 10; round++)
+            {
+                ConsoleScreen.Frames(12);
+                game.Click("Panel_TakingDrugs/btns_0");
+            }
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
+            game.Click("Panel_TakingDrugs/eleAttributeTips/attributebtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_wuxing_01") == 0), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
+            game.RunUntil(() => false, 1);
+            Assert.False(ConsoleScreen.IsVisible(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.EleAttrSelectBag>().title.gameObject), game.Screen);
         }
 
         [Fact]

@@ -237,6 +237,27 @@ namespace Tests.Game
             Assert.Equal(2, player.CountItem("ItemConfig.langya_01") + player.CountItem("ItemConfig.langpi_01"));
         }
 
+        /// <summary>Job 34: the companion's exp bag (its level page's RightBtn) puts the picked pill into it; with the last
+        /// one used the bag shows no details of it (they lie in its details pane, issue 60.5).</summary>
+        [Fact]
+        public void TheExpBagShowsNoDetailsOfItsLastPillUsed()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { p.JoinParty(ALan); GameSession.Give(p, ("yao_exp_01", 1)); });
+            OpenRole(game);
+            game.Click("Panel_RoleInfo/MyCharacterListToggle/Content/CharacterToggle(Clone)[1]");
+            Assert.True(game.RunUntil(() => ShownName() == "阿澜"), game.Screen);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/RightBtnPar/RightBtn")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/RightBtnPar/RightBtn");
+            Assert.True(game.RunUntil(() => LvPage().Bag.itemLayer.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.ItemSelectView>().DisplayedData != null), game.Screen);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/LvPageView/Bag/itemLayer/bagItemPrefab(Clone)");
+            Assert.True(Shown(LvPage().Bag.title), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/Bag/PutBtn");
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.yao_exp_01") == 0), game.Screen);
+            Assert.True(game.RunUntil(() => !Shown(LvPage().Bag.title)), game.Screen);
+        }
+
         static ZalreRenPanel.RoleInfoPage.LvPageView LvPage() => UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.LvPageView>();
         static bool Shown(UnityEngine.Component c) => UnityEngine.ConsoleScreen.IsVisible(c.gameObject);
 
