@@ -997,11 +997,12 @@ namespace Start
                 Into(cp.NeedItemObj, cp.itemTips, cp.NeedItemsLayer, cp.recipeTips, cp.RecipesLayer);
                 // The reward preview, the refine button and the put count sit in the parts that slide out
                 // and hide when the furnace closes; its bag's cell is named apart from the skill slot's
-                // bag's (ObjectPool caches a cell by its name).
+                // bag's (ObjectPool caches a cell by its name), the picked material's details lie in its details pane (infoLayer).
                 var v = p.refineView;
                 v.reward.transform.SetParent(v.RewardPreviewObj, false);
                 v.CompoundBtn.transform.SetParent(v.CompoundObj, false);
                 v.putCount.transform.SetParent(v.putCountObj, false);
+                Into(v.bagView.infoLayer, v.bagView.icon, v.bagView.elementBar, v.bagView.title, v.bagView.quality, v.bagView.effectLayer, v.bagView.effectObj.transform, v.bagView.descTx);
                 v.bagView.bagItemPrefab.name = "RefineItemCell";
                 Apart(v.bagView.bagItemPrefab, v.bagView.effectInfoPrefab, v.MainLoopPrefab, v.StarLoopPrefab, v.OtherLoopPrefab, v.LinePrefab, v.dirPrefab);
             });

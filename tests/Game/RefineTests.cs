@@ -9,8 +9,8 @@ namespace Tests.Game
         /// <summary>
         /// The forge opens on getting 灵草 (a 紫心草 from the GM panel, in play) and teaches its first recipe, 回春丹
         /// (issue 45.2: a new role had none, and the forge threw on its empty list). Calabash, forge, the recipe marked a favourite, its refine button; herbs put in the main
-        /// loop from the furnace's bag, one at a time (the stack shows what is left: a second herb goes in) and
-        /// the last one taken back out of the loop; refining uses the one herb put in (once) and gives the pill and recipe
+        /// loop from the furnace's bag, one at a time (the stack shows what is left: a second herb goes in; with the last
+        /// one in, the bag shows no details of it, issue 60) and two taken back out of the loop; refining uses the one herb put in (once) and gives the pill and recipe
         /// experience; the closed furnace shows no refine button. The hero's sword art then loads the pill in
         /// its item slot from the slot's own bag (its cells pooled apart from the furnace's).
         /// </summary>
@@ -19,7 +19,7 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             var p = game.CreatedPlayer("refiner");
-            GameSession.Give(p, ("cao_01", 8));
+            GameSession.Give(p, ("cao_01", 3));
             p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = GameSession.Learned(p, "gongfa_jian_01") });
             game.EnterMap("refiner");
             game.TalkThrough();
@@ -48,7 +48,7 @@ namespace Tests.Game
                 Assert.False(GameSession.IsVisible("Panel_Recipe/refineView/" + template), game.Screen);
             game.Click(herbs);
             game.Click("Panel_Recipe/refineView/bagView/PutBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"7\"  GameMapSceneCanvas/PopUI/Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/item/txNum")), game.Screen);
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"2\"  GameMapSceneCanvas/PopUI/Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/item/txNum")), game.Screen);
             // The put's effect plays a moment before the next tap.
             game.RunUntil(() => false, 1);
             game.Click(herbs);
@@ -57,6 +57,16 @@ namespace Tests.Game
             // The pill's effect shows in the reward preview; its description only while the effect is held.
             Assert.Contains("\"回复气血\"", game.Screen);
             Assert.DoesNotContain("战斗中恢复200点气血", game.Screen);
+            game.RunUntil(() => false, 1);
+            var bag = UnityEngine.Object.FindObjectOfType<RefineBagView>();
+            Assert.True(UnityEngine.ConsoleScreen.IsVisible(bag.title.gameObject), game.Screen);
+            game.Click(herbs);
+            game.Click("Panel_Recipe/refineView/bagView/PutBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"可放入次数:7\"")), game.Screen);
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(bag.title.gameObject), game.Screen);
+            game.RunUntil(() => false, 1);
+            game.Click("Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.HuiChun_Main/removeBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"可放入次数:8\"")), game.Screen);
             game.RunUntil(() => false, 1);
             game.Click("Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.HuiChun_Main/removeBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"可放入次数:9\"")), game.Screen);
@@ -69,7 +79,7 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
             {
                 Assert.Equal(1, p.CountItem("ItemConfig.dan_hp_02"));
-                Assert.Equal(7, p.CountItem("ItemConfig.cao_01"));
+                Assert.Equal(2, p.CountItem("ItemConfig.cao_01"));
             }
             game.Click("Panel_RefineResult/CompoundBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_RefineResult")), game.Screen);
