@@ -36,15 +36,7 @@ namespace Tests.Game
             Assert.Equal(2, GameSession.Data.NewBag.GetBagItemCountByItemId("ItemConfig.mu_01"));
             game.Click(ButtonPath(game, "吃药界面"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs"), 10), game.Screen);
-            Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
-            Assert.True(game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
-            for (int round = 0; round < 10; round++)
-            {
-                ConsoleScreen.Frames(12);
-                game.Click("Panel_TakingDrugs/btns_0");
-            }
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
-            game.Click("Panel_TakingDrugs/eleAttributeTips/attributebtn");
+            game.PlayTheElixirGame();
             Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.wuxingyao_testGame1") == 0), game.Screen);
             Assert.Empty(game.Exceptions);
         }

@@ -387,15 +387,7 @@ namespace Tests.Game
             game.RunUntil(() => false, 1);
             game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
-            Assert.True(game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
-            for (int round = 0; round < 10; round++)
-            {
-                ConsoleScreen.Frames(12);
-                game.Click("Panel_TakingDrugs/btns_0");
-            }
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
-            game.Click("Panel_TakingDrugs/eleAttributeTips/attributebtn");
+            game.PlayTheElixirGame();
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_wuxing_01") == 0), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             game.RunUntil(() => false, 1);

@@ -100,6 +100,24 @@ namespace Tests.Game
         public static string BagCount(string item) => BagView(item)?.txNum.text;
 
         /// <summary>
+        /// Plays the open elixir game (Panel_TakingDrugs) to its end: after the count-down, a tap on
+        /// the wheel each round of ten, then the result tip's OK, which takes the elixir.
+        /// </summary>
+        public void PlayTheElixirGame()
+        {
+            if (!RunUntil(() => Screen.Contains("Panel_TakingDrugs/cdTimeTx")) || !RunUntil(() => !Screen.Contains("Panel_TakingDrugs/cdTimeTx")))
+                throw new InvalidOperationException("no count-down\n" + Screen);
+            for (int round = 0; round < 10; round++)
+            {
+                ConsoleScreen.Frames(12);
+                Click("Panel_TakingDrugs/btns_0");
+            }
+            if (!RunUntil(() => IsVisible("Panel_TakingDrugs/eleAttributeTips")))
+                throw new InvalidOperationException("no result tip\n" + Screen);
+            Click("Panel_TakingDrugs/eleAttributeTips/attributebtn");
+        }
+
+        /// <summary>
         /// The shop panel's entry of this item (ItemConfig id without its prefix).
         /// </summary>
         public static string ShopItem(string item) => ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
