@@ -303,8 +303,10 @@ namespace GameServer
 
         /// <summary>
         /// Spends stamina; refuses NotEnoughStamina (nothing spent) when the player has too little.
+        /// Spending the last point knocks the player out (GameOver), unless faint is false: a fight
+        /// entered with the last point is fought out and knocks out at its end (Battle.Finish).
         /// </summary>
-        public void SpendStamina(int cost)
+        public void SpendStamina(int cost, bool faint = true)
         {
             if (cost <= 0)
                 return;
@@ -313,6 +315,8 @@ namespace GameServer
             Data.Stamina.Value -= cost;
             Data.TodayStamina += cost;
             PushStamina();
+            if (faint && Data.Stamina.Value <= 0)
+                GameOver(GameOverType.Stamin);
         }
 
         /// <summary>

@@ -103,6 +103,25 @@ namespace Tests.Game
             Assert.Empty(MapManager.Instance.dropPointManager.MapBlocks);
         }
 
+        /// <summary>
+        /// A gathering that spends the last stamina knocks the player out, as a walk does: he wakes
+        /// at the inn with half the cap (issue 61.1).
+        /// </summary>
+        [Fact]
+        public void GatheringThatSpendsTheLastStaminaKnocksThePlayerOut()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("drained");
+            // The walk to the herbs (21 steps) costs 2, the gathering the last 2.
+            lock (game.Host.World.Lock) p.Data.Stamina.Value = 4;
+            game.EnterMap("drained");
+
+            Choose(game, Point("Cao_01"), 0);
+
+            Assert.True(game.WaitFor("不明好心人把你背回了家", 15), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(p.MaxStamina / 2, p.Data.Stamina.Value);
+        }
+
         /// <summary>Bare hands at the fish pool catch nothing, and the player is told so.</summary>
         [Fact]
         public void BareHandsAtTheFishPoolAreToldTheyCatchNothing()

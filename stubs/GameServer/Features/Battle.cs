@@ -38,7 +38,7 @@ namespace GameServer.Features
                 Loot.Take(p, zone.Ticket.Where(t => t.Item != null && t.Type == ZoneTicketType.Alway).Select(t => t.Item));
                 p.Fight = new PlayerState.FightRecord { FbId = r.FbId, MapMonster = r.MapMonster, Started = DateTime.UtcNow };
                 p.Push(new onChallengeNotify { FbId = r.FbId, DemonizingSkills = r.DemonizingSkills ?? new List<string>(), TacticsLv = r.TacticsLv });
-                p.SpendStamina(stamina);
+                p.SpendStamina(stamina, false);
                 return new OnChallengeResult { FbId = r.FbId, DemonizingSkills = r.DemonizingSkills ?? new List<string>(), TacticsLv = r.TacticsLv };
             });
 
@@ -112,7 +112,8 @@ namespace GameServer.Features
         /// <summary>
         /// The fight's outcome: HP as the fight left it, skill experience, kills and the zone's
         /// rewards for a win (the first clear adds the first-clear reward), the monster on the
-        /// map put to rest; a party wiped out wakes at the inn (GameOverNotify).
+        /// map put to rest; a party wiped out wakes at the inn (GameOverNotify), as does one whose
+        /// fight took the last stamina, fainting.
         /// </summary>
         static OnGetChallengeRewardResult Finish(PlayerState p, OnGetChallengeReward r)
         {
@@ -185,6 +186,8 @@ namespace GameServer.Features
             Quests.OnEvent(p, CoreFunction.BattelFinish, ("FbId", info.FbId), ("MonsterId", Monsters(zone, r.MonsterInfoId).Select(m => m.key).FirstOrDefault() ?? ""), ("IsWin", r.IsWin));
             if (r.IsGameOver && !r.IsWin)
                 p.GameOver(GameOverType.Fight);
+            else if (p.Data.Stamina.Value <= 0)
+                p.GameOver(GameOverType.Stamin);
             return new OnGetChallengeRewardResult { FbId = info.FbId, Rewards = rewards };
         }
 
