@@ -801,8 +801,8 @@ namespace Start
                 while (v.AddAttrTxts.Count < 8) v.AddAttrTxts.Add(Child(v.transform, "AddAttrTxts_" + v.AddAttrTxts.Count).AddComponent<Text>());
             });
             // A role's equipment list: its entry and the tip's attribute row template carry their views (outside the list),
-            // the list's tip its views (deeper than the prefab fill goes), its two buttons
-            // (wear, take off) under Gp_Btns and its type labels (type_N/Text, as TipButtons gives the other tips).
+            // the list's tip its views (deeper than the prefab fill goes) and, as the other tips, its buttons (its two:
+            // wear, take off) and type labels.
             Prefabs.RegisterComponent<ZalreRenPanel.RoleInfoPage.EquipPage>(v =>
             {
                 Filled<ZalreRenPanel.RoleInfoPage.EquipBagItemView>(v.EquipBagItem).transform.SetParent(null);
@@ -813,13 +813,7 @@ namespace Start
                 foreach (var c in v.selectTip.GetComponentsInChildren<MonoBehaviour>(true))
                     Prefabs.Fill(c);
                 Filled<ZalreRenPanel.RoleInfoPage.EquipAttrObj>(v.selectTip.EquipAttrObj).transform.SetParent(null);
-                foreach (var name in new[] { "useBtn", "disBtn" })
-                {
-                    var btn = Child(v.selectTip.Gp_Btns.transform, name).AddComponent<Button>();
-                    Prefabs.AddStandardChildren(btn);
-                }
-                for (int i = 0; i < 3; i++)
-                    Child(Child(v.selectTip.Pos_TypeImgs1, "type_" + i).transform, "Text").AddComponent<Text>();
+                TipButtons(v.selectTip, "useBtn", "disBtn");
             });
             // The elixir game (an internal class): one ratio sector, hit image and refine button
             // per element (five).
