@@ -978,10 +978,11 @@ namespace Start
                 try { p = Filled<ZalreRen.RecipePanel>(go); }
                 finally { Prefabs.FillDepth = depth; }
                 // The list's tabs (all, collected, three kinds), the reward's quality slots and the
-                // product tip's buttons.
+                // product tip's buttons (in their hidden group: the product's preview has no buttons).
                 for (int i = 0; i < 5; i++) Prefabs.AddStandardChildren(Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>());
                 for (int i = 0; i < 20; i++) Child(p.refineView.reward.SlotLayer, "slot_" + i);
                 TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
+                p.RecipeList.recipeScroll.compoundPanel.tipView.Gp_Btns.SetActive(false);
                 // The tabs lie in their bar, and the compound view's item info and its needed materials and recipes in
                 // the parts that slide out: each hidden while the furnace is open.
                 Into(p.BtnObj, p.btnList);

@@ -8,7 +8,7 @@ namespace Tests.Game
     {
         /// <summary>
         /// The forge opens on getting 灵草 (a 紫心草 from the GM panel, in play) and teaches its first recipe, 回春丹
-        /// (issue 45.2: a new role had none, and the forge threw on its empty list). Calabash, forge, the recipe marked a favourite, its refine button; herbs put in the main
+        /// (issue 45.2: a new role had none, and the forge threw on its empty list). Calabash, forge, the product's tip (no buttons, issue 64), the recipe marked a favourite, its refine button; herbs put in the main
         /// loop from the furnace's bag, one at a time (the stack shows what is left: a second herb goes in; with the last
         /// one in, the bag shows no details of it, issue 60) and two taken back out of the loop; refining uses the one herb put in (once) and gives the pill and recipe
         /// experience; the closed furnace shows no refine button. The hero's sword art then loads the pill in
@@ -30,6 +30,12 @@ namespace Tests.Game
             game.Click("Panel_GM/closeBtn");
 
             OpenTheRecipes(game, "回春丹");
+            // The product's tip (its item tapped) shows no buttons, as the other previews (issue 64.2); its mask closes it.
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/Scroller/Container/Cell/cellView/clickItem");
+            const string tip = "Panel_Recipe/RecipeList/recipeScroll/compoundPanel/tipView";
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(tip + "/Txt_Title")), game.Screen);
+            Assert.False(GameSession.IsVisible(tip + "/Gp_Btns/disBtn"), game.Screen);
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/TipBtn");
             // The recipe marked a favourite (collectBtn).
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/infoOjb/collectBtn");
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.RecipesCollect.Contains("RecipeConfig.HuiChunDan"); }), game.Screen);
