@@ -64,7 +64,7 @@ namespace Tests.Game
         }
 
         /// <summary>Job 3 (issue 60.2): the preview's bonus column shows the attributes of the destiny ticked, as the role page
-        /// shows them once the role is created.</summary>
+        /// shows them once the role is created; back to login and in again (issue 64.1), it no longer shows them.</summary>
         [Fact]
         public void TheTickedDestinysAttributesShowInThePreviewsBonus()
         {
@@ -79,6 +79,10 @@ namespace Tests.Game
             Assert.NotEmpty(destiny.Attr);
             foreach (var attr in destiny.Attr)
                 Assert.Contains("+" + ZalreRen.Helpers.CharacterAttrHelper.GetAttributeShow(attr), shown);
+            game.Click(GameSession.RoleCreate + "/ReturnBtn");
+            game.LogIn("fay");
+            Assert.True(game.WaitFor("0/1"), game.Screen);
+            Assert.DoesNotContain("+", Bonus("AttrInfo") + Bonus("SubAttrInfo"));
         }
 
         /// <summary>Job 2: before sign-in the announcement button opens an empty panel, which closes; after sign-in it

@@ -135,7 +135,7 @@ namespace ZalreRen.Models.CoreModels
                     EleAptitude.EleWater = initInfo.EleAptitude.Water;
                     EleAptitude.EleWood = initInfo.EleAptitude.Wood;
 
-                    DestinySkill = initInfo.DestinySkill;
+                    DestinySkill = new List<string>(initInfo.DestinySkill);
 
                     //装备
                     var equips = new List<PlayerInventoryItem>();
