@@ -253,6 +253,37 @@ namespace Tests.Game
             Assert.Equal(pills, player.CountItem("ItemConfig.dan_hp_02"));
         }
 
+        /// <summary>
+        /// A fight entered with the last stamina faints the player at its end, lost as well: the
+        /// faint tip's close carries the player to the inn with half the cap (a lost fight woke at
+        /// the inn with none, and the player could not walk).
+        /// </summary>
+        [Fact]
+        public void AFightLostWithTheLastStaminaFaintsThePlayerToTheInn()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("bob");
+            var zone = Melvitor.DataStorage.GetObject<ZalreRen.Models.ZoneModel.ZoneInfo>(WolfDen);
+            // The hero comes to the fight with 1 HP and the fight's cost as its last stamina.
+            var player = game.EnterMap("bob", p =>
+            {
+                foreach (var c in p.PartyCharacters()) c.CurHp = 1;
+                p.Data.Stamina.Value = zone.GetPlCostValue(zone.PlCost.GetCost(p.Cache));
+            });
+            game.TalkThrough();
+            GameSession.Data.Fight.OnChallengeFb(WolfDen);
+            Assert.True(game.AttackUntil(() => ConsoleScreen.ScreenContains("你在比试中落败"), 120), game.Screen);
+            game.Click("Panel_PlayerTips/maskBtn");
+
+            Assert.True(game.WaitFor("不明好心人把你背回了家", 10), game.Screen);
+            game.Click("Panel_PlayerTips/maskBtn");
+            Assert.True(game.WaitFor("体力耗尽会晕倒，被人送回客栈。", 10), game.Screen);
+            game.Click("Panel_MainHelp/closeBtn");
+            Assert.True(game.WaitFor("你在客栈醒来，浑身酸痛。", 15), game.Screen);
+            Assert.Equal(MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Inn").mapPos, MapManager.Instance.Player.GetComponent<PlayerContrl>().mapPos);
+            lock (game.Host.World.Lock) Assert.Equal(player.MaxStamina / 2, player.Data.Stamina.Value);
+        }
+
         [Fact]
         public void TooLittleStaminaIsRefusedWithTheTip()
         {

@@ -113,7 +113,8 @@ namespace GameServer.Features
         /// The fight's outcome: HP as the fight left it, skill experience, kills and the zone's
         /// rewards for a win (the first clear adds the first-clear reward), the monster on the
         /// map put to rest; a party wiped out wakes at the inn (GameOverNotify), as does one whose
-        /// fight took the last stamina, fainting.
+        /// fight took the last stamina, fainting (won or lost: a lost fight's wake-up restores no
+        /// stamina).
         /// </summary>
         static OnGetChallengeRewardResult Finish(PlayerState p, OnGetChallengeReward r)
         {
@@ -184,10 +185,10 @@ namespace GameServer.Features
                 }
             }
             Quests.OnEvent(p, CoreFunction.BattelFinish, ("FbId", info.FbId), ("MonsterId", Monsters(zone, r.MonsterInfoId).Select(m => m.key).FirstOrDefault() ?? ""), ("IsWin", r.IsWin));
-            if (r.IsGameOver && !r.IsWin)
-                p.GameOver(GameOverType.Fight);
-            else if (p.Data.Stamina.Value <= 0)
+            if (p.Data.Stamina.Value <= 0)
                 p.GameOver(GameOverType.Stamin);
+            else if (r.IsGameOver && !r.IsWin)
+                p.GameOver(GameOverType.Fight);
             return new OnGetChallengeRewardResult { FbId = info.FbId, Rewards = rewards };
         }
 
