@@ -395,6 +395,43 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void AnElixirWithoutAGameIsTakenFromTheElixirBagAtOnce()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("wood");
+            lock (game.Host.World.Lock)
+            {
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+                GameSession.Give(p, ("dan_mu_01", 1));
+                // The element page opens once a 五行丹 was got (a 五行丹 taken before).
+                (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "dan_wuxing_01");
+            }
+            game.EnterMap("wood");
+            game.TalkThrough();
+            game.RunUntil(() => false, 1);
+            // Job 42 (issue 65.3): 乙木丹 (not Usable from the bag) put in on the element page raises the role's 木灵根 by its effect.
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
+            game.RunUntil(() => false, 1);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_mu_01") == 0), game.Screen);
+            int wood;
+            lock (game.Host.World.Lock)
+            {
+                Assert.Equal(100, p.MainRole.DrugAddAttr.EleWood);
+                wood = p.MainRole.AllAttr.EleWood;
+            }
+            // The element page shows the risen root (in hundredths).
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"" + wood / 100f + "/")), game.Screen);
+            Assert.False(GameSession.IsVisible("Panel_TakingDrugs"), game.Screen);
+            Assert.DoesNotContain("道具错误", game.Screen);
+        }
+
+        [Fact]
         public void AHerbBrewsInTheGourdAndItsWineIsDrunk()
         {
             using var game = new GameSession();

@@ -212,15 +212,18 @@ namespace GameServer.Features
 
         /// <summary>
         /// Uses count of a bag item: a reward item opens its reward, a potion heals (or gives
-        /// experience to) the chosen role or the party, a recipe scroll teaches its recipe, a
-        /// routine book puts its routine into the routine bag (job 40); anything else usable is
-        /// spent (its use dialog runs on the client).
+        /// experience to) the chosen role or the party, an elixir without a game (put in from the
+        /// role page's elixir bag, job 42; not Usable from the bag) raises the role's attribute
+        /// by its effect, a recipe scroll teaches its recipe, a routine book puts its routine into
+        /// the routine bag (job 40); anything else usable is spent (its use dialog runs on the
+        /// client).
         /// </summary>
         static UseInventoryItemResult Use(PlayerState p, UseInventoryItem r)
         {
             var item = p.RequireBagItem(r.NumRid, r.Count);
             var info = PlayerState.ItemInfo(item.Item);
-            if (info == null || !info.Usable)
+            var attrPotion = item.GetPropertiesExInfo<AttrPotionEffectExInfo>();
+            if (info == null || !info.Usable && (attrPotion == null || attrPotion.isGame))
                 throw p.Refuse(GameStatusCode.ItemError, item.Item + " cannot be used");
             var count = r.Count;
             var rewardKey = !string.IsNullOrEmpty(info.Reward) ? info.Reward : item.GetPropertiesExInfo<CommonInventoryRewardExInfo>()?.Reward;
@@ -272,6 +275,16 @@ namespace GameServer.Features
                 {
                     p.ChangeBag(c => p.TakeFromStack(item, count, c));
                 }
+                return new UseInventoryItemResult { Item = used };
+            }
+
+            if (attrPotion != null)
+            {
+                var role = p.RequireRole(r.RoleId);
+                p.ChangeBag(c => p.TakeFromStack(item, count, c));
+                role.DrugAddAttr ??= new ZalreRen.Models.AttributeModel.AllAttrValue();
+                role.DrugAddAttr.Add(attrPotion.Type, attrPotion.Value * count);
+                p.PushRole(role);
                 return new UseInventoryItemResult { Item = used };
             }
 
