@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
+using ZalreRen.Helpers;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
 
@@ -32,12 +33,15 @@ namespace GameServer
 
         /// <summary>
         /// The shop's stock, drawn on first visit: for each group of the shop one ShopItem picked
-        /// by weight.
+        /// by weight; each item restocked when its cycle has turned (Restock).
         /// </summary>
         public PlayerShopDataCell GetShop(string shopKey)
         {
             if (Shops.TryGetValue(shopKey, out var shop))
+            {
+                shop.ShopItemList.ForEach(Restock);
                 return shop;
+            }
             var info = DataStorage.GetObject<ShopInfo>(shopKey);
             if (info == null)
                 return null;
@@ -48,8 +52,38 @@ namespace GameServer
                 if (pick != null)
                     shop.ShopItemList.Add(new ShopItemData { Info = pick, BuyNum = 0, RefreshTime = 0 });
             }
+            shop.ShopItemList.ForEach(Restock);
             Shops[shopKey] = shop;
             return shop;
+        }
+
+        /// <summary>
+        /// Sets an item's BuyNum back to 0 once the game clock (CurrentAP; the real clock in
+        /// seconds for RefreshType RealTime) reaches its RefreshTime, the start of its ShopItem's
+        /// next cycle of Cycle x CycleUnits (a cycle of Date 1 turns at each game midnight). An
+        /// item without a cycle is never restocked.
+        /// </summary>
+        void Restock(ShopItemData entry)
+        {
+            var real = entry.Info.RefreshType == ShopRefreshType.RealTime;
+            var units = GameConfigInfo.Default.ActionPointUnils;
+            var unit = entry.Info.CycleUnits switch
+            {
+                DateType2.Sec => 1,
+                DateType2.Min => real ? 60 : units.Min,
+                DateType2.Hour => real ? 3600 : units.Hour,
+                DateType2.Date => real ? 86400 : units.Day,
+                DateType2.EveryWeek => real ? 7 * 86400 : units.Week,
+                DateType2.Month => real ? 30 * 86400 : units.Month,
+                DateType2.Year => real ? 365 * 86400 : units.Year,
+                _ => 0,
+            };
+            var cycle = unit * entry.Info.Cycle;
+            var now = real ? (int)TimeHelper.DateTimeToTimeStamp(World.Now) : Data.CurrentAP;
+            if (cycle <= 0 || now < entry.RefreshTime)
+                return;
+            entry.BuyNum = 0;
+            entry.RefreshTime = (now / cycle + 1) * cycle;
         }
 
         public T PickByWeight<T>(IList<T> list, Func<T, int> weight) where T : class

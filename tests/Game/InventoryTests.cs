@@ -316,6 +316,23 @@ namespace Tests.Game
             finally { UnityEngine.Application.logMessageReceived -= record; }
         }
 
+        /// <summary>
+        /// Issue 65.4: the grocer's 五行丹 (Limit 2, restocked each game day) bought out is for sale
+        /// again a game day later.
+        /// </summary>
+        [Fact]
+        public void GoodsBoughtOutAreRestockedTheNextGameDay()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheGrocer("bob", q => GameSession.Give(q, ("moneny", 600)));
+            game.Buy(p, "杂货铺", "dan_wuxing_01", "dan_wuxing_01");
+            lock (game.Host.World.Lock)
+                p.AdvanceTime(ZalreRen.Helpers.ActionPointHelper.Day);
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.Buy(p, "杂货铺", "dan_wuxing_01");
+            Assert.Equal(3, p.CountItem("ItemConfig.dan_wuxing_01"));
+        }
+
         static string ShopItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
             .First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig." + item).gameObject);
 
