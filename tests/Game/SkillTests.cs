@@ -242,6 +242,32 @@ namespace Tests.Game
             Assert.False(Shown(view.TotalPerSlider) || Shown(view.AddPerSlider) || Shown(view.CurrPerTxt) || Shown(view.TotalPerTxt) || view.costItems.Any(Shown), game.Screen);
         }
 
+        /// <summary>Jobs 16, 37: the equipped sword art one point short of its second level, raised by a won wolf fight:
+        /// the level's notice and its word skill slot at once, as training gives (only the next reroll brought them,
+        /// issue 65.2).</summary>
+        [Fact]
+        public void ASwordArtRaisedByAFightGetsItsWordSkillSlot()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p =>
+            {
+                GameSession.Strengthen(p);
+                SwordArtEquipped(p);
+                p.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().CurrExp = 9;
+            });
+            GameSession.Data.Fight.OnChallengeFb("ZoneConfig.Wolf_01");
+            Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
+            game.Click("Panel_Fight/SkillGroup/SkillBtns_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
+            game.Click("Panel_Fight/EnemyAims_1/btn");
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+
+            // The client's sword art, which the reroll panel shows, has both slots, and the client has shown the
+            // level-up (its notice acknowledged).
+            Assert.True(game.RunUntil(() => GameSession.Data.GetRoleById(player.MainRole.Info).Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.Count == 2, 10), game.Screen);
+            Assert.True(game.RunUntil(() => player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().IsShowed, 10), game.Screen);
+        }
+
         /// <summary>Job 37: training beyond the herbs in the bag: the code's tip, nothing trained.</summary>
         [Fact]
         public void TrainingBeyondTheHerbsIsRefused()

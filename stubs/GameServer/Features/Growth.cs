@@ -402,11 +402,13 @@ namespace GameServer.Features
         /// <summary>
         /// Battle experience for the skills a fighter used: each active skill item whose skills
         /// were used gains their experience (up to its level's total); pushed as
-        /// SkillsExpChangedNotify.
+        /// SkillsExpChangedNotify. A level reached opens its word skill slots as training does,
+        /// and the skills are pushed.
         /// </summary>
         public static void AddSkillExp(PlayerState p, PlayerCharacterItem c, IEnumerable<UnitUseSkillInfo> uses)
         {
             var changes = new List<SkillExpChanged>();
+            var lvUp = false;
             foreach (var use in uses.Where(u => u != null && u.Exp > 0))
             {
                 var skill = c.GetActiveSkillEqs().FirstOrDefault(o => o.Item == use.Skill || o.GetSkills().Any(k => DataStorage.GetDataId(k) == use.Skill || k.Id == use.Skill));
@@ -419,11 +421,15 @@ namespace GameServer.Features
                 {
                     state.IsShowed = false;
                     state.LvUpTimes.Add(Now);
+                    skill.RefreshWordSkill(state.WordSkills.ToList());
+                    lvUp = true;
                 }
                 changes.Add(new SkillExpChanged { skillId = skill.Item, skillExp = state.CurrExp });
             }
             if (changes.Count > 0)
                 p.Push(new SkillsExpChangedNotify { allRoleSkills = new List<RoleSkillsExpChanged> { new RoleSkillsExpChanged { RoleId = c.Info, skills = changes } } });
+            if (lvUp)
+                PushSkills(p, c);
         }
 
         /// <summary>
