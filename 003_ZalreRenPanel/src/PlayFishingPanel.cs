@@ -32,6 +32,12 @@ public class PlayFishingPanel : BasePanel
         {
             OnClickFinish();
         });
+        // A catch that spends the last stamina knocks the player out: the fishing ends with it, as
+        // he is carried to the inn.
+        Listeners += Rexes.GamerOverBroadcast.AsRexListener().Subscribe(_ =>
+        {
+            Close();
+        });
     }
 
     public override void Open(OpenParam openParam = null)

@@ -204,5 +204,36 @@ namespace Tests.Game
             // The main panel drew the tool slots (the empty ones come as empty items) without a fault.
             Assert.Empty(game.Exceptions);
         }
+
+        /// <summary>
+        /// A catch that spends the last stamina knocks the player out and ends the fishing: the
+        /// panel closes, so he is carried to the inn and walks from there (issue 65.1 c).
+        /// </summary>
+        [Fact]
+        public void ACatchWithTheLastStaminaEndsTheFishing()
+        {
+            using var game = new GameSession();
+            var p = game.EnterPastThePrologue("spentangler", s => GameServer.Features.Equipment.Slots(s).ToolItem3 = Loot.Item("ItemConfig.yugan_01", 1));
+            Choose(game, Point("Yu_01"), 1);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fishing/fishBtn"), 15), game.Screen);
+            lock (game.Host.World.Lock) p.Data.Stamina.Value = p.StaminaCost(ZalreRen.Models.CoreModels.StaminaCostType.FishingCollect);
+            game.Click("Panel_Fishing/fishBtn");
+            var panel = Object.FindObjectOfType<PlayFishingPanel>();
+            Assert.True(game.RunUntil(() => panel.hooked_anim.speed > 0, 5), game.Screen);
+            game.Click("Panel_Fishing/finishButton");
+
+            Assert.True(game.WaitFor("不明好心人把你背回了家", 10), game.Screen);
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Fishing"), 5), game.Screen);
+            game.Click("Panel_PlayerTips/maskBtn");
+            Assert.True(game.WaitFor("体力耗尽会晕倒，被人送回客栈。", 10), game.Screen);
+            game.Click("Panel_MainHelp/closeBtn");
+            Assert.True(game.WaitFor("你在客栈醒来，浑身酸痛。", 15), game.Screen);
+            game.TalkThrough();
+            lock (game.Host.World.Lock) Assert.Equal(p.MaxStamina / 2, p.Data.Stamina.Value);
+            var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
+            var to = player.mapPos + new Vector3Int(0, -2, 0);
+            game.TapCell(to);
+            Assert.True(game.RunUntil(() => player.mapPos == to, 10), game.Screen);
+        }
     }
 }
