@@ -284,6 +284,38 @@ namespace Tests.Game
             lock (game.Host.World.Lock) Assert.Equal(player.MaxStamina / 2, player.Data.Stamina.Value);
         }
 
+        /// <summary>
+        /// A timber-pile bout won with the last stamina faints the player as a wolves fight does:
+        /// the faint tip shows on the map once the bout is left and carries the player to the inn
+        /// with half the cap (it opened in the fight scene and went with it, the player left where
+        /// the bout was).
+        /// </summary>
+        [Fact]
+        public void ATimberPileBoutWonWithTheLastStaminaFaintsThePlayerToTheInn()
+        {
+            using var game = new GameSession();
+            var zone = Melvitor.DataStorage.GetObject<ZalreRen.Models.ZoneModel.ZoneInfo>("ZoneConfig.TimberPile_01");
+            var player = game.EnterPastThePrologue("bob", GameSession.Strengthen);
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            // The walk there took its steps' stamina: the bout's cost is the last.
+            lock (game.Host.World.Lock)
+            {
+                player.Data.Stamina.Value = zone.GetPlCostValue(zone.PlCost.GetCost(player.Cache));
+                player.PushStamina();
+            }
+            game.ClickOption("木桩练功");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntil(() => GameSession.IsVisible("Panel_PlayerTips") && !GameSession.IsVisible("Panel_Fight"), 120), game.Screen);
+
+            Assert.True(game.WaitFor("不明好心人把你背回了家", 10), game.Screen);
+            game.Click("Panel_PlayerTips/maskBtn");
+            Assert.True(game.WaitFor("体力耗尽会晕倒，被人送回客栈。", 10), game.Screen);
+            game.Click("Panel_MainHelp/closeBtn");
+            Assert.True(game.WaitFor("你在客栈醒来，浑身酸痛。", 15), game.Screen);
+            Assert.Equal(MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Inn").mapPos, MapManager.Instance.Player.GetComponent<PlayerContrl>().mapPos);
+            lock (game.Host.World.Lock) Assert.Equal(player.MaxStamina / 2, player.Data.Stamina.Value);
+        }
+
         [Fact]
         public void TooLittleStaminaIsRefusedWithTheTip()
         {

@@ -103,7 +103,12 @@ namespace GameServer.Features
             });
 
             // Job 18: timber-pile bouts done (counted when their fight is reported).
-            server.On<GetTimberPileCount>((s, r) => new GetTimberPileCountResult { TimberPileCount = s.Player.Data.TimberPileCount });
+            // The count is asked for as the bout's scene is left: a bout that took the last stamina faints now.
+            server.On<GetTimberPileCount>((s, r) =>
+            {
+                s.Player.FaintAfterFight();
+                return new GetTimberPileCountResult { TimberPileCount = s.Player.Data.TimberPileCount };
+            });
         }
 
         public static int FirstRecord(string city, int level)
@@ -114,7 +119,7 @@ namespace GameServer.Features
         /// rewards for a win (the first clear adds the first-clear reward), the monster on the
         /// map put to rest; a party wiped out wakes at the inn (GameOverNotify), as does one whose
         /// fight took the last stamina, fainting (won or lost: a lost fight's wake-up restores no
-        /// stamina).
+        /// stamina; at the timber pile and the logbook's place once back on the map, FaintPending).
         /// </summary>
         static OnGetChallengeRewardResult Finish(PlayerState p, OnGetChallengeReward r)
         {
@@ -185,7 +190,9 @@ namespace GameServer.Features
                 }
             }
             Quests.OnEvent(p, CoreFunction.BattelFinish, ("FbId", info.FbId), ("MonsterId", Monsters(zone, r.MonsterInfoId).Select(m => m.key).FirstOrDefault() ?? ""), ("IsWin", r.IsWin));
-            if (p.Data.Stamina.Value <= 0)
+            if (p.Data.Stamina.Value <= 0 && (zone.ZoneType == ZoneTypeEnum.TimberPile || zone.ZoneType == ZoneTypeEnum.MonsterLogBook))
+                p.FaintPending = true;
+            else if (p.Data.Stamina.Value <= 0)
                 p.GameOver(GameOverType.Stamin);
             else if (r.IsGameOver && !r.IsWin)
                 p.GameOver(GameOverType.Fight);

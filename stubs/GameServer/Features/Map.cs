@@ -211,7 +211,8 @@ namespace GameServer.Features
         /// Job 7: the position and the fog the player opened are kept; every `Value` steps cost
         /// `Cost` stamina (StaminaCostType.Move) and every ActPointMoveRefresh.Steps steps move the
         /// clock on by its Hours. A walk with no stamina left is refused (the client refuses it as
-        /// well); a walk that uses the last stamina up knocks the player out (GameOverNotify).
+        /// well); a walk that uses the last stamina up knocks the player out (GameOverNotify), as
+        /// does the first report after a fight that left its faint pending (FaintAfterFight).
         /// </summary>
         static UpdateMapPositionResult UpdatePosition(PlayerState p, UpdateMapPosition r)
         {
@@ -262,6 +263,7 @@ namespace GameServer.Features
                 Quests.OnEvent(p, CoreFunction.CharacterMoved, ("Map", map.Map), ("U", r.CharacterU), ("V", r.CharacterV));
             if (steps > 0 && p.Data.Stamina.Value <= 0)
                 p.GameOver(GameOverType.Stamin);
+            p.FaintAfterFight();
             return new UpdateMapPositionResult { Steps = p.Data.TempSteps };
         }
 
