@@ -275,13 +275,7 @@ namespace Tests.Game
             Assert.True(game.AttackUntil(() => ConsoleScreen.ScreenContains("你在比试中落败"), 120), game.Screen);
             game.Click("Panel_PlayerTips/maskBtn");
 
-            Assert.True(game.WaitFor("不明好心人把你背回了家", 10), game.Screen);
-            game.Click("Panel_PlayerTips/maskBtn");
-            Assert.True(game.WaitFor("体力耗尽会晕倒，被人送回客栈。", 10), game.Screen);
-            game.Click("Panel_MainHelp/closeBtn");
-            Assert.True(game.WaitFor("你在客栈醒来，浑身酸痛。", 15), game.Screen);
-            Assert.Equal(MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Inn").mapPos, MapManager.Instance.Player.GetComponent<PlayerContrl>().mapPos);
-            lock (game.Host.World.Lock) Assert.Equal(player.MaxStamina / 2, player.Data.Stamina.Value);
+            game.FaintToTheInn(player);
         }
 
         /// <summary>
@@ -307,13 +301,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.True(game.AttackUntil(() => GameSession.IsVisible("Panel_PlayerTips") && !GameSession.IsVisible("Panel_Fight"), 120), game.Screen);
 
-            Assert.True(game.WaitFor("不明好心人把你背回了家", 10), game.Screen);
-            game.Click("Panel_PlayerTips/maskBtn");
-            Assert.True(game.WaitFor("体力耗尽会晕倒，被人送回客栈。", 10), game.Screen);
-            game.Click("Panel_MainHelp/closeBtn");
-            Assert.True(game.WaitFor("你在客栈醒来，浑身酸痛。", 15), game.Screen);
-            Assert.Equal(MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Inn").mapPos, MapManager.Instance.Player.GetComponent<PlayerContrl>().mapPos);
-            lock (game.Host.World.Lock) Assert.Equal(player.MaxStamina / 2, player.Data.Stamina.Value);
+            game.FaintToTheInn(player);
         }
 
         [Fact]

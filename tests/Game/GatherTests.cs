@@ -224,12 +224,8 @@ namespace Tests.Game
 
             Assert.True(game.WaitFor("不明好心人把你背回了家", 10), game.Screen);
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Fishing"), 5), game.Screen);
-            game.Click("Panel_PlayerTips/maskBtn");
-            Assert.True(game.WaitFor("体力耗尽会晕倒，被人送回客栈。", 10), game.Screen);
-            game.Click("Panel_MainHelp/closeBtn");
-            Assert.True(game.WaitFor("你在客栈醒来，浑身酸痛。", 15), game.Screen);
+            game.FaintToTheInn(p);
             game.TalkThrough();
-            lock (game.Host.World.Lock) Assert.Equal(p.MaxStamina / 2, p.Data.Stamina.Value);
             var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
             var to = player.mapPos + new Vector3Int(0, -2, 0);
             game.TapCell(to);

@@ -75,13 +75,8 @@ namespace Tests.Game
             game.TapCell(player.mapPos + new Vector3Int(-6, 0, 0));
 
             Assert.True(game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/strongTx", out _).GetComponent<UnityEngine.UI.Text>().text == "100/200", 20), game.Screen);
-            Assert.True(game.WaitFor("不明好心人把你背回了家", 5), game.Screen);
-            game.Click("Panel_PlayerTips/maskBtn");
-            Assert.True(game.WaitFor("体力耗尽会晕倒，被人送回客栈。", 10), game.Screen);
-            game.Click("Panel_MainHelp/closeBtn");
-            Assert.True(game.WaitFor("你在客栈醒来，浑身酸痛。", 15), game.Screen);
+            game.FaintToTheInn(p);
             var inn = MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Inn").mapPos;
-            Assert.Equal(inn, player.mapPos);
             lock (game.Host.World.Lock)
                 Assert.Equal(inn.x + MapManager.Instance.MapSize.x / 2 + 1, p.Cache.CurrentMapData.CharacterU);
         }
