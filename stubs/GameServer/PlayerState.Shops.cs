@@ -37,23 +37,21 @@ namespace GameServer
         /// </summary>
         public PlayerShopDataCell GetShop(string shopKey)
         {
-            if (Shops.TryGetValue(shopKey, out var shop))
+            if (!Shops.TryGetValue(shopKey, out var shop))
             {
-                shop.ShopItemList.ForEach(Restock);
-                return shop;
-            }
-            var info = DataStorage.GetObject<ShopInfo>(shopKey);
-            if (info == null)
-                return null;
-            shop = new PlayerShopDataCell { Info = shopKey, ShopItemList = new List<ShopItemData>() };
-            foreach (var group in info.GroupPool)
-            {
-                var pick = PickByWeight(Cache.GetShopItemsByGroup(group), o => o.Weight);
-                if (pick != null)
-                    shop.ShopItemList.Add(new ShopItemData { Info = pick, BuyNum = 0, RefreshTime = 0 });
+                var info = DataStorage.GetObject<ShopInfo>(shopKey);
+                if (info == null)
+                    return null;
+                shop = new PlayerShopDataCell { Info = shopKey, ShopItemList = new List<ShopItemData>() };
+                foreach (var group in info.GroupPool)
+                {
+                    var pick = PickByWeight(Cache.GetShopItemsByGroup(group), o => o.Weight);
+                    if (pick != null)
+                        shop.ShopItemList.Add(new ShopItemData { Info = pick, BuyNum = 0, RefreshTime = 0 });
+                }
+                Shops[shopKey] = shop;
             }
             shop.ShopItemList.ForEach(Restock);
-            Shops[shopKey] = shop;
             return shop;
         }
 
