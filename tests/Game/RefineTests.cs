@@ -138,6 +138,27 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
+        /// <summary>
+        /// Issue 68.1: the compound view's compoundLayerBtn opens the furnace as compoundBtn does, no guide running
+        /// (it threw at GuideData.CheckGuideIng: the data lacked the control records of the two guides it asks for).
+        /// </summary>
+        [Fact]
+        public void TheCompoundLayerButtonOpensTheFurnace()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("refiner3");
+            GameSession.Give(p, ("cao_02", 1));
+            GameServer.Features.Refine.LearnRecipe(p, "RecipeConfig.JieDuWan");
+            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
+            game.EnterMap("refiner3");
+            game.TalkThrough();
+            OpenTheRecipes(game, "清瘴丸");
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundLayerBtn");
+            // The furnace opens: the compound view's parts slide out (CompoundPanel.OpenAction).
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn")), game.Screen);
+            Assert.Empty(game.Exceptions);
+        }
+
         /// <summary>The calabash's furnace opened on its recipe list, the named recipe shown.</summary>
         static void OpenTheRecipes(GameSession game, string recipe)
         {
