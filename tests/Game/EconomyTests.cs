@@ -432,6 +432,47 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void TheElixirGameShowsNoGainForARootAboveTheCap()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("capped");
+            lock (game.Host.World.Lock)
+            {
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+                GameSession.Give(p, ("dan_wuxing_01", 1));
+                (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "dan_wuxing_01");
+                // 庚金丹 and 乙木丹 taken: 金 and 木 stand above a quality-1 elixir's cap (MaxLimit 30).
+                p.MainRole.DrugAddAttr.EleGold += 100;
+                p.MainRole.DrugAddAttr.EleWood += 100;
+                p.MainRole.NeedReCalcAllAttr();
+            }
+            game.EnterMap("capped");
+            game.TalkThrough();
+            game.RunUntil(() => false, 1);
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
+            game.RunUntil(() => false, 1);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            Assert.True(game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            for (int round = 0; round < 10; round++)
+            {
+                ConsoleScreen.Frames(12);
+                game.Click("Panel_TakingDrugs/btns_0");
+            }
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
+            // Job 42 (issue 68.3b): the result tip shows no gain for those roots, as the server adds none.
+            var tips = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.EleAttributeTips>();
+            var shown = Enumerable.Range(0, 5).ToDictionary(i => tips.AttrNameTxts[i].text, i => tips.AttrAddTxts[i].text);
+            Assert.Equal("+0", shown[ZalreRen.Helpers.CharacterAttrHelper.GetAttrInfo(ZalreRen.Models.AttributeModel.AttrTypes.EleGold).Name]);
+            Assert.Equal("+0", shown[ZalreRen.Helpers.CharacterAttrHelper.GetAttrInfo(ZalreRen.Models.AttributeModel.AttrTypes.EleWood).Name]);
+        }
+
+        [Fact]
         public void AHerbBrewsInTheGourdAndItsWineIsDrunk()
         {
             using var game = new GameSession();

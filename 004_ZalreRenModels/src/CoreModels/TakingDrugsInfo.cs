@@ -131,13 +131,13 @@ namespace ZalreRen.Models.CoreModels
 				AttrItem tmp = attrItems[i];
 				int value = AllAttr.GetValue(tmp.Type);
 				float targetRestrict = ((float)tmp.Value)/100.0f;
-				// When the gain would reach or pass the cap, only the remaining room is returned.
-				// If the role is already above MaxLimit, that room is negative.
+				// When the gain would reach or pass the cap, only the remaining room is returned
+				// (none when the role is already above MaxLimit).
 				if(value + targetRestrict >= MaxLimit)
 				{
 					result.Add(new AttrItem(){
 						Type = tmp.Type,
-						Value = MaxLimit - value
+						Value = Math.Max(0, MaxLimit - value)
 					});
 				}
 				else
