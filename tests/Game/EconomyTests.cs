@@ -432,6 +432,48 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void TheElixirGamesTipShowsTheRootsAnElixirTakenBeforeInTheSameBagRaised()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("roots");
+            lock (game.Host.World.Lock)
+            {
+                p.Data.CurrMainNode = "MainNodeConfig.3";
+                GameSession.Give(p, ("dan_mu_01", 1), ("dan_wuxing_01", 1));
+                (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "dan_wuxing_01");
+            }
+            game.EnterMap("roots");
+            game.TalkThrough();
+            game.RunUntil(() => false, 1);
+            // Issue 68.3a (job 42): in one opening of the elixir bag, 乙木丹 raises 木灵根, then 五行丹's game tip shows the risen root.
+            game.Click("RoleBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn")), game.Screen);
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
+            game.RunUntil(() => false, 1);
+            game.Click(ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ZalreRenPanel.RoleInfoPage.ItemSelectView>()
+                .First(v => v.isActiveAndEnabled && v.DisplayedData?.Item == "ItemConfig.dan_mu_01").gameObject));
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
+            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_mu_01") == 0), game.Screen);
+            int wood;
+            lock (game.Host.World.Lock) wood = p.MainRole.AllAttr.EleWood;
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"" + wood / 100f + "/")), game.Screen);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")) && game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
+            for (int round = 0; round < 10; round++)
+            {
+                ConsoleScreen.Frames(12);
+                game.Click("Panel_TakingDrugs/btns_0");
+            }
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
+            var tips = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.EleAttributeTips>();
+            var row = System.Array.FindIndex(tips.AttrNameTxts, t => t.text == ZalreRen.Helpers.CharacterAttrHelper.GetAttrInfo(ZalreRen.Models.AttributeModel.AttrTypes.EleWood).Name);
+            Assert.Equal((wood / 100f).ToString(), tips.AttrValueTxts[row].text);
+        }
+
+        [Fact]
         public void AHerbBrewsInTheGourdAndItsWineIsDrunk()
         {
             using var game = new GameSession();

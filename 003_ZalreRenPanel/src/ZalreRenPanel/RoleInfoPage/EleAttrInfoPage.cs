@@ -161,7 +161,10 @@ namespace ZalreRenPanel.RoleInfoPage
                 }, maxValue, 0f, false);
             }
 
-            Bag.UpdateDisplay();
+            Bag.SetData(new CommonSelectBagNode<AttrPotionEffectExInfo>()
+            {
+                characterItem = DisplayedData
+            });
             Bag.SetRoleIndex(roleIndex);
         }
 
