@@ -986,6 +986,9 @@ namespace Start
                 // The tabs lie in their bar, and the compound view's item info and its needed materials and recipes in
                 // the parts that slide out: each hidden while the furnace is open.
                 Into(p.BtnObj, p.btnList);
+                // Each tab's button bears its tab's name, which RecipePanel finds the pressed tab by, and each tab its
+                // place in the bar as its Index.
+                for (int i = 0; i < p.btnList.Count; i++) { p.btnList[i].btn.name = p.btnList[i].name; p.btnList[i].Index = i; }
                 var cp = p.RecipeList.recipeScroll.compoundPanel;
                 Into(cp.infoOjb, cp.typeImgs);
                 Into(cp.infoOjb, cp.realmTx, cp.realmImg, cp.titleTx, cp.collectBtn, cp.viewItem, cp.elementBar);

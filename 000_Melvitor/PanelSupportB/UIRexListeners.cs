@@ -7,7 +7,7 @@ using UnityEngine.UI;
 namespace Melvitor.UnityRex
 {
     /// <summary>
-    /// Rex listeners over Unity UI events: a Button's clicks (the value is the clicked button) and a
+    /// Rex listeners over Unity UI events: a Button's clicks (the value is the clicked button's name) and a
     /// Toggle's isOn changes. Each subscription adds a listener to the control's event; disposing the
     /// returned handle (or the listener) removes it again.
     /// </summary>
@@ -16,7 +16,7 @@ namespace Melvitor.UnityRex
         public static IRexListener<object> AsRexListener(this Button button)
         {
             return new UnityEventListener<object>(
-                call => { UnityAction a = () => call(button); button.onClick.AddListener(a); return () => button.onClick.RemoveListener(a); },
+                call => { UnityAction a = () => call(button.name); button.onClick.AddListener(a); return () => button.onClick.RemoveListener(a); },
                 null);
         }
 

@@ -138,6 +138,34 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
+        /// <summary>
+        /// Issue 68.2: a press on one of the panel's tabs selects that tab (its highlight on, the others' off): tab 1
+        /// hides the recipe list (its recipes cleared) and tab 0 shows it again, and nothing is thrown (each press threw,
+        /// the pressed tab not found by its button's payload; found, every tab's Index was 0).
+        /// </summary>
+        [Fact]
+        public void ATabPressSelectsTheTab()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("tabs");
+            GameSession.Give(p, ("cao_02", 1));
+            GameServer.Features.Refine.LearnRecipe(p, "RecipeConfig.JieDuWan");
+            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
+            game.EnterMap("tabs");
+            game.TalkThrough();
+            OpenTheRecipes(game, "清瘴丸");
+            var panel = UnityEngine.Object.FindObjectOfType<ZalreRen.RecipePanel>();
+            var tabs = panel.btnList;
+            foreach (var (tab, shown) in new[] { (1, false), (0, true) })
+            {
+                game.Click($"Panel_Recipe/BtnObj/btnList_{tab}/{tabs[tab].btn.name}");
+                Assert.True(game.RunUntil(() => panel.RecipeList.recipeScroll.GetRecipeIndexByRecipeId("RecipeConfig.JieDuWan") >= 0 == shown, 5), game.Screen);
+                for (int i = 0; i < tabs.Count; i++)
+                    Assert.Equal(i == tab, tabs[i].BtnBg.gameObject.activeSelf);
+            }
+            Assert.Empty(game.Exceptions);
+        }
+
         /// <summary>The calabash's furnace opened on its recipe list, the named recipe shown.</summary>
         static void OpenTheRecipes(GameSession game, string recipe)
         {
