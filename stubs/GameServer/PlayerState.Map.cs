@@ -335,7 +335,8 @@ namespace GameServer
 
         /// <summary>
         /// Moves the game clock on; pushes ActionPointNotify, then shows or hides the map things
-        /// whose time conditions changed, regrows materials and pushes the quests that can now be
+        /// whose time conditions changed, regrows materials, restocks the city shops' goods
+        /// (Features.Cities.Restock) and pushes the quests that can now be
         /// taken (a new day's daily quests, quests of a time span).
         /// </summary>
         public void AdvanceTime(int ap)
@@ -346,6 +347,7 @@ namespace GameServer
             Push(new ActionPointNotify { CurrentAP = Data.CurrentAP });
             RefreshMapBlocks();
             RegrowMaterials(true);
+            Features.Cities.Restock(this);
             Features.Quests.PushCan(this);
         }
     }

@@ -61,11 +61,18 @@ namespace GameServer
         /// next cycle of Cycle x CycleUnits (a cycle of Date 1 turns at each game midnight). An
         /// item without a cycle is never restocked.
         /// </summary>
-        void Restock(ShopItemData entry)
+        void Restock(ShopItemData entry) => Restock(entry.Info, ref entry.BuyNum, ref entry.RefreshTime);
+
+        /// <summary>
+        /// The same for a city shop's goods (Features.Cities).
+        /// </summary>
+        public void Restock(CityShopItemData entry) => Restock(entry.Info, ref entry.BuyNum, ref entry.RefreshTime);
+
+        void Restock(ShopItem info, ref int buyNum, ref int refreshTime)
         {
-            var real = entry.Info.RefreshType == ShopRefreshType.RealTime;
+            var real = info.RefreshType == ShopRefreshType.RealTime;
             var units = GameConfigInfo.Default.ActionPointUnils;
-            var unit = entry.Info.CycleUnits switch
+            var unit = info.CycleUnits switch
             {
                 DateType2.Sec => 1,
                 DateType2.Min => real ? 60 : units.Min,
@@ -76,12 +83,12 @@ namespace GameServer
                 DateType2.Year => real ? 365 * 86400 : units.Year,
                 _ => 0,
             };
-            var cycle = unit * entry.Info.Cycle;
+            var cycle = unit * info.Cycle;
             var now = real ? (int)TimeHelper.DateTimeToTimeStamp(World.Now) : Data.CurrentAP;
-            if (cycle <= 0 || now < entry.RefreshTime)
+            if (cycle <= 0 || now < refreshTime)
                 return;
-            entry.BuyNum = 0;
-            entry.RefreshTime = (now / cycle + 1) * cycle;
+            buyNum = 0;
+            refreshTime = (now / cycle + 1) * cycle;
         }
 
         public T PickByWeight<T>(IList<T> list, Func<T, int> weight) where T : class

@@ -100,6 +100,34 @@ namespace Tests.Game
         }
 
         /// <summary>
+        /// Issue 69.2: the black market's goods (ShopItem rows restocked each game day) bought
+        /// show their full stock again a game day later.
+        /// </summary>
+        [Fact]
+        public void TheBlackMarketsGoodsAreRestockedTheNextGameDay()
+        {
+            using var game = new GameSession();
+            var p = AtTheStationMaster(game, "restock", q => GameSession.Give(q, ("moneny", 400)));
+            game.ClickOption("黑市");
+            Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CityShopItemView>().Any(v => v.isActiveAndEnabled && v.DisplayedData != null)), game.Screen);
+            var entry = p.Data.Citys.First(c => c.Info == City).CityMarket.ShopList.First(s => s.Info == BlackMarket).ShopItemList[0];
+            var item = entry.Info.Item.Item;
+            string Shown() => Object.FindObjectsOfType<CityShopItemView>().FirstOrDefault(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == item)?.CountTxt.text;
+            Tap<CityShopItemView>(game, v => v.DisplayedData?.Info.Item.Item == item);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.RunUntil(() => Shown() == "x" + (entry.Count - 1)), game.Screen);
+            game.Click("Panel_CityShop/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_CityShop")), game.Screen);
+
+            lock (game.Host.World.Lock)
+                p.AdvanceTime(ZalreRen.Helpers.ActionPointHelper.Day);
+            game.TalkTo("驿丞", "青石城驿站，车马往来。");
+            game.ClickOption("黑市");
+            Assert.True(game.RunUntil(() => Shown() == "x" + entry.Count, 10), Shown() + "\n" + game.Screen);
+        }
+
+        /// <summary>
         /// The general store's goods entry and the black market's are pooled templates named
         /// apart: the black market opened after the closed general store shows its own goods.
         /// </summary>

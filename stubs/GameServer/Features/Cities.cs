@@ -222,6 +222,22 @@ namespace GameServer.Features
             return string.IsNullOrEmpty(info?.City) ? null : City(p, info.City);
         }
 
+        /// <summary>
+        /// The city shops' goods restocked by their ShopItem's cycle (PlayerState.Restock) as the
+        /// game clock moves; a city whose goods turned a cycle is pushed (CityUpsertNotify).
+        /// </summary>
+        public static void Restock(PlayerState p)
+        {
+            foreach (var city in p.Data.Citys)
+            {
+                var goods = city.CityMarket.ShopList.SelectMany(o => o.ShopItemList).ToList();
+                var times = goods.Select(o => o.RefreshTime).ToList();
+                goods.ForEach(p.Restock);
+                if (!goods.Select(o => o.RefreshTime).SequenceEqual(times))
+                    p.Push(new CityUpsertNotify { City = city });
+            }
+        }
+
         static PlayerCityShopDataCell Shop(PlayerState p, string cityKey, string shopKey)
         {
             var city = City(p, cityKey) ?? throw p.Refuse(GameStatusCode.DataNotFound, "No city " + cityKey);
@@ -231,7 +247,7 @@ namespace GameServer.Features
         /// <summary>
         /// Stocks a city shop: for each item group open at the city's level one ShopItem (and one
         /// BuyOutShopItem) drawn by weight, with a stock from the group's CountRange and a price
-        /// moved by its CostVolatility (percent).
+        /// moved by its CostVolatility (percent); the goods start their first cycle (Restock).
         /// </summary>
         static PlayerCityShopDataCell Stock(PlayerState p, PlayerCityItem city, string shopKey)
         {
@@ -268,6 +284,7 @@ namespace GameServer.Features
                     });
                 }
             }
+            shop.ShopItemList.ForEach(p.Restock);
             return shop;
         }
 
