@@ -336,7 +336,8 @@ namespace GameServer
         /// <summary>
         /// Moves the game clock on; pushes ActionPointNotify, then shows or hides the map things
         /// whose time conditions changed, regrows materials and pushes the quests that can now be
-        /// taken (a new day's daily quests, quests of a time span).
+        /// taken (a new day's daily quests, quests of a time span); a new day grows the cities'
+        /// sell limits (Cities.NewDay).
         /// </summary>
         public void AdvanceTime(int ap)
         {
@@ -347,6 +348,7 @@ namespace GameServer
             RefreshMapBlocks();
             RegrowMaterials(true);
             Features.Quests.PushCan(this);
+            Features.Cities.NewDay(this, ap);
         }
     }
 }

@@ -282,6 +282,33 @@ namespace Tests.Game
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.ShopPanel>().SoldRewardLimitTxt.gameObject), game.Screen);
         }
 
+        /// <summary>
+        /// Issue 69.1: the city's sell limit, spent at the grocer's, grows back the next game day
+        /// by its level's ShopDaySoldGoldUp (300), up to its ShopSoldMax (300).
+        /// </summary>
+        [Fact]
+        public void TheSellLimitSpentGrowsBackTheNextGameDay()
+        {
+            using var game = new GameSession();
+            var p = game.AtTheGrocer("bob", q => GameSession.Give(q, ("yao_hp_01", 20)));
+            game.OpenShop("杂货铺");
+            game.Click(ShopBagItem("yao_hp_01"));
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
+            game.Click("Panel_SelectBuyCount/MaxBtn");
+            game.Click("Panel_SelectBuyCount/SureBtn");
+            Assert.True(game.WaitFor("商店库存不足"), game.Screen);
+            var limit = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.ShopPanel>().SoldRewardLimitTxt;
+            Assert.True(game.RunUntil(() => limit.text == "0"), game.Screen);
+
+            if (GameSession.IsVisible("Panel_SelectBuyCount")) game.Click("Panel_SelectBuyCount/CancelBtn");
+            game.Click("Panel_Shop/closeBtn");
+            lock (game.Host.World.Lock)
+                p.AdvanceTime(ZalreRen.Helpers.ActionPointHelper.Day);
+            game.TalkTo("李掌柜", "客官，要点什么？");
+            game.OpenShop("杂货铺");
+            Assert.True(game.RunUntil(() => limit.text == "300"), game.Screen);
+        }
+
         static string ShopBagItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopBagItem>()
             .First(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig." + item).gameObject);
 

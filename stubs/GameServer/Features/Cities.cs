@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
+using ZalreRen.Helpers;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
@@ -163,6 +164,25 @@ namespace GameServer.Features
                 city.Lv = next.Level;
                 city.ShopSoldLimit = Math.Max(city.ShopSoldLimit, next.ShopSoldMax?.Count ?? 0);
                 up = true;
+            }
+        }
+
+        /// <summary>
+        /// The shops' sell limit is daily: each game day the clock (ap moved on) turns adds the
+        /// city level's ShopDaySoldGoldUp to its ShopSoldLimit, up to its ShopSoldMax; a city whose
+        /// limit grew is pushed (CityUpsertNotify).
+        /// </summary>
+        public static void NewDay(PlayerState p, int ap)
+        {
+            var days = p.Data.CurrentAP / ActionPointHelper.Day - (p.Data.CurrentAP - ap) / ActionPointHelper.Day;
+            foreach (var city in p.Data.Citys)
+            {
+                var lv = city.GetLvInfo();
+                var limit = Math.Min(city.ShopSoldLimit + days * (lv?.ShopDaySoldGoldUp?.Count ?? 0), lv?.ShopSoldMax?.Count ?? 0);
+                if (limit <= city.ShopSoldLimit)
+                    continue;
+                city.ShopSoldLimit = limit;
+                p.Push(new CityUpsertNotify { City = city });
             }
         }
 
