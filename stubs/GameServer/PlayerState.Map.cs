@@ -335,9 +335,9 @@ namespace GameServer
 
         /// <summary>
         /// Moves the game clock on; pushes ActionPointNotify, then shows or hides the map things
-        /// whose time conditions changed, regrows materials, restocks the city shops' goods
-        /// (Features.Cities.Restock) and pushes the quests that can now be
-        /// taken (a new day's daily quests, quests of a time span).
+        /// whose time conditions changed, regrows materials, moves the cities' shops on
+        /// (Features.Cities.AdvanceTime: goods restocked, the sell limit grown each new day) and
+        /// pushes the quests that can now be taken (a new day's daily quests, quests of a time span).
         /// </summary>
         public void AdvanceTime(int ap)
         {
@@ -347,7 +347,7 @@ namespace GameServer
             Push(new ActionPointNotify { CurrentAP = Data.CurrentAP });
             RefreshMapBlocks();
             RegrowMaterials(true);
-            Features.Cities.Restock(this);
+            Features.Cities.AdvanceTime(this, ap);
             Features.Quests.PushCan(this);
         }
     }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;
+using ZalreRen.Helpers;
 using ZalreRen.Models.CityModel;
 using ZalreRen.Models.CoreModels;
 using ZalreRen.Models.InventoryModels;
@@ -223,17 +224,25 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// The city shops' goods restocked by their ShopItem's cycle (PlayerState.Restock) as the
-        /// game clock moves; a city whose goods turned a cycle is pushed (CityUpsertNotify).
+        /// As the game clock moves on by ap: the city shops' goods are restocked by their ShopItem's
+        /// cycle (PlayerState.Restock), and each game day turned adds the city level's
+        /// ShopDaySoldGoldUp to the shops' sell limit (ShopSoldLimit), up to its ShopSoldMax; a city
+        /// that changed is pushed (CityUpsertNotify).
         /// </summary>
-        public static void Restock(PlayerState p)
+        public static void AdvanceTime(PlayerState p, int ap)
         {
+            var days = p.Data.CurrentAP / ActionPointHelper.Day - (p.Data.CurrentAP - ap) / ActionPointHelper.Day;
             foreach (var city in p.Data.Citys)
             {
                 var goods = city.CityMarket.ShopList.SelectMany(o => o.ShopItemList).ToList();
                 var times = goods.Select(o => o.RefreshTime).ToList();
                 goods.ForEach(p.Restock);
-                if (!goods.Select(o => o.RefreshTime).SequenceEqual(times))
+                var lv = city.GetLvInfo();
+                var limit = Math.Min(city.ShopSoldLimit + days * (lv?.ShopDaySoldGoldUp?.Count ?? 0), lv?.ShopSoldMax?.Count ?? 0);
+                var grown = limit > city.ShopSoldLimit;
+                if (grown)
+                    city.ShopSoldLimit = limit;
+                if (grown || !goods.Select(o => o.RefreshTime).SequenceEqual(times))
                     p.Push(new CityUpsertNotify { City = city });
             }
         }
