@@ -304,6 +304,38 @@ namespace Tests.Game
             game.FaintToTheInn(player);
         }
 
+        /// <summary>
+        /// A logbook wolf walked up to with the fight's cost as the last stamina: the walk's steps,
+        /// reported as the fight began, were refused with no stamina left, so the first report
+        /// after the fight carries them; it faints the player to the inn (refused again, the
+        /// player stood there with no stamina for good, issue 69.4).
+        /// </summary>
+        [Fact]
+        public void ALogbookFightReachedWithTheLastStaminaFaintsAtTheNextTap()
+        {
+            using var game = new GameSession();
+            game.CreatedPlayer("bob");
+            var place = Melvitor.DataStorage.GetObject<ZalreRen.Models.MonsterModel.MonsterLogbookInfo>("MonsterLogbookConfig.Wolf_01").PosList[0];
+            var player = game.EnterMap("bob", GameSession.Strengthen);
+            game.TalkThrough();
+            var wolf = MapManager.Instance.monsterPosManager.MapBlocks.First(b => b.BlockInfo.LocationIndex == place.Index);
+            var zone = Melvitor.DataStorage.GetObject<ZalreRen.Models.ZoneModel.ZoneInfo>(wolf.BlockInfo.ExInfo.Fight);
+            lock (game.Host.World.Lock)
+            {
+                player.Data.Stamina.Value = zone.GetPlCostValue(zone.PlCost.GetCost(player.Cache));
+                player.PushStamina();
+            }
+            game.TapCell(wolf.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
+            Assert.True(game.AttackUntil(() => GameSession.IsVisible(ZalreRenPanel.MonsterLogbookFightEndPanel.Name)), game.Screen);
+            game.RunUntil(() => false, 1);
+            game.Click(ZalreRenPanel.MonsterLogbookFightEndPanel.Name + "/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Fight")), game.Screen);
+
+            game.TapCell(MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Inn").mapPos);
+            game.FaintToTheInn(player);
+        }
+
         [Fact]
         public void TooLittleStaminaIsRefusedWithTheTip()
         {

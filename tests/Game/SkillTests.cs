@@ -268,6 +268,36 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().IsShowed, 10), game.Screen);
         }
 
+        /// <summary>Jobs 16, 38: the same level reached by a fight after a finished timed training is recorded and
+        /// its word skills refreshed once (the level-up's showing refreshed them again for the old training's end,
+        /// a free roll, issue 69.4).</summary>
+        [Fact]
+        public void AFightsLevelAfterATimedTrainingRefreshesTheWordSkillsOnce()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p =>
+            {
+                GameSession.Strengthen(p);
+                SwordArtEquipped(p);
+                var state = p.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>();
+                state.CurrExp = 9;
+                // A timed training ended long ago, short of the level.
+                (state.LastStartTime, state.LastEndTime, state.IsShowed) = (1, 2, true);
+            });
+            var state = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>();
+            GameSession.Data.Fight.OnChallengeFb("ZoneConfig.Wolf_01");
+            Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
+            game.Click("Panel_Fight/SkillGroup/SkillBtns_0/btn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
+            game.Click("Panel_Fight/EnemyAims_1/btn");
+            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+
+            // The level reached and shown.
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return state.LvUpTimes.Count > 0 && state.IsShowed; }, 10), game.Screen);
+            lock (game.Host.World.Lock)
+                Assert.Single(state.LvUpTimes);
+        }
+
         /// <summary>Job 37: training beyond the herbs in the bag: the code's tip, nothing trained.</summary>
         [Fact]
         public void TrainingBeyondTheHerbsIsRefused()

@@ -103,7 +103,8 @@ namespace GameServer.Features
             });
 
             // Job 18: timber-pile bouts done (counted when their fight is reported).
-            // The count is asked for as the bout's scene is left: a bout that took the last stamina faints now.
+            // The count is asked for as an ended bout's scene is left: a bout that took the last stamina faints now
+            // (a fled bout asks for none; it faints with the first position report from the map, UpdatePosition).
             server.On<GetTimberPileCount>((s, r) =>
             {
                 s.Player.FaintAfterFight();

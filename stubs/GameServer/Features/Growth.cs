@@ -271,8 +271,9 @@ namespace GameServer.Features
                 var state = State(skill);
                 if (state.IsShowed)
                     return new ShowedSkillEquipLvUpResult();
-                // A level reached after training time opens its word skill slots now.
-                if (state.LastEndTime > state.LastStartTime)
+                // A level reached after training time opens its word skill slots now (one a fight
+                // reached after that time opened them then).
+                if (state.LastEndTime > state.LastStartTime && !state.LvUpTimes.Any(t => t >= state.LastEndTime))
                 {
                     state.LvUpTimes.Add(state.LastEndTime);
                     skill.RefreshWordSkill(state.WordSkills.ToList());

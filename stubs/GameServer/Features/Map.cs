@@ -212,13 +212,14 @@ namespace GameServer.Features
         /// `Cost` stamina (StaminaCostType.Move) and every ActPointMoveRefresh.Steps steps move the
         /// clock on by its Hours. A walk with no stamina left is refused (the client refuses it as
         /// well); a walk that uses the last stamina up knocks the player out (GameOverNotify), as
-        /// does the first report after a fight that left its faint pending (FaintAfterFight).
+        /// does the first report after a fight that left its faint pending (FaintAfterFight), with
+        /// steps too (the walk up to the fight's, refused once the fight took the last stamina).
         /// </summary>
         static UpdateMapPositionResult UpdatePosition(PlayerState p, UpdateMapPosition r)
         {
             var map = p.Cache.CurrentMapData ?? throw Loot.Error(GameStatusCode.NotInMap);
             var steps = Math.Max(0, r.Steps);
-            if (steps > 0 && p.Data.Stamina.Value <= 0)
+            if (steps > 0 && p.Data.Stamina.Value <= 0 && !p.FaintPending)
                 throw Loot.ErrorTip(p, GameStatusCode.NotEnoughStamina, "No stamina to walk");
             map.CharacterU = r.CharacterU;
             map.CharacterV = r.CharacterV;
