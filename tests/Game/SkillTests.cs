@@ -327,7 +327,7 @@ namespace Tests.Game
         public void ARerollBeyondTheFreeOnesNeedsItsPrice()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; });
+            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; p.Cache.SetKeyData("WordSkillDay", Today); });
             OpenReroll(game);
             var words = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.ToList();
 
@@ -335,6 +335,22 @@ namespace Tests.Game
 
             Assert.True(game.WaitFor("道具不足"), game.Screen);
             Assert.Equal(words, player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills);
+        }
+
+        static int Today => (int)(System.DateTime.UtcNow - System.DateTime.UnixEpoch).TotalDays;
+
+        /// <summary>Job 38: the free rerolls used up yesterday are free again today (issue 69.3).</summary>
+        [Fact]
+        public void TheFreeRerollsComeBackTheNextDay()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; p.Cache.SetKeyData("WordSkillDay", Today - 1); });
+            OpenReroll(game);
+
+            game.Click(Remake + "/RemakeBtn");
+
+            Assert.True(game.WaitFor("今日免费:2/3"), game.Screen);
+            Assert.Equal(1, player.Data.TodayFreeRemakeWordSkill);
         }
 
         /// <summary>

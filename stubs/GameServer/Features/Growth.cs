@@ -290,6 +290,7 @@ namespace GameServer.Features
                 var c = Character(p, r.Character);
                 var skill = Skill(c, r.Item);
                 var state = State(skill);
+                NewDay(p);
                 var locks = (r.LockList ?? new List<int>()).Distinct().Where(i => i >= 0 && i < state.WordSkills.Count).ToList();
                 var config = GameConfigInfo.Default;
                 var free = p.Data.TodayFreeRemakeWordSkill < config.WordSkillFreeCount && locks.Count == 0;
@@ -383,6 +384,21 @@ namespace GameServer.Features
                 p.Push(new UpdateSkillRoutineNotify { RoutineBag = p.Data.RoutineBag.ToList() });
                 return new UnwieldRoutineSkillResult { RoutineSkillData = routine };
             });
+        }
+
+        /// <summary>
+        /// The free rerolls are daily (the day kept in the player's key values, as the board's and
+        /// meditation's daily counts are): a new day starts their count again and tells the client
+        /// (CommonDayInitNotify; the day's stamina count goes as it is).
+        /// </summary>
+        public static void NewDay(PlayerState p)
+        {
+            var today = (int)(DateTime.UtcNow - DateTime.UnixEpoch).TotalDays;
+            if (p.Cache.GetKeyData("WordSkillDay") == today)
+                return;
+            p.Cache.SetKeyData("WordSkillDay", today);
+            p.Data.TodayFreeRemakeWordSkill = 0;
+            p.Push(new CommonDayInitNotify { TodayStamina = p.Data.TodayStamina, TodayFreeRemakeWordSkill = p.Data.TodayFreeRemakeWordSkill });
         }
 
         static int ElementValue(PlayerCharacterItem c, ItemElementTypes type)

@@ -130,7 +130,14 @@ namespace GameServer.Features
                 };
             });
 
-            server.On<Ping>((s, r) => new PingResult { ServerTime = world.Now });
+            // The client pings every few seconds in the game: a day turned since is told it then
+            // (the free rerolls, Growth.NewDay).
+            server.On<Ping>((s, r) =>
+            {
+                if (s.Player != null)
+                    Growth.NewDay(s.Player);
+                return new PingResult { ServerTime = world.Now };
+            });
         }
     }
 }
