@@ -430,7 +430,7 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
             {
                 p.Data.CurrMainNode = "MainNodeConfig.3";
-                GameSession.Give(p, ("dan_mu_01", 1));
+                GameSession.Give(p, ("dan_mu_01", 1), ("dan_wuxing_01", 1));
                 // The element page opens once a 五行丹 was got (a 五行丹 taken before).
                 (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "dan_wuxing_01");
             }
@@ -444,7 +444,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn")), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             game.RunUntil(() => false, 1);
-            game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
+            game.Click(ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ZalreRenPanel.RoleInfoPage.ItemSelectView>()
+                .First(v => v.isActiveAndEnabled && v.DisplayedData?.Item == "ItemConfig.dan_mu_01").gameObject));
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
             Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_mu_01") == 0), game.Screen);
             int wood;
@@ -457,36 +458,9 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"" + wood / 100f + "/")), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_TakingDrugs"), game.Screen);
             Assert.DoesNotContain("道具错误", game.Screen);
-        }
 
-        [Fact]
-        public void TheElixirGamesTipShowsTheCurrentRootAndNoGainAboveTheCap()
-        {
-            using var game = new GameSession();
-            var p = game.CreatedPlayer("roots");
-            lock (game.Host.World.Lock)
-            {
-                p.Data.CurrMainNode = "MainNodeConfig.3";
-                GameSession.Give(p, ("dan_mu_01", 1), ("dan_wuxing_01", 1));
-                (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "dan_wuxing_01");
-            }
-            game.EnterMap("roots");
-            game.TalkThrough();
-            game.RunUntil(() => false, 1);
-            // Job 42: in one opening of the elixir bag, 乙木丹 raises 木灵根 above a quality-1 elixir's cap (MaxLimit 30), then 五行丹's game.
-            game.Click("RoleBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
-            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn")), game.Screen);
-            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
-            game.RunUntil(() => false, 1);
-            game.Click(ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ZalreRenPanel.RoleInfoPage.ItemSelectView>()
-                .First(v => v.isActiveAndEnabled && v.DisplayedData?.Item == "ItemConfig.dan_mu_01").gameObject));
-            game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
-            Assert.True(game.RunUntil(() => p.CountItem("ItemConfig.dan_mu_01") == 0), game.Screen);
-            int wood;
-            lock (game.Host.World.Lock) wood = p.MainRole.AllAttr.EleWood;
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"" + wood / 100f + "/")), game.Screen);
+            // Then, in the same opening of the bag, 五行丹's game: its result tip shows the role's current 木灵根, now
+            // above a quality-1 elixir's cap (MaxLimit 30), and no gain for it, as the server adds none (issue 68.3).
             game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")) && game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
@@ -496,7 +470,6 @@ namespace Tests.Game
                 game.Click("Panel_TakingDrugs/btns_0");
             }
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_TakingDrugs/eleAttributeTips")), game.Screen);
-            // The tip shows the role's current root, and no gain above the cap, as the server adds none.
             var tips = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.EleAttributeTips>();
             var row = System.Array.FindIndex(tips.AttrNameTxts, t => t.text == ZalreRen.Helpers.CharacterAttrHelper.GetAttrInfo(ZalreRen.Models.AttributeModel.AttrTypes.EleWood).Name);
             Assert.Equal((wood / 100f).ToString(), tips.AttrValueTxts[row].text);
