@@ -104,7 +104,8 @@ namespace Tests.Game
         /// <summary>
         /// Issue 37 point 5: 清瘴丸's main loop takes as many 紫心草 as its cell shows (three; a fourth is
         /// refused with the loop's tip), and the second one reaches the top reward tier (two pills),
-        /// whose quality slots fit the reward view: each put counts down and nothing is thrown.
+        /// whose quality slots fit the reward view: each put counts down and nothing is thrown. The furnace is
+        /// opened by compoundLayerBtn (it threw at GuideData.CheckGuideIng, issue 68.1).
         /// </summary>
         [Fact]
         public void ALoopTakesThreeHerbsAndItsTopTierShowsTwoPills()
@@ -117,7 +118,8 @@ namespace Tests.Game
             game.EnterMap("refiner2");
             game.TalkThrough();
             OpenTheRecipes(game, "清瘴丸");
-            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
+            // The compound view's second button opens the furnace as compoundBtn does, no guide running (job 48).
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundLayerBtn");
             const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.JieDu_Main/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(loop)), game.Screen);
             game.Click(loop);
@@ -135,27 +137,6 @@ namespace Tests.Game
             game.Click(herbs);
             game.Click("Panel_Recipe/refineView/bagView/PutBtn");
             Assert.True(game.WaitFor("该素材环放入次数已达上限"), game.Screen);
-            Assert.Empty(game.Exceptions);
-        }
-
-        /// <summary>
-        /// Issue 68.1: the compound view's compoundLayerBtn opens the furnace as compoundBtn does, no guide running
-        /// (it threw at GuideData.CheckGuideIng: the data lacked the control records of the two guides it asks for).
-        /// </summary>
-        [Fact]
-        public void TheCompoundLayerButtonOpensTheFurnace()
-        {
-            using var game = new GameSession();
-            var p = game.CreatedPlayer("refiner3");
-            GameSession.Give(p, ("cao_02", 1));
-            GameServer.Features.Refine.LearnRecipe(p, "RecipeConfig.JieDuWan");
-            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
-            game.EnterMap("refiner3");
-            game.TalkThrough();
-            OpenTheRecipes(game, "清瘴丸");
-            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundLayerBtn");
-            // The furnace opens: the compound view's parts slide out (CompoundPanel.OpenAction).
-            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn")), game.Screen);
             Assert.Empty(game.Exceptions);
         }
 
