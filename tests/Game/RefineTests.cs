@@ -142,8 +142,8 @@ namespace Tests.Game
 
         /// <summary>
         /// Issue 68.2: a press on one of the panel's tabs selects that tab (its highlight on, the others' off): tab 1
-        /// hides the recipe list (its recipes cleared) and tab 0 shows it again, and nothing is thrown (each press threw,
-        /// the pressed tab not found by its button's payload; found, every tab's Index was 0).
+        /// hides the recipe list (its recipes cleared) and tab 0 shows it again, its buttons working, and nothing is thrown
+        /// (each press threw, the pressed tab not found by its button's payload; found, every tab's Index was 0).
         /// </summary>
         [Fact]
         public void ATabPressSelectsTheTab()
@@ -165,6 +165,9 @@ namespace Tests.Game
                 for (int i = 0; i < tabs.Count; i++)
                     Assert.Equal(i == tab, tabs[i].BtnBg.gameObject.activeSelf);
             }
+            // The list shown again works: compoundBtn opens the furnace (the compound view's parts slide out).
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn")), game.Screen);
             Assert.Empty(game.Exceptions);
         }
 

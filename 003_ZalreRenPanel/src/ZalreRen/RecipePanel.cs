@@ -191,6 +191,9 @@ namespace ZalreRen
             switch (index)
             {
                 case 0:
+                    // Tab 1's Hide took the list's listeners with it; they are added again once.
+                    RecipeList.RemoveListeners();
+                    RecipeList.AddListeners();
                     RecipeList.Show();
                     break;
                 case 1:
