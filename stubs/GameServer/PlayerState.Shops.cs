@@ -64,11 +64,11 @@ namespace GameServer
         void Restock(ShopItemData entry) => Restock(entry.Info, ref entry.BuyNum, ref entry.RefreshTime);
 
         /// <summary>
-        /// The same for a city shop's goods (Features.Cities).
+        /// The same for a city shop's goods (Features.Cities), telling whether the good was restocked.
         /// </summary>
-        public void Restock(CityShopItemData entry) => Restock(entry.Info, ref entry.BuyNum, ref entry.RefreshTime);
+        public bool Restock(CityShopItemData entry) => Restock(entry.Info, ref entry.BuyNum, ref entry.RefreshTime);
 
-        void Restock(ShopItem info, ref int buyNum, ref int refreshTime)
+        bool Restock(ShopItem info, ref int buyNum, ref int refreshTime)
         {
             var real = info.RefreshType == ShopRefreshType.RealTime;
             var units = GameConfigInfo.Default.ActionPointUnils;
@@ -86,9 +86,10 @@ namespace GameServer
             var cycle = unit * info.Cycle;
             var now = real ? (int)TimeHelper.DateTimeToTimeStamp(World.Now) : Data.CurrentAP;
             if (cycle <= 0 || now < refreshTime)
-                return;
+                return false;
             buyNum = 0;
             refreshTime = (now / cycle + 1) * cycle;
+            return true;
         }
 
         public T PickByWeight<T>(IList<T> list, Func<T, int> weight) where T : class

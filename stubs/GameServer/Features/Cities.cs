@@ -234,15 +234,14 @@ namespace GameServer.Features
             var days = p.Data.CurrentAP / ActionPointHelper.Day - (p.Data.CurrentAP - ap) / ActionPointHelper.Day;
             foreach (var city in p.Data.Citys)
             {
-                var goods = city.CityMarket.ShopList.SelectMany(o => o.ShopItemList).ToList();
-                var times = goods.Select(o => o.RefreshTime).ToList();
-                goods.ForEach(p.Restock);
+                // Every good is restocked (Count runs Restock on each); a city with one restocked is pushed.
+                var restocked = city.CityMarket.ShopList.SelectMany(o => o.ShopItemList).Count(p.Restock) > 0;
                 var lv = city.GetLvInfo();
                 var limit = Math.Min(city.ShopSoldLimit + days * (lv?.ShopDaySoldGoldUp?.Count ?? 0), lv?.ShopSoldMax?.Count ?? 0);
                 var grown = limit > city.ShopSoldLimit;
                 if (grown)
                     city.ShopSoldLimit = limit;
-                if (grown || !goods.Select(o => o.RefreshTime).SequenceEqual(times))
+                if (grown || restocked)
                     p.Push(new CityUpsertNotify { City = city });
             }
         }
@@ -293,7 +292,7 @@ namespace GameServer.Features
                     });
                 }
             }
-            shop.ShopItemList.ForEach(p.Restock);
+            shop.ShopItemList.ForEach(o => p.Restock(o));
             return shop;
         }
 
