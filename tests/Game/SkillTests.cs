@@ -255,17 +255,23 @@ namespace Tests.Game
                 SwordArtEquipped(p);
                 p.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().CurrExp = 9;
             });
+            WinAWolfFightWithTheSwordArt(game);
+
+            // The client's sword art, which the reroll panel shows, has both slots, and the client has shown the
+            // level-up (its notice acknowledged).
+            Assert.True(game.RunUntil(() => GameSession.Data.GetRoleById(player.MainRole.Info).Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.Count == 2, 10), game.Screen);
+            Assert.True(game.RunUntil(() => player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().IsShowed, 10), game.Screen);
+        }
+
+        /// <summary>A wolf fight won by the sword art's strike at the first wolf, then attacks.</summary>
+        static void WinAWolfFightWithTheSwordArt(GameSession game)
+        {
             GameSession.Data.Fight.OnChallengeFb("ZoneConfig.Wolf_01");
             Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
             game.Click("Panel_Fight/SkillGroup/SkillBtns_0/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
             game.Click("Panel_Fight/EnemyAims_1/btn");
             Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
-
-            // The client's sword art, which the reroll panel shows, has both slots, and the client has shown the
-            // level-up (its notice acknowledged).
-            Assert.True(game.RunUntil(() => GameSession.Data.GetRoleById(player.MainRole.Info).Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.Count == 2, 10), game.Screen);
-            Assert.True(game.RunUntil(() => player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().IsShowed, 10), game.Screen);
         }
 
         /// <summary>Jobs 16, 38: the same level reached by a fight after a finished timed training is recorded and
@@ -285,12 +291,7 @@ namespace Tests.Game
                 (state.LastStartTime, state.LastEndTime, state.IsShowed) = (1, 2, true);
             });
             var state = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>();
-            GameSession.Data.Fight.OnChallengeFb("ZoneConfig.Wolf_01");
-            Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
-            game.Click("Panel_Fight/SkillGroup/SkillBtns_0/btn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/EnemyAims_1/btn")), game.Screen);
-            game.Click("Panel_Fight/EnemyAims_1/btn");
-            Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
+            WinAWolfFightWithTheSwordArt(game);
 
             // The level reached and shown.
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return state.LvUpTimes.Count > 0 && state.IsShowed; }, 10), game.Screen);
