@@ -43,7 +43,8 @@ namespace Tests.Game
             game.Click("Panel_MainUI/leaveTraffic");
 
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_MainUI/leaveTraffic") && player.mapPos == landing, 10), game.Screen);
-            lock (game.Host.World.Lock) Assert.Equal(ZalreRen.Models.CoreModels.TrafficType.OutsideScene, p.Data.Traffics.Type);
+            // The button hides before the server has the leave request, so its state is waited for.
+            Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Data.Traffics.Type == ZalreRen.Models.CoreModels.TrafficType.OutsideScene; }, 10), game.Screen);
         }
     }
 }
