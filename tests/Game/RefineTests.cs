@@ -111,13 +111,7 @@ namespace Tests.Game
         public void ALoopTakesThreeHerbsAndItsTopTierShowsTwoPills()
         {
             using var game = new GameSession();
-            var p = game.CreatedPlayer("refiner2");
-            GameSession.Give(p, ("cao_02", 4));
-            GameServer.Features.Refine.LearnRecipe(p, "RecipeConfig.JieDuWan");
-            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
-            game.EnterMap("refiner2");
-            game.TalkThrough();
-            OpenTheRecipes(game, "清瘴丸");
+            OpenTheClearingPill(game, "refiner2", 4);
             // The compound view's second button opens the furnace as compoundBtn does, no guide running (job 48).
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundLayerBtn");
             const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.JieDu_Main/btn";
@@ -149,13 +143,7 @@ namespace Tests.Game
         public void ATabPressSelectsTheTab()
         {
             using var game = new GameSession();
-            var p = game.CreatedPlayer("tabs");
-            GameSession.Give(p, ("cao_02", 1));
-            GameServer.Features.Refine.LearnRecipe(p, "RecipeConfig.JieDuWan");
-            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
-            game.EnterMap("tabs");
-            game.TalkThrough();
-            OpenTheRecipes(game, "清瘴丸");
+            OpenTheClearingPill(game, "tabs", 1);
             var panel = UnityEngine.Object.FindObjectOfType<ZalreRen.RecipePanel>();
             var tabs = panel.btnList;
             foreach (var (tab, shown) in new[] { (1, false), (0, true) })
@@ -169,6 +157,18 @@ namespace Tests.Game
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn")), game.Screen);
             Assert.Empty(game.Exceptions);
+        }
+
+        /// <summary>A new role that knows 清瘴丸 and has that many 紫心草 (which open the forge), on the map with the recipe shown.</summary>
+        static void OpenTheClearingPill(GameSession game, string name, int herbs)
+        {
+            var p = game.CreatedPlayer(name);
+            GameSession.Give(p, ("cao_02", herbs));
+            GameServer.Features.Refine.LearnRecipe(p, "RecipeConfig.JieDuWan");
+            (p.Data.m_functionOpenMgr ??= new ZalreRen.Models.CoreModels.FunctionOpenManager()).checkItemGet(p.Cache, "cao_02");
+            game.EnterMap(name);
+            game.TalkThrough();
+            OpenTheRecipes(game, "清瘴丸");
         }
 
         /// <summary>The calabash's furnace opened on its recipe list, the named recipe shown.</summary>
