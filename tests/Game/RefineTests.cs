@@ -138,6 +138,8 @@ namespace Tests.Game
         /// Issue 68.2: a press on one of the panel's tabs selects that tab (its highlight on, the others' off): tab 1
         /// hides the recipe list (its recipes cleared) and tab 0 shows it again, its buttons working, and nothing is thrown
         /// (each press threw, the pressed tab not found by its button's payload; found, every tab's Index was 0).
+        /// Issue 72.1: the list is off the screen after tab 1 (its cells and compoundBtn stayed shown, dead, a cell's
+        /// button throwing) and back on it after tab 0.
         /// </summary>
         [Fact]
         public void ATabPressSelectsTheTab()
@@ -150,6 +152,8 @@ namespace Tests.Game
             {
                 game.Click($"Panel_Recipe/BtnObj/btnList_{tab}/{tabs[tab].btn.name}");
                 Assert.True(game.RunUntil(() => panel.RecipeList.recipeScroll.GetRecipeIndexByRecipeId("RecipeConfig.JieDuWan") >= 0 == shown, 5), game.Screen);
+                foreach (var part in new[] { "compoundPanel/compoundBtn", "Scroller/Container/Cell/cellView/btn" })
+                    Assert.Equal(shown, GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/" + part));
                 for (int i = 0; i < tabs.Count; i++)
                     Assert.Equal(i == tab, tabs[i].BtnBg.gameObject.activeSelf);
             }

@@ -47,6 +47,7 @@ namespace ZalreRen
         /// </summary>
         public void Show()
         {
+            ShowTween();
             Get<DataManager>().CheckAndGetAllItems(null);
             Get<DataManager>().CheckAndGetTalentAllData(() => {
                 recipeScroll.Show();
@@ -57,6 +58,7 @@ namespace ZalreRen
         public void Hide()
         {
             recipeScroll.Hide();
+            closeTween();
         }
 
         public void ShowTween()
