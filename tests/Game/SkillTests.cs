@@ -325,12 +325,15 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Remake + "/RemakeBtn")), game.Screen);
         }
 
-        /// <summary>Job 38: a sword art's word skill rerolled with one of the day's free rerolls.</summary>
+        /// <summary>
+        /// Job 38: a sword art's word skill rerolled with one of the day's free rerolls; those used up
+        /// yesterday are free again today (issue 69.3).
+        /// </summary>
         [Fact]
         public void ASkillsWordSkillIsRerolledForFree()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("bob", p => GameSession.Learned(p, "gongfa_jian_01"));
+            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; p.Cache.SetKeyData("WordSkillDay", Today - 1); });
             // The empty heart method list tapped and left first: the reroll button shows again with the sword art (it
             // stayed hidden, issue 44.5).
             game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
@@ -353,13 +356,15 @@ namespace Tests.Game
             Assert.Equal(1, player.Data.TodayFreeRemakeWordSkill);
         }
 
-        /// <summary>Job 38: with the free rerolls used up and no money the server refuses.</summary>
+        /// <summary>Job 38: with the day's free rerolls used up before the login and no money the server refuses.</summary>
         [Fact]
         public void ARerollBeyondTheFreeOnesNeedsItsPrice()
         {
             using var game = new GameSession();
             var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; p.Cache.SetKeyData("WordSkillDay", Today); });
             OpenReroll(game);
+            // The login is told the day's count the server keeps (the panel read 3/3, issue 72.2).
+            Assert.True(game.WaitFor("今日免费:0/3"), game.Screen);
             var words = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.ToList();
 
             game.Click(Remake + "/RemakeBtn");
@@ -369,20 +374,6 @@ namespace Tests.Game
         }
 
         static int Today => (int)(System.DateTime.UtcNow - System.DateTime.UnixEpoch).TotalDays;
-
-        /// <summary>Job 38: the free rerolls used up yesterday are free again today (issue 69.3).</summary>
-        [Fact]
-        public void TheFreeRerollsComeBackTheNextDay()
-        {
-            using var game = new GameSession();
-            var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; p.Cache.SetKeyData("WordSkillDay", Today - 1); });
-            OpenReroll(game);
-
-            game.Click(Remake + "/RemakeBtn");
-
-            Assert.True(game.WaitFor("今日免费:2/3"), game.Screen);
-            Assert.Equal(1, player.Data.TodayFreeRemakeWordSkill);
-        }
 
         /// <summary>
         /// The sword art at its second level with two word skills neither slot's pool rolls (the

@@ -390,15 +390,19 @@ namespace GameServer.Features
         /// <summary>
         /// The free rerolls are daily (the day kept in the player's key values, as the board's and
         /// meditation's daily counts are): a new day starts their count again and tells the client
-        /// (CommonDayInitNotify; the day's stamina count goes as it is).
+        /// (CommonDayInitNotify; the day's stamina count goes as it is). A login is told the day's
+        /// counts either way: its record has none, and the client starts them at 0.
         /// </summary>
-        public static void NewDay(PlayerState p)
+        public static void NewDay(PlayerState p, bool login = false)
         {
             var today = (int)(DateTime.UtcNow - DateTime.UnixEpoch).TotalDays;
-            if (p.Cache.GetKeyData("WordSkillDay") == today)
+            if (p.Cache.GetKeyData("WordSkillDay") != today)
+            {
+                p.Cache.SetKeyData("WordSkillDay", today);
+                p.Data.TodayFreeRemakeWordSkill = 0;
+            }
+            else if (!login)
                 return;
-            p.Cache.SetKeyData("WordSkillDay", today);
-            p.Data.TodayFreeRemakeWordSkill = 0;
             p.Push(new CommonDayInitNotify { TodayStamina = p.Data.TodayStamina, TodayFreeRemakeWordSkill = p.Data.TodayFreeRemakeWordSkill });
         }
 

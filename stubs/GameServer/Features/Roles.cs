@@ -82,12 +82,13 @@ namespace GameServer.Features
             // empty list means the whole party. As the first request after GameLogin it also
             // brings the player's city records (CitysUpsertNotify), dispatch office and game clock
             // (ActionPointNotify), the main role's full record (its sect: CharactersUpsertNotify, before
-            // the attributes that fill it) and the sect's quests on offer (SectHasQuestsRefreshNotify),
-            // which the login record lacks.
+            // the attributes that fill it), the sect's quests on offer (SectHasQuestsRefreshNotify)
+            // and the day's free rerolls (CommonDayInitNotify), which the login record lacks.
             server.On<GenCharactersInfo>((s, r) =>
             {
                 var p = s.Player;
                 p.Push(new ActionPointNotify { CurrentAP = p.Data.CurrentAP });
+                Growth.NewDay(p, true);
                 Cities.PushAll(p);
                 OnHook.PushOffice(p);
                 Pastimes.PushDates(p, r.Characters);
