@@ -303,10 +303,11 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         SetLoginBaseMap(gameLoginResult.loginBaseMap, cache);
         init();
         UserId = uid;
-        // The last login's characters and talk records (another user's after an account switch)
-        // are not this one's.
+        // The last login's characters, talk records and fight (another user's after an account
+        // switch; a fight left by a logout or switch in it) are not this one's.
         roleData.Clear();
         talkRecordDataList.Clear();
+        Fight.ResetFight();
         SetPlayerData(cache);
     }
 

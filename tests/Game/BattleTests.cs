@@ -40,6 +40,27 @@ namespace Tests.Game
             Assert.True(stamina - player.Data.Stamina.Value >= 5, $"{stamina} -> {player.Data.Stamina.Value}");
         }
 
+        /// <summary>Jobs 4, 16 (issue 72.3): the SDK's logout in a 松林孤狼 fight, its tip's okBtn and the next login: a wolf
+        /// tapped opens its fight (the left fight was kept as running, so no fight started until a restart).</summary>
+        [Fact]
+        public void AWolfFightOpensAfterALogoutInAFight()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob");
+            game.TalkThrough();
+            var place = Melvitor.DataStorage.GetObject<ZalreRen.Models.MonsterModel.MonsterLogbookInfo>("MonsterLogbookConfig.Wolf_01").PosList[0];
+            var wolf = MapManager.Instance.monsterPosManager.MapBlocks.First(b => b.BlockInfo.LocationIndex == place.Index).mapPos;
+            game.TapCell(wolf);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/SkillGroup/AtkBtn/btn")), game.Screen);
+            // The server takes the same fight asked again within a second for a double tap (ChallengeTooFast).
+            game.RunUntil(() => false, 1);
+
+            game.LogInAgain("bob");
+            game.TapCell(wolf);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/SkillGroup/AtkBtn/btn")), game.Screen);
+            Assert.Empty(game.Exceptions);
+        }
+
         [Fact]
         public void ThePostOfficersWolfTalkOpensTheFight()
         {
