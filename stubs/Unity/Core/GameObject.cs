@@ -134,10 +134,10 @@ namespace UnityEngine
                 foreach (var c in g.components.ToArray())
                     if (type.IsInstanceOfType(c) && IsAlive(c)) yield return c;
         }
-        // As Unity's: the object asked is always searched, its children only while active.
+        // As Unity's: the object asked is always searched, its children only while active in the hierarchy.
         IEnumerable<GameObject> SelfAndDescendantsFiltered(bool includeInactive, bool self = true)
         {
-            if (!self && !includeInactive && !active) yield break;
+            if (!self && !includeInactive && !activeInHierarchy) yield break;
             yield return this;
             foreach (var ch in transformRef.children.ToArray())
                 foreach (var g in ch.gameObject.SelfAndDescendantsFiltered(includeInactive, false)) yield return g;
