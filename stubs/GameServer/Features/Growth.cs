@@ -391,7 +391,8 @@ namespace GameServer.Features
         /// The free rerolls are daily (the day kept in the player's key values, as the board's and
         /// meditation's daily counts are): a new day starts their count again and tells the client
         /// (CommonDayInitNotify; the day's stamina count goes as it is). A login is told the day's
-        /// counts either way: its record has none, and the client starts them at 0.
+        /// counts either way: its record carries the day's stamina count (todayStamina) but not the
+        /// free rerolls, and the client starts those at 0.
         /// </summary>
         public static void NewDay(PlayerState p, bool login = false)
         {
