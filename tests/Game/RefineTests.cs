@@ -140,6 +140,8 @@ namespace Tests.Game
         /// (each press threw, the pressed tab not found by its button's payload; found, every tab's Index was 0).
         /// Issue 72.1: the list is off the screen after tab 1 (its cells and compoundBtn stayed shown, dead, a cell's
         /// button throwing) and back on it after tab 0.
+        /// Issue 75.2: the same after the forge is closed and opened again (the list threw there and at tab 0, its
+        /// toggles gathered while it was off); a cell's button shows its recipe.
         /// </summary>
         [Fact]
         public void ATabPressSelectsTheTab()
@@ -148,14 +150,25 @@ namespace Tests.Game
             OpenTheClearingPill(game, "tabs", 1);
             var panel = UnityEngine.Object.FindObjectOfType<ZalreRen.RecipePanel>();
             var tabs = panel.btnList;
-            foreach (var (tab, shown) in new[] { (1, false), (0, true) })
+            foreach (var reopen in new[] { false, true })
             {
-                game.Click($"Panel_Recipe/BtnObj/btnList_{tab}/{tabs[tab].btn.name}");
-                Assert.True(game.RunUntil(() => panel.RecipeList.recipeScroll.GetRecipeIndexByRecipeId("RecipeConfig.JieDuWan") >= 0 == shown, 5), game.Screen);
-                foreach (var part in new[] { "compoundPanel/compoundBtn", "Scroller/Container/Cell/cellView/btn" })
-                    Assert.Equal(shown, GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/" + part));
-                for (int i = 0; i < tabs.Count; i++)
-                    Assert.Equal(i == tab, tabs[i].BtnBg.gameObject.activeSelf);
+                if (reopen)
+                {
+                    game.Click("Panel_Recipe/closeBtn");
+                    game.Click("Panel_Calabash/forgeBtn");
+                }
+                foreach (var (tab, shown) in new[] { (1, false), (0, true) })
+                {
+                    game.Click($"Panel_Recipe/BtnObj/btnList_{tab}/{tabs[tab].btn.name}");
+                    Assert.True(game.RunUntil(() => panel.RecipeList.recipeScroll.GetRecipeIndexByRecipeId("RecipeConfig.JieDuWan") >= 0 == shown, 5), game.Screen);
+                    foreach (var part in new[] { "compoundPanel/compoundBtn", "Scroller/Container/Cell/cellView/btn" })
+                        Assert.Equal(shown, GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/" + part));
+                    for (int i = 0; i < tabs.Count; i++)
+                        Assert.Equal(i == tab, tabs[i].BtnBg.gameObject.activeSelf);
+                }
+                game.Click("Panel_Recipe/RecipeList/recipeScroll/Scroller/Container/Cell/cellView/btn");
+                Assert.True(game.RunUntil(() => game.Screen.Contains("\"清瘴丸\"  GameMapSceneCanvas/PopUI/Panel_Recipe/RecipeList/recipeScroll/compoundPanel/infoOjb/titleTx")), game.Screen);
+                Assert.Empty(game.Exceptions);
             }
             // The list shown again works: compoundBtn opens the furnace (the compound view's parts slide out).
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");

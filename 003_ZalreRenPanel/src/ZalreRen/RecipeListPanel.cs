@@ -42,8 +42,8 @@ namespace ZalreRen
         }
 
         /// <summary>
-        /// The item fetch runs without a callback, so the list is shown only after talent data
-        /// arrives and does not wait for items.
+        /// The list object is shown at once; its recipes are shown only after talent data arrives,
+        /// and do not wait for items, whose fetch runs without a callback.
         /// </summary>
         public void Show()
         {

@@ -191,7 +191,9 @@ namespace ZalreRen
             switch (index)
             {
                 case 0:
-                    // Tab 1's Hide took the list's listeners with it; they are added again once.
+                    // Tab 1's Hide took the list's listeners with it; they are added again once, with the
+                    // list switched on first, as its toggles are gathered only while it is on.
+                    RecipeList.ShowTween();
                     RecipeList.RemoveListeners();
                     RecipeList.AddListeners();
                     RecipeList.Show();
