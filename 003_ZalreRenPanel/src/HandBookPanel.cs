@@ -33,9 +33,9 @@ public class HandBookPanel : BasePanel
         CreateItem();
     }
 
-    protected override void Start()
+    public override void AddListeners()
     {
-        base.Start();
+        base.AddListeners();
         // Every handbook update rebuilds the category list.
         Listeners += Rexes.UpdatesHandBook.AsRexListener().Subscribe(o => { CreateItem(); });
         Listeners += Btn.AsRexListener().Subscribe(_ =>

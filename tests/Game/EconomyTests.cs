@@ -611,6 +611,26 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
+        /// <summary>Issue 75.3 (job 54): the handbook's help button opens the help at every opening, not only the first.</summary>
+        [Fact]
+        public void TheHandbookHelpButtonOpensTheHelpAtASecondOpening()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bookhelp");
+            game.TalkThrough();
+            for (int i = 0; i < 2; i++)
+            {
+                game.Click("HandBookBtn");
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_HandBook/Btn")), game.Screen);
+                game.Click("Panel_HandBook/Btn");
+                Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_HelpManual")), game.Screen);
+                game.Click("Panel_HelpManual/closeBtn");
+                game.Click("Panel_HandBook/closeBtn");
+                Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_HelpManual") && !GameSession.IsVisible("Panel_HandBook")), game.Screen);
+            }
+            Assert.Empty(game.Exceptions);
+        }
+
         [Fact]
         public void APillForOnePersonAsksForItsTaker()
         {
