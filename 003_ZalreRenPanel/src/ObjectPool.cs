@@ -192,7 +192,7 @@ public class ObjectPool : Melvitor.UnityRex.RexSubSystem
             //从池子删除
             pool[key].Remove(objclone);
 
-            return objclone;
+            if (objclone != null) return objclone;
         }
 
         GameObject prefab = null;

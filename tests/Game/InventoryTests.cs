@@ -227,6 +227,32 @@ namespace Tests.Game
         }
 
         /// <summary>
+        /// Job 57 (issue 75.4): a mail deleted with btnDel leaves its row in the pool; once UIManager has disposed the
+        /// idle mail panel, the next mailbox lists the mail waiting, with no exception.
+        /// </summary>
+        [Fact]
+        public void TheMailboxListsItsMailAfterADeletedMailsPanelWasDisposed()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob");
+            game.Click("MailBtn");
+            Assert.True(game.WaitFor("江湖告示"), game.Screen);
+            game.Click("Panel_Mail/infoPanel/btnReceive");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Mail/infoPanel/btnDel")), game.Screen);
+            game.Click("Panel_Mail/infoPanel/btnDel");
+            Assert.True(game.RunUntil(() => p.Mailbox.Count == 1), game.Screen);
+            game.Click("Panel_Mail/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Mail")), game.Screen);
+            typeof(UIManager).GetMethod("Dispose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(UIManager.Instance, new object[] { "Panel_Mail" });
+            game.RunUntil(() => false, 0.3);
+
+            game.Click("MailBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"江湖告示\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
+            Assert.Empty(game.Exceptions);
+        }
+
+        /// <summary>
         /// Job 22: a 回春丹 given to a hero at full HP asks for one pill (the single target's count
         /// is at least one, as the whole team's); the server refuses it with its tip.
         /// </summary>
