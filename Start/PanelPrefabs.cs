@@ -979,7 +979,9 @@ namespace Start
                 finally { Prefabs.FillDepth = depth; }
                 // The list's tabs (all, collected, three kinds), the reward's quality slots and the
                 // product tip's buttons (in their hidden group: the product's preview has no buttons).
-                for (int i = 0; i < 5; i++) Prefabs.AddStandardChildren(Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>());
+                // The list's tabs are one group: a tab tapped turns the others off.
+                var filters = p.RecipeList.recipeScroll.ToggleRoot.gameObject.AddComponent<ToggleGroup>();
+                for (int i = 0; i < 5; i++) { var tab = Child(p.RecipeList.recipeScroll.ToggleRoot, "tab_" + i).AddComponent<Toggle>(); Prefabs.AddStandardChildren(tab); tab.group = filters; }
                 for (int i = 0; i < 20; i++) Child(p.refineView.reward.SlotLayer, "slot_" + i);
                 TipButtons(p.RecipeList.recipeScroll.compoundPanel.tipView);
                 p.RecipeList.recipeScroll.compoundPanel.tipView.Gp_Btns.SetActive(false);

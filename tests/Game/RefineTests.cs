@@ -142,6 +142,7 @@ namespace Tests.Game
         /// button throwing) and back on it after tab 0.
         /// Issue 75.2: the same after the forge is closed and opened again (the list threw there and at tab 0, its
         /// toggles gathered while it was off); a cell's button shows its recipe.
+        /// Its filter tabs are one group (the tab pressed turns the others off).
         /// </summary>
         [Fact]
         public void ATabPressSelectsTheTab()
@@ -170,6 +171,12 @@ namespace Tests.Game
                 Assert.True(game.RunUntil(() => game.Screen.Contains("\"清瘴丸\"  GameMapSceneCanvas/PopUI/Panel_Recipe/RecipeList/recipeScroll/compoundPanel/infoOjb/titleTx")), game.Screen);
                 Assert.Empty(game.Exceptions);
             }
+            // The list's filter tabs are one group: after tab_2, tab_0 is the only one on and lists 清瘴丸 again.
+            const string filter = "Panel_Recipe/RecipeList/recipeScroll/ToggleRoot/tab_";
+            game.Click(filter + "2");
+            game.Click(filter + "0");
+            var filters = panel.RecipeList.recipeScroll.ToggleRoot.GetComponentsInChildren<UnityEngine.UI.Toggle>();
+            Assert.True(filters[0].isOn && !filters[2].isOn && panel.RecipeList.recipeScroll.GetRecipeIndexByRecipeId("RecipeConfig.JieDuWan") >= 0, game.Screen);
             // The list shown again works: compoundBtn opens the furnace (the compound view's parts slide out).
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn")), game.Screen);
