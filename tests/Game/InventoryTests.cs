@@ -218,38 +218,22 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !game.Screen.Contains("\"初入江湖\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
             Assert.DoesNotContain(first, p.Mailbox);
 
+            // Issue 75.4: the deleted mail's row waits in the pool; once UIManager has disposed the idle panel, the
+            // next mailbox still lists the notice, with no exception.
+            game.Click("Panel_Mail/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Mail")), game.Screen);
+            typeof(UIManager).GetMethod("Dispose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(UIManager.Instance, new object[] { "Panel_Mail" });
+            game.Click("MailBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"江湖告示\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
+            Assert.Empty(game.Exceptions);
+
             // The notice, shown next, is deleted too: with no mail left the detail pane shows none.
             Assert.True(game.WaitFor("各城商铺每日进货有限"), game.Screen);
             game.Click("Panel_Mail/infoPanel/btnDel");
             Assert.True(game.RunUntil(() => p.Mailbox.Count == 0 && GameSession.IsVisible("Panel_Mail/nonePanel")), game.Screen);
             Assert.DoesNotContain("各城商铺每日进货有限", game.Screen);
             Assert.DoesNotContain("江湖告示", game.Screen);
-        }
-
-        /// <summary>
-        /// Job 57 (issue 75.4): a mail deleted with btnDel leaves its row in the pool; once UIManager has disposed the
-        /// idle mail panel, the next mailbox lists the mail waiting, with no exception.
-        /// </summary>
-        [Fact]
-        public void TheMailboxListsItsMailAfterADeletedMailsPanelWasDisposed()
-        {
-            using var game = new GameSession();
-            var p = game.EnterMap("bob");
-            game.Click("MailBtn");
-            Assert.True(game.WaitFor("江湖告示"), game.Screen);
-            game.Click("Panel_Mail/infoPanel/btnReceive");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Mail/infoPanel/btnDel")), game.Screen);
-            game.Click("Panel_Mail/infoPanel/btnDel");
-            Assert.True(game.RunUntil(() => p.Mailbox.Count == 1), game.Screen);
-            game.Click("Panel_Mail/closeBtn");
-            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Mail")), game.Screen);
-            typeof(UIManager).GetMethod("Dispose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(UIManager.Instance, new object[] { "Panel_Mail" });
-            game.RunUntil(() => false, 0.3);
-
-            game.Click("MailBtn");
-            Assert.True(game.RunUntil(() => game.Screen.Contains("\"江湖告示\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
-            Assert.Empty(game.Exceptions);
         }
 
         /// <summary>
