@@ -140,8 +140,6 @@ namespace Tests.Game
                 Click("Panel_SelectBuyCount/SureBtn");
                 if (!RunUntil(() => Count() > before, 10))
                     throw new InvalidOperationException(item + " was not bought\n" + Screen);
-                // As a player, the next good is tapped once the count dialog has shrunk away (its button does nothing meanwhile).
-                RunUntil(() => !IsVisible("Panel_SelectBuyCount"), 3);
                 RunUntil(() => !IsVisible("Panel_SelectBuyCount"), 3);
             }
             Click("Panel_Shop/closeBtn");
