@@ -220,10 +220,7 @@ namespace Tests.Game
 
             // Issue 75.4: the deleted mail's row waits in the pool; once UIManager has disposed the idle panel, the
             // next mailbox still lists the notice, with no exception.
-            game.Click("Panel_Mail/closeBtn");
-            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Mail")), game.Screen);
-            typeof(UIManager).GetMethod("Dispose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(UIManager.Instance, new object[] { "Panel_Mail" });
+            CloseAndDispose(game, "Panel_Mail");
             game.Click("MailBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"江湖告示\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
             Assert.Empty(game.Exceptions);
@@ -343,6 +340,15 @@ namespace Tests.Game
             Assert.Equal(3, p.CountItem("ItemConfig.dan_wuxing_01"));
         }
 
+        /// <summary>Closes the panel and disposes it, as UIManager's clean-up does a panel idle for over 60 s.</summary>
+        static void CloseAndDispose(GameSession game, string panel)
+        {
+            game.Click(panel + "/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible(panel)), game.Screen);
+            typeof(UIManager).GetMethod("Dispose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(UIManager.Instance, new object[] { panel });
+        }
+
         static string ShopItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<ShopItemView>()
             .First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig." + item).gameObject);
 
@@ -357,10 +363,7 @@ namespace Tests.Game
             using var game = new GameSession();
             game.AtTheSmith("bob");
             game.OpenShop("铁匠铺");
-            game.Click("Panel_Shop/closeBtn");
-            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Shop")), game.Screen);
-            typeof(UIManager).GetMethod("Dispose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(UIManager.Instance, new object[] { "Panel_Shop" });
+            CloseAndDispose(game, "Panel_Shop");
             game.RunUntil(() => false, 0.3);
 
             game.TalkTo("李掌柜", "客官，要点什么？");
