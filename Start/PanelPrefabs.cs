@@ -541,10 +541,11 @@ namespace Start
                     typeof(ZalreRenPanel.RoleInfoPage.SkillSettingPage), typeof(ZalreRenPanel.RoleInfoPage.SkillInfoPage) })
                     Prefabs.Fill(Child(p.PageGp, type.Name).AddComponent(type));
                 p.BgPath = new Sprite[6];
-                // The info page's description, left tip and attribute tip each close by a button inside (with its text).
+                // The info page's description, left tip and attribute tip each close by a button on the tip itself, which also
+                // holds its text (the page finds both while the tip is off, and an inactive child is not searched).
                 var info = p.PageGp.GetComponentInChildren<ZalreRenPanel.RoleInfoPage.InfoPage>(true);
                 foreach (var tip in new[] { info.DescModel, info.LeftTip, info.AttrTip })
-                    Prefabs.AddStandardChildren(Child(tip, "closeBtn").AddComponent<Button>());
+                    tip.gameObject.AddComponent<Button>().targetGraphic = tip.gameObject.AddComponent<Text>();
                 // Its skill and equipment tabs are one group, the skill tab on as its skills start shown (the tab shows and hides them).
                 var infoTabs = Child(info.transform, "Group").AddComponent<ToggleGroup>();
                 info.SkillToggle.isOn = true;

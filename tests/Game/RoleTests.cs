@@ -63,12 +63,12 @@ namespace Tests.Game
         }
 
         /// <summary>The role page's tabs are one group: the level tab turns the info tab off and shows its page alone, and
-        /// one tap on the info tab brings the info page back.</summary>
+        /// one tap on the info tab brings the info page back, its tips working.</summary>
         [Fact]
         public void TheRoleTabsShowOnePageAtATime()
         {
             using var game = new GameSession();
-            game.EnterMap("tabs");
+            game.EnterMap("tabs", p => p.MainRole.DestinySkill.Add("SkillConfig.Destiny_05"));
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
 
@@ -79,6 +79,18 @@ namespace Tests.Game
             game.Click(Tabs + "tab_0");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             Assert.Contains("[ ] tab_1", game.Screen);
+
+            // At this second showing the destiny tip opens with its text, its line breaks real, and closes by its own button;
+            // so does the description (issue 78.1).
+            game.Click("InfoPage/DeBtn");
+            Assert.True(GameSession.IsVisible("InfoPage/LeftTip"), game.Screen);
+            Assert.Equal("体魄强健。\n气血+60", Text("InfoPage/LeftTip"));
+            game.Click("InfoPage/LeftTip");
+            Assert.False(GameSession.IsVisible("InfoPage/LeftTip"), game.Screen);
+            game.Click("InfoPage/DesBtn");
+            Assert.True(GameSession.IsVisible("InfoPage/DescModel"), game.Screen);
+            game.Click("InfoPage/DescModel");
+            Assert.False(GameSession.IsVisible("InfoPage/DescModel"), game.Screen);
         }
 
         const string Tabs = "Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/";
