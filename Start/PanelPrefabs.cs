@@ -743,6 +743,7 @@ namespace Start
                     Child(bag.itemGridEmpty.transform, name).AddComponent<Image>();
                 Filled<ShopBagItem>(bag.itemGrid).transform.SetParent(null);
                 bag.itemGridEmpty.transform.SetParent(null);
+                OneGroup(bag.gameObject, bag.toggleList);
             });
             // The quest's task bag and the city's donation bag, built as the shop's bag; their item
             // cell is a button with the pick view, named apart (ObjectPool caches a template by its name).
@@ -756,6 +757,14 @@ namespace Start
                 bag.itemGrid.AddComponent<Button>();
                 Filled<PickBagItem>(bag.itemGrid).transform.SetParent(null);
                 bag.itemGridEmpty.transform.SetParent(null);
+                OneGroup(bag.gameObject, bag.toggleList);
+            }
+            // A bag's page tabs are one group, as the main bag's: a tab tapped turns the others off.
+            static void OneGroup(GameObject bag, System.Collections.Generic.List<Toggle> toggleList)
+            {
+                var tabs = bag.AddComponent<ToggleGroup>();
+                foreach (var tab in toggleList)
+                    tab.group = tabs;
             }
             // A shop's goods and sold entries carry their views; its goods are placed on a grid
             // of 4x5 background cells (the last row hidden where the shop also buys).

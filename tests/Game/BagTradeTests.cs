@@ -225,6 +225,12 @@ namespace Tests.Game
             // Only the goods and the bag's items show, not their templates (issue 31.1).
             Assert.False(GameSession.IsVisible("Panel_Shop/ShopItem") || GameSession.IsVisible("Panel_Shop/SoldItem") || GameSession.IsVisible("Panel_ShopBag/itemGrid"), game.Screen);
 
+            // The bag's tabs are one group: tab 1 turns tab 0 off, and one press on tab 0 shows the items to sell again (issue 78.2).
+            game.Click("Panel_ShopBag/toggleList_1");
+            Assert.Contains("[ ] toggleList_0", game.Screen);
+            game.Click("Panel_ShopBag/toggleList_0");
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ShopBagItem>().Any(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig.yugan_01")), game.Screen);
+
             // Job 28: the rod, bought here for 30, sells for half of it as the store's other goods do (issue 31.10).
             game.Click(ShopBagItem("yugan_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
