@@ -176,7 +176,7 @@ namespace Tests.Game
             game.Click(filter + "2");
             game.Click(filter + "0");
             var filters = panel.RecipeList.recipeScroll.ToggleRoot.GetComponentsInChildren<UnityEngine.UI.Toggle>();
-            Assert.True(filters[0].isOn && !filters[2].isOn && panel.RecipeList.recipeScroll.GetRecipeIndexByRecipeId("RecipeConfig.JieDuWan") >= 0, game.Screen);
+            Assert.True(System.Array.FindAll(filters, f => f.isOn).Length == 1 && filters[0].isOn && panel.RecipeList.recipeScroll.GetRecipeIndexByRecipeId("RecipeConfig.JieDuWan") >= 0, game.Screen);
             // The list shown again works: compoundBtn opens the furnace (the compound view's parts slide out).
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn")), game.Screen);
