@@ -481,9 +481,7 @@ namespace Start
                 }
                 bag.exBagBtns = pockets;
                 // The page tabs (main, quest items, ...) are one group: a tab tapped turns the others off.
-                var tabs = go.AddComponent<ToggleGroup>();
-                foreach (var tab in bag.toggleList)
-                    tab.group = tabs;
+                OneGroup(go, bag.toggleList);
             }
             // A portrait's body layers are the children of its two icon stacks; one height per view type.
             Prefabs.RegisterComponent<RoleShapeIconView>(v =>
@@ -759,7 +757,7 @@ namespace Start
                 bag.itemGridEmpty.transform.SetParent(null);
                 OneGroup(bag.gameObject, bag.toggleList);
             }
-            // A bag's page tabs are one group, as the main bag's: a tab tapped turns the others off.
+            // A bag's page tabs are one group (the main bag's, the shop's and the pick bags'): a tab tapped turns the others off.
             static void OneGroup(GameObject bag, System.Collections.Generic.List<Toggle> toggleList)
             {
                 var tabs = bag.AddComponent<ToggleGroup>();
