@@ -258,6 +258,40 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !Shown(LvPage().Bag.title)), game.Screen);
         }
 
+        [Fact]
+        public void TheLevelPageClosedOnItsTabShowsTheExpGainedMeanwhile()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("exp", p => GameSession.Give(p, ("yao_exp_01", 1)));
+            game.TalkThrough();
+            // Closed on the first tab, the panel opens with that page shown again, its tab still on.
+            OpenRole(game);
+            game.Click("Panel_RoleInfo/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_RoleInfo")), game.Screen);
+            OpenRole(game);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            Assert.True(game.RunUntil(() => ExpTexts() == "0/100"), game.Screen);
+            game.Click("Panel_RoleInfo/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_RoleInfo")), game.Screen);
+
+            // A pill taken while the panel is closed: the level page is hidden with it, so its
+            // experience listener writes into no slider that is off.
+            game.OpenBag();
+            game.TapItem("yao_exp_01");
+            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/SureBtn")), game.Screen);
+            game.Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
+            game.Click("Panel_PlayerTeam/SureBtn");
+            Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.yao_exp_01") == 0), game.Screen);
+            game.Click("Panel_Bag/closeBtn");
+            OpenRole(game);
+            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            Assert.True(game.RunUntil(() => ExpTexts() == "50/100"), game.Screen);
+        }
+
+        static string ExpTexts() => string.Join(" ", System.Linq.Enumerable.Select(
+            LvPage().ExpSlider.GetComponentsInChildren<UnityEngine.UI.Text>(true), t => t.text));
+
         static ZalreRenPanel.RoleInfoPage.LvPageView LvPage() => UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.LvPageView>();
         static bool Shown(UnityEngine.Component c) => UnityEngine.ConsoleScreen.IsVisible(c.gameObject);
 

@@ -137,6 +137,8 @@ namespace ZalreRenPanel
                 MyInfoBtns[0].isOn = true;
                 Bg.sprite = BgPath[0];
             }
+            // Close hides the page shown; a tab already on fires no change, so its page is shown here.
+            if (!InfoPages[currPageIndex].gameObject.activeSelf) ShowPage(currPageIndex);
 
             // Tab 2 is hidden while the skill function is not yet open.
             MyInfoBtns[2].gameObject.SetActive(Data.functionOpenMgr.GetOpenPointState(FunctionOpenType.Func_WuXing));
@@ -392,6 +394,7 @@ namespace ZalreRenPanel
 
         public override void Close()
         {
+            InfoPages[currPageIndex].Hide();
             base.Close();
         }
 
