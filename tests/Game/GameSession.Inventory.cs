@@ -95,6 +95,20 @@ namespace Tests.Game
         }
 
         /// <summary>
+        /// Taps the item in the bag and uses it on the hero: 使用 opens the team panel, where the
+        /// hero's cell is chosen and sure pressed.
+        /// </summary>
+        public void UseOnTheHero(string item)
+        {
+            TapItem(item);
+            Click("Panel_ItemTip/view/Gp_Btns/useBtn");
+            if (!RunUntil(() => IsVisible("Panel_PlayerTeam/SureBtn")))
+                throw new InvalidOperationException("using " + item + " did not open the team panel\n" + Screen);
+            Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
+            Click("Panel_PlayerTeam/SureBtn");
+        }
+
+        /// <summary>
         /// The count the bag shows on the item's cell ("" for a single one, null when it is gone).
         /// </summary>
         public static string BagCount(string item) => BagView(item)?.txNum.text;

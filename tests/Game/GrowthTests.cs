@@ -268,8 +268,7 @@ namespace Tests.Game
             OpenRole(game);
             game.Click("Panel_RoleInfo/closeBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_RoleInfo")), game.Screen);
-            OpenRole(game);
-            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_1", "LvPageView");
             Assert.True(game.RunUntil(() => ExpTexts() == "0/100"), game.Screen);
             game.Click("Panel_RoleInfo/closeBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_RoleInfo")), game.Screen);
@@ -277,15 +276,10 @@ namespace Tests.Game
             // A pill taken while the panel is closed: the level page is hidden with it, so its
             // experience listener writes into no slider that is off.
             game.OpenBag();
-            game.TapItem("yao_exp_01");
-            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/SureBtn")), game.Screen);
-            game.Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
-            game.Click("Panel_PlayerTeam/SureBtn");
+            game.UseOnTheHero("yao_exp_01");
             Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.yao_exp_01") == 0), game.Screen);
             game.Click("Panel_Bag/closeBtn");
-            OpenRole(game);
-            game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_1", "LvPageView");
             Assert.True(game.RunUntil(() => ExpTexts() == "50/100"), game.Screen);
         }
 

@@ -37,11 +37,7 @@ namespace Tests.Game
             });
             game.Buy(p, "杂货铺", "yao_hp_01", "tuduowan_01");
             game.OpenBag();
-            game.TapItem("yao_hp_01");
-            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/SureBtn")), game.Screen);
-            game.Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
-            game.Click("Panel_PlayerTeam/SureBtn");
+            game.UseOnTheHero("yao_hp_01");
             Assert.True(game.RunUntil(() => ServerPoint(game, p, FunctionOpenType.GuideGroupID_22) == 1), game.Screen);
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_PlayerTeam")), game.Screen);
             if (GameSession.IsVisible("Panel_Bag"))

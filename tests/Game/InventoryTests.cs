@@ -244,11 +244,7 @@ namespace Tests.Game
             var p = game.EnterMap("bob", q => GameSession.Give(q, ("yao_hp_01", 3)));
             game.TalkThrough();
             game.OpenBag();
-            game.TapItem("yao_hp_01");
-            game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
-            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_PlayerTeam/SureBtn")), game.Screen);
-            game.Click("GameMapSceneCanvas/PopUI/Panel_PlayerTeam/ItemGrids/PlayerTeamCell(Clone)/selectBtn");
-            game.Click("Panel_PlayerTeam/SureBtn");
+            game.UseOnTheHero("yao_hp_01");
             // The server takes no pill from a hero at full HP, and the player reads why (its code's text).
             Assert.True(game.WaitFor("该角色不能服用此药"), game.Screen);
             Assert.Equal(3, p.CountItem("ItemConfig.yao_hp_01"));
