@@ -262,16 +262,24 @@ namespace Tests.Game
         public void TheLevelPageClosedOnItsTabShowsTheExpGainedMeanwhile()
         {
             using var game = new GameSession();
-            var player = game.EnterMap("exp", p => GameSession.Give(p, ("yao_exp_01", 1)));
+            // The hero at 炼气中期's full experience; its level up has no break event.
+            var player = game.EnterMap("exp", p => { p.MainRole.Lv = 2; p.MainRole.LvExp = 200; GameSession.Give(p, ("yao_exp_01", 1)); });
             game.TalkThrough();
             // Closed on the first tab, the panel opens with that page shown again, its tab still on.
             OpenRole(game);
             game.Click("Panel_RoleInfo/closeBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_RoleInfo")), game.Screen);
             game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_1", "LvPageView");
-            Assert.True(game.RunUntil(() => ExpTexts() == "0/100"), game.Screen);
+            Assert.True(game.RunUntil(() => ExpTexts() == "200/200"), game.Screen);
+
+            // A level up, the panel closed at once: the page's refresh 2 s later waits for its next Show.
+            game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
+            game.Click("Panel_RoleLvUp/SureBtn");
+            Assert.True(game.RunUntil(() => GameSession.Data.dataCache.Data.Charater.Lv == 3), game.Screen);
             game.Click("Panel_RoleInfo/closeBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_RoleInfo")), game.Screen);
+            game.RunUntil(() => false, 2.5);
 
             // A pill taken while the panel is closed: the level page is hidden with it, so its
             // experience listener writes into no slider that is off.
@@ -280,7 +288,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => player.CountItem("ItemConfig.yao_exp_01") == 0), game.Screen);
             game.Click("Panel_Bag/closeBtn");
             game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_1", "LvPageView");
-            Assert.True(game.RunUntil(() => ExpTexts() == "50/100"), game.Screen);
+            Assert.True(game.RunUntil(() => ExpTexts() == "50/500"), game.Screen);
         }
 
         static string ExpTexts() => string.Join(" ", System.Linq.Enumerable.Select(

@@ -194,9 +194,11 @@ namespace ZalreRenPanel.RoleInfoPage
                 {
                     Eff.SetTrigger("BreakSuccess");
                     // The refresh waits 2 seconds so the BreakSuccess animation plays first.
-                    // TempDisplayData is read again when the delay ends.
+                    // TempDisplayData is read again when the delay ends; a page hidden meanwhile
+                    // only keeps it, as SetData does, and shows it at its next Show.
                     DOVirtual.DelayedCall(2f, () =>
                     {
+                        if (!gameObject.activeInHierarchy) return;
                         SetLv(TempDisplayData.Lv);
                         attributeTips.SetAttributeData(TempDisplayData);
                     });
