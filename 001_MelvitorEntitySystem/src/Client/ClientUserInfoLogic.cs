@@ -98,6 +98,13 @@ namespace Melvitor.EntitySystem.Client
                     LocalUserEntity = entity;
                     LocalUserChanged?.Invoke(entity, value.UserId);
                 }
+                else if (oldValue.UserId == _manager.LocalUserId)
+                {
+                    if (_manager.ClientModel.LogUser) Logs.LogInfo("Local user removed : " + oldValue.UserId);
+
+                    LocalUserEntity = null;
+                    LocalUserChanged?.Invoke(null, null);
+                }
             }
         }
 
