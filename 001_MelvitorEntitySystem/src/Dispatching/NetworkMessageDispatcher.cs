@@ -135,13 +135,14 @@ namespace Melvitor.EntitySystem.Dispatching
                 method = NetworkDeliveryMethods.ReliableUnordered;
             }
 
-            // A session open with a different sender, method or channel is closed first. A
-            // matching one is not closed, but observers still get another BeginSync.
+            // A session open with a different sender, method, channel or target user is closed
+            // first. A matching one is not closed, but observers still get another BeginSync.
             if (_inSync)
             {
                 if (_recordingSenderId != senderId ||
                     _recordingMethod != method ||
-                    _recordingChannel != channel)
+                    _recordingChannel != channel ||
+                    !ReferenceEquals(_recordingTargetUserEntity, targetUserEntity))
                 {
                     EndSync();
                 }
@@ -151,6 +152,7 @@ namespace Melvitor.EntitySystem.Dispatching
             _recordingSenderId = senderId;
             _recordingMethod = method;
             _recordingChannel = channel;
+            _recordingTargetUserEntity = targetUserEntity;
 
             foreach (var logic in Observers)
             {
@@ -178,6 +180,7 @@ namespace Melvitor.EntitySystem.Dispatching
                 _recordingSenderId = 0;
                 _recordingMethod = NetworkDeliveryMethods.Unspecified;
                 _recordingChannel = 0;
+                _recordingTargetUserEntity = null;
             }
         }
 
@@ -324,5 +327,9 @@ namespace Melvitor.EntitySystem.Dispatching
         /// 记录的发送通道
         /// </summary>
         protected int _recordingChannel;
+        /// <summary>
+        /// 记录的面向用户实体
+        /// </summary>
+        private Networking.NetworkEntity _recordingTargetUserEntity;
     }
 }
