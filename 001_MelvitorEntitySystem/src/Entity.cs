@@ -454,16 +454,16 @@ namespace Melvitor.EntitySystem
             _values[index] = value;
             if (oldValue != null)
             {
+                OnValueChanged(component, context, ValueChangeModes.Replace, value, oldValue);
+                RaiseEvent(component, context, ValueChangeModes.Replace, value, oldValue);
+                _manager.InternalReplaceEntityValue(this, component, context, value, oldValue);
+
                 // Setting the same object again must not recycle it, or the pool would hand out an
                 // object still in use.
                 if (value != oldValue)
                 {
                     component.RecycleObject(oldValue);
                 }
-
-                OnValueChanged(component, context, ValueChangeModes.Replace, value, oldValue);
-                RaiseEvent(component, context, ValueChangeModes.Replace, value, oldValue);
-                _manager.InternalReplaceEntityValue(this, component, context, value, oldValue);
             }
             else
             {
@@ -695,7 +695,8 @@ namespace Melvitor.EntitySystem
                         }
 
                         // 回收
-                        component.RecycleObject(oldValue);
+                        if (value != oldValue)
+                            component.RecycleObject(oldValue);
                     }
                 }
             }
