@@ -67,8 +67,9 @@ namespace Melvitor.EntitySystem
 
         private void OnComponentChanged(Entity entity, EntityComponent component, ValueContext context, ValueChangeModes changeMode, object value, object oldValue)
         {
-            // Forwards the new value directly; Value is only refreshed when Entity is reassigned.
-            PropertyChanged?.Invoke((TValue)value);
+            // Stores the new value in Value, then forwards it.
+            Value = (TValue)value;
+            PropertyChanged?.Invoke(Value);
         }
     }
 }
