@@ -43,7 +43,8 @@ namespace Melvitor.EntitySystem
             _intents[(int)SetValueIntent.Started] = Started;
             _intents[(int)SetValueIntent.Stopped] = Stopped;
             _intents[(int)SetValueIntent.Upload] = Upload;
-            // Recover is not registered, so FromIntent(Recover) returns null.
+            // Recover is registered as well, so FromIntent(Recover) returns it.
+            _intents[(int)SetValueIntent.Recover] = Recover;
             _intents[(int)SetValueIntent.Download] = Download;
         }
 
