@@ -61,8 +61,8 @@ public class AdventureEventPointManager : RexBehaviour
             var keyPosControl = Get<MapManager>().mapKeyPosManager.GetTargetPos(apPoint.Info.TriggerPoint.Key);
             if (keyPosControl != null)
             {
-                // Dictionary.Add throws if two events resolve to the same key position.
-                posDic.Add(keyPosControl.mapPos, apPoint);
+                // If two events resolve to the same key position, the later one is indexed.
+                posDic[keyPosControl.mapPos] = apPoint;
             }
         }
     }
