@@ -752,6 +752,7 @@ public class BagPanel : BasePanel
             touchX = Input.GetTouch(0).rawPosition.x;
             touchY = Input.GetTouch(0).rawPosition.y;
             TouchPos = Input.GetTouch(0).position;
+            TouchMousePos = Input.mousePosition;
             return;
         }
 
@@ -842,9 +843,9 @@ public class BagPanel : BasePanel
     public void OnUiBagAddItemResult(List<PlayerInventoryItem> items)
     {
         int count = 0;
-        // task_count starts from the existing task cells and adds one for each task item placed.
-        // It is a float so the division below rounds up.
-        float task_count = TaskItemGriddLayer.transform.childCount;
+        // task_count starts from the existing task item views and adds one for each task item
+        // newly placed. It is a float so the division below rounds up.
+        float task_count = TaskItemLayer.transform.childCount;
         foreach (PlayerInventoryItem item in items)
         {
             InventoryItemInfo itemCon = item.GetItemObject();
@@ -861,10 +862,14 @@ public class BagPanel : BasePanel
                 }
                 if (itemCon.IsTaskItem)
                 {
+                    bool isNewTaskView = go.transform.parent != TaskItemLayer.transform;
                     //是否到进程道具存放区
                     go.transform.SetParent(TaskItemLayer.transform, false);
                     // Task items get no grid position here. Their container lays them out.
-                    task_count++;
+                    if (isNewTaskView)
+                    {
+                        task_count++;
+                    }
                 }
                 else
                 {
