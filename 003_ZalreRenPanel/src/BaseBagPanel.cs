@@ -585,6 +585,7 @@ public class BaseBagPanel<T> : BasePanel where T : BagItenView
             touchX = Input.GetTouch(0).rawPosition.x;
             touchY = Input.GetTouch(0).rawPosition.y;
             TouchPos = Input.GetTouch(0).position;
+            TouchMousePos = Input.GetTouch(0).position;
         }
         else
         {
