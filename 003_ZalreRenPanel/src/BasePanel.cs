@@ -241,6 +241,7 @@ public class BasePanel : ViewBehaviour<OpenParam>
             bg.DOKill();
             var m_DoSequence = DOTween.Sequence();
             m_DoSequence.SetId("dasda111");
+            m_DoSequence.SetTarget(bg);
             m_DoSequence.SetAutoKill(true);
             // The pop-in scales to 1.2 over 0.2s, to 0.7 over 0.1s, then back to 1 over 0.1s,
             // which is 0.4s before OnShowEndCall. Without bg, OnShowEndCall is called at once.

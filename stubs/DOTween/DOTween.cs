@@ -100,6 +100,7 @@ namespace DG.Tweening
         public static T SetAutoKill<T>(this T t) where T : Tween { if (t != null) t.autoKill = true; return t; }
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween { if (t != null) t.autoKill = autoKillOnCompletion; return t; }
         public static T SetId<T>(this T t, object objectId) where T : Tween { if (t != null) { t.id = objectId; if (objectId is string s) t.stringId = s; if (objectId is int i) t.intId = i; } return t; }
+        public static T SetTarget<T>(this T t, object target) where T : Tween { if (t != null) t.target = target; return t; }
         public static T SetLoops<T>(this T t, int loops) where T : Tween { if (t != null) { t.loops = loops == 0 ? 1 : loops; if (t.parent != null) t.parent.duration = Math.Max(t.parent.duration, t.TotalTime); } return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { if (t != null) { t.loopType = loopType; t.SetLoops(loops); } return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { if (t != null) t.ease = ease; return t; }
@@ -111,5 +112,6 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static void Kill(this Tween t, bool complete = false) => t?.Kill(complete);
+        public static bool IsActive(this Tween t) => t != null && !t.killed;
     }
 }
