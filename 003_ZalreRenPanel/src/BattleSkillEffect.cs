@@ -204,7 +204,7 @@ public class BattleSkillEffect : Melvitor.UnityRex.ViewBehaviour
 
                     // Copied so the closure sees this step's index rather than the loop variable.
                     int index = j;
-                    int max = list.Count;
+                    int max = list.FindLastIndex(s => s != null && !string.IsNullOrEmpty(s.Url)) + 1;
                     // Runs when the sequence reaches this point, so positions read inside are
                     // those at play time.
                     sequence.AppendCallback(() => { 
@@ -427,7 +427,7 @@ public class BattleSkillEffect : Melvitor.UnityRex.ViewBehaviour
                         //动画播放完成回调
                         Vector3 _pos = pos;
                         // Keeps the parent layer's depth while using the computed x and y.
-                        transform.position = _pos + Vector3.forward * transform.parent.position.z;
+                        transform.position = _pos + Vector3.forward * (transform.parent != null ? transform.parent.position.z : 0f);
 
                         if (index == max - 1)
                         {
