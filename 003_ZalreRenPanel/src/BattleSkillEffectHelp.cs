@@ -177,8 +177,8 @@ public class BattleSkillEffectHelp
                 data.time = 0;
                 // Takes the parent's depth so the effect sorts with its layer. Start and end are
                 // the same because it does not move.
-                data.StartPos = startPos + Vector3.forward * parent.position.z;
-                data.EndPos = startPos + Vector3.forward * parent.position.z;
+                data.StartPos = startPos + Vector3.forward * (parent != null ? parent.position.z : 0f);
+                data.EndPos = startPos + Vector3.forward * (parent != null ? parent.position.z : 0f);
                 data.Scale = scale;
                 data.Rota = rot;
                 data.LayerIndex = layerIndex;
@@ -273,7 +273,7 @@ public class BattleSkillEffectHelp
                 break;
             case RefObjType.BeAtkUnitBelow:
                 var Rspritepos = target.transform.position;
-                layer = Unit.BelowLayer;
+                layer = target.BelowLayer;
                 pos.x = Rspritepos.x + (stepItem.X / 100.0f);
                 pos.y = Rspritepos.y + (stepItem.Y / 100.0f);
                 if (Unit.DisplayedData.IsEnemy)
@@ -308,9 +308,9 @@ public class BattleSkillEffectHelp
                         if (obj != null)
                         {
                             effectData[index].obj = obj;
-                            obj.transform.Rotate(effectData[i].Rota);
-                            obj.transform.localScale = effectData[i].Scale;
-                            obj.transform.position = effectData[i].EndPos;
+                            obj.transform.Rotate(effectData[index].Rota);
+                            obj.transform.localScale = effectData[index].Scale;
+                            obj.transform.position = effectData[index].EndPos;
                             Animator anim = obj.GetComponent<Animator>();
                             if (anim != null)
                             {
@@ -326,15 +326,15 @@ public class BattleSkillEffectHelp
                         if (obj != null)
                         {
                             effectData[index1].obj = obj;
-                            obj.transform.Rotate(effectData[i].Rota);
-                            obj.transform.localScale = effectData[i].Scale;
-                            obj.transform.position = effectData[i].StartPos;
+                            obj.transform.Rotate(effectData[index1].Rota);
+                            obj.transform.localScale = effectData[index1].Scale;
+                            obj.transform.position = effectData[index1].StartPos;
                             Animator anim = obj.GetComponent<Animator>();
                             if (anim != null)
                             {
                                 anim.SetTrigger("play");
                             }
-                            obj.transform.DOMove(effectData[i].EndPos, effectData[i].time, false);
+                            obj.transform.DOMove(effectData[index1].EndPos, effectData[index1].time, false);
 
                         }
                     }, effectData[i].Layer);
