@@ -38,8 +38,7 @@ using ZalreRen.Models.InventoryModels;
             List<CanwuItemInfo> infos = new List<CanwuItemInfo>();
             for (int i = 0; i < SelectItems.Count; i++)
             {
-                // Entries are null when no config matches the item, and GetCurrCost would then
-                // throw on item.Cost.
+                // Entries are null when no config matches the item, and GetCurrCost skips them.
                 var info = Melvitor.DataStorage.GetObjects<CanwuItemInfo>().Where(o => o.ItemId != null && o.ItemId.Equals(SelectItems[i].Item)).FirstOrDefault();
                 infos.Add(info);
             }
@@ -55,6 +54,8 @@ using ZalreRen.Models.InventoryModels;
             for (int i = 0; i < currIitems.Count; i++)
             {
                 var item = currIitems[i];
+                if (item == null)
+                    continue;
                 // The returned Item is the cost item of the last entry, while Count is summed
                 // across all entries whatever their item; e.g. costs 3 and 4 give Count 7.
                 if (!cost.Item.Equals(item.Cost.Item))
