@@ -317,9 +317,8 @@ public class CanwuInfoView : ViewBehaviour
         var npcData = npcItem.ExInfo as PlayerNpcItem;
         DateTime endTime = npcData.CanwuResult.EndTime;
         DateTime startTime = npcData.CanwuResult.StartTime;
-        // This method compares against the device UTC clock, while CanwuTimer uses the server
-        // time, so the two can disagree near EndTime.
-        var isEnd = DateTime.UtcNow > endTime;
+        // This method compares against the server time, the same clock that CanwuTimer uses.
+        var isEnd = dataManager.getServerTime().RemoteNow > endTime;
         // 按照当前时间及流程时间显示
         var msgStr = "";
         if (isEnd)
@@ -333,7 +332,7 @@ public class CanwuInfoView : ViewBehaviour
                     msgStr += "\n" + result.Desc;
                 }
             }
-            ResultTxt.text = msgStr;
+            ResultTxt.text = string.Format(msgStr, npcItem.GetInfoObject().BaseInfo.Name, contrl.SelectItems[0].GetItemObject().Name, dataManager.dataCache.Data.PlayerName);
             // Message text from config can hold literal "\n" sequences, and these are turned into
             // real line breaks here.
             ResultTxt.text = ResultTxt.text.Replace("\\n", "\n");
@@ -442,7 +441,7 @@ public class CanwuInfoView : ViewBehaviour
                     // Kill the previous one-second tween before setting the value, so old
                     // animations do not pile up on the slider.
                     DOTween.Kill(WaitSlider);
-                    WaitSlider.value = nexTime - (int)ts.TotalSeconds;
+                    WaitSlider.value = GameConfigInfo.Default.CanwuUnitTime - (nexTime - (int)ts.TotalSeconds);
                     WaitSlider.DOValue(WaitSlider.value + 1, 1);
                 }
             }
