@@ -74,6 +74,7 @@ public class CanwuItemView : ViewBehaviour<CanwuItemParam>
         if (npcItem.CanwuItems.Contains(DisplayedData.RewardItemId))
         {
             WenhaoIcon.color = Color.clear;
+            ItemIcon.color = Color.white;
             StateTxt.color = ColorHelper.HtmlToColor("#45a473");
             InventoryItemInfo showItem = info.GetRewardItemObject().GetShowItermIdObject();
             TextureLoadHelper.SetSprite(ItemIcon, ResHelper.GetItemIconResPath(showItem.ResourcePath), true);
