@@ -82,7 +82,7 @@ public class CharactDialogEventPanel : BasePanel
                 DescTxt.text = str;
                 // Literal backslash-n sequences in the data are turned into real line breaks.
                 DescTxt.text = DescTxt.text.Replace("\\n", "\n");
-            });
+            }).SetId(this);
 
             time += info.Millisecond / 1000f;
         }
@@ -90,7 +90,7 @@ public class CharactDialogEventPanel : BasePanel
         EventSlider.maxValue = time;
         // The slider fills linearly over the same total time, so it reaches the end just as the
         // ending text appears.
-        EventSlider.DOValue(time, time);
+        EventSlider.DOValue(time, time).SetId(this);
         
         DOVirtual.DelayedCall(time, () =>
         {
@@ -98,12 +98,13 @@ public class CharactDialogEventPanel : BasePanel
             // The index comes from the open parameter and must lie within the ending list.
             EndTxt.text = eventObj.EndDescList[endIndex].Desc;
             EndTxt.text = EndTxt.text.Replace("\\n", "\n");
-        });
+        }).SetId(this);
     }
 
     public override void Close()
     {
         base.Close();
+        DOTween.Kill(this);
         if (CallBack != null)
         {
            CallBack.Invoke();
