@@ -127,9 +127,9 @@ public class CollectButtonModel : ViewBehaviour<MaterialInfo>
                         if (TypeLvReward.NightReward.HasReward(t))
                         {
                             HaveRewards.Add(t);
-                            // Even when the level table qualifies, the stored reward is still the
-                            // material's ActionRewards entry for this type.
-                            Actreward.Add(t, DisplayedData.ActionRewards.GetValue(t).GetAllReward());
+                            // When the level table qualifies, the stored reward is that table's
+                            // entry for this type.
+                            Actreward.Add(t, TypeLvReward.NightReward.GetValue(t).GetAllReward());
                             continue;
                         }
                     }
@@ -138,7 +138,7 @@ public class CollectButtonModel : ViewBehaviour<MaterialInfo>
                         if (TypeLvReward.DayReward.HasReward(t))
                         {
                             HaveRewards.Add(t);
-                            Actreward.Add(t, DisplayedData.ActionRewards.GetValue(t).GetAllReward());
+                            Actreward.Add(t, TypeLvReward.DayReward.GetValue(t).GetAllReward());
                             continue;
                         }
                     }
