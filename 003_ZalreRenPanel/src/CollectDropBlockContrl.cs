@@ -106,8 +106,8 @@ public class CollectDropBlockContrl : BaseMapBlockContrl<CollectDropBlockInfo>
         foreach (var item in items)
         {
             PlayerInventoryItem item2 = null;
-            // Drops are matched by item key; when the count differs, a new drop for the difference
-            // is added beside the old one, e.g. 3 shown and 5 stored adds a drop of 2.
+            // Drops are matched by item key; when the count differs, the old drop is replaced
+            // by a new one with the stored count, e.g. 3 shown and 5 stored shows a drop of 5.
             var drop = BlockInfo.drops.Where(o => o.Keys == item.Item).FirstOrDefault();
             //如果已经存在
             if (drop != null)
@@ -119,13 +119,9 @@ public class CollectDropBlockContrl : BaseMapBlockContrl<CollectDropBlockInfo>
                 }
                 else
                 {
-                    item2 = new PlayerInventoryItem()
-                    {
-                        Count = item.Count - drop.Count,
-                        U = item.U,
-                        V = item.V,
-                        Item = item.Item
-                    };
+                    drop.Dispose();
+                    BlockInfo.drops.Remove(drop);
+                    item2 = item;
                 }
             }
             else
