@@ -81,17 +81,16 @@ public class CollectPointManager : MapBlockManageBase<CollectContrl, CollectInfo
         if (targetCollectPoints.Count <= 0) return Vector3Int.forward;
 
         Vector3Int position = dataManager.Map.currMapManager.Player.GetComponent<PlayerContrl>().mapPos;
-        // The first match is taken as the starting best even when it cannot be collected; only
-        // later candidates are filtered by CanCollect and Area.
-        CollectContrl resultPos = targetCollectPoints[0];
-        for (int i = 1; i < targetCollectPoints.Count; i++)
+        // Every candidate is filtered by CanCollect and Area before it can become the best.
+        CollectContrl resultPos = null;
+        for (int i = 0; i < targetCollectPoints.Count; i++)
         {
             if (targetCollectPoints[i].BlockInfo.CanCollect > 0 
                 && targetCollectPoints[i].BlockInfo.ExInfo != null 
                 && targetCollectPoints[i].BlockInfo.ExInfo.Area != null)
             {
                 // Straight-line distance in tile coordinates, e.g. (0,0,0) to (3,4,0) gives 5.
-                float d1 = Vector3Int.Distance(resultPos.mapPos, position);
+                float d1 = resultPos == null ? float.MaxValue : Vector3Int.Distance(resultPos.mapPos, position);
                 float d2 = Vector3Int.Distance(targetCollectPoints[i].mapPos, position);
                 if (d2 < d1)
                 {
@@ -99,6 +98,6 @@ public class CollectPointManager : MapBlockManageBase<CollectContrl, CollectInfo
                 }
             }
         }
-        return resultPos.mapPos;
+        return resultPos == null ? Vector3Int.forward : resultPos.mapPos;
     }
 }
