@@ -362,13 +362,12 @@ namespace DalbeTix
                     }
                 }
             }
-            // If a batch of results carries no money entry, the text falls back to 0 even though
-            // the cached WarehouseMoney keeps its old count. The pop dialog still reads that
-            // cached count.
+            // If a batch of results carries no money entry, the text shows the cached
+            // WarehouseMoney count. The pop dialog reads that same cached count.
             if (!hasMoney)
             {
                
-                MoneyTx.text = 0  + "";
+                MoneyTx.text = WarehouseMoney.Count  + "";
 
             }
         }
@@ -413,7 +412,7 @@ namespace DalbeTix
             if (!hasMoney)
             {
                 
-                MoneyTx.text = 0+ "";
+                MoneyTx.text = WarehouseMoney.Count+ "";
             }
         }
         public void OnUiBagRemoveItemResult(List<int> itemIds) 
