@@ -27,6 +27,7 @@ using ZalreRen.Models.ZoneModel;
 
 public partial class DataManager : RexSubSystem
 {
+    private Coroutine actionPointCoroutine;
     bool _noticeHandlersAdded;
 
     /// <summary>
@@ -337,8 +338,12 @@ public partial class DataManager : RexSubSystem
                 {
                     Rexes.APtimeUpdate.Invoke(new Future<EmptyResult>());
                     // The action point coroutine is restarted only when the hour changes.
-                    StopCoroutine(OnUpdateActionPoint());
-                    StartCoroutine(OnUpdateActionPoint());
+                    if (actionPointCoroutine != null)
+                    {
+                        StopCoroutine(actionPointCoroutine);
+                    }
+
+                    actionPointCoroutine = StartCoroutine(OnUpdateActionPoint());
                 }
             });
 
@@ -671,7 +676,7 @@ public partial class DataManager : RexSubSystem
                     character.Skills = skill.skills;
                     character.SkillActive = skill.skillActive;
                     character.UseSkills = skill.UseSkills;
-                    character.XinFaSkills = skill.UseSkills;
+                    character.XinFaSkills = skill.XinFaSkills;
                 }
             });
 
