@@ -304,10 +304,10 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
     public void AddMsg(string msg)
     {
         msgList.Add(msg);
-        // Only the first GameMsgLimit entries are kept. Once the log is full, the trim drops the
-        // newly added tail rather than the oldest lines.
+        // Only the last GameMsgLimit entries are kept. Once the log is full, the trim drops the
+        // oldest lines.
         if (msgList.Count > GameConfigInfo.Default.GameMsgLimit)
-            msgList.RemoveRange(GameConfigInfo.Default.GameMsgLimit, msgList.Count - GameConfigInfo.Default.GameMsgLimit);
+            msgList.RemoveRange(0, msgList.Count - GameConfigInfo.Default.GameMsgLimit);
         Rexes.MsgUpdate.Invoke(new Melvitor.Future<Melvitor.EmptyResult>());
     }
 
