@@ -361,7 +361,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
     #endregion
     public void BuyActivateWarehouseGrid(int index)
     {
-        Melvitor.IFuture<ActivateWarehouseGridResult> future = Get<CoreModelSender>().SendActivateWarehouseGrid(new ActivateWarehouseGrid() { index = 0 }).OnResult((o) =>
+        Melvitor.IFuture<ActivateWarehouseGridResult> future = Get<CoreModelSender>().SendActivateWarehouseGrid(new ActivateWarehouseGrid() { index = index }).OnResult((o) =>
         {
             BagWh.WarehouseActivated = o.index;
             BagWh.m_maxInventorySlot = o.grid;
@@ -694,8 +694,8 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         // position requested.
         if (dataCache.Data.Charater.GetAppendAttrValue(2) != 0)
         {
-            // Traffics is created on demand here. Later code reads Traffics.Type without a null
-            // check, so this only covers the path where attribute 2 is non-zero.
+            // Traffics is created on demand here. Later code skips the traffic update while
+            // Traffics is null, which happens only when attribute 2 is zero.
             if (dataCache.Data.Traffics == null)
             {
                 dataCache.Data.Traffics = new PlayerTraffic();
@@ -720,7 +720,7 @@ public partial class DataManager : Melvitor.UnityRex.RexSubSystem
         if (mapManager != null)
         {
             var player = mapManager.Player.GetComponent<PlayerContrl>();
-            if (player != null)
+            if (player != null && dataCache.Data.Traffics != null)
             {
                 player.ReplaceTraffic(dataCache.Data.Traffics.Type);
             }
