@@ -344,8 +344,11 @@ public partial class DataManager : RexSubSystem
             if (isHourChange)
             {
                 Rexes.APtimeUpdate.Invoke(new Melvitor.Future<EmptyResult>());
-                StopCoroutine(OnUpdateActionPoint());
-                StartCoroutine(OnUpdateActionPoint());
+                if (actionPointCoroutine != null)
+                {
+                    StopCoroutine(actionPointCoroutine);
+                }
+                actionPointCoroutine = StartCoroutine(OnUpdateActionPoint());
             }
         });
 
@@ -723,7 +726,7 @@ public partial class DataManager : RexSubSystem
                 owner.Skills = skill.skills;
                 owner.SkillActive = skill.skillActive;
                 owner.UseSkills = skill.UseSkills;
-                owner.XinFaSkills = skill.UseSkills;
+                owner.XinFaSkills = skill.XinFaSkills;
             }
         });
 
@@ -937,10 +940,10 @@ public partial class DataManager : RexSubSystem
             {
                 AddNewItem(v);
             }
-            // Listeners are told before HandBook is replaced, so a handler that reads
-            // dataCache.Data.HandBook straight away still sees the old book.
-            Rexes.UpdatesHandBook.Invoke(new Melvitor.Future<EmptyResult>());
+            // Listeners are told after HandBook is replaced, so a handler that reads
+            // dataCache.Data.HandBook straight away sees the new book.
             dataCache.Data.HandBook = o.HandBookInfo;
+            Rexes.UpdatesHandBook.Invoke(new Melvitor.Future<EmptyResult>());
         });
 
         Listeners += dataCache.MapDemNotifyUpdated.AsRexListener().Subscribe(o =>
