@@ -586,9 +586,9 @@ public partial class DataManager : RexSubSystem
         for (int i = 0; i < data.result.Count; i++)
         {
             CharacterSkill skillData = data.result[i];
-            // GetPlayerCharacter is used with no null check here, so every roleId in the push must
-            // already be cached.
+            // A roleId not yet cached is skipped so the rest of the push is still applied.
             PlayerCharacterItem info = GetPlayerCharacter(skillData.roleId);
+            if (info == null) continue;
             info.Skills = skillData.skills;
             info.SkillActive = skillData.skillActive;
             info.UseSkills = skillData.UseSkills;
@@ -770,8 +770,8 @@ public partial class DataManager : RexSubSystem
 
     void OnNotifyHandBookUpsert(HandBookUpsertNotify o)
     {
-        // Collect places and new tags are added before the handbook is swapped, while the event
-        // fires before the new handbook is stored, so listeners still see the previous HandBook.
+        // Collect places and new tags are added before the handbook is swapped, and the event
+        // fires after the new handbook is stored, so listeners see the new HandBook.
         foreach (var collectPlace in o.HandBookInfo.CollectPlace)
         {
             CollectPlaceCache.Add(collectPlace);
@@ -784,8 +784,8 @@ public partial class DataManager : RexSubSystem
         {
             AddNewItem(item);
         }
-        Rexes.UpdatesHandBook.Invoke(new Future<EmptyResult>());
         dataCache.Data.HandBook = o.HandBookInfo;
+        Rexes.UpdatesHandBook.Invoke(new Future<EmptyResult>());
     }
 
     #endregion
