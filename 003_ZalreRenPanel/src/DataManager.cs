@@ -225,15 +225,19 @@ public partial class DataManager : RexSubSystem
     {
         get
         {
-            // The reset is taken as tomorrow's UTC midnight plus the configured time, so with a
-            // 05:00:00 refresh at 03:00 UTC the result is 26 hours, not 2; it is always over 24
-            // hours when the reset time has not yet passed today.
+            // The reset is taken as today's UTC midnight plus the configured time, moved to
+            // tomorrow once that time has passed, so with a 05:00:00 refresh at 03:00 UTC the
+            // result is 2 hours.
             DateTime now = DateTime.UtcNow;
             ApTimeInfo nextTime = GameConfigInfo.Default.CommonRefreshTime;
-            DateTime refreshTime = now.Date.AddDays(1);
+            DateTime refreshTime = now.Date;
             refreshTime = refreshTime.AddHours(nextTime.Hour);
             refreshTime = refreshTime.AddMinutes(nextTime.Min);
             refreshTime = refreshTime.AddSeconds(nextTime.Sec);
+            if (refreshTime <= now)
+            {
+                refreshTime = refreshTime.AddDays(1);
+            }
             return refreshTime - now;
         }
     }
@@ -578,8 +582,12 @@ public partial class DataManager : RexSubSystem
 
         BitArray2 da = new BitArray2(mapManager.MapSize.x, mapManager.MapSize.y);
         PlayerData playerData = dataCache.Data;
-        // Throws if the current map has no known-fog entry; the method below checks for this case
-        // and returns an empty list instead.
+        // If the current map has no known-fog entry an empty fog map is returned, as the method
+        // below returns an empty list.
+        if (!mapKnowData.ContainsKey(playerData.CurrentMap))
+        {
+            return da;
+        }
         Dictionary<Vector3Int, bool> dic = mapKnowData[playerData.CurrentMap];
         foreach (KeyValuePair<Vector3Int, bool> kv in dic)
         {
