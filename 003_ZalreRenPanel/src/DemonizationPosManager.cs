@@ -34,7 +34,8 @@ public class DemonizationPosManager : RexBehaviour
             if (demonItems.Find(o => o.LocationType == targetInfo.BlockInfo.LocationType 
                 && o.LocationIndex == targetInfo.BlockInfo.LocationIndex) == null)
             {
-                // The control is only taken out of the list; its game object stays in the scene.
+                // The control is taken out of the list and its game object is destroyed.
+                Destroy(targetInfo.gameObject);
                 collectContrls.RemoveAt(i);
             }
         }
@@ -44,6 +45,7 @@ public class DemonizationPosManager : RexBehaviour
             if (demonItems.Find(o => o.LocationType == targetInfo.BlockInfo.LocationType
                 && o.LocationIndex == targetInfo.BlockInfo.LocationIndex) == null)
             {
+                Destroy(targetInfo.gameObject);
                 monsterContrls.RemoveAt(i);
             }
         }
@@ -76,8 +78,8 @@ public class DemonizationPosManager : RexBehaviour
                         var MapBlockWalk = Get<DataManager>().Map.currMapManager.GetMapBlock<CollectContrl, CollectInfo>(beforeMapBlockInfo.LocationType, beforeMapBlockInfo.LocationIndex);
                         if(MapBlockWalk == null)
                         {
-                            // Returning here leaves the freshly instantiated object in the scene
-                            // without tracking it.
+                            // The freshly instantiated object is destroyed before returning.
+                            Destroy(obj);
                             return;
                         }
                         obj.transform.position = MapBlockWalk.transform.position;
@@ -87,6 +89,7 @@ public class DemonizationPosManager : RexBehaviour
                         var MonsterBlockWalk = Get<DataManager>().Map.currMapManager.monsterPosManager.MapBlocks.Where(o => o.LocationIndex == beforeMapBlockInfo.LocationIndex).FirstOrDefault();
                         if(MonsterBlockWalk == null)
                         {
+                            Destroy(obj);
                             return;
                         }
                         obj.transform.position = MonsterBlockWalk.transform.position;
@@ -112,6 +115,7 @@ public class DemonizationPosManager : RexBehaviour
                         var MapBlockWalk = Get<DataManager>().Map.currMapManager.GetMapBlock<CollectContrl, CollectInfo>(beforeMapBlockInfo.LocationType, beforeMapBlockInfo.LocationIndex);
                         if (MapBlockWalk == null)
                         {
+                            Destroy(obj);
                             return;
                         }
                         obj.transform.position = MapBlockWalk.transform.position;
@@ -120,6 +124,7 @@ public class DemonizationPosManager : RexBehaviour
                         var MonsterBlockWalk = Get<DataManager>().Map.currMapManager.monsterPosManager.MapBlocks.Where(o => o.LocationIndex == beforeMapBlockInfo.LocationIndex).FirstOrDefault();
                         if (MonsterBlockWalk == null)
                         {
+                            Destroy(obj);
                             return;
                         }
                         obj.transform.position = MonsterBlockWalk.transform.position;
