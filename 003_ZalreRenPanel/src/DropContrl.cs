@@ -30,12 +30,13 @@ public class DropContrl : RexBehaviour
         sprite.transform.localScale = Vector3.one;
         // Tweens a 0..1 parameter over one second, linearly; the height of 0.2 gives the arc its
         // bulge. The returned tweener lets the caller chain or kill the flight.
+        Vector3 startPos = transform.localPosition;
         return DOTween.To((float value) =>
         {
-            // The start argument is the current position, re-read each frame, so the path closes
-            // in on the target instead of tracing one fixed arc; at value 1 it lands exactly on
+            // The start argument is captured once when the flight begins, so the path traces one
+            // fixed arc; at value 1 it lands exactly on
             // targetPos.
-            transform.localPosition = Parabola(transform.localPosition, targetPos, 0.2f, value);
+            transform.localPosition = Parabola(startPos, targetPos, 0.2f, value);
         }, 0, 1, 1).SetEase(Ease.Linear).OnComplete(() =>
         {
             //飞抵目标点后
