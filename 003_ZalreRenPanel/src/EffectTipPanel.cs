@@ -49,8 +49,9 @@ public class EffectTipPanel : ViewBehaviour
         gameObject.SetActive(true);
         var value = handBookInfo.GetInventoryObject()?.GetBaseExInfos();
         // An empty effect list shows "无效果" in both fields.
-        desc.text = value.Count == 0?"无效果" : "";
+        desc.text = value == null || value.Count == 0?"无效果" : "";
         name.text = "无效果";
+        if (value == null) return;
         // Each pass overwrites both texts, so with several effects only the last one stays
         // displayed.
         foreach (var item in value) {
