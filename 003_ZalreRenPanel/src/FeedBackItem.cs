@@ -71,6 +71,7 @@ public class FeedBackItem : ViewBehaviour<FeedBackInfo>
                     {
                         if (seleces.Count < 1)
                         {
+                            ToggleList.Clear();
                             ToggleList.Add(toggle);
                             seleces.Add(toggleIndex);
                         }
