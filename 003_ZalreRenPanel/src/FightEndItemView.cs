@@ -32,14 +32,19 @@ public class FightEndItemView : Melvitor.UnityRex.ViewBehaviour<PlayerInventoryI
 
     public string GetResPath()
     {
-        // Returns null only when both the item id is empty and the data is null.
-        if (string.IsNullOrEmpty(DisplayedData.Item) && DisplayedData == null)
+        // Returns null when the data is null, the item id is empty, or the item object cannot be resolved.
+        if (DisplayedData == null || string.IsNullOrEmpty(DisplayedData.Item))
+        {
+            return null;
+        }
+        var itemObj = DisplayedData.GetItemObject();
+        if (itemObj == null)
         {
             return null;
         }
         // Falls back to "UI/item/" plus the id when no resource path is set, then strips that
         // prefix in either case, e.g. "UI/item/sword" becomes "sword".
-        string path = string.IsNullOrEmpty(DisplayedData.GetItemObject().ResourcePath) ? "UI/item/" + DisplayedData.GetItemObject().Id : DisplayedData.GetItemObject().ResourcePath;
+        string path = string.IsNullOrEmpty(itemObj.ResourcePath) ? "UI/item/" + itemObj.Id : itemObj.ResourcePath;
 
         path = path.Replace("UI/item/", "");
         path = path.Replace("ui/item/", "");
@@ -52,7 +57,7 @@ public class FightEndItemView : Melvitor.UnityRex.ViewBehaviour<PlayerInventoryI
         if (LastItemId != DisplayedData.Item)
         {
             string resPath = GetResPath();
-            TextureLoadHelper.SetSprite(iconImg, resPath);
+            TextureLoadHelper.SetSprite(iconImg, resPath ?? "");
 
             LastItemId = DisplayedData.Item;
 
