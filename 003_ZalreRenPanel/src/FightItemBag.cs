@@ -325,6 +325,7 @@ public class FightItemBag : ViewBehaviour<List<PlayerInventoryItem>>
 		ApTx.text = val.ToString() ?? "";
 		itemName.text = skillInfo.Name;
 
+		ResetAttrObjs();
 		int AttrCount = Mathf.Min(effectList.Count, AttrObjs.Count);
 		for (int j = 0; j < AttrCount; ++j)
 		{
