@@ -1052,6 +1052,7 @@ public class FightScene : BasePanel
         UpdateSpeedHead();
         
         ClickClose = false;
+        TargetUnit = null;
         closeBtn.enabled = true;
         Status = BattleStatus.StepUp;
         InBattleTime = 0;
@@ -1214,7 +1215,7 @@ public class FightScene : BasePanel
         SkillGroup.gameObject.SetActive(false);
         DrugBtn.gameObject.SetActive(false);
         #region 技能计算
-        actList = BattleFeatures.Instance.OnUseSkill(CurSelectSkillId, SelectUnit, TargetUnit, GetAliveUnits().ToList(), AllUnitList, 0);
+        actList = BattleFeatures.Instance.OnUseSkill(CurSelectSkillId, SelectUnit, TargetUnit, GetAliveUnits().ToList(), AllUnitList, Data.Fight.TacticsLv);
         CurUseSkillId = CurSelectSkillId;
         usingSkills.Add(CurSelectSkillId);
         Data.Fight.AddUnitUseSkillCount(SelectUnit.UnitUid, CurSelectSkillId);
@@ -1359,6 +1360,7 @@ public class FightScene : BasePanel
     /// </summary>
     void InitSpeed()
     {
+        MaxSpeed = 0;
         foreach (var item in AllUnitList)
         {
             MaxSpeed = Mathf.Max(item.Attr.Speed, MaxSpeed);
@@ -1989,6 +1991,7 @@ public class FightScene : BasePanel
         {
             combo.Timeout();
         }
+        ComboSkills.Clear();
 
         foreach (var play in AllSkillBtns)
         {
@@ -2154,6 +2157,7 @@ public class FightScene : BasePanel
             SkillGroup.gameObject.SetActive(false);
             DrugBtn.gameObject.SetActive(false);
             Data.Fight.SkillComboFail.Add(CurUseSkillId);
+            ComboSkills.Clear();
             #endregion
         }
         else
@@ -3925,7 +3929,7 @@ public class FightScene : BasePanel
                     {
                         buffApCost = SelectUnit.GetBuffApCost((int)info.Type, BuffFlagType.ApCost);
                     }
-                    int cost = BattleFeatures.Instance.GetSkillActPoint(skillId, GetSkillComboIndex(skillId))
+                    int cost = BattleFeatures.Instance.GetFuBoxCostApCount(skillId, SelectUnit, BattleFeatures.Instance.GetSkillActPoint(skillId, GetSkillComboIndex(skillId)))
                         + buffApCost;
                     Data.Fight.CostActPoint(-cost);
 
