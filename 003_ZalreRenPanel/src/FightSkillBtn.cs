@@ -101,6 +101,7 @@ public class FightSkillBtn : ViewBehaviour<SkillInfo>
             return;
         }
 
+        OnKillPlay();
         sequence = DOTween.Sequence();
         sequence.SetId(DisplayedData.Id);
         ComboBar.fillAmount = 0;
