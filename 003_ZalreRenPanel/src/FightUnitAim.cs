@@ -74,6 +74,7 @@ public class FightUnitAim : ViewBehaviour<UnitProps>
     public override void UpdateDisplay()
     {
         base.UpdateDisplay();
+        Hide();
         
         gameObject.SetActive(false);
     }
@@ -93,7 +94,7 @@ public class FightUnitAim : ViewBehaviour<UnitProps>
             {
                 PlayImg(ImgIndex);
                 ImgIndex += 1;
-            });
+            }).SetTarget(this);
         }
         _isPlay = true;
     }
@@ -110,7 +111,7 @@ public class FightUnitAim : ViewBehaviour<UnitProps>
         // The loop never ends, so only Hide stops it, by killing the tweens on each image
         // transform.
         var end = DOTween.Sequence();
-        end.SetLoops(-1);
+        end.SetLoops(-1).SetTarget(BgImgs[index].transform);
         BgImgs[index].gameObject.SetActive(true);
         end.Append(BgImgs[index].transform.DOScale(2, 0).SetEase(Ease.Flash));
         end.Append(BgImgs[index].transform.DOScale(0.7f, 1.3f).SetEase(Ease.Flash));
@@ -118,6 +119,7 @@ public class FightUnitAim : ViewBehaviour<UnitProps>
 
     public void Hide()
     {
+        DOTween.Kill(this);
         foreach (var img in BgImgs)
         {
             DOTween.Kill(img.transform);
