@@ -37,6 +37,8 @@ public class FlowerMeetingItem: ViewBehaviour<PlayerCharacterItem>
 
     public Image RoleIcon;
 
+    private Coroutine timerCoroutine;
+
     protected override void Awake()
     {
         base.Awake();
@@ -95,8 +97,8 @@ public class FlowerMeetingItem: ViewBehaviour<PlayerCharacterItem>
         // Integer division truncates. For example, 2 of 6 unlocked gives 200/6 = 33%.
         UnLockTxt.text = $"解锁 : {showNum*100/targetNum}%";
 
-        StopCoroutine(SetTimer());
-        StartCoroutine(SetTimer());
+        if (timerCoroutine != null) StopCoroutine(timerCoroutine);
+        timerCoroutine = StartCoroutine(SetTimer());
     }
 
     public override void ClearDisplay()
