@@ -232,11 +232,12 @@ public class FogBehaviour : RexBehaviour
     }
 
     /// <summary>
-    /// One Tile asset is cached for each distinct colour, so fade steps share instances instead of
+    /// One Tile asset is cached for each distinct 8-bit colour, so fade steps share instances instead of
     /// creating a new one on every tween update.
     /// </summary>
     Tile GetNewTile(Color color)
     {
+        color = (Color32)color;
         if (!tempTiles.ContainsKey(color))
         {
             tempTiles.Add(color, ScriptableObject.CreateInstance("Tile") as Tile);
