@@ -75,6 +75,7 @@ public class GetItemMsgCell : ViewBehaviour<PlayerInventoryItem>
         effect_bg.GetComponent<CanvasGroup>().alpha = 0f;
         // Starts an endless linear spin of 360° every 3 s. It keeps running even though the object
         // is then deactivated.
+        firstBg.DOKill();
         firstBg.DOLocalRotate(new Vector3(0, 0, 360), 3, RotateMode.FastBeyond360)
             .SetLoops(-1, LoopType.Restart).SetEase(Ease.Linear).SetAutoKill();
         effect_bg.localScale = new Vector3(1, 1, 1);
