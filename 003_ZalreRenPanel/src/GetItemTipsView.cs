@@ -207,6 +207,7 @@ public class GetItemTipsView : ViewBehaviour
                                 item.effect_bg.transform.GetComponent<CanvasGroup>().alpha = 0;
                             });
                         });
+                        break;
                     }
                 }
 
