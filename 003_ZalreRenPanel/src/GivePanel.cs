@@ -56,7 +56,7 @@ public class GivePanel : BasePanel
     public override void Open(OpenParam openParam = null)
     {
         // A missing item closes the panel before base.Open, so the base open never runs for it.
-        if (openParam.item == null)
+        if (openParam == null || openParam.item == null)
         {
             Close();
             return;
