@@ -188,13 +188,14 @@ public class InfoPageTips :
     {
         // Tab buttons are shown only when the displayed character is the player's own character.
         BtnsGp.gameObject.SetActive(playerCharacterItem?.Info == DataManager.dataCache.Data.Charater.Info);
+        InfoModelIndex = -1;
         ShowInfoModelPage(0);
     }
 
     private void ShowInfoModelPage(int index)
     {
         // Re-selecting the current tab does nothing, so the pooled rows are not rebuilt; the view
-        // sets this index once per page and never resets it.
+        // sets this index once per page and resets it whenever the info model is set.
         if (InfoModelIndex == index)
         {
             return;
