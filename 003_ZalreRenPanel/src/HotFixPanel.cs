@@ -88,6 +88,14 @@ public class HotFixPanel : BasePanel
                 // Yields one frame per refresh so the UI redraws while the download runs.
                 yield return null;
             }
+
+            if (handle.Status != AsyncOperationStatus.Succeeded)
+            {
+                LogHelperClient.Log("Download failed:" + handle.OperationException);
+                TipTx.text = "更新失败";
+                Addressables.Release(handle);
+                yield break;
+            }
         }
 
         LoadedFinish?.Invoke();

@@ -106,6 +106,8 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
     {
         readonly OperationState op;
         internal AsyncOperationHandle(OperationState state) { op = state; }
+        public AsyncOperationStatus Status => op?.status ?? AsyncOperationStatus.None;
+        public Exception OperationException => op?.exception;
         public bool IsDone => op == null || op.done;
         public float PercentComplete => IsDone ? 1f : 0f;
         object IEnumerator.Current => null;
