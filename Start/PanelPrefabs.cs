@@ -663,8 +663,9 @@ namespace Start
                 foreach (var ele in study.NeedEles) ele.transform.SetParent(study.NeedEleObj, false);
                 Into(study.costObj, study.costItems);
             });
-            // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons).
-            Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); Apart(v.bagItemPrefab); });
+            // The skill tip's bag of fight items previews the chosen one in an item tip (with its buttons); its cell
+            // is the fight bag's, its icon, count and cost hidden with its item group (an empty cell).
+            Prefabs.RegisterComponent<ItemTipBag>(v => { if (v.tipView != null) TipButtons(v.tipView); Into(v.bagItemPrefab.ItemGroup, v.bagItemPrefab.icon, v.bagItemPrefab.num, v.bagItemPrefab.ApTx); Apart(v.bagItemPrefab); });
             // The routine list's entry carries its view (its icon greys); the routine's tip greys its wear button.
             Prefabs.RegisterComponent<RoutineBagPanel>(v =>
             {

@@ -153,9 +153,9 @@ public class ItemTipBag : ViewBehaviour<List<PlayerInventoryItem>>
         tipView.gameObject.SetActive(false);
 
         PageNum = 0;
-        // Count / 16 is integer division before CeilToInt, so 20 items give 1 page, not 2; at
+        // Count / 16f is rounded up, so 20 items give 2 pages; at
         // least 1 page is kept so the "1/1" label holds for an empty list.
-        MaxPage = Mathf.Max(1, Mathf.CeilToInt(displayedData.Count / 16));//每页16个物品
+        MaxPage = Mathf.Max(1, Mathf.CeilToInt(displayedData.Count / 16f));//每页16个物品
         ShowInfoView(false);
         base.SetData(displayedData);
     }
@@ -171,10 +171,10 @@ public class ItemTipBag : ViewBehaviour<List<PlayerInventoryItem>>
         FightItem item;
 
         // 用16个物品刷新显示背包里的物品
-        var showCount = Mathf.Min(16, DisplayedData.Count);
-        // The start index is MaxPage * PageNum and the bound is at most 16, so only the first
-        // page's items are ever filled.
-        for (int i = MaxPage * PageNum; i < showCount; i++)
+        var start = 16 * PageNum;
+        var showCount = Mathf.Min(16, DisplayedData.Count - start);
+        // Cells 0..15 are filled from the items of the current page, starting at 16 * PageNum.
+        for (int i = 0; i < showCount; i++)
         {
             // 不够16个创建新的显示Item
             item = cellList.GetIListItemSafe(i);
@@ -188,7 +188,7 @@ public class ItemTipBag : ViewBehaviour<List<PlayerInventoryItem>>
             item.ExtraAp = _extraAp;
             item.OnClickCall = OnClickItem;
             item.CellIndex = i;
-            item.SetData(DisplayedData[i]);
+            item.SetData(DisplayedData[start + i]);
 
             // The first filled pass selects the list's first item when nothing is selected yet.
             if (DisplayedData.Count > 0 && selectItem == null)
@@ -196,6 +196,12 @@ public class ItemTipBag : ViewBehaviour<List<PlayerInventoryItem>>
                 selectItem = DisplayedData[0];
                 CellIndex = i;
             }
+        }
+        // Cells past the current page's items are cleared, so a short last page shows no items of
+        // the page before.
+        for (int i = showCount; i < cellList.Count; i++)
+        {
+            cellList[i].SetData(null);
         }
     }
 
@@ -266,6 +272,7 @@ public class ItemTipBag : ViewBehaviour<List<PlayerInventoryItem>>
         {
             // Effects beyond the number of attribute rows are not shown.
             var showCount = Mathf.Min(effects.Count, attrObjs.Count);
+            ResetAttrObjs();
             for (int i = 0; i < showCount; i++)
             {
                 EffectInfo effect = effects[i];
