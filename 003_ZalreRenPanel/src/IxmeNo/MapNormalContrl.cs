@@ -67,7 +67,7 @@ namespace IxmeNo
             // When the event count, icon, animation name and event list all match the previous
             // content, the existing buttons, listeners and visuals are kept and the rebuild below
             // is skipped.
-            if (oldInfo != null && oldInfo.Event.Count == info.Event.Count &&
+            if (oldInfo != null && oldInfo.Event != null && oldInfo.Event.Count == info.Event.Count &&
                 oldInfo.Icon == info.Icon && oldInfo.Action == info.Action &&
                 oldInfo.Event.Equals(info.Event))
                 return;
@@ -270,6 +270,7 @@ namespace IxmeNo
         {
             var blockInfo = BlockInfo?.ExInfo;
             bool isShow = false;
+            QuestTip.sprite = null;
             for (int i = 0; i < blockInfo.NpcList.Count; i++)
             {
                 var data = blockInfo.NpcList[i].GetObject()?.ExInfo as ZalreRen.Models.CoreModels.NpcCharacterExInfo;
