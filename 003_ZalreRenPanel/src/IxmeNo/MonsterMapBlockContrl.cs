@@ -111,9 +111,8 @@ namespace IxmeNo
         {
             get
             {
-                // Compares with the cached field rather than DeadCdState, so this stays false
-                // until DeadCdState has been read once and the field filled.
-                return AiStateMachine.currentState == mapMonsterDeadCdState;
+                // Compares with DeadCdState, so the component is fetched on first use.
+                return DeadCdState != null && AiStateMachine.currentState == DeadCdState;
             }
         }
 
@@ -581,9 +580,9 @@ namespace IxmeNo
                         var obvo = obs[j];
                         var desobs = Vector3Int.Distance(pos, obvo);
                         // A cell is hidden when it lies farther away than some obstacle and the
-                        // distance ratio is above the cosine threshold. Only distances are
-                        // compared here, not directions.
-                        if (dis > desobs && (desobs / dis) > cosNum)
+                        // cosine of the angle between their directions is above the threshold.
+                        var cosAngle = Vector3.Dot(obvo - pos, vo - pos) / (desobs * dis);
+                        if (dis > desobs && cosAngle > cosNum)
                         {
                             lis.Add(vo);
                         }
@@ -631,7 +630,7 @@ namespace IxmeNo
         }
 
         private int curLookNum;
-        private float cosNum;
+        private float cosNum = 1f;
 
         /// <summary>
         /// 显示暗杀按钮
