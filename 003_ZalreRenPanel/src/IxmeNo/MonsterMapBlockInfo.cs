@@ -60,7 +60,7 @@ namespace IxmeNo
                     {
                         bool isLife = false;
 
-                        DateTime deadTime = ExInfo.DeadRealTime;
+                        DateTime deadTime = ExInfo.DeadRealTime.AddHours(8);
                         // Server time is shifted by 8 hours to match the time frame of the
                         // windows.
                         DateTime serverTime = dataManager.getServerTime().RemoteNow.AddHours(8);
