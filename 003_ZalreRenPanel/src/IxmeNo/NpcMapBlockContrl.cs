@@ -262,7 +262,7 @@ namespace IxmeNo
                 return;
             }
 
-            if (npcExInfo.HasQuests == null && npcExInfo.HasQuests.Count <= 0)
+            if (npcExInfo.HasQuests == null || npcExInfo.HasQuests.Count <= 0)
             {
                 QuestTip.gameObject.SetActive(false);
                 return;
@@ -279,7 +279,7 @@ namespace IxmeNo
             }
 
             // Accept checks read HasQuestsGet, while reward and in-progress checks read HasQuests.
-            NpcQuestInfo npcQuestCanAccept = npcExInfo.HasQuestsGet.Find(
+            NpcQuestInfo npcQuestCanAccept = npcExInfo.HasQuestsGet?.Find(
                 o => { return taskData.IsCan(o.Quest) && o.GetQuestObject().Type != QuestType.DelayTimeTask; });
             if (npcQuestCanAccept != null)
             {
