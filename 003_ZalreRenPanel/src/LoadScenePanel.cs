@@ -160,7 +160,7 @@ public class LoadScenePanel : ViewBehaviour
         bool isDestroy = false)
     {
         DataManager _DataManager = Get<DataManager>();
-        string sceneName = SceneManager.GetSceneByBuildIndex(sceneBuildIndex).name;
+        string sceneName = System.IO.Path.GetFileNameWithoutExtension(SceneUtility.GetScenePathByBuildIndex(sceneBuildIndex));
         if (_DataManager != null)
         {
             _DataManager.SceneIndex = sceneBuildIndex;

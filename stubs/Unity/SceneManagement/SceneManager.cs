@@ -33,6 +33,13 @@ namespace UnityEngine.SceneManagement
         public static bool IsRegistered(string name) => scenes.Any(s => s.name == name);
         public static int BuildIndexOf(string name) => scenes.FindIndex(s => s.name == name);
         internal static Action<Scene> Builder(string name) => scenes.FirstOrDefault(s => s.name == name).build;
+        internal static string NameAt(int buildIndex) => buildIndex >= 0 && buildIndex < scenes.Count ? scenes[buildIndex].name : null;
+    }
+
+    /// <summary>A registered scene's path by its build index ("" when none), as the build settings' scene list.</summary>
+    public static class SceneUtility
+    {
+        public static string GetScenePathByBuildIndex(int buildIndex) => SceneRegistry.NameAt(buildIndex) is string name ? "Assets/Scenes/" + name + ".unity" : "";
     }
 
     public struct Scene : IEquatable<Scene>
