@@ -113,7 +113,7 @@ public class LoginUI : BasePanel ,IRexHandler<ZalreRen.System.LoginResquest>
                 var now = DateTime.UtcNow;
                 DateTime date = new DateTime(now.Year,now.Month,now.Day);
                 networkSystem.userId = str;
-                networkSystem.playerId =int.Parse(str);
+                networkSystem.playerId = int.TryParse(str, out int parsedId) ? parsedId : 0;
                 networkSystem.MD5 = data.MakeLoginMD5("LOGIN_SALT_PLACEHOLDER", str + networkSystem.playerId.ToString(), date);
                 networkSystem.HandleConnect("", future);
             }
