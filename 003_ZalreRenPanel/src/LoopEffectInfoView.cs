@@ -127,7 +127,7 @@ public class LoopEffectInfoView : Melvitor.UnityRex.ViewBehaviour<MaterialLoopDa
     {
         eleItem.ResetValue();
         eleItem.Add(eleValue);
-        int val = 0;
+        int? val = null;
         AllElementValue loopEle = DisplayedData.GetItemListElement();
         eleItem.Add(loopEle);
         for (int i = 0; i < cellList.Count; i++)
@@ -139,11 +139,11 @@ public class LoopEffectInfoView : Melvitor.UnityRex.ViewBehaviour<MaterialLoopDa
                 // The running total is read once, from the first cell's element type, then each
                 // cell's requirement is subtracted. With 10 available and requirements 4 and 3,
                 // cells see 10, then 6.
-                if (val == 0)
+                if (val == null)
                 {
                     val = eleItem.GetValue(ele.Type);
                 }
-                cell.SetAdvanceElementValue(val);
+                cell.SetAdvanceElementValue(val.Value);
                 val -= ele.Value;
             }
         }
