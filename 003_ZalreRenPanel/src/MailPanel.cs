@@ -152,8 +152,9 @@ public class MailPanel : BasePanel
     IEnumerator SetTagItem()
     {
         Dictionary<int, MailModel.MailObj> mailsDic = Data.MailBag.allMails;
-        foreach (KeyValuePair<int, MailModel.MailObj> item in mailsDic)
+        foreach (KeyValuePair<int, MailModel.MailObj> item in new List<KeyValuePair<int, MailModel.MailObj>>(mailsDic))
         {
+            if (!mailsDic.ContainsKey(item.Key)) continue;
          GameObject items = ObjectPool.GetInstance().GetObj("MailItem", mailItem);
          MailModel.MailObj mailObj = item.Value;
             items.transform.SetParent(itemGrid, false);
@@ -211,6 +212,7 @@ public class MailPanel : BasePanel
     }
     private void ClearTagItemList()
     {
+        StopCoroutine("SetTagItem");
         if (mailItemList == null)
         {
             mailItemList = new List<MailItem>();
