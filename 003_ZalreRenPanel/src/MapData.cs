@@ -246,7 +246,7 @@ public class MapData
         for (int i = 0; i < vexCount; ++i)
         {
             // The initial path is start then target even when there is no direct link, so an
-            // unreachable map keeps a two-node path with distance 9999.
+            // unreachable map keeps a two-node path with distance 9999 here and is stored as null.
             paths[i] = new List<MapNode>() { vList[startIndex], vList[i] };//为开始点到节点创建路径List
             // A missing matrix returns 0 for every distance here: with no links defined, every
             // pair is treated as directly connected.
@@ -293,7 +293,7 @@ public class MapData
 
             // Dictionary.Add throws on a repeated map id, so map data ids must be unique and Init
             // must run only once.
-            allPathDic[vList[startIndex].mapId].Add(vList[i].mapId, paths[i]);
+            allPathDic[vList[startIndex].mapId].Add(vList[i].mapId, dists[i] < 9999 ? paths[i] : null);
         }
     }
 
