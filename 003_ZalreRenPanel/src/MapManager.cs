@@ -910,10 +910,9 @@ public class MapManager : RexBehaviour
 
         if (!data.mapKnowData[mapKey].ContainsKey(mapPos))
         {
-            return false;
+            return tempMapKnowList.Contains(mapPos);
         }
-        // A cell counts as known only if it is already in the stored dictionary. The temporary
-        // list can then report it, but it never adds cells that were never recorded.
+        // A cell counts as known if it is in the stored dictionary or in the temporary list.
         return data.mapKnowData[mapKey][mapPos] || tempMapKnowList.Contains(mapPos);
     }
     /// <summary>
