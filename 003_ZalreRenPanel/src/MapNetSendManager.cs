@@ -55,7 +55,12 @@ public class MapNetSendManager : Melvitor.UnityRex.RexBehaviour
             Get<QuestModelSender>().SendGenQuests(new GenQuests()
             {
                 QuestType = new MainQuestExInfo()
-            }).OnResult(_F_gen_result);
+            }).OnResult(_F_gen_result).
+            OnError(o =>
+            {
+                TipMgr.ShowMsg(o.StatusCode + ":" + o.Message);
+                StartCoroutine(NextInitAction());
+            });
         });
         actionList.Add(() =>
         {
