@@ -30,7 +30,7 @@ public class MeditationPaopao : ViewBehaviour<MeditationPaopaoVO>
         DOVirtual.DelayedCall(1f, () =>
          {
              CircleImg.DOFade(1f, 1.5f);
-         });
+         }).SetTarget(CircleImg);
         DOVirtual.DelayedCall(1.5f, () =>
         {
             // TotalTime is in milliseconds; if the circle reaches 0.25 untapped, the bubble
@@ -39,7 +39,7 @@ public class MeditationPaopao : ViewBehaviour<MeditationPaopaoVO>
             {
                 OnClickEnd();
             });
-        });
+        }).SetTarget(CircleImg);
     }
 
     void OnClickEnd()
