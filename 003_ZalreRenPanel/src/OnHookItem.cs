@@ -117,6 +117,7 @@ public class OnHookItem : ViewBehaviour<OnHookDispatchOrderInfo>
         }
 
         Obj_TypeTip.SetActive(false);
+        KillTween();
         var mServerTimes = Get<DataManager>().ServerTimeStamp;
         // The cell whose index equals the server CellIndex is the order currently being worked.
         var flag = DataManager.dataCache.Data.OnHookDispatch.CellIndex == cellIndex;
@@ -333,11 +334,12 @@ public class OnHookItem : ViewBehaviour<OnHookDispatchOrderInfo>
         currTween1 = DOVirtual.DelayedCall(1f, DoWorkUpdate, true)
             .OnComplete(() =>
             {
-                // times is the value read when this tick started, not the current server time.
-                btn.gameObject.SetActive(DataManager.dataCache.Data.OnHookDispatch.OrderFinishTime <= times);
-                timeGrid.gameObject.SetActive(DataManager.dataCache.Data.OnHookDispatch.OrderFinishTime > times);
+                // now is the current server time, read when this tick completes.
+                var now = Get<DataManager>().ServerTimeStamp;
+                btn.gameObject.SetActive(DataManager.dataCache.Data.OnHookDispatch.OrderFinishTime <= now);
+                timeGrid.gameObject.SetActive(DataManager.dataCache.Data.OnHookDispatch.OrderFinishTime > now);
 
-                if (DataManager.dataCache.Data.OnHookDispatch.OrderFinishTime <= times)
+                if (DataManager.dataCache.Data.OnHookDispatch.OrderFinishTime <= now)
                 {
                     currTween1?.Kill();
                     return;
