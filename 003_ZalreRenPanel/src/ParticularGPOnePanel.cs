@@ -101,10 +101,11 @@ public class ParticularGPOnePanel : ViewBehaviour<HandBookCellData>
        
      
 
-        // A locked entry returns before touching any view, so it keeps whatever the previous entry
-        // displayed; gp is never hidden here.
+        // A locked entry hides gp and returns its cost items to the pool before returning.
         if (!isUnlock)
         {
+            gp.gameObject.SetActive(false);
+            ClearItemList();
             return;
         }
 
