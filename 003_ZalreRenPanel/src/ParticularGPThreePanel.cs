@@ -109,10 +109,11 @@ public class ParticularGPThreePanel : ViewBehaviour<HandBookCellData>
             isHadOpen = true;
         }
 
-        // A locked entry returns before touching any view, so the previous entry's content stays
-        // on screen.
+        // A locked entry hides the content and empties the gather list before returning.
         if (!isUnlock)
         {
+            gp.gameObject.SetActive(false);
+            ClearItemList();
             return;
         }
 
