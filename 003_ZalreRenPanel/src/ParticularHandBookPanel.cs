@@ -171,6 +171,13 @@ public class ParticularHandBookPanel : BasePanel
             }
 
             handBookType = o.Arg1.Type;
+
+            // The linked type may have fewer sub-categories than the current tab index.
+            if (typeIndex >= new HandBookCellData().NewGetChildTypeBtn(handBookType).Count)
+            {
+                typeIndex = 0;
+                toggleLists[0].SetIsOnWithoutNotify(true);
+            }
             
             CreateHandBookItem(typeIndex);
             
