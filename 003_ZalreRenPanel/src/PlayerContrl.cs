@@ -472,6 +472,7 @@ public class PlayerContrl : CharacterContrl
             return;
         }
         var lightPlusInfo = dataManager.dataCache.Data.LightPlus;
+        lightTween.Kill(false);
         fogLookAtSize += lightPlusInfo.AddPlayerLookAtSize;
         if (lightSpecAreaObj != null)
         {
