@@ -36,7 +36,7 @@ public class ProsperousData
 
         var time = manager.ServerTimeStamp;
         var timeNow = DateTime.Now;        
-        timeNow.AddSeconds(time);
+        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
         string weekStr = "";
         // Maps the day of week to the Chinese weekday label used in the Week column. Every
         // DayOfWeek value is covered, so weekStr is never left empty.
@@ -76,7 +76,7 @@ public class ProsperousData
 
         var time = manager.ServerTimeStamp;
         var timeNow = DateTime.Now;
-        timeNow.AddSeconds(time);
+        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
         var isWeek = false;
         // Only Saturday and Sunday count as the weekend. The same test is repeated in the three
         // methods below, so all of them pick the same weekend or weekday tier rows.
@@ -100,7 +100,7 @@ public class ProsperousData
         var playerCityItem = manager.GetCityData(cityKey);
         var time = manager.ServerTimeStamp;
         var timeNow = DateTime.Now;
-        timeNow.AddSeconds(time);
+        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
         var isWeek = false;
         switch (timeNow.DayOfWeek) {
             case DayOfWeek.Saturday:
@@ -127,7 +127,7 @@ public class ProsperousData
         var playerCityItem = manager.GetCityData(cityKey);
         var time = manager.ServerTimeStamp;
         var timeNow = DateTime.Now;
-        timeNow.AddSeconds(time);
+        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
         var isWeek = false;
         switch (timeNow.DayOfWeek) {
             case DayOfWeek.Saturday:
@@ -154,7 +154,7 @@ public class ProsperousData
         PlayerCityItem data = manager.GetCityData(cityKey);
         var time = manager.ServerTimeStamp;
         var timeNow = DateTime.Now;
-        timeNow.AddSeconds(time);
+        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
         var isWeek = false;
         switch (timeNow.DayOfWeek) {            
             case DayOfWeek.Saturday:
@@ -218,17 +218,21 @@ public class ProsperousData
                                 // to list[i+2].
                                 currentValue1 = currentValue + Math.Round((list[i + 2].ProsperousNum - nextPorsperous) * list[i + 1].MoneyOdds * 0.01 * 2, 0);
                                 if (currentValue1 >= _allGoldCount) {
-                                    result =(int)((currentValue* list[i].MoneyOdds+ (_allGoldCount-currentValue) * list[i].MoneyOdds)*0.5);
+                                    result =(int)((currentValue* list[i].MoneyOdds+ (_allGoldCount-currentValue) * list[i + 1].MoneyOdds)*0.5);
                                     break;
                                 }
                                 else {
-                                    result = (int)(list[i+2].ProsperousNum*100+(_allGoldCount - currentValue1) * list[i + 2].MoneyOdds * 0.5);
+                                    result = (int)((list[i+2].ProsperousNum - currentProsperous)*100+(_allGoldCount - currentValue1) * list[i + 2].MoneyOdds * 0.5);
                                     break;
                                 }                           
                             }
+                            else {
+                                result = (int)((currentValue * list[i].MoneyOdds + (_allGoldCount - currentValue) * list[i + 1].MoneyOdds) * 0.5);
+                                break;
+                            }
                         }
                     }
-                    else {
+                    else if (list.Count == i + 2) {
                         result = (int)(_allGoldCount * list[list.Count-1].MoneyOdds * 0.5);
                         break;
                     }
@@ -360,13 +364,13 @@ public class ProsperousData
                                 if (currentValue1 >= allGoldCount)
                                 {
                                     // 可以计算两次 = 当前繁荣度到达下一阶繁荣度之前 + 到达下一阶繁荣度之后 所得到的的财富
-                                    thisValue = (int)((currentValue * list[i].MoneyOdds + (allGoldCount - currentValue) * list[i].MoneyOdds) * 0.5);
+                                    thisValue = (int)((currentValue * list[i].MoneyOdds + (allGoldCount - currentValue) * list[i + 1].MoneyOdds) * 0.5);
                                     break;
                                 }
                                 else
                                 {
                                     // 可以计算两次以上
-                                    thisValue = (int)(list[i + 2].ProsperousNum * 100 + (allGoldCount - currentValue1) * list[i + 2].MoneyOdds * 0.5);
+                                    thisValue = (int)((list[i + 2].ProsperousNum - currentProsperous) * 100 + (allGoldCount - currentValue1) * list[i + 2].MoneyOdds * 0.5);
                                     break;
                                 }                                
                             }
