@@ -105,14 +105,16 @@ public class ProsperousPanel : BasePanel
         Listeners += nextPageBtn.AsRexListener().Subscribe(_ =>
         {
             // One step is 1/(count-4) of the scroll range, so the list is assumed to show four
-            // cells at once. Example: 8 buildings give steps of 0.25. At 4 the divisor is zero and
-            // the step becomes infinite; below 4 it turns negative.
+            // cells at once. Example: 8 buildings give steps of 0.25. With 4 or fewer there is
+            // nothing to page, so the position is left as it is.
+            if (ArchitectureItemCount <= 4) return;
             float index = 1f / (ArchitectureItemCount - 4);
             // The y position is always forced to 0; only x pages.
             scroll.normalizedPosition = new Vector2(scroll.normalizedPosition.x + index, 0);
         }); 
         Listeners += lastPageBtn.AsRexListener().Subscribe(_ =>
         {
+            if (ArchitectureItemCount <= 4) return;
             float index = 1f / (ArchitectureItemCount - 4);
             scroll.normalizedPosition = new Vector2(scroll.normalizedPosition.x - index, 0);
         });
