@@ -65,10 +65,9 @@ public class QuestSubList : ViewBehaviour<List<PlayerQuest>>
 
     void UpdateButtonsState(PlayerQuest quest)
     {
-        // The index comes from DisplayedData but is used on buttons, so it matches only when no
-        // claimed quest was skipped before it; a quest not in the list gives -1 and no button is
-        // highlighted.
-        int index = DisplayedData.IndexOf(quest);
+        // The index is taken among the unclaimed quests, matching the button order; a quest not
+        // shown gives -1 and no button is highlighted.
+        int index = DisplayedData.FindAll(q => !q.IsGetReward).IndexOf(quest);
         var buttonsCount = buttons.Count;
         for (var i = 0; i < buttonsCount; i++)
         {
