@@ -78,7 +78,7 @@ public class QuestTraceBehaviour : RexBehaviour
                     break;
                 }
             }
-            else if (item == null && quest.Progress.Count <= i)
+            else if (item == null && (quest.Progress == null || quest.Progress.Count <= i))
             {
                 item = items[i];
             }
