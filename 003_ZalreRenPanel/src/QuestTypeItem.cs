@@ -115,7 +115,7 @@ public class QuestTypeItem : ViewBehaviour<QuestTypeItemVO>
         {
             RectTransform subListRect = QuestSubList.GetComponent<RectTransform>();
             // Height reaches from the item top to the bottom of the sub list.
-            float height = -subListRect.rect.position.y + subListRect.sizeDelta.y;
+            float height = -subListRect.anchoredPosition.y + subListRect.sizeDelta.y;
             float width = rect.sizeDelta.x;
             rect.sizeDelta = new Vector2(width,height);
         }
