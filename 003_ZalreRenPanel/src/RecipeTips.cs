@@ -89,6 +89,7 @@ public class RecipeTips : RexBehaviour
         if (data != null)
         {
             GetTalent.text = "获得<color=#329128>" + data.Name + "</color>";
+            gameObject.SetActive(true);
             if (gameObject.activeInHierarchy)
             {
                 QueuedAction.Do(() =>
