@@ -179,6 +179,7 @@ public class RefineBagView : ViewBehaviour<MaterialLoopData>
             Data.IsTouchRefineObj = true;
             // Clamped so the page never goes below 0.
             PageNum = Mathf.Max(0, PageNum - 1);
+            RemoveItemCell();
             UpdateDisplay();
         });
         Listeners += DownBtn.AsRexListener().Subscribe(_ =>
@@ -186,6 +187,7 @@ public class RefineBagView : ViewBehaviour<MaterialLoopData>
             Data.IsTouchRefineObj = true;
             // Clamped to the last page, MaxPage - 1.
             PageNum = Mathf.Min(MaxPage - 1, PageNum + 1);
+            RemoveItemCell();
             UpdateDisplay();
         });
         // Closing clears the selection and returns the pooled cells before sliding out.
@@ -233,7 +235,7 @@ public class RefineBagView : ViewBehaviour<MaterialLoopData>
         selectItem = null;
         GetMaterialLoopItems(displayedData);
         PageNum = 0;
-        MaxPage = Mathf.Max(1, Mathf.CeilToInt((float)(itemList.Count / 16)));
+        MaxPage = Mathf.Max(1, Mathf.CeilToInt(itemList.Count / 16f));
         base.SetData(displayedData);
         PutBtn.interactable = displayedData.IsUnlock();
         if (!_isShow)
@@ -278,16 +280,17 @@ public class RefineBagView : ViewBehaviour<MaterialLoopData>
         base.UpdateDisplay();
 
         page.text = (PageNum + 1).ToString() + "/" + MaxPage.ToString();
-        int endIndex = Mathf.Min(16, itemList.Count);
+        int startIndex = 16 * PageNum;
+        int endIndex = Mathf.Min(startIndex + 16, itemList.Count);
 
         if (itemList.Count <= 0)
         {
             selectItem = null;
         }
 
-        for (int i = MaxPage * PageNum; i < endIndex; i++)
+        for (int i = startIndex; i < endIndex; i++)
         {
-            var cell = cellList.GetIListItemSafe(i);
+            var cell = cellList.GetIListItemSafe(i - startIndex);
 
             if (cell == null)
             {
