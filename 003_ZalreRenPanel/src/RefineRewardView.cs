@@ -396,6 +396,7 @@ public class RefineRewardView : ViewBehaviour<RecipeModel.RefineItemInfo>
         actOjbs.Clear();
         elementBar.gameObject.SetActive(true);
         NumTx.gameObject.SetActive(true);
+        NumTx.text = CurNum > 1 ? CurNum.ToString() : "";
         AdvanceNum = 0;
     }
 
