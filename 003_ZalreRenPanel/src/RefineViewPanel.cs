@@ -1076,10 +1076,10 @@ public class RefineViewPanel : Melvitor.UnityRex.ViewBehaviour<RecipeCellData>
 				GotoLoopPos(pos);
 				Invoke("PlayStarLoop", 0.5f);
 			}
-		}
 
-		// The star-loop key is consumed on every open, so the pop-in plays only once per key.
-		Data.RemoveActionStarLoopKey(DisplayedData.config.Id);
+			// The star-loop key is consumed on every open, so the pop-in plays only once per key.
+			Data.RemoveActionStarLoopKey(DisplayedData.config.Id);
+		}
 	}
 
 	void PlayStarLoop()
