@@ -145,7 +145,7 @@ public class ScrollExCenterOnChil<T, U> : ViewBehaviour<List<U>>, IEndDragHandle
             case ScrollDir.Horizontal:
                 if (layout is HorizontalLayoutGroup)
                 {
-                    var pos = _scrollView.GetComponent<RectTransform>().rect.width * 0.5f - GetChildItemWidth(0) * 0.5f;
+                    var pos = _scrollView.GetComponent<RectTransform>().rect.width * 0.5f - (_content.childCount > 0 ? GetChildItemWidth(0) : 0f) * 0.5f;
                     space = (layout as HorizontalLayoutGroup).spacing;
                     _childrenPos.Add(pos);
                     for (int i = 1; i < _content.childCount; i++)
@@ -176,7 +176,7 @@ public class ScrollExCenterOnChil<T, U> : ViewBehaviour<List<U>>, IEndDragHandle
             case ScrollDir.Vertical:
                 if (layout is VerticalLayoutGroup)
                 {
-                    var pos = -_scrollView.GetComponent<RectTransform>().rect.height * 0.5f + GetChildItemHeight(0) * 0.5f;
+                    var pos = -_scrollView.GetComponent<RectTransform>().rect.height * 0.5f + (_content.childCount > 0 ? GetChildItemHeight(0) : 0f) * 0.5f;
                     space = (layout as VerticalLayoutGroup).spacing;
                     _childrenPos.Add(pos);
                     for (int i = 1; i < _content.childCount; i++)
@@ -213,6 +213,7 @@ public class ScrollExCenterOnChil<T, U> : ViewBehaviour<List<U>>, IEndDragHandle
         {
             case ScrollDir.Horizontal:
                 _targetPos = FindClosestChildPos(_content.localPosition.x, out _curCenterChildIndex);
+                _content.DOLocalMoveX(_targetPos, ToCenterTime);
                 break;
             case ScrollDir.Vertical:
                 _targetPos = FindClosestChildPos(_content.localPosition.y, out _curCenterChildIndex);
@@ -278,6 +279,7 @@ public class ScrollExCenterOnChil<T, U> : ViewBehaviour<List<U>>, IEndDragHandle
         {
             case ScrollDir.Horizontal:
                 _targetPos = FindClosestChildPos(_content.localPosition.x, out _curCenterChildIndex);
+                _content.DOLocalMoveX(_targetPos, ToCenterTime);
                 break;
             case ScrollDir.Vertical:
                 _targetPos = FindClosestChildPos(_content.localPosition.y, out _curCenterChildIndex);
