@@ -95,6 +95,10 @@ public class SectQuestTypeItem : ViewBehaviour<SectQuestTypeItemVO>
             // Collapsed height falls back to the header content's size.
             ReferTrans.sizeDelta = Content.sizeDelta;
         }
+        if (updateSizeCallBack != null)
+        {
+            updateSizeCallBack();
+        }
     }
 
 
