@@ -44,6 +44,7 @@ public class SettingPanel : BasePanel
     List<GameObject> ToggleBtnTextList;
     public GameObject settingObj;
     public GameObject fightSettinObj;
+    bool fightPageShown;
 
     protected override void Awake()
     {
@@ -61,12 +62,14 @@ public class SettingPanel : BasePanel
     }
 
     /// <summary>
-    /// The fight choice is read back from the toggles and sent to the server on every close, even
-    /// if the fight page was never shown.
+    /// The fight choice is read back from the toggles and sent to the server on close, once the
+    /// fight page has been shown since the panel opened.
     /// </summary>
     public override void Close()
     {
         base.Close();
+        if (!fightPageShown)
+            return;
         var model = Get<BattleModelSender>();
         FightSetting setting = new FightSetting();
         // When no toggle is on, the index stays zero, so Combo and Select fall back to the first
@@ -170,6 +173,7 @@ public class SettingPanel : BasePanel
     public override void Open(OpenParam openParam = null)
     {
         base.Open(openParam);
+        fightPageShown = false;
 
         // Turning the first toggle on may already call ShowPage through its listener; the label
         // and view are set again here anyway.
@@ -202,6 +206,7 @@ public class SettingPanel : BasePanel
         SelectTitle.text = "选取目标智能开关";
 
         FightSetting fightSetting = Data.dataCache.Data.FightSetting;
+        fightPageShown = true;
         for (int i = 0; i < ComboToggleList.Count; i++)
         {
             // Exactly one toggle per group ends up on, matching the saved index; an index out of
