@@ -145,7 +145,8 @@ public class SkillInfoView : ViewBehaviour<PlayerInventoryItem>
 		// two ticking loops.
 		currTween?.Kill();
 		DoSecUpdate();
-		currTween = DOVirtual.DelayedCall(1, DoSecUpdate, true);
+		if (currTween == null || !currTween.IsActive())
+			currTween = DOVirtual.DelayedCall(1, DoSecUpdate, true);
 
 		// Keeps the routine tab open across refreshes when it was the visible one.
 		if (!SkillInfoGp.interactable && RoutineInfoGp.interactable)
@@ -352,6 +353,8 @@ public class SkillInfoView : ViewBehaviour<PlayerInventoryItem>
 
 	void SendActive()
 	{
+		if (curCharacter == null)
+			return;
 		Get<BattleModelSender>().SendActiveSkillEquip(new ActiveSkillEquip { Character = curCharacter.Info, Item = DisplayedData.Item }, default(Melvitor.Networking.NetworkDeliveryMethods), 1);
 	}
 
