@@ -29,7 +29,7 @@ public class SpineChangeSkin : MonoBehaviour
     //###.生成的时候，调用[Init]方法进行初始化
     void Start()
     {
-        Init();
+        if (skeletonData == null) Init();
     }
 
     public void Init()
@@ -64,6 +64,7 @@ public class SpineChangeSkin : MonoBehaviour
 
     public void ChangeShin(string slot, string attachmentName, Sprite sprite)
     {
+        if (skeletonData == null) Init();
         var slotIndex = skeletonData.FindSlot(slot).Index;
         var attachment = GenerateAttachment(slotIndex, templateSkinName, attachmentName, sprite);
         ChangeShin(slot, attachmentName, attachment);
