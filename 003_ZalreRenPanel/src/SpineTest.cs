@@ -48,11 +48,15 @@ public class SpineTest : MonoBehaviour
             spineChangeSkin?.ChangeShin(spineSkinData.slotName, spineSkinData.attachmentName, attachment);
 
         }
-        // The S key applies every entry at once; an unset array or a slot name missing from the
+        // The S key applies every entry at once; a slot name missing from the
         // source throws here.
         if (Input.GetKeyDown(KeyCode.S))
         {
             
+            if (array == null)
+            {
+                return;
+            }
             for (int i = 0; i < array.Length; i++)
             {
                 var spineSkinData = array[i];
