@@ -77,8 +77,9 @@ public class TalentTips : RexBehaviour
     
         CurTalent.text = Data.NewBag.GetBagItemCountByItemId("ItemConfig.talentPoint").ToString();
         GetTalent.text = p.ToString();
-        // The coroutine only runs while the object is active in the hierarchy; when inactive, the
-        // texts update but nothing slides in.
+        // The coroutine only runs while the object is active in the hierarchy, so the object is
+        // switched on first; if a parent is inactive, the texts update but nothing slides in.
+        gameObject.SetActive(true);
         if (gameObject.activeInHierarchy)
         {
             Melvitor.QueuedAction.Do(() =>
