@@ -64,8 +64,8 @@ public class TalkRecordsPanel : BasePanel
             talkRecordItemList.Add(item);
         }
        
-        // With an empty list this indexes minHeight at -1 and throws.
-        if (talkRecordItemList.Count<=minCount)
+        // An empty list has no entry in minHeight and takes the full height.
+        if (talkRecordItemList.Count > 0 && talkRecordItemList.Count<=minCount)
         {
             scrollRect.transform.GetComponent<RectTransform>().sizeDelta = new Vector2(422,minHeight[talkRecordItemList.Count-1]);
         }
