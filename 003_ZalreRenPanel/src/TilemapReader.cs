@@ -114,9 +114,8 @@ public class TilemapReader : MonoBehaviour
                     Vector3Int tilepos = new Vector3Int(x, y, 0);
                     var tile = map.GetTile(tilepos) as Tile;
                     var matrix = map.GetTransformMatrix(tilepos);
-                    // Reads tile.sprite, so a tile that is not a Tile, or a Tile without a sprite,
-                    // throws here.
-                    print(tile.sprite.name);
+                    // Prints tile.sprite only for a Tile that has a sprite.
+                    if (tile != null && tile.sprite != null) print(tile.sprite.name);
                     tileMapData.tileInfoList.Add(new TileInfo { tile = tile, pos = tilepos, ipos = tilepos, transformMatrix = matrix });
                     count++;
                 }
@@ -163,7 +162,7 @@ public class TilemapReader : MonoBehaviour
                     Vector3Int tilepos = new Vector3Int(x, y, 0);
                     var tile = map.GetTile(tilepos) as Tile;
                     var matrix = map.GetTransformMatrix(tilepos);
-                    print(tile.sprite.name);
+                    if (tile != null && tile.sprite != null) print(tile.sprite.name);
                     tileMapData.tileInfoList.Add(new TileInfo { tile = tile, pos = tilepos, ipos = tilepos, transformMatrix = matrix });
                     count++;
                 }
@@ -767,7 +766,7 @@ public class TilemapReader : MonoBehaviour
 
             theWalkMap.ClearAllTiles();
 
-            WriteTliemap(theWalkMap, walkMapDataList[0]);
+            WriteTliemap(theWalkMap, theWalkMap == unwalkmap ? InvertWalkData(walkMapDataList[0]) : walkMapDataList[0]);
         }
 
         // These three are cleared even when the list has no entries for them, so a shorter list
@@ -968,14 +967,14 @@ public class TilemapReader : MonoBehaviour
         for (int i = 0; i < keyPosDatas.Count; i++)
         {
             var keyPosData = keyPosDatas[i];
-            // Reused key points keep their IsArea flag because only name, position and key are
-            // written.
+            // Reused key points are given the record's name, position, key and IsArea flag.
             if (i < mapKeyPosManager.childCount)
             {
                 var postMap = mapKeyPosManager.transform.GetChild(i).GetComponent<MapKeyPosInfo>();
                 postMap.gameObject.name = keyPosData.objName;
                 postMap.transform.position = mapManager.GetLocalToMapCellPos(keyPosData.ipos);
                 postMap.Key = keyPosData.id;
+                postMap.IsArea = keyPosData.isArea;
             }
             else
             {
@@ -983,6 +982,7 @@ public class TilemapReader : MonoBehaviour
                 keyPosMapBlockObj.name = keyPosData.objName;
                 keyPosMapBlockObj.transform.position = mapManager.GetLocalToMapCellPos(keyPosData.ipos);
                 keyPosMapBlockObj.GetComponent<MapKeyPosInfo>().Key = keyPosData.id;
+                keyPosMapBlockObj.GetComponent<MapKeyPosInfo>().IsArea = keyPosData.isArea;
             }
         }
 
@@ -1114,8 +1114,8 @@ public class TilemapReader : MonoBehaviour
 
     /// <summary>
     /// Sorting values are restored from the record. SortOrderIndex is cast straight back to the
-    /// enum. SortingLayerIndex is used as an index into SortingLayer.layers, so it must lie within
-    /// that array or this throws.
+    /// enum. SortingLayerIndex holds a sorting layer value and is matched against
+    /// SortingLayer.layers. An unknown value leaves the sorting layer as it is.
     /// </summary>
     private void WriteTliemap(Tilemap map,TileMapData mapData) {
 
@@ -1124,9 +1124,46 @@ public class TilemapReader : MonoBehaviour
         map.color = mapData.TilemapColor;
         renderer.sortOrder = (TilemapRenderer.SortOrder)mapData.SortOrderIndex;
         renderer.sortingOrder = mapData.OrderInLayer;
-        renderer.sortingLayerName = SortingLayer.layers[mapData.SortingLayerIndex].name;
+        foreach (var layer in SortingLayer.layers)
+        {
+            if (layer.value == mapData.SortingLayerIndex)
+            {
+                renderer.sortingLayerName = layer.name;
+            }
+        }
 
         Map.SetTileMap(map, mapData);
+    }
+
+    /// <summary>
+    /// Turns a walk record into the blocked cells of area, for writing onto unwalkmap.
+    /// </summary>
+    private TileMapData InvertWalkData(TileMapData walkData)
+    {
+        HashSet<Vector3Int> walkable = new HashSet<Vector3Int>();
+        foreach (var info in walkData.tileInfoList)
+        {
+            walkable.Add(info.ipos);
+        }
+        TileMapData ret = new TileMapData();
+        ret.TilemapName = walkData.TilemapName;
+        ret.TilemapColor = walkData.TilemapColor;
+        ret.SortingLayerIndex = walkData.SortingLayerIndex;
+        ret.SortOrderIndex = walkData.SortOrderIndex;
+        ret.OrderInLayer = walkData.OrderInLayer;
+        ret.tileInfoList = new List<TileInfo>();
+        for (int x = area.xMin; x < area.xMax; x++)
+        {
+            for (int y = area.yMin; y < area.yMax; y++)
+            {
+                Vector3Int tilepos = new Vector3Int(x, y, 0);
+                if (!walkable.Contains(tilepos))
+                {
+                    ret.tileInfoList.Add(new TileInfo { tile = TileCenter.WalkTile, pos = tilepos, ipos = tilepos });
+                }
+            }
+        }
+        return ret;
     }
 
     /// <summary>
