@@ -137,6 +137,7 @@ public class UIManager : RexBehaviour
     {
         StopCoroutine("UiAutoClear");
         scenes.Clear();
+        isInit = false;
         Init();
     }
     /// <summary>
