@@ -372,7 +372,7 @@ namespace ZalreRen
                 // The entry is replaced at its position in the list, so order is kept and existing
                 // references to the old object go stale.
                 _InventoryItemList[index] = item;
-                setBagGridItem(item, item.U, item.V, item.GetItemObject().SlotW, item.GetItemObject().SlotH);
+                setBagGridItem(item);
             }
         }
 
@@ -535,7 +535,7 @@ namespace ZalreRen
             var itemList = GetBagItemListByItemId(itemId);
             foreach (var info in itemList)
             {
-                if (info.Equals(item.GetItemObject()))
+                if (info.GetItemObject().Equals(item.GetItemObject()))
                 {
                     return info;
                 }
@@ -865,13 +865,13 @@ namespace ZalreRen
         public int CheckBagSize()
         {
             // This counts empty cells among the first MaxInventorySlot cells. The second index
-            // wraps at Height, and then the first index moves on by one.
+            // wraps at Width, and then the first index moves on by one.
             int widthSize = InventoryGridState.Width;
             int heightSize = InventoryGridState.Height;
             int col = 0, row = 0, emptySize = 0;
             for (int i = 0; i < MaxInventorySlot; i++)
             {
-                if (row >= heightSize)
+                if (row >= widthSize)
                 {
                     row = 0;
                     col += 1;
@@ -910,18 +910,31 @@ namespace ZalreRen
                 }
             }
 
+            var reserved = new List<InventoryGridRect>();
+            var placeholder = new PlayerInventoryItem();
+            bool fits = true;
             for (int i = 0; i < items.Count; i++)
             {
                 int itemHeightSize = items[i].GetItemObject().SlotH;
                 int itemWidhtSize = items[i].GetItemObject().SlotW;
                 //以物品尺寸找格子在列表中是是否有连续可放置的空格子
-                if (FindEmptyInventoryGrid(itemWidhtSize, itemHeightSize) == null)
+                var rect = FindEmptyInventoryGrid(itemWidhtSize, itemHeightSize);
+                if (rect == null)
                 {
-                    return false;
+                    fits = false;
+                    break;
                 }
+
+                setBagGridItem(placeholder, rect.U, rect.V, itemWidhtSize, itemHeightSize);
+                reserved.Add(rect);
             }
 
-            return true;
+            foreach (var rect in reserved)
+            {
+                setBagGridItem(null, rect.U, rect.V, rect.W, rect.H);
+            }
+
+            return fits;
         }
 
         /// <summary>
@@ -1032,13 +1045,14 @@ namespace ZalreRen
                         {
                             for (int height = 0; height < w; height++)
                             {
-                                item = InventoryGridState[v + size, u + height];
                                 //判断他的位置是不行
                                 if (!InventoryGridState.IsInRange(u + height, v + size))
                                 {
                                     finded = false;
                                     break;
                                 }
+
+                                item = InventoryGridState[v + size, u + height];
 
                                 if (item != null)
                                 {
@@ -1115,14 +1129,14 @@ namespace ZalreRen
             var flagElementValue = false;
             if (a.ElementValue != null || b.ElementValue != null)
             {
-                flagElementValue = a.ElementValue == b.ElementValue;
+                flagElementValue = a.ElementValue != b.ElementValue;
             }
 
-            var flagType = a.Type == b.Type;
+            var flagType = a.Type != b.Type;
             var flagProp = false;
             if (a.GetProperties() != null || b.GetProperties() != null)
             {
-                flagProp = a.GetProperties() == b.GetProperties();
+                flagProp = a.GetProperties() != b.GetProperties();
             }
 
             if (!flagElementValue && !flagType && !flagProp)
