@@ -267,8 +267,8 @@ namespace ZalreRen.ClientHelper
             {
                 return 0;
             }
-            // EffArgs[0] is divided by 10000 here and then divided again inside the core overload.
-            return GetAbnormalDamageValue(float.Parse(effectInfo.EffArgs[0]) / TenThousand, Unit, enemyUnit, attrType, AbnormalType);
+            // EffArgs[0] is passed raw and divided by 10000 inside the core overload.
+            return GetAbnormalDamageValue(float.Parse(effectInfo.EffArgs[0]), Unit, enemyUnit, attrType, AbnormalType);
         }
 
         public static float GetAbnormalDamageValue(float AttrRate, UnitProps Unit, UnitProps enemyUnit, AttrTypes attrType, AttrTypes AbnormalType)
