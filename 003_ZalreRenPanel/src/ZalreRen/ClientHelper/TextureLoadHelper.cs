@@ -19,6 +19,8 @@ namespace ZalreRen.ClientHelper
             image.color = Color.clear;
             ResHelper.LoadAssetAsyncSprite(path, (Sprite Result) =>
             {
+                if (image == null)
+                    return;
                 if (Result == null)
                 {
                     image.color = Color.clear;
@@ -49,6 +51,8 @@ namespace ZalreRen.ClientHelper
             image.color = Color.clear;
             ResHelper.LoadAssetAsyncSprite(path, (Sprite Result) =>
             {
+                if (image == null)
+                    return;
                 if (Result == null)
                 {
                     image.color = Color.clear;
@@ -89,6 +93,8 @@ namespace ZalreRen.ClientHelper
             image.color = Color.clear;
             ResHelper.LoadAssetAsyncSprite(path, (Sprite Result) =>
             {
+                if (image == null)
+                    return;
                 if (Result == null)
                 {
                     image.color = Color.clear;
