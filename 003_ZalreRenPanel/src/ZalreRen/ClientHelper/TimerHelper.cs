@@ -125,7 +125,7 @@ namespace ZalreRen.ClientHelper
             {
 
                 TimerNode node = timerNodeList[i];
-                if (node.isRemoved)
+                if (node.isRemoved || disableTimer.Contains(node.timerId))
                 {
                     continue;
                 }
