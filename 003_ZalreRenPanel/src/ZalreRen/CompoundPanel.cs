@@ -351,9 +351,9 @@ public class CompoundPanel : ViewBehaviour<RecipeCellData>
 
     private void OnClickCompoundBtn()
     {
-        var item = DisplayedData.config.GetShowItem();
-        // Crafting needs room for one result item. This uses GetShowItem with no fallback, unlike
-        // UpdateDisplay.
+        var item = DisplayedData.config.GetShowItem() ?? DisplayedData.GetRewardItem();
+        // Crafting needs room for one result item. Like UpdateDisplay, this falls back to the
+        // reward item when there is no show item.
         if (Data.NewBag.IsBagEnought(new ItemOperatorAgr { Count = 1, Item =item. Item}))
         {
             Data.EnterRefine(DisplayedData.config.Id);
