@@ -143,6 +143,10 @@ namespace ZalreRen
                 // About 5 units per space. E.g. width 150 gives distance 50, 10 spaces, with the
                 // text inserted after the 5th.
                 int spaceCount = (int)distance / 5;
+                if (spaceCount == 0)
+                {
+                    return;
+                }
 
                 int halfCounut = spaceCount / 2;
                 string spaceStr = "";
@@ -200,7 +204,7 @@ namespace ZalreRen
             int value = allElementValue.GetValue(type) - lastValue;
             // Clears any previous blink before the new set is collected.
             StopAdvanceAction();
-            for (int i = 0; i < elementItem.Value; i++)
+            for (int i = 0; i < Mathf.Min(iconObjs.Length, elementItem.Value); i++)
             {
                 if (value <= i && v > i)
                 {
@@ -258,9 +262,9 @@ namespace ZalreRen
                 ObjectPool.Instance.RecycleObj(LineEffect);
                 LineEffect = null;
             }
-            for (int i = 0; i < actIcons.Count; i++)
+            for (int i = 0; i < actIconIndexs.Count; i++)
             {
-                SetImageGray(i, false);
+                SetImageGray(actIconIndexs[i], true);
             }
             StopAdvanceAction();
         }
