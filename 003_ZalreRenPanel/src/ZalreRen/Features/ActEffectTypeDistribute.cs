@@ -107,14 +107,17 @@ namespace ZalreRen.Features
                     if (bagNode != null)
                     {
                         UnitActInfo node = AttrAtkSkill.GetSkillAtkActInfo(effectInfo, Unit, target, UnitList, skillBuffId, isSkill, ActPoint, tacticLv, actType, mainInfo, otherInfo, AllUnit);
-                        // node is checked before the attacker is set but not before AddRange, so a
-                        // null node still throws.
+                        // node is checked before the attacker is set and before AddRange, so a
+                        // null node merges nothing.
                         if (bagNode.AtkUnit == null && node != null)
                         {
                             bagNode.AtkUnit = node.AtkUnit;
                             bagNode.Type = node.Type;
                         }
-                        bagNode.TargetUnit.AddRange(node.TargetUnit);
+                        if (node != null)
+                        {
+                            bagNode.TargetUnit.AddRange(node.TargetUnit);
+                        }
                     }
                     else
                     {
@@ -200,7 +203,10 @@ namespace ZalreRen.Features
                             bagNode.AtkUnit = node.AtkUnit;
                             bagNode.Type = node.Type;
                         }
-                        bagNode.TargetUnit.AddRange(node.TargetUnit);
+                        if (node != null)
+                        {
+                            bagNode.TargetUnit.AddRange(node.TargetUnit);
+                        }
                     }
                     else
                     {
