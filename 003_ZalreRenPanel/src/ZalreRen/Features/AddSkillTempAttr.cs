@@ -37,11 +37,11 @@ namespace ZalreRen.Features
                     float iBloodCount = UnityEngine.Mathf.Min(UnityEngine.Mathf.Floor((1 - (float)obj.Attr.Hp / (float)obj.Attr.HpMax) / fRate), nMaxCount);
                     
 
-                    // A unit with too little health lost is skipped entirely, so stacks it already
-                    // carries are not removed here.
+                    // A unit with too little health lost counts as zero stacks, so stacks it already
+                    // carries are removed below.
                     if (iBloodCount <= 0)
                     {
-                        continue;
+                        iBloodCount = 0;
                     }
 
                     // Current stack count is the number of times skillBuffId appears in
