@@ -289,7 +289,7 @@ namespace ZalreRen.Features
                 // Armour is lost only when damage gets past the shield. The loss is computed from
                 // the first effect argument, parsed as an int, and armour is clamped so it never
                 // drops below 0.
-                if (target.Attr.DamageShield > 0)
+                if (isHit && target.Attr.DamageShield > 0)
                 {
                     AttrItem damageShield = new AttrItem();
                     damageShield.Type = AttrTypes.DamageShield;
