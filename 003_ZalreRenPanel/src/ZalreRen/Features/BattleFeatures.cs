@@ -432,7 +432,10 @@ namespace ZalreRen.Features
                                     FindInfo.AtkUnit = SearchInfo.AtkUnit;
                                     FindInfo.Type = SearchInfo.Type;
                                 }
-                                FindInfo.TargetUnit.AddRange(SearchInfo.TargetUnit);
+                                if (SearchInfo != null)
+                                {
+                                    FindInfo.TargetUnit.AddRange(SearchInfo.TargetUnit);
+                                }
                             }
                             else
                             {
@@ -485,7 +488,10 @@ namespace ZalreRen.Features
                                     FindInfo.AtkUnit = SearchInfo.AtkUnit;
                                     FindInfo.Type = SearchInfo.Type;
                                 }
-                                FindInfo.TargetUnit.AddRange(SearchInfo.TargetUnit);
+                                if (SearchInfo != null)
+                                {
+                                    FindInfo.TargetUnit.AddRange(SearchInfo.TargetUnit);
+                                }
                             }
                             else
                             {
@@ -569,7 +575,10 @@ namespace ZalreRen.Features
                                     FindInfo.AtkUnit = SearchInfo.AtkUnit;
                                     FindInfo.Type = SearchInfo.Type;
                                 }
-                                FindInfo.TargetUnit.AddRange(SearchInfo.TargetUnit);
+                                if (SearchInfo != null)
+                                {
+                                    FindInfo.TargetUnit.AddRange(SearchInfo.TargetUnit);
+                                }
                             }
                             else
                             {
@@ -1242,13 +1251,13 @@ namespace ZalreRen.Features
                         value.SetValue(AttrTypes.HitRate, item.Value);
                     }
                 }
+                target.Attr.Add(value);
             }
             if (buff.IsControl > 0) {
                 target.ControlCount[buff.IsControl] += 1;
             } else if (buff.IsAbnormal > 0) {
                 target.AbnormalCount[buff.IsAbnormal] += 1;
             }
-            target.Attr.Add(value);
             // 设置buff数量
             if (Count > 0)
             {
@@ -2341,11 +2350,11 @@ namespace ZalreRen.Features
                         {
                             if (MainUnitInfo == null)
                             {
-                                // Both are set from BuffUnitInfo, which is still null at this
-                                // point, so these buff effects are not merged into one another.
-                                MainUnitInfo = BuffUnitInfo;
+                                // Both are set from the produced action, so later buff effects
+                                // merge into the actions these effects create.
+                                MainUnitInfo = actInfo;
                             }
-                            OtherUnitInfo = BuffUnitInfo;
+                            OtherUnitInfo = actInfo;
                             actInfoList.Add(actInfo);
                         }
                     }
@@ -2684,7 +2693,7 @@ namespace ZalreRen.Features
                         List<SkillEffectInfo> SkillEffList = SkillBase.GetPassiveSkillEffectList(unit, MinActPoint, MaxActPoint, 1) ;
                         foreach (var EffInfo in SkillEffList)
                             {
-                                UnitActInfo ActInfo = GetEffectTypeAction(EffInfo, unit, null, AllUnitList, "", true, EffInfo.ActPoint, TacticsLv, MainUnitInfo, OtherUnitInfo, AllUnit);
+                                UnitActInfo ActInfo = GetEffectTypeAction(EffInfo, unit, null, UnitList, "", true, EffInfo.ActPoint, TacticsLv, MainUnitInfo, OtherUnitInfo, AllUnit);
                                 if (ActInfo != null)
                                 {
                                     if (MainUnitInfo == null)
