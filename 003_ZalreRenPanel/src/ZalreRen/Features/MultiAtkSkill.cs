@@ -120,8 +120,8 @@ namespace ZalreRen.Features
                     }
 
                     // ViewValue is the negated damage, so this branch runs only when the first
-                    // hit's Value was negative.
-                    if (MarkInfo[0].ViewValue > 0)
+                    // hit's Value was positive.
+                    if (MarkInfo[0].ViewValue < 0)
                     {
                         for (int k = 0; k < afterTrigger.Count; k++)
                         {
