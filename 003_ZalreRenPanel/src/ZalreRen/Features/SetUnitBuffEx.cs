@@ -173,7 +173,7 @@ namespace ZalreRen.Features
                     {
                         // Read back after creation or stacking above, so the status should already
                         // exist on the target.
-                        var buffInfo1 = target.GetBuffInfo(buffIds[k]);
+                        var buffInfo1 = target.GetBuffInfo(buffIds[k]) ?? target.GetBuffInfo(eqKey);
                         var refUnit = GetUnitByPosAndEnemy(AllUnit, buffInfo1.AtkUnitPos, buffInfo1.AtkUnitIsEnemy, Unit);
                         switch (buffInfo.IsAbnormal)
                         {
