@@ -87,7 +87,7 @@ namespace ZalreRen.Features
                 }
                 else
                 {
-                    SelectUnitList = GetImpactTarget(effectInfo, Unit, UnitList, target);
+                    SelectUnitList = GetImpactTarget(effectInfo, Unit, UnitList, target).ToList();
                 }
                 // The chosen units are stored as the caster's main targets, which later effects of
                 // type 4 or 7 read back.
@@ -98,7 +98,7 @@ namespace ZalreRen.Features
             {
                 // Types 2 and 5 select in the same way. Only type 2 records the result as the
                 // caster's TargetUnit.
-                SelectUnitList = GetImpactTarget(effectInfo, Unit, UnitList, target);
+                SelectUnitList = GetImpactTarget(effectInfo, Unit, UnitList, target).ToList();
                 if (effectInfo.TargetType == 2)
                 {
                     Unit.TargetUnit = SelectUnitList;
@@ -147,7 +147,7 @@ namespace ZalreRen.Features
 
                 }
                 // Selection runs even when mainInfo is null. In that case the pool is empty.
-                SelectUnitList = GetImpactTarget(effectInfo, Unit, SelectUnitList, target);
+                SelectUnitList = GetImpactTarget(effectInfo, Unit, SelectUnitList.ToList(), target);
                 if (effectInfo.TargetType == 3)
                 {
                     Unit.MainUnit = SelectUnitList;
@@ -253,7 +253,7 @@ namespace ZalreRen.Features
                 {
                     // Scope1 is the filter. Scope2, when it is not zero, takes priority within the
                     // same round, and its units are taken instead of Scope1's.
-                    List<UnitProps> list1 = GetTargetScope(item.Scope1, Unit, SelectUnitList);
+                    List<UnitProps> list1 = GetTargetScope(item.Scope1, Unit, SelectUnitList).ToList();
                     if (list1.Count > 0)
                     {
                         if (item.Scope2 != 0)//优先级判断操作
@@ -1417,8 +1417,9 @@ namespace ZalreRen.Features
                     break;
                 case 2://作用于敌方全体
                     // Every case below reads target directly, so target must not be null for them.
-                    // Cases 2, 3 and 6 all pass only for targets on the caster's side.
-                    result = Unit.IsEnemy == target.IsEnemy;
+                    // Case 2 passes only for targets on the opposing side, and cases 3 and 6 only
+                    // for targets on the caster's side.
+                    result = Unit.IsEnemy != target.IsEnemy;
                     break;
                 case 3://作用于我方全体
                     result = Unit.IsEnemy == target.IsEnemy;
@@ -1522,7 +1523,7 @@ namespace ZalreRen.Features
                             }
                             break;
                         case 15: //持有全部条件下计算数值
-                            baseValue = 0; 
+                            baseValue = int.MaxValue; 
                             for (int j = 0; j < condInfo.condArgs.Count; j++)
                             {
                                 string checkBuffGroupId = condInfo.condArgs[j];
@@ -1575,7 +1576,7 @@ namespace ZalreRen.Features
                             }
                             break;
                         case 15: //持有全部条件下计算数值
-                            baseValue = 0;
+                            baseValue = int.MaxValue;
                             for (int j = 0; j < condInfo.condArgs.Count; j++)
                             {
                                 string checkBuffGroupId = condInfo.condArgs[j];
