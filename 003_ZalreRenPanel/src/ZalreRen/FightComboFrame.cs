@@ -210,6 +210,7 @@ namespace ZalreRen
             string Iconpath = "ZD_LJK21";
             //先清理
             _framePaths.Clear();
+            _FrameScales.Clear();
             if (_AllPurpose)
             {
                 //万能展示形态
@@ -217,8 +218,8 @@ namespace ZalreRen
                 //2个及2个以上技能
                 if (DisplayedData.Count > 1)
                 {
-                    // The loop adds to _FrameScales but never clears it, while _framePaths is
-                    // cleared above. Scales are read by frame index in PlayImg.
+                    // The loop adds to _FrameScales, which is cleared above together with
+                    // _framePaths. Scales are read by frame index in PlayImg.
                     for (var i = 0; i < DisplayedData.Count; i++)
                     {
                         SkillInfo info = DataStorage.GetObject<SkillInfo>(DisplayedData[i]);
