@@ -533,7 +533,9 @@ namespace ZalreRen
             {
                 // The lookup uses the next index; a level-up happens only when that entry is
                 // non-null.
-                TacticsInfo _info = GameConfigInfo.Default.TacticsLv[_tacticsLv + 1];
+                TacticsInfo _info = _tacticsLv + 1 < GameConfigInfo.Default.TacticsLv.Count
+                    ? GameConfigInfo.Default.TacticsLv[_tacticsLv + 1]
+                    : null;
                 if (_info != null)
                 {
                     _tacticsLv++;
@@ -632,7 +634,9 @@ namespace ZalreRen
         /// <param name="Lv"></param>
         public void SetTacticsLv(int Lv)
         {
-            _tacticsLv = Lv;
+            _tacticsLv = Math.Min(Lv, GameConfigInfo.Default.TacticsLv.Count - 1);
+            _tactics = GameConfigInfo.Default.TacticsLv[_tacticsLv];
+            _maxActPoint = _tactics.Max;
             CheckTacticsAndUpLv();
         }
 
