@@ -126,6 +126,9 @@ namespace ZalreRen.Refine
             _MainLoop.Clear();
             _StarLoop.Clear();
             _refineLoopEffect.Clear();
+            _refineItemEffect.Clear();
+            _nextLoop.Clear();
+            _lastLoop.Clear();
             materialLoopSort.Clear();
             _refineQuality = 0;
             _refinePutIn = 0;
@@ -468,6 +471,8 @@ namespace ZalreRen.Refine
                         foreach (var item in effects)
                         {
                             EffectInfo info = GetEffectInfo(item);
+                            if (info == null)
+                                continue;
                             // Without per-effect requirements, an effect is checked against a
                             // default gold ElementItem together with the loop's quality and realm
                             // limits.
@@ -1199,9 +1204,9 @@ namespace ZalreRen.Refine
                     }
                     else if (refineItemOutput > 0 && !infoConfig.IsAffix)
                     {
-                        // The new output bonus replaces the running value instead of being added
-                        // to it, so any amount subtracted for the old effect is overwritten.
-                        ItemOutput = refineItemOutput;
+                        // The new output bonus is added to the running value, after any amount
+                        // subtracted for the old effect.
+                        ItemOutput += refineItemOutput;
                     }
                     else
                     {
@@ -1609,8 +1614,8 @@ namespace ZalreRen.Refine
 
             RefineItemInfo refineItemInfo = GetPreviewReward();
             UpdateFetchRefineLoop(Data.GetMainRoleRealm(), refineItemInfo.Item.GetItemObject().QualityLv);
-            // Drops the newest undo entry. This throws when the list is empty.
-            RemoveMaterialLoopSort();//移除添加顺序
+            // Drops the newest undo entry for this loop.
+            materialLoopSort.Remove(Loop);//移除添加顺序
             GetNextLoop(Loop);
 
             global::Rexes.UnlockMaterialLoop.Value = new UnlockMaterialLoopNotify()
