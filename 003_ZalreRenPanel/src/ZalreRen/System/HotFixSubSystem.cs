@@ -104,6 +104,9 @@ namespace ZalreRen.System
                 }
 
                 webRequest.Dispose();
+
+                if (dll == null || pdb == null)
+                    yield break;
             }
 
             ILRuntimeDelegateHelp.RegisterDelegate(appdomain);
