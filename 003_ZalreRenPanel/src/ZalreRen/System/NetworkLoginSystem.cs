@@ -91,6 +91,7 @@ namespace ZalreRen.System
             getGonggaoFuture.OnError(err =>
             {
                 LogHelperClient.Log("数据读取失败SendGetGonggao(new GetGonggao");
+                PickupConnectFuture()?.SetError(err);
             });
         }
         public void LoginGameToSelectServer(string name,Melvitor.Future<EmptyResult> future, string token = "123")
