@@ -161,9 +161,9 @@ namespace ZalreRenPanel
             contrl.NpcKey = currNpc;
             if (npc.CanwuResult != null)
             {
-                // If a study is already running, the selection points at the same list as the
-                // stored result, so the views show the items already submitted.
-                contrl.SelectItems = npc.CanwuResult.SelectItems;
+                // If a study is already running, the selection holds a copy of the stored result's
+                // items, so the views show the items already submitted.
+                contrl.SelectItems = npc.CanwuResult.SelectItems.ToList();
             }
             InfoView.Init(contrl);
             var dynamicAttr = Data.GetDynamicAttr(currNpcData);
