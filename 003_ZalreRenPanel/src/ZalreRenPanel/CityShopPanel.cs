@@ -188,7 +188,7 @@ namespace ZalreRenPanel
         /// <summary>
         /// First-fit placement: the first cell in posDic order whose size.x by size.y block
         /// contains no occupied cell is taken. A 2x1 item at (1, 0) occupies (1, 0) and (2, 0).
-        /// Blocks running past the grid edge are not rejected here.
+        /// Blocks running past the grid edge are rejected.
         /// </summary>
         void SetObjPos(Transform objT, Vector2Int size)
         {
@@ -200,7 +200,7 @@ namespace ZalreRenPanel
                 {
                     for (int j = 0; j < size.y; j++)
                     {
-                        if (posLog.Contains(item.Key + new Vector2Int(i, j)))
+                        if (!posDic.ContainsKey(item.Key + new Vector2Int(i, j)) || posLog.Contains(item.Key + new Vector2Int(i, j)))
                         {
                             canInit = false;//不能初始化
                             break;
