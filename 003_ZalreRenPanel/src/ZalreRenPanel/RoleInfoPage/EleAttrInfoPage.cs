@@ -39,6 +39,7 @@ namespace ZalreRenPanel.RoleInfoPage
         /// </summary>
         public EleAttrObj[] eleAttrObjs = new EleAttrObj[5];
         private List<EleAttrInfoSkillItem> eleAttrInfoSkillItems = new List<EleAttrInfoSkillItem>();
+        private Coroutine showSkillCoroutine;
 
         public EleTipGpObj Tip;
 
@@ -115,7 +116,8 @@ namespace ZalreRenPanel.RoleInfoPage
 
             // Skill rows are built across frames, one per frame, so they are still appearing after
             // UpdateDisplay returns.
-            StartCoroutine(ShowSkill());
+            if (showSkillCoroutine != null) StopCoroutine(showSkillCoroutine);
+            showSkillCoroutine = StartCoroutine(ShowSkill());
 
             SetRedPoint();
 
@@ -194,8 +196,8 @@ namespace ZalreRenPanel.RoleInfoPage
                 skillItem.transform.SetParent(EleAttrSkillTransform, false);
                 eleAttrInfoSkillItems.Add(skillItem);
                 ++itemIndex;
-                // Yields after each row so a long skill list is spread over frames. Running it
-                // again while a previous run is active can interleave rows.
+                // Yields after each row so a long skill list is spread over frames. A new run
+                // stops the previous one before it starts.
                 yield return null;
             }
 
