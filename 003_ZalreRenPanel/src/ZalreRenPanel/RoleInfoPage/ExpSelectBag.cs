@@ -189,6 +189,7 @@ namespace ZalreRenPanel.RoleInfoPage
             base.UpdateDisplay();
             Name.text = "秘药";
             PageIndex = 0;
+            LimitItems.Clear();
             NoticeUpdateUI();
         }
 
