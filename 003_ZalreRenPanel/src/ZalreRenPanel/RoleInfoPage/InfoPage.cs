@@ -380,7 +380,7 @@ namespace ZalreRenPanel.RoleInfoPage
 
         /// <summary>
         /// Returns null for any other type of extra info; the caller then falls back to an empty
-        /// attribute set, but getLikes does not.
+        /// attribute set, and getLikes returns an empty string.
         /// </summary>
         private CharacterDynamicAttr getDynamicAttr()
         {
@@ -404,8 +404,9 @@ namespace ZalreRenPanel.RoleInfoPage
 
         private string getLikes()
         {
-            var likes = getDynamicAttr().Likes;
+            var likes = getDynamicAttr()?.Likes;
             string str = "";
+            if (likes == null) return str;
             foreach (var item in likes)
             {
                 // Each like becomes the item type's name plus a space, so the text ends with a
