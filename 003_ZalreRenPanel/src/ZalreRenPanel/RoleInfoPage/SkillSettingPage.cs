@@ -172,6 +172,7 @@ namespace ZalreRenPanel.RoleInfoPage
                             else
                             {
                                 SelectSkillPos = changePage.ToggleIndex = index;
+                                curSelectSkill = null;
                                 changePage.SetViewData(DisplayedData, BtnIndexChangePageIndex(index), roleIndex);
                             }
                         }
@@ -187,6 +188,7 @@ namespace ZalreRenPanel.RoleInfoPage
                         else
                         {
                             SelectSkillPos = changePage.ToggleIndex = index;
+                            curSelectSkill = null;
                             changePage.SetViewData(DisplayedData, BtnIndexChangePageIndex(index), roleIndex);
                         }
                     }
@@ -241,6 +243,7 @@ namespace ZalreRenPanel.RoleInfoPage
                 // which would make the RoleSkills index fail.
                 var index = PageIndexChangeBtnIndex(page);
                 RoleSkills[index].SetIsOnWithoutNotify(true);
+                LastIndex = index;
                 SelectSkillPos = index;
                 curSelectSkill = GetChangeSkill(index);
             });
