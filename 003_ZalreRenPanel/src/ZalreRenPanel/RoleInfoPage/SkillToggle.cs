@@ -108,6 +108,7 @@ namespace ZalreRenPanel.RoleInfoPage
             UpdateSliderBg(GetComponent<Toggle>().isOn);
             currTween?.Kill();
             DoSecUpdate();
+            currTween?.Kill();
             currTween = DOVirtual.DelayedCall(1, DoSecUpdate);
         }
 
@@ -133,7 +134,7 @@ namespace ZalreRenPanel.RoleInfoPage
 
             var skillInfo = DisplayedData.GetPropertiesExInfo<SkillEquipEffectExInfo>();
             var currTime = Get<DataManager>().ServerTimeStamp;
-            ActiveTxt1.SetActive(skillInfo.LastEndTime <= currTime);
+            ActiveTxt1.SetActive(curCharacter.SkillActive.Contains(DisplayedData.Item) && skillInfo.LastEndTime <= currTime);
             if (skillInfo.LastEndTime <= currTime)
             {
                 cg.alpha = 0;
