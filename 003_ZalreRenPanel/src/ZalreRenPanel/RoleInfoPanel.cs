@@ -188,6 +188,21 @@ namespace ZalreRenPanel
                 });
             }
 
+            for (int i = 0; i < ApcInfoBtns.Count; i++)
+            {
+                var toggle = ApcInfoBtns[i];
+                var index = i;
+                Listeners += toggle.AsRexListener().Subscribe(isOn =>
+                {
+                    ApcInfoBtnHIcons[index].SetActive(isOn);
+                    ApcInfoBtnIcons[index].SetActive(!isOn);
+
+                    if (!isOn) return;
+                    Bg.sprite = BgPath[index];
+                    ShowPage(index);
+                });
+            }
+
             MyCharacterListToggle.OnSelectCallback = (o) => { 
                 currCharacter = o;
                 StartCoroutine("UpdatePage");
@@ -205,7 +220,7 @@ namespace ZalreRenPanel
                 StartCoroutine("UpdatePage");
                 MyInfoBtnsGp.parent.gameObject.SetActive(false);
                 ApcInfoBtnsGp.parent.gameObject.SetActive(true);
-                if (currPageIndex > ApcInfoBtns.Count)
+                if (currPageIndex >= ApcInfoBtns.Count)
                 {
                     ApcInfoBtns[0].isOn = true;
                 }
