@@ -271,8 +271,8 @@ namespace ZalreRenPanel
                     List<ItemOperatorAgr> itemAgr = new List<ItemOperatorAgr>();
                     List<PlayerInventoryItem> itemsLVinfos = new List<PlayerInventoryItem>();
                     var hadSelectBagNums = currConrl.NewGetSelectItemsNum();
-                    // Selected items are merged by ExId. Repeats of an id add one to the count of
-                    // the first entry, which starts at the first item's Count.
+                    // Selected items are merged by ExId. Repeats of an id add their Count to the
+                    // first entry, which starts at the first item's Count.
                     foreach (var item in costBag.Values)
                     {
                         var itemId = item.GetItemObject().ExId;
@@ -286,7 +286,7 @@ namespace ZalreRenPanel
                         }
                         if (!b_isNewItem)
                         {
-                            itemsLVinfos.Where(o => o.Rid == itemId).FirstOrDefault().Count++;
+                            itemsLVinfos.Where(o => o.Rid == itemId).FirstOrDefault().Count += item.Count;
                         }
                         else
                         {
