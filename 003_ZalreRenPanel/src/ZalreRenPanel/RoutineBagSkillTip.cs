@@ -135,11 +135,10 @@ namespace ZalreRenPanel
                 return;
             }
             btnGroup.gameObject.SetActive(true);
-            // Only a routine already held by this hero sets a mode here; otherwise the group is
-            // shown with the mode left at 0.
-            if (curCharacter.Info.Equals(RoutineData.UserId))
+            // A routine already fitted to this hero's technique can be removed; otherwise fitting
+            // is offered while the technique's limit allows it.
             {
-                if (curItem.Item.Equals(RoutineData.UseSkillEqItem))
+                if (curCharacter.Info.Equals(RoutineData.UserId) && curItem.Item.Equals(RoutineData.UseSkillEqItem))
                 {
                     btnStateIndex = 2;
                 }
@@ -175,6 +174,7 @@ namespace ZalreRenPanel
 
 		void onClickWear()
         {
+	        var routine = RoutineData;
 	        base.Get<BattleModelSender>()
 		        .SendWearRoutineSkill(new WearRoutineSkill()
 		        {
@@ -189,17 +189,21 @@ namespace ZalreRenPanel
 		        {
 			        // The server's reply, not the sent request, is written back to the cached
 			        // routine before the buttons are rebuilt.
-			        RoutineData.UserId = o.RoutineSkillData.UserId;
-			        RoutineData.UseSkillEqItem = o.RoutineSkillData.UseSkillEqItem;
+			        routine.UserId = o.RoutineSkillData.UserId;
+			        routine.UseSkillEqItem = o.RoutineSkillData.UseSkillEqItem;
 			        // Others are notified only after fitting; removal below only refreshes this
 			        // panel.
 			        Rexes.RoutineSkillDataUpdate.Invoke(Rexes.emptyResult);
-			        showBtn();
+			        if (RoutineData == routine)
+			        {
+				        showBtn();
+			        }
 		        });
         }
 
 		void onClickDown()
         {
+	        var routine = RoutineData;
 	        base.Get<BattleModelSender>()
 		        .SendUnwieldRoutineSkill(new UnwieldRoutineSkill()
 		        {
@@ -207,9 +211,12 @@ namespace ZalreRenPanel
 		        }, NetworkDeliveryMethods.Default, 1)
 		        .OnResult((o) =>
 		        {
-			        RoutineData.UserId = o.RoutineSkillData.UserId;
-			        RoutineData.UseSkillEqItem = o.RoutineSkillData.UseSkillEqItem;
-			        showBtn();
+			        routine.UserId = o.RoutineSkillData.UserId;
+			        routine.UseSkillEqItem = o.RoutineSkillData.UseSkillEqItem;
+			        if (RoutineData == routine)
+			        {
+				        showBtn();
+			        }
 		        });
         }
 	}

@@ -379,8 +379,7 @@ namespace GameServer.Features
             {
                 var p = s.Player;
                 var routine = p.Data.RoutineBag.FirstOrDefault(o => o.Skilld == r.Skill) ?? throw Loot.Error(GameStatusCode.InventoryItemInvalid, "No routine " + r.Skill);
-                // The routine stays its owner's (UserId, as when it was learned): the tip offers to
-                // fit it again only to the hero it belongs to.
+                // The routine stays its owner's (UserId, as when it was learned).
                 routine.UseSkillEqItem = "";
                 p.Push(new UpdateSkillRoutineNotify { RoutineBag = p.Data.RoutineBag.ToList() });
                 return new UnwieldRoutineSkillResult { RoutineSkillData = routine };
