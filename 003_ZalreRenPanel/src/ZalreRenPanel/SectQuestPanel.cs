@@ -52,21 +52,21 @@ namespace ZalreRenPanel
             base.AddListeners();
 
             // Finish, get and full-update notifications all rebuild the type list and reselect the
-            // first quest. This resets any selection the player made and assumes _list is
-            // non-empty.
+            // first quest. This resets any selection the player made; the type list is read anew, and
+            // nothing is selected when it is empty.
             Listeners += Data.dataCache.QuestFinishNotifyUpdated.AsRexListener().Subscribe(_ => {
                 QuestTypeListPanel.UpdateDisplay();
-                Rexes.SelectSectQuestInfo.Invoke(Data.Task.GetSectHasQuestListByType(_list[0].type)[0]);
+                SelectFirstQuest();
             } );
 
             Listeners += Data.dataCache.QuestGetNotifyUpdated.AsRexListener().Subscribe(_ => {
                 QuestTypeListPanel.UpdateDisplay();
-                Rexes.SelectSectQuestInfo.Invoke(Data.Task.GetSectHasQuestListByType(_list[0].type)[0]);
+                SelectFirstQuest();
             });
 
             Listeners += Data.dataCache.QuestsUpdateNotifyUpdated.AsRexListener().Subscribe(_ => {
                 QuestTypeListPanel.UpdateDisplay();
-                Rexes.SelectSectQuestInfo.Invoke(Data.Task.GetSectHasQuestListByType(_list[0].type)[0]);
+                SelectFirstQuest();
             });
 
             Listeners += Data.dataCache.QuestsUpsertNotifyUpdated.AsRexListener().Subscribe(_ => {
@@ -100,6 +100,15 @@ namespace ZalreRenPanel
                 // stays open.
                 Close();
             });
+        }
+
+        private void SelectFirstQuest()
+        {
+            _list = Data.Task.GetSectQuestTypeList();
+            if (_list.Count > 0)
+            {
+                Rexes.SelectSectQuestInfo.Invoke(Data.Task.GetSectHasQuestListByType(_list[0].type)[0]);
+            }
         }
 
         public override void UpdateDisplay()
