@@ -130,7 +130,7 @@ namespace ZalreRenPanel
             {
                 var city = Data.GetCityData(shopInfo.GetInfoObject().City);
                 //判断开放
-                if (Data.functionOpenMgr.GetOpenPointState(city.GetLvInfo().GetShopSoldOpenObject().OpenPoints)) 
+                if (city != null && Data.functionOpenMgr.GetOpenPointState(city.GetLvInfo().GetShopSoldOpenObject().OpenPoints)) 
                 {
                     isCanSold = true;
                     TextureLoadHelper.SetSprite(SoldRewardImg, ResHelper.GetItemIconResPath(city.GetLvInfo().ShopSoldMax.GetItemObject().ResourcePath));
@@ -192,7 +192,7 @@ namespace ZalreRenPanel
                     {
                         ShopItemCityLvLimitInfo limit = shopItem.WeightCityLimit[j];
                         var city = Data.GetCityData(limit.City);
-                        if(city.Lv >= limit.LvMin && city.Lv <= limit.LvMax)
+                        if(city != null && city.Lv >= limit.LvMin && city.Lv <= limit.LvMax)
                         {
                             isLegal = true;
                             break;
