@@ -193,6 +193,7 @@ namespace ZalreRenPanel
             {
 				return;
 			}
+            sInfo = null;
             // Indexing happens before the type is checked, so a GonfaType outside 0–4 throws here.
             string qName = SkillTypeImgs[_property.GonfaType];
 			DescTx.text = curItem.GetItemObject().Desc;
@@ -429,9 +430,11 @@ namespace ZalreRenPanel
                     SkillAttrCell.Add(child);
                 }
             }
-            // Past this check both lists are dereferenced, so either one alone being null throws.
+            // Past this check a missing list is treated as empty.
             if (Skills != null || ShowSkills != null)
             {
+                if (Skills == null) Skills = new List<string>();
+                if (ShowSkills == null) ShowSkills = new List<string>();
                 var hasDesc = Skills.Count > 0 || ShowSkills.Count > 0;
                 EffectTxObj.gameObject.SetActive(hasDesc);
                 EffectTx.text = "升级";
