@@ -167,9 +167,9 @@ namespace ZalreRenPanel
                 if ((info.condType == 2 || info.condType == 4) && !string.IsNullOrEmpty(_GongfaId))
                 {
                     var loadedItems = new List<PlayerInventoryItem>();
-                    // Find returns null if the character does not hold this gongfa, and the
-                    // chained call would then throw.
-                    var slotProperties = character.Skills.Find(o => o.Item.Equals(_GongfaId)).GetPropertiesExInfo<SkillSlotProperties>();
+                    // Find returns null if the character does not hold this gongfa, and then
+                    // no items are loaded.
+                    var slotProperties = character.Skills.Find(o => o.Item.Equals(_GongfaId))?.GetPropertiesExInfo<SkillSlotProperties>();
                     if (slotProperties != null)
                     {
                         var slot = slotProperties.Items.Find(s => s.SkillId == info.Id);
