@@ -72,8 +72,8 @@ namespace ZalreRenPanel
             {
                 var item = bookItems[i];
                 // A book is left out only when the character already has a skill with the same
-                // ExId but a lower QualityLv; books with the same or lower quality stay listed.
-                if (role.Skills.FindIndex(o => o.GetItemObject().ExId == item.GetItemObject().ExId && o.GetItemObject().QualityLv < item.GetItemObject().QualityLv) < 0)
+                // ExId and the same or higher QualityLv; books of higher quality stay listed.
+                if (role.Skills.FindIndex(o => o.GetItemObject().ExId == item.GetItemObject().ExId && o.GetItemObject().QualityLv >= item.GetItemObject().QualityLv) < 0)
                 {
                     _dataList.Add(item);
                 }
