@@ -374,7 +374,7 @@ namespace ZalreRenPanel
             }
 
             //点击角度落差比属性的剩余计数更小，即成功
-            if (D_Angle < item.Value / 2)
+            if (D_Angle < 360 * (item.Value / 10000f) / 2)
             {
                 return TakingDrugsTouchType.Succ;
             }
