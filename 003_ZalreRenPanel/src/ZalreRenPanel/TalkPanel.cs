@@ -179,6 +179,7 @@ namespace ZalreRenPanel
             {
                 currTalkPointLog.EndTime = DateTime.Now;
                 AddServerStateLog();
+                currTalkPointLog.Key = "";
             }
         }
 
@@ -186,7 +187,7 @@ namespace ZalreRenPanel
         {
             // The elapsed time is sent as whole seconds, computed from the start and end stamps
             // taken in Open and Close.
-            var useTime = (currTalkPointLog.EndTime - currTalkPointLog.StartTime).Seconds;
+            var useTime = (int)(currTalkPointLog.EndTime - currTalkPointLog.StartTime).TotalSeconds;
             SendMsgHelper.SendServerStateLog(ZalreRen.Models.CoreModels.ServerStateLogType.StoryLine, currTalkPointLog.Key, useTime, 0, 0, 0, 0, 0);
         }
 
