@@ -466,7 +466,7 @@ namespace ZalreRenPanel
                                 {
                                     val = val.Replace("{" + item.AsString() + "}", attr.GetValue(item).ToString());
                                 }
-                                w = (int)new System.Data.DataTable().Compute(val, "");
+                                w = Convert.ToInt32(new System.Data.DataTable().Compute(val, ""));
                             }
                             weights.Add(w);
                         }
