@@ -252,6 +252,9 @@ namespace ZalreRenPanel.Tips
                 itemEffectObjs[i].SetData(propertys[i]);
                 if (EffectBtns != null && EffectBtns[i] != null)
                 {
+                    EventTriggerListener.Get(EffectBtns[i].gameObject).onDown -= OnClickItemSkill;
+                    EventTriggerListener.Get(EffectBtns[i].gameObject).onDown -= OnHoldPeculiaritiesObj;
+                    EventTriggerListener.Get(EffectBtns[i].gameObject).onUp -= OnUpPeculiaritiesObj;
                     if (propertys[i].ExInfo is SkillEquipInventoryExInfo)
                     {
                         // Skill effects open the skill sub-tip on press; other effects use the
