@@ -350,6 +350,7 @@ namespace ZalreRenPanel.Tips
         {
             // Each new item starts on the type view, index 0.
             typeIndex = 0;
+            ShowTypeInfo();
             ShowType();
         }
 
