@@ -148,10 +148,14 @@ namespace ZalreRen.Models.BattleModels
             to.NeutralizeVar = from.NeutralizeVar;
             to.DomanialType = from.DomanialType;
             to.NeutralizeType = from.NeutralizeType;
+            if (to.LevelAttrs == null) { to.LevelAttrs = new List<AttrItem>(); }
             to.LevelAttrs.Clear();
-            foreach (var attr in from.LevelAttrs)
+            if (from.LevelAttrs != null)
             {
-                to.LevelAttrs.Add((AttrItem)AttributeModelFormatter.AttrItemTypeInfo.Clone(attr, null, autoNew));
+                foreach (var attr in from.LevelAttrs)
+                {
+                    to.LevelAttrs.Add((AttrItem)AttributeModelFormatter.AttrItemTypeInfo.Clone(attr, null, autoNew));
+                }
             }
             return to;
         }
