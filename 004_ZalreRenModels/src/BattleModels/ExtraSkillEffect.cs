@@ -66,8 +66,9 @@ namespace ZalreRen.Models.BattleModels
             var to = target != null ? (ExtraSkillEffect)target : new ExtraSkillEffect();
             to.SkillId = from.SkillId;
             to.ExtraActPoint = from.ExtraActPoint;
+            to.ExtraEffectGroups = to.ExtraEffectGroups ?? new List<string>();
             to.ExtraEffectGroups.Clear();
-            foreach (var group in from.ExtraEffectGroups)
+            foreach (var group in from.ExtraEffectGroups ?? Enumerable.Empty<string>())
             {
                 to.ExtraEffectGroups.Add(group);
             }
@@ -84,10 +85,12 @@ namespace ZalreRen.Models.BattleModels
             if (left == null && right == null) { return true; }
             if (left == null || right == null) { return false; }
             if (left.SkillId != right.SkillId || left.ExtraActPoint != right.ExtraActPoint) { return false; }
-            if (left.ExtraEffectGroups.Count != right.ExtraEffectGroups.Count) { return false; }
-            for (int i = 0; i < left.ExtraEffectGroups.Count; i++)
+            var leftGroups = left.ExtraEffectGroups ?? new List<string>();
+            var rightGroups = right.ExtraEffectGroups ?? new List<string>();
+            if (leftGroups.Count != rightGroups.Count) { return false; }
+            for (int i = 0; i < leftGroups.Count; i++)
             {
-                if (left.ExtraEffectGroups[i] != right.ExtraEffectGroups[i]) { return false; }
+                if (leftGroups[i] != rightGroups[i]) { return false; }
             }
             return true;
         }
