@@ -63,8 +63,9 @@ namespace ZalreRen.Models.BattleModels
             var from = (ImpactEffectInfo)source;
             var to = target != null ? (ImpactEffectInfo)target : new ImpactEffectInfo();
             to.Type = from.Type;
+            if (to.Attr == null) { to.Attr = new List<AttrItem>(); }
             to.Attr.Clear();
-            foreach (var attr in from.Attr)
+            foreach (var attr in from.Attr ?? new List<AttrItem>())
             {
                 to.Attr.Add((AttrItem)AttributeModelFormatter.AttrItemTypeInfo.Clone(attr, null, autoNew));
             }
@@ -82,8 +83,10 @@ namespace ZalreRen.Models.BattleModels
             if (left == null && right == null) { return true; }
             if (left == null || right == null) { return false; }
             if (left.Type != right.Type) { return false; }
-            if (left.Attr.Count != right.Attr.Count) { return false; }
-            for (int i = 0; i < left.Attr.Count; i++)
+            int leftCount = left.Attr != null ? left.Attr.Count : 0;
+            int rightCount = right.Attr != null ? right.Attr.Count : 0;
+            if (leftCount != rightCount) { return false; }
+            for (int i = 0; i < leftCount; i++)
             {
                 if (!AttributeModelFormatter.AttrItemTypeInfo.ObjectEquals(left.Attr[i], right.Attr[i])) { return false; }
             }
