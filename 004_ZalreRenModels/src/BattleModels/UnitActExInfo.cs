@@ -328,6 +328,8 @@ namespace ZalreRen.Models.BattleModels
             to.SkillApCost1 = from.SkillApCost1;
             to.SkillApCost2 = from.SkillApCost2;
             to.DrugApCost = from.DrugApCost;
+            to.SkillHarmType = from.SkillHarmType;
+            to.SkillHarmTypeValue = from.SkillHarmTypeValue;
             return to;
         }
 
@@ -404,6 +406,8 @@ namespace ZalreRen.Models.BattleModels
             if (left.SkillApCost1 != right.SkillApCost1) return false;
             if (left.SkillApCost2 != right.SkillApCost2) return false;
             if (left.DrugApCost != right.DrugApCost) return false;
+            if (left.SkillHarmType != right.SkillHarmType) return false;
+            if (left.SkillHarmTypeValue != right.SkillHarmTypeValue) return false;
             return true;
         }
 
@@ -459,6 +463,8 @@ namespace ZalreRen.Models.BattleModels
             info.SkillApCost1 = (int)ex.Exchange("SkillApCost1", info.SkillApCost1);
             info.SkillApCost2 = (int)ex.Exchange("SkillApCost2", info.SkillApCost2);
             info.DrugApCost = (int)ex.Exchange("DrugApCost", info.DrugApCost);
+            info.SkillHarmType = (int)ex.Exchange("SkillHarmType", info.SkillHarmType);
+            info.SkillHarmTypeValue = (int)ex.Exchange("SkillHarmTypeValue", info.SkillHarmTypeValue);
         }
     }
 }
