@@ -612,7 +612,12 @@ namespace ZalreRen.Models.BattleModels
             var index = ExtraSkills.FindIndex(s => s == Skill);
             if (index >= 0)
             {
-                Attr.Add(attr);
+                foreach (AttrTypes t in Enum.GetValues(typeof(AttrTypes)))
+                {
+                    var attrValue = Attr.GetValue(t);
+                    attrValue -= attr.GetValue(t);
+                    Attr.SetValue(t, attrValue);
+                }
                 ExtraSkills.RemoveAt(index);
             }
         }
@@ -1156,11 +1161,14 @@ namespace ZalreRen.Models.BattleModels
             ret.Key = Melvitor.ObjectType.ReadString(reader.Node("Key"));
             ReadList(reader, "SkillTypeSort", ret.SkillTypeSort, n => Melvitor.ObjectType.ReadInt32(n));
             ReadList(reader, "TaoluIds", ret.TaoluIds, n => Melvitor.ObjectType.ReadString(n));
+            ret.ControlCount.Clear();
             ReadList(reader, "ControlCount", ret.ControlCount, n => Melvitor.ObjectType.ReadInt32(n));
             ret.ControlBeatkCount = Melvitor.ObjectType.ReadInt32(reader.Node("ControlBeatkCount"));
+            ret.AbnormalCount.Clear();
             ReadList(reader, "AbnormalCount", ret.AbnormalCount, n => Melvitor.ObjectType.ReadInt32(n));
             ret.AbnormalBeatkCount1 = Melvitor.ObjectType.ReadInt32(reader.Node("AbnormalBeatkCount1"));
             ret.HuangtiaoCd = Melvitor.ObjectType.ReadInt32(reader.Node("HuangtiaoCd"));
+            ret.LastAbnormalHarm.Clear();
             ReadList(reader, "LastAbnormalHarm", ret.LastAbnormalHarm, n => Melvitor.ObjectType.ReadInt32(n));
             ret.isAction = Melvitor.ObjectType.ReadBoolean(reader.Node("isAction"));
             ret.TempAtkAttr = (AttrTypes)Melvitor.ObjectType.ReadEnum(reader.Node("TempAtkAttr"), typeof(AttrTypes));
