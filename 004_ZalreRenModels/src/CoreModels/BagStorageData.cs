@@ -250,7 +250,7 @@ namespace ZalreRen.Models.CoreModels
                     int index = j * width + i;
                     if (index >= m_maxInventorySlot)
                     {
-                        index = m_maxInventorySlot;
+                        continue;
                     }
                     m_ItemNumRidInGridList[index] = numRid;
                 }
@@ -322,7 +322,7 @@ namespace ZalreRen.Models.CoreModels
             var costItemInfo = GetItemInfoByIndex(costItemIndex);
             if (!costItemInfo.Display)
             {
-                foreach (var numrid in m_ItemNumRidInGridListNotDisplay)
+                foreach (var numrid in m_ItemNumRidInGridListNotDisplay.ToList())
                 {
                     if (numrid == 0)
                     {
@@ -587,8 +587,10 @@ namespace ZalreRen.Models.CoreModels
                 if (item != null)
                 {
                     var rect = GetCurBagSize();
-                    var checkI = item.V * rect.Width + item.U;
-                    if (i != checkI)
+                    var info = GetItemInfoByIndex(item.Item);
+                    var checkU = i % rect.Width;
+                    var checkV = i / rect.Width;
+                    if (checkU < item.U || checkU >= item.U + info.SlotW || checkV < item.V || checkV >= item.V + info.SlotH)
                     {
                         m_ItemNumRidInGridList[i] = 0;
                     }
@@ -678,8 +680,11 @@ namespace ZalreRen.Models.CoreModels
                 var residue = AddOneItem(info, playerData, addItemList, updateItemList, residueList, newItemList);
                 if (residue.Count != 0)
                 {
-                    residueList.AddRange(residue);
-                    for (int j = i; j < items.Count; j++)
+                    if (!ReferenceEquals(residue, residueList))
+                    {
+                        residueList.AddRange(residue);
+                    }
+                    for (int j = i + 1; j < items.Count; j++)
                     {
                         var left = items[j];
                         residueList.Add(new PlayerInventoryItem() { Item = left.Item, Count = left.Count });
@@ -746,7 +751,7 @@ namespace ZalreRen.Models.CoreModels
                     //获取背包物品格子不足
                     if (inventoryRect == null)
                     {
-                        residueList.Add(new PlayerInventoryItem() { Item = item.Item, Count = item.Count });
+                        residueList.Add(new PlayerInventoryItem() { Item = item.Item, Count = needcount + tempC });
                         return residueList;
                     }
                 }
@@ -982,6 +987,8 @@ namespace ZalreRen.Models.CoreModels
                             continue;
                         }
                         SetInventoryGridRect(rctinfo.U, rctinfo.V, rctinfo.W, rctinfo.H, m_bagSize.Width, item.NumRid);
+                        item.U = rctinfo.U;
+                        item.V = rctinfo.V;
                     }
                 }
             }
