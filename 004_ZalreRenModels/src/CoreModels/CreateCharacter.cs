@@ -97,7 +97,10 @@ namespace ZalreRen.Models.CoreModels
             // The target list is cleared before copying so cloning into a reused target does not
             // keep its old entries. The list is copied item by item, so the clone never shares the
             // source list.
+            if (obj2.DestinySkill == null)
+                obj2.DestinySkill = new List<string>();
             obj2.DestinySkill.Clear();
+            if (obj1.DestinySkill != null)
             foreach (var item in obj1.DestinySkill)
             {
                 obj2.DestinySkill.Add(item);
@@ -122,8 +125,10 @@ namespace ZalreRen.Models.CoreModels
             if (!ZalreRen.Models.CoreModels.CoreModelFormatter.RoleShapeBmAvatarInfoTypeInfo.ObjectEquals(a.RoleShapeBmAvatar, b.RoleShapeBmAvatar)) return false;
             if (a.PlayerName != b.PlayerName) return false;
             // Order matters: lists holding the same names in a different order count as unequal.
-            if (a.DestinySkill.Count != b.DestinySkill.Count) return false;
-            for (int i = 0; i < a.DestinySkill.Count; i++)
+            int countA = a.DestinySkill != null ? a.DestinySkill.Count : 0;
+            int countB = b.DestinySkill != null ? b.DestinySkill.Count : 0;
+            if (countA != countB) return false;
+            for (int i = 0; i < countA; i++)
             {
                 if (a.DestinySkill[i] != b.DestinySkill[i]) return false;
             }
