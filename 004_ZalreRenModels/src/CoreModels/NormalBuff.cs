@@ -117,7 +117,7 @@ namespace ZalreRen.Models.CoreModels
                 return false;
             }
 
-            return m_endTime > time;
+            return m_endTime <= time;
         }
 
         /// <summary>增加回合</summary>
