@@ -213,6 +213,11 @@ namespace ZalreRen.Models.CoreModels
                             var skillIndex2 = XinFaSkills.FindIndex((o) => o.EquipItem.Item == initInfo.SkillActive[i]);
                             if (skillIndex >= 0 || skillIndex2 >= 0)
                             {
+                                if (skillIndex < 0)
+                                {
+                                    skillIndex = skillIndex2;
+                                }
+
                                 var oldSkill = XinFaSkills[skillIndex];
                                 SkillActive.Remove(oldSkill.EquipItem.Item);
                                 XinFaSkills.RemoveAt(skillIndex);
@@ -220,7 +225,7 @@ namespace ZalreRen.Models.CoreModels
 
                             XinFaSkills.Add(new SkillItem()
                             {
-                                Pos = exInfo.GonfaType,
+                                Pos = XinfaPos,
                                 EquipItem = activeSkill
                             });
 
@@ -1509,6 +1514,7 @@ namespace ZalreRen.Models.CoreModels
                     else
                     {
                         isXinFaSlots = false;
+                        break;
                     }
                 }
 
