@@ -60,13 +60,13 @@ namespace ZalreRen.Models.CoreModels
         }
 
         /// <summary>
-        /// True only when StarLv exceeds the list count, so a level equal to the count still
-        /// reports false.
+        /// True when StarLv has reached the list count, so a level equal to the count
+        /// reports true.
         /// </summary>
         public bool IsMaxLv()
         {
             ZalreRen.Models.RecipeModel.RecipeInfo recipeinfo = GetRecipeIdObject();
-            return (int)StarLv > recipeinfo.StarLvExps.Count;
+            return (int)StarLv >= recipeinfo.StarLvExps.Count;
         }
 
         public int MaxLv() 
