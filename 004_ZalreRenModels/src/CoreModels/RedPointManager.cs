@@ -167,8 +167,9 @@ namespace ZalreRen.Models.CoreModels
 					}
 				}
 
-                // The parent is cleared regardless of its other children still being lit.
-                if (cellInfo.RedPointFatherId != 0)
+                // The parent is cleared only when none of its other children are still lit.
+                if (cellInfo.RedPointFatherId != 0 && (cellInfo.RedPointFather == null ||
+                    !cellInfo.RedPointFather.RedPointChilds.Any(c => m_redPointDatas.Exists(o => o.U == roleId * ROLE_INDEX_INTERVAL + (int)c.SelfRedPoint))))
                 {
                     ClearRedPointInline(cache,roleId * ROLE_INDEX_INTERVAL + (int)cellInfo.RedPointFatherId, changedPointDatas);
                 }
