@@ -25,7 +25,7 @@ namespace ZalreRen.Models.CoreModels
 		public  List<RewardExInfo> Reward = new List<RewardExInfo>();
 		/// <summary>
 		/// Items are cloned before merging, so the other bundle is never changed by later
-		/// increments here. Currency entries are passed by reference and may end up shared.
+		/// increments here. Currency entries are cloned in the same way.
 		/// </summary>
 		public void Add(RewardInfo other)
         {
@@ -42,7 +42,7 @@ namespace ZalreRen.Models.CoreModels
                 }
                 else if (exReward is RewardInfoCurrencyItem c)
                 {
-                    AddCurrency(c);
+                    AddCurrency(ObjectType.Clone<RewardInfoCurrencyItem>(c, null, false));
                 }
             }
         }
