@@ -62,6 +62,9 @@ namespace ZalreRen.Models.CoreModels
                 m_itemsList = new List<PlayerInventoryItem>();
             }
 
+            m_itemsDict.Clear();
+            m_ItemNumRidInGridListNotDisplay.Clear();
+
             // Rebuilds the NumRid dictionary from the list. If two entries share a NumRid, the
             // later one wins and the earlier one can no longer be found by GetItemByNumRid.
             for (int i = 0; i < m_itemsList.Count; i++)
@@ -82,10 +85,15 @@ namespace ZalreRen.Models.CoreModels
                 // This assignment alone covers both the new-key case and the existing-key case, so
                 // the TryGetValue branch above changes nothing.
                 m_itemsDict[item.NumRid] = item;
+                InventoryItemInfo itemInfo = item.GetItemObject();
+                if (itemInfo != null && !itemInfo.Display)
+                {
+                    m_ItemNumRidInGridListNotDisplay.Add(item.NumRid);
+                }
             }
 
-            // FixData only fills in entries. It does not clear m_itemsDict first, so a NumRid that
-            // has left m_itemsList stays in the dictionary until OnItemRemove drops it.
+            // Both indexes are cleared before the rebuild, so a NumRid that has left m_itemsList
+            // no longer stays in the dictionary.
             if (InventoryExtensionItemIds == null)
             {
                 InventoryExtensionItemIds = new List<string>();
