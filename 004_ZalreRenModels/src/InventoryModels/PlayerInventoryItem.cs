@@ -206,7 +206,7 @@ namespace ZalreRen.Models.InventoryModels
 			if (this.GetPropertiesExInfo<SkillEquipInventoryExInfo>() != null)
 			{
 				SkillEquipEffectExInfo propertiesExInfo = this.GetPropertiesExInfo<SkillEquipEffectExInfo>();
-				if (propertiesExInfo != null && this.LvInfoXinfa.ContainsKey(propertiesExInfo.XinFaLv))
+				if (propertiesExInfo != null && this.LvInfoXinfa != null && this.LvInfoXinfa.ContainsKey(propertiesExInfo.XinFaLv))
 				{
 					return this.LvInfoXinfa[propertiesExInfo.XinFaLv];
 				}
@@ -240,7 +240,7 @@ namespace ZalreRen.Models.InventoryModels
 			if (this.GetPropertiesExInfo<SkillEquipInventoryExInfo>() != null)
 			{
 				SkillEquipEffectExInfo propertiesExInfo = this.GetPropertiesExInfo<SkillEquipEffectExInfo>();
-				if (propertiesExInfo != null && this.LvInfoXinfa.ContainsKey(propertiesExInfo.XinFaLv + 1))
+				if (propertiesExInfo != null && this.LvInfoXinfa != null && this.LvInfoXinfa.ContainsKey(propertiesExInfo.XinFaLv + 1))
 				{
 					return this.LvInfoXinfa[propertiesExInfo.XinFaLv + 1];
 				}
