@@ -124,10 +124,9 @@ namespace LanneVik.LoginModel
         /// <returns></returns>
         public OpEvaluationConfig GetOpEvaluationConfig(string opId, string appVersion)
         {
-            // Evaluation is dereferenced with no null check, so this throws when the config has no
-            // Evaluation node; all three of Enabled, OperatorId and AppVersion must match for the
-            // review settings to apply.
-            if (Evaluation.Enabled && Evaluation.OperatorId == opId && Evaluation.AppVersion == appVersion)
+            // A config with no Evaluation node yields null; all three of Enabled, OperatorId and
+            // AppVersion must match for the review settings to apply.
+            if (Evaluation != null && Evaluation.Enabled && Evaluation.OperatorId == opId && Evaluation.AppVersion == appVersion)
             {
                 return Evaluation;
             }
@@ -143,9 +142,9 @@ namespace LanneVik.LoginModel
         /// <returns></returns>
         public bool ConainsOpEvaluationServer(string serverId)
         {
-            // Like GetOpEvaluationConfig, this reads Evaluation directly and throws when it is
-            // null; a disabled Evaluation never claims any server.
-            return Evaluation.Enabled && Evaluation.EvaluationServerId == serverId;
+            // Like GetOpEvaluationConfig, a missing Evaluation yields false; a disabled Evaluation
+            // never claims any server.
+            return Evaluation != null && Evaluation.Enabled && Evaluation.EvaluationServerId == serverId;
         }
 
         /// <summary>

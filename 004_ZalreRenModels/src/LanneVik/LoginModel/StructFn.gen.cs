@@ -35,7 +35,7 @@ namespace LanneVik.LoginModel
                 value.OperatorConfigs.Add((OperatorConfig)LoginModelFormatter.OperatorConfigTypeInfo.Read(item1));
             }
             // Evaluation is whatever the type info returns for its node; if that is null,
-            // GetOpEvaluationConfig and ConainsOpEvaluationServer will throw on this config.
+            // GetOpEvaluationConfig yields null and ConainsOpEvaluationServer false on this config.
             value.Evaluation = (OpEvaluationConfig)LoginModelFormatter.OpEvaluationConfigTypeInfo.Read(reader.Node("Evaluation"));
             value.BalenceCheckTimeSpan = reader.Node("BalenceCheckTimeSpan").ReadInt32();
             value.TimeOutIgnore = reader.Node("TimeOutIgnore").ReadInt32();
