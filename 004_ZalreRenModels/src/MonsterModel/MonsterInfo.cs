@@ -255,13 +255,16 @@ namespace ZalreRen.Models.MonsterModel
             return IsReback;
         }
 
+        private static readonly Random _rd = new Random((int)DateTime.Now.Ticks);//这里使用了系统的当前时间的嘀嗒数（10000/毫秒）,为参数，所以不同时刻产生随机对象的种子值就不同，当然这个种子也可以随便指定。
         public int GetRandNum(int min, int max)
         {
-            // A new generator is seeded from the clock on every call. Calls within one clock tick
-            // get the same seed and so the same number.
-            Random rd = new Random((int)DateTime.Now.Ticks);//这里使用了系统的当前时间的嘀嗒数（10000/毫秒）,为参数，所以不同时刻产生随机对象的种子值就不同，当然这个种子也可以随便指定。
-            int rdNum = rd.Next(min, max);
-            return rdNum;
+            // One generator, seeded once from the clock, is shared by all calls, so calls within
+            // one clock tick still give independent numbers.
+            lock (_rd)
+            {
+                int rdNum = _rd.Next(min, max);
+                return rdNum;
+            }
         }
 
         /// <summary>
