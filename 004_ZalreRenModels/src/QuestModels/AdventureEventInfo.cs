@@ -41,10 +41,9 @@ namespace ZalreRen.Models.QuestModels
                 // Pres holding the earlier objects, and any entry can be null when its field was
                 // null at first access.
                 if (questPreConditions == null) {
-                    // PreConditionNegativeQuests is not in this list, and the order here differs
-                    // from field order; callers walking Pres see items, exclusive items, quests,
-                    // exclusive quests, level, then time.
-                    questPreConditions = new List<QuestPreCondition> { PreConditionItems, PreConditionExclusiveItems, PreConditionQuests, PreConditionExclusiveQuests, PreConditionLv, PreConditionTime };
+                    // The order here differs from field order; callers walking Pres see items,
+                    // exclusive items, quests, exclusive quests, level, time, then negative quests.
+                    questPreConditions = new List<QuestPreCondition> { PreConditionItems, PreConditionExclusiveItems, PreConditionQuests, PreConditionExclusiveQuests, PreConditionLv, PreConditionTime, PreConditionNegativeQuests };
                 }
 
                 return questPreConditions;
