@@ -34,10 +34,10 @@ namespace ZalreRen.Models.QuestModels
         public bool IsNeedEffect;
 
         /// <summary>
-        /// Reported in actual-value mode, like the talent condition, so the 0 or 1 returned stands
-        /// for the state reached.
+        /// Not reported in actual-value mode, so the 0 or 1 returned is added to the progress
+        /// reached rather than replacing it.
         /// </summary>
-        public override bool ActualValueMode => true;
+        public override bool ActualValueMode => false;
         /// <summary>
         /// This condition is only checked when the NPC-talk event fires.
         /// </summary>
