@@ -153,7 +153,7 @@ namespace ZalreRen.Models.RecipeModel
             var group = new List<Models.CoreModels.RefineRewardInfo>(GetRefineRewordGroup());
             group.Reverse();
 
-            for (int i = 0; i < group.Count; i++)
+            for (int i = group.Count - 1; i >= 0; i--)
             {
                 if (nextQuality > group[i].Value)
                 {
