@@ -65,8 +65,8 @@ namespace ZalreRen.Models.ViewModels
 			if (v1 == null || v2 == null) return false;
 
 			 if (!ViewModelFormatter.DialogInfoTypeInfo.ObjectEquals(v1.Info, v2.Info))return false;
-			 // v1.NotDrink must be non-null for this instance call to run.
-			 if (!v1.NotDrink.ObjectEquals(v2.NotDrink))return false;
+			 // A null NotDrink equals only another null NotDrink.
+			 if (v1.NotDrink == null ? v2.NotDrink != null : !v1.NotDrink.ObjectEquals(v2.NotDrink))return false;
 			return true;
 
 		}
