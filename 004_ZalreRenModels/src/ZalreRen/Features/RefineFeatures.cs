@@ -41,12 +41,15 @@ namespace ZalreRen.Features
         //Set Method
         public void ResetRefineData()
         {
-            // Clears everything a session builds up except _nextLoop, _lastLoop, _refineItemEffect
-            // and removeLoops, which keep their entries across sessions.
+            // Clears everything a session builds up except removeLoops, which keeps its entries
+            // across sessions.
             _refineCost.Clear();
+            _refineItemEffect.Clear();
             _refineLoop.Clear();
             _MainLoop.Clear();
             _refineLoopEffect.Clear();
+            _nextLoop.Clear();
+            _lastLoop.Clear();
 
             materialLoopSort.Clear();
 
@@ -177,12 +180,17 @@ namespace ZalreRen.Features
                     if (Effect != null)
                     {
                         var EffectValue = Effect.ExInfo as RefineEffectExInfoQuality;
+                        is_valid = Info.NeedElementValue.Any();
                         foreach (var elementValue in Info.NeedElementValue)
                         {
-                            if (CompareElementValue(result, elementValue))
+                            if (!CompareElementValue(result, elementValue))
                             {
-                                AddLoopEffect(Info.Id, effect);
+                                is_valid = false;
                             }
+                        }
+                        if (is_valid)
+                        {
+                            AddLoopEffect(Info.Id, effect);
                         }
                     }
 
@@ -212,9 +220,9 @@ namespace ZalreRen.Features
             if (checkValue)
             {
                 PlayerInventoryItem loopCostLastItem = null;
-                // GetRefineCostItemByLoop returns null for an empty slot, and the List constructor
-                // throws on null, so this needs at least one item in the slot.
-                var loopCosts = new List<PlayerInventoryItem>(GetRefineCostItemByLoop(Loop));
+                // GetRefineCostItemByLoop returns null for an empty slot, which is taken as an
+                // empty list here.
+                var loopCosts = new List<PlayerInventoryItem>(GetRefineCostItemByLoop(Loop) ?? new List<PlayerInventoryItem>());
                 if (loopCosts.Count > 0)
                 {
                     loopCostLastItem = loopCosts[loopCosts.Count - 1];
@@ -934,7 +942,7 @@ namespace ZalreRen.Features
                         else if (num4 > 0 && !oldInfoConfig.IsAffix)
                         {
                             // Taking out an old output effect makes num negative. A new output
-                            // effect below then sets num outright instead of adding to it.
+                            // effect below then adds to it.
                             num -= num4;
                         }
                     }
@@ -955,7 +963,7 @@ namespace ZalreRen.Features
                     {
                         if (num4 > 0 && !infoConfig.IsAffix)
                         {
-                            num = num4;
+                            num += num4;
                         }
                         else
                         {
