@@ -32,11 +32,11 @@ namespace ZalreRen.Helpers
         }
 
         /// <summary>
-        /// Row 0 and column 0 are rejected, since both coordinates must be greater than zero.
+        /// Both coordinates must be zero or greater.
         /// </summary>
         public bool HasCell(int u,int v)
         {
-            return v * _width + u < _bitArray.Length && u > 0 && v > 0;
+            return v * _width + u < _bitArray.Length && u >= 0 && v >= 0;
         }
 
         public bool this[int u, int v]
