@@ -157,7 +157,7 @@ namespace ZalreRen.Helpers
                 return "";
             }
 
-            // Rate types are shown as they are stored; all other values are divided by 100 first.
+            // All values, rate types included, are divided by 100 first.
             // For example, a Value of 1250 shows as "12.5".
             float n = 100f;
             switch (attrItem.Type)
@@ -167,7 +167,7 @@ namespace ZalreRen.Helpers
                 case AttrTypes.HpRate:
                 case AttrTypes.MpRate:
                 case AttrTypes.SpeedRate:
-                    n = 1f;
+                    n = 100f;
                     break;
 
                 default:
@@ -232,6 +232,10 @@ namespace ZalreRen.Helpers
                 case AttrTypes.DefRate:
                     newAttrItem.Type = AttrTypes.Def;
                     newAttrItem.Value = (int)(baseAttr.GetValue(AttrTypes.Def) * (attrItem.Value / 10000f));
+                    break;
+                case AttrTypes.MpRate:
+                    newAttrItem.Type = AttrTypes.Mp;
+                    newAttrItem.Value = (int)(baseAttr.GetValue(AttrTypes.Mp) * (attrItem.Value / 10000f));
                     break;
                 // Types that are not rates pass through unchanged, as a new item.
                 default:
