@@ -112,7 +112,7 @@ namespace ZalreRen.Helpers
 
             // Exactly one hour shows as 60分, and exactly one minute as 60秒. The seconds part is
             // left out when it is zero.
-            if (timeStamp > DayForSec)
+            if (timeStamp >= DayForSec)
             {
                 result += $"{timeStamp / DayForSec}天";
             }
@@ -125,7 +125,7 @@ namespace ZalreRen.Helpers
                 result += $"{60}分";
             }
 
-            if (timeStamp > MinForSec)
+            if (timeStamp > MinForSec && timeStamp != HourForSec)
             {
                 result += $"{timeStamp % HourForSec / MinForSec}分";
             }
