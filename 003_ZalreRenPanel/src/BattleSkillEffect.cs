@@ -322,7 +322,7 @@ public class BattleSkillEffect : Melvitor.UnityRex.ViewBehaviour
                         case (RefObjType)8:
                             //目标位置作偏移显示
                             var targetPos3 = target.transform.position;
-                            layer = Unit.BelowLayer;
+                            layer = target.BelowLayer;
                             pos.x = targetPos3.x + stepItem.X / 100f;
                             pos.y = targetPos3.y + stepItem.Y / 100f;
                             if (Unit.DisplayedData.IsEnemy)
