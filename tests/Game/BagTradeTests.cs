@@ -176,6 +176,15 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
                 Assert.Equal(40, p.CountItem("ItemConfig.moneny"));
 
+            // Herbs stored after it leave the money shown as it is.
+            game.RunUntil(() => !GameSession.IsVisible("Panel_SelectCount"), 3);
+            game.TapItem("cao_01", "Panel_SelectCount");
+            game.Click("Panel_SelectCount/MaxBtn");
+            game.Click("Panel_SelectCount/SureBtn");
+            Assert.True(game.RunUntil(() => GameSession.BagView("cao_01") == null), game.Screen);
+            game.RunUntil(() => false, 0.3);
+            Assert.Contains("\"60\"  GameMapSceneCanvas/PopUI/Panel_Warehouse/MoneyTx", game.Screen);
+
             // The next pack costs 500: the bag cannot pay, the server's tip says so.
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectCount"), 3);
             game.Click("Panel_Warehouse/toggleGroup/twoBtn");
