@@ -178,6 +178,27 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void ASecondQuestItemFitsTheQuestItemsRowAlreadyShown()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("bob", q => GameSession.Give(q, ("cao_01", 5), ("xin_01", 1)));
+            game.OpenBag();
+            var bag = UnityEngine.Object.FindObjectOfType<BagPanel>();
+            int cells = bag.TaskItemGriddLayer.childCount;
+
+            // Job 20: a second quest item arriving with the bag open takes a free cell of the quest
+            // items' row, which grows by no row.
+            lock (game.Host.World.Lock)
+            {
+                var got = new GameServer.BagChanges();
+                p.AddItem("ItemConfig.xinfeng_01", 1, got);
+                p.Flush(got);
+            }
+            Assert.True(game.RunUntil(() => bag.TaskItemLayer.childCount == 2), game.Screen);
+            Assert.Equal(cells, bag.TaskItemGriddLayer.childCount);
+        }
+
+        [Fact]
         public void APouchBesideOtherItemsOpensItsTipAndIsDiscarded()
         {
             using var game = new GameSession();
