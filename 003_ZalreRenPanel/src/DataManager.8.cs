@@ -301,8 +301,11 @@ public partial class DataManager : RexSubSystem
         {
             Rexes.APtimeUpdate.Invoke(new Future<EmptyResult>());
             //挂机点更新
-            StopCoroutine(OnUpdateActionPoint());
-            StartCoroutine(OnUpdateActionPoint());
+            if (actionPointCoroutine != null)
+            {
+                StopCoroutine(actionPointCoroutine);
+            }
+            actionPointCoroutine = StartCoroutine(OnUpdateActionPoint());
         }
     }
 
@@ -592,8 +595,7 @@ public partial class DataManager : RexSubSystem
             info.Skills = skillData.skills;
             info.SkillActive = skillData.skillActive;
             info.UseSkills = skillData.UseSkills;
-            // XinFaSkills gets the same list object as UseSkills, so the two share one reference.
-            info.XinFaSkills = skillData.UseSkills;
+            info.XinFaSkills = skillData.XinFaSkills;
         }
     }
 
