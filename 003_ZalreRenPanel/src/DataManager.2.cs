@@ -893,15 +893,15 @@ public partial class DataManager : RexSubSystem
                     AddNewTJ(tag);
                 }
 
-                // The book object is stored after the update signal, so listeners raised by that
-                // signal still see the previous book.
+                // The book object is stored before the update signal, so listeners raised by that
+                // signal see the new book.
                 foreach (string itemKey in o.ItemKeyList)
                 {
                     AddNewItem(itemKey);
                 }
 
-                Rexes.UpdatesHandBook.Invoke(new Future<EmptyResult>());
                 ((PlayerDataCache)dataCache).Data.HandBook = o.HandBookInfo;
+                Rexes.UpdatesHandBook.Invoke(new Future<EmptyResult>());
             });
 
             Listeners += ((PlayerDataCache)dataCache).MapDemNotifyUpdated.AsRexListener().Subscribe(o =>
