@@ -673,6 +673,7 @@ public partial class DataManager : RexSubSystem
                 {
                     CharacterSkill skill = data.result[i];
                     PlayerCharacterItem character = GetPlayerCharacter(skill.roleId);
+                    if (character == null) continue;
                     character.Skills = skill.skills;
                     character.SkillActive = skill.skillActive;
                     character.UseSkills = skill.UseSkills;
