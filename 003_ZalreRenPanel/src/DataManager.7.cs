@@ -723,6 +723,7 @@ public partial class DataManager : RexSubSystem
             {
                 var skill = data.result[i];
                 var owner = GetPlayerCharacter(skill.roleId);
+                if (owner == null) continue;
                 owner.Skills = skill.skills;
                 owner.SkillActive = skill.skillActive;
                 owner.UseSkills = skill.UseSkills;
