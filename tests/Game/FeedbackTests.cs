@@ -39,6 +39,21 @@ namespace Tests.Game
                 Assert.Contains(game.Host.World.Reports, r => r.Text.Contains("希望增加更多门派"));
         }
 
+        /// <summary>The single-choice question (the first): a choice ticked, unticked, another ticked and then a
+        /// third leaves only the third ticked (issue 87: the second stayed ticked too).</summary>
+        [Fact]
+        public void ASingleChoiceQuestionKeepsOneChoiceTicked()
+        {
+            using var game = new GameSession();
+            game.EnterMap("fb3");
+            game.Click("feedBackBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Suggest + "/SendBtn")), game.Screen);
+            const string row = "GameMapSceneCanvas/PopUI/" + Suggest + "/ItemGrids/FeedBackItem(Clone)/ToggleBtnList_";
+            foreach (var i in new[] { 0, 0, 1, 2 })
+                game.Click(row + i);
+            Assert.True(game.Screen.Contains("[ ] \"一般\"  " + row + "1") && game.Screen.Contains("[x] \"不满意\"  " + row + "2"), game.Screen);
+        }
+
         const string Bug = "GameMapSceneCanvas/PopUI/Panel_FeedBack/sendBugPanel";
 
         /// <summary>The bug report page (the second toggle): an empty report and one with a banned word show the code's
