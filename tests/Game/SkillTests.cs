@@ -464,6 +464,29 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
         }
 
+        /// <summary>Job 39: a slot's item bag of 17 pill stacks has two pages; the second shows the 17th stack
+        /// alone (issue 87: it counted one page and showed the first page's items only).</summary>
+        [Fact]
+        public void TheSlotsItemBagPagesToItsLastStack()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p =>
+            {
+                var sword = GameSession.Learned(p, "gongfa_jian_01");
+                p.MainRole.UseSkills.Add(new ZalreRen.Models.CoreModels.SkillItem { Pos = 1, EquipItem = sword });
+                GameSession.Give(p, ("yao_hp_01", 16 * 20 + 7));
+            });
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_4", "SkillSettingPage");
+            game.Click(Slots + "/RoleSkills_1");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skillGroup/skills_0/btn")), game.Screen);
+            game.Click("Panel_SkillTip/skillGroup/skills_0/btn");
+            Assert.True(game.WaitFor("1/2"), game.Screen);
+            game.Click("Panel_SkillTip/TipBag/DownBtn");
+            Assert.True(game.WaitFor("2/2"), game.Screen);
+            Assert.Contains("\"7\"  GameMapSceneCanvas/PopUI/Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/", game.Screen);
+            Assert.DoesNotContain("\"20\"", game.Screen);
+        }
+
         const string SkillInfo = "Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo";
         static string RoutineView() => UnityEngine.ConsoleScreen.Find(SkillInfo + "/RoutineInfoGp/RoutineInfoV/DescTxt", out _).GetComponent<UnityEngine.UI.Text>().text;
 
