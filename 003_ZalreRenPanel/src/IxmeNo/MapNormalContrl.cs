@@ -291,7 +291,7 @@ namespace IxmeNo
                         {
                             if (QuestTip.sprite != Has)
                             {
-                                var find1 = data.HasQuestsGet.Find(o => Task.IsCan(o.Quest) && o.GetQuestObject().Type != QuestType.StackBook);
+                                var find1 = data.HasQuestsGet?.Find(o => Task.IsCan(o.Quest) && o.GetQuestObject().Type != QuestType.StackBook);
                                 if (find1 != null)
                                 {
                                     QuestTip.sprite = Has;
