@@ -112,7 +112,7 @@ public class HelpTypeItem : ViewBehaviour<Dictionary<int, List<HelpManualStep>>>
             // The expanded height is the sub-list's top offset plus its height, so the item grows
             // to cover the whole list. The list's rect must already be laid out when this runs.
             float _height =
-                -_rectHelpSubList.rect.position.y + _rectHelpSubList.sizeDelta.y;
+                -_rectHelpSubList.anchoredPosition.y + _rectHelpSubList.sizeDelta.y;
             float _width = _rect.sizeDelta.x;
             _rect.sizeDelta = new Vector2(_width, _height);
         }
