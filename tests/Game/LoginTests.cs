@@ -29,6 +29,18 @@ namespace Tests.Game
             Assert.True(game.Host.World.Accounts.ContainsKey("alice"));
         }
 
+        /// <summary>Without the login server an ordinary user name signs in to the game server itself.</summary>
+        [Fact]
+        public void WithoutTheLoginServerANamedUserMovesOnPastLogin()
+        {
+            using var game = new GameSession(useLoginServer: false);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("inputName")), game.Screen);
+            game.Type("inputName", "alice");
+            game.Click("loginBtn");
+            Assert.True(game.WaitFor("Panel_RoleCreate"), game.Screen);
+            Assert.True(game.Host.World.Accounts.ContainsKey("alice"));
+        }
+
         /// <summary>Before a sign-in the enter button (which needs the login server's connection the login button makes)
         /// and the server's choice are not shown; once signed in they show in place of the login's own controls.</summary>
         [Fact]
