@@ -85,8 +85,8 @@ public class SectQuestTypeItem : ViewBehaviour<SectQuestTypeItemVO>
         if (IsOpen)
         {
             RectTransform SectQuestRect = QuestSubList.GetComponent<RectTransform>();
-            // Expanded height is the sub-list's height plus its rect's downward offset.
-            float heigth = -SectQuestRect.rect.position.y + SectQuestRect.sizeDelta.y;
+            // Expanded height is the sub-list's height plus its downward offset in the item.
+            float heigth = -SectQuestRect.anchoredPosition.y + SectQuestRect.sizeDelta.y;
             float width = ReferTrans.sizeDelta.x;
             ReferTrans.sizeDelta = new Vector2(width, heigth);
         }
