@@ -124,5 +124,9 @@ public class QuestTypeItem : ViewBehaviour<QuestTypeItemVO>
             // When folded, the item takes the size of Content.
             rect.sizeDelta = Content.sizeDelta;
         }
+        if(updateSizeCallBack != null)
+        {
+            updateSizeCallBack();
+        }
     }
 }
