@@ -9,7 +9,7 @@ namespace Tests.Game
         /// <summary>
         /// The hero knows 回春丹 (set up on the server before login). In its furnace the main loop is filled
         /// with 灵草 (cao_01), which opens the research loop; 清瘴草 (cao_02) put there reveals 清瘴丸;
-        /// confirming uses the researched herbs and the server teaches the recipe.
+        /// confirming uses the researched herbs and the server teaches the recipe, which the forge's pop-up shows.
         /// </summary>
         [Fact]
         public void ResearchingWithTheLoopsHerbsTeachesTheRecipe()
@@ -36,6 +36,8 @@ namespace Tests.Game
 
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return p.Cache.ContainsRecipes("RecipeConfig.JieDuWan"); }), game.Screen);
             Assert.True(game.WaitFor("恭喜，成功研发了新配方"), game.Screen);
+            // The forge's pop-up shows the new recipe (it stayed hidden, its host switched off at the forge's opening).
+            Assert.True(game.WaitFor("获得<color=#329128>清瘴丸</color>", 5), game.Screen);
             lock (game.Host.World.Lock)
             {
                 Assert.True(p.CountItem("ItemConfig.cao_02") < 4);
