@@ -260,6 +260,20 @@ namespace Tests.Game
             Assert.False(IsOn(Setting + "/fightSettinObj/ComboToggleList_0") || IsOn(Setting + "/fightSettinObj/SelectToggleList_0"));
         }
 
+        /// <summary>Job 19: the settings panel closed without its fight page shown keeps the fight choices stored on the
+        /// server (it sent the untouched toggles' first options over them).</summary>
+        [Fact]
+        public void ClosingTheSettingsWithoutTheFightPageKeepsTheStoredChoices()
+        {
+            using var game = new GameSession();
+            var player = game.EnterMap("st3", q => q.Data.FightSetting = new ZalreRen.Models.BattleModels.FightSetting { Combo = 1, Select = 2 });
+            game.Click("SetitngBnt");
+            Assert.True(game.WaitFor("用户ID:" + player.Id), game.Screen);
+            game.Click("Panel_Setting/closeBtn");
+            Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Setting")), game.Screen);
+            Assert.False(game.RunUntil(() => { lock (game.Host.World.Lock) return player.Data.FightSetting.Combo != 1 || player.Data.FightSetting.Select != 2; }, 2), game.Screen);
+        }
+
         /// <summary>Job 19 in a fight: the fight panel's settings button shows the fight settings; the choices picked
         /// are stored on the server when it is confirmed.</summary>
         [Fact]
