@@ -183,6 +183,28 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
+        /// <summary>
+        /// The furnace's bag, split one herb a cell, shows 16 a page: 20 紫心草 make two pages, the second with the
+        /// last four (one page was counted, and a later page started at the wrong herb).
+        /// </summary>
+        [Fact]
+        public void TheSplitBagPagesSixteenHerbsAPage()
+        {
+            using var game = new GameSession();
+            OpenTheClearingPill(game, "pages", 20);
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
+            const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.JieDu_Main/btn";
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(loop)), game.Screen);
+            game.Click(loop);
+            const string bag = "Panel_Recipe/refineView/bagView/";
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(bag + "itemLayer/RefineItemCell/btn")), game.Screen);
+            game.Click(bag + "DuidieBtn");
+            game.Click(bag + "DownBtn");
+            Assert.True(game.RunUntil(() => game.Screen.Contains("\"2/2\"  GameMapSceneCanvas/PopUI/" + bag + "page"), 5), game.Screen);
+            Assert.Equal(4, System.Array.FindAll(UnityEngine.Object.FindObjectsOfType<RefineItemCell>(), c => UnityEngine.ConsoleScreen.IsVisible(c.gameObject)).Length);
+            Assert.Empty(game.Exceptions);
+        }
+
         /// <summary>A new role that knows 清瘴丸 and has that many 紫心草 (which open the forge), on the map with the recipe shown.</summary>
         static void OpenTheClearingPill(GameSession game, string name, int herbs)
         {
