@@ -306,7 +306,7 @@ namespace ZalreRen.Features
 
                 // Armour is reduced only when damage gets through the shield. EffArgs[0] must
                 // parse as an int, or int.Parse throws.
-                if (target.Attr.DamageShield > 0)
+                if (isHit && target.Attr.DamageShield > 0)
                 {
                     var attrItem2 = new AttrItem()
                     {
