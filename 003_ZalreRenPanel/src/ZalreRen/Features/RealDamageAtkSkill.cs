@@ -270,7 +270,7 @@ namespace ZalreRen.Features
                     beInjureUnitInfo.SkillHarmType = skillInfo.Type;
                     beInjureUnitInfo.SkillHarmTypeValue = (int)remanValue;
                 }
-                if (target.Attr.DamageShield > 0)
+                if (isHit && target.Attr.DamageShield > 0)
                 {
                     var attrItem2 = new AttrItem()
                     {
