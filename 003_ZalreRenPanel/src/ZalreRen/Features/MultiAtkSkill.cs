@@ -256,7 +256,7 @@ namespace ZalreRen.Features
                     target.IsDeath = target.Attr.Hp <= 0;
                     info.isKillTarget = target.Attr.Hp <= 0;
 
-                    if (target.Attr.DamageShield > 0)
+                    if (isHit && target.Attr.DamageShield > 0)
                     {
                         AttrItem di = new AttrItem();
                         di.Type = AttrTypes.DamageShield;
