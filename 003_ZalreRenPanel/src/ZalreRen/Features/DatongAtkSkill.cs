@@ -327,7 +327,7 @@ namespace ZalreRen.Features
                 }
 
                 //扣除护甲
-                if (target.Attr.DamageShield > 0)
+                if (isHit && target.Attr.DamageShield > 0)
                 {
                     AttrItem attrDun = new AttrItem();
                     attrDun.Type = AttrTypes.ShieldRate;
