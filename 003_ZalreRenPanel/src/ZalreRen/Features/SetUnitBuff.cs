@@ -168,7 +168,7 @@ namespace ZalreRen.Features
 
             if (buffInfo.IsAbnormal > 0)
             {
-                UnitBuffInfo buff = target.GetBuffInfo(buffKey);
+                UnitBuffInfo buff = target.GetBuffInfo(buffKey) ?? target.GetBuffInfo(sameKey);
                 // The stored attacker position is resolved to a unit and compared with the caster;
                 // ailment types 3, 4 and 5 credit whichever unit ranks higher on max-HP ratio or
                 // attack.
