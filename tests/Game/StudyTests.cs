@@ -136,6 +136,40 @@ namespace Tests.Game
         }
 
         /// <summary>
+        /// Job 46: the grocer's study under way, opened again twice, still shows the herb handed in
+        /// (the second opening emptied the running study's items, and its timer threw each second).
+        /// </summary>
+        [Fact]
+        public void AStudyUnderWayOpenedAgainKeepsItsHerb()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("canwu2");
+            GameSession.Give(p, ("moneny", 50));
+            game.EnterMap("canwu2");
+            game.TalkThrough();
+            lock (game.Host.World.Lock)
+                p.ChangeBag(c => p.AddItem("ItemConfig.cao_02", 3, c));
+            var grocer = MapManager.Instance.npcPosManager.MapBlocks.First(b => b.NameTxt.text == "李掌柜");
+            game.TapCell(grocer.mapPos);
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talk"), 10), game.Screen);
+            game.TalkThrough();
+            for (int i = 0; i < 3; i++)
+            {
+                game.TapCell(grocer.mapPos);
+                Assert.True(game.WaitFor("研习配方", 10), game.Screen);
+                game.Click(OptionPath(game, "研习配方"));
+                Assert.True(game.WaitFor("李掌柜-可研习物品"), game.Screen);
+                if (i == 0)
+                    HandIn(game, "cao_02", "李掌柜对此物了然于胸。");
+                Assert.True(game.RunUntil(() => game.Screen.Contains("预计剩余时间")), game.Screen);
+                game.RunUntil(() => false, 1.5);
+                game.Click("Panel_Canwu/closeBtn");
+                game.RunUntil(() => !GameSession.IsVisible("Panel_Canwu"), 5);
+            }
+            Assert.True(game.Exceptions.Count == 0, string.Join("\n", game.Exceptions));
+        }
+
+        /// <summary>
         /// Job 47: the meditation room on the map: meditating costs its herb and gives the hero
         /// experience when the bubbles are over (the untouched bubbles end by themselves);
         /// one use of the day is gone; without the herb the next one shows the code's tip.
