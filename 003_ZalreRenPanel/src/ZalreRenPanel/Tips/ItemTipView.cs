@@ -323,8 +323,8 @@ namespace ZalreRenPanel.Tips
                 if (EffectBtns != null && EffectBtns[i] != null)
                 {
                     EffectBtns[i].gameObject.SetActive(effs[i].IsDisplay);
-                    // These handlers are added on every call without removing the old ones, so
-                    // re-showing the tip stacks handlers until RemoveListeners clears them.
+                    EventTriggerListener.Get(EffectBtns[i].gameObject).onDown -= OnHoldPeculiaritiesObj;
+                    EventTriggerListener.Get(EffectBtns[i].gameObject).onUp -= OnUpPeculiaritiesObj;
                     EventTriggerListener.Get(EffectBtns[i].gameObject).onDown += OnHoldPeculiaritiesObj;
                     EventTriggerListener.Get(EffectBtns[i].gameObject).onUp += OnUpPeculiaritiesObj;
                 }
