@@ -78,6 +78,24 @@ namespace Tests.Game
             Assert.Equal(1, player.CountItem("ItemConfig.gongfa_jian_01"));
         }
 
+        /// <summary>Job 36: the learned sword art, in no slot, shows without the activated mark; a second book of it
+        /// is not offered: the study list has nothing to learn.</summary>
+        [Fact]
+        public void ALearnedArtShowsNotActivatedAndItsBookIsNotOffered()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); GameSession.Give(p, ("gongfa_jian_01", 1)); });
+            game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            ZalreRenPanel.RoleInfoPage.SkillToggle toggle = null;
+            Assert.True(game.RunUntil(() => (toggle = UnityEngine.Object.FindObjectsOfType<ZalreRenPanel.RoleInfoPage.SkillToggle>().FirstOrDefault(t => t.DisplayedData != null)) != null), game.Screen);
+            Assert.Equal("未激活", toggle.ActiveTxt.text);
+            Assert.False(UnityEngine.ConsoleScreen.IsVisible(toggle.ActiveTxt1), game.Screen);
+
+            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/NewSkillBtn");
+            Assert.True(game.WaitFor("没有可学习的招式与心法"), game.Screen);
+            Assert.DoesNotContain("《青云剑诀》", game.Screen);
+        }
+
         /// <summary>Job 36: the learned sword art's skill icon on the skill page opens its tip to look at: no item
         /// slot shows there (one shown beside its hidden group threw when tapped), nor in its skill view, nor that view's
         /// page toggles beside their hidden group (issue 40.1).</summary>
