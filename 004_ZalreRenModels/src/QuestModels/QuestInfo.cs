@@ -105,9 +105,8 @@ namespace ZalreRen.Models.QuestModels
 
         /// <summary>
         /// Pres is built once from the individual PreCondition fields and cached, so later changes
-        /// to those fields are not reflected until the cache is cleared. It holds six entries;
-        /// PreConditionNegativeQuests is not among them, and any entry may be null when the field
-        /// is unset.
+        /// to those fields are not reflected until the cache is cleared. It holds seven entries,
+        /// and any entry may be null when the field is unset.
         /// </summary>
         public List<QuestPreCondition> Pres
         {
@@ -116,8 +115,8 @@ namespace ZalreRen.Models.QuestModels
                 if (questPreConditions == null)
                 {
                     // The list order (items, exclusive items, quests, exclusive quests, level,
-                    // time) is fixed here, and consumers that walk Pres see the conditions in this
-                    // order.
+                    // time, negative quests) is fixed here, and consumers that walk Pres see the
+                    // conditions in this order.
                     questPreConditions = new List<QuestPreCondition>()
                     {
                         PreConditionItems,
@@ -126,6 +125,7 @@ namespace ZalreRen.Models.QuestModels
                         PreConditionExclusiveQuests,
                         PreConditionLv,
                         PreConditionTime,
+                        PreConditionNegativeQuests,
                     };
                 }
 
