@@ -1,4 +1,4 @@
-// Stand-in for the game server: anima wine herbs and the gourd's experience (job 44).
+// Stand-in for the game server: anima wine herbs and the gourd's experience.
 using System;
 using System.Collections.Generic;
 using System.Linq;

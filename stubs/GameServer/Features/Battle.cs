@@ -1,5 +1,5 @@
-// Stand-in for the game server: battles (job 16), the city arena (job 17) and the timber pile
-// (job 18). The fight itself runs on the client (BattleFeatures); the server admits it, takes
+// Stand-in for the game server: battles, the city arena and the timber pile.
+// The fight itself runs on the client (BattleFeatures); the server admits it, takes
 // what it costs, records its outcome and gives its rewards.
 using System;
 using System.Collections.Generic;
@@ -61,7 +61,7 @@ namespace GameServer.Features
 
             server.On<OnGetChallengeReward>((s, r) => Finish(s.Player, r));
 
-            // Job 17: a city arena bout reported by the arena dialogs. A win moves to the next
+            // A city arena bout reported by the arena dialogs. A win moves to the next
             // opponent (or, past the last, up an arena level with the week's reward earned, once a
             // week); a loss starts the ladder again. Either ends the day's run (NewDay).
             server.On<ChallengeChallenges>((s, r) =>
@@ -102,7 +102,7 @@ namespace GameServer.Features
                 return new ChallengeResult { Item = city };
             });
 
-            // Job 18: timber-pile bouts done (counted when their fight is reported).
+            // Timber-pile bouts done (counted when their fight is reported).
             // The count is asked for as an ended bout's scene is left: a bout that took the last stamina faints now
             // (a fled bout asks for none; it faints with the first position report from the map, UpdatePosition).
             server.On<GetTimberPileCount>((s, r) =>

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the community board and city bounty quests (job 50).
+// Stand-in for the game server: the community board and city bounty quests.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for the game server: the player's cities (black-market shops, prosperity, courier
-// station) for jobs 30 and 31.
+// station).
 using System;
 using System.Collections.Generic;
 using System.Linq;

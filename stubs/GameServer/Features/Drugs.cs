@@ -1,4 +1,4 @@
-// Stand-in for the game server: taking elixirs (job 42). The mini-game runs on the client; its
+// Stand-in for the game server: taking elixirs. The mini-game runs on the client; its
 // counts decide the gain through the same TakingDrugsInfo maths.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
-// Stand-in for the game server: role equipment and the collecting / assassination tools
-// (jobs 23 and 41).
+// Stand-in for the game server: role equipment and the collecting / assassination tools.
 using System.Collections.Generic;
 using System.Linq;
 using ZalreRen.Models.CoreModels;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: bug reports and the questionnaire (job 59).
+// Stand-in for the game server: bug reports and the questionnaire.
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: role growth (jobs 34-40): level breakthrough, destiny skills,
+// Stand-in for the game server: role growth: level breakthrough, destiny skills,
 // martial skills (功法) and heart methods (心法), word skills, skill item slots and routines.
 using System;
 using System.Collections.Generic;
@@ -48,7 +48,7 @@ namespace GameServer.Features
 
         public static void Register(Server server)
         {
-            // Job 34: a breakthrough to the next level needs the level's full experience, its
+            // A breakthrough to the next level needs the level's full experience, its
             // break materials (by kind) and, for a special break, one of its rare materials.
             server.On<RoleLvUp>((s, r) =>
             {
@@ -116,7 +116,7 @@ namespace GameServer.Features
                 return new RoleLvUpResult { Info = c.Info, Lv = c.Lv, LvExp = c.LvExp, CurHp = c.CurHp, LvSpecBreakItem = c.LvSpecBreakItem, CurBreakEvent = c.CurBreakEvent };
             });
 
-            // Job 35: the destiny skill chosen from the break's offer.
+            // The destiny skill chosen from the break's offer.
             server.On<SelectRoleDestiny>((s, r) =>
             {
                 var p = s.Player;
@@ -134,7 +134,7 @@ namespace GameServer.Features
                 return new SelectRoleDestinyResult { Lv = r.Lv, BreakSkill = r.Destiny, CurBreakEvent = null };
             });
 
-            // Job 36: learning a martial skill from a skill book in the bag: the book's cost and
+            // Learning a martial skill from a skill book in the bag: the book's cost and
             // element aptitude; a skill is learned once.
             server.On<WearSkillEquip>((s, r) =>
             {
@@ -160,7 +160,7 @@ namespace GameServer.Features
                 return new WearSkillEquipResult();
             });
 
-            // Job 36: a learned skill into a slot: martial skills by their type's slot, heart
+            // A learned skill into a slot: martial skills by their type's slot, heart
             // methods into the heart slots (4 and up). The skill leaves any other slot.
             server.On<ActiveSkillEquip>((s, r) =>
             {
@@ -187,7 +187,7 @@ namespace GameServer.Features
                 return new ActiveSkillEquipResult();
             });
 
-            // Job 37: training a martial skill: AddPer points of experience for the level's cost
+            // Training a martial skill: AddPer points of experience for the level's cost
             // per point; the points count once the training time (UpTime per point) is over.
             server.On<LvUpSkillEquip>((s, r) =>
             {
@@ -232,7 +232,7 @@ namespace GameServer.Features
                 return new LvUpSkillEquipResult();
             });
 
-            // Job 37: a heart method's next level costs its materials; a break level succeeds
+            // A heart method's next level costs its materials; a break level succeeds
             // with BreakProbability percent (the materials are spent either way).
             server.On<LvUpXinFaEquip>((s, r) =>
             {
@@ -283,7 +283,7 @@ namespace GameServer.Features
                 return new ShowedSkillEquipLvUpResult();
             });
 
-            // Job 38: rerolling the unlocked word skills; locked slots stay. A few rerolls a day
+            // Rerolling the unlocked word skills; locked slots stay. A few rerolls a day
             // are free; otherwise (and for every lock) the configured cost is paid.
             server.On<RemakeWordSkill>((s, r) =>
             {
@@ -310,7 +310,7 @@ namespace GameServer.Features
                 return new RemakeWordSkillResult { FreeNum = p.Data.TodayFreeRemakeWordSkill };
             });
 
-            // Job 39: a consumable from the bag into a skill's item slot (for skills that carry
+            // A consumable from the bag into a skill's item slot (for skills that carry
             // slots); what was in the slot goes back to the bag.
             server.On<OnLoadSkillItem>((s, r) =>
             {
@@ -356,7 +356,7 @@ namespace GameServer.Features
                 return new SetRoleLoadItemSkillsResult();
             });
 
-            // Job 40: a routine fitted to a martial skill, within the skill's routine slots.
+            // A routine fitted to a martial skill, within the skill's routine slots.
             server.On<WearRoutineSkill>((s, r) =>
             {
                 var p = s.Player;
@@ -454,7 +454,7 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// Job 39: pills used in a fight from the skills' drug slots (condType 2, the fight bag's
+        /// Pills used in a fight from the skills' drug slots (condType 2, the fight bag's
         /// drug row), the named role's first: an emptied pill leaves its slot, each changed skill
         /// is pushed as UpdateSkillLoadItemNotify.
         /// </summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the handbook (job 54).
+// Stand-in for the game server: the handbook.
 using System.Linq;
 using Melvitor;
 using ZalreRen.Models.CoreModels;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the bag (jobs 20-22, 24), its pockets and timed items.
+// Stand-in for the game server: the bag, its pockets and timed items.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -213,9 +213,9 @@ namespace GameServer.Features
         /// <summary>
         /// Uses count of a bag item: a reward item opens its reward, a potion heals (or gives
         /// experience to) the chosen role or the party, an elixir without a game (put in from the
-        /// role page's elixir bag, job 42; not Usable from the bag) raises the role's attribute
+        /// role page's elixir bag; not Usable from the bag) raises the role's attribute
         /// by its effect, a recipe scroll teaches its recipe, a routine book puts its routine into
-        /// the routine bag (job 40); anything else usable is spent (its use dialog runs on the
+        /// the routine bag; anything else usable is spent (its use dialog runs on the
         /// client).
         /// </summary>
         static UseInventoryItemResult Use(PlayerState p, UseInventoryItem r)

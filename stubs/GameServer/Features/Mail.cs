@@ -1,4 +1,4 @@
-// Stand-in for the game server: mail (job 57) and the GM mail request.
+// Stand-in for the game server: mail and the GM mail request.
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;

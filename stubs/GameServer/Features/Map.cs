@@ -1,5 +1,5 @@
 // Stand-in for the game server: entering maps, moving, vehicles, fast travel, gathering, drops and
-// inns (jobs 6-9, 12-15).
+// inns.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +20,7 @@ namespace GameServer.Features
 
         public static void Register(Server server)
         {
-            // Job 6: the map the client enters; a map entered for the first time is laid out from
+            // The map the client enters; a map entered for the first time is laid out from
             // its config. Entering another map than the one the player is on counts as changing map.
             server.On<GenMap>((s, r) =>
             {
@@ -40,7 +40,7 @@ namespace GameServer.Features
                 return new GetTrafficPosResult { X = t.X, Y = t.Y, Type = t.Type };
             });
 
-            // Job 9: boarding or leaving a vehicle records where it stands and which it is.
+            // Boarding or leaving a vehicle records where it stands and which it is.
             server.On<SetTrafficPos>((s, r) =>
             {
                 var t = s.Player.Data.Traffics ??= new PlayerTraffic();
@@ -85,7 +85,7 @@ namespace GameServer.Features
                 return new EnterPoisonCloudResult();
             });
 
-            // Job 8: the courier's fare (the client works it out from the distance) is paid in
+            // The courier's fare (the client works it out from the distance) is paid in
             // items; the client moves the player once paid.
             server.On<MapTransfer>((s, r) =>
             {
@@ -148,7 +148,7 @@ namespace GameServer.Features
                 return new MakeMapRewardBlocksResult { blocks = made };
             });
 
-            // Job 14: picking up a drop puts its items in the bag (all or nothing) and clears it.
+            // Picking up a drop puts its items in the bag (all or nothing) and clears it.
             server.On<PickMapReward>((s, r) =>
             {
                 var p = s.Player;
@@ -162,7 +162,7 @@ namespace GameServer.Features
                 return new PickMapRewardResult();
             });
 
-            // Job 15: a night at the inn (one of three rooms) costs its price, restores HP and
+            // A night at the inn (one of three rooms) costs its price, restores HP and
             // stamina and passes the night.
             server.On<SleepInHotel>((s, r) =>
             {
@@ -208,7 +208,7 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// Job 7: the position and the fog the player opened are kept; every `Value` steps cost
+        /// The position and the fog the player opened are kept; every `Value` steps cost
         /// `Cost` stamina (StaminaCostType.Move) and every ActPointMoveRefresh.Steps steps move the
         /// clock on by its Hours. A walk with no stamina left is refused (the client refuses it as
         /// well); a walk that uses the last stamina up knocks the player out (GameOverNotify), as
@@ -269,7 +269,7 @@ namespace GameServer.Features
         }
 
         /// <summary>
-        /// Jobs 12 and 13: gathering a material point costs the action's stamina and needs its
+        /// Gathering a material point costs the action's stamina and needs its
         /// tool; the point gives one unit of its material per collect, rolled on the material's
         /// reward pool for the action. Gathering by hand, axe, hoe or pick answers the reward for
         /// the client to scatter as drops (MakeMapRewardBlocks, then PickMapReward); fishing puts

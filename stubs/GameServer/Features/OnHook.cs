@@ -1,4 +1,4 @@
-// Stand-in for the game server: idle dispatch orders (job 52). Orders run in real time.
+// Stand-in for the game server: idle dispatch orders. Orders run in real time.
 using System;
 using System.Collections.Generic;
 using System.Linq;

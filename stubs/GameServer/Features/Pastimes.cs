@@ -1,5 +1,5 @@
-// Stand-in for the game server: the flower meeting (job 53), the monster logbook (job 55) and the
-// activity calendar (job 56).
+// Stand-in for the game server: the flower meeting, the monster logbook and the
+// activity calendar.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +16,7 @@ namespace GameServer.Features
 
         public static void Register(Server server)
         {
-            // Job 53: a meeting with a date character, once per its cooldown (seconds on the server's
+            // A meeting with a date character, once per its cooldown (seconds on the server's
             // clock, as the client's card reckons it); drinking costs the drink the character likes.
             // A refused start is an error with its tip, so the client's talk does not go on.
             server.On<RoleFlowerMeetStart>((s, r) =>
@@ -68,7 +68,7 @@ namespace GameServer.Features
                 return new RoleFlowerAddResult { exItem = ex };
             });
 
-            // Job 55: today's logbook: MonsterLogbookMax monsters by weight, each at one of its
+            // Today's logbook: MonsterLogbookMax monsters by weight, each at one of its
             // places; a new list each day.
             server.On<GenMonsterLogbook>((s, r) =>
             {
@@ -117,7 +117,7 @@ namespace GameServer.Features
                 return new SetMonsterLogbookActiveResult { MonsterLogbook = p.Data.MonsterLogbook.ToList() };
             });
 
-            // Job 56: the calendar shows the game data's activities; it opens at the level of the
+            // The calendar shows the game data's activities; it opens at the level of the
             // first of them.
             server.On<SendActivityValendar>((s, r) =>
             {

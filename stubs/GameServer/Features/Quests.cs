@@ -1,4 +1,4 @@
-// Stand-in for the game server: quests (job 49) and the quest progress events every feature raises.
+// Stand-in for the game server: quests and the quest progress events every feature raises.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +21,7 @@ namespace GameServer.Features
     {
         public static void Register(Server server)
         {
-            // Job 6: the quest log when a map is entered.
+            // The quest log when a map is entered.
             server.On<GenQuests>((s, r) =>
             {
                 var p = s.Player;
@@ -143,7 +143,7 @@ namespace GameServer.Features
                 return new CityQuestTimeOutResult { Quests = gone };
             });
 
-            // Job 10: adventure events the player has dealt with leave the current list.
+            // Adventure events the player has dealt with leave the current list.
             server.On<RemoveAdventureEvents>((s, r) =>
             {
                 var p = s.Player;

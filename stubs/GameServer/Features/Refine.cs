@@ -1,4 +1,4 @@
-// Stand-in for the game server: refining with recipes (job 48). The furnace is worked on the
+// Stand-in for the game server: refining with recipes. The furnace is worked on the
 // client (ClientRefineFeatures); the server takes the materials put in and gives the recipe's
 // product for their quality.
 using System;

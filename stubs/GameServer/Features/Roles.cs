@@ -1,5 +1,5 @@
 // Stand-in for the game server: creating the main role and the character records the client asks
-// for after GameLogin (job 3 and the login flow).
+// for after GameLogin (the login flow).
 using System.Collections.Generic;
 using System.Linq;
 using ZalreRen.Models.CoreModels;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: sect life (job 51): entrance test, joining and leaving, rank,
+// Stand-in for the game server: sect life: entrance test, joining and leaving, rank,
 // monthly salary and the sect's quest list.
 using System;
 using System.Collections.Generic;

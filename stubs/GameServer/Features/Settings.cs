@@ -1,5 +1,4 @@
-// Stand-in for the game server: fight settings (job 19), tutorial guide groups and red points
-// (job 58).
+// Stand-in for the game server: fight settings, tutorial guide groups and red points.
 using System.Collections.Generic;
 using System.Linq;
 using ZalreRen.Models.BattleModels;

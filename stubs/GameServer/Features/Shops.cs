@@ -1,5 +1,4 @@
-// Stand-in for the game server: NPC and sect shops, selling to shops and buying back
-// (jobs 27-29).
+// Stand-in for the game server: NPC and sect shops, selling to shops and buying back.
 using System;
 using System.Collections.Generic;
 using System.Linq;

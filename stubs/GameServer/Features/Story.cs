@@ -1,5 +1,5 @@
-// Stand-in for the game server: what dialogs do (job 10), the main story, adventure events and
-// companions (job 11).
+// Stand-in for the game server: what dialogs do, the main story, adventure events and
+// companions.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,7 +83,7 @@ namespace GameServer.Features
                 return EmptyResult.Empty;
             });
 
-            // Job 11: companions join the party; the first three fight.
+            // Companions join the party; the first three fight.
             server.On<JoinInCharacters>((s, r) =>
             {
                 var p = s.Player;
@@ -156,7 +156,7 @@ namespace GameServer.Features
                 };
             });
 
-            // Job 33: the battle party, one to three fighters from the party.
+            // The battle party, one to three fighters from the party.
             server.On<ActiveCharacterFight>((s, r) =>
             {
                 var p = s.Player;

@@ -1,5 +1,5 @@
-// Stand-in for the game server: studying at a place (job 45, 参悟), studying with an NPC (job 46,
-// 研习) and sect meditation (job 47). These run in real time.
+// Stand-in for the game server: studying at a place (参悟), studying with an NPC
+// (研习) and sect meditation. These run in real time.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -74,7 +74,7 @@ namespace GameServer.Features
                 return new GetStudyAchievementRewardResult { StudyAchievementItems = p.Data.StudyAchievementItems.ToList() };
             });
 
-            // Job 46: items handed to an NPC to study; each record handed in (a picked bag stack) is
+            // Items handed to an NPC to study; each record handed in (a picked bag stack) is
             // one item, which takes its time and adds its chance as the client's preview reckons
             // them (CanwuInfoView.UpdateInfoState); the NPC keeps the study (CharacterUpsertNotify
             // of the NPC); a success teaches the recipe studied (CanwuItemInfo.RewardItem names a recipe).
@@ -136,7 +136,7 @@ namespace GameServer.Features
                 return new GetCanwuRewardResult { IsSucess = result.IsSucess, RewardItem = result.RewardItem, SelectItems = result.SelectItems };
             });
 
-            // Job 47: a meditation gives a party member experience for its cost; each member can
+            // A meditation gives a party member experience for its cost; each member can
             // meditate MeditationMaxCount times a day, and at most the meditation power of the
             // level's experience at once.
             server.On<MeditationComplete>((s, r) =>

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the talent tree (job 43).
+// Stand-in for the game server: the talent tree.
 using System.Collections.Generic;
 using System.Linq;
 using Melvitor;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the warehouse (job 25). Its items live in Data.WarehouseItems
+// Stand-in for the game server: the warehouse. Its items live in Data.WarehouseItems
 // (coins as a hidden stack, also kept in Data.WarehouseMoney); Data.WarehouseGrid is its slot
 // count and Data.WarehouseActivated how many slot packs were bought.
 using System;
