@@ -3,7 +3,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 56: the activity calendar from the main panel's activity button.
+    /// The activity calendar from the main panel's activity button.
     /// </summary>
     [Collection("PlayerLoop")]
     public class ActivityTests
@@ -22,10 +22,10 @@ namespace Tests.Game
             Assert.True(game.WaitFor("擂台比武", 10), game.Screen);
             Assert.Contains("擂台比武 / 不限", game.Screen);
             Assert.Contains("擂台比武 / 全天", game.Screen);
-            // Only the contest's rows and cells show, not the templates (issue 31.1).
+            // Only the contest's rows and cells show, not the templates.
             foreach (var template in new[] { "ActivityItem", "WeekItemContent", "WeekItemContent(Clone)/WeekContentItem", "RewardList/RewardObj" })
                 Assert.False(GameSession.IsVisible("Panel_ActivityValendar/" + template), game.Screen);
-            // Each cell names the contest's reward (issue 31.8).
+            // Each cell names the contest's reward.
             Assert.Contains("奖励:回春丹x1", game.Screen);
             // The contest (no task condition) is opened by default: its open point comes back in a function-open
             // notice, whose help check finds the point's function and the notice goes on to the panels.
@@ -34,7 +34,7 @@ namespace Tests.Game
             // Each day heading carries its weekday, Monday to Sunday.
             Assert.Contains("周一", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_0/week").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Contains("周日", UnityEngine.ConsoleScreen.Find("Panel_ActivityValendar/weekTxtObj/day_6/week").GetComponent<UnityEngine.UI.Text>().text);
-            // The description and the reward popups open hidden, and close with their texts and close buttons (issue 36.7).
+            // The description and the reward popups open hidden, and close with their texts and close buttons.
             var calendar = UnityEngine.Object.FindObjectOfType<ActivityValendarPanel>();
             foreach (var (open, text, close) in new[] { ("activityItemGrids/ActivityItem(Clone)", calendar.desc, calendar.closeDesc), ("activityWeekItemGrids/WeekItemContent(Clone)/WeekContentItem(Clone)[1]/rewardBtn", calendar.rewardDesc, calendar.closeRewardDesc) })
             {
