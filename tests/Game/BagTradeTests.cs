@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 7: expanding the bag, tools, the warehouse, giving, selling and buying back, from the
+    /// Expanding the bag, tools, the warehouse, giving, selling and buying back, from the
     /// start of the game (the role is prepared on the server before login: GameSession.EnterMap).
     /// </summary>
     [Collection("PlayerLoop")]
@@ -16,11 +16,11 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 600), ("cao_01", 2)));
             game.OpenBag();
-            // Only the items show, not the item templates (issue 31.1).
+            // Only the items show, not the item templates.
             foreach (var template in new[] { "itemGridEmpty", "itemGrid", "itemGridR2", "itemGridR3", "itemGridC2", "itemGridC3", "itemGrid4", "itemGrid6" })
                 Assert.False(GameSession.IsVisible("Panel_Bag/" + template), game.Screen);
 
-            // Job 21: the second pocket's button asks to pay 500 and buys it.
+            // The second pocket's button asks to pay 500 and buys it.
             game.Click("Panel_Bag/bagBtn2");
             Assert.True(game.WaitFor("是否花费500银子开启扩展背包格子"), game.Screen);
             game.Click("Panel_ConfirmTips/okBtn");
@@ -48,7 +48,7 @@ namespace Tests.Game
             var p = game.EnterMap("bob", q => GameSession.Give(q, ("bag_01", 1), ("bag_02", 1)));
             game.OpenBag();
 
-            // Job 21: the cloth pouch dragged onto the first pocket (open from the start) adds its 8 slots.
+            // The cloth pouch dragged onto the first pocket (open from the start) adds its 8 slots.
             DropOnPocket(game, "bag_01");
             Assert.True(game.WaitFor("可使背包扩容8格"), game.Screen);
             game.Click("Panel_ConfirmTips/okBtn");
@@ -91,7 +91,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Bag") && GameSession.BagView("futou_01") != null), game.Screen);
             game.RunUntil(() => false, 0.3);
 
-            // Job 23: the axe's and the rod's tips put them into their tool slots (the second and the
+            // The axe's and the rod's tips put them into their tool slots (the second and the
             // fourth collecting tool); they leave the bag.
             game.TapItem("futou_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
@@ -126,7 +126,7 @@ namespace Tests.Game
             using var game = new GameSession();
             var p = game.EnterMap("bob", q => GameSession.Give(q, ("moneny", 300), ("cao_01", 5), ("yao_hp_01", 3)));
 
-            // Job 25: the warehouse, opened by the GM panel's 仓库 button (its only opener); the bag beside it.
+            // The warehouse, opened by the GM panel's 仓库 button (its only opener); the bag beside it.
             DebugTests.OpenGm(game);
             game.Click(DebugTests.ButtonPath(game, "仓库"));
             game.Click("Panel_GM/closeBtn");
@@ -198,7 +198,7 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
                 Assert.Equal(20, p.Data.WarehouseGrid);
 
-            // Another account signed in (job 4) finds its own warehouse: no pack bought, nothing stored, no money.
+            // Another account signed in finds its own warehouse: no pack bought, nothing stored, no money.
             game.Click("Panel_Warehouse/closeBtn");
             game.LogInAgain("bob2");
             DebugTests.OpenGm(game);
@@ -231,16 +231,16 @@ namespace Tests.Game
             game.TalkThrough();
             game.TalkTo("李掌柜", "客官，要点什么？");
             game.OpenShop("杂货铺");
-            // Only the goods and the bag's items show, not their templates (issue 31.1).
+            // Only the goods and the bag's items show, not their templates.
             Assert.False(GameSession.IsVisible("Panel_Shop/ShopItem") || GameSession.IsVisible("Panel_Shop/SoldItem") || GameSession.IsVisible("Panel_ShopBag/itemGrid"), game.Screen);
 
-            // The bag's tabs are one group: tab 1 turns tab 0 off, and one press on tab 0 shows the items to sell again (issue 78.2).
+            // The bag's tabs are one group: tab 1 turns tab 0 off, and one press on tab 0 shows the items to sell again.
             game.Click("Panel_ShopBag/toggleList_1");
             Assert.Contains("[ ] toggleList_0", game.Screen);
             game.Click("Panel_ShopBag/toggleList_0");
             Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ShopBagItem>().Any(v => v.isActiveAndEnabled && v.getItemVO()?.Item == "ItemConfig.yugan_01")), game.Screen);
 
-            // Job 28: the rod, bought here for 30, sells for half of it as the store's other goods do (issue 31.10).
+            // The rod, bought here for 30, sells for half of it as the store's other goods do.
             game.Click(ShopBagItem("yugan_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
             game.Click("Panel_SelectBuyCount/SureBtn");
@@ -261,7 +261,7 @@ namespace Tests.Game
                 Assert.Equal(40, p.CountItem("ItemConfig.moneny"));
             }
 
-            // Job 29: the sold herbs are bought back at twice the price: four for 40.
+            // The sold herbs are bought back at twice the price: four for 40.
             game.RunUntil(() => !GameSession.IsVisible("Panel_SelectBuyCount"), 3);
             game.Click(SoldItem("cao_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
@@ -289,7 +289,7 @@ namespace Tests.Game
             lock (game.Host.World.Lock)
                 Assert.Equal(7, p.CountItem("ItemConfig.yao_hp_01"));
 
-            // The smith's shop buys nothing: the city's sell-back limit (300) read at the grocer's hides with its part (issue 40.5).
+            // The smith's shop buys nothing: the city's sell-back limit (300) read at the grocer's hides with its part.
             if (GameSession.IsVisible("Panel_SelectBuyCount")) game.Click("Panel_SelectBuyCount/CancelBtn");
             game.Click("Panel_Shop/closeBtn");
             game.TalkTo("张铁匠", "要打兵器？");
@@ -298,7 +298,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 69.1: the city's sell limit, spent at the grocer's, grows back the next game day
+        /// The city's sell limit, spent at the grocer's, grows back the next game day
         /// by its level's ShopDaySoldGoldUp (300), up to its ShopSoldMax (300).
         /// </summary>
         [Fact]
@@ -330,7 +330,7 @@ namespace Tests.Game
         static string SoldItem(string item) => UnityEngine.ConsoleScreen.PathOf(UnityEngine.Object.FindObjectsOfType<SoldItemView>()
             .First(v => v.isActiveAndEnabled && v.DisplayedData?.Item == "ItemConfig." + item).gameObject);
             /// <summary>
-        /// Job 26 as far as its code goes: the bag in give mode (OpenBagType 1; nothing in the
+        /// Giving an item, as far as its code goes: the bag in give mode (OpenBagType 1; nothing in the
         /// first commit opens it so, the test opens it as that caller would) hands a tapped item to
         /// the give dialog, which asks for a count and hands item and count on as a GiveRequest.
         /// Nothing in the first commit receives that request: the test stands in for the receiver.
