@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 16: fight a battle. The first tests start it as a player does, walking up to a wolf of
+    /// Fight a battle. The first tests start it as a player does, walking up to a wolf of
     /// the map or through an NPC's talk; the others start it with the call the touched wolf makes
     /// (MonsterMapBlockContrl.Fight → FightData.OnChallengeFb).
     /// </summary>
@@ -29,10 +29,10 @@ namespace Tests.Game
 
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight")), game.Screen);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fight/SkillGroup/AtkBtn/btn")), game.Screen);
-            // The skill effect the fight clones lies outside it, the field tip's close button in its closed tip (both showed, issue 40.5).
+            // The skill effect the fight clones lies outside it, the field tip's close button in its closed tip (both showed).
             Assert.False(GameSession.IsVisible("Panel_Fight/skillEffectPrefab"), game.Screen);
             Assert.DoesNotContain("DomanialCloseBtn", game.Screen);
-            // The field's icon and index text lie in its button, hidden in a fight with no field (both showed, issue 44.3).
+            // The field's icon and index text lie in its button, hidden in a fight with no field (both showed).
             var fight = Object.FindObjectOfType<FightScene>();
             Assert.False(ConsoleScreen.IsVisible(fight.DomanialIcon.gameObject) || ConsoleScreen.IsVisible(fight.DomanialTx.gameObject), game.Screen);
             Assert.Equal(Zone, player.Fight.FbId);
@@ -40,7 +40,7 @@ namespace Tests.Game
             Assert.True(stamina - player.Data.Stamina.Value >= 5, $"{stamina} -> {player.Data.Stamina.Value}");
         }
 
-        /// <summary>Jobs 4, 16 (issue 72.3): the SDK's logout in a 松林孤狼 fight, its tip's okBtn and the next login: a wolf
+        /// <summary>The SDK's logout in a 松林孤狼 fight, its tip's okBtn and the next login: a wolf
         /// tapped opens its fight (the left fight was kept as running, so no fight started until a restart).</summary>
         [Fact]
         public void AWolfFightOpensAfterALogoutInAFight()
@@ -138,7 +138,7 @@ namespace Tests.Game
         }
 
         /// <summary>The sword art learned and equipped in skill slot 1 (as the server's equip leaves it) with 3 pills loaded into
-        /// its item slot and 3 of the shop's 回春丹 into its second (as job 39 leaves them), set up on the server before login.</summary>
+        /// its item slot and 3 of the shop's 回春丹 into its second (as loading them leaves them), set up on the server before login.</summary>
         static PlayerState ArmedHero(GameSession game) => game.EnterMap("bob", p =>
         {
             GameSession.Strengthen(p);
@@ -171,10 +171,10 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !game.Screen.Contains("[slider] 1 (0..1)  FightSceneCanvas/PopUI/Panel_Fight/EnemyList_1/HpBar")), game.Screen);
         }
 
-        /// <summary>Job 39: a pill from the sword art's item slot (the fight bag's drug row) is used up: the won fight
+        /// <summary>A pill from the sword art's item slot (the fight bag's drug row) is used up: the won fight
         /// takes it from the slot (the slot kept its 3 pills through fights and logins). The art with the pills in its
         /// slot strikes the wolf first (the shop's 回春丹 healed the hero before the strike, which then took the hero
-        /// for its target, issue 45.3).</summary>
+        /// for its target).</summary>
         [Fact]
         public void APillFromTheSkillsSlotIsUsedUp()
         {
@@ -329,7 +329,7 @@ namespace Tests.Game
         /// A logbook wolf walked up to with the fight's cost as the last stamina: the walk's steps,
         /// reported as the fight began, were refused with no stamina left, so the first report
         /// after the fight carries them; it faints the player to the inn (refused again, the
-        /// player stood there with no stamina for good, issue 69.4).
+        /// player stood there with no stamina for good).
         /// </summary>
         [Fact]
         public void ALogbookFightReachedWithTheLastStaminaFaintsAtTheNextTap()
