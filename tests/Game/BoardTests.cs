@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 50: the community board from the smith's talk (DialogShowCityQuest): the day's
+    /// The community board from the smith's talk (DialogShowCityQuest): the day's
     /// bounty quests, taken and given up.
     /// </summary>
     [Collection("PlayerLoop")]
@@ -27,7 +27,7 @@ namespace Tests.Game
             Assert.Contains(info.TitleTxt.text, game.Screen);
             // The target shows its count once (收集木料x4).
             Assert.DoesNotMatch(@"\d+x\d+", info.TaskTargetTxt.text);
-            // Issue 49.6: the empty pane's text shows only in the empty group; a weekly tier's rewards show in its
+            // The empty pane's text shows only in the empty group; a weekly tier's rewards show in its
             // preview, which a tap on the tier shows.
             Assert.False(ConsoleScreen.IsVisible(info.EmptyTxt.gameObject), game.Screen);
             var tier = Object.FindObjectsOfType<CommunityBoardWeekRewardItem>().First(o => o.isActiveAndEnabled);
@@ -82,7 +82,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 40.3: the board's bounties that ask for items, taken with the items held, are listed by the
+        /// The board's bounties that ask for items, taken with the items held, are listed by the
         /// board's hand-in panel (SumbitBtn) and by the lobby's (RewardBtn, the board's city is the lobby's),
         /// and each hands one in through the task bag. Each list is opened first in a game of its own: both
         /// entry templates are named Prefab, and the pool clones the first one it was handed by that name.
