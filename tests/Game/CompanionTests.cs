@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 11: companions join and leave through talk nodes (DialogAddCharacter,
+    /// Companions join and leave through talk nodes (DialogAddCharacter,
     /// DialogRemoveCharacter), offered in A-Lan's talk. A-Lan stands on the map from the third main
     /// quest on (the second handed in).
     /// </summary>
@@ -34,7 +34,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 32.4: her record comes with its attributes (the main panel's HP and stamina cap
+        /// Her record comes with its attributes (the main panel's HP and stamina cap
         /// count her as the server does), and one who left joins the party list again.
         /// </summary>
         [Fact]
@@ -46,7 +46,7 @@ namespace Tests.Game
                 OnTheWolfQuest(p);
             game.EnterMap("leader");
             game.TalkThrough();
-            // Only the party's cells show on the main panel, not the cell template (issue 36.1).
+            // Only the party's cells show on the main panel, not the cell template.
             Assert.False(GameSession.IsVisible("Panel_MainUI/MainPlayerTeamCell"), game.Screen);
 
             var alan = MapManager.Instance.npcPosManager.MapBlocks.FirstOrDefault(b => b.NameTxt.text == "阿澜");
@@ -86,7 +86,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 53.3: one who beats the wolves before meeting her still finds her and takes her along (she
+        /// One who beats the wolves before meeting her still finds her and takes her along (she
         /// showed only while the wolf quest was open).
         /// </summary>
         [Fact]
