@@ -6,7 +6,7 @@ using ZalreRen.Models.CoreModels;
 namespace Tests.Game
 {
     /// <summary>
-    /// The developer jobs (issue 6). The GM panel has no opener in code: it is opened as a developer
+    /// The developer features. The GM panel has no opener in code: it is opened as a developer
     /// does, by the console's "show Panel_GM" (UIManager.Instance.Show). The player enters the map
     /// through EnterMap (role prepared on the server).
     /// </summary>
@@ -17,13 +17,13 @@ namespace Tests.Game
         {
             ConsoleScreen.Execute("show Panel_GM");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_GM/send")), game.Screen);
-            // Only the commands' buttons show, not the button template (issue 31.1).
+            // Only the commands' buttons show, not the button template.
             Assert.False(GameSession.IsVisible("Panel_GM/prefas"), game.Screen);
         }
 
         /// <summary>The command line "id:num,..." adds the items to the bag (short ids and full keys); the second test elixir
-        /// it gives opens the pill panel from the pill key's button (issue 36.11), whose game played out ends with its result and
-        /// the elixir taken (issue 41.2).</summary>
+        /// it gives opens the pill panel from the pill key's button, whose game played out ends with its result and
+        /// the elixir taken.</summary>
         [Fact]
         public void GmCommandLineAddsItems()
         {
@@ -63,7 +63,7 @@ namespace Tests.Game
         /// <summary>SROptions: registered with the debugger at start; the speed options set the game speed;
         /// "采集斧头", called from the options page (the console's "options"), asks the server for three test
         /// axes, which arrive in the bag; "测试团灭" ends the game as a lost fight, the party's attributes with its
-        /// records, so the stamina cap stays (issue 48).</summary>
+        /// records, so the stamina cap stays.</summary>
         [Fact]
         public void DebuggerOptionsSetTheSpeedAndAddTheAxes()
         {
@@ -146,12 +146,12 @@ namespace Tests.Game
             Shows(o.ShowTestDialogSectStatusUp, "测试：门派晋升。");
             Shows(o.ShowTestDialogQuitSect, "测试：退出门派。");
             Shows(o.ShowTestOtherSectWork, "测试：别派的差事。");
-            // The narration and the treasure map each hide the talk's frame with its line (issue 40.5): the narration shows its
+            // The narration and the treasure map each hide the talk's frame with its line: the narration shows its
             // text on the black screen, not the last talk's line; the map its picture alone, neither its line nor the narration's text.
             o.ShowBlackDialogTest();
             Assert.True(game.WaitFor("测试：夜色渐深。", 10), game.Screen);
             Assert.DoesNotMatch("Panel_Talk/(Root/)?TextView", game.Screen);
-            // A tap on the black screen closes the narration and gives the map back (issue 44.6).
+            // A tap on the black screen closes the narration and gives the map back.
             game.Click("Panel_Talk/BlackDialog");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_Talk") && !MapManager.Instance.IsOnTalk, 5), game.Screen);
             o.ShowPicDialogTest();
@@ -218,15 +218,15 @@ namespace Tests.Game
             throw new System.InvalidOperationException("no GM button " + text + "\n" + game.Screen);
         }
 
-        /// <summary>Issue 53.4: the GM test keys find their records. The two city-shop keys show the goods the server stocked in
+        /// <summary>The GM test keys find their records. The two city-shop keys show the goods the server stocked in
         /// their shops, 物品获得 brings its six test items into the bag, and 系统邮件's mail gives its two test items when taken;
         /// 相机目标测试1 and 2 show their talks' two lines, the second with the camera on the talk's target (李掌柜, the gate), and the
-        /// camera is on the player again when the talk ends (issue 57.4);
+        /// camera is on the player again when the talk ends;
         /// 搜索 shows its talk, then beside a map point the search
         /// finds its line; 交通 shows its talk, then the boat carries the player to the well; 战斗引导1-3 each open their guide
-        /// fight and 战斗测试 its test fight (issue 57.4; the server admits it) and start the groups of the key's guide checks
+        /// fight and 战斗测试 its test fight (the server admits it) and start the groups of the key's guide checks
         /// (战斗测试's at the tactics level it asks), and the fight is won without a throw,
-        /// 战斗引导3's breakout talk on the way (issue 57.3; a fight has no way out but its end, so each key is pressed by a
+        /// 战斗引导3's breakout talk on the way (a fight has no way out but its end, so each key is pressed by a
         /// role of its own, strengthened so that it wins).</summary>
         [Fact]
         public void GmTestKeysFindTheirRecords()
