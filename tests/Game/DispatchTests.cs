@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 52: idle dispatch orders, from the smith's talk (DialogOnHookDispatch). The
+    /// Idle dispatch orders, from the smith's talk (DialogOnHookDispatch). The
     /// office is open at level 1 (the server opens it with the role records after login); its
     /// three orders on offer are set on the server before login, so that the test knows them.
     /// </summary>
@@ -29,11 +29,11 @@ namespace Tests.Game
             var p = game.AtTheSmith("boss", p => p.Data.OnHookDispatch = Office());
             game.ClickOption("帮工派遣");
             Assert.True(game.WaitFor("采药", 10), game.Screen);
-            // Only the orders show, not the order template (issue 31.1).
+            // Only the orders show, not the order template.
             Assert.False(GameSession.IsVisible("Panel_OnHookDispatch/OnHookItem"), game.Screen);
-            // No order is worked yet: none shows a time left, until one is taken (issue 36.8).
+            // No order is worked yet: none shows a time left, until one is taken.
             Assert.DoesNotContain("剩余时长", game.Screen);
-            // The explanation's close button shows with the explanation (it showed without, issue 40.5).
+            // The explanation's close button shows with the explanation (it showed without).
             Assert.False(GameSession.IsVisible("closeExplainBtn"), game.Screen);
             game.Click("Panel_OnHookDispatch/explainBtn");
             game.Click("Panel_OnHookDispatch/descModel/closeExplainBtn");
@@ -51,7 +51,7 @@ namespace Tests.Game
                 Assert.Equal(1, p.Data.OnHookDispatch.CellIndex);
                 Assert.Equal(stamina - 5, p.Data.Stamina.Value);
             }
-            // The stock-full slot shows no order's time (it kept a previous order's, issue 40.5).
+            // The stock-full slot shows no order's time (it kept a previous order's).
             var full = Object.FindObjectsOfType<OnHookItem>().First(o => ConsoleScreen.IsVisible(o.iconTxt.gameObject) && o.iconTxt.text == "订单库存已达上限");
             Assert.False(ConsoleScreen.IsVisible(full.time1.gameObject), game.Screen);
 
