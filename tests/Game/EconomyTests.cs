@@ -5,8 +5,8 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 7: the city shop, prosperity and courier station, equipment, elixirs, anima wine and
-    /// handbook jobs, from the start of the game (roles set up on the server before login, see
+    /// The city shop, prosperity and courier station, equipment, elixirs, anima wine and
+    /// handbook features, from the start of the game (roles set up on the server before login, see
     /// GameSession.EnterMap).
     /// </summary>
     [Collection("PlayerLoop")]
@@ -50,11 +50,11 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             var p = AtTheStationMaster(game, "buyer", q => GameSession.Give(q, ("moneny", 400), ("cao_01", 4)));
-            // Job 30: the station master's city-shop option opens the black market.
+            // The station master's city-shop option opens the black market.
             game.ClickOption("黑市");
             Assert.True(game.RunUntil(() => Object.FindObjectsOfType<CityShopItemView>().Any(v => v.isActiveAndEnabled && v.DisplayedData != null)), game.Screen);
             game.RunUntil(() => false, 0.3);
-            // Only the goods show, not the goods and buy-out templates (issue 36.1).
+            // Only the goods show, not the goods and buy-out templates.
             Assert.False(GameSession.IsVisible("Panel_CityShop/CityShopItem") || GameSession.IsVisible("Panel_CityShop/BuyOutItem"), game.Screen);
             var shop = p.Data.Citys.First(c => c.Info == City).CityMarket.ShopList.First(s => s.Info == BlackMarket);
 
@@ -100,7 +100,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 69.2: the black market's goods (ShopItem rows restocked each game day) bought
+        /// The black market's goods (ShopItem rows restocked each game day) bought
         /// show their full stock again a game day later.
         /// </summary>
         [Fact]
@@ -154,7 +154,7 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             AtTheStationMaster(game, "citizen", q => GameServer.Features.Cities.City(q, City).Exp = 120);
-            // Job 31: the station master's prosperity option (DialogProsperous) shows the city's
+            // The station master's prosperity option (DialogProsperous) shows the city's
             // panel: its building with its next level's effect, and the prosperity toward level 2
             // (level 1's Exp, 500).
             game.ClickOption("城中繁荣");
@@ -163,7 +163,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("下级:驿站可扩建至2级，车马费九折"), game.Screen);
             Assert.True(game.WaitFor("120/500"), game.Screen);
             // The building's tip opens on a tap and closes with its text; no tip's close button shows
-            // before (they showed from the start, and the text stayed, issue 40.5).
+            // before (they showed from the start, and the text stayed).
             Assert.False(GameSession.IsVisible("ArchitectureTipsCloseBtn") || GameSession.IsVisible("EmergencyTipsCloseBtn") || GameSession.IsVisible("particularsCloseBtn"), game.Screen);
             Tap<ArchitectureItem>(game, a => a.DisplayedData?.ArchitectureName == "驿站");
             Assert.True(GameSession.IsVisible("ArchitectureTipsDesc"), game.Screen);
@@ -183,7 +183,7 @@ namespace Tests.Game
             game.ClickOption("城中繁荣");
             Assert.True(game.WaitFor("450/500"), game.Screen);
 
-            // Job 31: the panel's donate button opens the donation bag; five herbs (each worth 10 in
+            // The panel's donate button opens the donation bag; five herbs (each worth 10 in
             // the data) are picked and donated. The pill (no DonateCardinalNum) only shows its tip.
             game.Click("Panel_Prosperous/donateBtn");
             PickBagItem herbs = null;
@@ -221,7 +221,7 @@ namespace Tests.Game
                 GameSession.Give(q, ("moneny", 150));
                 q.EnsureCity(City).Lv = 2;
             });
-            // Job 31: the station master's upgrade option (UpgradYiZhan) pays the station's fee (100).
+            // The station master's upgrade option (UpgradYiZhan) pays the station's fee (100).
             game.ClickOption("扩建驿站");
             Assert.True(game.WaitFor("升级成功"), game.Screen);
             Assert.Equal(50, p.Money);
@@ -231,7 +231,7 @@ namespace Tests.Game
             UpgradeTheStationAgain(game, "升级成功", "金币不足");
             Assert.Equal(50, p.Money);
 
-            // Issue 48.4: the station's row is read at its own level (CourierStationLv); issue 53.1:
+            // The station's row is read at its own level (CourierStationLv):
             // a level needs the city at its LimitLevel, so the station of a level-2 city stops at 2.
             GiveMoneyByGm(game, 50, 100);
             UpgradeTheStationAgain(game, "金币不足", "升级成功");
@@ -309,7 +309,7 @@ namespace Tests.Game
             game.TapItem("jian_01", "Panel_EquipItemTip");
             Assert.True(game.WaitFor("攻击: 0.1", 5), game.Screen);
             Assert.Empty(game.Exceptions);
-            // Its attribute rows are clones; their template shows no empty row beside them (issue 40.4), nor in the role page's tip.
+            // Its attribute rows are clones; their template shows no empty row beside them, nor in the role page's tip.
             Assert.False(GameSession.IsVisible("Panel_EquipItemTip/view/EquipAttrObj"), game.Screen);
             AssertEffectNamesInTheirRowsAndNoSkillTipClose(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.EquipItemTipPanel>().view);
             game.Click("Panel_EquipItemTip/closeBtn");
@@ -321,10 +321,10 @@ namespace Tests.Game
             // The equipment list and its tip wait for a slot to be tapped.
             Assert.False(GameSession.IsVisible(EquipPage + "selectTip/Gp_Btns/useBtn"), game.Screen);
 
-            // Job 41: the sword into the weapon slot, the robe into the clothes slot.
+            // The sword into the weapon slot, the robe into the clothes slot.
             PickEquip(game, 0, "铁剑");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(EquipPage + "selectTip/AttrGp/EquipAttrObj(Clone)")), game.Screen);
-            // The tip names the sword's type, as the bag's tip does (issue 60.3).
+            // The tip names the sword's type, as the bag's tip does.
             Assert.Contains($"\"武器\"  GameMapSceneCanvas/PopUI/{EquipPage}selectTip/Pos_TypeImgs1/type_0/Text", game.Screen);
             Assert.False(GameSession.IsVisible(EquipPage + "selectTip/EquipAttrObj"), game.Screen);
             AssertEffectNamesInTheirRowsAndNoSkillTipClose(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.EquipPage>().selectTip);
@@ -345,7 +345,7 @@ namespace Tests.Game
         }
 
         /// <summary>An equipment tip's effect names show with their rows only (the sword's one), and its skill tip's close button
-        /// only with its skill tip (issue 49.1).</summary>
+        /// only with its skill tip.</summary>
         static void AssertEffectNamesInTheirRowsAndNoSkillTipClose(ZalreRenPanel.Tips.EquipItemTipView tip)
         {
             for (int i = 0; i < tip.itemEffectObjs.Count; i++)
@@ -362,14 +362,14 @@ namespace Tests.Game
             game.Buy(p, "杂货铺", "dan_wuxing_01", "dan_wuxing_01");
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
-            // Job 42: the role's element page opens its elixir bag; the elixir put in starts its game.
+            // The role's element page opens its elixir bag; the elixir put in starts its game.
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
-            // The bag shows only through its button (issue 56.3).
+            // The bag shows only through its button.
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn")), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag"), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)/NumTxt")), game.Screen);
-            // Only the elixirs show, not the cell template (issue 36.1).
+            // Only the elixirs show, not the cell template.
             Assert.False(GameSession.IsVisible("EleAttrInfoPage/Bag/bagItemPrefab"), game.Screen);
             // The bag slides in and the role's pages refresh (a choice made before is cleared).
             game.RunUntil(() => false, 1);
@@ -380,7 +380,7 @@ namespace Tests.Game
             // After the count-down (its figure goes as the wheel starts), each tap on the turning wheel is one of its ten rounds; a tap
             // within the cool-down is refused.
             Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
-            // The result tip's OK (which takes the elixir and closes) and the skill tip's mask show only with their tips (issue 40.5).
+            // The result tip's OK (which takes the elixir and closes) and the skill tip's mask show only with their tips.
             Assert.DoesNotMatch("Panel_TakingDrugs/(.*/)?(attributebtn|ElesSkillTipsMaskBtn)", game.Screen);
             Assert.True(game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
             game.Click("Panel_TakingDrugs/btns_0");
@@ -410,7 +410,7 @@ namespace Tests.Game
             lock (game.Host.World.Lock) soil = p.MainRole.AllAttr.EleSoil;
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"" + soil / 100f + "/")), game.Screen);
 
-            // The last elixir taken, the bag shows no details of it again (they lie in its details pane, issue 60.5).
+            // The last elixir taken, the bag shows no details of it again (they lie in its details pane).
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Btn");
             game.RunUntil(() => false, 1);
             game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
@@ -437,7 +437,7 @@ namespace Tests.Game
             game.EnterMap("wood");
             game.TalkThrough();
             game.RunUntil(() => false, 1);
-            // Job 42 (issue 65.3): 乙木丹 (not Usable from the bag) put in on the element page raises the role's 木灵根 by its effect.
+            // 乙木丹 (not Usable from the bag) put in on the element page raises the role's 木灵根 by its effect.
             game.Click("RoleBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_2");
@@ -460,7 +460,7 @@ namespace Tests.Game
             Assert.DoesNotContain("道具错误", game.Screen);
 
             // Then, in the same opening of the bag, 五行丹's game: its result tip shows the role's current 木灵根, now
-            // above a quality-1 elixir's cap (MaxLimit 30), and no gain for it, as the server adds none (issue 68.3).
+            // above a quality-1 elixir's cap (MaxLimit 30), and no gain for it, as the server adds none.
             game.Click("GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/itemLayer/bagItemPrefab(Clone)");
             game.Click("Panel_RoleInfo/PageGp/EleAttrInfoPage/Bag/PutBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")) && game.RunUntil(() => !game.Screen.Contains("Panel_TakingDrugs/cdTimeTx")), game.Screen);
@@ -496,18 +496,18 @@ namespace Tests.Game
             game.Click("Panel_Calabash/animaWineBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWine/SlotBtn01")), game.Screen);
 
-            // Job 44: the second slot is locked; the first takes a herb from the wine bag.
+            // The second slot is locked; the first takes a herb from the wine bag.
             game.Click("Panel_AnimaWine/SlotBtn02");
             Assert.True(game.WaitFor("灵酒格子未解锁"), game.Screen);
             game.Click("Panel_AnimaWine/SlotBtn01");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineBag/itemLayer/slot_0/txNum")), game.Screen);
             game.Click("Panel_AnimaWineBag/itemLayer/slot_0/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn")), game.Screen);
-            // Issue 56.2: the herb's tip shows its one effect row; the effect's description goes with the release.
+            // The herb's tip shows its one effect row; the effect's description goes with the release.
             game.Click("Panel_AnimaWineItemTips/view/Gp_Effect/Gp_AttrObjs_0/EffectBtns_0");
             Assert.DoesNotContain("\"加快灵酒酿造\"", game.Screen);
             Assert.DoesNotContain("EffectBtns_1", game.Screen);
-            // Issue 60.4: the tip shows its use button alone, its discard hidden.
+            // The tip shows its use button alone, its discard hidden.
             Assert.False(GameSession.IsVisible("Panel_AnimaWineItemTips/view/Gp_Btns/disBtn"), game.Screen);
             game.Click("Panel_AnimaWineItemTips/view/Gp_Btns/useBtn");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_AnimaWineBag") && GameSession.IsVisible("Panel_AnimaWine/SlotChangeBtn01")), game.Screen);
@@ -523,7 +523,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("饮用灵酒增加"), game.Screen);
             Assert.True(p.Data.AnimaWine.Value < 1);
 
-            // Issue 49: the gourd's boost countdown shows with its mark, and goes with it once the herb has run out.
+            // The gourd's boost countdown shows with its mark, and goes with it once the herb has run out.
             lock (game.Host.World.Lock) p.AnimaWineSlots[0].EndTime = p.World.Now.AddSeconds(3);
             game.Click("Panel_AnimaWine/closeBtn");
             game.Click("Panel_Calabash/closeBtn");
@@ -546,7 +546,7 @@ namespace Tests.Game
                 _ = q.AnimaWineSlots;
                 q.Data.LastFetchTime = q.World.Now.AddMinutes(-10);
             });
-            // Job 44: opening the gourd asks for its wine, which the gourd's page shows.
+            // Opening the gourd asks for its wine, which the gourd's page shows.
             game.Click("CalabashBtn");
             Assert.True(game.WaitFor("存储上限:6/1000", 10), game.Screen);
         }
@@ -564,44 +564,44 @@ namespace Tests.Game
             Assert.True(game.WaitFor("采集图鉴"), game.Screen);
             Assert.Contains("\"采集数50 %\"", game.Screen);
 
-            // Job 54: the gathering book opens on the herb, whose reward waits.
+            // The gathering book opens on the herb, whose reward waits.
             game.Click("GameMapSceneCanvas/PopUI/Panel_HandBook/HandBookParentList/content/Preb(Clone)/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_ParticularHandBook/GetReward")), game.Screen);
             Assert.Contains("采集图鉴/青灵草", game.Screen);
-            // Only the kinds and entries show, not their templates (issue 31.1).
+            // Only the kinds and entries show, not their templates.
             Assert.False(GameSession.IsVisible("HandBookParentList/Preb") || GameSession.IsVisible("Panel_ParticularHandBook/HandBookItem"), game.Screen);
             game.Click("Panel_ParticularHandBook/GetReward");
             Assert.True(game.RunUntil(() => p.Money == 50), game.Screen);
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_ParticularHandBook/GetReward")), game.Screen);
-            // Issue 48.5: the found herb's detail pane draws it (the host lists a found entry in
+            // The found herb's detail pane draws it (the host lists a found entry in
             // Temporary), and its relevance tip shows the herb's kind, not its cover.
             Assert.Contains("山野间常见的草药，可入药。", game.Screen);
             game.Click("Panel_ParticularHandBook/relevanceBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("relevanceTipPanel/toggleLists_0") && !GameSession.IsVisible("relevanceTipPanel/UnLock")), game.Screen);
-            // Issue 52.3: the tip has its title, and each tab names its item type: the herb's kind, then its
+            // The tip has its title, and each tab names its item type: the herb's kind, then its
             // recipe's two materials (given by item, so of no kind: ItemType.None).
             const string tip = "GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/relevanceTipPanel/";
             Assert.Contains($"\"关联\"  {tip}Title", game.Screen);
             foreach (var (tab, name) in new[] { (0, "草"), (1, "材料"), (2, "材料") })
                 Assert.Contains($"\"{name}\"  {tip}toggleLists_{tab}", game.Screen);
-            // Issue 49.5: the monster and pill panes lie in their groups, hidden on a herb's page.
+            // The monster and pill panes lie in their groups, hidden on a herb's page.
             Assert.False(GameSession.IsVisible("particularGPTwoPanel/switchBtn") || GameSession.IsVisible("particularGPThreePanel"), game.Screen);
 
             // The wood is not found yet: its page stays covered and offers nothing.
             game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
             Assert.True(game.RunUntil(() => game.Screen.Contains("采集图鉴/松木") && GameSession.IsVisible("Panel_ParticularHandBook/unLock")), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_ParticularHandBook/GetReward"));
-            // GM 图鉴测试 opens every entry: the wood's pane lists its recipe's items (issue 48.5).
+            // GM 图鉴测试 opens every entry: the wood's pane lists its recipe's items.
             ZalreRen.ClientHelper.GmHelper.OnGmCode("图鉴测试");
             game.Click("GameMapSceneCanvas/PopUI/Panel_ParticularHandBook/ItemGrids/HandBookItem(Clone)[1]");
             Assert.True(game.RunUntil(() => game.Screen.Contains("质地坚实的松木。") && game.Screen.Contains("InventoryItemGrids/HBInventoryItem(Clone)")), game.Screen);
-            // Found, the wood's tip names its kind (issue 52.3).
+            // Found, the wood's tip names its kind.
             lock (game.Host.World.Lock)
                 p.ChangeBag(c => p.AddItem("ItemConfig.mu_01", 1, c));
             Assert.True(game.RunUntil(() => GameSession.Data.GetHandBookData().Gather.Contains("mu_01")), game.Screen);
             game.Click("Panel_ParticularHandBook/relevanceBtn");
             Assert.True(game.RunUntil(() => game.Screen.Contains($"\"木头\"  {tip}toggleLists_0")), game.Screen);
-            // Issue 56.1: its tab (the first tap after opening is let pass) lists a row naming the wood,
+            // Its tab (the first tap after opening is let pass) lists a row naming the wood,
             // whose button shows the wood's page, the tip closed.
             for (int i = 0; i < 3; i++) game.Click($"{tip}toggleLists_0");
             Assert.True(game.RunUntil(() => game.Screen.Contains($"\"松木\"  {tip}RelevanceChildTipPanel/ItemGrids/RelevanceChildItem(Clone)/Title")), game.Screen);
@@ -611,7 +611,7 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
-        /// <summary>Issue 75.3 (job 54): the handbook's help button opens the help at every opening, not only the first.</summary>
+        /// <summary>The handbook's help button opens the help at every opening, not only the first.</summary>
         [Fact]
         public void TheHandbookHelpButtonOpensTheHelpAtASecondOpening()
         {
@@ -639,7 +639,7 @@ namespace Tests.Game
             game.TalkThrough();
             game.OpenBag();
 
-            // Job 22: a pill for one person opens the team panel; sure without a chosen member is
+            // A pill for one person opens the team panel; sure without a chosen member is
             // refused, the hero chosen takes one.
             game.TapItem("yao_exp_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
