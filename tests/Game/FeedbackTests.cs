@@ -3,8 +3,8 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 59: feedback from the main panel's feedBackBtn. The map's own display is not built yet
-    /// (issue 8): the player enters the map through EnterMap (role prepared on the server).
+    /// Feedback from the main panel's feedBackBtn. The map's own display is not built yet:
+    /// the player enters the map through EnterMap (role prepared on the server).
     /// </summary>
     [Collection("PlayerLoop")]
     public class FeedbackTests
@@ -21,7 +21,7 @@ namespace Tests.Game
             game.Click("feedBackBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Suggest + "/SendBtn")), game.Screen);
             Assert.Contains("您对战斗玩法是否满意？", game.Screen);
-            // Only the questions' rows show, not the row template (issue 26.10).
+            // Only the questions' rows show, not the row template.
             Assert.DoesNotContain(Suggest + "/FeedBackItem/", game.Screen);
 
             game.Click(Suggest + "/SendBtn");
