@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 16, the dialog fight triggers: the post officer's hunt (DialogFight1: the map monster's
+    /// The dialog fight triggers: the post officer's hunt (DialogFight1: the map monster's
     /// zone for the hero's level) and the sect senior's rank trial (DialogSectStatusUpFight: the
     /// next rank's fight, once the rank-up's check passes; won, its WinDialog asks for the rank);
     /// and the ambush button (AssBtn) behind a map wolf with the dagger in the assassination slot.
@@ -85,7 +85,7 @@ namespace Tests.Game
             game.TalkThrough();
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.CountItem("ItemConfig.bishou_01") == 1; }), game.Screen);
 
-            // Job 23: the dagger goes into the assassination slot, which shows the ambush switch.
+            // The dagger goes into the assassination slot, which shows the ambush switch.
             game.OpenBag();
             game.TapItem("bishou_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
