@@ -5,7 +5,7 @@ using ZalreRen.Models.CoreModels;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 53: the flower meeting, from the smith's talk (OpenFlowerMeeting).
+    /// The flower meeting, from the smith's talk (OpenFlowerMeeting).
     /// </summary>
     [Collection("PlayerLoop")]
     public class FlowerTests
@@ -40,7 +40,7 @@ namespace Tests.Game
         /// A sober meeting's end steps (DialogFlowerEnd: each reports its affection with
         /// RoleFlowerAdd): the game talk plays three rounds, then her on-end talk. Her lines show
         /// in the speaker's view only, without the narration's view, the timer's text or a drink's
-        /// name (issue 49.7). Then her card rests (issue 48.6: the meeting's start is on the
+        /// name. Then her card rests (the meeting's start is on the
         /// server's clock, as the card reckons it).
         /// </summary>
         [Fact]
@@ -53,7 +53,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("花娘", 10), game.Screen);
             game.Click("meetingItems_0/ShowObj/EnterBtn");
             game.ClickOption("陪她说说话");
-            // Only the options showed, not the option template (issue 36.1).
+            // Only the options showed, not the option template.
             Assert.False(GameSession.IsVisible("Panel_FlowerMeetingTalk/OptionBtn"), game.Screen);
             // Each round shows the game talk again; the click after the third plays the on-end talk.
             for (int i = 0; i < 3; i++)
@@ -118,13 +118,13 @@ namespace Tests.Game
                 Assert.Equal(25, ex.Favorability);
                 Assert.Contains(DateCharacterInfoType.Story, ex.UnLockInfo);
                 Assert.Equal(0, p.CountItem(Jiu));
-                // The drinking's reward (issue 33.5).
+                // The drinking's reward.
                 Assert.Equal(1, p.CountItem("ItemConfig.cao_02"));
             }
         }
 
         /// <summary>
-        /// Issue 48.6: without her drink in the bag the drink option is refused (the server's
+        /// Without her drink in the bag the drink option is refused (the server's
         /// error and its tip): no drink is poured, the meeting does not start and rewards nothing.
         /// </summary>
         [Fact]
@@ -145,7 +145,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 53.2: her drink is sold at the grocer's (杂货铺); bought there, it is what the drink
+        /// Her drink is sold at the grocer's (杂货铺); bought there, it is what the drink
         /// option takes to pour her first cup.
         /// </summary>
         [Fact]
@@ -191,7 +191,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 37 point 6 (jobs 4, 53): after the SDK's account switch the next user's first meeting
+        /// After the SDK's account switch the next user's first meeting
         /// greets him as new and offers no drink: the last user's record of her is not kept.
         /// </summary>
         [Fact]
