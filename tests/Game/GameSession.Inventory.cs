@@ -50,7 +50,7 @@ namespace Tests.Game
             if (!WaitFor("Test Server 1"))
                 throw new InvalidOperationException("login did not reach the server choice\n" + Screen);
             Click("enterBtn");
-            // The map's own display is not built yet (issue 8): once the map scene's UI manager is
+            // The map's own display is not built yet: once the map scene's UI manager is
             // up, the main panel is shown the way UIManager.ShowMainUI shows it when the map is ready.
             if (!RunUntil(() => UIManager.Instance != null && Melvitor.Rex.Mapping.RexMapper.Global.Get<DataManager>().SceneName == "GameMapScene", 30))
                 throw new InvalidOperationException("no map scene\n" + Screen);
@@ -138,7 +138,7 @@ namespace Tests.Game
             .First(v => v.isActiveAndEnabled && v.DisplayedData?.Info.Item.Item == "ItemConfig." + item).gameObject);
 
         /// <summary>
-        /// Opens the NPC talk's shop and buys one of each item (job 27 as a player does it), each
+        /// Opens the NPC talk's shop and buys one of each item (as a player does it), each
         /// waited for in the server's bag; closes the shop.
         /// </summary>
         public void Buy(PlayerState p, string shop, params string[] items)
