@@ -12,7 +12,7 @@ namespace Tests.Game
         public GameServer.PlayerState Player(string user) => Host.World.Players[Host.World.Accounts[user]];
 
         /// <summary>
-        /// Job 3 as a player does it, from role creation: picks the first destiny skill offered,
+        /// Role creation as a player does it: picks the first destiny skill offered,
         /// types the name, confirms it, and waits for the map scene.
         /// </summary>
         public void CreateRole(string name)
