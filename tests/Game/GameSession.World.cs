@@ -7,8 +7,8 @@ namespace Tests.Game
     public sealed partial class GameSession
     {
         /// <summary>
-        /// The player's state on the server, with the main role already created (role creation is
-        /// job 3; this stands for it so that login goes straight to the map).
+        /// The player's state on the server, with the main role already created (this stands for
+        /// role creation so that login goes straight to the map).
         /// </summary>
         public PlayerState CreatedPlayer(string user, string name = "Hero")
         {
