@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, jobs 12 (gather), 13 (fish) and 14 (pick up drops). A tap on a gathering point
+    /// Gathering, fishing and picking up drops. A tap on a gathering point
     /// shows its actions (CollectContrl.TargetCollect, the tap's caller being MapBehaviour); the
     /// chosen action walks the player there and gathers; the reward lies next to the point as a
     /// drop, which a tap walks to and picks up.
@@ -105,7 +105,7 @@ namespace Tests.Game
 
         /// <summary>
         /// A gathering that spends the last stamina knocks the player out, as a walk does: he wakes
-        /// at the inn with half the cap (issue 61.1).
+        /// at the inn with half the cap.
         /// </summary>
         [Fact]
         public void GatheringThatSpendsTheLastStaminaKnocksThePlayerOut()
@@ -171,7 +171,7 @@ namespace Tests.Game
             // Bare hands catch nothing here; the rod is the second action.
             Choose(game, point, 1);
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Fishing/fishBtn"), 15), game.Screen);
-            // The panel is left by its cast button alone: no close button or mask that does nothing (issue 40.6).
+            // The panel is left by its cast button alone: no close button or mask that does nothing.
             Assert.False(GameSession.IsVisible("Panel_Fishing/closeBtn") || GameSession.IsVisible("Panel_Fishing/maskLayer"), game.Screen);
             game.Click("Panel_Fishing/fishBtn");
             // A fish bites after two seconds and stays on the hook for two more.
@@ -184,10 +184,9 @@ namespace Tests.Game
             lock (game.Host.World.Lock) Assert.True(p.CountItem("ItemConfig.yu_01") > 0);
 
             // A cast right after the catch runs its own course: the first cast's timeout (four
-            // seconds after it) does not end it (issue 32.9).
+            // seconds after it) does not end it.
             game.Click("Panel_Fishing/fishBtn");
-            // A click before its bite lands nothing: the first catch does not leave the bite set
-            // (issue 37.3).
+            // A click before its bite lands nothing: the first catch does not leave the bite set.
             game.Click("Panel_Fishing/finishButton");
             Assert.True(game.RunUntil(() => panel.hooked_anim.speed > 0, 5), game.Screen);
             Assert.True(GameSession.IsVisible("Panel_Fishing/finishButton"), game.Screen);
@@ -207,7 +206,7 @@ namespace Tests.Game
 
         /// <summary>
         /// A catch that spends the last stamina knocks the player out and ends the fishing: the
-        /// panel closes, so he is carried to the inn and walks from there (issue 65.1 c).
+        /// panel closes, so he is carried to the inn and walks from there.
         /// </summary>
         [Fact]
         public void ACatchWithTheLastStaminaEndsTheFishing()
