@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests.Game
 {
-    /// <summary>Jobs 33–35: the battle party, level up and breakthrough, a breakthrough destiny skill.</summary>
+    /// <summary>The battle party, level up and breakthrough, a breakthrough destiny skill.</summary>
     [Collection("PlayerLoop")]
     public class GrowthTests
     {
@@ -69,7 +69,7 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_1");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn")), game.Screen);
             Assert.Contains("[button] RightBtn ", game.Screen);
-            // The attribute tips' close button hides with the tips (it showed beside them, issue 49.2).
+            // The attribute tips' close button hides with the tips (it showed beside them).
             Assert.False(Shown(LvPage().attributebtn), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/SureBtn")), game.Screen);
@@ -85,7 +85,7 @@ namespace Tests.Game
             var player = game.EnterMap("bob", p => { p.JoinParty(ALan).LvExp = 100; GameSession.Give(p, ("langya_01", 1)); });
             OpenLevelPage(game);
 
-            // Job 34: the material slot opens the bag of fitting materials; the fang is chosen.
+            // The material slot opens the bag of fitting materials; the fang is chosen.
             game.Click("Panel_RoleLvUp/CostItemGp/LvUpItemBtnPref(Clone)");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleLvUp/Bag/itemLayer/bagItemPrefab(Clone)")), game.Screen);
             game.Click("Panel_RoleLvUp/Bag/itemLayer/bagItemPrefab(Clone)");
@@ -94,7 +94,7 @@ namespace Tests.Game
             Assert.Equal(2, player.GetCharacter(ALan).Lv);
             Assert.Equal(0, player.CountItem("ItemConfig.langya_01"));
 
-            // Job 35: the break's dialog, then its destiny skills; the second (not the preselected) is chosen.
+            // The break's dialog, then its destiny skills; the second (not the preselected) is chosen.
             Assert.True(game.WaitFor("突破之际，你心有所感。"), game.Screen);
             game.Click("Panel_BreakLvEvent/Btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_BreakSkillSelect/SkillGp/skill_1")), game.Screen);
@@ -111,7 +111,7 @@ namespace Tests.Game
             Assert.True(Shown(LvPage().attributeTips), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/attributeTips/attributebtn");
             Assert.False(Shown(LvPage().attributeTips), game.Screen);
-            // Job 34: the level page has its tier's button (炼气); short of the tier's last level it keeps the current level shown.
+            // The level page has its tier's button (炼气); short of the tier's last level it keeps the current level shown.
             Assert.Contains("[button] \"炼气\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_0", game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/LvBtnGp/LvBtn_0");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/LvPageView/LvUpBtn") && game.Screen.Contains("\"0/250\"")), game.Screen);
@@ -134,7 +134,7 @@ namespace Tests.Game
             Assert.Equal(1, player.GetCharacter(ALan).Lv);
         }
 
-        /// <summary>Job 34: at level 3 without its experience the level button opens the tip of the next break's materials
+        /// <summary>At level 3 without its experience the level button opens the tip of the next break's materials
         /// (a 五行丹 among the rare ones, 2 wolf fangs).</summary>
         [Fact]
         public void TheLevelTipListsTheNextBreaksMaterials()
@@ -153,7 +153,7 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
-        /// <summary>Jobs 34, 35: the hero's special break (炼气后期 to 筑基初期, 2 wolf fangs and a 五行丹) is read again
+        /// <summary>The hero's special break (炼气后期 to 筑基初期, 2 wolf fangs and a 五行丹) is read again
         /// from its tier: the 炼气 button bears the special-break mark, picking it shows the break's destiny skill (百炼),
         /// and its skill button opens the skill's tip.</summary>
         [Fact]
@@ -190,13 +190,13 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => game.Screen.Contains("\"百炼\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/LvPageView/BreakInfo/DestinyTxt")), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/LvPageView/BreakInfo/BreakSkillBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip")), game.Screen);
-            // 百炼 has no action points: their count hides with them (its "0" showed, issue 49.2).
+            // 百炼 has no action points: their count hides with them (its "0" showed).
             Assert.False(Shown(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.SkillTip>().skillView.ActPointTx), game.Screen);
             Assert.Empty(game.Exceptions);
         }
 
-        /// <summary>Jobs 35, 37: the destiny skill's tip after the heart method's page shows its own attribute cell (it was
-        /// handed the page's recycled level cell, of the same template name, and threw, issue 52.1).</summary>
+        /// <summary>The destiny skill's tip after the heart method's page shows its own attribute cell (it was
+        /// handed the page's recycled level cell, of the same template name, and threw).</summary>
         [Fact]
         public void TheDestinySkillsTipShowsAfterTheHeartMethodsPage()
         {
@@ -222,7 +222,7 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
-        /// <summary>Job 34: the break to 筑基 takes two wolf fangs, and from 炼气后期 the map's wolves are the den's
+        /// <summary>The break to 筑基 takes two wolf fangs, and from 炼气后期 the map's wolves are the den's
         /// (Wolf_02): its win drops a fang or a hide beside the pass's hide, as the first wolves' does.</summary>
         [Fact]
         public void TheWolfDenAtTheBreaksLevelDropsItsFang()
@@ -237,8 +237,8 @@ namespace Tests.Game
             Assert.Equal(2, player.CountItem("ItemConfig.langya_01") + player.CountItem("ItemConfig.langpi_01"));
         }
 
-        /// <summary>Job 34: the companion's exp bag (its level page's RightBtn) puts the picked pill into it; with the last
-        /// one used the bag shows no details of it (they lie in its details pane, issue 60.5).</summary>
+        /// <summary>The companion's exp bag (its level page's RightBtn) puts the picked pill into it; with the last
+        /// one used the bag shows no details of it (they lie in its details pane).</summary>
         [Fact]
         public void TheExpBagShowsNoDetailsOfItsLastPillUsed()
         {
