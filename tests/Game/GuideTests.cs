@@ -6,7 +6,7 @@ using ZalreRen.Models.CoreModels;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 58 (issue 6): the tutorial guide. The 土豆丸 guide (GuideConfig.Tuduowan_Guide, group 22) starts when the
+    /// The tutorial guide. The 土豆丸 guide (GuideConfig.Tuduowan_Guide, group 22) starts when the
     /// hero's HP changes to half or less while a 土豆丸 is in the bag (MainPanel → GuideData.CheckFristEatOnMap) and
     /// shows on the main panel.
     /// </summary>
@@ -47,7 +47,7 @@ namespace Tests.Game
             game.Click(Guide + "/HoleMask");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Bag")), game.Screen);
             Assert.True(game.WaitFor("选中土豆丸，点“使用”即可恢复气血。", 10), game.Screen);
-            // This step shows no finger, nor its bones (they showed beside it, issue 49.8).
+            // This step shows no finger, nor its bones (they showed beside it).
             Assert.False(ConsoleScreen.IsVisible(Object.FindObjectOfType<ZalreRenPanel.GuidePanel>().FingerBones.gameObject), game.Screen);
             game.Click(Guide + "/HoleMask");
             Assert.True(game.RunUntil(() => !GameSession.IsVisible(Guide)), game.Screen);
