@@ -5,7 +5,7 @@ using ZalreRen.Models.CoreModels;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 58 (issue 6): help manual and story recap. The player enters the map through EnterMap (role prepared on the server).
+    /// Help manual and story recap. The player enters the map through EnterMap (role prepared on the server).
     /// </summary>
     [Collection("PlayerLoop")]
     public class HelpTests
@@ -32,7 +32,7 @@ namespace Tests.Game
             game.Click("Panel_RoleInfo/Btn");
             Assert.True(game.WaitFor("点击地图上的格子，角色会走到那里。"), game.Screen);
             Assert.True(game.WaitFor("1/2"), game.Screen);
-            // Only the group and its entry show, not their templates (issue 31.1).
+            // Only the group and its entry show, not their templates.
             Assert.False(GameSession.IsVisible(Help + "/HelpTypeItem") || GameSession.IsVisible("HelpTypeItem(Clone)/HelpSubList/HelpSubItem"), game.Screen);
 
             game.Click(Help + "/downBtn");
@@ -45,7 +45,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => ServerPoint(game, player, FunctionOpenType.HelpManualGroupID_1) == 2), game.Screen);
 
             // A group's pop-up (the GM's, of the axe's one page) shows its texts once its picture has grown (they showed
-            // at once), and offers no page button at its ends (both showed at "1/1", and a tap threw, issue 40.5).
+            // at once), and offers no page button at its ends (both showed at "1/1", and a tap threw).
             ZalreRen.ClientHelper.GmHelper.OnGmCode("帮助");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainHelp")), game.Screen);
             Assert.DoesNotContain("1/1", game.Screen);
@@ -86,7 +86,7 @@ namespace Tests.Game
 
             options.ShowTestRetrospect();
             Assert.True(game.WaitFor("青石镇往事"), game.Screen);
-            // Only the story's tag shows, not the tag template (issue 26.10).
+            // Only the story's tag shows, not the tag template.
             Assert.DoesNotContain(Recap + "/RetrospectTagItem\n", game.Screen);
             Assert.Contains("\"初到青石\"  " + Recap + "/InfoPageGrid/RetrospectInfoItem(Clone)/describe", game.Screen);
         }
