@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 15: resting at the inn. The waiter's talk (DialogHotel) offers three rooms and
+    /// Resting at the inn. The waiter's talk (DialogHotel) offers three rooms and
     /// the respawn binding; a room opens the sleep panel, whose bar ends in SendSleepInHotel.
     /// </summary>
     [Collection("PlayerLoop")]
@@ -35,7 +35,7 @@ namespace Tests.Game
 
             // The three rooms show their names and fees (MsgConfig.sleephoteltext1..3).
             Assert.True(game.WaitFor("上等客房(50铜钱)", 10) && game.WaitFor("天字号房(120铜钱)", 1), game.Screen);
-            // Only the options show, not the option template (issue 31.1).
+            // Only the options show, not the option template.
             Assert.False(GameSession.IsVisible("Panel_Talk/OptionBtn"), game.Screen);
             game.ClickOption("普通客房(20铜钱)");
 
