@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 7: inventory and economy jobs, from the start of the game. The role is set up on
+    /// Inventory and economy features, from the start of the game. The role is set up on
     /// the server before login (GameSession.PrepareRole) so that login goes straight to the map;
     /// the main panel is shown once the map scene is up (GameSession.EnterMap).
     /// </summary>
@@ -43,7 +43,7 @@ namespace Tests.Game
             var pills = p.FindBagItem(GameSession.BagView("yao_hp_01").getItemVO().NumRid);
             int u = herbs.U, v = herbs.V;
 
-            // Job 20: the herbs dragged three cells to the right land there (SendMoveInventoryItem).
+            // The herbs dragged three cells to the right land there (SendMoveInventoryItem).
             DragBy(GameSession.BagView("cao_01"), 3);
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return herbs.U == u + 3; }), game.Screen);
             Assert.Equal(v, herbs.V);
@@ -80,7 +80,7 @@ namespace Tests.Game
         public void UsingAGiftBoxOpensItIntoTheBag()
         {
             using var game = new GameSession();
-            // Issue 32.5: the herb quest under way counts the box's herbs.
+            // The herb quest under way counts the box's herbs.
             var p = game.EnterMap("bob", q =>
             {
                 GameSession.Give(q, ("moneny", 500), ("lihe_01", 2));
@@ -88,7 +88,7 @@ namespace Tests.Game
             });
             game.OpenBag();
 
-            // Job 22: tap the gift box, its tip offers "use"; the box opens into its rewards.
+            // Tap the gift box, its tip offers "use"; the box opens into its rewards.
             game.TapItem("lihe_01");
             Assert.Contains("\"江湖礼包\"", game.Screen);
             game.Click("Panel_ItemTip/view/Gp_Btns/useBtn");
@@ -106,7 +106,7 @@ namespace Tests.Game
             game.EnterMap("bob", p => GameSession.Give(p, ("bag_01", 1), ("cao_01", 5), ("yu_01", 1), ("gongfa_jian_01", 1)));
             game.OpenBag();
 
-            // Job 22: the pouch's tip shows its effect; the herb's tip next has none. The effect's description
+            // The pouch's tip shows its effect; the herb's tip next has none. The effect's description
             // shows while it is pressed, not after the release.
             game.TapItem("bag_01");
             Assert.Contains("\"扩容\"", game.Screen);
@@ -117,7 +117,7 @@ namespace Tests.Game
             Assert.Contains("\"青灵草\"", game.Screen);
             Assert.DoesNotContain("扩容", game.Screen);
 
-            // Issue 57.2: the tip names each of the item's types: the fish is 食材 (not 木头), the
+            // The tip names each of the item's types: the fish is 食材 (not 木头), the
             // sword manual both 武技 and 功法.
             const string type = "GameMapSceneCanvas/PopUI/Panel_ItemTip/view/Pos_TypeImgs1/type_";
             game.Click("Panel_ItemTip/closeBtn");
@@ -155,7 +155,7 @@ namespace Tests.Game
             game.EnterMap("bob", p => GameSession.Give(p, ("cao_01", 5), ("yao_hp_01", 3), ("xin_01", 1), ("xinfeng_01", 1)));
             game.OpenBag();
 
-            // Job 24: the tip's discard button throws the whole stack away; the tip closes.
+            // The tip's discard button throws the whole stack away; the tip closes.
             game.TapItem("cao_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
             Assert.True(game.RunUntil(() => GameSession.BagView("cao_01") == null && !GameSession.IsVisible("Panel_ItemTip")), game.Screen);
@@ -206,7 +206,7 @@ namespace Tests.Game
             game.EnterMap("bob", p => GameSession.Give(p, ("bag_01", 1), ("yao_hp_01", 1), ("cao_01", 1), ("lingjiu_cao_01", 1), ("tuduowan_01", 1)));
             game.OpenBag();
 
-            // Jobs 22 and 24: a tap on the pouch opens its tip, whose discard throws it away.
+            // A tap on the pouch opens its tip, whose discard throws it away.
             game.TapItem("bag_01");
             game.Click("Panel_ItemTip/view/Gp_Btns/disBtn");
             Assert.True(game.RunUntil(() => GameSession.BagView("bag_01") == null), game.Screen);
@@ -221,11 +221,11 @@ namespace Tests.Game
             game.Click("MailBtn");
             Assert.True(game.WaitFor("少侠初入江湖，略备薄礼，望笑纳。"), game.Screen);
             Assert.True(game.WaitFor("江湖告示"), game.Screen);
-            // Only the mails and their rewards show, not the row templates (issue 31.1).
+            // Only the mails and their rewards show, not the row templates.
             Assert.False(GameSession.IsVisible("Panel_Mail/mailItem") || GameSession.IsVisible("Panel_Mail/infoPanel/mailRewardList/RewardObj"), game.Screen);
             var first = p.Mailbox[0];
 
-            // Job 57: all mails cannot go while gifts wait; the tip says so and nothing is sent.
+            // All mails cannot go while gifts wait; the tip says so and nothing is sent.
             game.Click("Panel_Mail/oneKeyDel");
             Assert.True(game.WaitFor("你有附件未收取，无法一键删除"), game.Screen);
             // It offers no cancel: its label is hidden with its cancel button.
@@ -239,7 +239,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !game.Screen.Contains("\"初入江湖\"  GameMapSceneCanvas/PopUI/Panel_Mail/itemGrid")), game.Screen);
             Assert.DoesNotContain(first, p.Mailbox);
 
-            // Issue 75.4: the deleted mail's row waits in the pool; once UIManager has disposed the idle panel, the
+            // The deleted mail's row waits in the pool; once UIManager has disposed the idle panel, the
             // next mailbox still lists the notice, with no exception.
             CloseAndDispose(game, "Panel_Mail");
             game.Click("MailBtn");
@@ -255,7 +255,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 22: a 回春丹 given to a hero at full HP asks for one pill (the single target's count
+        /// A 回春丹 given to a hero at full HP asks for one pill (the single target's count
         /// is at least one, as the whole team's); the server refuses it with its tip.
         /// </summary>
         [Fact]
@@ -276,7 +276,7 @@ namespace Tests.Game
         {
             using var game = new GameSession();
             var p = game.AtTheSmith("bob", q => GameSession.Give(q, ("moneny", 300)));
-            // Job 27: the smith's talk opens his shop: a robe for 100, a sword for 5000.
+            // The smith's talk opens his shop: a robe for 100, a sword for 5000.
             game.OpenShop("铁匠铺");
             game.Click(GameSession.ShopItem("yi_01"));
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
@@ -314,7 +314,7 @@ namespace Tests.Game
                 game.TalkTo("李掌柜", "客官，要点什么？");
                 game.OpenShop("杂货铺");
 
-                // Job 27: one wine herb bought is one in the bag (its function opens, no herb more).
+                // One wine herb bought is one in the bag (its function opens, no herb more).
                 game.Click(ShopItem("lingjiu_cao_01"));
                 Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SelectBuyCount")), game.Screen);
                 game.Click("Panel_SelectBuyCount/SureBtn");
@@ -341,7 +341,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 65.4: the grocer's 五行丹 (Limit 2, restocked each game day) bought out is for sale
+        /// The grocer's 五行丹 (Limit 2, restocked each game day) bought out is for sale
         /// again a game day later.
         /// </summary>
         [Fact]
