@@ -7,9 +7,9 @@ using ZalreRen.Models.MonsterModel;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 55: the monster logbook and its compass. Nothing in the first commit opens the
+    /// The monster logbook and its compass. Nothing in the first commit opens the
     /// logbook: the test shows it as its opener would. An element icon is dragged onto the compass
-    /// as a finger drags it (the console's drag, issue 49.9).
+    /// as a finger drags it (the console's drag).
     /// </summary>
     [Collection("PlayerLoop")]
     public class LogbookTests
