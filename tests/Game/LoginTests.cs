@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 1: log in and pick a server, from the start of the game.
+    /// Log in and pick a server, from the start of the game.
     /// </summary>
     [Collection("PlayerLoop")]
     public class LoginTests
