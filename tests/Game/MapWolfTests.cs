@@ -7,7 +7,7 @@ using ZalreRen.Models.MapModels;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 16 after the fight: the wolf of the map that was beaten lies dead for its cooldown,
+    /// After the fight: the wolf of the map that was beaten lies dead for its cooldown,
     /// the other wolf of the map still stands (each wolf point has its own map monster key: the
     /// client names the point it fought by that key alone).
     /// </summary>
