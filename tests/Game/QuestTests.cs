@@ -7,8 +7,8 @@ using ZalreRen.Models.CoreModels;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 49: quests taken and handed in at NPCs, and the quest log of the main panel
-    /// (issue 18: the next quest given when the talk asks for it; a quest not yet taken in the log).
+    /// Quests taken and handed in at NPCs, and the quest log of the main panel
+    /// (the next quest given when the talk asks for it; a quest not yet taken in the log).
     /// </summary>
     [Collection("PlayerLoop")]
     public class QuestTests
@@ -129,7 +129,7 @@ namespace Tests.Game
             game.TalkThrough();
             Assert.True(game.RunUntil(() => GameSession.Data.Task.GetQuestData("QuestConfig.Side_Herb")?.GetIsCompleted() == true, 10), game.Screen);
             // The quest taken in the talk is on the main panel's tracker, and in the quest log's second tab
-            // under its chapter (issue 33.4).
+            // under its chapter.
             Assert.Contains(GameSession.Data.GetQuestTraceList(), q => q.Quest == "QuestConfig.Side_Herb");
             game.Click("TaskBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_QuestII/MenuToggles_1")), game.Screen);
@@ -176,7 +176,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// The wolf quest hands itself in once its wolves are beaten, and once only (issue 26.9: its completion came as
+        /// The wolf quest hands itself in once its wolves are beaten, and once only (its completion came as
         /// two notifies, and the client handed it in on each: the second was refused).
         /// </summary>
         [Fact]
