@@ -2,15 +2,15 @@ using Xunit;
 
 namespace Tests.Game
 {
-    /// <summary>Issue 9, job 48: refining with a known recipe in the calabash's furnace.</summary>
+    /// <summary>Refining with a known recipe in the calabash's furnace.</summary>
     [Collection("PlayerLoop")]
     public class RefineTests
     {
         /// <summary>
         /// The forge opens on getting 灵草 (a 紫心草 from the GM panel, in play) and teaches its first recipe, 回春丹
-        /// (issue 45.2: a new role had none, and the forge threw on its empty list). Calabash, forge, the product's tip (no buttons, issue 64), the recipe marked a favourite, its refine button; herbs put in the main
+        /// (a new role had none, and the forge threw on its empty list). Calabash, forge, the product's tip (no buttons), the recipe marked a favourite, its refine button; herbs put in the main
         /// loop from the furnace's bag, one at a time (the stack shows what is left: a second herb goes in; with the last
-        /// one in, the bag shows no details of it, issue 60) and two taken back out of the loop; refining uses the one herb put in (once) and gives the pill and recipe
+        /// one in, the bag shows no details of it) and two taken back out of the loop; refining uses the one herb put in (once) and gives the pill and recipe
         /// experience; the closed furnace shows no refine button. The hero's sword art then loads the pill in
         /// its item slot from the slot's own bag (its cells pooled apart from the furnace's).
         /// </summary>
@@ -30,7 +30,7 @@ namespace Tests.Game
             game.Click("Panel_GM/closeBtn");
 
             OpenTheRecipes(game, "回春丹");
-            // The product's tip (its item tapped) shows no buttons, as the other previews (issue 64.2); its mask closes it.
+            // The product's tip (its item tapped) shows no buttons, as the other previews; its mask closes it.
             game.Click("Panel_Recipe/RecipeList/recipeScroll/Scroller/Container/Cell/cellView/clickItem");
             const string tip = "Panel_Recipe/RecipeList/recipeScroll/compoundPanel/tipView";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(tip + "/Txt_Title")), game.Screen);
@@ -43,13 +43,13 @@ namespace Tests.Game
 
             const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.HuiChun_Main/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(loop)), game.Screen);
-            // With the furnace open, the tabs and the compound view's parts are gone with the parts that slide out (issue 40.5).
+            // With the furnace open, the tabs and the compound view's parts are gone with the parts that slide out.
             game.RunUntil(() => false, 0.5);
             Assert.DoesNotMatch("Panel_Recipe/(BtnObj/)?btnList_|compoundPanel/", game.Screen);
             game.Click(loop);
             const string herbs = "Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(herbs)), game.Screen);
-            // Only the loops and herbs show, not their templates (issue 36.1).
+            // Only the loops and herbs show, not their templates.
             foreach (var template in new[] { "MainLoopPrefab", "StarLoopPrefab", "OtherLoopPrefab", "bagView/RefineItemCell" })
                 Assert.False(GameSession.IsVisible("Panel_Recipe/refineView/" + template), game.Screen);
             game.Click(herbs);
@@ -102,17 +102,17 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 37 point 5: 清瘴丸's main loop takes as many 紫心草 as its cell shows (three; a fourth is
+        /// 清瘴丸's main loop takes as many 紫心草 as its cell shows (three; a fourth is
         /// refused with the loop's tip), and the second one reaches the top reward tier (two pills),
         /// whose quality slots fit the reward view: each put counts down and nothing is thrown. The furnace is
-        /// opened by compoundLayerBtn (it threw at GuideData.CheckGuideIng, issue 68.1).
+        /// opened by compoundLayerBtn (it threw at GuideData.CheckGuideIng).
         /// </summary>
         [Fact]
         public void ALoopTakesThreeHerbsAndItsTopTierShowsTwoPills()
         {
             using var game = new GameSession();
             OpenTheClearingPill(game, "refiner2", 4);
-            // The compound view's second button opens the furnace as compoundBtn does, no guide running (job 48).
+            // The compound view's second button opens the furnace as compoundBtn does, no guide running.
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundLayerBtn");
             const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.JieDu_Main/btn";
             Assert.True(game.RunUntil(() => GameSession.IsVisible(loop)), game.Screen);
@@ -135,12 +135,12 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Issue 68.2: a press on one of the panel's tabs selects that tab (its highlight on, the others' off): tab 1
+        /// A press on one of the panel's tabs selects that tab (its highlight on, the others' off): tab 1
         /// hides the recipe list (its recipes cleared) and tab 0 shows it again, its buttons working, and nothing is thrown
         /// (each press threw, the pressed tab not found by its button's payload; found, every tab's Index was 0).
-        /// Issue 72.1: the list is off the screen after tab 1 (its cells and compoundBtn stayed shown, dead, a cell's
+        /// The list is off the screen after tab 1 (its cells and compoundBtn stayed shown, dead, a cell's
         /// button throwing) and back on it after tab 0.
-        /// Issue 75.2: the same after the forge is closed and opened again (the list threw there and at tab 0, its
+        /// The same after the forge is closed and opened again (the list threw there and at tab 0, its
         /// toggles gathered while it was off); a cell's button shows its recipe.
         /// Its filter tabs are one group (the tab pressed turns the others off).
         /// </summary>
