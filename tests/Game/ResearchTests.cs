@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests.Game
 {
-    /// <summary>Issue 9, job 48: researching a new recipe in the calabash's furnace.</summary>
+    /// <summary>Researching a new recipe in the calabash's furnace.</summary>
     [Collection("PlayerLoop")]
     public class ResearchTests
     {
