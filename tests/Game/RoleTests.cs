@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests.Game
 {
-    /// <summary>Job 32: view a role from the main panel.</summary>
+    /// <summary>View a role from the main panel.</summary>
     [Collection("PlayerLoop")]
     public class RoleTests
     {
@@ -17,13 +17,13 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage")), game.Screen);
             // The info page shows the hero's name and base attributes.
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoleInfo/PageGp/InfoPage/AttrInfo/attrTitleTxt_3")), game.Screen);
-            // Only the heroes show in the character lists, not their entry template, whose tap turned the hero's off (issue 36.1).
+            // Only the heroes show in the character lists, not their entry template, whose tap turned the hero's off.
             Assert.False(GameSession.IsVisible("MyCharacterListToggle/CharacterToggle") || GameSession.IsVisible("ApcCharacterListToggle/CharacterToggle"), game.Screen);
             var screen = game.Screen;
             Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_RoleInfo/PageGp/InfoPage/NameTxt", screen);
             foreach (var attr in new[] { "生命", "攻击", "防御", "速度" })
                 Assert.Contains($"\"{attr}\"", screen);
-            // Its skill and equipment tabs are one group: the skill tab is on with the skills shown, the equipment tab hides them (issue 40.5).
+            // Its skill and equipment tabs are one group: the skill tab is on with the skills shown, the equipment tab hides them.
             Assert.Contains("[x] SkillToggle", screen);
             game.Click("Panel_RoleInfo/PageGp/InfoPage/EquipToggle");
             Assert.Contains("[ ] SkillToggle", game.Screen);
@@ -81,7 +81,7 @@ namespace Tests.Game
             Assert.Contains("[ ] tab_1", game.Screen);
 
             // At this second showing the destiny tip opens with its text, its line breaks real, and closes by its own button;
-            // so does the description (issue 78.1).
+            // so does the description.
             game.Click("InfoPage/DeBtn");
             Assert.True(GameSession.IsVisible("InfoPage/LeftTip"), game.Screen);
             Assert.Equal("体魄强健。\n气血+60", Text("InfoPage/LeftTip"));
