@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Job 27, the sect's shops: the sect senior's talk opens the sect shop and the sect skill
+    /// The sect's shops: the sect senior's talk opens the sect shop and the sect skill
     /// shop (DialogSectShop, DialogSectSkillShop).
     /// </summary>
     [Collection("PlayerLoop")]
@@ -27,7 +27,7 @@ namespace Tests.Game
             BuyThePill(game);
             Assert.True(game.RunUntil(() => { lock (game.Host.World.Lock) return player.CountItem("ItemConfig.yao_hp_01") == 1; }), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal(0, player.CountItem("ItemConfig.moneny"));
-            // Only the goods and their prices show, not the goods and price templates (issue 36.1).
+            // Only the goods and their prices show, not the goods and price templates.
             Assert.False(GameSession.IsVisible("Panel_SectShop/SectShopItem"), game.Screen);
             Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<CostItemView>(), v => v.isActiveAndEnabled && v.name == "CostObj");
             game.Click("Panel_SectShop/closeBtn");
