@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 51: sect life at the sect's usher, who shows once the first main quest is
+    /// Sect life at the sect's usher, who shows once the first main quest is
     /// handed in (set on the server before login, with the story past it). His talk lists joining,
     /// the salary, the rank-up and quitting.
     /// </summary>
@@ -71,14 +71,14 @@ namespace Tests.Game
             game.Click("QuestTypeListPanel/SectQuestTypeItem(Clone)");
             var info = UnityEngine.Object.FindObjectOfType<SectQuestInfoView>();
             Assert.True(game.RunUntil(() => !string.IsNullOrEmpty(info.DisplayedData), 10), game.Screen);
-            // Issue 32.6: the herb quest (采药), picked from its kind's list (the tap above closed
+            // The herb quest (采药), picked from its kind's list (the tap above closed
             // it), shows its condition.
             game.Click("QuestTypeListPanel/SectQuestTypeItem(Clone)");
             var herbs = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>()
                 .First(b => b.GetComponentInParent<SectQuestSubList>() != null && b.GetComponentInChildren<UnityEngine.UI.Text>().text == "采药");
             game.Click(UnityEngine.ConsoleScreen.PathOf(herbs.gameObject));
             Assert.True(game.WaitFor("为丹房采药: 0/5", 10), game.Screen);
-            // Only the kinds, quests and conditions show, not their templates (issue 36.1).
+            // Only the kinds, quests and conditions show, not their templates.
             foreach (var template in new[] { "QuestTypeListPanel/SectQuestTypeItem", "SectQuestTypeItem(Clone)/QuestSubList/Button", "QuestInfoPanel/QuestConditionToggle" })
                 Assert.False(GameSession.IsVisible(template), game.Screen);
             var quest = info.DisplayedData;
@@ -92,7 +92,7 @@ namespace Tests.Game
         /// <summary>
         /// A member's salary (DialogGetSectStatusReward: sent when the talk closes) is paid once a
         /// game month, from the joining month on; a second one in that month pays nothing, also
-        /// after quitting and joining again (issue 48.7). The rank-up's check (DialogSectStatusUpLimit) turns a hero of Atk 20 away while the next
+        /// after quitting and joining again. The rank-up's check (DialogSectStatusUpLimit) turns a hero of Atk 20 away while the next
         /// rank's attribute limit (Atk 30) is not met, before any trial fight.
         /// </summary>
         [Fact]
