@@ -5,12 +5,12 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Session and UI core jobs (issue 6), from the start of the game.
+    /// Session and UI core features, from the start of the game.
     /// </summary>
     [Collection("PlayerLoop")]
     public class SessionTests
     {
-        /// <summary>Job 3: the panel rolls the destiny skills on the server as it opens ("0/1" shows once they arrive); pick one,
+        /// <summary>The panel rolls the destiny skills on the server as it opens ("0/1" shows once they arrive); pick one,
         /// name the role, confirm: the role is created and the map scene loads.</summary>
         [Fact]
         public void CreateRoleRollsDestinyNamesTheRoleAndLoadsTheMap()
@@ -35,7 +35,7 @@ namespace Tests.Game
             Assert.True(player.MainRole.AllAttr.PsMax > 0 && game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/strongTx", out _)?.GetComponent<UnityEngine.UI.Text>().text == stamina, 10), game.Screen);
         }
 
-        /// <summary>Job 6 on logging in again: the main panel's clock shows the game time the server kept.</summary>
+        /// <summary>On logging in again, the main panel's clock shows the game time the server kept.</summary>
         [Fact]
         public void TheClockShowsTheKeptGameTimeAfterLoggingIn()
         {
@@ -44,7 +44,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => ConsoleScreen.Find("Panel_MainUI/timeTx", out _)?.GetComponent<UnityEngine.UI.Text>().text == "时间:1月1日12时", 10), game.Screen);
         }
 
-        /// <summary>Job 3, the checks before sending: no destiny chosen, then an empty name, each show the code's tip and create nothing.</summary>
+        /// <summary>Role creation, the checks before sending: no destiny chosen, then an empty name, each show the code's tip and create nothing.</summary>
         [Fact]
         public void CreateRoleWithoutDestinyOrNameShowsTheTips()
         {
@@ -63,8 +63,8 @@ namespace Tests.Game
             Assert.False(game.Player("dave").Data.IsCharacterActive);
         }
 
-        /// <summary>Job 3 (issue 60.2): the preview's bonus column shows the attributes of the destiny ticked, as the role page
-        /// shows them once the role is created; back to login and in again (issue 64.1), it no longer shows them.</summary>
+        /// <summary>The preview's bonus column shows the attributes of the destiny ticked, as the role page
+        /// shows them once the role is created; back to login and in again, it no longer shows them.</summary>
         [Fact]
         public void TheTickedDestinysAttributesShowInThePreviewsBonus()
         {
@@ -85,7 +85,7 @@ namespace Tests.Game
             Assert.DoesNotContain("+", Bonus("AttrInfo") + Bonus("SubAttrInfo"));
         }
 
-        /// <summary>Job 2: before sign-in the announcement button opens an empty panel, which closes; after sign-in it
+        /// <summary>Before sign-in the announcement button opens an empty panel, which closes; after sign-in it
         /// shows the login server's announcements.</summary>
         [Fact]
         public void AnnouncementsShowTheLoginServersText()
@@ -115,11 +115,11 @@ namespace Tests.Game
             Assert.Contains(game.Host.World.Announcements, a => screen.Contains(a.Text));
         }
 
-        /// <summary>Job 4: the SDK's logout callback (sent by the sign-in SDK to the GSdk object, here from its user center)
+        /// <summary>The SDK's logout callback (sent by the sign-in SDK to the GSdk object, here from its user center)
         /// shows "游戏已登出" on the map; its button closes the connection and returns to login, where another
         /// account signs in and reaches the map, where each server notice is handled once, and where it finds its own
-        /// talk records (job 10), questionnaire (job 59), mail (job 57) and locked forge (job 48), not the last
-        /// account's (issue 45.1).</summary>
+        /// talk records, questionnaire, mail and locked forge, not the last
+        /// account's.</summary>
         [Fact]
         public void LogoutReturnsToLoginAndAnotherAccountSignsIn()
         {
@@ -187,7 +187,7 @@ namespace Tests.Game
             Assert.True(GameSession.IsVisible("Panel_Calabash/forgeBtnSuo"), game.Screen);
         }
 
-        /// <summary>Job 4: the bag (issue 41.1) and the mailbox (job 57, issue 45.1) read before a logout are read again from
+        /// <summary>The bag and the mailbox read before a logout are read again from
         /// the server after the same user logs in again, each time.</summary>
         [Fact]
         public void TheBagShowsItsItemsAfterLoggingInAgain()
@@ -226,7 +226,7 @@ namespace Tests.Game
             Assert.Equal("GameMapScene", SceneManager.GetActiveScene().name);
         }
 
-        /// <summary>Job 19: the main panel's settings show the player's name and user id; on the fight page the
+        /// <summary>The main panel's settings show the player's name and user id; on the fight page the
         /// combo and target choices are picked, and closing the panel stores them on the server; reopened, the
         /// fight page shows them.</summary>
         [Fact]
@@ -239,7 +239,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("用户ID:" + player.Id), game.Screen);
             Assert.Contains("\"Hero\"  GameMapSceneCanvas/PopUI/Panel_Setting/settingObj/nameTxt", game.Screen);
             // Each page shows alone: the fight toggles (all off before the fight page is shown) lie in the fight page,
-            // the general page's parts in the general page (both showed at once, issue 44.2).
+            // the general page's parts in the general page (both showed at once).
             var settings = UnityEngine.Object.FindObjectOfType<SettingPanel>();
             Assert.False(ConsoleScreen.IsVisible(settings.ComboToggleList[0].gameObject), game.Screen);
 
@@ -260,7 +260,7 @@ namespace Tests.Game
             Assert.False(IsOn(Setting + "/fightSettinObj/ComboToggleList_0") || IsOn(Setting + "/fightSettinObj/SelectToggleList_0"));
         }
 
-        /// <summary>Job 19: the settings panel closed without its fight page shown keeps the fight choices stored on the
+        /// <summary>The settings panel closed without its fight page shown keeps the fight choices stored on the
         /// server (it sent the untouched toggles' first options over them).</summary>
         [Fact]
         public void ClosingTheSettingsWithoutTheFightPageKeepsTheStoredChoices()
@@ -274,7 +274,7 @@ namespace Tests.Game
             Assert.False(game.RunUntil(() => { lock (game.Host.World.Lock) return player.Data.FightSetting.Combo != 1 || player.Data.FightSetting.Select != 2; }, 2), game.Screen);
         }
 
-        /// <summary>Job 19 in a fight: the fight panel's settings button shows the fight settings; the choices picked
+        /// <summary>In a fight: the fight panel's settings button shows the fight settings; the choices picked
         /// are stored on the server when it is confirmed.</summary>
         [Fact]
         public void FightSettingsAreStoredWhenConfirmed()
@@ -295,7 +295,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible(Setting)), game.Screen);
         }
 
-        /// <summary>Job 5: the service buttons reach the SDK layer; off a device it is the game's default SDK, which only reports the call.</summary>
+        /// <summary>The service buttons reach the SDK layer; off a device it is the game's default SDK, which only reports the call.</summary>
         [Fact]
         public void SdkButtonsReachTheSdk()
         {
