@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Jobs 36-40: martial skills (功法) and heart methods (心法) from the role panel's skill pages
+    /// Martial skills (功法) and heart methods (心法) from the role panel's skill pages
     /// (the settings toggle opens the skills page, tab 4 the skill slots).
     /// </summary>
     [Collection("PlayerLoop")]
@@ -13,7 +13,7 @@ namespace Tests.Game
         const string Study = "Panel_NewStudySkill";
         const string Slots = "Panel_RoleInfo/PageGp/SkillSettingPage";
 
-        /// <summary>Job 36: a heart method learned from its book, then put into the heart slot.</summary>
+        /// <summary>A heart method learned from its book, then put into the heart slot.</summary>
         [Fact]
         public void AHeartMethodIsLearnedFromItsBookAndEquipped()
         {
@@ -23,12 +23,12 @@ namespace Tests.Game
             game.Buy(player, "杂货铺", "xinfa_01");
             var hero = player.MainRole;
             game.OpenRolePage("SettingBtn", "SkillInfoPage");
-            // Only the learned skills show, not the skill entry template, shown alone before any is learned (issue 36.1).
+            // Only the learned skills show, not the skill entry template, shown alone before any is learned.
             Assert.False(GameSession.IsVisible("SkillInfoPage/SkillToggle"), game.Screen);
             game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/NewSkillBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Study + "/StudyBtn")), game.Screen);
             Assert.Contains("《吐纳心法》", game.Screen);
-            // A heart method has no skill types: their tip button (which does nothing for it) hides with them (issue 40.5).
+            // A heart method has no skill types: their tip button (which does nothing for it) hides with them.
             var study = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.StudySkillPanel>();
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(study.TpTipBtn.gameObject), game.Screen);
 
@@ -45,12 +45,12 @@ namespace Tests.Game
             game.Click(Study + "/closeBtn");
             game.Click("Panel_RoleInfo/MyInfoBar/MyInfoBtnsGp/tab_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots)), game.Screen);
-            // The tips' close buttons hide with their hidden tips (they showed beside them, issue 49.2).
+            // The tips' close buttons hide with their hidden tips (they showed beside them).
             Assert.DoesNotContain(UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.SkillSettingPage>().TipBtns, Shown);
             // The empty heart slot offers the learned heart methods.
             game.Click(Slots + "/RoleSkills_4");
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots + "/changePage/Scroller/Container/Cell/ChangeBtn")), game.Screen);
-            // Only the learned methods' cells show, not the cell template (issue 31.1).
+            // Only the learned methods' cells show, not the cell template.
             Assert.False(GameSession.IsVisible(Slots + "/changePage/Cell"), game.Screen);
             game.Click(Slots + "/changePage/Scroller/Container/Cell/ChangeBtn");
 
@@ -58,7 +58,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible(Slots + "/SkillIcons_4")), game.Screen);
         }
 
-        /// <summary>Job 36: a sword art whose study fee the player cannot pay: the code's tip, nothing sent.</summary>
+        /// <summary>A sword art whose study fee the player cannot pay: the code's tip, nothing sent.</summary>
         [Fact]
         public void AStudyBeyondThePurseIsRefused()
         {
@@ -78,7 +78,7 @@ namespace Tests.Game
             Assert.Equal(1, player.CountItem("ItemConfig.gongfa_jian_01"));
         }
 
-        /// <summary>Job 36: the learned sword art, in no slot, shows without the activated mark; a second book of it
+        /// <summary>The learned sword art, in no slot, shows without the activated mark; a second book of it
         /// is not offered: the study list has nothing to learn.</summary>
         [Fact]
         public void ALearnedArtShowsNotActivatedAndItsBookIsNotOffered()
@@ -96,9 +96,9 @@ namespace Tests.Game
             Assert.DoesNotContain("《青云剑诀》", game.Screen);
         }
 
-        /// <summary>Job 36: the learned sword art's skill icon on the skill page opens its tip to look at: no item
+        /// <summary>The learned sword art's skill icon on the skill page opens its tip to look at: no item
         /// slot shows there (one shown beside its hidden group threw when tapped), nor in its skill view, nor that view's
-        /// page toggles beside their hidden group (issue 40.1).</summary>
+        /// page toggles beside their hidden group.</summary>
         [Fact]
         public void ASkillIconsTipShowsNoItemSlots()
         {
@@ -128,7 +128,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("修为:初窥"), game.Screen);
         }
 
-        /// <summary>Job 37: with no skill to level up, the level-up page shows none of a skill's details (they lie in its skill view).</summary>
+        /// <summary>With no skill to level up, the level-up page shows none of a skill's details (they lie in its skill view).</summary>
         [Fact]
         public void TheLevelUpPageWithoutSkillsShowsNoSkillDetails()
         {
@@ -140,9 +140,9 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Jobs 37 and 38: the level-up list's type tabs are one group: back on the sword arts from
+        /// The level-up list's type tabs are one group: back on the sword arts from
         /// the heart methods, the reroll is the sword art's. The skill slots' change page's tabs too,
-        /// and the skill slots (jobs 32, 36). A listed skill hides the empty-list text.
+        /// and the skill slots. A listed skill hides the empty-list text.
         /// </summary>
         [Fact]
         public void TheSkillTypeTabsAreOneGroup()
@@ -150,9 +150,9 @@ namespace Tests.Game
             using var game = new GameSession();
             game.EnterMap("bob", p => { SwordArtEquipped(p); GameSession.Learned(p, "xinfa_01"); });
             OpenHeartMethods(game);
-            // Only the skills show, not the level-up list's cell template (issue 36.1).
+            // Only the skills show, not the level-up list's cell template.
             Assert.False(GameSession.IsVisible(LvUp + "/ScrollView/Cell"), game.Screen);
-            // The reroll, a sword art's (its panel reads the sword art's levels), lies in the sword art's part (issue 44.5).
+            // The reroll, a sword art's (its panel reads the sword art's levels), lies in the sword art's part.
             Assert.False(Shown(LvUpPage().WordSkillRemakeBtn), game.Screen);
             game.Click(LvUp + "/ScrollView/toggleList_0");
             Assert.Contains("[ ] toggleList_2", game.Screen);
@@ -170,20 +170,20 @@ namespace Tests.Game
             game.Click(Slots + "/changePage/toggleList_0");
             Assert.Contains("[ ] toggleList_1  GameMapSceneCanvas/PopUI/" + Slots + "/changePage/toggleList_1", game.Screen);
             Assert.DoesNotContain("也许在什么什么地方", game.Screen);
-            // Slot 3's page is the change page's fourth tab (with three tabs its tap threw, issue 40.5).
+            // Slot 3's page is the change page's fourth tab (with three tabs its tap threw).
             game.Click(Slots + "/RoleSkills_3");
             Assert.Contains("[x] toggleList_3  GameMapSceneCanvas/PopUI/" + Slots + "/changePage/toggleList_3", game.Screen);
             Assert.DoesNotContain(game.Exceptions, e => e.Contains("SkillInfoChangePage"));
         }
 
-        /// <summary>Job 37: a heart method's next level for its herbs.</summary>
+        /// <summary>A heart method's next level for its herbs.</summary>
         [Fact]
         public void AHeartMethodRisesALevelForItsHerbs()
         {
             using var game = new GameSession();
             var player = game.EnterMap("bob", p => { GameSession.Learned(p, "xinfa_01"); GameSession.Give(p, ("cao_02", 3)); });
             OpenHeartMethods(game);
-            // None of a sword art's level-up states shows beside the heart method's button (issue 44.1).
+            // None of a sword art's level-up states shows beside the heart method's button.
             var page = LvUpPage();
             Assert.False(Shown(page.LvUpBtn) || Shown(page.AddPerSlider) || Shown(page.MaxTipBtn) || Shown(page.WaitBtn), game.Screen);
 
@@ -193,7 +193,7 @@ namespace Tests.Game
             Assert.Equal(2, player.CountItem("ItemConfig.cao_02"));
         }
 
-        /// <summary>Job 37: without the herbs the code's tip shows and nothing rises.</summary>
+        /// <summary>Without the herbs the code's tip shows and nothing rises.</summary>
         [Fact]
         public void AHeartMethodWithoutItsHerbsIsRefused()
         {
@@ -207,7 +207,7 @@ namespace Tests.Game
             Assert.Contains("修为:初窥", game.Screen);
         }
 
-        /// <summary>The sword art learned and in the hero's first skill slot (as job 36 leaves it).</summary>
+        /// <summary>The sword art learned and in the hero's first skill slot (as learning and equipping it leaves it).</summary>
         static void SwordArtEquipped(GameServer.PlayerState p)
         {
             var sword = GameSession.Learned(p, "gongfa_jian_01");
@@ -225,7 +225,7 @@ namespace Tests.Game
             game.Click(LvUp + "/SkillView/SkillObj/UpLvObj/LvUpBtn");
         }
 
-        /// <summary>Job 37: the equipped sword art trained for its herbs: a level at once, the next after its training time.</summary>
+        /// <summary>The equipped sword art trained for its herbs: a level at once, the next after its training time.</summary>
         [Fact]
         public void AnEquippedSwordArtIsTrainedUpTwoLevels()
         {
@@ -237,7 +237,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("领悟：《青云剑诀》 二重"), game.Screen);
             Assert.True(game.WaitFor("修为:二重"), game.Screen);
             Assert.Equal(10, player.CountItem("ItemConfig.cao_01"));
-            // Each level-up state's parts show alone, and not the heart method's button (all showed at once, issue 44.1):
+            // Each level-up state's parts show alone, and not the heart method's button (all showed at once):
             // ready to level up,
             var page = LvUpPage();
             Assert.True(game.RunUntil(() => Shown(page.LvUpBtn)), game.Screen);
@@ -253,16 +253,15 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => Shown(page.MaxTipBtn) && !Shown(page.LvUpBtn) && !Shown(page.WaitBtn)), game.Screen);
             Assert.Equal(1, player.CountItem("ItemConfig.cao_01"));
             Assert.Equal(3, sword.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.Count);
-            // The skill page's view at the top level shows its max mark, none of the level-up bars, texts and costs (issue 49.2).
+            // The skill page's view at the top level shows its max mark, none of the level-up bars, texts and costs.
             game.Click("Panel_RoleInfo/SettingBtn");
             var view = UnityEngine.Object.FindObjectOfType<SkillInfoView>();
             Assert.True(game.RunUntil(() => Shown(view.LvUpMax)), game.Screen);
             Assert.False(Shown(view.TotalPerSlider) || Shown(view.AddPerSlider) || Shown(view.CurrPerTxt) || Shown(view.TotalPerTxt) || view.costItems.Any(Shown), game.Screen);
         }
 
-        /// <summary>Jobs 16, 37: the equipped sword art one point short of its second level, raised by a won wolf fight:
-        /// the level's notice and its word skill slot at once, as training gives (only the next reroll brought them,
-        /// issue 65.2).</summary>
+        /// <summary>The equipped sword art one point short of its second level, raised by a won wolf fight:
+        /// the level's notice and its word skill slot at once, as training gives (only the next reroll brought them).</summary>
         [Fact]
         public void ASwordArtRaisedByAFightGetsItsWordSkillSlot()
         {
@@ -292,9 +291,9 @@ namespace Tests.Game
             Assert.True(game.AttackUntilTheFightEnds(), game.Screen);
         }
 
-        /// <summary>Jobs 16, 38: the same level reached by a fight after a finished timed training is recorded and
+        /// <summary>The same level reached by a fight after a finished timed training is recorded and
         /// its word skills refreshed once (the level-up's showing refreshed them again for the old training's end,
-        /// a free roll, issue 69.4).</summary>
+        /// a free roll).</summary>
         [Fact]
         public void AFightsLevelAfterATimedTrainingRefreshesTheWordSkillsOnce()
         {
@@ -317,7 +316,7 @@ namespace Tests.Game
                 Assert.Single(state.LvUpTimes);
         }
 
-        /// <summary>Job 37: training beyond the herbs in the bag: the code's tip, nothing trained.</summary>
+        /// <summary>Training beyond the herbs in the bag: the code's tip, nothing trained.</summary>
         [Fact]
         public void TrainingBeyondTheHerbsIsRefused()
         {
@@ -344,8 +343,8 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 38: a sword art's word skill rerolled with one of the day's free rerolls; those used up
-        /// yesterday are free again today (issue 69.3).
+        /// A sword art's word skill rerolled with one of the day's free rerolls; those used up
+        /// yesterday are free again today.
         /// </summary>
         [Fact]
         public void ASkillsWordSkillIsRerolledForFree()
@@ -353,7 +352,7 @@ namespace Tests.Game
             using var game = new GameSession();
             var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; p.Cache.SetKeyData("WordSkillDay", Today - 1); });
             // The empty heart method list tapped and left first: the reroll button shows again with the sword art (it
-            // stayed hidden, issue 44.5).
+            // stayed hidden).
             game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
             game.Click(LvUp + "/ScrollView/toggleList_2");
             Assert.True(game.WaitFor("您暂时没有心法可以学习"), game.Screen);
@@ -361,7 +360,7 @@ namespace Tests.Game
             OpenReroll(game);
             Assert.Contains("今日免费:3/3", game.Screen);
             // The lock's explanation shows through its tip button alone (its text and close button showed
-            // from the start, issue 40.5).
+            // from the start).
             Assert.DoesNotContain("时可锁定词条", game.Screen);
             game.Click(Remake + "/TipBtn");
             Assert.True(game.WaitFor("时可锁定词条"), game.Screen);
@@ -374,14 +373,14 @@ namespace Tests.Game
             Assert.Equal(1, player.Data.TodayFreeRemakeWordSkill);
         }
 
-        /// <summary>Job 38: with the day's free rerolls used up before the login and no money the server refuses.</summary>
+        /// <summary>With the day's free rerolls used up before the login and no money the server refuses.</summary>
         [Fact]
         public void ARerollBeyondTheFreeOnesNeedsItsPrice()
         {
             using var game = new GameSession();
             var player = game.EnterMap("bob", p => { GameSession.Learned(p, "gongfa_jian_01"); p.Data.TodayFreeRemakeWordSkill = 3; p.Cache.SetKeyData("WordSkillDay", Today); });
             OpenReroll(game);
-            // The login is told the day's count the server keeps (the panel read 3/3, issue 72.2).
+            // The login is told the day's count the server keeps (the panel read 3/3).
             Assert.True(game.WaitFor("今日免费:0/3"), game.Screen);
             var words = player.MainRole.Skills[0].GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.SkillEquipEffectExInfo>().WordSkills.ToList();
 
@@ -412,7 +411,7 @@ namespace Tests.Game
 
         const string FirstLock = "GameMapSceneCanvas/PopUI/" + Remake + "/RemakeWordSkillViewParent/RemakeWordSkillViewObj(Clone)/LockToggle";
 
-        /// <summary>Job 38: the first word skill locked, the reroll paid for the lock: only the second changes.</summary>
+        /// <summary>The first word skill locked, the reroll paid for the lock: only the second changes.</summary>
         [Fact]
         public void ALockedWordSkillStaysThroughTheReroll()
         {
@@ -431,7 +430,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("今日免费:3/3"), game.Screen);
         }
 
-        /// <summary>Job 38: a locked reroll without the lock's price: the tip, the words unchanged.</summary>
+        /// <summary>A locked reroll without the lock's price: the tip, the words unchanged.</summary>
         [Fact]
         public void ALockedRerollWithoutItsPriceIsRefused()
         {
@@ -447,7 +446,7 @@ namespace Tests.Game
             Assert.Equal(150, player.CountItem("ItemConfig.moneny"));
         }
 
-        /// <summary>Job 39: a pill loaded into the sword art's item slot from its tip, the loadout confirmed.</summary>
+        /// <summary>A pill loaded into the sword art's item slot from its tip, the loadout confirmed.</summary>
         [Fact]
         public void APillIsLoadedIntoTheSkillsSlot()
         {
@@ -464,7 +463,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/skillGroup/skills_1/btn")), game.Screen);
             game.Click("Panel_SkillTip/skillGroup/skills_0/btn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn")), game.Screen);
-            // Only the pills show, not the cell template (issue 36.1).
+            // Only the pills show, not the cell template.
             Assert.False(GameSession.IsVisible("Panel_SkillTip/TipBag/bagItemPrefab"), game.Screen);
             game.Click("Panel_SkillTip/TipBag/itemLayer/bagItemPrefab/btn");
             game.Click("Panel_SkillTip/TipBag/PutBtn");
@@ -508,7 +507,7 @@ namespace Tests.Game
         const string SkillInfo = "Panel_RoleInfo/PageGp/SkillInfoPage/SkillInfo";
         static string RoutineView() => UnityEngine.ConsoleScreen.Find(SkillInfo + "/RoutineInfoGp/RoutineInfoV/DescTxt", out _).GetComponent<UnityEngine.UI.Text>().text;
 
-        /// <summary>Job 40: the routine book from the grocer's store, used from the bag, puts the routine into the
+        /// <summary>The routine book from the grocer's store, used from the bag, puts the routine into the
         /// routine bag; the routine is fitted to the sword art from the skill page's routine list, then taken off.</summary>
         [Fact]
         public void ARoutineIsFittedToTheSwordArtAndTakenOff()
@@ -534,10 +533,10 @@ namespace Tests.Game
             game.RunUntil(() => !GameSession.IsVisible("Panel_Bag"), 3);
             game.OpenRolePage("SettingBtn", "SkillInfoPage");
             // The sword art's routine tab lists the routines; its button opens the routine list. One tab's
-            // parts show at a time (both showed at once, issue 40.5).
+            // parts show at a time (both showed at once).
             var view = UnityEngine.Object.FindObjectOfType<SkillInfoView>();
             Assert.True(game.RunUntil(() => UnityEngine.ConsoleScreen.IsVisible(view.LvUpBtn.gameObject)), game.Screen);
-            // Ready to level up: the wait group's speed-up button and bar hide with it; the view has its two tabs only (issue 40.5).
+            // Ready to level up: the wait group's speed-up button and bar hide with it; the view has its two tabs only.
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(view.SpeedUpBtn.gameObject) || UnityEngine.ConsoleScreen.IsVisible(view.WaitSlider.gameObject), game.Screen);
             Assert.DoesNotContain(SkillInfo + "/ViewBtns_2", game.Screen);
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(view.RoutineInfoV.ViewBtn.gameObject), game.Screen);
@@ -545,7 +544,7 @@ namespace Tests.Game
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(view.LvUpBtn.gameObject), game.Screen);
             game.Click(SkillInfo + "/RoutineInfoGp/RoutineInfoV/ViewBtn");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoutineList/ActiveGp/RoutineBagItem(Clone)")), game.Screen);
-            // Only the routines show, not the entry template, which threw when tapped (issue 31.1).
+            // Only the routines show, not the entry template, which threw when tapped.
             Assert.False(GameSession.IsVisible("Panel_RoutineList/RoutineBagItem"), game.Screen);
             game.Click("Panel_RoutineList/ActiveGp/RoutineBagItem(Clone)");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_RoutineBagSkillTip/okBtn")), game.Screen);
@@ -561,7 +560,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => routine.UseSkillEqItem == ""), game.Screen);
             Assert.True(game.RunUntil(() => RoutineView() == ""), game.Screen);
 
-            // Taken off, it can be fitted again (issue 26: the button kept 卸下).
+            // Taken off, it can be fitted again (the button kept 卸下).
             Assert.True(game.RunUntil(() => UnityEngine.ConsoleScreen.Find("Panel_RoutineBagSkillTip/okBtn", out _).GetComponentInChildren<UnityEngine.UI.Text>().text == "装备"), game.Screen);
             game.Click("Panel_RoutineBagSkillTip/okBtn");
             Assert.True(game.RunUntil(() => routine.UseSkillEqItem == "ItemConfig.gongfa_jian_01"), game.Screen);
