@@ -6,13 +6,13 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 9, jobs 45-47: studying at a place (参悟), with an NPC (研习) and sect meditation.
+    /// Studying at a place (参悟), with an NPC (研习) and sect meditation.
     /// </summary>
     [Collection("PlayerLoop")]
     public class StudyTests
     {
         /// <summary>
-        /// Job 45: the well's 参悟 event opens the study at 观瀑石; more herbs than the bag holds
+        /// The well's 参悟 event opens the study at 观瀑石; more herbs than the bag holds
         /// show their row's wait (a minute reads 1分0秒) and, on starting, the code's tip; two herbs start the study; once its wait is over the study
         /// reopened shows its end and the reward is given, and the place opened again offers a new study.
         /// </summary>
@@ -55,7 +55,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 46: the grocer studies recipes (研习配方) once the function is open: it opens on getting
+        /// The grocer studies recipes (研习配方) once the function is open: it opens on getting
         /// his herb in play (given on the server, as a gathering gives it by chance). An herb he cannot
         /// study shows the code's tip (the study's cells wake without faults); his herb's stack of three is picked
         /// and one herb is handed in, as the preview counts it (the roll set to succeed), and once the study is over its result teaches the recipe, named by its own product.
@@ -80,7 +80,7 @@ namespace Tests.Game
             game.Click(OptionPath(game, "研习配方"));
             Assert.True(game.WaitFor("李掌柜-可研习物品"), game.Screen);
             Assert.Empty(game.Exceptions);
-            // Only the studied items show, not the card template (issue 36.1).
+            // Only the studied items show, not the card template.
             Assert.False(GameSession.IsVisible("Panel_Canwu/CanwuItemPrefab"), game.Screen);
 
             HandIn(game, "cao_01", "李掌柜对此物无从研习。");
@@ -88,13 +88,13 @@ namespace Tests.Game
             game.Click("Panel_Canwu/InfoView/InfoCg/ClearBtn");
             Assert.True(game.WaitFor("请放入要研习的物品。"), game.Screen);
 
-            // Issue 37 point 7: a slot tapped while the picker shows opens it again; the pick put
+            // A slot tapped while the picker shows opens it again; the pick put
             // back, it lists each stack once.
             game.Click("Panel_Canwu/InfoView/canwuSelectItems_0/Btn");
             int Stacks() => Object.FindObjectsOfType<CanwuSelectViewItem>().Count(c => c.isActiveAndEnabled && c.DisplayedData != null);
             var stacks = 0;
             Assert.True(game.RunUntil(() => (stacks = Stacks()) > 0), game.Screen);
-            // A cell shows its tip only while held (issue 40.2): none before, the herb's during a hold, none after.
+            // A cell shows its tip only while held: none before, the herb's during a hold, none after.
             Assert.DoesNotContain(Object.FindObjectsOfType<CanwuSelectViewItem>(), c => ConsoleScreen.IsVisible(c.Tip.gameObject));
             var held = Object.FindObjectsOfType<CanwuSelectViewItem>().First(c => c.isActiveAndEnabled && c.DisplayedData?.Item == "ItemConfig.cao_01");
             var press = new UnityEngine.EventSystems.PointerEventData(null);
@@ -130,7 +130,7 @@ namespace Tests.Game
             Assert.True(game.WaitFor("解锁新配方-清瘴丸"), game.Screen);
             lock (game.Host.World.Lock)
                 Assert.Contains(p.Data.Recipes, r => r.RecipeId == "RecipeConfig.JieDuWan");
-            // The herb he has studied is refused with its notice (issue 36.10).
+            // The herb he has studied is refused with its notice.
             game.Click("Panel_CanwuResult/closeBtn");
             HandIn(game, "cao_02", "李掌柜已研习过此物。");
         }
@@ -170,7 +170,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 47: the meditation room on the map: meditating costs its herb and gives the hero
+        /// The meditation room on the map: meditating costs its herb and gives the hero
         /// experience when the bubbles are over (the untouched bubbles end by themselves);
         /// one use of the day is gone; without the herb the next one shows the code's tip.
         /// </summary>
@@ -204,9 +204,9 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 47: a new hero meditates too: the herb is spent and the cost shows it (the server
+        /// A new hero meditates too: the herb is spent and the cost shows it (the server
         /// sends the meditated role again, which redraws the panel); its attributes come with it, so
-        /// the stamina cap stays (issue 48).
+        /// the stamina cap stays.
         /// </summary>
         [Fact]
         public void ANewHerosMeditationShowsTheHerbSpent()
