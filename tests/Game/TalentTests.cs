@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests.Game
 {
-    /// <summary>Issue 9, job 43: unlock talents from the main panel's talent tree.</summary>
+    /// <summary>Unlock talents from the main panel's talent tree.</summary>
     [Collection("PlayerLoop")]
     public class TalentTests
     {
@@ -23,13 +23,13 @@ namespace Tests.Game
             // The tree shows the costs of the talents to learn, not their tips' reasons (shown with a tip plate only).
             Assert.DoesNotContain("习得悟性后可习得", game.Screen);
 
-            // Issue 45.4: before the root talent, its two talents' tips say why they cannot be learnt (no learn button).
+            // Before the root talent, its two talents' tips say why they cannot be learnt (no learn button).
             foreach (var locked in new[] { "TalentConfig.Refine_01", "TalentConfig.Skill_01" })
             {
                 Tap(game, locked);
                 Assert.True(game.RunUntil(() => game.Screen.Contains("\"习得悟性后可习得\"  GameMapSceneCanvas/PopUI/Panel_Talent/tipsPanel/lockTips"), 5), game.Screen);
                 Assert.False(GameSession.IsVisible("Panel_Talent/tipsPanel/okBtn"), game.Screen);
-                // Issue 49: the reason shows in place of the description (hidden with its plate).
+                // The reason shows in place of the description (hidden with its plate).
                 Assert.False(UnityEngine.ConsoleScreen.IsVisible(Tip.desc.gameObject), game.Screen);
                 game.Click("Panel_Talent/tipsPanel/closeBtn");
             }
@@ -40,7 +40,7 @@ namespace Tests.Game
                 Assert.Contains("TalentConfig.Root_01", p.Data.Talents);
             // The lit talent shows no cost.
             Assert.True(game.RunUntil(() => !UnityEngine.ConsoleScreen.IsVisible(Cell("TalentConfig.Root_01").SpTx.gameObject), 5), game.Screen);
-            // Issue 49: nor does its tip (the cost plate hidden with its cost), which shows its description.
+            // Nor does its tip (the cost plate hidden with its cost), which shows its description.
             Tap(game, "TalentConfig.Root_01");
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_Talent/tipsPanel/activateImg"), 5), game.Screen);
             Assert.False(UnityEngine.ConsoleScreen.IsVisible(Tip.cost.gameObject), game.Screen);
@@ -63,7 +63,7 @@ namespace Tests.Game
             }
             Assert.Contains("\"0\"  GameMapSceneCanvas/PopUI/Panel_Talent/spNum", game.Screen);
 
-            // Logged in again (job 4), the tree shows the lit talents and the recipe list the taught recipe.
+            // Logged in again, the tree shows the lit talents and the recipe list the taught recipe.
             game.Click("Panel_Talent/closeBtn");
             game.LogInAgain("talent");
             game.Click("TalentBtn");
