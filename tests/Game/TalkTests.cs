@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 10: the story and NPC talks in Panel_Talk.
+    /// The story and NPC talks in Panel_Talk.
     /// </summary>
     [Collection("PlayerLoop")]
     public class TalkTests
@@ -62,7 +62,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 19, then 10: a line types out; the settings' second talk speed holds in the next talk
+        /// A line types out; the settings' second talk speed holds in the next talk
         /// (the talk panel has the two speeds the settings pick from) and types twice as fast.
         /// </summary>
         [Fact]
