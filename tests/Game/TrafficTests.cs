@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 9: the ferry's talk ends in a ChangeTraffic node (the boat is recorded where the
+    /// The ferry's talk ends in a ChangeTraffic node (the boat is recorded where the
     /// player boards, the player is carried to the well), and the main panel's leave button puts the
     /// player back where the boat was boarded.
     /// </summary>
@@ -36,7 +36,7 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/leaveTraffic") && !MapManager.Instance.IsInit && player.mapPos == well, 15), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal(ZalreRen.Models.CoreModels.TrafficType.Ship, p.Data.Traffics.Type);
 
-            // Issue 48: after a login while riding, leaving still returns to the landing.
+            // After a login while riding, leaving still returns to the landing.
             game.LogInAgain("sailor");
             player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
             Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/leaveTraffic") && !MapManager.Instance.IsInit, 15), game.Screen);
