@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Jobs 17 and 18: the city's arena and the timber-pile training, offered in the post
+    /// The city's arena and the timber-pile training, offered in the post
     /// officer's talk.
     /// </summary>
     [Collection("PlayerLoop")]
@@ -45,7 +45,7 @@ namespace Tests.Game
             Assert.Null(player.Fight);
         }
 
-        /// <summary>Yesterday's training done, the timber pile is open again (issue 37.10).</summary>
+        /// <summary>Yesterday's training done, the timber pile is open again.</summary>
         [Fact]
         public void TheNextDayThePlayerTrainsAgain()
         {
@@ -91,7 +91,7 @@ namespace Tests.Game
             Assert.Null(player.Fight);
             Assert.Equal(100, player.CountItem("ItemConfig.moneny"));
 
-            // The ladder done, the arena is closed for the day: no bout, no fee (issue 37.9).
+            // The ladder done, the arena is closed for the day: no bout, no fee.
             game.Click("Panel_Talk/ClickMask");
             EnterTheArena(game);
             Assert.True(game.WaitFor("今日擂台已毕，明日再来。"), game.Screen);
@@ -116,7 +116,7 @@ namespace Tests.Game
             game.Click("Panel_Talk/ClickMask");
         }
 
-        /// <summary>A ladder done in a week whose reward was had pays no second one (issue 37.9).</summary>
+        /// <summary>A ladder done in a week whose reward was had pays no second one.</summary>
         [Fact]
         public void TheArenasRewardIsTheWeeks()
         {
