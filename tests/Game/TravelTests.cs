@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 8: fast travel from the main panel's map button: the city map's markers, a
+    /// Fast travel from the main panel's map button: the city map's markers, a
     /// place's tips with the fare, the fare's confirmation, then the map is loaded again with the
     /// player at the place. The courier station opens with the city's opening quest (Main_01).
     /// </summary>
@@ -52,13 +52,13 @@ namespace Tests.Game
 
             Assert.True(game.RunUntil(() => !MapManager.Instance.IsInit && player.mapPos == forest && GameSession.Data.PlayerMoveEvent == null, 15), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal(29, p.Money);
-            // The server keeps the place the trip put the player on, for the next login (issue 32.10).
+            // The server keeps the place the trip put the player on, for the next login.
             Assert.True(game.ServerKeeps(p, forest), game.Screen);
             // The city map and the place's tips closed as the player left (UIManager.CloseAll).
             Assert.False(GameSession.IsVisible("Panel_CityMap"), game.Screen);
             Assert.False(GameSession.IsVisible("Panel_MapTips"), game.Screen);
 
-            // From the forest post the town is a trip of its own fare (issue 37.4: both places were
+            // From the forest post the town is a trip of its own fare (both places were
             // one city's, and the map started every trip at the town).
             var gate = MapManager.Instance.mapKeyPosManager.MapBlocks.First(b => b.BlockInfo.Key == "Pos_Gate").mapPos;
             game.Click("Panel_MainUI/DirImgBtn");
