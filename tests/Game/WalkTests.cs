@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8, job 7: walking on the map. The tap's caller is the first commit's MapBehaviour.Update
+    /// Walking on the map. The tap's caller is the first commit's MapBehaviour.Update
     /// (a mouse-up on the map); the console screen's `tap x y` gives it. The story prologue opens the
     /// talk panel on map entry; the player clicks through it first.
     /// </summary>
@@ -58,7 +58,7 @@ namespace Tests.Game
         /// A walk that uses the last stamina up knocks the player out: the player wakes with half
         /// the stamina cap, the cap the client reckons (the stored maximum and the role's PsMax).
         /// The first time, the tip's mask shows the no-stamina help; closing it carries the player
-        /// to the inn, where he wakes with its talk and the server keeps him (issue 32.11).
+        /// to the inn, where he wakes with its talk and the server keeps him.
         /// </summary>
         [Fact]
         public void AWalkThatUsesTheLastStaminaUpWakesThePlayerWithHalfTheCap()
