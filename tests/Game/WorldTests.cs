@@ -4,15 +4,15 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// Issue 8: the world jobs (map, movement, talk, gathering, quests ...), from the start of the game.
-    /// Role creation is job 3: these players get their role on the server before login, so that
+    /// The world features (map, movement, talk, gathering, quests ...), from the start of the game.
+    /// These players get their role on the server before login, so that
     /// login goes straight to the map.
     /// </summary>
     [Collection("PlayerLoop")]
     public class WorldTests
     {
         /// <summary>
-        /// Job 6: login enters the player's map; its blocks are laid out from the server's map data
+        /// Login enters the player's map; its blocks are laid out from the server's map data
         /// and the main panel shows.
         /// </summary>
         [Fact]
@@ -39,7 +39,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 6: the next-map point of the first map leads to the pine wood (the second map),
+        /// The next-map point of the first map leads to the pine wood (the second map),
         /// where the player stands on its entry point; the wood's point leads back to the forest.
         /// </summary>
         [Fact]
@@ -56,7 +56,7 @@ namespace Tests.Game
                 && player.mapPos == MapManager.Instance.mapKeyPosManager.GetTargetPos("Pos_Entry").mapPos && GameSession.Data.PlayerMoveEvent == null, 20), game.Screen);
             Assert.True(game.WaitFor("松林深处", 5), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal("MapConfig.QingShi_02", p.Data.CurrentMap);
-            // The server keeps the entry point as the player's place there (issue 32.10).
+            // The server keeps the entry point as the player's place there.
             Assert.True(game.ServerKeeps(p, player.mapPos), game.Screen);
 
             game.TapCell(MapManager.Instance.nextMapPointManager.MapBlocks.Single().mapPos);
