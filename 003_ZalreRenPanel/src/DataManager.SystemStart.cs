@@ -47,7 +47,7 @@ public partial class DataManager : RexSubSystem
             // The startup requests are chained: the party request must answer before the
             // collection book is asked for, and the book must answer before the mail check runs.
             coreSender.SendGenCharactersInfo(
-                    new GenCharactersInfo { Characters = ((PlayerDataCache)dataCache).Data.OnBattleRoles },
+                    new GenCharactersInfo { Characters = dataCache.Data.OnBattleRoles },
                     default(NetworkDeliveryMethods), 1)
                 .OnResult(charactersResult =>
                 {
@@ -66,7 +66,7 @@ public partial class DataManager : RexSubSystem
                                 AddNewTJ(tag);
                             }
 
-                            ((PlayerDataCache)dataCache).Data.HandBook = handBooks.HandBookInfo;
+                            dataCache.Data.HandBook = handBooks.HandBookInfo;
                             Get<MailModelSender>()
                                 .SendCheckHasNewMail(new CheckHasNewMail(), default(NetworkDeliveryMethods), 1)
                                 .OnResult(mail =>
@@ -86,7 +86,7 @@ public partial class DataManager : RexSubSystem
 
             // A daily reset replaces today's stamina and free remake counts, then tells listeners
             // to refresh.
-            Listeners += ((PlayerDataCache)dataCache).CommonDayInitNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.CommonDayInitNotifyUpdated.AsRexListener().Subscribe(result =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 cache.Data.TodayStamina = result.TodayStamina;
@@ -94,15 +94,15 @@ public partial class DataManager : RexSubSystem
                 Rexes.CommonDayInit.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CurrencyNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.CurrencyNotifyUpdated.AsRexListener().Subscribe(result =>
             {
-                ((PlayerDataCache)dataCache).Data.CurrencyValues.SetValue(result.Type, result.Value);
+                dataCache.Data.CurrencyValues.SetValue(result.Type, result.Value);
                 Rexes.MoneyUpdate.Value = 1;
             });
 
             // On game over the returned characters replace the cached ones: the main character is
             // matched first, the others are inserted or overwritten in roleData.
-            Listeners += ((PlayerDataCache)dataCache).GameOverNotifyUpdated.AsRexListener().Subscribe(o =>
+            Listeners += dataCache.GameOverNotifyUpdated.AsRexListener().Subscribe(o =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 foreach (PlayerCharacterItem character in o.Characters)
@@ -247,7 +247,7 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).InventoryItemNewNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.InventoryItemNewNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 // Entries for the same item are merged so each item gets one tip, keeping the
                 // largest count. Two entries of 3 and 5 give one tip of 5.
@@ -290,7 +290,7 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).InventoryItemAddNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.InventoryItemAddNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 NewBag.AddItems(notify.Items, true);
                 // Every bag change resets the cooldown for limited items from the server clock,
@@ -298,7 +298,7 @@ public partial class DataManager : RexSubSystem
                 ResetLimitItemUpdateCd(getServerTime().RemoteNow);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).InventoryItemRemoveNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.InventoryItemRemoveNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 foreach (PlayerInventoryItem item in NewBag.RemoveItems(notify.RemoveIds, true))
                 {
@@ -312,7 +312,7 @@ public partial class DataManager : RexSubSystem
                 ResetLimitItemUpdateCd(getServerTime().RemoteNow);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).InventoryItemNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.InventoryItemNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 NewBag.UpdateItems(notify.Items, true);
                 foreach (PlayerInventoryItem item in notify.Items)
@@ -326,7 +326,7 @@ public partial class DataManager : RexSubSystem
                 ResetLimitItemUpdateCd(getServerTime().RemoteNow);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).ActionPointNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.ActionPointNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 // Hours are compared before CurrentAP is overwritten, because after the assignment
@@ -347,13 +347,13 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).OnHookDispatchUpsertNotifyUpdated.AsRexListener().Subscribe(o =>
+            Listeners += dataCache.OnHookDispatchUpsertNotifyUpdated.AsRexListener().Subscribe(o =>
             {
-                ((PlayerDataCache)dataCache).Data.OnHookDispatch = o.OnHookPlayer;
+                dataCache.Data.OnHookDispatch = o.OnHookPlayer;
                 Rexes.UpdatesOnHookDispatch.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).ActionPointStaminaNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.ActionPointStaminaNotifyUpdated.AsRexListener().Subscribe(result =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 // Stamina is written to the field, the cache and the signal, so all three stay
@@ -364,16 +364,16 @@ public partial class DataManager : RexSubSystem
                 Rexes.StaminaUpdate.Value = Stamina;
             });
 
-            Listeners += ((PlayerDataCache)dataCache).AddAnimaWineEffectNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.AddAnimaWineEffectNotifyUpdated.AsRexListener().Subscribe(result =>
             {
                 AnimaValue = result.AnimaWine;
                 AnimaWineEffects = result.AccelerateEffects;
                 Rexes.AnimaWineRequest.Value = 1;
             });
 
-            Listeners += ((PlayerDataCache)dataCache).UnlockNotifyRefineValueUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.UnlockNotifyRefineValueUpdated.AsRexListener().Subscribe(result =>
             {
-                ((PlayerDataCache)dataCache).Data.RefineValue = result.RefineValue;
+                dataCache.Data.RefineValue = result.RefineValue;
                 // An empty message means a refine type that is not listed here, and no tip is
                 // shown for it.
                 string message = "";
@@ -400,14 +400,14 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).RemoveAnimaWineEffectNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.RemoveAnimaWineEffectNotifyUpdated.AsRexListener().Subscribe(result =>
             {
                 AnimaValue = result.AnimaWine;
                 AnimaWineEffects = result.AccelerateEffects;
                 Rexes.AnimaWineRequest.Value = 1;
             });
 
-            Listeners += ((PlayerDataCache)dataCache).TalentUnlockNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.TalentUnlockNotifyUpdated.AsRexListener().Subscribe(result =>
             {
                 // The talent tip appears only when AddTalent reports a change; the refresh and
                 // recipe scroll update still run either way.
@@ -424,18 +424,18 @@ public partial class DataManager : RexSubSystem
                 Mapper.Handle(new RecipeScrollUpdate());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).TalentUnlockNotifyCollectLvUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.TalentUnlockNotifyCollectLvUpdated.AsRexListener().Subscribe(result =>
             {
                 Rexes.TalentRequest.Value = 1;
             });
 
-            Listeners += ((PlayerDataCache)dataCache).UnlockGameSystemNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.UnlockGameSystemNotifyUpdated.AsRexListener().Subscribe(result =>
             {
                 OpenSystem(result.GameSystem);
                 Rexes.TalentRequest.Value = 1;
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CharactersUpsertInfoNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.CharactersUpsertInfoNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 var updated = new List<PlayerCharacterItem>();
@@ -467,7 +467,7 @@ public partial class DataManager : RexSubSystem
                 UpdateSkillClock();
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CharacterAttrAllNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.CharacterAttrAllNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 var updated = new List<PlayerCharacterItem>();
@@ -509,7 +509,7 @@ public partial class DataManager : RexSubSystem
                 UpdateSkillClock();
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CharacterAttrChangedNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.CharacterAttrChangedNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 var updated = new List<PlayerCharacterItem>();
@@ -598,7 +598,7 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CharactersUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.CharactersUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 foreach (PlayerCharacterItem character in a.Characters)
@@ -622,7 +622,7 @@ public partial class DataManager : RexSubSystem
                 UpdateSkillClock();
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CharacterUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.CharacterUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 // An update to the main character returns early, so the StaminaUpdate pulse only
@@ -651,7 +651,7 @@ public partial class DataManager : RexSubSystem
                 UpdateSkillClock();
             });
 
-            Listeners += ((PlayerDataCache)dataCache).UpdateSkillLoadItemNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.UpdateSkillLoadItemNotifyUpdated.AsRexListener().Subscribe(result =>
             {
                 PlayerCharacterItem character = GetPlayerCharacter(result.roleId);
                 if (character != null)
@@ -667,7 +667,7 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).UpdateCharacterSkillNotifyUpdated.AsRexListener().Subscribe(data =>
+            Listeners += dataCache.UpdateCharacterSkillNotifyUpdated.AsRexListener().Subscribe(data =>
             {
                 for (int i = 0; i < data.result.Count; i++)
                 {
@@ -681,37 +681,37 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).QuestsUpdateNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.QuestsUpdateNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 Task.UpdateAllQuest(a.Quests);
                 Rexes.QuestUpdate.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).QuestsUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.QuestsUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 Task.UpsertQuests(a.Quests);
                 Rexes.QuestUpdate.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).QuestUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.QuestUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 Task.UpdateQuest(a.Quest);
                 Task.UpdateQuestTrace();
                 Rexes.QuestUpdate.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).QuestFinishNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.QuestFinishNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 Task.OnQuestFinish(a.Quest);
                 Rexes.QuestUpdate.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).QuestsCanUpdateNotifyUpdated.AsRexListener().Subscribe(o =>
+            Listeners += dataCache.QuestsCanUpdateNotifyUpdated.AsRexListener().Subscribe(o =>
             {
                 Task.SetCanQuests(o.Quests);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).UnlockNotifyRecipeUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.UnlockNotifyRecipeUpdated.AsRexListener().Subscribe(result =>
             {
                 // A recipe tip and statistic are only raised for a newly added recipe that has a
                 // named reward. A recipe id missing from config is logged.
@@ -735,7 +735,7 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).UpdateRefineRewardNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.UpdateRefineRewardNotifyUpdated.AsRexListener().Subscribe(result =>
             {
                 Rexes.UpdateRefineRewardInfo.Value = result.Item;
             });
@@ -788,12 +788,12 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).MainNodeUpdateUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.MainNodeUpdateUpdated.AsRexListener().Subscribe(result =>
             {
                 UpdateMainStoryNode(result);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).onChallengeNotifyUpdated.AsRexListener().Subscribe(result =>
+            Listeners += dataCache.onChallengeNotifyUpdated.AsRexListener().Subscribe(result =>
             {
                 Rexes.PathFindEnd.Invoke(Rexes.emptyResult);
                 // A challenge is refused with a log if the zone is unknown, and with a tip if
@@ -835,7 +835,7 @@ public partial class DataManager : RexSubSystem
                 GetCharactersAllData(missingRoleIds, () => DoSetFightData(roleIds, result));
             });
 
-            Listeners += ((PlayerDataCache)dataCache).AdventureEventsUpdateNotifyUpdated.AsRexListener().Subscribe(o =>
+            Listeners += dataCache.AdventureEventsUpdateNotifyUpdated.AsRexListener().Subscribe(o =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 cache.Data.AdventureEvents = o.AdventureEvents;
@@ -850,18 +850,18 @@ public partial class DataManager : RexSubSystem
                 Rexes.UpdateAdventureEvents.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).SectStatusRewardRefreshNotifyUpdated.AsRexListener().Subscribe(o =>
+            Listeners += dataCache.SectStatusRewardRefreshNotifyUpdated.AsRexListener().Subscribe(o =>
             {
-                ((PlayerDataCache)dataCache).Data.SectStatusReward = o.MonthlySalary;
+                dataCache.Data.SectStatusReward = o.MonthlySalary;
             });
 
-            Listeners += ((PlayerDataCache)dataCache).SectHasQuestsRefreshNotifyUpdated.AsRexListener().Subscribe(o =>
+            Listeners += dataCache.SectHasQuestsRefreshNotifyUpdated.AsRexListener().Subscribe(o =>
             {
-                ((PlayerDataCache)dataCache).Data.SectHasQuests = o.SectHasQuests;
+                dataCache.Data.SectHasQuests = o.SectHasQuests;
                 Rexes.SectHasQuestsRefresh.Invoke(Rexes.emptyResult);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CityUpsertNotifyUpdated.AsRexListener().Subscribe(city =>
+            Listeners += dataCache.CityUpsertNotifyUpdated.AsRexListener().Subscribe(city =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 // Upsert by id: any old entry is removed and the new one added at the end, so the
@@ -876,13 +876,13 @@ public partial class DataManager : RexSubSystem
                 Rexes.CityUpdate.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CitysUpsertNotifyUpdated.AsRexListener().Subscribe(citys =>
+            Listeners += dataCache.CitysUpsertNotifyUpdated.AsRexListener().Subscribe(citys =>
             {
-                ((PlayerDataCache)dataCache).Data.Citys = citys.Citys;
+                dataCache.Data.Citys = citys.Citys;
                 Rexes.CityUpdate.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).HandBookUpsertNotifyUpdated.AsRexListener().Subscribe(o =>
+            Listeners += dataCache.HandBookUpsertNotifyUpdated.AsRexListener().Subscribe(o =>
             {
                 foreach (CollectPlace place in o.HandBookInfo.CollectPlace)
                 {
@@ -901,11 +901,11 @@ public partial class DataManager : RexSubSystem
                     AddNewItem(itemKey);
                 }
 
-                ((PlayerDataCache)dataCache).Data.HandBook = o.HandBookInfo;
+                dataCache.Data.HandBook = o.HandBookInfo;
                 Rexes.UpdatesHandBook.Invoke(new Future<EmptyResult>());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).MapDemNotifyUpdated.AsRexListener().Subscribe(o =>
+            Listeners += dataCache.MapDemNotifyUpdated.AsRexListener().Subscribe(o =>
             {
                 var cache = (PlayerDataCache)dataCache;
                 // Demonization data applies only to the map currently loaded; notices for other
@@ -969,7 +969,7 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).GameStatusCodeNotifyUpdated.AsRexListener().Subscribe(error =>
+            Listeners += dataCache.GameStatusCodeNotifyUpdated.AsRexListener().Subscribe(error =>
             {
                 TipMgr.ShowErrorCode(error.ErrorCode);
             });
@@ -992,7 +992,7 @@ public partial class DataManager : RexSubSystem
                 QueuedAction.Do(() => ReconnectReset());
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CharactersUpsertExpNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.CharactersUpsertExpNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 var updated = new List<PlayerCharacterItem>();
                 foreach (ExpChanged exp in a.ExpChangeds)
@@ -1010,7 +1010,7 @@ public partial class DataManager : RexSubSystem
                 UpdateSkillClock();
             });
 
-            Listeners += ((PlayerDataCache)dataCache).SkillsExpChangedNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.SkillsExpChangedNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 var updated = new List<PlayerCharacterItem>();
                 foreach (RoleSkillsExpChanged roleSkills in a.allRoleSkills)
@@ -1039,7 +1039,7 @@ public partial class DataManager : RexSubSystem
                 UpdateSkillClock();
             });
 
-            Listeners += ((PlayerDataCache)dataCache).CharacterSkillNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.CharacterSkillNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 PlayerCharacterItem character = GetPlayerCharacter(a.roleId);
                 character.SkillActive = a.skillActive;
@@ -1050,7 +1050,7 @@ public partial class DataManager : RexSubSystem
                 UpdateSkillClock();
             });
 
-            Listeners += ((PlayerDataCache)dataCache).HpChangedNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.HpChangedNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 var updated = new List<PlayerCharacterItem>();
                 foreach (HpChanged hp in a.hpChangeds)
@@ -1067,7 +1067,7 @@ public partial class DataManager : RexSubSystem
                 Rexes.CharacterUpdate.Invoke(updated);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).AddNormalBuffNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.AddNormalBuffNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 PlayerCharacterItem character = GetPlayerCharacter(a.roleId);
                 if (character == null)
@@ -1078,7 +1078,7 @@ public partial class DataManager : RexSubSystem
                 character.NormalBuffMgr.AddBuff(a.buff);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).RemoveNormalBuffNotifyUpdated.AsRexListener().Subscribe(a =>
+            Listeners += dataCache.RemoveNormalBuffNotifyUpdated.AsRexListener().Subscribe(a =>
             {
                 PlayerCharacterItem character = GetPlayerCharacter(a.roleId);
                 if (character == null)
@@ -1104,17 +1104,17 @@ public partial class DataManager : RexSubSystem
                 NewBag.OnUiBagSizeRequest();
             });
 
-            Listeners += ((PlayerDataCache)dataCache).InventoryItemAddWhNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.InventoryItemAddWhNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 BagWh.AddItems(notify.Items, true);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).InventoryItemRemoveWhNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.InventoryItemRemoveWhNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 BagWh.RemoveItems(notify.RemoveIds, true);
             });
 
-            Listeners += ((PlayerDataCache)dataCache).InventoryItemWhNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.InventoryItemWhNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 BagWh.UpdateItems(notify.Items, true);
             });
@@ -1142,7 +1142,7 @@ public partial class DataManager : RexSubSystem
                 }
             });
 
-            Listeners += ((PlayerDataCache)dataCache).FuncOpenPointsNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.FuncOpenPointsNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 functionOpenMgr.AddPoints(notify.funcPoints);
                 functionOpenMgr.AddFuncId(notify.funcOpenId);
@@ -1153,13 +1153,13 @@ public partial class DataManager : RexSubSystem
                 Rexes.FuncOpenPointChanged.Value = notify.funcPoints;
             });
 
-            Listeners += ((PlayerDataCache)dataCache).RedPointsNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.RedPointsNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 redPointMgr.AddPoints(notify.redPoints);
                 Rexes.RedPointChanged.Value = true;
             });
 
-            Listeners += ((PlayerDataCache)dataCache).HasNewMailNotifyUpdated.AsRexListener().Subscribe(notify =>
+            Listeners += dataCache.HasNewMailNotifyUpdated.AsRexListener().Subscribe(notify =>
             {
                 // New mail marks the cached mail list stale so the next open fetches it again.
                 m_isGetMailAllData = false;
@@ -1167,9 +1167,9 @@ public partial class DataManager : RexSubSystem
                 Rexes.MailRequest.Value = true;
             });
 
-            Listeners += ((PlayerDataCache)dataCache).UpdateSkillRoutineNotifyUpdated.AsRexListener().Subscribe(o =>
+            Listeners += dataCache.UpdateSkillRoutineNotifyUpdated.AsRexListener().Subscribe(o =>
             {
-                ((PlayerDataCache)dataCache).Data.RoutineBag = o.RoutineBag;
+                dataCache.Data.RoutineBag = o.RoutineBag;
                 Rexes.RoutineSkillDataUpdate.Invoke(Rexes.emptyResult);
             });
         }).Push();
