@@ -63,7 +63,7 @@ public class FightHeadSpeed : ViewBehaviour<UnitProps>
 
         var dataman = Get<DataManager>();
         // The own character is told apart by RoleId, and only among non-enemy units.
-        RoleShapeIcon.SetMode(ShapeIconViewType.All, !DisplayedData.IsEnemy && DisplayedData.RoleId == ((PlayerDataCache)dataman.dataCache).Data.Charater.Info);
+        RoleShapeIcon.SetMode(ShapeIconViewType.All, !DisplayedData.IsEnemy && DisplayedData.RoleId == dataman.dataCache.Data.Charater.Info);
         if (DisplayedData.Shape != null)
         {
             RoleShapeIcon.gameObject.SetActive(true);
