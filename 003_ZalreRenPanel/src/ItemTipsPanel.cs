@@ -142,7 +142,7 @@ public class ItemTipsPanel : BasePanel
                             NumRid = _item.NumRid,
                         }).OnResult((WornToolEquipmentResult result) =>
                         {
-                            ((PlayerDataCache)Data.dataCache).Data.ToolItems=result.ToolItems;
+                            Data.dataCache.Data.ToolItems=result.ToolItems;
                             
                             this.Mapper.Handle(new CollectorToolUpdate());
                             Rexes.MoneyUpdate.Value = 1;
