@@ -98,7 +98,7 @@ public class MapTipsPanel : BasePanel
                     }
                     //获取城市折扣
                     PlayerCityItem cityDataCache =
-                        ((PlayerDataCache)Get<DataManager>().dataCache).Data.Citys.Where(o => o.Info == config.City)
+                        Get<DataManager>().dataCache.Data.Citys.Where(o => o.Info == config.City)
                         .FirstOrDefault();
                     CourierStation courierStation = DataStorage.GetObjects<CourierStation>().Where(o => o.City == config.City&&o.Level==cityDataCache.CourierStationLv).FirstOrDefault();
                     // Discount is a percentage, e.g. 248 at a Discount of 80 floors to 198.
@@ -231,7 +231,7 @@ public class MapTipsPanel : BasePanel
                   
         //获取城市折扣
         PlayerCityItem cityDataCache =
-            ((PlayerDataCache)Get<DataManager>().dataCache).Data.Citys.Where(o => o.Info == config.City)
+            Get<DataManager>().dataCache.Data.Citys.Where(o => o.Info == config.City)
             .FirstOrDefault();
         CourierStation courierStation = DataStorage.GetObjects<CourierStation>().Where(o => o.City == config.City&&o.Level==cityDataCache.CourierStationLv).FirstOrDefault();
                     
@@ -281,7 +281,7 @@ public class MapTipsPanel : BasePanel
     private int GetDiscount(BigMapInfo config)
     {
         PlayerCityItem cityDataCache =
-            ((PlayerDataCache)Get<DataManager>().dataCache).Data.Citys.Where(o => o.Info == config.City)
+            Get<DataManager>().dataCache.Data.Citys.Where(o => o.Info == config.City)
             .FirstOrDefault();
         return DataStorage.GetObjects<CourierStation>().Where(o => o.City == config.City&&o.Level==cityDataCache.CourierStationLv).FirstOrDefault().Discount;
     }
