@@ -23,7 +23,7 @@ public class OnHookDispatchData
     public  void InitWorkerData()
     {
         // The cast assumes dataCache is a PlayerDataCache.
-        var level = ((PlayerDataCache)manager.dataCache).Data.OnHookDispatch.Lv;
+        var level = manager.dataCache.Data.OnHookDispatch.Lv;
         // Matches on limitLevel. The first matching entry wins, and if none matches, value is null
         // and reading Exp throws.
         var value = DataStorage.GetObjects<OnHookDispatchInfo>()
@@ -43,7 +43,7 @@ public class OnHookDispatchData
 
     public void CheckNeedRefreshOrder()
     {
-        var data = ((PlayerDataCache)manager.dataCache).Data;
+        var data = manager.dataCache.Data;
         if (data.OnHookDispatch != null && data.OnHookDispatch.Lv > 0)
         {
             var serverTime = manager.ServerTimeStamp;
@@ -61,7 +61,7 @@ public class OnHookDispatchData
     public List<OnHookDispatchOrderInfo> GetOnHookOrders()
     {
         List<OnHookDispatchOrderInfo> result = new List<OnHookDispatchOrderInfo>();
-        var data = ((PlayerDataCache)manager.dataCache).Data;
+        var data = manager.dataCache.Data;
         if (data.OnHookDispatch != null && data.OnHookDispatch.Lv > 0)
         {
             int lv = data.OnHookDispatch.Lv;
