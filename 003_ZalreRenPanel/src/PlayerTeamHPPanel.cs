@@ -159,13 +159,13 @@ public class PlayerTeamHPPanel : BasePanel
 
             // UseRestriction 1 allows only the main character as the target, and 2 allows only
             // partners. This matches the graying done in CreatePlayerItem.
-            if (useRestriction == 1 && playerCharacterItem.Info != ((PlayerDataCache)Data.dataCache).Data.Charater.Info)
+            if (useRestriction == 1 && playerCharacterItem.Info != Data.dataCache.Data.Charater.Info)
             {
                 TipMgr.ShowMsg("该药品仅主角可使用");
                 return;
             }
 
-            if (useRestriction == 2 && playerCharacterItem.Info == ((PlayerDataCache)Data.dataCache).Data.Charater.Info)
+            if (useRestriction == 2 && playerCharacterItem.Info == Data.dataCache.Data.Charater.Info)
             {
                 TipMgr.ShowMsg("该药品仅伙伴可使用");
                 return;
@@ -246,7 +246,7 @@ public class PlayerTeamHPPanel : BasePanel
             PlayerTeamList.Add(playerTeamCell);
             if (useRestriction != 0)
             {
-                var mainInfo = ((PlayerDataCache)Data.dataCache).Data.Charater.Info;
+                var mainInfo = Data.dataCache.Data.Charater.Info;
                 if (useRestriction == 1)
                 {
                     playerTeamCell.RoleIcon.SetGray(character.Info != mainInfo);
