@@ -166,7 +166,7 @@ namespace IxmeNo
                     for (int i = 0; i < list.Count; i++)
                     {
                         var d = list[i];
-                        if (d.LvLimit.Value <= ((PlayerDataCache)dataManager.dataCache).Data.Charater.Lv && d.LvLimit.MaxValue >= ((PlayerDataCache)dataManager.dataCache).Data.Charater.Lv)
+                        if (d.LvLimit.Value <= dataManager.dataCache.Data.Charater.Lv && d.LvLimit.MaxValue >= dataManager.dataCache.Data.Charater.Lv)
                         {
                             info.Fight = d.ZoneID;
                         }
@@ -187,7 +187,7 @@ namespace IxmeNo
                         if (mapSubSystem.IsOnDem())
                         {
                             DemEff.SetTrigger("After");
-                            var blockInfo = ((PlayerDataCache)this.dataManager.dataCache).CurrentMapData.FindDemBlock(BlockInfo.LocationType, BlockInfo.LocationIndex);
+                            var blockInfo = this.dataManager.dataCache.CurrentMapData.FindDemBlock(BlockInfo.LocationType, BlockInfo.LocationIndex);
                             var exinfo = blockInfo?.ExInfo as MapBlockDemExInfo;
 
                             // While corruption is on, the monster hides when the corrupted block's
@@ -264,7 +264,7 @@ namespace IxmeNo
                         if (mapSubSystem.IsOnDem())
                         {
                             DemEff.SetTrigger("After");
-                            var blockInfo = ((PlayerDataCache)this.dataManager.dataCache).CurrentMapData.FindDemBlock(BlockInfo.LocationType, BlockInfo.LocationIndex);
+                            var blockInfo = this.dataManager.dataCache.CurrentMapData.FindDemBlock(BlockInfo.LocationType, BlockInfo.LocationIndex);
                             var exinfo = blockInfo?.ExInfo as MapBlockDemExInfo;
 
                             gameObject.SetActive(exinfo?.BeforeMapBlockInfo == BlockInfo.mapBlockInfo ? false : true);
@@ -442,7 +442,7 @@ namespace IxmeNo
             // level 1 instead of the tool's tactics level.
             if (mapSubSystem.IsDemItem(BlockInfo.LocationType, BlockInfo.LocationIndex) && mapSubSystem.IsOnDem())
             {
-                var blockInfo = ((PlayerDataCache)this.dataManager.dataCache).CurrentMapData.FindDemBlock(BlockInfo.LocationType, BlockInfo.LocationIndex);
+                var blockInfo = this.dataManager.dataCache.CurrentMapData.FindDemBlock(BlockInfo.LocationType, BlockInfo.LocationIndex);
                 var exinfo = blockInfo?.ExInfo as MapBlockDemExInfo;
                 Get<DataManager>().Fight.SetFightMonsterBlock(this);
                 Get<DataManager>().Fight.OnChallengeFb(BlockInfo?.ExInfo?.Fight, exinfo.Skills, isAss ? 1 : 0);
@@ -455,7 +455,7 @@ namespace IxmeNo
 
                 if (isAss)
                 {
-                    int tacticsLv = ((PlayerDataCache)dataManager.dataCache).Data.ToolItems.ToolItem4.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.AssassinateToolEffectExInfo>().TacticsLv;
+                    int tacticsLv = dataManager.dataCache.Data.ToolItems.ToolItem4.GetPropertiesExInfo<ZalreRen.Models.RefineEffectModel.AssassinateToolEffectExInfo>().TacticsLv;
                     Get<DataManager>().Fight.OnChallengeFb(BlockInfo?.ExInfo?.Fight, null, tacticsLv);
                 }
                 else
