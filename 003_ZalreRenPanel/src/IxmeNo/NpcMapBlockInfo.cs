@@ -46,7 +46,7 @@ namespace IxmeNo
             if (ExInfo != null && ExInfo.GetNpcObject() != null)
             {
                 NpcCharacterExInfo npcExInfo = ExInfo.GetNpcObject().ExInfo as NpcCharacterExInfo;
-                int AP = ((PlayerDataCache)Get<DataManager>().dataCache).Data.CurrentAP;
+                int AP = Get<DataManager>().dataCache.Data.CurrentAP;
                 return npcExInfo.GetCurrCharacterDynamicAttr(ExInfo.GetNpcObject().BaseInfo, AP)??new CharacterDynamicAttr();
             }
             return null;
