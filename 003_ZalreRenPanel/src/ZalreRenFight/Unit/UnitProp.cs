@@ -43,7 +43,7 @@ namespace ZalreRenFight.Unit
 
                 // The full-mode flag is true only for a non-enemy unit whose RoleId matches the
                 // cached player character.
-                UnitShapeIcon.SetMode(ShapeIconViewType.All, !unitData.IsEnemy && unitData.RoleId == ((PlayerDataCache)dataMgr.dataCache).Data.Charater.Info);
+                UnitShapeIcon.SetMode(ShapeIconViewType.All, !unitData.IsEnemy && unitData.RoleId == dataMgr.dataCache.Data.Charater.Info);
                 if (unitData.Shape != null)
                 {
                     UnitShapeIcon.SetData(unitData.Shape);
