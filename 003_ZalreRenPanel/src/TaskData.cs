@@ -65,7 +65,7 @@ public class TaskData
         dataManager = data;
         // Quests are loaded before the menu tables are built, so nothing that reads the menu
         // tables may run during UpdateAllQuest.
-        UpdateAllQuest(((PlayerDataCache)data.dataCache).Data.Quests);
+        UpdateAllQuest(data.dataCache.Data.Quests);
         MenuInfoInit();
     }
 
@@ -271,7 +271,7 @@ public class TaskData
         var sect = cond.GetSectObject();
         if (sect != null)
         {
-            SectStatus status = ((PlayerDataCache)dataManager.dataCache).Data.Charater.GetCurSectStatusObject();
+            SectStatus status = dataManager.dataCache.Data.Charater.GetCurSectStatusObject();
             if (status == null)
             {
                 return 0;
@@ -736,7 +736,7 @@ public class TaskData
     public List<string> GetSectHasQuestListByType(SectQustSubType subType)
     {
         List<string> quests = new List<string>();
-        foreach (var questKey in ((PlayerDataCache)dataManager.dataCache).Data.SectHasQuests)
+        foreach (var questKey in dataManager.dataCache.Data.SectHasQuests)
         {
             var quest = DataStorage.GetObject<QuestInfo>(questKey);
             if (quest?.ExInfo is SectQuestExInfo extra && extra.SubType == subType)
