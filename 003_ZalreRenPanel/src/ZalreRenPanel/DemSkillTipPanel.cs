@@ -19,7 +19,7 @@ namespace ZalreRenPanel
         public override void Open(OpenParam openParam = null)
         {
             base.Open(openParam);
-            var dem = ((PlayerDataCache)Data.dataCache).CurrentMapData.GetDemonizationSkillObject();
+            var dem = Data.dataCache.CurrentMapData.GetDemonizationSkillObject();
             // With no demonization skill on the current map there is nothing to describe, so the
             // panel closes itself.
             if (dem == null)
