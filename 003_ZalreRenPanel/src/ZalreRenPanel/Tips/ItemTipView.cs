@@ -647,7 +647,7 @@ namespace ZalreRenPanel.Tips
                         })
                         .OnResult(result =>
                         {
-                            ((PlayerDataCache)Get<DataManager>().dataCache).Data.ToolItems = result.ToolItems;
+                            Get<DataManager>().dataCache.Data.ToolItems = result.ToolItems;
                             Handle(new CollectorToolUpdate());
                             // Assigning the value fires MoneyUpdate for listeners; the value 1
                             // itself carries no data here.
@@ -681,7 +681,7 @@ namespace ZalreRenPanel.Tips
                         })
                         .OnResult(o =>
                         {
-                            ((PlayerDataCache)Get<DataManager>().dataCache).CurrentMapData.MapArea[areaIndex].IsCreate = false;
+                            Get<DataManager>().dataCache.CurrentMapData.MapArea[areaIndex].IsCreate = false;
                             Get<MapManager>().SpecAreas[areaIndex].IsCreate = false;
                             Get<MapManager>().UpdateSpecArea();
                         });
@@ -711,8 +711,8 @@ namespace ZalreRenPanel.Tips
                             TipMgr.ShowLogMsg(string.Format(msg.Desc, DisplayedData.GetItemObject().Name));
                             UIManager.Instance.Hide(ItemTipPanel.Name);
                             UIManager.Instance.Hide("Panel_Bag");
-                            ((PlayerDataCache)Get<DataManager>().dataCache).Data.LightPlus = o.LightPlus;
-                            ((PlayerDataCache)Get<DataManager>().dataCache).Data.LightPlusEndLog = DisplayedData.Item;
+                            Get<DataManager>().dataCache.Data.LightPlus = o.LightPlus;
+                            Get<DataManager>().dataCache.Data.LightPlusEndLog = DisplayedData.Item;
                             Get<DataManager>().HasLightItemBeEndShow = true;
                             Rexes.SetLightPlus.Invoke(new Future<EmptyResult>());
                         });
