@@ -90,7 +90,7 @@ namespace ZalreRenPanel
             ResetView();
             // The routine is looked up by keyStr in the cached routine bag; with no match the
             // panel closes at once.
-            RoutineData = ((PlayerDataCache)Data.dataCache).Data.RoutineBag.Find(o => o.Skilld.Equals(openParam.keyStr));
+            RoutineData = Data.dataCache.Data.RoutineBag.Find(o => o.Skilld.Equals(openParam.keyStr));
             curCharacter = openParam.characterItem;
             curItem = openParam.item;
             if (RoutineData == null)
@@ -161,7 +161,7 @@ namespace ZalreRenPanel
                     }
                     // Counts routines this hero has already fitted to this technique; fitting is
                     // allowed only while that count is under the limit.
-                    var count = ((PlayerDataCache)Data.dataCache).Data.RoutineBag.Where(o =>
+                    var count = Data.dataCache.Data.RoutineBag.Where(o =>
                          o.UserId.Equals(curCharacter.Info) && o.UseSkillEqItem.Equals(curItem.Item)).Count();
                     btnStateIndex = count < i? 1:3;
                 }
