@@ -216,7 +216,7 @@ public class SROptions : INotifyPropertyChanged {
     [Category("主角当前升级道具")]
     public void AddItemMainPlayerLvUp() {
         // Assumes dataCache is a PlayerDataCache; any other type makes this cast throw.
-        var profile = ((PlayerDataCache)RexMapper.Global.Get<DataManager>().dataCache).Data;
+        var profile = RexMapper.Global.Get<DataManager>().dataCache.Data;
         var data = profile.Charater.GetLvInfo();
         var sender = RexMapper.Global.Get<GMSender>();
         List<ItemOperatorAgr> __items = new List<ItemOperatorAgr>();
@@ -237,7 +237,7 @@ public class SROptions : INotifyPropertyChanged {
     /// </summary>
     [Category("主角当前升级道具")]
     public void AddItemMainPlayerBreak() {
-        var profile = ((PlayerDataCache)RexMapper.Global.Get<DataManager>().dataCache).Data;
+        var profile = RexMapper.Global.Get<DataManager>().dataCache.Data;
         var data = profile.Charater.GetLvInfo();
         List<ItemOperatorAgr> __items = new List<ItemOperatorAgr>();
         // Collects AttrMaterials, but the request goes out only when the current level is a
