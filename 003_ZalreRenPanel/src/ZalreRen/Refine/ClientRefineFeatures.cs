@@ -113,7 +113,7 @@ namespace ZalreRen.Refine
         {
             ResetRefineData();
             // The player's Compound bonus raises the put-in limit for this session.
-            SetRefineRecipe(recipe, (int)((PlayerDataCache)Data.dataCache).Data.RefineValue.Compound);
+            SetRefineRecipe(recipe, (int)Data.dataCache.Data.RefineValue.Compound);
         }
 
         /// <summary>
@@ -1290,7 +1290,7 @@ namespace ZalreRen.Refine
             // Capacity is the loop's PutNum plus the player's RingInto bonus, compared as a float.
             // With PutNum 2 and RingInto 1.5 the limit is 3.5, so counts 0 to 3 pass and a fourth
             // item is the last one accepted.
-            float RingInto = ((PlayerDataCache)Data.dataCache).Data.RefineValue.RingInto;
+            float RingInto = Data.dataCache.Data.RefineValue.RingInto;
             MaterialLoop loopInfo = Melvitor.DataStorage.GetObject<MaterialLoop>(Loop);
             float putIn = loopInfo.PutNum + RingInto;
             if (GetRefineCostCountByLoop(Loop) < putIn)
