@@ -88,7 +88,7 @@ public partial class DataManager : RexSubSystem
             // to refresh.
             Listeners += dataCache.CommonDayInitNotifyUpdated.AsRexListener().Subscribe(result =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 cache.Data.TodayStamina = result.TodayStamina;
                 cache.Data.TodayFreeRemakeWordSkill = result.TodayFreeRemakeWordSkill;
                 Rexes.CommonDayInit.Invoke(new Future<EmptyResult>());
@@ -104,7 +104,7 @@ public partial class DataManager : RexSubSystem
             // matched first, the others are inserted or overwritten in roleData.
             Listeners += dataCache.GameOverNotifyUpdated.AsRexListener().Subscribe(o =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 foreach (PlayerCharacterItem character in o.Characters)
                 {
                     if (character.Info.Equals(cache.Data.Charater.Info))
@@ -328,7 +328,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.ActionPointNotifyUpdated.AsRexListener().Subscribe(a =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 // Hours are compared before CurrentAP is overwritten, because after the assignment
                 // both sides would match.
                 bool hourChanged = ActionPointHelper.GetHour(cache.Data.CurrentAP) != ActionPointHelper.GetHour(a.CurrentAP);
@@ -355,7 +355,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.ActionPointStaminaNotifyUpdated.AsRexListener().Subscribe(result =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 // Stamina is written to the field, the cache and the signal, so all three stay
                 // equal.
                 Stamina = result.Stamina;
@@ -437,7 +437,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.CharactersUpsertInfoNotifyUpdated.AsRexListener().Subscribe(a =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 var updated = new List<PlayerCharacterItem>();
                 foreach (LoginRoleBaseInfo info in a.roleBaseInfos)
                 {
@@ -469,7 +469,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.CharacterAttrAllNotifyUpdated.AsRexListener().Subscribe(a =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 var updated = new List<PlayerCharacterItem>();
                 var withAppendAttr = new List<PlayerCharacterItem>();
                 // A full attribute push uses the same lookup-or-create rule as the base info push,
@@ -511,7 +511,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.CharacterAttrChangedNotifyUpdated.AsRexListener().Subscribe(a =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 var updated = new List<PlayerCharacterItem>();
                 var withAppendAttr = new List<PlayerCharacterItem>();
                 var incomplete = new List<string>();
@@ -600,7 +600,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.CharactersUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 foreach (PlayerCharacterItem character in a.Characters)
                 {
                     if (character.Info.Equals(cache.Data.Charater.Info))
@@ -624,7 +624,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.CharacterUpsertNotifyUpdated.AsRexListener().Subscribe(a =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 // An update to the main character returns early, so the StaminaUpdate pulse only
                 // fires for other roles.
                 if (a.Character.Info.Equals(cache.Data.Charater.Info))
@@ -805,7 +805,7 @@ public partial class DataManager : RexSubSystem
                     return;
                 }
 
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 int cost = zone.GetPlCostValue(zone.PlCost.GetCost(cache));
                 if (cache.Data.Stamina.Value < cost)
                 {
@@ -837,7 +837,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.AdventureEventsUpdateNotifyUpdated.AsRexListener().Subscribe(o =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 cache.Data.AdventureEvents = o.AdventureEvents;
                 // The triggered event is appended, while the event list itself is replaced.
                 cache.Data.CurrAdventureEvent.Add(o.TriggerEvent);
@@ -863,7 +863,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.CityUpsertNotifyUpdated.AsRexListener().Subscribe(city =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 // Upsert by id: any old entry is removed and the new one added at the end, so the
                 // list order can change.
                 int index = cache.Data.Citys.FindIndex(o => o.Info.Equals(city.City.Info));
@@ -907,7 +907,7 @@ public partial class DataManager : RexSubSystem
 
             Listeners += dataCache.MapDemNotifyUpdated.AsRexListener().Subscribe(o =>
             {
-                var cache = (PlayerDataCache)dataCache;
+                var cache = dataCache;
                 // Demonization data applies only to the map currently loaded; notices for other
                 // maps only raise the refresh signal.
                 if (cache.CurrentMapData.Map.Equals(o.Map))
