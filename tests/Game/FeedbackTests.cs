@@ -40,7 +40,7 @@ namespace Tests.Game
         }
 
         /// <summary>The single-choice question (the first): a choice ticked, unticked, another ticked and then a
-        /// third leaves only the third ticked (issue 87: the second stayed ticked too).</summary>
+        /// third leaves only the third ticked (the second stayed ticked too).</summary>
         [Fact]
         public void ASingleChoiceQuestionKeepsOneChoiceTicked()
         {

@@ -186,7 +186,7 @@ namespace Tests.Game
             var bag = UnityEngine.Object.FindObjectOfType<BagPanel>();
             int cells = bag.TaskItemGriddLayer.childCount;
 
-            // Job 20: a second quest item arriving with the bag open takes a free cell of the quest
+            // A second quest item arriving with the bag open takes a free cell of the quest
             // items' row, which grows by no row.
             lock (game.Host.World.Lock)
             {

@@ -481,8 +481,8 @@ namespace Tests.Game
             Assert.True(game.RunUntil(() => !GameSession.IsVisible("Panel_SkillTip")), game.Screen);
         }
 
-        /// <summary>Job 39: a slot's item bag of 17 pill stacks has two pages; the second shows the 17th stack
-        /// alone (issue 87: it counted one page and showed the first page's items only).</summary>
+        /// <summary>A slot's item bag of 17 pill stacks has two pages; the second shows the 17th stack
+        /// alone (it counted one page and showed the first page's items only).</summary>
         [Fact]
         public void TheSlotsItemBagPagesToItsLastStack()
         {

@@ -136,7 +136,7 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// Job 46: the grocer's study under way, opened again twice, still shows the herb handed in
+        /// The grocer's study under way, opened again twice, still shows the herb handed in
         /// (the second opening emptied the running study's items, and its timer threw each second).
         /// </summary>
         [Fact]
