@@ -141,12 +141,12 @@ public class SkillInfoView : ViewBehaviour<PlayerInventoryItem>
 			ActBtn.GetComponent<Image>().sprite = IsActive ? ActiveImg : UnActiveImg;
 		}
 
-		// The previous timer is killed before a new one starts, so switching manuals never leaves
-		// two ticking loops.
+		// The previous timer, and the one DoSecUpdate schedules while waiting, are killed before a
+		// new one starts, so switching manuals never leaves two ticking loops.
 		currTween?.Kill();
 		DoSecUpdate();
-		if (currTween == null || !currTween.IsActive())
-			currTween = DOVirtual.DelayedCall(1, DoSecUpdate, true);
+		currTween?.Kill();
+		currTween = DOVirtual.DelayedCall(1, DoSecUpdate, true);
 
 		// Keeps the routine tab open across refreshes when it was the visible one.
 		if (!SkillInfoGp.interactable && RoutineInfoGp.interactable)

@@ -112,6 +112,5 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static void Kill(this Tween t, bool complete = false) => t?.Kill(complete);
-        public static bool IsActive(this Tween t) => t != null && !t.killed;
     }
 }
