@@ -57,8 +57,7 @@ public class ActivityValendarData
         // year.
         string[] date = activityInfo.ActivityDuration.Split('/');
         var timeStamp = manager.ServerTimeStamp;
-        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        dt = dt.AddSeconds(timeStamp).ToLocalTime();
+        DateTime dt = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(timeStamp).ToLocalTime();
         int _year = int.Parse(dt.ToString("yyyy"));//当前的年份
         int _startMonth = 0;//开始月份
         int _startday = 0;//开始天数
@@ -114,8 +113,7 @@ public class ActivityValendarData
         // ActivityTime is read as "HH:MM-HH:MM", a window on today's date.
         string[] time = activityInfo.ActivityTime.Split('-');
         var timeStamp = manager.ServerTimeStamp;
-        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        dt = dt.AddSeconds(timeStamp).ToLocalTime();
+        DateTime dt = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(timeStamp).ToLocalTime();
         string[] oTime = dt.ToString("yyyy/MM/dd").Split('/');
         int _year = int.Parse(oTime[0]);//当前的年份
         int _month = int.Parse(oTime[1]);
@@ -159,8 +157,7 @@ public class ActivityValendarData
     public string GetDateTimeWeekFirstDayMon()
     {
         var timeStamp = manager.ServerTimeStamp;
-        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        dt = dt.AddSeconds(timeStamp).ToLocalTime();
+        DateTime dt = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(timeStamp).ToLocalTime();
         // DayOfWeek counts Sunday as 0, so it is remapped to Monday 0 through Sunday 6; for
         // Wednesday (3) the day becomes 2 and the date steps back 2 days.
         var day = Convert.ToInt32(dt.DayOfWeek);//今天的周几
@@ -178,8 +175,7 @@ public class ActivityValendarData
     public string GetDateTimeWeekLastDaySun()
     {
         var timeStamp = manager.ServerTimeStamp;
-        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        dt = dt.AddSeconds(timeStamp).ToLocalTime();
+        DateTime dt = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(timeStamp).ToLocalTime();
         var day = Convert.ToInt32(dt.DayOfWeek);//今天的周几
         day = day == 0 ? 7 - day : day;
         int sun = 7 - day;
@@ -193,8 +189,7 @@ public class ActivityValendarData
     public int GetDateTimeWeek()
     {
         var timeStamp = manager.ServerTimeStamp;
-        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        dt = dt.AddSeconds(timeStamp).ToLocalTime();
+        DateTime dt = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(timeStamp).ToLocalTime();
         int today = 1;//今天的周几
         switch (dt.DayOfWeek)
         {
@@ -227,8 +222,7 @@ public class ActivityValendarData
     {
         List<int> dateList = new List<int>();
         var timeStamp = manager.ServerTimeStamp;
-        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        dt = dt.AddSeconds(timeStamp).ToLocalTime();
+        DateTime dt = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(timeStamp).ToLocalTime();
         var day = Convert.ToInt32(dt.DayOfWeek);//今天的周几
         day = day == 0 ? 6 : day - 1;
         int sun = -1 * day;

@@ -35,8 +35,7 @@ public class ProsperousData
     public CityFiveElementsInfo GetFiveElementsInfo(string cityKey) {
 
         var time = manager.ServerTimeStamp;
-        var timeNow = DateTime.Now;        
-        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
+        var timeNow = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(time).ToLocalTime();
         string weekStr = "";
         // Maps the day of week to the Chinese weekday label used in the Week column. Every
         // DayOfWeek value is covered, so weekStr is never left empty.
@@ -75,8 +74,7 @@ public class ProsperousData
     public bool GetIsWeek() {
 
         var time = manager.ServerTimeStamp;
-        var timeNow = DateTime.Now;
-        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
+        var timeNow = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(time).ToLocalTime();
         var isWeek = false;
         // Only Saturday and Sunday count as the weekend. The same test is repeated in the three
         // methods below, so all of them pick the same weekend or weekday tier rows.
@@ -99,8 +97,7 @@ public class ProsperousData
     public CityMaterialNeedInfo GetCityMaterialNeedInfo(string cityKey) {
         var playerCityItem = manager.GetCityData(cityKey);
         var time = manager.ServerTimeStamp;
-        var timeNow = DateTime.Now;
-        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
+        var timeNow = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(time).ToLocalTime();
         var isWeek = false;
         switch (timeNow.DayOfWeek) {
             case DayOfWeek.Saturday:
@@ -126,8 +123,7 @@ public class ProsperousData
     public CityMaterialNeedInfo GetMaterialNeedInfoByProsperous(string cityKey,double prosperous) {
         var playerCityItem = manager.GetCityData(cityKey);
         var time = manager.ServerTimeStamp;
-        var timeNow = DateTime.Now;
-        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
+        var timeNow = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(time).ToLocalTime();
         var isWeek = false;
         switch (timeNow.DayOfWeek) {
             case DayOfWeek.Saturday:
@@ -153,8 +149,7 @@ public class ProsperousData
     public List<CityMaterialNeedInfo> GetMaterialNeedInfoList(string cityKey) {
         PlayerCityItem data = manager.GetCityData(cityKey);
         var time = manager.ServerTimeStamp;
-        var timeNow = DateTime.Now;
-        timeNow = timeNow.AddSeconds(time - ZalreRen.Helpers.TimeHelper.DateTimeToTimeStamp(timeNow));
+        var timeNow = ZalreRen.Helpers.TimeHelper.TimeStampToDateTime(time).ToLocalTime();
         var isWeek = false;
         switch (timeNow.DayOfWeek) {            
             case DayOfWeek.Saturday:
