@@ -150,10 +150,9 @@ namespace ZalreRen.Models.RecipeModel
         public int GetLastQualityValue(int nextQuality)
         {
             int result = 0;
-            var group = new List<Models.CoreModels.RefineRewardInfo>(GetRefineRewordGroup());
-            group.Reverse();
+            var group = GetRefineRewordGroup();
 
-            for (int i = group.Count - 1; i >= 0; i--)
+            for (int i = 0; i < group.Count; i++)
             {
                 if (nextQuality > group[i].Value)
                 {
