@@ -160,20 +160,6 @@ namespace ZalreRen.Helpers
             // All values, rate types included, are divided by 100 first.
             // For example, a Value of 1250 shows as "12.5".
             float n = 100f;
-            switch (attrItem.Type)
-            {
-                case AttrTypes.AtkRate:
-                case AttrTypes.DefRate:
-                case AttrTypes.HpRate:
-                case AttrTypes.MpRate:
-                case AttrTypes.SpeedRate:
-                    n = 100f;
-                    break;
-
-                default:
-                    n = 100f;
-                    break;
-            }
 
             if (hasPoint)
                 return (attrItem.Value / n).ToString() + (attrInfo.IsPercent ? "%" : "");
