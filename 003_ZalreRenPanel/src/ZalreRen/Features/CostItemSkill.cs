@@ -21,7 +21,7 @@ namespace ZalreRen.Features
             // When the conditions fail this returns false, the same as a failed roll.
             if (!IsMeetSkillEffectConditions(effectInfo, Unit, target, skillBuffId, mainInfo, otherInfo, tacticLv))
             {
-                return !b;
+                return false;
             }
 
             int hit = int.Parse(effectInfo.EffArgs[0]);
