@@ -189,11 +189,7 @@ namespace Tests.Game
             // A second quest item arriving with the bag open takes a free cell of the quest
             // items' row, which grows by no row.
             lock (game.Host.World.Lock)
-            {
-                var got = new GameServer.BagChanges();
-                p.AddItem("ItemConfig.xinfeng_01", 1, got);
-                p.Flush(got);
-            }
+                p.ChangeBag(c => p.AddItem("ItemConfig.xinfeng_01", 1, c));
             Assert.True(game.RunUntil(() => bag.TaskItemLayer.childCount == 2), game.Screen);
             Assert.Equal(cells, bag.TaskItemGriddLayer.childCount);
         }
