@@ -318,5 +318,16 @@ namespace Tests.Game
             }
             finally { Application.logMessageReceived -= record; }
         }
+
+        /// <summary>Once the data has loaded, the data service's collection is the loaded data.</summary>
+        [Fact]
+        public void TheDataServiceGivesTheLoadedData()
+        {
+            using var game = new GameSession();
+            Assert.True(game.RunUntil(() => Rexes.LoadDataEnd.Value), game.Screen);
+            var unit = Melvitor.Rex.Mapping.RexMapper.Global.Get<ZalreRen.System.IDataService>().GetUnit();
+            Assert.Same(Melvitor.DataStorage.Data, unit);
+            Assert.True(unit.Count > 0);
+        }
     }
 }

@@ -103,6 +103,8 @@ namespace ZalreRen.System
 
             _itemBlockViewInfos.Clear();
             _itemBlockViewInfos.AddValues(DataStorage.GetObjects<ItemViewInfo>());
+
+            _unit = DataStorage.Data;
         }
 
         /// <summary>
