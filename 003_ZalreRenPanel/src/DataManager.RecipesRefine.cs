@@ -30,9 +30,8 @@ public partial class DataManager : RexSubSystem
 		{
 			return;
 		}
-		// The flag is cleared before the loop and set again only when items remain. That way an
-		// early return stops further polling until some other code sets the flag and calls in
-		// again.
+		// The flag is cleared before the loop and set again only when items remain, so polling
+		// stops once the queue is empty until some other code sets the flag and calls in again.
 		berunCheckSkillLvUp = false;
 		// The loop walks backwards because items are removed with RemoveAt while it runs. Walking
 		// forwards would skip the element that moves into the freed index.
@@ -92,10 +91,9 @@ public partial class DataManager : RexSubSystem
 							TipMgr.ShowMsg("领悟：" + skillClockItems[i]?.GetItemObject()?.Name + " " + skillClockItems[i]?.GetLvInfo()?.LvName);
 							skillClockItems.RemoveAt(i);
 						}
-						// The return handles at most one timed item per pass and skips the
-						// rescheduling below. Items still queued are not polled again until the
-						// flag is set by other code.
-						return;
+						// The break handles at most one timed item per pass; the items still
+						// queued are polled again by the rescheduling below.
+						break;
 					}
 				}
 			}
