@@ -216,7 +216,7 @@ public class BagBag
     /// <summary>
     /// Writes numRid into every cell of a w by h block, or 0 to clear it. A u of -1 marks an item
     /// with no on-screen cell: only its id is recorded in the not-displayed set and no cell is
-    /// touched.
+    /// touched. Cells at or past the slot count are skipped.
     /// </summary>
     public void SetInventoryGridRect(int u, int v, int w, int h, int width,  int numRid)
     {
@@ -233,7 +233,7 @@ public class BagBag
                 int index = y * width + x;
                 if (index >= m_maxInventorySlot)
                 {
-                    index = m_maxInventorySlot;
+                    continue;
                 }
                 m_ItemNumRidInGridList[index] = numRid;
             }
