@@ -307,7 +307,8 @@ public class BagBag
         if (!infoObject.Display)
         {
             //从不显示的背包中找物品
-            foreach (var rid in m_ItemNumRidInGridListNotDisplay)
+            // A copy is walked: a stack used up clears its cells, which adds 0 to this set.
+            foreach (var rid in new List<int>(m_ItemNumRidInGridListNotDisplay))
             {
                 if (rid != 0)
                 {
