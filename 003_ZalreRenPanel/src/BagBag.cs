@@ -620,8 +620,7 @@ public class BagBag
 
     /// <summary>
     /// Adds each entry in order. At the first entry that cannot be fully placed, its leftover is
-    /// added to residueList and then every entry from that one onward is added again at its full
-    /// count. The current entry therefore appears twice in residueList.
+    /// added to residueList and then every later entry at its full count, without trying them.
     /// </summary>
     public List<PlayerInventoryItem> AddItems(List<ItemOperatorAgr> items, PlayerData playerData, List<PlayerInventoryItem> addItemList, List<PlayerInventoryItem> updateItemList, List<PlayerInventoryItem> residueList)
     {
@@ -637,13 +636,13 @@ public class BagBag
         for (int index = 0; index < items.Count; index++)
         {
             ItemOperatorAgr item = items[index];
-            List<PlayerInventoryItem> addItemsRest = AddOneItem(item, playerData, addItemList, updateItemList, residueList);
+            List<PlayerInventoryItem> addItemsRest = AddOneItem(item, playerData, addItemList, updateItemList, new List<PlayerInventoryItem>());
             if (addItemsRest.Count != 0)
             {
                 //全部放置失败了,再放需要遍历的次数就会变多,所以应该将剩余的部分就直接提取出来加入剩余量队列
                 residueList.AddRange(addItemsRest);
                 //将剩余物品放入residue
-                for (int index2 = index; index2 < items.Count; index2++)
+                for (int index2 = index + 1; index2 < items.Count; index2++)
                 {
                     ItemOperatorAgr item2 = items[index2];
                     residueList.Add(new PlayerInventoryItem
