@@ -17,12 +17,13 @@ public class CanwuSelectItemTip: ViewBehaviour<PlayerInventoryItem>
         base.UpdateDisplay();
         gameObject.SetActive(true);
         var slotType = DisplayedData.GetEquipPos();
-        // Positions from player up to but not including petEquipSize count as equipment. In that
-        // branch the equipment view is only shown and is not given the data.
+        // Positions from Pos_0 up to but not including None count as equipment, shown in the
+        // equipment view.
         if (DisplayedData.GetEquipPos() >= EquipLocation.Pos_0 && DisplayedData.GetEquipPos() < EquipLocation.None)
         {
             ItemTipView.gameObject.SetActive(false);
             EquipTipView.gameObject.SetActive(true);
+            UpdateEquipTip();
         }
         else
         {
