@@ -40,7 +40,7 @@ public class SkillItemList : ViewBehaviour<PlayerInventoryItem>
     {
         base.UpdateDisplay();
         var skills = DisplayedData.GetSkills();
-        var equipingSkills = DisplayedData.GetSkills();
+        var equipingSkills = _characterItem.GetActiveSkills();
         // Slots beyond the skill count are hidden and cleared, so the slot list may be longer than
         // any item's skill list.
         for (int i = 0; i < skillItems.Count; i++)

@@ -116,6 +116,21 @@ namespace Tests.Game
             Assert.DoesNotContain("详⏎情", game.Screen);
         }
 
+        /// <summary>The skill page's icon of a learned sword art is drawn gray until the art is activated.</summary>
+        [Fact]
+        public void ASkillShowsGrayUntilItsArtIsActivated()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p => GameSession.Learned(p, "gongfa_jian_01"));
+            game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            var list = UnityEngine.Object.FindObjectOfType<SkillItemList>();
+            Assert.True(game.RunUntil(() => list.DisplayedData != null && Shown(list.skillItems[0])), game.Screen);
+            Assert.NotNull(list.GrayMaterial);
+            Assert.Same(list.GrayMaterial, list.skillItems[0].Icon.material);
+            game.Click("SkillInfoPage/SkillInfo/ActBtn");
+            Assert.True(game.RunUntil(() => list.skillItems[0].Icon.material != list.GrayMaterial), game.Screen);
+        }
+
         const string LvUp = "Panel_RoleInfo/PageGp/SkillUpLvInfoPage";
         static ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage LvUpPage() => UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.SkillUpLvInfoPage>();
         static bool Shown(UnityEngine.Component c) => UnityEngine.ConsoleScreen.IsVisible(c.gameObject);
