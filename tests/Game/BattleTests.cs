@@ -357,6 +357,23 @@ namespace Tests.Game
             game.FaintToTheInn(player);
         }
 
+        /// <summary>The extra-damage strike (effect 300) reports the rolls it made: a sure crit shows as a crit, and
+        /// against a wolf that dodges every other blow some blows miss (each showed as a hit without a crit, and the
+        /// on-hit buffs fired for a miss).</summary>
+        [Fact]
+        public void AnExtraDamageStrikeReportsItsMissesAndCrits()
+        {
+            using var game = new GameSession();
+            var effect = new ZalreRen.Models.BattleModels.SkillEffectInfo { EffArgs = { "10000" } };
+            var hero = new ZalreRen.Models.BattleModels.UnitProps { Attr = new ZalreRen.Models.AttributeModel.AllAttrValue { Atk = 100, CirtRate = 10000 } };
+            var blows = Enumerable.Range(0, 40).Select(_ => ZalreRen.Features.AddOtDamageAtkSkill.GetNormalAtk(effect, hero,
+                new ZalreRen.Models.BattleModels.UnitProps { Attr = new ZalreRen.Models.AttributeModel.AllAttrValue { Hp = 1000, HpMax = 1000, MissRate = 10000 } },
+                "", ZalreRen.Models.AttributeModel.AttrTypes.PhyAddRate)).ToList();
+
+            Assert.All(blows, b => Assert.True(b.IsCrit));
+            Assert.Contains(blows, b => b.IsMiss);
+        }
+
         [Fact]
         public void TooLittleStaminaIsRefusedWithTheTip()
         {

@@ -130,14 +130,16 @@ namespace ZalreRen.Features
                 return null;
 
             float num = 0f;
-            if (BattleHelper.IsHit(Unit, target))
+            bool isHit = BattleHelper.IsHit(Unit, target);
+            if (isHit)
             {
                 num = BattleHelper.GetAtkDamageValue(effectInfo, Unit, target, AttrTypes.Atk, AtkTtype);
             }
 
             // The crit roll does not depend on the hit roll, so a miss that crits still passes its
             // damage of 0 through the crit formula.
-            if (BattleHelper.IsCrit(Unit, target))
+            bool isCrit = BattleHelper.IsCrit(Unit, target);
+            if (isCrit)
             {
                 num = BattleHelper.GetAtkDamageCritValue(num, Unit, target);
             }
@@ -162,10 +164,8 @@ namespace ZalreRen.Features
 
             unitActExInfo.Unit = target;
             unitActExInfo.Type = GetSkillDamageType(AtkTtype);
-            // This result is always reported as a hit without a crit, whatever the rolls above
-            // gave.
-            unitActExInfo.IsMiss = false;
-            unitActExInfo.IsCrit = false;
+            unitActExInfo.IsMiss = !isHit;
+            unitActExInfo.IsCrit = isCrit;
             unitActExInfo.ViewValue = (int)-num;
             unitActExInfo.SkillBuffId = skillBuffId;
 
