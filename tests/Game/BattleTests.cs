@@ -374,6 +374,22 @@ namespace Tests.Game
             Assert.Contains(blows, b => b.IsMiss);
         }
 
+        /// <summary>The extra-damage strike that reaches the wolf's HP tells the fight the HP it took once (the fight
+        /// scene took it twice off the wolf's bar).</summary>
+        [Fact]
+        public void AnExtraDamageStrikeTellsTheHpItTookOnce()
+        {
+            using var game = new GameSession();
+            var hero = new ZalreRen.Models.BattleModels.UnitProps { Attr = new ZalreRen.Models.AttributeModel.AllAttrValue { Atk = 100, HitRate = 10000 } };
+            var wolf = new ZalreRen.Models.BattleModels.UnitProps { Attr = new ZalreRen.Models.AttributeModel.AllAttrValue { Hp = 1000, HpMax = 1000 } };
+
+            var blow = ZalreRen.Features.AddOtDamageAtkSkill.GetNormalAtk(new ZalreRen.Models.BattleModels.SkillEffectInfo { EffArgs = { "10000" } },
+                hero, wolf, "", ZalreRen.Models.AttributeModel.AttrTypes.PhyAddRate);
+
+            Assert.True(blow.ViewValue < 0);
+            Assert.Equal(wolf.Attr.Hp - 1000, blow.Attr.Hp);
+        }
+
         [Fact]
         public void TooLittleStaminaIsRefusedWithTheTip()
         {

@@ -193,9 +193,6 @@ namespace ZalreRen.Features
                 target.IsDeath = target.Attr.Hp <= 0;
                 unitActExInfo.isKillTarget = target.Attr.Hp <= 0;
                 unitActExInfo.OtValue = 0;
-                // On this path attr is added a second time at the end of the method, so the Attr
-                // list holds the HP entry twice.
-                unitActExInfo.Attr.Add(attr);
 
                 SkillInfo skillInfo = BattleHelper.GetSkillInfo(skillBuffId);
 
