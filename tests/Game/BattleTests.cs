@@ -390,6 +390,19 @@ namespace Tests.Game
             Assert.Equal(wolf.Attr.Hp - 1000, blow.Attr.Hp);
         }
 
+        /// <summary>An element effect of an even chance (5000 of 10000) takes about every other time (it never took
+        /// below a sure chance).</summary>
+        [Fact]
+        public void AnElementEffectOfAnEvenChanceTakesSometimes()
+        {
+            using var game = new GameSession();
+            var effect = new ZalreRen.Models.BattleModels.SkillEffectInfo { EffArgs = { "5000" } };
+            var hero = new ZalreRen.Models.BattleModels.UnitProps { Attr = new ZalreRen.Models.AttributeModel.AllAttrValue() };
+            var wolf = new ZalreRen.Models.BattleModels.UnitProps { Attr = new ZalreRen.Models.AttributeModel.AllAttrValue() };
+
+            Assert.Contains(Enumerable.Range(0, 40).Select(_ => ZalreRen.ClientHelper.BattleHelper.IsAbnormalHit(effect, hero, wolf)), took => took);
+        }
+
         [Fact]
         public void TooLittleStaminaIsRefusedWithTheTip()
         {

@@ -510,10 +510,10 @@ namespace ZalreRen.ClientHelper
             }
             else
                 FixSub = one;
-            // The effective chance must reach at least 1, that is 100%, to apply. There is no
-            // random roll here.
+            // The effective chance, where 1 is 100%, is rolled against a value out of 10000.
             float fl_0 = int.Parse(effectInfo.EffArgs[0]) / TenThousand * (one + Unit.Attr.AbnormalRate / TenThousand) / (one + enemyUnit.Attr.AbnormalSubRate / TenThousand) * FixSub;
-            return fl_0 >= 1;
+            int RandVal = BattleHelper.GetRandNum(0, (int)TenThousand);
+            return fl_0 * TenThousand - RandVal >= 0;
         }
         public static float GetBurnhurtVal(SkillEffectInfo effectInfo, UnitProps Unit, List<UnitProps> AllUnitList)
         {
