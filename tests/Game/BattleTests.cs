@@ -137,6 +137,22 @@ namespace Tests.Game
             Assert.All(player.PartyCharacters(), c => Assert.True(c.CurHp > 1));
         }
 
+        /// <summary>The fight's meter counts the wolves as monsters and the hero as none, whichever strikes first (the
+        /// head wolf's first bite counted it as none and the hero as a monster).</summary>
+        [Fact]
+        public void TheFightsMeterTellsTheWolvesFromTheHero()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", GameSession.Strengthen);
+            GameSession.Data.Fight.OnChallengeFb(WolfDen);
+            Assert.True(game.WaitFor("选择使用的技能"), game.Screen);
+
+            var meter = GameSession.Data.Fight.GetSimpleMeter();
+            var units = GameSession.Data.Fight.GetFightData().Where(u => meter.ContainsKey(u.UnitUid)).ToList();
+            Assert.Contains(units, u => !u.IsEnemy);
+            Assert.All(units, u => Assert.Equal(u.IsEnemy, meter[u.UnitUid].IsMonster));
+        }
+
         /// <summary>The sword art learned and equipped in skill slot 1 (as the server's equip leaves it) with 3 pills loaded into
         /// its item slot and 3 of the shop's 回春丹 into its second (as loading them leaves them), set up on the server before login.</summary>
         static PlayerState ArmedHero(GameSession game) => game.EnterMap("bob", p =>

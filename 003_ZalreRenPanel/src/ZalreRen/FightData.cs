@@ -1276,7 +1276,7 @@ namespace ZalreRen
                         target.ViewValue < 0 ? SimpleMeterType.BeAtk : SimpleMeterType.Cure;
                     // Units are keyed by UnitUid, or by MonsterId when UnitUid is empty; empty
                     // keys are dropped in AddSimpleMeterUnit.
-                    bool IsMonster = !string.IsNullOrEmpty(target.Unit.UnitUid);
+                    bool IsMonster = target.Unit.IsEnemy;
                     AddSimpleMeterUnit(
                         string.IsNullOrEmpty(target.Unit.UnitUid) ? target.Unit.MonsterId : target.Unit.UnitUid, Type,
                         value, IsMonster);
@@ -1308,7 +1308,7 @@ namespace ZalreRen
                         ? actInfo.AtkUnit.Unit.MonsterId
                         : actInfo.AtkUnit.Unit.UnitUid;
                     AddSimpleMeterUnit(unitId, SimpleMeterType.Atk, allAtkValue,
-                        !string.IsNullOrEmpty(actInfo.AtkUnit.Unit.UnitUid) ? false : true);
+                        actInfo.AtkUnit.Unit.IsEnemy);
                 }
             }
         }
