@@ -445,7 +445,7 @@ namespace IxmeNo
                 var blockInfo = this.dataManager.dataCache.CurrentMapData.FindDemBlock(BlockInfo.LocationType, BlockInfo.LocationIndex);
                 var exinfo = blockInfo?.ExInfo as MapBlockDemExInfo;
                 Get<DataManager>().Fight.SetFightMonsterBlock(this);
-                Get<DataManager>().Fight.OnChallengeFb(BlockInfo?.ExInfo?.Fight, exinfo.Skills, isAss ? 1 : 0);
+                Get<DataManager>().Fight.OnChallengeFb(BlockInfo?.ExInfo?.Fight, exinfo?.Skills, isAss ? 1 : 0);
 
                 GetComponent<MonsterAiStateMachine>().SetState(GetComponent<MapMonsterFightCdState>());
             }
