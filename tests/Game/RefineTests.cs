@@ -205,6 +205,23 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
+        /// <summary>
+        /// The furnace closed at once after it opened (within its 0.25 s slide) leaves the recipe list and its tabs
+        /// shown: the slide-out's end, which hides them, does not come after the slide back.
+        /// </summary>
+        [Fact]
+        public void TheFurnaceClosedAtOnceLeavesTheListShown()
+        {
+            using var game = new GameSession();
+            OpenTheClearingPill(game, "quick", 1);
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
+            game.Click("Panel_Recipe/refineView/CloseBtn");
+            game.RunUntil(() => false, 1);
+            foreach (var part in new[] { "Scroller/Container/Cell/cellView/btn", "ToggleRoot/tab_0" })
+                Assert.True(GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/" + part), part + "\n" + game.Screen);
+            Assert.Empty(game.Exceptions);
+        }
+
         /// <summary>A new role that knows 清瘴丸 and has that many 紫心草 (which open the forge), on the map with the recipe shown.</summary>
         static void OpenTheClearingPill(GameSession game, string name, int herbs)
         {

@@ -270,7 +270,7 @@ namespace ZalreRen
         {
             // Running tweens are killed first so a quick open and close cannot leave the lists
             // hidden by a late OnComplete.
-            Scroller.DOKill();
+            Scroller.GetComponent<RectTransform>().DOKill();
             ToggleRoot.DOKill();
             Scroller.GetComponent<RectTransform>().DOAnchorPosX(-400.0f, 0.25f).OnComplete(() => {
                 Scroller.gameObject.SetActive(false);
@@ -282,7 +282,7 @@ namespace ZalreRen
 
         void CloseAction()
         {
-            Scroller.DOKill();
+            Scroller.GetComponent<RectTransform>().DOKill();
             ToggleRoot.DOKill();
             Scroller.gameObject.SetActive(true);
             Scroller.GetComponent<RectTransform>().DOAnchorPosX(0.0f, 0.25f);
