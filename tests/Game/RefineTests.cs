@@ -206,8 +206,8 @@ namespace Tests.Game
         }
 
         /// <summary>
-        /// The furnace closed at once after it opened (within its 0.25 s slide) leaves the recipe list and its tabs
-        /// shown: the slide-out's end, which hides them, does not come after the slide back.
+        /// The furnace closed at once after it opened (within its 0.25 s slide) leaves the recipe list, its tabs and
+        /// the compound view shown: the slide-out's end, which hides them, does not come after the slide back.
         /// </summary>
         [Fact]
         public void TheFurnaceClosedAtOnceLeavesTheListShown()
@@ -217,7 +217,7 @@ namespace Tests.Game
             game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
             game.Click("Panel_Recipe/refineView/CloseBtn");
             game.RunUntil(() => false, 1);
-            foreach (var part in new[] { "Scroller/Container/Cell/cellView/btn", "ToggleRoot/tab_0" })
+            foreach (var part in new[] { "Scroller/Container/Cell/cellView/btn", "ToggleRoot/tab_0", "compoundPanel/compoundBtn", "compoundPanel/infoOjb/titleTx", "compoundPanel/NeedItemObj/itemTips" })
                 Assert.True(GameSession.IsVisible("Panel_Recipe/RecipeList/recipeScroll/" + part), part + "\n" + game.Screen);
             Assert.Empty(game.Exceptions);
         }

@@ -389,6 +389,10 @@ public class CompoundPanel : ViewBehaviour<RecipeCellData>
             // the crafting view was open.
             UpdateDisplay();
         }
+        // OpenAction's slides are killed first, so their OnComplete cannot hide the objects again.
+        infoOjb.DOKill();
+        NeedItemObj.DOKill();
+        compoundBtn.transform.DOKill();
         // Objects are reactivated before tweening back, since OpenAction left them inactive.
         infoOjb.gameObject.SetActive(true);
         infoOjb.DOLocalMoveY(291f, 0.25f);
