@@ -209,6 +209,22 @@ namespace Tests.Game
             Assert.DoesNotContain("桂花酿", game.Screen);
         }
 
+        /// <summary>
+        /// Her profile (the card's info button) shows her love gift once its info type is unlocked, and her likes on
+        /// their own line.
+        /// </summary>
+        [Fact]
+        public void HerProfileShowsHerUnlockedGift()
+        {
+            using var game = new GameSession();
+            game.AtTheSmith("admirer", s => s.GetOrMakeCharacter(Lady).ExInfo = new PlayerDateCharacterItem { UnLockInfo = { DateCharacterInfoType.Like, DateCharacterInfoType.Gift } });
+            game.ClickOption("花间小聚");
+            Assert.True(game.WaitFor("花娘", 10), game.Screen);
+            game.Click("meetingItems_0/ShowObj/InfoBtn");
+            Assert.True(game.WaitFor("定情之物:玉簪", 10), game.Screen);
+            Assert.Contains("喜好:桂花酿", game.Screen);
+        }
+
         const string Lady = "DateConfig.HuaNiang";
 
         static void KnowsHerWell(GameServer.PlayerState p)

@@ -82,7 +82,7 @@ namespace ZalreRenPanel
                         likeStr = dateChar.UnLockInfo.Contains(infoType) ? exInfo.Info.Like : "未解锁";
                         break;
                     case DateCharacterInfoType.Gift:
-                        giftStr = dateChar.UnLockInfo.Contains(infoType) ? exInfo.Info.Like : "未解锁";
+                        giftStr = dateChar.UnLockInfo.Contains(infoType) ? exInfo.Info.Gift : "未解锁";
                         break;
                     default:
                         break;
