@@ -78,6 +78,28 @@ namespace Tests.Game
             Assert.Equal(1, player.CountItem("ItemConfig.gongfa_jian_01"));
         }
 
+        /// <summary>A sword art learned while the empty skill page shows its second type tab: the page
+        /// lists it as the first skill, under the first tab, and marks that tab as the chosen one.</summary>
+        [Fact]
+        public void ASwordArtLearnedFromTheSecondTabMarksTheFirstTab()
+        {
+            using var game = new GameSession();
+            var player = game.AtTheGrocer("bob", p => GameSession.Give(p, ("moneny", 250)));
+            game.Buy(player, "杂货铺", "gongfa_jian_01");
+            game.OpenRolePage("SettingBtn", "SkillInfoPage");
+            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/TypeToggles_1");
+            game.Click("Panel_RoleInfo/PageGp/SkillInfoPage/NewSkillBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(Study + "/StudyBtn")), game.Screen);
+            game.Click(Study + "/StudyBtn");
+            Assert.True(game.RunUntil(() => player.MainRole.Skills.Count == 1), game.Screen);
+            game.Click(Study + "/closeBtn");
+
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ZalreRenPanel.RoleInfoPage.SkillToggle>().Any(t => t.DisplayedData != null)), game.Screen);
+            var tabs = UnityEngine.Object.FindObjectOfType<ZalreRenPanel.RoleInfoPage.SkillInfoPage>().TypeToggles;
+            Assert.True(tabs[0].transform.GetChild(2).gameObject.activeSelf, game.Screen);
+            Assert.False(tabs[1].transform.GetChild(2).gameObject.activeSelf, game.Screen);
+        }
+
         /// <summary>The learned sword art, in no slot, shows without the activated mark; a second book of it
         /// is not offered: the study list has nothing to learn.</summary>
         [Fact]

@@ -75,10 +75,12 @@ namespace ZalreRenPanel.RoleInfoPage
                 if (skillEquip.GetItemObject().HasType(ItemType.lzlx_24))
                 {
                     currType = ItemType.lzlx_24;
+                    indexToggle = 0;
                 }
                 else if (skillEquip.GetItemObject().HasType(ItemType.lzlx_25))
                 {
                     currType = ItemType.lzlx_25;
+                    indexToggle = 1;
                 }
                 currItemKey = skillEquip.Item;
             }
@@ -90,10 +92,12 @@ namespace ZalreRenPanel.RoleInfoPage
                 if (skillEquip.GetItemObject().HasType(ItemType.lzlx_24))
                 {
                     currType = ItemType.lzlx_24;
+                    indexToggle = 0;
                 }
                 else if (skillEquip.GetItemObject().HasType(ItemType.lzlx_25))
                 {
                     currType = ItemType.lzlx_25;
+                    indexToggle = 1;
                 }
                 currItemKey = skillEquip.Item;
             }
@@ -118,6 +122,15 @@ namespace ZalreRenPanel.RoleInfoPage
         public override void UpdateDisplay()
         {
             base.UpdateDisplay();
+            // With no key remembered, default to the character's first skill, which also sets the
+            // type and the marked tab drawn below.
+            if (currItemKey == null || currItemKey.Length <= 0)
+            {
+                if (DisplayedData.Skills.Count > 0)
+                {
+                    OpenInit(DisplayedData.Skills[0]);
+                }
+            }
             for (int i = 0; i < TypeToggles.Length; i++)
             {
                 // Child 1 is the unselected graphic and child 2 the selected one; each toggle must
@@ -126,15 +139,6 @@ namespace ZalreRenPanel.RoleInfoPage
                 TypeToggles[i].transform.GetChild(2).gameObject.SetActive(indexToggle == i);
             }
             SkillInfo.SetCharacter(DisplayedData);
-            // With no key remembered, default to the character's first skill, which also sets the
-            // type.
-            if (currItemKey == null || currItemKey.Length <= 0)
-            {
-                if (DisplayedData.Skills.Count > 0)
-                {
-                    OpenInit(DisplayedData.Skills[0]);
-                }
-            }
 
             List<PlayerInventoryItem> skillEquips = DisplayedData.Skills.FindAll(o => o.GetItemObject().HasType(currType));
             skillEquips.Find(o => o.Item.Equals(currItemKey));
