@@ -176,6 +176,30 @@ namespace Tests.Game
             Assert.DoesNotMatch("SkillUpLvInfoPage/(SkillView/.*)?(LvUpBtn|XinfaLvUpBtn|AddPerSlider|MaxTipBtn)", game.Screen);
         }
 
+        /// <summary>The companion, second in the list, has a skill to study (its red dot, 100 + 15) and the hero none:
+        /// the level-up page's study button, on the heart methods' tab (empty for both), shows the dot once the
+        /// companion is picked there.</summary>
+        [Fact]
+        public void TheLevelUpPagesStudyDotIsThePickedRoles()
+        {
+            using var game = new GameSession();
+            game.EnterMap("bob", p =>
+            {
+                p.JoinParty("PartnerConfig.ALan");
+                p.Data.m_redPointMgr = new ZalreRen.Models.CoreModels.RedPointManager();
+                p.Data.m_redPointMgr.m_redPointDatas.Add(new ZalreRen.Models.CoreModels.Int2 { U = 115, V = 1 });
+            });
+            game.OpenRolePage("MyInfoBar/MyInfoBtnsGp/tab_3", "SkillUpLvInfoPage");
+            game.Click(LvUp + "/ScrollView/toggleList_2");
+            Assert.True(game.WaitFor("您暂时没有心法可以学习"), game.Screen);
+            var study = LvUpPage().ScrollView.NewSkillBtn.transform;
+            Assert.Null(study.Find("RedPoint(Clone)"));
+
+            game.Click("Panel_RoleInfo/MyCharacterListToggle/Content/CharacterToggle(Clone)[1]");
+
+            Assert.True(game.RunUntil(() => study.Find("RedPoint(Clone)") != null, 10), game.Screen);
+        }
+
         /// <summary>
         /// The level-up list's type tabs are one group: back on the sword arts from
         /// the heart methods, the reroll is the sword art's. The skill slots' change page's tabs too,

@@ -105,12 +105,11 @@ namespace ZalreRenPanel.RoleInfoPage
         /// </summary>
         public void SetViewData(ZalreRen.Models.CoreModels.PlayerCharacterItem role, int page, int roleIndex, int cellIndex)
         {
-            SetRedPoint();
-
             isOpen = true;
             curCharacterItem = role;
             PageIndex = page;
             RoleIndex = roleIndex;
+            SetRedPoint();
             gameObject.SetActive(isOpen);
             // Setting the tab without notifying keeps the toggle listener from reloading the list
             // before the onTouchSelect call below.
