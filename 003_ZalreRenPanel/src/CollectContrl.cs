@@ -378,11 +378,14 @@ public class CollectContrl : BaseMapBlockContrl<CollectInfo>
         actionEffAnim.SetTrigger(act.ToString());
 
         // The bar fills in 2 seconds; if a new path clears needEndCheck in the meantime, no
-        // request is sent.
+        // request is sent and the collect ends here.
         slider.DOValue(1, 2f).OnComplete(() =>
         {
             if (!needEndCheck)
             {
+                actionAnim.SetTrigger("none");
+                actionEffAnim.SetTrigger("none");
+                mapSubSystem.IsOnCollect=false;
                 return;
             }
             // Clearing the flag before sending means a second completion cannot send the same

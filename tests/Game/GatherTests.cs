@@ -85,6 +85,45 @@ namespace Tests.Game
             lock (game.Host.World.Lock) Assert.Equal(0, p.CountItem(item));
         }
 
+        /// <summary>
+        /// Leaving the boat while the gathering bar fills cancels the gathering: nothing is
+        /// gathered, and a tap on the point shows its actions again.
+        /// </summary>
+        [Fact]
+        public void LeavingTheBoatWhileGatheringCancelsItAndTheMapAnswersAgain()
+        {
+            using var game = new GameSession();
+            var p = game.EnterMap("rower");
+            game.TalkThrough();
+            var ferry = MapManager.Instance.mapNormalManager.MapBlocks.First(b => b.BlockInfo.ExInfo?.Event.Any(e => e.Name == "渡口") == true);
+            game.TapCell(ferry.mapPos);
+            UnityEngine.UI.Button board = null;
+            Assert.True(game.RunUntil(() => (board = ferry.GetComponentsInChildren<UnityEngine.UI.Button>().FirstOrDefault(b => b.isActiveAndEnabled && b.GetComponentInChildren<UnityEngine.UI.Text>()?.text == "渡口")) != null, 15), game.Screen);
+            game.Click(ConsoleScreen.PathOf(board.gameObject));
+            game.TalkThrough();
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/leaveTraffic") && !MapManager.Instance.IsInit, 15), game.Screen);
+            // Still riding after a login, as in TrafficTests.
+            game.LogInAgain("rower");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_MainUI/leaveTraffic") && !MapManager.Instance.IsInit, 15), game.Screen);
+            // Three cells down from the well, the nearest herbs are in view.
+            var player = MapManager.Instance.Player.GetComponent<PlayerContrl>();
+            var to = player.mapPos + new Vector3Int(0, -3, 0);
+            game.TapCell(to);
+            Assert.True(game.RunUntil(() => player.mapPos == to, 10), game.Screen);
+            var point = MapManager.Instance.collectPointManager.MapBlocks.Where(c => c.gameObject.activeSelf && c.BlockInfo.ExInfo?.Area == "MaterialAreaConfig.Cao_01")
+                .OrderBy(c => (c.mapPos - to).sqrMagnitude).First();
+            var left = Left(game, p, point);
+
+            Choose(game, point, 0);
+            Assert.True(game.RunUntil(() => point.slider.gameObject.activeInHierarchy, 20), game.Screen);
+            game.Click("Panel_MainUI/leaveTraffic");
+            game.RunUntil(() => false, 3);
+
+            Assert.Equal(left, Left(game, p, point));
+            game.TapCell(point.mapPos);
+            Assert.True(game.RunUntil(() => point.GetComponentsInChildren<CollectButtonView>().Any(v => v.isActiveAndEnabled), 10), game.Screen);
+        }
+
         [Fact]
         public void GatheringWithNoStaminaIsRefused()
         {
