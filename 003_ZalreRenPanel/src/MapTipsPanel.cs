@@ -101,6 +101,11 @@ public class MapTipsPanel : BasePanel
                         Get<DataManager>().dataCache.Data.Citys.Where(o => o.Info == config.City)
                         .FirstOrDefault();
                     CourierStation courierStation = DataStorage.GetObjects<CourierStation>().Where(o => o.City == config.City&&o.Level==cityDataCache.CourierStationLv).FirstOrDefault();
+                    if (courierStation == null)
+                    {
+                        TipMgr.ShowMsg("缺少配置");
+                        return;
+                    }
                     // Discount is a percentage, e.g. 248 at a Discount of 80 floors to 198.
                     Cost = Math.Floor(Cost * courierStation.Discount *0.01f);
                     

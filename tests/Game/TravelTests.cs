@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Tests.Game
@@ -71,6 +72,31 @@ namespace Tests.Game
             game.Click("Panel_ConfirmTips/okBtn");
             Assert.True(game.RunUntil(() => !MapManager.Instance.IsInit && player.mapPos == gate && GameSession.Data.PlayerMoveEvent == null, 15), game.Screen);
             lock (game.Host.World.Lock) Assert.Equal(0, p.Money);
+        }
+
+        /// <summary>
+        /// The forest's station at a level the data has no row for (its data has level 1 only):
+        /// the tips and the travel button both say the data is missing, and no fee is asked.
+        /// </summary>
+        [Fact]
+        public void AStationLevelTheDataLacksIsRefusedWithItsTip()
+        {
+            using var game = new GameSession();
+            var p = game.CreatedPlayer("unlisted");
+            lock (game.Host.World.Lock) p.EnsureCity("CityConfig.Citry_02").CourierStationLv = 2;
+            Traveller(game, "unlisted", true, 100);
+            game.Click("Panel_MainUI/DirImgBtn");
+            Assert.True(game.RunUntil(() => GameSession.IsVisible("Panel_CityMap/QingShi_Forest/btn"), 10), game.Screen);
+            game.RunUntil(() => false, 0.3);
+            game.Click("Panel_CityMap/QingShi_Forest/btn");
+            Assert.True(game.WaitFor("缺少配置", 10), game.Screen);
+            Assert.True(game.RunUntil(() => !ConsoleScreen.ScreenContains("缺少配置"), 10), game.Screen);
+
+            game.Click("Panel_MapTips/transferBtn");
+            Assert.True(game.WaitFor("缺少配置", 10), game.Screen);
+            Assert.Empty(game.Exceptions);
+            Assert.False(GameSession.IsVisible("Panel_ConfirmTips"), game.Screen);
+            lock (game.Host.World.Lock) Assert.Equal(100, p.Money);
         }
 
         [Fact]
