@@ -706,6 +706,9 @@ public class BagBag
         {
             item.Rid = playerData.NewCreatItemRid(out item.NumRid, "item");
         }
+        SetInventoryGridRect(emptyGrid.U, emptyGrid.V, emptyGrid.W, emptyGrid.H, GetCurBagSize().Width, item.NumRid);
+        item.U = emptyGrid.U;
+        item.V = emptyGrid.V;
         OnItemAdd(item);
         return residueList;
     }
