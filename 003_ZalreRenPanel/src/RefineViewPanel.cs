@@ -229,9 +229,8 @@ public class RefineViewPanel : Melvitor.UnityRex.ViewBehaviour<RecipeCellData>
 						for (int j = 0; j < loop.ItemList.Count; j++)
 						{
 							var citem = loop.ItemList[j];
-							// Merges entries with the same NumRid into one cost entry; the first
-							// occurrence object itself is added and later mutated, so its Count
-							// grows in place.
+							// Merges entries with the same NumRid into one cost entry, a copy of the
+							// first occurrence, so the loop's own items keep their counts.
 							int index = CostitemList.FindIndex(t => t.NumRid == citem.NumRid);
 							if (index >= 0)
 							{
@@ -239,7 +238,7 @@ public class RefineViewPanel : Melvitor.UnityRex.ViewBehaviour<RecipeCellData>
 							}
 							else
 							{
-								CostitemList.Add(citem);
+								CostitemList.Add((PlayerInventoryItem)PlayerInventoryItem.ClonePlayerInventoryItem(citem, null, true));
 							}
 						}
 					}

@@ -222,6 +222,40 @@ namespace Tests.Game
             Assert.Empty(game.Exceptions);
         }
 
+        /// <summary>
+        /// Two 紫心草 of one stack put in the main loop go to the server as that loop's two herbs, one each, and as
+        /// one cost of two (the cost's entry was the loop's first herb itself, so the loop's data sent counted three).
+        /// </summary>
+        [Fact]
+        public void TheRefineRequestCarriesEachLoopsHerbsAsPut()
+        {
+            using var game = new GameSession();
+            OpenTheClearingPill(game, "perloop", 2);
+            ZalreRen.Models.RecipeModel.GetRefineItem sent = null;
+            // The request is kept and refused (the furnace shows its failure), as the stand-in takes no loop data.
+            game.Host.GameServer.On<ZalreRen.Models.RecipeModel.GetRefineItem>((s, r) => { sent = r; throw new GameServer.GameError("RefineMaterialNotenough"); });
+            game.Click("Panel_Recipe/RecipeList/recipeScroll/compoundPanel/compoundBtn");
+            const string loop = "Panel_Recipe/refineView/cellLayer/MaterialLoopConfig.JieDu_Main/btn";
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(loop)), game.Screen);
+            game.Click(loop);
+            const string herbs = "Panel_Recipe/refineView/bagView/itemLayer/RefineItemCell/btn";
+            for (int left = 9; left >= 8; left--)
+            {
+                Assert.True(game.RunUntil(() => GameSession.IsVisible(herbs)), game.Screen);
+                game.Click(herbs);
+                game.Click("Panel_Recipe/refineView/bagView/PutBtn");
+                Assert.True(game.RunUntil(() => game.Screen.Contains("\"可放入次数:" + left + "\"")), game.Screen);
+                game.RunUntil(() => false, 1);
+            }
+            const string refine = "Panel_Recipe/refineView/CompoundObj/CompoundBtn";
+            Assert.True(game.RunUntil(() => GameSession.IsVisible(refine)), game.Screen);
+            game.Click(refine);
+            Assert.True(game.RunUntil(() => sent != null), game.Screen);
+            var main = Assert.Single(sent.LoopDatas);
+            Assert.Equal(new[] { 1, 1 }, main.ItemList.ConvertAll(i => i.Count));
+            Assert.Equal(2, Assert.Single(sent.ItemList).Count);
+        }
+
         /// <summary>A new role that knows 清瘴丸 and has that many 紫心草 (which open the forge), on the map with the recipe shown.</summary>
         static void OpenTheClearingPill(GameSession game, string name, int herbs)
         {
