@@ -485,7 +485,7 @@ public class BagBag
                 if (v.Item.Equals(itemKey))
                 {
                     int count = 0;
-                    if (dic.TryGetValue(v0.NumRid, out count))
+                    if (dic.TryGetValue(v.NumRid, out count))
                     {
                         if (count <= 0)
                         {
@@ -497,7 +497,7 @@ public class BagBag
                         }
                         int costCountTemp = count >= costCount ? costCount : count;
                         costCount -= costCountTemp;
-                        dic[v0.NumRid] = count - costCountTemp;
+                        dic[v.NumRid] = count - costCountTemp;
                         if (costCount == 0)
                         {
                             break;
@@ -508,7 +508,7 @@ public class BagBag
                         count = v.Count;
                         int costCountTemp = count >= costCount ? costCount : count;
                         costCount -= costCountTemp;
-                        dic[v0.NumRid] = count - costCountTemp;
+                        dic[v.NumRid] = count - costCountTemp;
                         if (costCount == 0)
                         {
                             break;
