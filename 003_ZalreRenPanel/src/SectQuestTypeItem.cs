@@ -84,11 +84,24 @@ public class SectQuestTypeItem : ViewBehaviour<SectQuestTypeItemVO>
         RectTransform ReferTrans = GetComponent<RectTransform>();
         if (IsOpen)
         {
-            RectTransform SectQuestRect = QuestSubList.GetComponent<RectTransform>();
-            // Expanded height is the sub-list's height plus its downward offset in the item.
-            float heigth = -SectQuestRect.anchoredPosition.y + SectQuestRect.sizeDelta.y;
-            float width = ReferTrans.sizeDelta.x;
-            ReferTrans.sizeDelta = new Vector2(width, heigth);
+            // The sub-list sets its own height 0.1 s after it opens (SectQuestSubList.UpdateDisplay),
+            // so the expanded height is read once it has, unless the header was closed meanwhile.
+            DOVirtual.DelayedCall(0.1f, () =>
+            {
+                if (!IsOpen)
+                {
+                    return;
+                }
+                RectTransform SectQuestRect = QuestSubList.GetComponent<RectTransform>();
+                // Expanded height is the sub-list's height plus its downward offset in the item.
+                float heigth = -SectQuestRect.anchoredPosition.y + SectQuestRect.sizeDelta.y;
+                float width = ReferTrans.sizeDelta.x;
+                ReferTrans.sizeDelta = new Vector2(width, heigth);
+                if (updateSizeCallBack != null)
+                {
+                    updateSizeCallBack();
+                }
+            });
         }
         else
         {
