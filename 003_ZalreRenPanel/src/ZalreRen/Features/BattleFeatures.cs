@@ -1558,12 +1558,10 @@ namespace ZalreRen.Features
                 List<SkillEffectInfo> hurtList = ExtraSkillList.Where(o => o.ActPoint >= 6000 && o.ActPoint < 7000).ToList();
                 List<SkillEffectInfo> buffList = ExtraSkillList.Where(o => o.ActPoint >= 7000 && o.ActPoint < 9000).ToList();
 
-                // The merged order is: extra begin effects, the skill's own effects, extra buff
-                // effects, extra hurt effects, then extra buff effects again. Callers run this
-                // list in order.
+                // The merged order is: extra begin effects, the skill's own effects, extra hurt
+                // effects, then extra buff effects, each once. Callers run this list in order.
                 mergeList.AddRange(beginList);
                 mergeList.AddRange(effectGroup);
-                mergeList.AddRange(buffList);
                 mergeList.AddRange(hurtList);
                 mergeList.AddRange(buffList);
             }
