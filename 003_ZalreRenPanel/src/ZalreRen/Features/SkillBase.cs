@@ -1092,16 +1092,16 @@ namespace ZalreRen.Features
                                         if (skp != null)
                                         {
                                             SkillSlot tmp = skp.Items.Find(o => o.SkillId == skInfo.Id);
-                                            for (int j = 0; j < tmp.Items.Count; j++)
+                                            for (int j = 0; j < tmp.Items.Count && !isMeet; j++)
                                             {
                                                 SkillEffectGroupExInfo sex = tmp.Items[j].GetPropertiesExInfo<SkillEffectGroupExInfo>();
                                                 if (sex != null)
                                                 {
                                                     for (int k = 0; k < item.condArgs.Count; k++)
                                                     {
-                                                        // Each effect group overwrites isMeet, so the group
-                                                        // checked last for the matched slot decides the
-                                                        // result.
+                                                        // A group of the matched slot that carries one of the
+                                                        // arguments meets the condition; the groups after it
+                                                        // are not checked.
                                                         isMeet = item.condArgs[k] == sex.EffectParam;
                                                         if (isMeet)
                                                         {
@@ -1134,7 +1134,7 @@ namespace ZalreRen.Features
                                         if (skp != null)
                                         {
                                             SkillSlot tmp = skp.Items.Find(o => o.SkillId == skInfo.Id);
-                                            for (int j = 0; j < tmp.Items.Count; j++)
+                                            for (int j = 0; j < tmp.Items.Count && !has; j++)
                                             {
                                                 SkillEffectGroupExInfo sex = tmp.Items[j].GetPropertiesExInfo<SkillEffectGroupExInfo>();
                                                 if (sex != null)
